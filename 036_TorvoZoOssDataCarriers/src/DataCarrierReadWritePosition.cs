@@ -1,0 +1,37 @@
+namespace TorvoZo.Oss.DataCarriers {
+  using System.Diagnostics.CodeAnalysis;
+  using System.Security.Permissions;
+  using System.Xml.Schema;
+  using System.Xml.Serialization;
+
+  using TorvoZo.Oss.Common;
+  using TorvoZo.Oss.Common.DevTools;
+
+  /// <summary>
+  /// defines all possible data carrier I/O locations
+  /// </summary>
+  [SuppressMessage("Microsoft.Design", "CA1027:MarkEnumsWithFlags")]
+  public enum DataCarrierReadWritePosition {
+    /// <summary>
+    /// none of the antenna positions
+    /// </summary>
+    None = 0,
+    /// <summary>
+    /// internal antenna on a mifare based reader
+    /// </summary>
+    InternalAntenna = 1,
+    /// <summary>
+    /// external antenna on a mifare based reader
+    /// </summary>
+    ExternalAntenna = 2,
+    /// <summary>
+    /// barcode scanner unit
+    /// </summary>
+    BarcodeScanner = 4,
+    /// <summary>
+    /// magnetic stripe reader unit
+    /// </summary>
+    MagnetReader = 8
+  }
+
+}

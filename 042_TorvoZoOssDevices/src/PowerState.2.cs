@@ -1,0 +1,21 @@
+namespace TorvoZo.Oss.Devices
+{
+    /// <summary>
+    /// Specifies the power state of a device.
+    /// </summary>
+    public enum PowerState
+    {
+        /// <summary>
+        /// Zero is the default, so an unset state reads as Unknown.
+        /// </summary>
+        Unknown = 0,
+
+        Online = 1,
+
+        Offline = 2,
+
+        Off = 3,
+
+        OffOrOffline = 4,
+    }
+}

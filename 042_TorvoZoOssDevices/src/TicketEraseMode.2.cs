@@ -1,0 +1,26 @@
+using System;
+
+namespace TorvoZo.Oss.Devices
+{
+    /// <summary>
+    /// Specifies the ticket erase mode.
+    /// </summary>
+    public enum TicketEraseMode
+    {
+        /// <summary>
+        /// No cleanup
+        /// </summary>
+        [Obsolete("do not use any more!")]
+        None = 0,
+
+        /// <summary>
+        /// Standard cleanup, takes about 50 s
+        /// </summary>
+        Standard = 1,
+
+        /// <summary>
+        /// Fast cleanup, takes between 11 s and 15 s
+        /// </summary>
+        Fast = 2,
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using TorvoZo.Oss.Common;
+
+namespace TorvoZo.Oss.DataCarriers
+{
+    /// <summary>
+    /// This class provides extension methods for the data carrier class and its layers
+    /// </summary>
+    static class DataCarrierExtension
+    {
+        /// <summary>
+        /// This method removes the orientation barcode from the datacarrier instance.
+        /// </summary>
+        /// <param name="dataCarrier">datacarrier instance, which is modified.</param>
+        internal static void RemoveRfidOrientationBarcode(this DataCarrier dataCarrier)
+        {
+            // Every matching layer is removed, so duplicate orientation barcodes are all cleared.
+            var dataCarrierLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All);
+
+            // Only a Code128 layer whose read content equals the orientation content counts; other
+            // barcodes stay in place.
+            foreach (BarcodeLayer barcodeLayer in dataCarrierLayers.Where(
+                l => l.BarcodeSymbology == global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent))
+            {
+                dataCarrier.Remove(barcodeLayer);
+            }
+        }
+
+        /// <summary>
+        /// This method retrieves the barcode layer which is used to distinguish RFID cards in orientation X+. This method may
+        /// create a new barcode layer, if no such layer is in the datacarrier instance yet.
+        /// </summary>
+        /// <param name="dataCarrier">datacarrier instance, which is possibly modified.</param>
+        /// <returns>the barcode layer for the orientation X+</returns>
+        internal static BarcodeLayer RetrieveRfidOrientationBarcode(this DataCarrier dataCarrier)
+        {
+            BarcodeLayer result = null;
+
+            // Null is returned unless the carrier reads RFID with barcode orientation and bit 0x08
+            // of the card information is set.
+            if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.RfidWithBarcodeOrientation)
+            {
+                if (dataCarrier.CardFlags != null && (dataCarrier.CardFlags.CardInformation & 0x08) > 0)
+                {
+                    BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All).Where(
+                        l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
+                
+                    // A layer is added only when none exists yet, so repeated calls do not stack
+                    // duplicate barcodes.
+                    if (oriLayer == null)
+                    {
+                        oriLayer = new BarcodeLayer();
+                        oriLayer.LayerAction = LayerAction.All;
+
+                        oriLayer.ReadDirection = global::TorvoZo.Oss.Common.Identifications.BarcodeDirection.Forward;
+                        oriLayer.ReadSide = global::TorvoZo.Oss.Common.Identifications.TicketSide.Backside;
+                        oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+                        // The payload is the ASCII bytes of the constant, which is the same text
+                        // that the match on ReadData compares against.
+                        oriLayer.Data = Encoding.ASCII.GetBytes(Constants.OrientationBarcodeContent);
+
+                        dataCarrier.Add(oriLayer);
+                    }
+
+                    result = oriLayer;
+                }
+            }
+            return result;
+        }
+
+        private static class Constants
+        {
+            internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+            internal const string OrientationBarcodeContent = "8191";
+        }
+    }
+}

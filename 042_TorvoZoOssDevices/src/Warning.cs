@@ -1,0 +1,29 @@
+using System;
+
+namespace TorvoZo.Oss.Devices
+{
+    /// <summary>
+    /// Specifies the incident code of a warning.
+    /// </summary>
+    /// <devdoc>
+    /// One should refine this class according to one's specific needs.
+    /// </devdoc>
+    [Serializable]
+    public abstract class Warning : Incident
+    {
+        /// <summary>
+        /// Forbids the default ctor in generated classes.
+        /// </summary>
+        protected Warning()
+        { }
+
+
+        /// <summary>
+        /// Register members
+        /// </summary>
+        /// <param name="code"></param>
+        /// <param name="info"></param>
+        protected Warning(int code, string info) : base(code, info)
+        { }
+    }
+}

@@ -1,0 +1,12 @@
+namespace TorvoZo.Oss.ExecutionStatus
+{
+    using System;
+
+    [Serializable]
+    public enum ExecutionStatusEnum
+    {
+        Pending,
+        Executed,
+        Failed
+    }
+}

@@ -1,0 +1,17 @@
+namespace TorvoZo.Oss.Inventory
+{
+    /// <summary>
+    /// What happens when a permission is put on a data carrier that is not secured.
+    /// </summary>
+    public enum UnsecureDataCarrierLimitation
+    {
+        DisallowAllPermission,
+        DisallowValueRelatedPermission,
+        WarnOnValueRelatedPermission,
+        InfoOnValueRelatedPermission,
+        /// <summary>
+        /// Default is an alias with the same value as DisallowAllPermission.
+        /// </summary>
+        Default = DisallowAllPermission
+    }
+}

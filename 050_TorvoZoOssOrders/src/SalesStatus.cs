@@ -1,0 +1,24 @@
+namespace TorvoZo.Oss.Orders
+{
+    /// <summary>
+    /// Reserved is the default value 0; NoStatus is a named member, not the default.
+    /// </summary>
+    public enum SalesStatus
+    {
+        Reserved,
+        Booked,
+        BookedAndTransferred,
+        BookedAndRejected,
+        Canceled,
+        CanceledAndTransferred,
+        CanceledAndRejected,
+        Pending,
+        Corrected,
+        NoStatus,
+        NotPaid,
+        Paid,
+        Refunded,
+        RefundedAndTransferred,
+        RefundedAndRejected,
+    }
+}

@@ -1,0 +1,18 @@
+#pragma warning disable 1591
+
+namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
+{
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dcm/pointofsale/v23/posconfig")]
+    public enum HashingAlgorithmEnum
+    {
+        
+        /// <remarks/>
+        SHA256,
+        
+        /// <remarks/>
+        SHA512,
+    }
+}

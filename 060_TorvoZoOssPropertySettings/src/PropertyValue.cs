@@ -1,0 +1,12 @@
+using System;
+
+namespace TorvoZo.Oss.PropertySettings
+{
+    [Serializable]
+    public abstract class PropertyValue
+    {
+        protected PropertyValue()
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+
+namespace TorvoZo.Oss.ServiceCommon
+{
+    /// <summary>
+    /// Adds a tracing inspector to each client endpoint and passes it the endpoint address as text.
+    /// The other behavior steps are left empty.
+    /// </summary>
+    public class WebCallTracingEndpointBehavior : IEndpointBehavior
+    {
+        public WebCallTracingEndpointBehavior()
+        {
+        }
+
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+        {
+            // The address is read when the behavior is applied, so it must already be set on the
+            // endpoint by then.
+            clientRuntime.ClientMessageInspectors.Add(new WebCallTracingClientMessageInspector(endpoint.Address.Uri.ToString()));
+        }
+
+        public void AddBindingParameters(ServiceEndpoint endpoint, System.ServiceModel.Channels.BindingParameterCollection bindingParameters)
+        {
+            // empty
+        }
+
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+            // empty
+        }
+
+        public void Validate(ServiceEndpoint endpoint)
+        {
+            //empty
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TorvoZo.Oss.TemplateDefinitions;
+
+[Serializable]
+public abstract class TemplateValue
+{
+    protected TemplateValue()
+    {
+    }
+}
