@@ -1,0 +1,93 @@
+// Stand-in for the maker's central back-office server, which can't be had here. It hosts, on 127.0.0.1,
+// each SOAP service the proxies call: every class marked [BackOfficeService] implements a client's own
+// contract interface and works on the data file it reads from Data/. GET <service>?wsdl answers 200.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.Xml.Linq;
+
+namespace TorvoZo.Stubs.BackOffice
+{
+    /// <summary>Marks a service of the stand-in: the path it is hosted under and the contract it serves.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BackOfficeServiceAttribute : Attribute
+    {
+        public BackOfficeServiceAttribute(string path, Type contract)
+        {
+            Path = path;
+            Contract = contract;
+        }
+
+        public string Path { get; }
+
+        public Type Contract { get; }
+    }
+
+    /// <summary>Hosts every service of the stand-in under one base address.</summary>
+    public sealed class BackOfficeHost : IDisposable
+    {
+        private readonly List<ServiceHost> _hosts = new List<ServiceHost>();
+
+        public BackOfficeHost(Uri baseAddress)
+        {
+            BaseAddress = baseAddress;
+        }
+
+        public Uri BaseAddress { get; }
+
+        /// <summary>The address of the service hosted under the given path.</summary>
+        public Uri UriOf(string path) => new Uri(BaseAddress, path);
+
+        public void Start()
+        {
+            foreach (Type type in typeof(BackOfficeHost).Assembly.GetTypes())
+            {
+                var service = (BackOfficeServiceAttribute)Attribute.GetCustomAttribute(type, typeof(BackOfficeServiceAttribute));
+                if (service == null)
+                    continue;
+                var host = new ServiceHost(type, UriOf(service.Path));
+                host.AddServiceEndpoint(service.Contract, new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
+                host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });
+                host.Open();
+                _hosts.Add(host);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (ServiceHost host in _hosts)
+                host.Abort();
+            _hosts.Clear();
+        }
+
+        /// <summary>Loads a data file of the stand-in from the Data folder beside the assembly.</summary>
+        public static XDocument LoadData(string fileName)
+        {
+            string folder = Path.GetDirectoryName(typeof(BackOfficeHost).Assembly.Location);
+            return XDocument.Load(Path.Combine(Path.Combine(folder, "Data"), fileName));
+        }
+
+        /// <summary>Reads the SOAP header the client sent with the current call, or null.</summary>
+        public static T Header<T>(string name, string ns) where T : class
+        {
+            var headers = OperationContext.Current.IncomingMessageHeaders;
+            int index = headers.FindHeader(name, ns);
+            return index < 0 ? null : headers.GetHeader<T>(index);
+        }
+    }
+
+    internal static class Program
+    {
+        private static void Main(string[] args)
+        {
+            var host = new BackOfficeHost(new Uri(args.Length > 0 ? args[0] : "http://127.0.0.1:8080/"));
+            host.Start();
+            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + "; Enter stops it.");
+            Console.ReadLine();
+            host.Dispose();
+        }
+    }
+}
