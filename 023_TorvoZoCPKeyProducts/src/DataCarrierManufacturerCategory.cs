@@ -17,6 +17,11 @@ namespace TorvoZo.CP.KeyProducts
 		Torvozo = 0,
 
 		/// <summary>
+		/// FlexSpace.
+		/// </summary>
+		FlexSpace = 1,
+
+		/// <summary>
 		/// [Obsolete] Axess.
 		/// </summary>
 		Axess = 2,

@@ -264,6 +264,18 @@ namespace TorvoZo.CP.KeyProducts
 		/// Manufacturer: SmartTrac B.V.
 		/// Chip:         iCode DNA
 		/// </summary>
-		ICodeDNA = 41
+		ICodeDNA = 41,
+
+		/// <summary>
+		/// Manufacturer: NXP
+		/// Chip:         ICode SLI with security level 2
+		/// </summary>
+		ICodeSLI_SL2 = 42,
+
+		/// <summary>
+		/// Manufacturer: NXP
+		/// Chip:         ICode SLI with security level 2, SDD variant
+		/// </summary>
+		ICodeSLI_SL2_SDD = 43
 	}
 }
