@@ -173,17 +173,17 @@ namespace TorvoZo.Devices
 
                     if (state)
                     {
-                        return new StateInfo(true, TorvoZoErrorCode.None, "");                        
+                        return new StateInfo(true, TorvoZoErrorCode.Ok, "");                        
                     }
                     else
                     {
-                        return new StateInfo(false, TorvoZoErrorCode.OutOfCommunication, "");
+                        return new StateInfo(false, TorvoZoErrorCode.CommunicationError, "");
                     }
 
                 }
                 catch
                 {
-                    return new StateInfo(false, TorvoZoErrorCode.OutOfCommunication, "");
+                    return new StateInfo(false, TorvoZoErrorCode.CommunicationError, "");
                 }
             }
         }
@@ -710,7 +710,7 @@ namespace TorvoZo.Devices
         public void FireErrorOccurredEvent()
         {
             if (null != ErrorOccurred)
-                ErrorOccurred(this, new ErrorOccurredEventArgs("Error Occured", TorvoZoErrorCode.OutOfCommunication, false));
+                ErrorOccurred(this, new ErrorOccurredEventArgs("Error Occured", TorvoZoErrorCode.CommunicationError, false));
         }
 
         public void FireDeviceStateChangedEvent()
@@ -722,7 +722,7 @@ namespace TorvoZo.Devices
         public void FireErrorClearedEvent()
         {
             if (null != ErrorCleared)
-                ErrorCleared(this, new ErrorClearedEventArgs(TorvoZoErrorCode.OutOfCommunication, true));
+                ErrorCleared(this, new ErrorClearedEventArgs(TorvoZoErrorCode.CommunicationError, true));
         }
 
         public void FireIrregularityDetectedEvent()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
-using TorvoZo.FiscalDeviceInterface;
 using TorvoZo.FiscalDevices;
 
 namespace TorvoZo.Devices

@@ -22,6 +22,7 @@ namespace TorvoZo.FiscalDevices
         FailureAtMainSignatureDevice,
         SignatureUnitNotAvailable,
         BackupSignatureUnitInUse,
-        SignatureServiceOutOfOrder
+        SignatureServiceOutOfOrder,
+        Timeout
     }
 }

@@ -10,6 +10,7 @@ namespace TorvoZo.FiscalDevices
         /// </summary>
         Ok = 0,
         FiscalDeviceWarning,
-        FiscalDeviceError
+        FiscalDeviceError,
+        CreditCardError
     }
 }
