@@ -20,6 +20,18 @@ namespace TorvoZo.Tests.KeyProducts
         }
 
         [Fact]
+        public void Iso15693LookupAlsoFindsChipsOfTheCombinedTechnology()
+        {
+            // Type indicator 11b is configured only for the ISO 14443A + ISO 15693 technology.
+            Iso15693ChipTypeInfo info = ChipTypeInfo.GetIso15693ChipTypeInformation(0xE004013012345678UL);
+
+            Assert.Equal(Iso15693ChipType.ICodeSLI_SL2, info.ChipType);
+            Assert.Equal(DataCarrierTechnology.Iso14443AandIso15693, info.Technology.Code);
+            Assert.True(info.IsSecurityAvailable());
+            Assert.False(ChipTypeInfo.GetIso15693ChipTypeInformation(0xE004012012345678UL).IsSecurityAvailable());
+        }
+
+        [Fact]
         public void Iso15693UidOfAnotherMakerOrNoIsoPrefixMatchesNothing()
         {
             Assert.Null(ChipTypeInfo.GetIso15693ChipTypeInformation(0xE007012012345678UL));
