@@ -309,6 +309,15 @@ namespace TorvoZo.Common.Trace
 	}
 
 	/// <summary>
+	/// Group and category names of the order services.
+	/// </summary>
+	public static class TraceArea
+	{
+		public const string Order = "Order";
+		public const string OSS = "OSS";
+	}
+
+	/// <summary>
 	/// Category names of the trace sub contexts.
 	/// </summary>
 	public static class TraceSubContext
