@@ -59,14 +59,14 @@ namespace TorvoZo.Communications
 
         #region Helper functions
 
-        internal unsafe SDSP.SIO450SimpleProperties GetSIO450SimpleProps()
+        internal unsafe SDSP.SIO450SimpleProperties* GetSIO450SimpleProps()
         {
             // The field is read once into a local, so the null check and the cast act on the same
             // reference.
-            SDSP.PropertyBag propsTemp = m_pProps;
+            SDSP.PropertyBag* propsTemp = m_pProps;
             if (propsTemp == null) throw new CommunicationException("SIO 450 simple properties instance is not initialized correctly!");
 
-            return (SDSP.SIO450SimpleProperties)propsTemp;
+            return (SDSP.SIO450SimpleProperties*)propsTemp;
         }
         #endregion
 
@@ -147,7 +147,7 @@ namespace TorvoZo.Communications
         /// </summary>
         override public unsafe Properties GetProperties()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("SIO protocol instance is not initialized correctly!");
 
             return new TorvoZoSIO450SimpleProperties(SDSP.Protocol_GetProperties(commTemp));
@@ -164,14 +164,14 @@ namespace TorvoZo.Communications
             SDSP.Protocol_ApplyProperties(m_pCommNative, ((TorvoZoSIO450SimpleProperties)props).GetSIO450SimpleProps());
         }
 
-        protected unsafe SDSP.SIO450SimpleProtocol GetNativeProtocol()
+        protected unsafe SDSP.SIO450SimpleProtocol* GetNativeProtocol()
         {
             // This cast assumes the native object was created by new_SIO450SimpleProtocol in
             // Init2.
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("SIO protocol instance is not initialized correctly!");
 
-            return (SDSP.SIO450SimpleProtocol)commTemp;
+            return (SDSP.SIO450SimpleProtocol*)commTemp;
         }
 
 
@@ -193,7 +193,7 @@ namespace TorvoZo.Communications
             // Holding the managed inner wrapper keeps it reachable for as long as this protocol
             // is, while the native protocol is built on top of its native object.
             m_pCommInner = innerComm;
-            m_pCommNative = SDSP.new_SIO450SimpleProtocol(props.GetSIO450SimpleProps(), (SDSP.Communication)innerComm.InternalID);
+            m_pCommNative = SDSP.new_SIO450SimpleProtocol(props.GetSIO450SimpleProps(), (SDSP.Communication*)innerComm.InternalID);
          }
 
         // IDisposable [FxCop]
@@ -285,14 +285,14 @@ namespace TorvoZo.Communications
 
         #region Helper functions
 
-        internal unsafe SDSP.TorvoZoTcpDeviceProperties GetTorvoZoTcpDeviceProps()
+        internal unsafe SDSP.TorvoZoTcpDeviceProperties* GetTorvoZoTcpDeviceProps()
         {
             // The field is read once into a local, so the null check and the cast act on the same
             // reference.
-            SDSP.PropertyBag propsTemp = m_pProps;
+            SDSP.PropertyBag* propsTemp = m_pProps;
             if (propsTemp == null) throw new CommunicationException("TCP properties instance is not initialized correctly!");
 
-            return (SDSP.TorvoZoTcpDeviceProperties)propsTemp;
+            return (SDSP.TorvoZoTcpDeviceProperties*)propsTemp;
         }
         #endregion
 
@@ -375,7 +375,7 @@ namespace TorvoZo.Communications
         /// </summary>
         override public unsafe Properties GetProperties()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("Tcp device protocol instance is not initialized correctly!");
 
             return new TorvoZoTcpDeviceProperties(SDSP.Protocol_GetProperties(commTemp));
@@ -391,12 +391,12 @@ namespace TorvoZo.Communications
             SDSP.Protocol_ApplyProperties(m_pCommNative, ((TorvoZoTcpDeviceProperties)props).GetTorvoZoTcpDeviceProps());
         }
 
-        protected unsafe SDSP.TorvoZoTcpDeviceProtocol GetNativeProtocol()
+        protected unsafe SDSP.TorvoZoTcpDeviceProtocol* GetNativeProtocol()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("TCP protocol instance is not initialized correctly!");
 
-            return (SDSP.TorvoZoTcpDeviceProtocol)commTemp;
+            return (SDSP.TorvoZoTcpDeviceProtocol*)commTemp;
         }
 
 
@@ -410,7 +410,7 @@ namespace TorvoZo.Communications
             if (innerComm.InternalID == (Int64)0) throw new ArgumentNullException("inner communication", "The specified inner communication is not initialized correctly (native communication is missing)!");
 
             m_pCommInner = innerComm;
-            m_pCommNative = SDSP.new_TorvoZoTcpDeviceProtocol(props.GetTorvoZoTcpDeviceProps(), (SDSP.Communication)innerComm.InternalID);
+            m_pCommNative = SDSP.new_TorvoZoTcpDeviceProtocol(props.GetTorvoZoTcpDeviceProps(), (SDSP.Communication*)innerComm.InternalID);
         }
 
         // IDisposable [FxCop]
@@ -518,14 +518,14 @@ namespace TorvoZo.Communications
 
         #region Helper functions
 
-        internal unsafe SDSP.TorvoZoUsbDeviceProperties GetTorvoZoUsbDeviceProps()
+        internal unsafe SDSP.TorvoZoUsbDeviceProperties* GetTorvoZoUsbDeviceProps()
         {
             // The field is read once into a local, so the null check and the cast act on the same
             // reference.
-            SDSP.PropertyBag propsTemp = m_pProps;
+            SDSP.PropertyBag* propsTemp = m_pProps;
             if (propsTemp == null) throw new CommunicationException("USB device properties instance is not initialized correctly!");
 
-            return (SDSP.TorvoZoUsbDeviceProperties)propsTemp;
+            return (SDSP.TorvoZoUsbDeviceProperties*)propsTemp;
         }
         #endregion
 
@@ -607,7 +607,7 @@ namespace TorvoZo.Communications
         /// </summary>
         override public unsafe Properties GetProperties()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("Usb device protocol instance is not initialized correctly!");
 
             return new TorvoZoUsbDeviceProperties(SDSP.Protocol_GetProperties(commTemp));
@@ -623,12 +623,12 @@ namespace TorvoZo.Communications
             SDSP.Protocol_ApplyProperties(m_pCommNative, ((TorvoZoUsbDeviceProperties)props).GetTorvoZoUsbDeviceProps());
         }
 
-        protected unsafe SDSP.TorvoZoUsbDeviceProtocol GetNativeProtocol()
+        protected unsafe SDSP.TorvoZoUsbDeviceProtocol* GetNativeProtocol()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("USB protocol instance is not initialized correctly!");
 
-            return (SDSP.TorvoZoUsbDeviceProtocol)commTemp;
+            return (SDSP.TorvoZoUsbDeviceProtocol*)commTemp;
         }
 
 
@@ -642,7 +642,7 @@ namespace TorvoZo.Communications
             if (innerComm.InternalID == (Int64)0) throw new ArgumentNullException("inner communication", "The specified inner communication is not initialized correctly (native communication is missing)!");
 
             m_pCommInner = innerComm;
-            m_pCommNative = SDSP.new_TorvoZoUsbDeviceProtocol(props.GetTorvoZoUsbDeviceProps(), (SDSP.Communication)innerComm.InternalID);
+            m_pCommNative = SDSP.new_TorvoZoUsbDeviceProtocol(props.GetTorvoZoUsbDeviceProps(), (SDSP.Communication*)innerComm.InternalID);
         }
 
         // IDisposable [FxCop]
@@ -731,14 +731,14 @@ namespace TorvoZo.Communications
 
         #region Helper functions
 
-        internal unsafe SDSP.TcpProperties GetTcpProps()
+        internal unsafe SDSP.TcpProperties* GetTcpProps()
         {
             // The field is read once into a local, so the null check and the cast act on the same
             // reference.
-            SDSP.PropertyBag propsTemp = m_pProps;
+            SDSP.PropertyBag* propsTemp = m_pProps;
             if (propsTemp == null) throw new CommunicationException("TCP properties instance is not initialized correctly!");
 
-            return (SDSP.TcpProperties)propsTemp;
+            return (SDSP.TcpProperties*)propsTemp;
         }
         #endregion
 
@@ -803,7 +803,7 @@ namespace TorvoZo.Communications
         /// </summary>
         override public unsafe Properties GetProperties()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("Tcp communication instance is not initialized correctly!");
 
             return new TcpProperties(SDSP.Protocol_GetProperties(commTemp));
@@ -820,12 +820,12 @@ namespace TorvoZo.Communications
             SDSP.Protocol_ApplyProperties(m_pCommNative, ((TcpProperties)props).GetTcpProps());
         }
 
-        protected unsafe SDSP.TcpCommunication GetTcpComm()
+        protected unsafe SDSP.TcpCommunication* GetTcpComm()
         {
-            SDSP.Communication commTemp = m_pCommNative;
+            SDSP.Communication* commTemp = m_pCommNative;
             if (commTemp == null) throw new CommunicationException("TCP communication instance is not initialized correctly!");
 
-            return (SDSP.TcpCommunication)commTemp;
+            return (SDSP.TcpCommunication*)commTemp;
         }
 
         // IDisposable [FxCop]
@@ -866,7 +866,7 @@ namespace TorvoZo.Communications
     #region USB properties class
 
     [Serializable]
-    public class UsbProperties : Properties, ISerializable
+    public partial class UsbProperties : Properties, ISerializable
     {
         public static System.ValueType GUID_EMPTY;
         public static System.ValueType TORVOZO_USB_DRIVER_GUID;
@@ -887,14 +887,14 @@ namespace TorvoZo.Communications
 
         #region Helper functions
 
-        internal unsafe SDSP.UsbProperties GetUsbProps()
+        internal unsafe SDSP.UsbProperties* GetUsbProps()
         {
             // The field is read once into a local, so the null check and the cast act on the same
             // reference.
-            SDSP.PropertyBag propsTemp = m_pProps;
+            SDSP.PropertyBag* propsTemp = m_pProps;
             if (propsTemp == null) throw new CommunicationException("USB properties instance is not initialized correctly!");
 
-            return (SDSP.UsbProperties)propsTemp;
+            return (SDSP.UsbProperties*)propsTemp;
         }
         #endregion
 

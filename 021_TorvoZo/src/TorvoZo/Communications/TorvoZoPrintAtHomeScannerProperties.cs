@@ -2,7 +2,7 @@ using System;
 
 namespace TorvoZo.Communications
 {
-	public class TorvoZoPrintAtHomeScannerProperties : TorvoZo.Communications.Properties
+	public partial class TorvoZoPrintAtHomeScannerProperties : TorvoZo.Communications.Properties
 	{
 		internal unsafe SDSP.TorvoZoPrintAtHomeScannerProperties* GetScannerProps()
 		{

@@ -2,7 +2,7 @@ using System;
 
 namespace TorvoZo.Communications
 {
-	public class TorvoZoSIO450MasterProperties : TorvoZo.Communications.Properties
+	public partial class TorvoZoSIO450MasterProperties : TorvoZo.Communications.Properties
 	{
 		public unsafe System.Int32 ConnectTimeout {
 			// The native value is unsigned; values above Int32.MaxValue read back negative, and a

@@ -2,7 +2,7 @@ using System;
 using System.Runtime;
 using System.Security.Cryptography;
 
-using SDSP;
+
 
 namespace TorvoZo.Communications
 {
