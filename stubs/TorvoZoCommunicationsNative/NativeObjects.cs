@@ -220,6 +220,7 @@ namespace TorvoZo.Communications.Native
     public sealed class SerialChannel : Channel
     {
         private SerialPort _port;
+        private TerminalStream _terminal;
 
         public SerialChannel(Bag props) : base(props) { }
 
@@ -244,23 +245,41 @@ namespace TorvoZo.Communications.Native
             }
             int inputBufferSize = Props.Get<int>("InputBufferSize");
             if (inputBufferSize > 0) port.ReadBufferSize = inputBufferSize;
-            port.Open();
-            _port = port;
+            try
+            {
+                port.Open();
+                _port = port;
+            }
+            catch (IOException) when (File.Exists(name))
+            {
+                // a terminal without modem lines (a pseudo-terminal) refuses the DTR/RTS setting of
+                // SerialPort.Open: it is used as it is configured, as a plain device file
+                _terminal = new TerminalStream(name);
+            }
         }
 
         public override void Disconnect()
         {
             SerialPort port = _port;
+            TerminalStream terminal = _terminal;
             _port = null;
+            _terminal = null;
             if (port != null) port.Close();
+            if (terminal != null) terminal.Close();
         }
 
-        public override bool IsConnected() { return _port != null && _port.IsOpen; }
+        public override bool IsConnected() { return (_port != null && _port.IsOpen) || _terminal != null; }
 
-        public override void Purge() { Open().DiscardInBuffer(); Open().DiscardOutBuffer(); }
+        public override void Purge()
+        {
+            if (Terminal() != null) { Terminal().Purge(); return; }
+            Open().DiscardInBuffer();
+            Open().DiscardOutBuffer();
+        }
 
         public override int Read(byte[] buffer, int offset, int count, int timeout)
         {
+            if (Terminal() != null) return Terminal().Read(buffer, offset, count, timeout);
             SerialPort port = Open();
             port.ReadTimeout = timeout > 0 ? timeout : 1;
             try { return port.Read(buffer, offset, count); }
@@ -269,16 +288,88 @@ namespace TorvoZo.Communications.Native
 
         public override int Write(byte[] buffer, int offset, int count, int timeout)
         {
+            if (Terminal() != null) return Terminal().Write(buffer, offset, count);
             SerialPort port = Open();
             port.WriteTimeout = timeout > 0 ? timeout : SerialPort.InfiniteTimeout;
             port.Write(buffer, offset, count);
             return count;
         }
 
+        private TerminalStream Terminal()
+        {
+            if (_port == null && _terminal == null) throw new InvalidOperationException("Serial communication is not connected!");
+            return _terminal;
+        }
+
         private SerialPort Open()
         {
             if (_port == null) throw new InvalidOperationException("Serial communication is not connected!");
             return _port;
+        }
+    }
+
+    /// <summary>A terminal device read by a background pump, so that reads can time out.</summary>
+    internal sealed class TerminalStream
+    {
+        private readonly FileStream _stream;
+        private readonly Queue<byte> _received = new Queue<byte>();
+        private bool _closed;
+
+        public TerminalStream(string name)
+        {
+            _stream = new FileStream(name, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            Thread pump = new Thread(Pump) { IsBackground = true, Name = "terminal " + name };
+            pump.Start();
+        }
+
+        private void Pump()
+        {
+            byte[] chunk = new byte[256];
+            try
+            {
+                int n;
+                while ((n = _stream.Read(chunk, 0, chunk.Length)) > 0)
+                {
+                    lock (_received)
+                    {
+                        for (int i = 0; i < n; i++) _received.Enqueue(chunk[i]);
+                        Monitor.PulseAll(_received);
+                    }
+                }
+            }
+            catch (Exception) { }
+            lock (_received) { _closed = true; Monitor.PulseAll(_received); }
+        }
+
+        public int Read(byte[] buffer, int offset, int count, int timeout)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(Math.Max(timeout, 0));
+            lock (_received)
+            {
+                while (_received.Count == 0 && !_closed)
+                {
+                    int left = (int)(end - DateTime.UtcNow).TotalMilliseconds;
+                    if (left <= 0 || !Monitor.Wait(_received, left)) break;
+                }
+                int n = 0;
+                while (n < count && _received.Count > 0) buffer[offset + n++] = _received.Dequeue();
+                return n;
+            }
+        }
+
+        public int Write(byte[] buffer, int offset, int count)
+        {
+            _stream.Write(buffer, offset, count);
+            _stream.Flush();
+            return count;
+        }
+
+        public void Purge() { lock (_received) _received.Clear(); }
+
+        public void Close()
+        {
+            lock (_received) _closed = true;
+            try { _stream.Close(); } catch (Exception) { }
         }
     }
 
