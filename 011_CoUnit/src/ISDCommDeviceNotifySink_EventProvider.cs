@@ -219,9 +219,9 @@ namespace CoUnit
 
         public void Dispose()
         {
-            // Calls Finalize directly, then GC.SuppressFinalize so the runtime does not call it
+            // Runs the finalizer's Cleanup directly, then GC.SuppressFinalize so the runtime does not call it
             // again.
-            Finalize();
+            Cleanup();
             GC.SuppressFinalize(this);
         }
     }

@@ -306,12 +306,12 @@ using System;
         }
         
         /// <summary>
-        /// Calls Finalize directly, then GC.SuppressFinalize so the runtime does not run it again
+        /// Runs the finalizer's Cleanup directly, then GC.SuppressFinalize so the runtime does not run it again
         /// for this object.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             GC.SuppressFinalize(this);
         }
     }

@@ -86,6 +86,17 @@ namespace CoUnit
         void PutINotify([In, MarshalAs(UnmanagedType.Interface)] ISDNotify pINotify);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         void UpdateCompanyNr([In, MarshalAs(UnmanagedType.Interface)] IDataMedium pIDataMedium, [In, MarshalAs(UnmanagedType.I4)] int nLayer, [In, MarshalAs(UnmanagedType.U4)] uint nCompanyNr);
+        /// <summary>
+        /// Medium position of the job (the job-side put of the device's set__MediumPosition), used by
+        /// CoUnitDevice.PutMediumPosition. Its slot in the native table is not known: it is placed last
+        /// so that it moves none of the slots above.
+        /// </summary>
+        int MediumPosition
+        {
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+            [param: In, MarshalAs(UnmanagedType.I4)]
+            set;
+        }
         #endregion Methods
     }
 

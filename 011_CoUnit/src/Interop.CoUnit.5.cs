@@ -13,7 +13,7 @@ namespace CoUnit
 	[System.Runtime.InteropServices.ComSourceInterfacesAttribute("CoUnit._ISDDeviceEventSink\0\0")]
 	[System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
 	[System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
-	public class SDCo460Class : global::CoUnit.ISDCodingDevice, global::CoUnit.SDCo460, global::CoUnit._ISDDeviceEventSink_Event, global::CoUnit.ISDCommDevice, global::CoUnit.ISDTicketPrinterDevice, global::CoUnit.ISDEnumDeviceVersionInfo
+	public partial class SDCo460Class : global::CoUnit.ISDCodingDevice, global::CoUnit.SDCo460, global::CoUnit._ISDDeviceEventSink_Event, global::CoUnit.ISDCommDevice, global::CoUnit.ISDTicketPrinterDevice, global::CoUnit.ISDEnumDeviceVersionInfo
 	{
 		
 		/// <summary>

@@ -280,6 +280,12 @@ namespace CoUnit
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public extern virtual void UpdateCompanyNr([global::System.Runtime.InteropServices.In] [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IDataMedium pIDataMedium, [global::System.Runtime.InteropServices.In] int nLayer, [global::System.Runtime.InteropServices.In] uint nCompanyNr);
+
+        public extern virtual int MediumPosition
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
     }
 
     /// <summary>
@@ -292,7 +298,7 @@ namespace CoUnit
     [global::System.Runtime.InteropServices.GuidAttribute("B4175FF0-F6DA-11D0-901C-0020AFED1758")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ComSourceInterfaces("CoUnit.ISDNotify\0\0")]
-    public class SDCodingUnitClass : ISDCodingUnit, SDCodingUnit, ISDNotify_Event
+    public partial class SDCodingUnitClass : ISDCodingUnit, SDCodingUnit, ISDNotify_Event
     {
         /// <summary>
         /// pInitData is a byte buffer passed by its first element; uSize gives its length and must

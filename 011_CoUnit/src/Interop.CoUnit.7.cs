@@ -68,7 +68,7 @@ namespace CoUnit
     [Guid("CA062264-ACC4-11D0-8FFB-0020AFED1758")]
     [ComSourceInterfaces("CoUnit.ISDCommDeviceNotifySink\0\0")]
     [ComImport()]
-    public class SDCommDeviceClass : ISDCommDevice, SDCommDevice, ISDCommDeviceNotifySink_Event
+    public partial class SDCommDeviceClass : ISDCommDevice, SDCommDevice, ISDCommDeviceNotifySink_Event
     {
         
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -155,7 +155,7 @@ namespace CoUnit
     /// in the CoUnit namespace, or connecting to events will fail.
     /// </summary>
     [ComImport, Guid("CA062278-ACC4-11D0-8FFB-0020AFED1758"), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("CoUnit._ISDDeviceEventSink\0\0"), ClassInterface(ClassInterfaceType.None)]
-    public class SDEpsonTM267Class : ISDTextPrinterDevice, SDEpsonTM267, _ISDDeviceEventSink_Event, ISDCommDevice
+    public partial class SDEpsonTM267Class : ISDTextPrinterDevice, SDEpsonTM267, _ISDDeviceEventSink_Event, ISDCommDevice
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void InitDevice([In] ref byte pInitData, [In] uint nSize);

@@ -11,7 +11,7 @@ namespace CoUnit
     /// arrive through _ISDDeviceEventSink, wired up by the runtime from ComSourceInterfaces.
     /// </summary>
     [ComImport, Guid("CA062277-ACC4-11D0-8FFB-0020AFED1758"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("CoUnit._ISDDeviceEventSink\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class SDEpsonTM300Class : ISDTextPrinterDevice, SDEpsonTM300, _ISDDeviceEventSink_Event, ISDCommDevice
+    public partial class SDEpsonTM300Class : ISDTextPrinterDevice, SDEpsonTM300, _ISDDeviceEventSink_Event, ISDCommDevice
     {
         /// <summary>
         /// "ref byte" passes the address of the first byte, so callers pass arr[0] of a buffer

@@ -9,7 +9,7 @@ namespace CoUnit
 	/// event wiring expects; removing the sink interface breaks the event.
 	/// </summary>
 	[ComImport, Guid("CA062284-ACC4-11D0-8FFB-0020AFED1758"), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("CoUnit._ISDDeviceEventSink\0\0"), ClassInterface(ClassInterfaceType.None)]
-	public class SDSeikoDPU3372Class : ISDTextPrinterDevice, SDSeikoDPU3372, _ISDDeviceEventSink_Event, ISDCommDevice
+	public partial class SDSeikoDPU3372Class : ISDTextPrinterDevice, SDSeikoDPU3372, _ISDDeviceEventSink_Event, ISDCommDevice
 	{
 		/// <summary>
 		/// The init block goes through a ref to its first byte, so callers must pin or pass a

@@ -123,9 +123,9 @@ using System;
         
         public void Dispose()
         {
-            // Calls Finalize directly, then suppresses the finalizer so it does not run a second
+            // Runs the finalizer's Cleanup directly, then suppresses the finalizer so it does not run a second
             // time.
-            Finalize();
+            Cleanup();
             GC.SuppressFinalize(this);
         }
     }

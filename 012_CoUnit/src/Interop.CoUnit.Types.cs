@@ -2,6 +2,7 @@
 
 namespace CoUnit
 {
+#if COUNIT_EMBEDDED_TYPES // 011 holds the full interop copies of these four interfaces; these embedded copies stay out
     /// <summary>
     /// TypeIdentifier makes this an embedded interop type. Equivalence with the registered
     /// interface is matched by this Guid, so the Guid and the member order must stay exactly as the
@@ -179,6 +180,7 @@ namespace CoUnit
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public void GetData([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.Out] ref uint pLen, out byte pLayerData);
     }
+#endif
 
     /// <summary>
     /// Negative values are special selectors rather than physical positions. Values cross the COM
