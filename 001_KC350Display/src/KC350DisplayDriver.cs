@@ -269,11 +269,11 @@ namespace KC350Display
         {
             SerialProperties prop = new SerialProperties();
             prop.PortName = _communicationChannel;
-            prop.Baudrate = EBaudrate.BR_9600;
-            prop.Parity = EParity.NONE;
-            prop.DataBits = EDataBits.DATABITS_8;
-            prop.StopBits = EStopBits.STOPBIT_ONE;
-            prop.FlowControl = EFlowControl.CTS;
+            prop.Baudrate = EBaudrate.Baudrate9600;
+            prop.Parity = EParity.NoParity;
+            prop.DataBits = EDataBits.EightDataBits;
+            prop.StopBits = EStopBits.OneStopBit;
+            prop.FlowControl = EFlowControl.RtsCtsFlowControl;
             prop.InputBufferSize = 64;
             // Replaces any earlier connection object without disconnecting it first.
             _comm = new SerialCommunication(prop);
