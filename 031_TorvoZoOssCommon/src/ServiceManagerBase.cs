@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using TorvoZo.Common.Trace;
 using System.Diagnostics;
+using TorvoZo.Oss.ServiceCommon;
 using System.Web.Services.Protocols;
 using System.Xml;
 using Trace = TorvoZo.Common.Trace.Trace;

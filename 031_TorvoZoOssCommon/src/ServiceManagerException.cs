@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using TorvoZo.Oss.ServiceCommon;
 
 namespace TorvoZo.Oss.Common
 {

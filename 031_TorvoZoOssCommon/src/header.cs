@@ -1,3 +1,4 @@
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// All is 0, so an unset filter applies no restriction.
@@ -9,6 +10,8 @@ namespace TorvoZo.Oss.Common {
         Inactive = 2,
     }
 }
+#endif
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// Cancelation is 0, so an unset reason reads as Cancelation.
@@ -21,6 +24,8 @@ namespace TorvoZo.Oss.Common {
         User = 4,
     }
 }
+#endif
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// Numbers run without gaps from 0 to 29. Append new field types at the end so existing numbers
@@ -60,6 +65,8 @@ namespace TorvoZo.Oss.Common {
         RegionName = 29,
     }
 }
+#endif
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// B2C is 0, so an unset contact type reads as B2C.
@@ -71,6 +78,7 @@ namespace TorvoZo.Oss.Common {
         Group = 2,
     }
 }
+#endif
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// None is 0 and is the default. The codes are alphabetical and numbered 1 to 240, so a code
@@ -632,6 +640,7 @@ namespace TorvoZo.Oss.Common {
         Zu = 283,
     }
 }
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// Valid is 0, so a default value reads as Valid rather than as an unknown state.
@@ -643,6 +652,7 @@ namespace TorvoZo.Oss.Common {
         Deleted = 3,
     }
 }
+#endif
 namespace TorvoZo.Oss.Common {
     /// <summary>
     /// None is 0 and is the default.
@@ -682,6 +692,7 @@ namespace TorvoZo.Oss.Common {
         Other = 19,
     }
 }
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common.Apm {
     /// <summary>
     /// These numbers do not match PointOfSaleType for the same names: EasyCash is 0 here and 3
@@ -698,6 +709,8 @@ namespace TorvoZo.Oss.Common.Apm {
         SmartCash = 5,
     }
 }
+#endif
+#if OSS_COMMON_031_ENUMS // built from 065_TorvoZoOss/src/Common (newer copy)
 namespace TorvoZo.Oss.Common.Apm {
     /// <summary>
     /// Numbers run without gaps from 0 to 59, in blocks per machine family and hardware. The
@@ -773,6 +786,7 @@ namespace TorvoZo.Oss.Common.Apm {
         SmartCash_standard_CoinCashbox = 59,
     }
 }
+#endif
 namespace TorvoZo.Oss.Common.Attributes {
     /// <summary>
     /// None is 0 and is the default; each other member names the one bound that failed.

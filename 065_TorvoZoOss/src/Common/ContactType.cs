@@ -24,5 +24,10 @@ namespace TorvoZo.Oss.Common
     /// Group: used to create groups, e.g. mailing groups.
     /// </summary>
     Group = 2,
+
+    /// <summary>
+    /// Individual: another name of B2C (a single person).
+    /// </summary>
+    Individual = B2C,
   }
 }

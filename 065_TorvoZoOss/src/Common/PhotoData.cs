@@ -10,7 +10,7 @@ namespace TorvoZo.Oss.Common
     /// Implements the base class for all photos.
     /// </summary>
     [Serializable]
-    public class PhotoData : IComparable
+    public class Photo : IComparable
     {
         /// <summary>
         /// Starts as an empty array, so IsEmpty and DataLength work before any data is assigned.
@@ -145,10 +145,10 @@ namespace TorvoZo.Oss.Common
         #region Constructor
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="PhotoData"/> class.
+        /// Initializes a new instance of the <see cref="Photo"/> class.
         /// </summary>
         /// <param name="image">The image.</param>
-        public PhotoData(Image image)
+        public Photo(Image image)
         {
             if (image == null)
                 throw new ArgumentNullException("image");
@@ -164,14 +164,14 @@ namespace TorvoZo.Oss.Common
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="PhotoData"/> class.
+        /// Initializes a new instance of the <see cref="Photo"/> class.
         /// </summary>
         /// <param name="photoType">Type of the photo.</param>
         /// <param name="height">The height.</param>
         /// <param name="width">The width.</param>
         /// <param name="length">The length.</param>
         /// <param name="data">The data.</param>
-        public PhotoData(PhotoType photoType, int height, int width, long length, byte[] data)
+        public Photo(PhotoType photoType, int height, int width, long length, byte[] data)
         {
             if (data == null)
                 throw new ArgumentNullException("data");
@@ -210,11 +210,11 @@ namespace TorvoZo.Oss.Common
 
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="PhotoData"/> class.
+        /// Initializes a new instance of the <see cref="Photo"/> class.
         /// </summary>
         /// <param name="image">The image.</param>
         /// <param name="compression">The JPEG compression level</param>
-        public PhotoData(Image image, byte compression)
+        public Photo(Image image, byte compression)
         {
             if (image == null)
             {
@@ -258,7 +258,7 @@ namespace TorvoZo.Oss.Common
         public int CompareTo(object obj)
         {
             // A null argument or one of another type throws here instead of returning an ordering.
-            PhotoData actualPhoto = obj as PhotoData;
+            Photo actualPhoto = obj as Photo;
             if (actualPhoto == null)
                 throw new ArgumentException("Type could not be compared with TorvoZo.Oss.Common.Photo!");
             if (ImageType != actualPhoto.ImageType)
@@ -307,7 +307,7 @@ namespace TorvoZo.Oss.Common
         {
             // Equality goes through the == operator, which checks type, height, width and every
             // byte.
-            return (obj is PhotoData) && (this == ((PhotoData)obj));
+            return (obj is Photo) && (this == ((Photo)obj));
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace TorvoZo.Oss.Common
         /// <returns>
         /// The result of the operator.
         /// </returns>
-        public static bool operator ==(PhotoData photo1, PhotoData photo2)
+        public static bool operator ==(Photo photo1, Photo photo2)
         {
             if (ReferenceEquals(photo1, photo2))
                 return true;
@@ -384,7 +384,7 @@ namespace TorvoZo.Oss.Common
         /// <returns>
         /// The result of the operator.
         /// </returns>
-        public static bool operator !=(PhotoData photo1, PhotoData photo2)
+        public static bool operator !=(Photo photo1, Photo photo2)
         {
             return !(photo1 == photo2);
         }
@@ -397,7 +397,7 @@ namespace TorvoZo.Oss.Common
         /// <returns>
         /// The result of the operator.
         /// </returns>
-        public static bool operator >(PhotoData photo1, PhotoData photo2)
+        public static bool operator >(Photo photo1, Photo photo2)
         {
             // The same instance counts as greater than itself, and < behaves the same way. Photos
             // of different types are never greater or smaller than each other.
@@ -420,7 +420,7 @@ namespace TorvoZo.Oss.Common
         /// <returns>
         /// The result of the operator.
         /// </returns>
-        public static bool operator <(PhotoData photo1, PhotoData photo2)
+        public static bool operator <(Photo photo1, Photo photo2)
         {
             if (ReferenceEquals(photo1, photo2))
                 return true;

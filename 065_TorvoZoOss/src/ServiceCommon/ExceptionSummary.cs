@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using SCB = TorvoZo.Oss.Common.BusinessLayer;
-using SCT = TorvoZo.Oss.Common.TechLayer;
 
 namespace TorvoZo.Oss.ServiceCommon
 {

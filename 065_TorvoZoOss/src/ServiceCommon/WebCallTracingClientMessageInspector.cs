@@ -45,7 +45,7 @@ namespace TorvoZo.Oss.ServiceCommon
                 // The method name is taken from the last colon-separated part of the action, with
                 // a trailing "In" removed and the first letter upper-cased, e.g.
                 // "urn:x:getTicketIn" gives "GetTicket".
-                string reqTypeName = message.Headers.Action.Split(":").Last();
+                string reqTypeName = message.Headers.Action.Split(':').Last();
                 if (reqTypeName.EndsWith("In"))
                     reqTypeName = reqTypeName.Substring(0, reqTypeName.Length - 2);
                 string methodName = reqTypeName;

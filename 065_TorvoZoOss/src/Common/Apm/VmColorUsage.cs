@@ -16,6 +16,10 @@ namespace TorvoZo.Oss.Common.Apm
     /// <summary>
     /// Foreground/text color of multi step VMs.
     /// </summary>
-    MultiStepText
+    MultiStepText,
+    /// <summary>
+    /// Both background and text.
+    /// </summary>
+    Both
   }
 }
