@@ -378,10 +378,10 @@ namespace TorvoZo.Oss.SalesChannelConfiguration
 					if(fieldsArray != null && fieldsArray.Length >= 1 && fieldString != fieldsArray[0])
 					{
 						// Unknown acronyms are skipped and duplicates dropped; order follows the
-						// input. "E;B;E" gives EMail then Birthday.
+						// input. "EMa;BDa;EMa" gives Email then BirthDate.
 						foreach (string fieldItem in fieldsArray)
 						{
-							ContactFieldType? field = ContactFieldAcronyms.GetContactFieldType(fieldItem);
+							ContactFieldType? field = ContactFieldAcronyms.GetContactFieldType(fieldItem, ContactType.Individual);
 							if (field != null && !result.Contains((ContactFieldType)field))
 							{
 								result.Add((ContactFieldType)field);
@@ -391,29 +391,29 @@ namespace TorvoZo.Oss.SalesChannelConfiguration
 					}
 					else if( !string.IsNullOrEmpty(fieldString) )
 					{
-						if (fieldString.Contains("B") && !result.Contains(ContactFieldType.Birthday))
+						if (fieldString.Contains("B") && !result.Contains(ContactFieldType.BirthDate))
 						{
-							result.Add(ContactFieldType.Birthday);
+							result.Add(ContactFieldType.BirthDate);
 						}
-						if (fieldString.Contains("E") && !result.Contains(ContactFieldType.EMail))
+						if (fieldString.Contains("E") && !result.Contains(ContactFieldType.Email))
 						{
-							result.Add(ContactFieldType.EMail);
+							result.Add(ContactFieldType.Email);
 						}
 						if (fieldString.Contains("G") && !result.Contains(ContactFieldType.Gender))
 						{
 							result.Add(ContactFieldType.Gender);
 						}
-						if (fieldString.Contains("P") && !result.Contains(ContactFieldType.PersonId))
+						if (fieldString.Contains("P") && !result.Contains(ContactFieldType.SecondaryIdentifications))
 						{
-							result.Add(ContactFieldType.PersonId);
+							result.Add(ContactFieldType.SecondaryIdentifications);
 						}
-						if (fieldString.Contains("S") && !result.Contains(ContactFieldType.TorvoZoId))
+						if (fieldString.Contains("S") && !result.Contains(ContactFieldType.PrimaryIdentifications))
 						{
-							result.Add(ContactFieldType.TorvoZoId);
+							result.Add(ContactFieldType.PrimaryIdentifications);
 						}
-						if (fieldString.Contains("A") && !result.Contains(ContactFieldType.AddressLine1))
+						if (fieldString.Contains("A") && !result.Contains(ContactFieldType.Address1stLine))
 						{
-							result.Add(ContactFieldType.AddressLine1);
+							result.Add(ContactFieldType.Address1stLine);
 						}
 						if (fieldString.Contains("C") && !result.Contains(ContactFieldType.City))
 						{
@@ -423,13 +423,13 @@ namespace TorvoZo.Oss.SalesChannelConfiguration
 						{
 							result.Add(ContactFieldType.Nationality);
 						}
-						if (fieldString.Contains("R") && !result.Contains(ContactFieldType.Region))
+						if (fieldString.Contains("R") && !result.Contains(ContactFieldType.RegionName))
 						{
-							result.Add(ContactFieldType.Region);
+							result.Add(ContactFieldType.RegionName);
 						}
-						if(fieldString.Contains("Z") && !result.Contains(ContactFieldType.PostalCode))
+						if(fieldString.Contains("Z") && !result.Contains(ContactFieldType.ZipCode))
 						{
-							result.Add(ContactFieldType.PostalCode);
+							result.Add(ContactFieldType.ZipCode);
 						}
 					}
 				}
@@ -464,21 +464,21 @@ namespace TorvoZo.Oss.SalesChannelConfiguration
 					}
 					else if( !string.IsNullOrEmpty(fieldString) )
 					{
-						if (fieldString.Contains("E") && !result.Contains(ContactFieldType.EMail))
+						if (fieldString.Contains("E") && !result.Contains(ContactFieldType.Email))
 						{
-							result.Add(ContactFieldType.EMail);
+							result.Add(ContactFieldType.Email);
 						}
-						if (fieldString.Contains("P") && !result.Contains(ContactFieldType.PersonId))
+						if (fieldString.Contains("P") && !result.Contains(ContactFieldType.SecondaryIdentifications))
 						{
-							result.Add(ContactFieldType.PersonId);
+							result.Add(ContactFieldType.SecondaryIdentifications);
 						}
-						if (fieldString.Contains("S") && !result.Contains(ContactFieldType.TorvoZoId))
+						if (fieldString.Contains("S") && !result.Contains(ContactFieldType.PrimaryIdentifications))
 						{
-							result.Add(ContactFieldType.TorvoZoId);
+							result.Add(ContactFieldType.PrimaryIdentifications);
 						}
-						if (fieldString.Contains("A") && !result.Contains(ContactFieldType.AddressLine1))
+						if (fieldString.Contains("A") && !result.Contains(ContactFieldType.Address1stLine))
 						{
-							result.Add(ContactFieldType.AddressLine1);
+							result.Add(ContactFieldType.Address1stLine);
 						}
 						if (fieldString.Contains("C") && !result.Contains(ContactFieldType.City))
 						{
@@ -488,13 +488,13 @@ namespace TorvoZo.Oss.SalesChannelConfiguration
 						{
 							result.Add(ContactFieldType.Nationality);
 						}
-						if (fieldString.Contains("R") && !result.Contains(ContactFieldType.Region))
+						if (fieldString.Contains("R") && !result.Contains(ContactFieldType.RegionName))
 						{
-							result.Add(ContactFieldType.Region);
+							result.Add(ContactFieldType.RegionName);
 						}
-						if(fieldString.Contains("Z") && !result.Contains(ContactFieldType.PostalCode))
+						if(fieldString.Contains("Z") && !result.Contains(ContactFieldType.ZipCode))
 						{
-							result.Add(ContactFieldType.PostalCode);
+							result.Add(ContactFieldType.ZipCode);
 						}
 					}
 				}
