@@ -620,7 +620,7 @@ namespace TorvoZo.Oss.Common.Ticketing
 
             // The placeholder bitmap comes from the provider for this item's usage. The cached
             // conversion is not copied, so it is rebuilt on the first paint.
-            if ( printItem._placeHolder != PrintItemBitmapPlaceHolders.None )
+            if ( printItem._placeHolder != PrintItemBitmapPlaceHolders.Undefined )
             {
                 _bitmap = dataProvider.GetBitmapData( printItem._placeHolder, printItem.Usage );
                 _placeHolder = printItem._placeHolder;
@@ -741,6 +741,23 @@ namespace TorvoZo.Oss.Common.Ticketing
 			_format = format;
 			_condition = condition;
 		}
+
+		/// <summary>
+		/// Constructor for text item for a print mask that also names additional products
+		/// </summary>
+		/// <param name="format">format as literal string</param>
+		/// <param name="condition">visibility condition or null</param>
+		/// <param name="additionalProductIds">product ids of additional products or null</param>
+		protected PrintItemText( string format, PrintItemCondition? condition, List<Guid> additionalProductIds )
+			: this( format, condition )
+		{
+			AdditionalProductIds = additionalProductIds;
+		}
+
+		/// <summary>
+		/// The product ids of additional products, or null.
+		/// </summary>
+		public List<Guid> AdditionalProductIds { get; set; }
 	}
 
 	/// <summary>
