@@ -1,0 +1,53 @@
+using System;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Time;
+using Xunit;
+
+namespace TorvoZo.Tests.OssCommon
+{
+    public class TimeAndQuantityTests
+    {
+        [Fact]
+        public void DateRangesAreHalfOpenAndReportTheirGap()
+        {
+            var january = new DateRange(new Date(2026, 1, 1), new Date(2026, 2, 1));
+            var march = new DateRange(new Date(2026, 3, 1), new Date(2026, 4, 1));
+
+            Assert.True(january.IsIncluding(new DateTime(2026, 1, 31, 23, 0, 0)));
+            Assert.False(january.IsIncluding(new DateTime(2026, 2, 1)));
+            Assert.False(january.IsOverlapping(march));
+            Assert.Equal(new DateRange(new Date(2026, 2, 1), new Date(2026, 3, 1)), january.Gap(march));
+            Assert.True(january.IsAbutting(new DateRange(new Date(2026, 2, 1), new Date(2026, 2, 5))));
+            Assert.True(DateRange.Unlimited.IsIncluding(DateTime.Now));
+            Assert.True(new Date(2026, 1, 1) < new Date(2026, 1, 2));
+        }
+
+        [Fact]
+        public void TimePeriodsCombine()
+        {
+            TimePeriod always = new AndTimePeriodNode(AnyTimePeriod.Instance, AnyTimePeriod.Instance);
+
+            Assert.True(always.IsIncluding(new DateTime(2026, 12, 24, 18, 0, 0)));
+            Assert.True(((TimePeriod)always.Clone()).IsIncluding(DateTime.MinValue));
+        }
+
+        [Fact]
+        public void QuantitiesAddAcrossUnitsAndMoneyRangesKeepTheirBounds()
+        {
+            var hour = new Quantity(1m, QuantityUnit.HourQuantityUnit);
+            var halfHour = new Quantity(30m, QuantityUnit.MinuteQuantityUnit);
+
+            Quantity sum = hour + halfHour;
+
+            Assert.Equal(1.5m, sum.Number);
+            Assert.Equal(QuantityUnit.HourQuantityUnit, sum.QuantityUnit);
+            Assert.True(halfHour < hour);
+            Assert.Equal(hour, Quantity.Zero + hour);
+
+            var range = new MoneyRange(10m, 20m, "EUR");
+            Assert.Equal(10m, range.AmountFrom);
+            Assert.Equal(20m, range.AmountTo);
+            Assert.Equal("EUR", range.CurrencyCode);
+        }
+    }
+}
