@@ -8,7 +8,7 @@ namespace TorvoZo.Oss.Common
 	/// A text together with the language it is written in.
 	/// </summary>
 	[Serializable]
-	public class LocalizedText : ICloneable
+	public class LocalizedText
 	{
 		public LocalizedText()
 		{
@@ -36,7 +36,7 @@ namespace TorvoZo.Oss.Common
 				LanguageCode = LanguageCode.Undefined;
 		}
 
-		public object Clone()
+		public LocalizedText Clone()
 		{
 			return new LocalizedText(LanguageCode, Text);
 		}

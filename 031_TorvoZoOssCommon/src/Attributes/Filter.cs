@@ -13,17 +13,10 @@ namespace TorvoZo.Oss.Common.Attributes
 	public class Filter
 	{
 		private readonly List<AttributeInstance> _parts;
-		private readonly string _partsText;
 
 		private Filter(List<AttributeInstance> parts)
 		{
 			_parts = parts;
-
-			List<string> texts = new List<string>();
-			foreach (AttributeInstance part in parts)
-				texts.Add(part.AttributeType.Id + "=" + part.Value);
-			texts.Sort(StringComparer.Ordinal);
-			_partsText = string.Join(";", texts.ToArray());
 		}
 
 		/// <summary>
@@ -45,11 +38,11 @@ namespace TorvoZo.Oss.Common.Attributes
 		}
 
 		/// <summary>
-		/// The parts as comparable text, the same for filters of the same parts.
+		/// Number of parts: a filter of more parts is the more specific one.
 		/// </summary>
-		public string Parts
+		public int Parts
 		{
-			get { return _partsText; }
+			get { return _parts.Count; }
 		}
 
 		public bool Matches(IEnumerable<AttributeInstance> attributes)
@@ -78,7 +71,10 @@ namespace TorvoZo.Oss.Common.Attributes
 
 		public override string ToString()
 		{
-			return "Filter [" + _partsText + "]";
+			List<string> texts = new List<string>();
+			foreach (AttributeInstance part in _parts)
+				texts.Add(part.ToString());
+			return "Filter [" + string.Join(";", texts.ToArray()) + "]";
 		}
 	}
 }

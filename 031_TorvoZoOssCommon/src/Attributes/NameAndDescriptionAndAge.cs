@@ -21,6 +21,8 @@ namespace TorvoZo.Oss.Common.Attributes
 		/// in place.
 		/// </summary>
 		private IList<LocalizedText> _localizedName = new List<LocalizedText>();
+		private string _externalId;
+		private bool _active = true;
 
 		/// <summary>
 		/// Allows object creation without further information.
@@ -50,6 +52,13 @@ namespace TorvoZo.Oss.Common.Attributes
 			_description = description;
 			_sortOrder = sortOrder;
 			_reservedForSpecialUseCase = reservedForSpecialUseCase;
+		}
+
+		public NameAndDescription(string name, string description, ulong sortOrder, bool reservedForSpecialUseCase, string externalId, bool active)
+			: this(name, description, sortOrder, reservedForSpecialUseCase)
+		{
+			_externalId = externalId;
+			_active = active;
 		}
 
 		#region Properties
@@ -93,6 +102,24 @@ namespace TorvoZo.Oss.Common.Attributes
 		/// <summary>
 		/// Gets the localized name
 		/// </summary>
+		/// <summary>
+		/// Id of the entry in an outside system, or null.
+		/// </summary>
+		public string ExternalId
+		{
+			get { return _externalId; }
+			set { _externalId = value; }
+		}
+
+		/// <summary>
+		/// Whether the entry is in use; true unless given otherwise.
+		/// </summary>
+		public bool Active
+		{
+			get { return _active; }
+			set { _active = value; }
+		}
+
 		public IList<LocalizedText> LocalizedName
 		{ 
 			get { return _localizedName; }
@@ -133,6 +160,12 @@ namespace TorvoZo.Oss.Common.Attributes
 		/// </summary>
 		public NameAndDescriptionAndAge(string name, string description, IAgeLimits ageLimits, ulong sortOrder, bool reservedForSpecialUseCase)
 			: base(name, description, sortOrder, reservedForSpecialUseCase)
+		{
+			_ageLimits = ageLimits;
+		}
+
+		public NameAndDescriptionAndAge(string name, string description, IAgeLimits ageLimits, ulong sortOrder, bool reservedForSpecialUseCase, string externalId, bool active)
+			: base(name, description, sortOrder, reservedForSpecialUseCase, externalId, active)
 		{
 			_ageLimits = ageLimits;
 		}

@@ -116,6 +116,32 @@ namespace TorvoZo.Oss.Common.Attributes
         }
 
 
+        public string GetExternalId(T value)
+        {
+            return GetEntry(value).ExternalId;
+        }
+
+        public bool GetActive(T value)
+        {
+            return GetEntry(value).Active;
+        }
+
+        private NameAndDescription GetEntry(T value)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException("value");
+            }
+
+            NameAndDescription temp;
+            if (!this.dictionary.TryGetValue(value, out temp))
+            {
+                throw new ArgumentOutOfRangeException("value");
+            }
+            return temp;
+        }
+
+
         public bool GetReservedForSpecialUseCase(T value)
         {
             if (value == null)

@@ -44,6 +44,23 @@ namespace TorvoZo.Oss.Common.Attributes
 			return false;
 		}
 
+		/// <summary>
+		/// Index of the attribute with the same id as the given one (an earlier or later version of
+		/// it), or -1.
+		/// </summary>
+		public int IndexOfItem(AttributeInstance attribute)
+		{
+			if (attribute == null)
+				throw new ArgumentNullException("attribute");
+
+			for (int i = 0; i < Count; i++)
+			{
+				if (this[i].Id == attribute.Id)
+					return i;
+			}
+			return -1;
+		}
+
 		public void AddRange(IEnumerable<AttributeInstance> attributes)
 		{
 			if (attributes == null)

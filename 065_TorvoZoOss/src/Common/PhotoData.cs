@@ -145,6 +145,13 @@ namespace TorvoZo.Oss.Common
         #region Constructor
 
         /// <summary>
+        /// Initializes an empty photo (no data, type None).
+        /// </summary>
+        protected Photo()
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="Photo"/> class.
         /// </summary>
         /// <param name="image">The image.</param>
@@ -171,7 +178,7 @@ namespace TorvoZo.Oss.Common
         /// <param name="width">The width.</param>
         /// <param name="length">The length.</param>
         /// <param name="data">The data.</param>
-        public Photo(PhotoType photoType, int height, int width, long length, byte[] data)
+        public Photo(PhotoType photoType, long height, long width, long length, byte[] data)
         {
             if (data == null)
                 throw new ArgumentNullException("data");
@@ -183,8 +190,8 @@ namespace TorvoZo.Oss.Common
                 throw new ArgumentException("length");
 
             _photoType = photoType;
-            _height = height;
-            _width = width;
+            _height = (int)height;
+            _width = (int)width;
             // Only the first length bytes are kept, so a larger buffer from the caller can be
             // trimmed to the real size.
             _data = new byte[length]; // shrink array to len
