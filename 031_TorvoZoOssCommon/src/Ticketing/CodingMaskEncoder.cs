@@ -1,6 +1,7 @@
 // Written from its callers (the first commit names it but does not hold it): turns the values of
 // coding mask items into the bits written onto data carriers. The layouts are those the device
 // layer (part 026) decodes: most significant bit first; time as 5 bits hour and 6 bits minute;
+// dates as months since 1996 (8 bits) and day (5 bits);
 // ASCII 8 bits a character; compressed text 6 bits a character (code - 32, with Ä Ö Ü ß in the
 // places of @ [ \ ]).
 using System;
@@ -36,6 +37,27 @@ namespace TorvoZo.Oss.Common.Ticketing
 				throw new ArgumentNullException("time");
 
 			return EncodeInteger((time.Hour << 6) | time.Minute, 11);
+		}
+
+		/// <summary>
+		/// 13 bits: months since January 1996 (8 bits, counted modulo 256) then day (5 bits).
+		/// </summary>
+		public static BitArray EncodeDate(Date date)
+		{
+			return EncodeInteger((MonthsSince1996(date.Year, date.Month) << 5) | date.Day, 13);
+		}
+
+		/// <summary>
+		/// 24 bits: months since January 1996 (8 bits, modulo 256), day (5), hour (5), minute (6).
+		/// </summary>
+		public static BitArray EncodeDateTime(DateTime dateTime)
+		{
+			return EncodeInteger((MonthsSince1996(dateTime.Year, dateTime.Month) << 16) | (dateTime.Day << 11) | (dateTime.Hour << 6) | dateTime.Minute, 24);
+		}
+
+		private static int MonthsSince1996(int year, int month)
+		{
+			return ((year - 1996) * 12 + month - 1) & 0xFF;
 		}
 
 		/// <summary>

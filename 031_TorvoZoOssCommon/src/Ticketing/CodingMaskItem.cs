@@ -15,6 +15,10 @@ namespace TorvoZo.Oss.Common.Ticketing
 	[XmlInclude(typeof(CodingMaskItemStringAscii))]
 	[XmlInclude(typeof(CodingMaskItemStringCompressed))]
 	[XmlInclude(typeof(CodingMaskItemTime))]
+	[XmlInclude(typeof(CodingMaskItemFloat))]
+	[XmlInclude(typeof(CodingMaskItemDate))]
+	[XmlInclude(typeof(CodingMaskItemDateTime))]
+	[XmlInclude(typeof(CodingMaskItemDummy))]
 	public abstract class CodingMaskItem
 	{
 		private string _variableName;
