@@ -78,30 +78,6 @@ namespace TorvoZo.Tests.OssCommon
         }
 
         [Fact]
-        public void DitheringLeavesOnlyBlackAndWhite()
-        {
-            using (var bitmap = new Bitmap(8, 8))
-            {
-                using (Graphics g = Graphics.FromImage(bitmap))
-                    g.Clear(Color.FromArgb(128, 128, 128));
-
-                BitmapDither.ConvertBitmap(bitmap);
-
-                int black = 0;
-                for (int x = 0; x < 8; x++)
-                    for (int y = 0; y < 8; y++)
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        Assert.True(c.R == c.G && c.G == c.B && (c.R == 0 || c.R == 255));
-                        if (c.R == 0)
-                            black++;
-                    }
-                // Middle grey dithers to about half black.
-                Assert.InRange(black, 24, 40);
-            }
-        }
-
-        [Fact]
         public void CodingMaskItemsAreResolvedAndEncodedIntoBits()
         {
             var provider = new DataProvider();

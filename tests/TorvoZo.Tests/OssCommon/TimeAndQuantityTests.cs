@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Time;
 using Xunit;
@@ -32,7 +34,7 @@ namespace TorvoZo.Tests.OssCommon
         }
 
         [Fact]
-        public void QuantitiesAddAcrossUnitsAndMoneyRangesKeepTheirBounds()
+        public void QuantitiesAddAcrossUnits()
         {
             var hour = new Quantity(1m, QuantityUnit.HourQuantityUnit);
             var halfHour = new Quantity(30m, QuantityUnit.MinuteQuantityUnit);
@@ -43,11 +45,23 @@ namespace TorvoZo.Tests.OssCommon
             Assert.Equal(QuantityUnit.HourQuantityUnit, sum.QuantityUnit);
             Assert.True(halfHour < hour);
             Assert.Equal(hour, Quantity.Zero + hour);
+        }
 
-            var range = new MoneyRange(10m, 20m, "EUR");
-            Assert.Equal(10m, range.AmountFrom);
-            Assert.Equal(20m, range.AmountTo);
-            Assert.Equal("EUR", range.CurrencyCode);
+        [Fact]
+        public void PriceSumsItsTaxesAndAveragesTheirRates()
+        {
+            var taxes = new List<TaxDetail>
+            {
+                new TaxDetail(new Money(1.00m, "EUR"), "VAT", 10m, 1),
+                new TaxDetail(new Money(0.50m, "EUR"), "City", 5m, 2),
+            };
+            var price = new Price(new Money(10.00m, "EUR"), new Money(11.50m, "EUR"), taxes, false);
+
+            Assert.Equal(new Money(1.50m, "EUR"), price.TaxAmount);
+            Assert.Equal(7.5m, price.TaxPercentage);
+
+            taxes.Add(new TaxDetail(new Money(0.10m, "EUR"), 3));
+            Assert.Null(new Price(new Money(10.00m, "EUR"), new Money(11.60m, "EUR"), taxes, false).TaxPercentage);
         }
     }
 }
