@@ -215,6 +215,15 @@ namespace TorvoZo.Oss.DataCarriers
 		}
 
 		/// <summary>
+		/// Creates the ISO15693 chip information from a chip's serial number; null when the serial
+		/// number gives no chip type.
+		/// </summary>
+		public static Iso15693ChipInfo CreateChipInfo(ulong serialNumber)
+		{
+			return Iso15693ChipInfo.Create( serialNumber );
+		}
+
+		/// <summary>
 		/// This method retrieves the read only information, if the data
 		/// carrier has been invalidated. The operation 'Invalidation' is a
 		/// one-time-write operation. You can check, if this operation has

@@ -1,5 +1,4 @@
 using TorvoZo.CP.KeyProducts;
-using TorvoZo.Oss.DataSupport;
 
 namespace TorvoZo.Oss.DataCarriers {
 	class DataCarriers_DataCarrierModifierCodeSamples {

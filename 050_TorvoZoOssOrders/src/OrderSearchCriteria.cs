@@ -5,15 +5,8 @@ using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.ContactModel;
-using TorvoZo.Oss.ContractExecution;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Images;
 using TorvoZo.Oss.Inventory;
-using TorvoZo.Oss.Organizations;
-using TorvoZo.Oss.Restrictions;
-using TorvoZo.Oss.StorageSystemAccess;
-using TorvoZo.Oss.Text;
 
 namespace TorvoZo.Oss.Orders
 {

@@ -5,20 +5,9 @@ using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.UnitOfMeasures;
-using TorvoZo.Oss.Common.UnitOfMeasures.Piles;
-using TorvoZo.Oss.Configuration;
-using TorvoZo.Oss.ContactModel;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Images;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Inventory;
-using TorvoZo.Oss.Organizations;
-using TorvoZo.Oss.Restrictions;
-using TorvoZo.Oss.StorageSystemAccess;
-using TorvoZo.Oss.Text;
-using StructuredQueryLanguage;
-using StructuredQueryLanguage.TableDependencies;
 
 namespace TorvoZo.Oss.Orders
 {

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using TorvoZo.Common.Financial;
 
 namespace TorvoZo.Oss.PaymentShifts;

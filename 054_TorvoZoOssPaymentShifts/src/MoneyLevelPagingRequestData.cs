@@ -1,3 +1,4 @@
+using System;
 using TorvoZo.Oss.Common;
 
 namespace TorvoZo.Oss.PaymentShifts;

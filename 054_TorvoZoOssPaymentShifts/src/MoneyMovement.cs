@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 

@@ -1,3 +1,4 @@
+using System;
 using TorvoZo.Common.Financial;
 
 namespace TorvoZo.Oss.PaymentShifts;

@@ -1,3 +1,4 @@
+using System;
 namespace TorvoZo.Oss.PaymentShifts;
 
 /// <summary>
