@@ -10,7 +10,6 @@ namespace TorvoZo.Oss.DataCarriers {
   using System.Xml.Serialization;
 
   using TorvoZo.Oss.Common;
-  using TorvoZo.Oss.Common.DevTools;
 
   /// <summary>
   /// Layer with layer, application and company numbers and one fixed bit area. Copies made through

@@ -10,7 +10,6 @@ namespace TorvoZo.Oss.DataCarriers {
   using System.Xml.Serialization;
 
   using TorvoZo.Oss.Common;
-  using TorvoZo.Oss.Common.DevTools;
 
   /// <summary>
   /// RF layer with a fixed and a variable bit area, an expiry date and an invalidated flag. Copies

@@ -5,7 +5,6 @@ namespace TorvoZo.Oss.DataCarriers {
   using System.Xml.Serialization;
 
   using TorvoZo.Oss.Common;
-  using TorvoZo.Oss.Common.DevTools;
 
   /// <summary>
   /// defines the printing sides of a Tcket

@@ -6,7 +6,6 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Inventory;
 
 namespace TorvoZo.Oss.Orders
