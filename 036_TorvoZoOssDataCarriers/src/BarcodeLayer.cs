@@ -238,7 +238,7 @@ namespace TorvoZo.Oss.DataCarriers
 				StringBuilder data = new StringBuilder();
 				// QR code data is written as ASCII text, other symbologies as hex byte pairs;
 				// readers must tell them apart by the T attribute.
-				if (this.BarcodeSymbology == BarcodeSymbology.QRCode)
+				if (this.BarcodeSymbology == BarcodeSymbology.QR_Code)
 				{
 					data.Append(System.Text.Encoding.ASCII.GetString(this.GetData()));
 				}

@@ -366,9 +366,9 @@ namespace TorvoZo.Oss.DataCarriers
 				{
 					// create point for rotation center
 					PointF rotationCenter = new PointF();
-					// Default mode rotates about the top-left corner, which leaves the position
+					// TopLeft mode rotates about the top-left corner, which leaves the position
 					// unchanged; other modes rotate about the centre of the box.
-					if (rotationMode == RotationMode.Default)
+					if (rotationMode == RotationMode.TopLeft)
 					{
 						rotationCenter = new PointF(pos.X, pos.Y);
 					}

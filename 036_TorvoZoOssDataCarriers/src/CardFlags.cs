@@ -320,10 +320,10 @@ namespace TorvoZo.Oss.DataCarriers
                     // Any exception thrown while parsing is caught below and only traced, so a
                     // malformed chip block yields null instead of propagating.
                     DataCarrierInfo carrierInfo = DataCarrierInfo.ParseCardFlags(chipFlagsBytes);
-                    CardInfo info = carrierInfo.InfoFlags;
-                    ThermalType thermalType = carrierInfo.ThermalType;
-                    Structure structure = carrierInfo.Structure;
-                    Format format = carrierInfo.Format;
+                    CardInfo info = (CardInfo)carrierInfo.InfoFlags;
+                    ThermalType thermalType = (ThermalType)carrierInfo.ThermalType;
+                    Structure structure = (Structure)carrierInfo.Structure;
+                    Format format = (Format)carrierInfo.Format;
                     // Category and code stay Undefined when the parsed info carries no
                     // manufacturer entry.
                     ManufacturerCategory category = ManufacturerCategory.Undefined;
@@ -333,8 +333,8 @@ namespace TorvoZo.Oss.DataCarriers
                     string manuName = string.Empty;
                     if (carrierInfo.Manufacturer != null)
                     {
-                        category = carrierInfo.Manufacturer.Category;
-                        manufacturer = carrierInfo.Manufacturer.Code;
+                        category = (ManufacturerCategory)carrierInfo.Manufacturer.Category;
+                        manufacturer = (Manufacturer)carrierInfo.Manufacturer.Code;
 
                         // A null or empty parsed name leaves manuName as the empty string, keeping
                         // it non-null for the constructor.

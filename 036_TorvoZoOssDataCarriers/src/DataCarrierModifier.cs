@@ -551,7 +551,7 @@ namespace TorvoZo.Oss.DataCarriers
             BarcodeLayer result = dc.AddNewBarcodeLayer
             (
                 LayerAction.Create,
-                BarcodeSymbology.Gtin13,
+                BarcodeSymbology.EAN,
                 Encoding.ASCII.GetBytes(barcodeData),
                 new BarcodePosition()
             );
@@ -594,7 +594,7 @@ namespace TorvoZo.Oss.DataCarriers
             BarcodeLayer result = dc.AddNewBarcodeLayer
             (
                 LayerAction.Create,
-                BarcodeSymbology.Gtin13,
+                BarcodeSymbology.EAN,
                 barcodeData,
                 writePosition
             );

@@ -41,7 +41,7 @@ namespace TorvoZo.Oss.DataCarriers {
 			// A serial number of zero is treated as "no chip" and skips the lookup entirely.
 			if ( serialNumber > 0 ) {
 				try {
-					result = new Iso15693ChipInfo( TorvoZo.CP.KeyProducts.ChipTypeInfo.GetIso15693ChipTypeInformation( serialNumber ).ChipType );
+					result = new Iso15693ChipInfo( (Iso15693ChipType)TorvoZo.CP.KeyProducts.ChipTypeInfo.GetIso15693ChipTypeInformation( serialNumber ).ChipType );
 				}
 				catch ( Exception ex ) {
 					Trace.WriteLine( "ChipInfo.Create() failed - " + ex.Message );
