@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -95,10 +97,43 @@ namespace TorvoZo.Oss.DataCarriers
 		#endregion
 
 		#region public properties
+		[XmlIgnore()]
 		public Identification Identification
 		{
 			get { return _identification; }
 			set { _identification = value; }
+		}
+
+		/// <summary>
+		/// The identification as the XmlSerializer writes and reads it: identifications have no XML
+		/// form of their own, so their binary serialization is written (base64).
+		/// </summary>
+		[XmlElement("Identification", DataType = "base64Binary")]
+		public byte[] IdentificationData
+		{
+			get
+			{
+				if (_identification == null)
+				{
+					return null;
+				}
+				using (MemoryStream stream = new MemoryStream())
+				{
+					new BinaryFormatter().Serialize(stream, _identification);
+					return stream.ToArray();
+				}
+			}
+			set
+			{
+				_identification = null;
+				if (value != null && value.Length > 0)
+				{
+					using (MemoryStream stream = new MemoryStream(value))
+					{
+						_identification = (Identification)new BinaryFormatter().Deserialize(stream);
+					}
+				}
+			}
 		}
 
 		public DataCarrierReadWritePosition ReadPosition

@@ -1,0 +1,38 @@
+using System.Collections;
+using System.IO;
+using System.Xml.Serialization;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Identifications;
+using TorvoZo.Oss.DataCarriers;
+using Xunit;
+
+namespace TorvoZo.Tests.DataCarriers
+{
+    public class DataCarrierTests
+    {
+        [Fact]
+        public void BuildsACarrierWithLayersAndRoundTripsItsXml()
+        {
+            var dc = new DataCarrier(new RfidTicketIdentification(4711), DataCarrierReadWritePosition.InternalAntenna,
+                new CardFlags(), new SecurityInfo(true, 2));
+            RFLayer rf = DataCarrierModifier.CreateRFLayer(dc, 5, 120, new Date(2027, 3, 31), false,
+                new BitArray(new byte[] { 0xAB, 0xCD }), new BitArray(new byte[] { 0x01 }));
+            DataCarrierModifier.CreateBarcodeLayer(dc, "123456", new BarcodePosition());
+            DataCarrierModifier.CreateIsoMagnetLayer(dc, 2, "9876");
+
+            var xs = new XmlSerializer(typeof(DataCarrier));
+            var text = new StringWriter();
+            xs.Serialize(text, dc);
+            var read = (DataCarrier)xs.Deserialize(new StringReader(text.ToString()));
+
+            Assert.Equal(3, read.Layers.Count);
+            RFLayer rfRead = DataCarrierHelper.FindRFLayer(read, 5, 120, LayerAction.Create);
+            Assert.Equal(rf.GetData(), rfRead.GetData());
+            Assert.Equal(new Date(2027, 3, 31), DataCarrierHelper.ExpiryDateFromLayerData(5, rfRead.DataBits));
+            Assert.Equal("123456", DataCarrierHelper.FindFirstBarcodeLayerToWrite(read).ReadData);
+            Assert.Equal(dc.Identification, read.Identification);
+            Assert.True(read.SecurityInfo.Secure);
+            Assert.Contains("<L Type=\"MagnetLayer\" Action=\"Create\" N=\"2\"", read.Xml);
+        }
+    }
+}
