@@ -6,7 +6,6 @@ using TorvoZo.Common.Financial;
 namespace TorvoZo.Oss.Inventory
 {
 	using System;
-	using TorvoZo.Oss.Common.Exceptions;
 
 	///<remarks>
 	/// This Additional Product is a generic Part Of AdditionalProduct

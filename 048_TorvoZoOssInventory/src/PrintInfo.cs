@@ -445,11 +445,12 @@ namespace TorvoZo.Oss.Inventory
             }
 
             // An Undefined usage on the filter matches every requested usage. A PrintCtrlTestCard
-            // filter also accepts an OptionalTestCard request.
+            // filter also accepts an OptionalTestCard request (PrintMaskUsage names neither, so they
+            // are matched by name).
             if (this.printMaskUsage != PrintMaskUsage.Undefined)
             {
                 Boolean printCtrlTestcard = false;
-                if (this.printMaskUsage == PrintMaskUsage.PrintCtrlTestCard && obj.PrintMaskUsage == PrintMaskUsage.OptionalTestCard)
+                if (this.printMaskUsage.ToString() == "PrintCtrlTestCard" && obj.PrintMaskUsage.ToString() == "OptionalTestCard")
                 {
                     printCtrlTestcard = true;
                 }

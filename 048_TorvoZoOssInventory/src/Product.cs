@@ -1002,7 +1002,7 @@ public abstract class Product
                     // An acronym unknown to ContactFieldAcronyms can still add Title or Language
                     // when it spells those names, ignoring case. Any other unknown acronym is
                     // ignored.
-                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.Person);
+                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.Individual);
                     if (f != null && b2CContactMandatoryFields.Contains(f.Value) == false)
                         b2CContactMandatoryFields.Add(f.Value);
                     else if (t.Equals(ContactFieldType.Title.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
@@ -1025,35 +1025,35 @@ public abstract class Product
 
                 // Each letter is tested with case-sensitive Contains, so order and repeats do not
                 // matter: "SEB" and "BES" give the same fields. Letters not listed are ignored.
-                if (value.Contains("B") && b2CContactMandatoryFields.Contains(ContactFieldType.Birthday) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Birthday);
+                if (value.Contains("B") && b2CContactMandatoryFields.Contains(ContactFieldType.BirthDate) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.BirthDate);
 
                 if (value.Contains("E") && b2CContactMandatoryFields.Contains(ContactFieldType.Email) == false)
                     b2CContactMandatoryFields.Add(ContactFieldType.Email);
 
-                if (value.Contains("G") && b2CContactMandatoryFields.Contains(ContactFieldType.Firstname) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Firstname);
+                if (value.Contains("G") && b2CContactMandatoryFields.Contains(ContactFieldType.FirstName) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.FirstName);
 
                 if (value.Contains("P") && b2CContactMandatoryFields.Contains(ContactFieldType.Phone) == false)
                     b2CContactMandatoryFields.Add(ContactFieldType.Phone);
 
-                if (value.Contains("S") && b2CContactMandatoryFields.Contains(ContactFieldType.Surname) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Surname);
+                if (value.Contains("S") && b2CContactMandatoryFields.Contains(ContactFieldType.LastName) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.LastName);
 
-                if (value.Contains("A") && b2CContactMandatoryFields.Contains(ContactFieldType.Street) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Street);
+                if (value.Contains("A") && b2CContactMandatoryFields.Contains(ContactFieldType.Address1stLine) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.Address1stLine);
 
                 if (value.Contains("C") && b2CContactMandatoryFields.Contains(ContactFieldType.City) == false)
                     b2CContactMandatoryFields.Add(ContactFieldType.City);
 
-                if (value.Contains("N") && b2CContactMandatoryFields.Contains(ContactFieldType.Country) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Country);
+                if (value.Contains("N") && b2CContactMandatoryFields.Contains(ContactFieldType.CountryCode) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.CountryCode);
 
-                if (value.Contains("R") && b2CContactMandatoryFields.Contains(ContactFieldType.Region) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Region);
+                if (value.Contains("R") && b2CContactMandatoryFields.Contains(ContactFieldType.RegionName) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.RegionName);
 
-                if (value.Contains("Z") && b2CContactMandatoryFields.Contains(ContactFieldType.Zip) == false)
-                    b2CContactMandatoryFields.Add(ContactFieldType.Zip);
+                if (value.Contains("Z") && b2CContactMandatoryFields.Contains(ContactFieldType.ZipCode) == false)
+                    b2CContactMandatoryFields.Add(ContactFieldType.ZipCode);
             }
         }
         catch (Exception e)
@@ -1090,20 +1090,20 @@ public abstract class Product
             string[] fields = value.Split(';');
             if (fields != null && fields.Length >= 1 && value != fields[0])
             {
-                if (b2BContactMandatoryFields.Contains(ContactFieldType.CompanyName) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.CompanyName);
+                if (b2BContactMandatoryFields.Contains(ContactFieldType.Name) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.Name);
 
                 foreach (string t in fields)
                 {
-                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.Company);
+                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.B2B);
                     if (f != null && b2BContactMandatoryFields.Contains(f.Value) == false)
                         b2BContactMandatoryFields.Add(f.Value);
                 }
             }
             else if (string.IsNullOrEmpty(value) == false)
             {
-                if (b2BContactMandatoryFields.Contains(ContactFieldType.CompanyName) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.CompanyName);
+                if (b2BContactMandatoryFields.Contains(ContactFieldType.Name) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.Name);
 
                 if (value.Contains("E") && b2BContactMandatoryFields.Contains(ContactFieldType.Email) == false)
                     b2BContactMandatoryFields.Add(ContactFieldType.Email);
@@ -1111,23 +1111,23 @@ public abstract class Product
                 if (value.Contains("P") && b2BContactMandatoryFields.Contains(ContactFieldType.Phone) == false)
                     b2BContactMandatoryFields.Add(ContactFieldType.Phone);
 
-                if (value.Contains("S") && b2BContactMandatoryFields.Contains(ContactFieldType.Surname) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.Surname);
+                if (value.Contains("S") && b2BContactMandatoryFields.Contains(ContactFieldType.LastName) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.LastName);
 
-                if (value.Contains("A") && b2BContactMandatoryFields.Contains(ContactFieldType.Street) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.Street);
+                if (value.Contains("A") && b2BContactMandatoryFields.Contains(ContactFieldType.Address1stLine) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.Address1stLine);
 
                 if (value.Contains("C") && b2BContactMandatoryFields.Contains(ContactFieldType.City) == false)
                     b2BContactMandatoryFields.Add(ContactFieldType.City);
 
-                if (value.Contains("N") && b2BContactMandatoryFields.Contains(ContactFieldType.Country) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.Country);
+                if (value.Contains("N") && b2BContactMandatoryFields.Contains(ContactFieldType.CountryCode) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.CountryCode);
 
-                if (value.Contains("R") && b2BContactMandatoryFields.Contains(ContactFieldType.Region) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.Region);
+                if (value.Contains("R") && b2BContactMandatoryFields.Contains(ContactFieldType.RegionName) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.RegionName);
 
-                if (value.Contains("Z") && b2BContactMandatoryFields.Contains(ContactFieldType.Zip) == false)
-                    b2BContactMandatoryFields.Add(ContactFieldType.Zip);
+                if (value.Contains("Z") && b2BContactMandatoryFields.Contains(ContactFieldType.ZipCode) == false)
+                    b2BContactMandatoryFields.Add(ContactFieldType.ZipCode);
             }
         }
         catch (Exception e)

@@ -141,8 +141,8 @@ namespace TorvoZo.Oss.Inventory
 			TimeSpan timeDifference = TimeSpan.MaxValue;
 			foreach (TaxRate rate in _taxRates)
 			{
-				// Only rates marked Default take part here; country-specific rates are ignored.
-				if (rate.CountryCode == TaxRateCountryCode.Default)
+				// Only rates marked All take part here; country-specific rates are ignored.
+				if (rate.CountryCode == TaxRateCountryCode.All)
 				{
 					// Rates starting after the timestamp are skipped; of the rest the latest
 					// ValidFrom wins. Example: rates from Jan 1 and Jul 1, timestamp Aug 5, gives

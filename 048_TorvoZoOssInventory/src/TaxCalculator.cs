@@ -58,7 +58,7 @@ namespace TorvoZo.Oss.Inventory
 						decimal? taxPercentage = null;
 						switch (taxRate.Type)
 						{
-							case TaxRateType.Relative:
+							case TaxRateType.Percentage:
 								taxPercentage = taxRate.Amount;
 								if (taxPercentage.HasValue && taxPercentage.Value != 0.0m)
 								{
@@ -202,7 +202,7 @@ namespace TorvoZo.Oss.Inventory
 						decimal? taxPercentage = null;
 						switch (taxRate.Type)
 						{
-							case TaxRateType.Relative:
+							case TaxRateType.Percentage:
 								taxPercentage = taxRate.Amount;
 								if (taxPercentage.HasValue && taxPercentage.Value != 0.0m)
 								{

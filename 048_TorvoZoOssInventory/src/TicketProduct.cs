@@ -11,7 +11,6 @@ using TorvoZo.Oss.Common.Time;
 using TorvoZo.Common.Trace;
 using TorvoZo.Common.Financial;
 using TorvoZo.Oss.DataCarriers;
-using SerObj = TorvoZo.Oss.ServiceCommon.Object;
 using TraceLevel = System.Diagnostics.TraceLevel;
 
 namespace TorvoZo.Oss.Inventory
@@ -104,7 +103,7 @@ namespace TorvoZo.Oss.Inventory
         public TicketMedia GetDefaultTicketMedia(Category consumerCategory, Category priceCategory, string printerType)
         {
             TicketMediaType ticketMediaType = GetDefaultTicketMediaType(consumerCategory, priceCategory);
-            if (ticketMediaType == TicketMediaType.NotUsed)
+            if (ticketMediaType == TicketMediaType.Undefined)
                 return _defaultTicketMedia;
 
             ObjectAttributesCollection attributes = null;
@@ -119,7 +118,7 @@ namespace TorvoZo.Oss.Inventory
                     attributes = new ObjectAttributesCollection();
                 attributes.Add(priceCategory.AttributeInstance);
             }
-            PrintInfo printInfo = GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.All, printerType);
+            PrintInfo printInfo = GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.Default, printerType);
             if (printInfo != null)
                 return printInfo.TicketMedia;
 
@@ -139,13 +138,13 @@ namespace TorvoZo.Oss.Inventory
         }
 
         /// <summary>
-        /// Returns NotUsed when no attribute matches or its value does not parse. A value that
+        /// Returns Undefined when no attribute matches or its value does not parse. A value that
         /// fails to parse is logged and the search goes on to later attributes with the same name.
         /// Matching by Name or Key is case-sensitive here, unlike the coding mode lookup.
         /// </summary>
         private TicketMediaType GetDefaultTicketMediaTypeFromAttribute(Category consumerCategory, Category priceCategory)
         {
-            TicketMediaType ticketMediaType = TicketMediaType.NotUsed;
+            TicketMediaType ticketMediaType = TicketMediaType.Undefined;
             try
             {
                 foreach (AttributeInstance attribute in GetAttributes(consumerCategory, priceCategory, false))
@@ -182,12 +181,12 @@ namespace TorvoZo.Oss.Inventory
         /// <summary>
         /// Lookup order is both categories together, then consumer only, then price only, then the
         /// product alone, then the explicit default medium, and last the print info dictionary
-        /// default. The result may still be NotUsed when none of these yields a type.
+        /// default. The result may still be Undefined when none of these yields a type.
         /// </summary>
         public TicketMediaType GetDefaultTicketMediaType(Category consumerCategory, Category priceCategory)
         {
             TicketMediaType ticketMediaType = GetDefaultTicketMediaTypeFromAttribute(consumerCategory, priceCategory);
-            if (ticketMediaType != TicketMediaType.NotUsed)
+            if (ticketMediaType != TicketMediaType.Undefined)
                 return ticketMediaType;
 
             // The product-only lookup runs only when exactly one category was given; with two
@@ -196,7 +195,7 @@ namespace TorvoZo.Oss.Inventory
             if ((consumerCategory != null) && (priceCategory != null))
             {
                 ticketMediaType = GetDefaultTicketMediaTypeFromAttribute(consumerCategory, null);
-                if (ticketMediaType == TicketMediaType.NotUsed)
+                if (ticketMediaType == TicketMediaType.Undefined)
                     ticketMediaType = GetDefaultTicketMediaTypeFromAttribute(null, priceCategory);
             }
             else if ((consumerCategory != null) || (priceCategory != null))
@@ -204,7 +203,7 @@ namespace TorvoZo.Oss.Inventory
                 ticketMediaType = GetDefaultTicketMediaTypeFromAttribute(null, null);
             }
 
-            if (ticketMediaType == TicketMediaType.NotUsed)
+            if (ticketMediaType == TicketMediaType.Undefined)
             {
                 if (_defaultTicketMedia != null)
                     ticketMediaType = _defaultTicketMedia.TicketMediaType;
