@@ -1064,7 +1064,7 @@ namespace TorvoZo.Oss.Orders
 				{
 					foreach (OrderItem orderItem in this.OrderItems)
 					{
-						if (orderItem.SalesStatus == OrderItemSalesStatus.Cancel)
+						if (orderItem.SalesStatus == SalesStatus.Canceled)
 							return true;
 					}
 

@@ -803,9 +803,9 @@ namespace TorvoZo.Oss.Orders
                 {
                     bool applyAdditionalProduct = true;
 
-                    // AddAlways items are always included. Other usage types need the data
+                    // Mandatory items are always included. Other usage types need the data
                     // provider to agree, and without a provider they are included by default.
-                    if (additionalProdItem.Type != AdditionalProductItem.UsageType.AddAlways)
+                    if (additionalProdItem.Type != AdditionalProductItem.UsageType.Mandatory)
                     {
                         // call callback method (order item data provider)
                         if (orderItemDataProvider != null)
@@ -1361,7 +1361,7 @@ namespace TorvoZo.Oss.Orders
                     if (priceCalculation.GraduationAttribute != null)
                     {
                         //remove old version if present
-                        int index = ticketOrderItem!.Attributes.IndexOfItem(priceCalculation.GraduationAttribute);
+                        int index = ticketOrderItem!.Attributes.IndexOf(priceCalculation.GraduationAttribute);
                         if (index > -1)
                         {
                             ticketOrderItem.Attributes.RemoveAt(index);
@@ -1837,7 +1837,7 @@ namespace TorvoZo.Oss.Orders
             if (this is TicketOrderItem ticketOrderItem)
             {
                 // Check if this TicketOrderItem product has an external contingent management
-                MerchandizeProduct product = ticketOrderItem.Product;
+                Product product = ticketOrderItem.Product;
                 if (product.IncludesContingentManagementData(ticketOrderItem.ConsumerCategory, 
                                                              ticketOrderItem.PriceCategory))                
                     resultList.Add(ticketOrderItem);                

@@ -465,7 +465,7 @@ namespace TorvoZo.Oss.Orders
                 {
                     ticketItem.ContactId = orderItemDataProvider.CreateOrderItemContactId(ticketProduct, ticketItem, ConsumerCategory, photoRequired, validFrom, sequenceNumber, totalNumber);
                 }
-                else if (photoRequired != PhotoRequiredType.NotRequired)
+                else if (photoRequired != PhotoRequiredType.No)
                 {
                     if (ticketProduct.PhotoRequired != photoRequired)
                     {
@@ -511,7 +511,7 @@ namespace TorvoZo.Oss.Orders
             // Attributes are read only when the product flags leave something open; a
             // "PhotoRequired" attribute can then lower the product's own photo setting, and the
             // last matching attribute wins.
-            if (!contactRequired || photoRequired == PhotoRequiredType.NotRequired)
+            if (!contactRequired || photoRequired == PhotoRequiredType.No)
             {
                 foreach (AttributeInstance attributeInstance in ticketProduct.GetAttributes(consumerCateogry, priceCategory, false))
                 {
@@ -539,7 +539,7 @@ namespace TorvoZo.Oss.Orders
                             }
                             else
                             {
-                                photoRequired = PhotoRequiredType.NotRequired;
+                                photoRequired = PhotoRequiredType.No;
                             }
                         }
                     }
