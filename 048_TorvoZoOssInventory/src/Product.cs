@@ -106,13 +106,13 @@ public abstract class Product
         _localizedName = new List<LocalizedText>();
         foreach (LocalizedText l in obj._localizedName)
         {
-            _localizedName.Add((LocalizedText)l.Clone());
+            _localizedName.Add(l.Clone());
         }
 
         _localizedDescription = new List<LocalizedText>();
         foreach (LocalizedText l in obj._localizedDescription)
         {
-            _localizedDescription.Add((LocalizedText)l.Clone());
+            _localizedDescription.Add(l.Clone());
         }
 
         // Shared on purpose, not cloned: an AddAttribute or AddPrice call on either instance shows

@@ -1361,7 +1361,7 @@ namespace TorvoZo.Oss.Orders
                     if (priceCalculation.GraduationAttribute != null)
                     {
                         //remove old version if present
-                        int index = ticketOrderItem!.Attributes.IndexOf(priceCalculation.GraduationAttribute);
+                        int index = ticketOrderItem!.Attributes.IndexOfItem(priceCalculation.GraduationAttribute);
                         if (index > -1)
                         {
                             ticketOrderItem.Attributes.RemoveAt(index);
