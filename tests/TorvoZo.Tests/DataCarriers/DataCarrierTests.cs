@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.IO;
 using System.Xml.Serialization;
@@ -33,6 +34,23 @@ namespace TorvoZo.Tests.DataCarriers
             Assert.Equal(dc.Identification, read.Identification);
             Assert.True(read.SecurityInfo.Secure);
             Assert.Contains("<L Type=\"MagnetLayer\" Action=\"Create\" N=\"2\"", read.Xml);
+        }
+
+        [Fact]
+        public void KeepsTheOccHeaderInFrontOfTheFixDataAndOnlyModifiesReadLayers()
+        {
+            var dc = new DataCarrier(new RfidTicketIdentification(1), DataCarrierReadWritePosition.ExternalAntenna);
+            RFLayer occ = DataCarrierModifier.CreateRFLayer(dc, 32, 7, new Date(2026, 12, 31), true,
+                new BitArray(new byte[] { 0x80 }), new BitArray(0));
+
+            Assert.Equal(40, occ.DataBits.Length);
+            Assert.Equal(new byte[] { 0, 0, 0x73, 0xFC, 0x80 }, occ.GetData());
+            Assert.Equal(new Date(2026, 12, 31), DataCarrierHelper.ExpiryDateFromLayerData(32, occ.DataBits));
+            Assert.True(DataCarrierHelper.InvalidatedFlagFromLayerData(32, occ.GetData()));
+            Assert.Throws<ArgumentException>(() => DataCarrierModifier.UpdateLayer(dc, occ, new Date(2027, 1, 31), new BitArray(32), new BitArray(0)));
+
+            DataCarrierModifier.DeleteAllLayers(dc);
+            Assert.Single(dc.Layers);
         }
     }
 }

@@ -61,5 +61,17 @@ namespace TorvoZo.Tests.Inventory
             Assert.Equal(new Money(107.70m, "CHF"), in2023.GrossPrice);
             Assert.Equal(new Money(108.10m, "CHF"), in2025.GrossPrice);
         }
+
+        [Fact]
+        public void TakesTheGraduatedPriceOfTheLargestQuantityReached()
+        {
+            MerchandizeProduct coffee = Product("Coffee", "COF", Vat(19m), 4.00m);
+            coffee.AddPrice(new PriceFilter(PriceListType.Price, null, null, new Quantity(10m, QuantityUnit.ItemQuantityUnit), 0),
+                new Money(3.50m, "EUR"));
+            var now = new DateTime(2026, 12, 14);
+
+            Assert.Equal(new Money(4.00m, "EUR"), coffee.GetUnitPrice(now, new ObjectAttributesCollection(), new Quantity(5m, QuantityUnit.ItemQuantityUnit)));
+            Assert.Equal(new Money(3.50m, "EUR"), coffee.GetUnitPrice(now, new ObjectAttributesCollection(), new Quantity(12m, QuantityUnit.ItemQuantityUnit)));
+        }
     }
 }

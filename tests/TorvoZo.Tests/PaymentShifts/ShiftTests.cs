@@ -36,5 +36,19 @@ namespace TorvoZo.Tests.PaymentShifts
             Assert.True(cashDetail.ContainsSameCurrency(new MoneyDetail(cash.Id, new Money(1m, "EUR"), null)));
             Assert.False(cashDetail.ContainsSameCurrency(new MoneyDetail(cash.Id, new Money(1m, "CHF"), null)));
         }
+
+        [Fact]
+        public void AddsMoneyDetailsOnlyOfOnePaymentTypeAndWithoutCashDetails()
+        {
+            Guid cash = Guid.NewGuid();
+            var sum = new MoneyDetail(cash, new Money(20m, "EUR"), null) { AmountForeignCurrency = new Money(21m, "CHF") }
+                + new MoneyDetail(cash, new Money(5m, "EUR"), null) { AmountForeignCurrency = new Money(6m, "CHF") };
+
+            Assert.Equal(new Money(25m, "EUR"), sum.Amount);
+            Assert.Equal(new Money(27m, "CHF"), sum.AmountForeignCurrency);
+            Assert.Throws<InvalidOperationException>(() => new MoneyDetail(cash, new Money(1m, "EUR"), null) - new MoneyDetail(Guid.NewGuid(), new Money(1m, "EUR"), null));
+            Assert.Throws<ArgumentException>(() => new MoneyDetail(cash, new Money(1m, "EUR"), null) + new MoneyDetail(cash, new Money(1m, "EUR"), null) { AmountForeignCurrency = new Money(1m, "CHF") });
+            Assert.Throws<InvalidOperationException>(() => new MoneyDetail(cash, new Money(1m, "EUR"), new List<CashDetail> { new CashDetail("EUR1", 1) }) + new MoneyDetail(cash, new Money(1m, "EUR"), null));
+        }
     }
 }
