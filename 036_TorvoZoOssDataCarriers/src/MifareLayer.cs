@@ -121,6 +121,13 @@ namespace TorvoZo.Oss.DataCarriers {
     }
 
     /// <summary>
+    /// gets the bit count of the fixed data area of this layer
+    /// </summary>
+    public Int32 GetDataBitLength() {
+      return _fixedData.Length;
+    }
+
+    /// <summary>
     /// sets the content of the fixed data area of this layer
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]

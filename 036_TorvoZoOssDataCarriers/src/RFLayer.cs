@@ -172,6 +172,13 @@ namespace TorvoZo.Oss.DataCarriers {
     }
 
     /// <summary>
+    /// gets the bit count of the fixed data area of this layer
+    /// </summary>
+    public Int32 GetDataBitLength() {
+      return _fixedData.Length;
+    }
+
+    /// <summary>
     /// sets the content of the fixed data area of this layer
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
@@ -230,6 +237,13 @@ namespace TorvoZo.Oss.DataCarriers {
       Byte[] result = new Byte[byteCount];
       _variableData.CopyTo(result, 0);
       return result;
+    }
+
+    /// <summary>
+    /// gets the bit count of the variable data area of this layer
+    /// </summary>
+    public Int32 GetVariableDataBitLength() {
+      return _variableData.Length;
     }
 
     /// <summary>
