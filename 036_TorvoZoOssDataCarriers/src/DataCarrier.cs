@@ -1,3 +1,4 @@
+// Written from its callers (042, 064, 067, 026, 029, 051, 057 and this part), which the first commit names but does not hold.
 using System;
 using System.Collections;
 using System.Collections.Generic;
