@@ -10,7 +10,6 @@ namespace TorvoZo.Oss.DataCarriers {
   using System.Xml.Serialization;
 
   using TorvoZo.Oss.Common;
-  using TorvoZo.Oss.Common.DevTools;
 
   /// <summary>
   /// RF layer with a fixed and a variable bit area, an expiry date and an invalidated flag. Copies
@@ -173,6 +172,13 @@ namespace TorvoZo.Oss.DataCarriers {
     }
 
     /// <summary>
+    /// gets the bit count of the fixed data area of this layer
+    /// </summary>
+    public Int32 GetDataBitLength() {
+      return _fixedData.Length;
+    }
+
+    /// <summary>
     /// sets the content of the fixed data area of this layer
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
@@ -231,6 +237,13 @@ namespace TorvoZo.Oss.DataCarriers {
       Byte[] result = new Byte[byteCount];
       _variableData.CopyTo(result, 0);
       return result;
+    }
+
+    /// <summary>
+    /// gets the bit count of the variable data area of this layer
+    /// </summary>
+    public Int32 GetVariableDataBitLength() {
+      return _variableData.Length;
     }
 
     /// <summary>
