@@ -414,7 +414,7 @@ namespace GBasicCS
                 // Time, Tag, Level, Text
                 string
                     s = DateTime.Now.ToString("yyyy'-'MM'-'dd HH':'mm':'ss'.'fff", CultureInfo.InvariantCulture) +
-                    " " + level.ToString().Substring(0, 1) + " " + msg + "\r\n";
+                    " " + TraceLevelName.Letter(level) + " " + msg + "\r\n";
                 // Logging failures such as a locked file or a denied folder are swallowed, so
                 // tracing never throws to the caller.
                 try
