@@ -87,5 +87,21 @@ namespace GBasic
             }
             return db.Execute(sql.ToString(), values.ToArray()) == 1;
         }
+    
+
+        /// <summary>
+        /// Adds the entity as a new row of the table, with the named columns.
+        /// </summary>
+        public static bool Insert(GMDB db, object entity, string table, string[] columns)
+        {
+            object[] values = new object[columns.Length];
+            string[] names = new string[columns.Length];
+            for (int i = 0; i < columns.Length; i++)
+            {
+                values[i] = ToSQL(entity, columns[i]);
+                names[i] = "@p" + i;
+            }
+            return db.Execute("INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", names) + ")", values) == 1;
+        }
     }
 }
