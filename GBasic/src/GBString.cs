@@ -102,5 +102,42 @@ namespace GBasic
     {
         public string CompanyCode;
         public string Code;
+
+        public GCodeAndCompany()
+        {
+        }
+
+        public GCodeAndCompany(string code, string companyCode)
+        {
+            Code = code;
+            CompanyCode = companyCode;
+        }
+
+        public override string ToString()
+        {
+            return CompanyCode + "-" + Code;
+        }
+    }
+
+    /// <summary>
+    /// A ticket named by its company and code, and the number of units (days...) of it used
+    /// (0 when not chosen).
+    /// </summary>
+    public class GTicketCodeUsage
+    {
+        public string CompanyCode;
+        public string Code;
+        public short Usage;
+
+        public GTicketCodeUsage(string companyCode, string code)
+        {
+            CompanyCode = companyCode;
+            Code = code;
+        }
+
+        public override string ToString()
+        {
+            return CompanyCode + "-" + Code + (Usage > 0 ? "(" + Usage + ")" : string.Empty);
+        }
     }
 }

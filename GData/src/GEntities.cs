@@ -96,11 +96,6 @@ namespace GData
         public GBString Tax_CompanyCode = new GBString();
         public GBString TaxCode = new GBString();
 
-        /// <summary>
-        /// Days of validity in the price group, 0 when not fixed.
-        /// </summary>
-        public int ValidityDays;
-
         private List<object[]> _links;
         private int _link;
 
@@ -112,7 +107,6 @@ namespace GData
             Label.SQLToVB(rs.get_rdoColumns("Label").Value);
             Tax_CompanyCode.SQLToVB(rs.get_rdoColumns("Tax_CompanyCode").Value);
             TaxCode.SQLToVB(rs.get_rdoColumns("TaxCode").Value);
-            ValidityDays = Convert.ToInt32(rs.get_rdoColumns("ValidityDays").Value);
         }
 
         /// <summary>
@@ -124,14 +118,27 @@ namespace GData
         }
 
         /// <summary>
-        /// The last day of validity of a ticket starting on startDate: startDate plus its days of
-        /// validity less one. False when the ticket has no fixed number of days.
+        /// The last day of validity of the ticket starting on startDate: startDate plus its days
+        /// of validity in the price group less one, or, when the price group fixes none, plus the
+        /// units used less one. False (and the error set) when neither gives a number of days.
         /// </summary>
         public bool CalculateStopValidityDateInPG(GPriceGroup priceGroup, GBDate startDate, short ticketUsage, ref GBDate endDate)
         {
-            if (ValidityDays <= 0 || startDate.DateIsNull())
+            GMDBResultSet rs = new GDGlobal().GD.Find("TicketInPG",
+                "SELECT ValidityDays FROM TicketInPG WHERE PriceGroup_CompanyCode = @p0 AND PriceGroup_Code = @p1 AND Ticket_CompanyCode = @p2 AND Ticket_Code = @p3 AND Ticket_MinUnit = @p4",
+                priceGroup.CompanyCode.Value, priceGroup.Code.Value, CompanyCode.Value, Code.Value, (int)MinUnit);
+            if (rs == null)
                 return false;
-            endDate = new GBDate(startDate.Value.Date.AddDays(ValidityDays - 1));
+            int days = Convert.ToInt32(rs.get_rdoColumns("ValidityDays").Value);
+            if (days <= 0)
+                days = ticketUsage;
+            if (days <= 0 || startDate.DateIsNull())
+            {
+                string msg = "No validity for " + CompanyCode.Value + "-" + Code.Value + " in " + priceGroup.Code.Value;
+                new GBGlobal().GB.Error.InitWithString(ref msg, GBasic.GDeclaration.EErrorLevel.ELMinor, "GTicket", "CalculateStopValidityDateInPG", null, string.Empty, 0, string.Empty);
+                return false;
+            }
+            endDate = new GBDate(startDate.Value.Date.AddDays(days - 1));
             return true;
         }
 

@@ -124,7 +124,7 @@ namespace GData
         public bool FindTicketInPG(GBString pgCompanyCode, GBString pgCode, GBString ticketCompanyCode, GBString ticketCode, short minUnit, ref GTicket ticket)
         {
             GMDBResultSet rs = Find("Ticket",
-                "SELECT Ticket.*, TicketInPG.ValidityDays FROM Ticket, TicketInPG WHERE TicketInPG.Ticket_CompanyCode = Ticket.CompanyCode AND TicketInPG.Ticket_Code = Ticket.Code AND TicketInPG.Ticket_MinUnit = Ticket.MinUnit" +
+                "SELECT Ticket.* FROM Ticket, TicketInPG WHERE TicketInPG.Ticket_CompanyCode = Ticket.CompanyCode AND TicketInPG.Ticket_Code = Ticket.Code AND TicketInPG.Ticket_MinUnit = Ticket.MinUnit" +
                 " AND TicketInPG.PriceGroup_CompanyCode = @p0 AND TicketInPG.PriceGroup_Code = @p1 AND Ticket.CompanyCode = @p2 AND Ticket.Code = @p3 AND Ticket.MinUnit = @p4",
                 pgCompanyCode.Value, pgCode.Value, ticketCompanyCode.Value, ticketCode.Value, (int)minUnit);
             if (rs == null)

@@ -45,5 +45,33 @@ namespace TorvoZo.Tests.GData
             Assert.False(gd.FindCompany(new GBString("NONE"), ref company));
             Assert.Contains("NONE", new GBGlobal().GB.Error.message.Message);
         }
+
+        [Fact]
+        public void TheValidityEndsAfterThePriceGroupsDaysOrTheUnitsUsed()
+        {
+            GMDB db = _g7.Connect("gdata");
+            db.Execute("DELETE FROM TicketInPG WHERE PriceGroup_CompanyCode = @p0", "T19");
+            db.Execute("DELETE FROM Ticket WHERE CompanyCode = @p0", "T19");
+            db.Execute("DELETE FROM PriceGroup WHERE CompanyCode = @p0", "T19");
+            db.Execute("INSERT INTO PriceGroup (CompanyCode, Code, Label) VALUES ('T19', 'ADULT', 'Adult')");
+            db.Execute("INSERT INTO Ticket (CompanyCode, Code, Label) VALUES ('T19', 'WEEK', 'Week pass'), ('T19', 'FLEX', 'Flexible pass')");
+            db.Execute("INSERT INTO TicketInPG (PriceGroup_CompanyCode, PriceGroup_Code, Ticket_CompanyCode, Ticket_Code, ValidityDays) VALUES ('T19', 'ADULT', 'T19', 'WEEK', 6), ('T19', 'ADULT', 'T19', 'FLEX', 0)");
+            db.Disconnect();
+            Assert.True(new GDGlobal().GD.Init(), new GBGlobal().GB.Error.ToString());
+
+            GPriceGroup adult = GDataProxy.GetPriceGroup(new GCodeAndCompany("ADULT", "T19"));
+            GTicket week = GDataProxy.GetTicket(new GTicketCodeUsage("T19", "WEEK"));
+            GTicket flex = GDataProxy.GetTicket(new GTicketCodeUsage("T19", "FLEX"));
+            Assert.Equal("Week pass", GTicket.FindBestLabel(week, global::GData.GDeclaration.EListLanguage.today).Label);
+            GBDate start = new GBDate(new System.DateTime(2026, 12, 19));
+            GBDate end = new GBDate();
+
+            Assert.True(week.CalculateStopValidityDateInPG(adult, start, 0, ref end));
+            Assert.Equal(new System.DateTime(2026, 12, 24), end.Value);
+            Assert.True(flex.CalculateStopValidityDateInPG(adult, start, 3, ref end));
+            Assert.Equal(new System.DateTime(2026, 12, 21), end.Value);
+            Assert.False(flex.CalculateStopValidityDateInPG(adult, start, 0, ref end));
+            Assert.Null(GDataProxy.GetTicket(new GTicketCodeUsage("T19", "NONE")));
+        }
     }
 }
