@@ -167,3 +167,9 @@ CREATE TABLE IF NOT EXISTS smiorder (
   info varchar(255) NOT NULL DEFAULT '',
   worktable integer NOT NULL DEFAULT 0
 );
+CREATE TABLE IF NOT EXISTS cashdesk (
+  companycode varchar(10) NOT NULL,
+  code varchar(10) NOT NULL,
+  label varchar(60) NOT NULL DEFAULT '',
+  PRIMARY KEY (companycode, code)
+);

@@ -178,6 +178,8 @@ namespace GBasicCS
             new TraceSourceDef(TraceSourceEnum.GBasicError, "Error details (GBasic.GError)"),
 			new TraceSourceDef(TraceSourceEnum.GTSKOrder, "Tache de chargement des commandes", TraceLevel.Error, 50000),
             new TraceSourceDef(TraceSourceEnum.GWSDTA, "WebService", TraceLevel.Error, 100000),
+            new TraceSourceDef(TraceSourceEnum.DEVICE, "Devices"),
+            new TraceSourceDef(TraceSourceEnum.EAPP, "Application"),
         };
 
 

@@ -55,6 +55,37 @@ namespace GData
         public GBString Code = new GBString();
     }
 
+    /// <summary>
+    /// A cash desk (workstation) of the company.
+    /// </summary>
+    public class GCashDesk
+    {
+        public GBString CompanyCode = new GBString();
+        public GBString Code = new GBString();
+        public GBString Label = new GBString();
+
+        /// <summary>
+        /// The cash desk of this workstation (Ini\GData.ini, Param CashDeskCode); null when none
+        /// is set or it is unknown.
+        /// </summary>
+        public static GCashDesk GetCurrentCashDesk()
+        {
+            GConfig config = new GConfig();
+            config.Init(System.IO.Path.Combine(new GBGlobal().GB.GPath, "Ini", "GData.ini"));
+            string code = string.Empty;
+            bool showError = false;
+            if (!config.ReadString("Param", "CashDeskCode", string.Empty, ref code, ref showError) || code.Trim().Length == 0)
+                return null;
+            GGData gd = new GDGlobal().GD;
+            GMDBResultSet rs = gd.Find("CashDesk", "SELECT * FROM CashDesk WHERE CompanyCode = @p0 AND Code = @p1", gd.CompanyCode.Value, code.Trim());
+            if (rs == null)
+                return null;
+            GCashDesk cashDesk = new GCashDesk();
+            GMDBMapper.Load(cashDesk, rs);
+            return cashDesk;
+        }
+    }
+
     public class GInfoListItem
     {
         public GBString Code = new GBString();

@@ -52,6 +52,13 @@ namespace TorvoZo.Tests.GBasicCS
         }
 
         [Fact]
+        public void EverySourceHasItsDefinition()
+        {
+            // A source without a definition makes the constructor throw.
+            Assert.Equal(Enum.GetValues(typeof(TraceSourceEnum)).Length, GTrace.GetAllSources().Length);
+        }
+
+        [Fact]
         public void HandleExceptionWritesTheCrashLog()
         {
             string log = Path.Combine(_g7.Folder, "Log", "Crash.log");
