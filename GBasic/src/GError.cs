@@ -15,7 +15,8 @@ namespace GBasic
     /// <summary>
     /// The last error of the process: where it happened (class, method), on what (info) and
     /// how serious it is. All instances share it, so a program's own GError reads what a
-    /// library set. Each error set through InitWith... is also written to the GBasicError trace.
+    /// library set. Each error set through InitWith..., but a minor one, is also written to the
+    /// GBasicError trace.
     /// </summary>
     public class GError
     {
@@ -57,7 +58,9 @@ namespace GBasic
         public void InitWithString(ref string msg, EErrorLevel level, string className, string method, object info, string sql, int nativeError, string source)
         {
             Set(msg, level, className, method, info);
-            Log(TraceLevel.Error, sql);
+            // A minor error (a record not found...) is the caller's to report.
+            if (level != EErrorLevel.ELMinor)
+                Log(TraceLevel.Error, sql);
         }
 
         public void InitWithStringAndLog(TraceLevel traceLevel, string msg, string className, string method, object info, string sql)

@@ -74,10 +74,13 @@ namespace GDta
     /// </summary>
     public class GOrderItem
     {
+        /// <summary>
+        /// A line of its own, or the main line grouping the tickets of several lines.
+        /// </summary>
         public enum OrderItemTypeEnum
         {
-            MainOrderItem = 0,
-            AdditionalOrderItem = 1,
+            OrderItem = 0,
+            MainOrderItem = 1,
         }
 
         public GBString Order_InternalRef = new GBString();
