@@ -2,9 +2,8 @@ namespace GBasicCS
 {
     /// <summary>
     /// Trace levels, in the order of System.Diagnostics.TraceLevel (the registry holds the number).
-    /// The libraries of the suite name the same levels in their own styles: GBasic (tlError...),
-    /// GData/GTask (EError...), GDta (TError...), the device drivers (ERROR, INFO) and the
-    /// programs (Exceptions): each is another name of one of the five levels.
+    /// The suite's programs and drivers name the same levels in several styles (tlError,
+    /// EError, TError, ERROR, Exceptions...): each is another name of one of the five levels.
     /// </summary>
     public enum TraceLevel
     {
