@@ -178,6 +178,8 @@ namespace GBasicCS
             new TraceSourceDef(TraceSourceEnum.GBasicError, "Error details (GBasic.GError)"),
 			new TraceSourceDef(TraceSourceEnum.GTSKOrder, "Tache de chargement des commandes", TraceLevel.Error, 50000),
             new TraceSourceDef(TraceSourceEnum.GWSDTA, "WebService", TraceLevel.Error, 100000),
+            new TraceSourceDef(TraceSourceEnum.DEVICE, "Devices"),
+            new TraceSourceDef(TraceSourceEnum.EAPP, "Application"),
         };
 
 
@@ -414,7 +416,7 @@ namespace GBasicCS
                 // Time, Tag, Level, Text
                 string
                     s = DateTime.Now.ToString("yyyy'-'MM'-'dd HH':'mm':'ss'.'fff", CultureInfo.InvariantCulture) +
-                    " " + level.ToString().Substring(0, 1) + " " + msg + "\r\n";
+                    " " + TraceLevelName.Letter(level) + " " + msg + "\r\n";
                 // Logging failures such as a locked file or a denied folder are swallowed, so
                 // tracing never throws to the caller.
                 try
