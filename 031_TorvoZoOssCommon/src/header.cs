@@ -1008,6 +1008,7 @@ namespace TorvoZo.Oss.Common.Identifications {
         Schlumberger = 2,
         SD450 = 3,
         SD440 = 4,
+        EtrackString = 5,
     }
 }
 namespace TorvoZo.Oss.Common.QRCode.Data {
@@ -1198,6 +1199,8 @@ namespace TorvoZo.Oss.Common.Ticketing {
         SubsPayment = 8,
         Refund = 9,
         AddOn = 10,
+        PrintCtrlTestCard = 11,
+        OptionalTestCard = 12,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {

@@ -327,9 +327,8 @@ namespace TorvoZo.Oss.DataCarriers
                 StringBuilder magnetData = new StringBuilder();
 
                 // EtrackString data is written as ASCII text; all other coding types are written
-                // as space-separated hex bytes. MagnetRecordingType names no such member, so the
-                // coding type is matched by name.
-                if (CodingType.ToString() == "EtrackString")
+                // as space-separated hex bytes.
+                if (CodingType == MagnetRecordingType.EtrackString)
                 {
                     // Bytes above 0x7F are not valid ASCII and come out as '?'.
                     magnetData.Append(Encoding.ASCII.GetString(GetData()));

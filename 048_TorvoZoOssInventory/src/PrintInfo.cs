@@ -445,12 +445,11 @@ namespace TorvoZo.Oss.Inventory
             }
 
             // An Undefined usage on the filter matches every requested usage. A PrintCtrlTestCard
-            // filter also accepts an OptionalTestCard request (PrintMaskUsage names neither, so they
-            // are matched by name).
+            // filter also accepts an OptionalTestCard request.
             if (this.printMaskUsage != PrintMaskUsage.Undefined)
             {
                 Boolean printCtrlTestcard = false;
-                if (this.printMaskUsage.ToString() == "PrintCtrlTestCard" && obj.PrintMaskUsage.ToString() == "OptionalTestCard")
+                if (this.printMaskUsage == PrintMaskUsage.PrintCtrlTestCard && obj.PrintMaskUsage == PrintMaskUsage.OptionalTestCard)
                 {
                     printCtrlTestcard = true;
                 }
