@@ -10,7 +10,7 @@ namespace GEvoSB
     /// through a serial key detector held either as a GKDLibCS.BLLKDLib (KD model) or as a BLLSIO
     /// wrapper around a TicketReaderFamily device (other models).
     /// </summary>
-    public class GGEvoSB : GDevice.GPrinterDriver, GDevice.IPrinterMonetic, GDevice.IPrinterReadPermission
+    public partial class GGEvoSB : GDevice.GPrinterDriver, GDevice.IPrinterMonetic, GDevice.IPrinterReadPermission
     {
         private enum ELabel
         {

@@ -957,9 +957,9 @@ namespace GEvoSB
 
             GDevice.DevStatusAndInfo se = ObjPr.OpenPort(ref bLLDevice);
 
-            // Any status other than PrinterConnected shows a message box and returns null, so
+            // Any status other than Ok shows a message box and returns null, so
             // every caller must check for null.
-            if (se.Code != GDevice.GDeclaration.ERequestStatus.PrinterConnected)
+            if (se.Code != GDevice.GDeclaration.ERequestStatus.Ok)
             {
                 Interaction.MsgBox("Error OpenPort KeyDetector" + Constants.vbCrLf + se.Info);
                 return null;

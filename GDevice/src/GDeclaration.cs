@@ -90,7 +90,7 @@ namespace GDevice.GDeclaration
     /// </summary>
     public enum EMessageSection
     {
-        eMsgDataEvoSB = 0,
+        eMsgDataEvoSB = 2,
     }
 
     /// <summary>
