@@ -5,8 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Messages.Coding;
-using TorvoZo.Oss.Common.Messages;
 using TorvoZo.Oss.Common;
 using Trace = TorvoZo.Common.Trace;
 

@@ -1070,11 +1070,11 @@ namespace TorvoZo.Oss.Devices
       }
     }
 
-    public override IList<TorvoZo.Oss.DataCarriers.SerialNumberInfo> SerialNumberInfo
+    public override IList<TorvoZo.Oss.Devices.SerialNumberInfo> SerialNumberInfo
     {
       get
       {
-        IList<TorvoZo.Oss.DataCarriers.SerialNumberInfo> retVal = new List<TorvoZo.Oss.DataCarriers.SerialNumberInfo>();
+        IList<TorvoZo.Oss.Devices.SerialNumberInfo> retVal = new List<TorvoZo.Oss.Devices.SerialNumberInfo>();
         if (IsInitialized())
         {
           retVal = _deviceSO.SerialNumberInfo;
@@ -1083,11 +1083,11 @@ namespace TorvoZo.Oss.Devices
       }
     }     
 
-    public override IList<TorvoZo.Oss.DataCarriers.VersionInfo> VersionInfo
+    public override IList<TorvoZo.Oss.Devices.VersionInfo> VersionInfo
     {
       get
       {
-        IList<TorvoZo.Oss.DataCarriers.VersionInfo> retVal = new List<TorvoZo.Oss.DataCarriers.VersionInfo>();
+        IList<TorvoZo.Oss.Devices.VersionInfo> retVal = new List<TorvoZo.Oss.Devices.VersionInfo>();
         if (IsInitialized())
         {
           retVal = _deviceSO.VersionInfo;

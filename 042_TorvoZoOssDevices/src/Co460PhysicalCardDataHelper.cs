@@ -1,4 +1,4 @@
-using Bll4 = TorvoZo.Oss.Bll4;
+using Bll4 = TorvoZo.Oss.Devices.Bll4;
 
 namespace TorvoZo.Oss.Devices
 {

@@ -8,7 +8,6 @@ using System.Text;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Devices.Properties;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Common.Ticketing;
 
 #endregion

@@ -11,7 +11,6 @@ using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices.Properties;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using TorvoZo.Oss.Devices.UtilityClasses;
 using System.IO.Ports;
 using Trace = TorvoZo.Common.Trace;
 

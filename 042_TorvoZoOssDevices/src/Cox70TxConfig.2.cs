@@ -9,9 +9,7 @@ using System.Xml.Serialization;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Utilities;
 using TorvoZo.Oss.Devices.Properties;
 
 #endregion

@@ -318,19 +318,21 @@ namespace TorvoZo.Oss.Devices
     }
 
     /// <summary>What is done with the BLL4 config records of a device configuration.</summary>
+    [Flags]
     public enum ConfigRecordsUpdateOption
     {
         None = 0,
-        Clear = 1,
-        Update = 2,
+        Update = 1,
+        Clear = 2,
     }
 
     /// <summary>What is done with the chip ids of a device configuration.</summary>
+    [Flags]
     public enum ChipIdsUpdateOption
     {
         None = 0,
-        Clear = 1,
-        Update = 2,
+        Update = 1,
+        Clear = 2,
     }
 
     /// <summary>Behaviour the simulated coder plays (CoderSimulatorConfig.BehaviorType).</summary>

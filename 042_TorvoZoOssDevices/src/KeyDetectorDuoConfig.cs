@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Devices.Properties;
 
 #endregion

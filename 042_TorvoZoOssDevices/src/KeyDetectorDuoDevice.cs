@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Collections.ObjectModel;
 
-using TorvoZo.Diagnostics;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.DataCarriers;

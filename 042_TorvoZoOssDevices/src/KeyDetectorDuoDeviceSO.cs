@@ -7,14 +7,11 @@ using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
 
-using TorvoZo.Common.Cryptography;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Real;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Libraries;
 using TorvoZo.Common.Trace;
 using TraceLevel = System.Diagnostics.TraceLevel;
 

@@ -3,10 +3,9 @@ using System.Text;
 using System.Globalization;
 using System.Diagnostics;
 
-using TorvoZo.Oss.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 
 using TorvoZo.Communications;
-using TorvoZo.Oss.TransactionIo;
 using TorvoZo.Common.Trace;
 using Trace = TorvoZo.Common.Trace.Trace;
 

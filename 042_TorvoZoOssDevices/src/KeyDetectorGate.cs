@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using TorvoZo.Communications;
-using TorvoZo.Oss.TransactionIo;
-using TorvoZo.Oss.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Common.Trace;
 using Trace = TorvoZo.Common.Trace.Trace;
 

@@ -5,7 +5,6 @@ using System;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Devices.Properties;
 
 #endregion

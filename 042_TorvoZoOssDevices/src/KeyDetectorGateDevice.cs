@@ -1,13 +1,9 @@
 using System;
 
 
-using TorvoZo.Oss.Bll4;
-using TorvoZo.Oss.DataCarriers.TorvoZo44;
-using TorvoZo.Common.InteropLib;
-using TorvoZo.Oss.TransactionIo;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Communications;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Common.Container;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common.Time;
 

@@ -6,11 +6,10 @@ using System.IO;
 using System.Threading;
 
 using TorvoZo.Communications;
-using TorvoZo.Oss.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Oss.Common.Time;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices.Properties;
-using TorvoZo.Oss.TransactionIo;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.Devices

@@ -6,7 +6,6 @@ using System.Management;
 using TorvoZo.Common;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Devices.Properties;
-using TorvoZo.TorvoZoCore;
 
 namespace TorvoZo.Oss.Devices
 {

@@ -17,7 +17,7 @@ namespace TorvoZo.Oss.Devices
         /// Represents which information is verified by the printer before ticket insertion.
         /// Possible values: 0=nothing, 1=RFID only, 2=Barcode only, 3=Both RFID and Barcode
         /// </summary>
-        private Common.Ticketing.VerifyFlags _verify = Common.Ticketing.VerifyFlags.RFID;
+        private VerifyFlags _verify = VerifyFlags.RFID;
 
         /// <summary>
         /// Holds the name of the COM port on Windows or the special device name on Linux.
@@ -87,7 +87,7 @@ namespace TorvoZo.Oss.Devices
         /// <summary>
         /// Gets or sets the Verify Flags.
         /// </summary>
-        public Common.Ticketing.VerifyFlags Verify
+        public VerifyFlags Verify
         {
             // Verify is a flags value, so RFID and Barcode can be combined; the getter returns the
             // stored value unchanged and the setter accepts any combination.
@@ -104,7 +104,7 @@ namespace TorvoZo.Oss.Devices
         {
             // True whenever the RFID bit is set, whether or not Barcode is set too; for example
             // RFID|Barcode gives true and Barcode alone gives false.
-            get { return (_verify & Common.Ticketing.VerifyFlags.RFID) != 0; }
+            get { return (_verify & VerifyFlags.RFID) != 0; }
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using TorvoZo.Communications;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.KeyedCodes;
 using TorvoZo.Common.Trace;
 using TraceLevel = System.Diagnostics.TraceLevel;
 

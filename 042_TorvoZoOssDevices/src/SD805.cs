@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common.Ticketing;
-using Bll4 = TorvoZo.Bll4;
+using Bll4 = TorvoZo.Oss.Devices.Bll4;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 

@@ -1,5 +1,5 @@
 using System;
-using Bll4 = TorvoZo.Bll4;
+using Bll4 = TorvoZo.Oss.Devices.Bll4;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 

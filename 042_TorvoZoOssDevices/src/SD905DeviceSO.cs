@@ -11,9 +11,6 @@ namespace TorvoZo.Oss.Devices
   using TorvoZo.Oss.Common.Identifications;
   using TorvoZo.Oss.Common.Ticketing;
   using TorvoZo.Oss.DataCarriers;
-  using TorvoZo.Oss.Exceptions;
-  using TorvoZo.Oss.Versions;
-  using TorvoZo.Oss.Version;
   using TorvoZo.Common.Trace;
   using Trace = TorvoZo.Common.Trace.Trace;
   

@@ -20,12 +20,12 @@ namespace TorvoZo.Oss.Devices
 		/// This should be <c>true</c> when Bll is used.
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
-		public bool VerifyBll => (_verify & Common.Ticketing.VerifyFlags.RFID) != 0;
+		public bool VerifyBll => (_verify & VerifyFlags.RFID) != 0;
 
 		/// <summary>
 		/// Gets or sets the Verify Flags.
 		/// </summary>
-		public Common.Ticketing.VerifyFlags Verify
+		public VerifyFlags Verify
 		{
 			get => _verify;
 			set => _verify = value;
@@ -148,7 +148,7 @@ namespace TorvoZo.Oss.Devices
 		/// Represents which information is verified by the device before a ticket is accepted.
 		/// Valid values are: 0=nothing, 1=RFID only, 2=Barcode only, 3=Both RFID and Barcode
 		/// </summary>
-		private Common.Ticketing.VerifyFlags _verify = Common.Ticketing.VerifyFlags.RFID;
+		private VerifyFlags _verify = VerifyFlags.RFID;
 
 		/// <summary>
 		/// Holds the baudrate.

@@ -1,5 +1,6 @@
 using System;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Devices;
 
 namespace TorvoZo.Oss.TicketProduction
 {
