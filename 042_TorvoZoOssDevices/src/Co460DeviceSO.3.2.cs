@@ -6,7 +6,6 @@ using TorvoZo.Common.Trace;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Iso;
 
 using TraceLevel = System.Diagnostics.TraceLevel;
 using Xml = System.Xml;

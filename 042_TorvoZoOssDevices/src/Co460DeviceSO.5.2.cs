@@ -5,18 +5,12 @@ using System.Text;
 
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
-using BusinessLogicLayer;
 
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Magnet;
-using TorvoZo.Oss.DataCarriers.Barcode;
-using TorvoZo.Oss.DataCarriers.LMDS;
-using TorvoZo.Oss.DataCarriers.Calypso;
 
 using TorvoZo.Oss.Devices.Barcodes;
-using TorvoZo.Oss.Common.Geometry;
 
 using TorvoZo.Communications;
 using System.IO.Ports;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Schema;
 
-using TorvoZo.Communications.Tcp;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
 using Trace = TorvoZo.Common.Trace;

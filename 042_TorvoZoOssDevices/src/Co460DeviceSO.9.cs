@@ -5,8 +5,6 @@ using System.Text;
 using System.Diagnostics.CodeAnalysis;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.TicketTransportSystem;
-using TorvoZo.Oss.Common.Cleanup;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Common.Trace;
 using TraceLevel = System.Diagnostics.TraceLevel;

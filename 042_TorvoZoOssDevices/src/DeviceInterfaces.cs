@@ -62,8 +62,6 @@ namespace TorvoZo.Oss.Devices
     /// </summary>
     public interface IDataCarrierReader
     {
-        event EventHandler<DataCarrierReadEventArgs> DataCarrierRead;
-
         bool IsDataCarrierPresent(DataCarrierReadWritePosition antenna);
         DataCarrierReadResult ReadDataCarrier(DataCarrierReadParams readParams, int timeout);
         DataCarrierReadResult ReadDataCarrier(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout);
@@ -82,16 +80,6 @@ namespace TorvoZo.Oss.Devices
     /// </summary>
     public interface IDataCarrierReaderAsync
     {
-        event EventHandler<DataCarrierReadEventArgs> DataCarrierRead;
-
-        IAsyncResult ReadTicketAsyncOperation { get; }
-
-        Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams);
-        Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, CancellationToken cancelToken);
-        Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, CancellationToken cancelToken, Action<DataCarrierReadEventArgs> finishedCallback);
-        Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, Action<DataCarrierReadEventArgs> finishedCallback);
-        void StartReadTicketContinuous(TicketFeedParams feedParams, DataCarrierReadParams readParams);
-        void StopReadTicket();
     }
 
     /// <summary>
@@ -100,7 +88,6 @@ namespace TorvoZo.Oss.Devices
     public interface ICleanable
     {
         void StartCleaningCycle();
-        void StartCleaningCycle(int feedTimeout);
     }
 
     /// <summary>
@@ -172,8 +159,6 @@ namespace TorvoZo.Oss.Devices
     public interface IBll4MessageCommunication
     {
         byte[] SendMessage(byte[] message, int length, int timeout);
-        void WriteMessage(byte[] message, int length, int timeout);
-        byte[] ReadMessage(int timeout);
     }
 
     /// <summary>

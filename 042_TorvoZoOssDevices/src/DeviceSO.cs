@@ -195,6 +195,14 @@ namespace TorvoZo.Oss.Devices
             get;
         }
 
+        /// <summary>
+        /// The device's version report as XML; devices that give none raise DeviceErrorCode.Unsupported.
+        /// </summary>
+        public virtual string RetrieveXmlData()
+        {
+            throw new DeviceException(DeviceErrorCode.Unsupported);
+        }
+
         #endregion
 
         //++++++++++++++++++++++++++++++++++++++++++++++

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Common.Ticketing;
 
 namespace TorvoZo.Oss.Devices
@@ -56,18 +57,6 @@ namespace TorvoZo.Oss.Devices
             }
             return sb.ToString();
         }
-    }
-
-    /// <summary>
-    /// What identifies a USB device: vendor, product, serial number and driver interface.
-    /// </summary>
-    [Serializable]
-    public class UsbDeviceInfo
-    {
-        public string VendorId { get; set; }
-        public string ProductId { get; set; }
-        public string SerialNumber { get; set; }
-        public Guid? DriverGuid { get; set; }
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Oss.Common;
 
 namespace TorvoZo.Oss.Devices

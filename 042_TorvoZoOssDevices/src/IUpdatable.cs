@@ -10,8 +10,6 @@ namespace TorvoZo.Oss.Devices
   /// </summary>
   public interface IUpdatable
   {
-    event EventHandler<FirmwareUpdateChangedEventArgs> FirmwareUpdateChanged;
-
     string DeviceId { get; }
 
     string DeviceSerialNumber { get; }

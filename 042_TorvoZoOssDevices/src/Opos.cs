@@ -241,7 +241,11 @@ namespace TorvoZo.Oss.Devices
 		///	</param>
 		[SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords",
 			MessageId = "Exit")]
-		public abstract void SubdeviceBoot(bool exit);
+		public virtual void SubdeviceBoot(bool exit)
+		{
+			// Printers without a subdevice (Cox70TDM) have no such command.
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
 
 		/// <summary>
 		/// Start the download for the subdevice firmware image.
@@ -249,9 +253,12 @@ namespace TorvoZo.Oss.Devices
 		/// <param name="data">
 		///	The firmware image data.
 		///	</param>
-		public abstract void SubdeviceDownload(
+		public virtual void SubdeviceDownload(
 			byte[] data
-			);
+			)
+		{
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
 
 		/// <summary>
 		/// Get the BLL version.
