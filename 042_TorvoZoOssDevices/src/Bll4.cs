@@ -97,6 +97,48 @@ namespace TorvoZo.Oss.Devices
         {
             return new List<VersionInfo>();
         }
+
+        /// <summary>
+        /// Prefix of the firmware files of the reader's device type; empty when it has none.
+        /// </summary>
+        public virtual string CreateFirmwareFilePrefix(ExtendedVersionInfo extVersionInfo)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The update of exactly the given version among <paramref name="fus"/>; none here.
+        /// </summary>
+        public virtual FirmwareUpdate FindExactFirmwareUpdate(Collection<FirmwareUpdate> fus, string filePrefix,
+            string fileExtension, Version version)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Checks a response of the reader; the devices with their own error replies override it.
+        /// </summary>
+        public virtual void CheckResponse(byte[] response)
+        {
+        }
+
+        /// <summary>
+        /// Whether a data carrier is on the read unit: its serial number can be read.
+        /// </summary>
+        public virtual bool IsDataCarrierPresent(ReadUnit readUnit)
+        {
+            return Read(readUnit, ReadFlags.SerialNumberOnly).Count > 0;
+        }
+
+        public virtual PhysicalCardDataCollection Read(ReadUnit readUnit, ReadFlags readFlags)
+        {
+            throw CommandNotAvailable("Read");
+        }
+
+        public virtual void DeleteLayer(Directory directory, int layerNumber)
+        {
+            throw CommandNotAvailable("DeleteLayer");
+        }
     }
 
     /// <summary>

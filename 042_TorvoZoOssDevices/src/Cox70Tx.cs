@@ -2319,7 +2319,7 @@ namespace TorvoZo.Oss.Devices
 
             Trace.Trace.Write("Cox70Tx.SetLogo(): " + command, TraceLevel.Verbose, "Cox70Tx", "CDL");
 
-            BWPrintdataCompression compressedData = new BWPrintdataCompression(width, height, command);
+            Cox70TxDataCompression compressedData = new Cox70TxDataCompression(width, height, command);
             bool bitDone = BWCompress(compressedData, rect, data, offset, length);
             // The buffer ends with CR (13) like every framed command.
             compressedData.AddCommandTerminator(13);
@@ -2742,7 +2742,7 @@ namespace TorvoZo.Oss.Devices
             return result;
         }
 
-        private static Boolean BWCompress(BWPrintdataCompression compressedData, Rectangle rect, Byte[] data, Int32 offset, Int32 length)
+        private static Boolean BWCompress(Cox70TxDataCompression compressedData, Rectangle rect, Byte[] data, Int32 offset, Int32 length)
         {
             DateTime startTime = DateTime.Now;
 
