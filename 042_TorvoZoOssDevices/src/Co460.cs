@@ -19,6 +19,77 @@ namespace TorvoZo.Oss.Devices
         {
         }
 
+        /// <summary>
+        /// Raised by the commands that would go to the coder: their bytes are not known here.
+        /// </summary>
+        private static DeviceException CommandNotAvailable(string command)
+        {
+            return new DeviceException(DeviceErrorCode.Unsupported, "Co460 command not available: " + command);
+        }
+
+        public override string TraceGroup
+        {
+            get { return "Co460"; }
+        }
+
+        protected override DeviceTypeInformation CreateTypeInformation()
+        {
+            return new DeviceTypeInformation("Co460", "Main", "Co460");
+        }
+
+        protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+        {
+            List<SerialNumberInfo> serialNumberInfoCollection = new List<SerialNumberInfo>();
+            if (!string.IsNullOrEmpty(SerialNumber))
+            {
+                serialNumberInfoCollection.Add(new SerialNumberInfo("Co460", "Main", SerialNumber));
+            }
+            return serialNumberInfoCollection;
+        }
+
+        protected override IList<VersionInfo> CreateVersionInfoCollection()
+        {
+            return new List<VersionInfo>();
+        }
+
+        public override ulong CreateUniqueID()
+        {
+            ulong id;
+            return ulong.TryParse(SerialNumber, out id) ? id : 0;
+        }
+
+        public override bool IsAlive()
+        {
+            return false;
+        }
+
+        public override void Connect()
+        {
+            ConnectImpl();
+        }
+
+        public override void ConnectImpl()
+        {
+            throw CommandNotAvailable("Connect");
+        }
+
+        public override void Disconnect()
+        {
+            lock (Synchronizer)
+            {
+                try
+                {
+                    if (Communication != null)
+                    {
+                        Communication.Disconnect();
+                    }
+                    SetDeviceState(DeviceState.Unknown);
+                    SetConnectionState(ConnectionState.Disconnected);
+                }
+                catch { }
+            }
+        }
+
         public class CardPositions { }
         public class Utilisation { }
         public class MagneticDataSettings { }

@@ -681,6 +681,11 @@ namespace TorvoZo.Oss.Devices
         /// <summary>
         /// Connects to the COx70 device using the (Bios-) parallel port connection.
         /// </summary>
+        public override void ConnectImpl()
+        {
+            Connect();
+        }
+
         public override void Connect()
         {
             lock (Synchronizer)

@@ -1,10 +1,14 @@
 // The ticket reader family kernel (SD705, SD805, KeyDetector gate, mobile reader gate), which the
 // first commit uses but does not hold: written from its callers and subclasses (members used only).
-// The family speaks the framed protocol of TicketReaderFamilyIO; its BLL4 reader is a Bll4 on that
-// message layer.
+// The family is spoken to over the SIO450 serial stack (TicketReaderFamilyConfig) through the
+// message layer TicketReaderFamilyIO, with a Bll4 reader on the same layer. The readers' own
+// command bytes are not in the first commit: the commands raise a DeviceException
+// (DeviceErrorCode.Unsupported) instead of inventing a protocol.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using TorvoZo.Communications;
+using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.Devices
 {
@@ -13,6 +17,31 @@ namespace TorvoZo.Oss.Devices
     /// </summary>
     public abstract class TicketReaderFamily : BaseDevice
     {
+        public enum LightColor : int
+        {
+            Orange = 0,
+            Green = 1,
+            Red = 2,
+            Off = 15
+        }
+
+        public enum LightControl : int
+        {
+            OrangeOrange = 0,
+            GreenGreen = 1,
+            RedRed = 2,
+            GreenRed = 3,
+            GreenOrange = 4,
+            RedOrange = 5,
+            OffRed = 6,
+            OffGreen = 7,
+            OffOrange = 8,
+            Off = 0x0F
+        }
+
+        private TicketReaderFamilyIO _msgComm;
+        private Bll4 _bll4Device;
+
         protected TicketReaderFamily()
         {
         }
@@ -20,22 +49,306 @@ namespace TorvoZo.Oss.Devices
         protected TicketReaderFamily(Communication comm)
             : base(comm)
         {
+            _msgComm = new TicketReaderFamilyIO(comm);
+            _bll4Device = new Bll4(_msgComm, Synchronizer);
         }
 
         protected TicketReaderFamily(DeviceConfig config)
             : base(config)
         {
         }
+
+        /// <summary>The BLL4 reader of the device.</summary>
+        public Bll4 Bll4Device
+        {
+            get { return _bll4Device; }
+        }
+
+        /// <summary>
+        /// Raised by the commands that would go to the reader: their bytes are not known here.
+        /// </summary>
+        protected static DeviceException CommandNotAvailable(string command)
+        {
+            return new DeviceException(DeviceErrorCode.Unsupported, "ticket reader command not available: " + command);
+        }
+
+        protected static Communication CreateCommunicationStack(string portName, EBaudrate baudrate)
+        {
+            return CommunicationFactory.CreateCommunicationStack(
+                TicketReaderFamilyConfig.CreateCommConfigCollection(portName, baudrate));
+        }
+
+        /// <summary>
+        /// Puts a new communication stack in place of the old one (disposed) and builds the
+        /// message layer and the BLL4 reader on it.
+        /// </summary>
+        protected void ApplyNewCommunicationStack(Communication comm)
+        {
+            if (comm == null)
+            {
+                throw new ArgumentNullException("comm");
+            }
+
+            lock (Synchronizer)
+            {
+                if (Communication != null)
+                {
+                    Communication.Dispose();
+                    Communication = null;
+                    _msgComm = null;
+                    _bll4Device = null;
+                }
+
+                Communication = comm;
+                _msgComm = new TicketReaderFamilyIO(comm);
+                _bll4Device = new Bll4(_msgComm, Synchronizer);
+            }
+        }
+
+        /// <summary>
+        /// Opens the communication and reads the version of the reader, checking that it is the
+        /// expected device (<see cref="CheckDeviceType(Bll4.SioVersionInfo)"/>).
+        /// </summary>
+        protected void ConnectToSD80x(string deviceName, string boardId)
+        {
+            lock (Synchronizer)
+            {
+                if (ConnectionState == ConnectionState.Connected)
+                {
+                    return;
+                }
+
+                Trace.Write(deviceName + ".Connect() entered", TraceLevel.Verbose, TraceGroup, "CDL");
+                try
+                {
+                    Communication.Connect();
+
+                    Bll4.SioVersionInfo versionInfo = _bll4Device.GetNewVersionInfo(Bll4.NewVersionRequest.Application);
+                    CheckDeviceType(versionInfo);
+                    bool bootKernel = DetermineBootKernelMode(versionInfo);
+
+                    string uniqueDeviceId = string.Empty;
+                    if (!bootKernel)
+                    {
+                        uniqueDeviceId = _bll4Device.GetId().ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    }
+
+                    ApplyVersionInformation(deviceName, boardId, uniqueDeviceId, versionInfo.FwVersion,
+                        versionInfo.ChangeDate, versionInfo.ToString(), CreateTypeInformation(), bootKernel);
+
+                    SetDeviceState(bootKernel);
+                    SetConnectionState(ConnectionState.Connected);
+                }
+                catch (Exception ex)
+                {
+                    Communication.Disconnect();
+                    throw new DeviceException(DeviceErrorCode.DeviceConnectError, ex);
+                }
+            }
+        }
+
+        public override void Disconnect()
+        {
+            lock (Synchronizer)
+            {
+                try
+                {
+                    if (Communication != null)
+                    {
+                        Communication.Disconnect();
+                    }
+                    SetDeviceState(DeviceState.Unknown);
+                    SetConnectionState(ConnectionState.Disconnected);
+                }
+                catch { }
+            }
+        }
+
+        public override bool IsAlive()
+        {
+            bool alive = false;
+            try
+            {
+                _bll4Device.GetId();
+                alive = true;
+            }
+            catch
+            {
+                alive = false;
+            }
+            return alive;
+        }
+
+        public override ulong CreateUniqueID()
+        {
+            return _bll4Device.GetId();
+        }
+
+        protected abstract void CheckDeviceType(string fullProgramVersion);
+
+        protected abstract void CheckDeviceType(Bll4.SioVersionInfo sioVersionInfo);
+
+        protected abstract bool DetermineBootKernelMode(Bll4.SioVersionInfo sioVersionInfo);
+
+        public abstract bool IsWirelessConnection();
+
+        internal void InitBll4()
+        {
+        }
+
+        public void SetSound(int duration, int frequency)
+        {
+            throw CommandNotAvailable("SetSound");
+        }
+
+        public void SetLight(LightColor color)
+        {
+            throw CommandNotAvailable("SetLight");
+        }
+
+        public void SetLightFlashing(LightControl color, int pulse, int pause)
+        {
+            throw CommandNotAvailable("SetLightFlashing");
+        }
+
+        public void SetOutputPort(int port, bool onOff, int duration)
+        {
+            throw CommandNotAvailable("SetOutputPort");
+        }
+
+        public InputPortStatus GetInputPortStatus()
+        {
+            throw CommandNotAvailable("GetInputPortStatus");
+        }
+
+        public void EnterBoot()
+        {
+            throw CommandNotAvailable("EnterBoot");
+        }
+
+        public void LoadBootData(int address, byte[] data, int length)
+        {
+            throw CommandNotAvailable("LoadBootData");
+        }
+
+        public void ExitBoot()
+        {
+            throw CommandNotAvailable("ExitBoot");
+        }
     }
 
     /// <summary>
-    /// The SD705 ticket reader.
+    /// The SD705 ticket reader (firmware files KX*), as SD805 (SD805.cs) with its own names.
     /// </summary>
     public class SD705 : TicketReaderFamily
     {
         public SD705(Communication comm)
             : base(comm)
         {
+        }
+
+        public SD705(DeviceConfig config)
+            : base(config)
+        {
+        }
+
+        private SD705Config MyConfig
+        {
+            get { return (SD705Config)DeviceConfig; }
+        }
+
+        public override void ApplyConfig(DeviceConfig config)
+        {
+            if (config == null)
+            {
+                throw new ArgumentNullException("config", "config must not be a null instance");
+            }
+            if (!(config is SD705Config))
+            {
+                throw new InvalidOperationException("no appropriate device config");
+            }
+            base.ApplyConfig(config);
+        }
+
+        public override string TraceGroup
+        {
+            get { return "SD705"; }
+        }
+
+        protected override DeviceTypeInformation CreateTypeInformation()
+        {
+            return new DeviceTypeInformation("SD705", "Main", "SD705");
+        }
+
+        protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+        {
+            List<SerialNumberInfo> serialNumberInfoCollection = new List<SerialNumberInfo>();
+            if (!string.IsNullOrEmpty(SerialNumber))
+            {
+                serialNumberInfoCollection.Add(new SerialNumberInfo("SD705", "RFID", SerialNumber));
+            }
+            return serialNumberInfoCollection;
+        }
+
+        protected override IList<VersionInfo> CreateVersionInfoCollection()
+        {
+            List<VersionInfo> versionInfoCollection = new List<VersionInfo>();
+            if (BootloaderVersionInfo != null)
+            {
+                versionInfoCollection.Add(new VersionInfo("SD705", "RFID", BootloaderVersionInfo.BoardId, "Boot", BootloaderVersionInfo.FwVersion, "KX", "b70"));
+            }
+            if (ApplicationVersionInfo != null)
+            {
+                versionInfoCollection.Add(new VersionInfo("SD705", "RFID", ApplicationVersionInfo.BoardId, "Appl", ApplicationVersionInfo.FwVersion, "KX", "o70"));
+            }
+            return versionInfoCollection;
+        }
+
+        protected override void CheckDeviceType(string fullProgramVersion)
+        {
+            if (string.IsNullOrEmpty(fullProgramVersion))
+            {
+                throw new ArgumentNullException("fullProgramVersion");
+            }
+        }
+
+        protected override void CheckDeviceType(Bll4.SioVersionInfo sioVersionInfo)
+        {
+            if (sioVersionInfo == null)
+            {
+                throw new ArgumentNullException("sioVersionInfo");
+            }
+        }
+
+        protected override bool DetermineBootKernelMode(Bll4.SioVersionInfo sioVersionInfo)
+        {
+            if (sioVersionInfo == null)
+            {
+                throw new ArgumentNullException("sioVersionInfo");
+            }
+            return sioVersionInfo.FwType.Equals("B", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override bool IsWirelessConnection()
+        {
+            return false;
+        }
+
+        public override void Connect()
+        {
+            lock (Synchronizer)
+            {
+                if (MyConfig != null)
+                {
+                    ApplyNewCommunicationStack(CreateCommunicationStack(MyConfig.PortName, MyConfig.Baudrate));
+                }
+                ConnectImpl();
+            }
+        }
+
+        public override void ConnectImpl()
+        {
+            ConnectToSD80x("SD705", "SD705");
         }
     }
 
@@ -50,12 +363,32 @@ namespace TorvoZo.Oss.Devices
     }
 
     /// <summary>
-    /// Client device of the SD705 ticket reader.
+    /// Client device of the SD705 ticket reader, as SD805Device.
     /// </summary>
     public class SD705Device : TicketReaderFamilyDevice
     {
+        public SD705Device()
+        {
+        }
+
         public SD705Device(SD705Config config)
         {
+            if (config == null)
+            {
+                throw new ArgumentNullException("config");
+            }
+            Configuration = config;
+            Name = config.Name;
+        }
+
+        protected override DeviceConfig CreateDefaultConfig()
+        {
+            return new SD705Config();
+        }
+
+        public override DeviceSO CreateServiceObject(Communication comm, DeviceConfig config)
+        {
+            return new SD705DeviceSO(config);
         }
     }
 }

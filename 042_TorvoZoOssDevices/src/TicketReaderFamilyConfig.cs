@@ -89,7 +89,7 @@ namespace TorvoZo.Oss.Devices
 		/// <summary>
 		/// Returns an appropriate or user-specified CommunicationConfig object.
 		/// </summary>
-		protected static CommunicationConfigCollection CreateCommConfigCollection(string portName, EBaudrate baudrate)
+		protected internal static CommunicationConfigCollection CreateCommConfigCollection(string portName, EBaudrate baudrate)
 		{
 			if (string.IsNullOrEmpty(portName))
 			{
