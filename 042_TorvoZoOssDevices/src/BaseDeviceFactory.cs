@@ -18,11 +18,11 @@ namespace TorvoZo.Oss.Devices
         {
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
-            serialPort.Baudrate = EBaudrate._9600;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Baudrate = EBaudrate.Baudrate9600;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoPrintAtHomeScannerProtocolConfig phsProtocol = new TorvoZoPrintAtHomeScannerProtocolConfig();
 
@@ -44,11 +44,11 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             // The reader runs at 115200 baud, unlike the scanner's 9600.
-            serialPort.Baudrate = EBaudrate._115200;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Baudrate = EBaudrate.Baudrate115200;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoPrintAtHomeReaderProtocolConfig phsProtocol = new TorvoZoPrintAtHomeReaderProtocolConfig();
 
@@ -67,7 +67,7 @@ namespace TorvoZo.Oss.Devices
         public static SD705 CreateSD705Device(string port)
         {
             // usb must have bd/s 19200 
-            return CreateSD705Device(port, EBaudrate._19200);
+            return CreateSD705Device(port, EBaudrate.Baudrate19200);
         }
 
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
@@ -76,10 +76,10 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             serialPort.Baudrate = baudrate;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             // SD705: desl.(chg=31) + masl.(appl=1)
             TorvoZoSIO450SimpleProtocolConfig simpleSioProtocol = new TorvoZoSIO450SimpleProtocolConfig(31, 1);
@@ -97,11 +97,11 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             // SD805 runs at 115200 baud, unlike the SD705 default of 19200.
-            serialPort.Baudrate = EBaudrate._115200;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Baudrate = EBaudrate.Baudrate115200;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoSIO450SimpleProtocolConfig simpleSioProtocol = new TorvoZoSIO450SimpleProtocolConfig(31, 1);  // SD805: desl.(chg=31) + masl.(appl=1)
 
@@ -117,11 +117,11 @@ namespace TorvoZo.Oss.Devices
         {
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
-            serialPort.Baudrate = EBaudrate._115200;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Baudrate = EBaudrate.Baudrate115200;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoSIO450SimpleProtocolConfig simpleSioProtocol = new TorvoZoSIO450SimpleProtocolConfig(31, 1);  // MRG: desl.(chg=31) + masl.(appl=1)
 
@@ -137,11 +137,11 @@ namespace TorvoZo.Oss.Devices
         {
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
-            serialPort.Baudrate = EBaudrate._115200;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Baudrate = EBaudrate.Baudrate115200;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoSIO450SimpleProtocolConfig simpleSioProtocol = new TorvoZoSIO450SimpleProtocolConfig(31, 1);  // DBG: desl.(chg=31) + masl.(appl=1)
 
@@ -154,7 +154,7 @@ namespace TorvoZo.Oss.Devices
 
         public static KeyDetectorDuo CreateKeyDetectorDuoDevice(string port)
         {
-            return CreateKeyDetectorDuoDevice(port, EBaudrate._19200);
+            return CreateKeyDetectorDuoDevice(port, EBaudrate.Baudrate19200);
         }
 
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
@@ -163,10 +163,10 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             serialPort.Baudrate = baudrate;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             TorvoZoKeyDetectorProtocolConfig kdProtocol = new TorvoZoKeyDetectorProtocolConfig();
             // The host id, device id and function level are fixed; callers cannot change them
@@ -188,7 +188,7 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         public static Cox70TDM CreateCox70TDMDevice(string port)
         {
-            return CreateCox70TDMDevice(port, EBaudrate._38400);
+            return CreateCox70TDMDevice(port, EBaudrate.Baudrate38400);
         }
 
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
@@ -197,10 +197,10 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             serialPort.Baudrate = baudrate;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             // No protocol config is passed, so the stack consists of the serial link only.
             Communication communication = CommunicationFactory.CreateCommunicationStack(serialPort);
@@ -212,7 +212,7 @@ namespace TorvoZo.Oss.Devices
 
         public static CoderLight CreateCoderLightDevice(string port)
         {
-            return CreateCoderLightDevice(port, EBaudrate._38400);
+            return CreateCoderLightDevice(port, EBaudrate.Baudrate38400);
         }
 
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
@@ -221,10 +221,10 @@ namespace TorvoZo.Oss.Devices
             SerialCommunicationConfig serialPort = new SerialCommunicationConfig();
             serialPort.PortName = port;
             serialPort.Baudrate = baudrate;
-            serialPort.Parity = EParity.none;
-            serialPort.DataBits = EDataBits._8;
-            serialPort.StopBits = EStopBits._1;
-            serialPort.FlowControl = EFlowControl.none;
+            serialPort.Parity = EParity.NoParity;
+            serialPort.DataBits = EDataBits.EightDataBits;
+            serialPort.StopBits = EStopBits.OneStopBit;
+            serialPort.FlowControl = EFlowControl.NoFlowControl;
 
             Communication communication = CommunicationFactory.CreateCommunicationStack(serialPort);
 

@@ -457,7 +457,7 @@ namespace TorvoZo.Oss.Devices
         /// The defaults are COM1 at 115200 baud, used when XmlSerializer builds the object through
         /// the parameterless constructor.
         /// </summary>
-        private EBaudrate _baudrate = EBaudrate.Is115200; // default
+        private EBaudrate _baudrate = EBaudrate.Baudrate115200; // default
         private string _portName = "COM1";                // default
     }
 

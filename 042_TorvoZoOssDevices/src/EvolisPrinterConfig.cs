@@ -119,7 +119,7 @@ namespace TorvoZo.Oss.Devices
          }
          CommunicationConfigCollection commConfigs = new CommunicationConfigCollection();
          string bll4ComPortName = portName.ToUpper();
-         SerialCommunicationConfig c1 = new SerialCommunicationConfig(bll4ComPortName, EBaudrate.Baudrate19200, EParity.None, EDataBits.EightBits, EStopBits.OneStopBit, EFlowControl.HardwareFlowControl);
+         SerialCommunicationConfig c1 = new SerialCommunicationConfig(bll4ComPortName, EBaudrate.Baudrate19200, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.RtsCtsFlowControl);
          TorvoZoKeyDetectorProtocolConfig sikDataProtocol = new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.Dual);
          commConfigs.Add(c1);
          commConfigs.Add(sikDataProtocol);
@@ -137,7 +137,7 @@ namespace TorvoZo.Oss.Devices
          }
          CommunicationConfigCollection commConfigs = new CommunicationConfigCollection();
          string sd80xComPortName = portName.ToUpper();
-         SerialCommunicationConfig c1 = new SerialCommunicationConfig(sd80xComPortName, EBaudrate.Baudrate115200, EParity.None, EDataBits.EightBits, EStopBits.OneStopBit, EFlowControl.HardwareFlowControl);
+         SerialCommunicationConfig c1 = new SerialCommunicationConfig(sd80xComPortName, EBaudrate.Baudrate115200, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.RtsCtsFlowControl);
          TorvoZoSIO450SimpleProtocolConfig sikDataProtocol = new TorvoZoSIO450SimpleProtocolConfig(31, 1);
          commConfigs.Add(c1);
          commConfigs.Add(sikDataProtocol);

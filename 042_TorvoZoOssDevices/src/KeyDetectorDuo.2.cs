@@ -126,11 +126,11 @@ namespace TorvoZo.Oss.Devices
         {
             SerialCommunicationConfig serialCommConfig = new SerialCommunicationConfig(
                 portName.ToUpperInvariant(),
-                EBaudrate.B19200,
-                EParity.None,
-                EDataBits.Bits8,
-                EStopBits.Bits1,
-                EFlowControl.XonXoff);
+                EBaudrate.Baudrate19200,
+                EParity.NoParity,
+                EDataBits.EightDataBits,
+                EStopBits.OneStopBit,
+                EFlowControl.XonXoffFlowControl);
 
             // Protocol settings for the normal work-mode link; download mode later changes only
             // the baud rate.
@@ -834,7 +834,7 @@ namespace TorvoZo.Oss.Devices
                 this.Disconnect();
 
                 // change comm properties to download mode
-                ChangeCommunicationBaudrate(EBaudrate.B57600);
+                ChangeCommunicationBaudrate(EBaudrate.Baudrate57600);
 
                 // create special communication for down load
                 // but use created base stream
@@ -861,7 +861,7 @@ namespace TorvoZo.Oss.Devices
                 _msgCommDownload = null;
 
                 // change communication to normal work mode communication
-                ChangeCommunicationBaudrate(EBaudrate.B19200);
+                ChangeCommunicationBaudrate(EBaudrate.Baudrate19200);
 
                 // wait for reset of key detector
                 Thread.Sleep(5000);

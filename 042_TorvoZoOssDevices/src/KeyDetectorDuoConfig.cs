@@ -41,11 +41,11 @@ namespace TorvoZo.Oss.Devices
             // hardware flow control; only the port name can vary. The name is upper-cased.
             SerialCommunicationConfig commConfig =
                 new SerialCommunicationConfig(portName.ToUpperInvariant(),
-                                              EBaudrate.Is19200,
-                                              EParity.None,
-                                              EDataBits.Is8,
-                                              EStopBits.One,
-                                              EFlowControl.Hardware);
+                                              EBaudrate.Baudrate19200,
+                                              EParity.NoParity,
+                                              EDataBits.EightDataBits,
+                                              EStopBits.OneStopBit,
+                                              EFlowControl.RtsCtsFlowControl);
             return commConfig;
         }
 

@@ -68,7 +68,7 @@ namespace TorvoZo.Oss.Devices
         /// CommConfigs matches it.
         /// </summary>
         private PortConfig _portConfig =
-            new SerialPortConfig("COM1", EBaudrate.Is115200); // property: PortConfig
+            new SerialPortConfig("COM1", EBaudrate.Baudrate115200); // property: PortConfig
 
         #endregion
 

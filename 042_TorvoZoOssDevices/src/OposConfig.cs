@@ -196,7 +196,7 @@ namespace TorvoZo.Oss.Devices
         {
             // The printer link is always 38400 baud, 8 data bits, no parity, one stop bit with
             // XON/XOFF; only the port name varies.
-            return new SerialCommunicationConfig(portName, EBaudrate.R38400, EParity.None, EDataBits.Eight, EStopBits.One, EFlowControl.XoXoff);
+            return new SerialCommunicationConfig(portName, EBaudrate.Baudrate38400, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
         }
 
         /// <summary>

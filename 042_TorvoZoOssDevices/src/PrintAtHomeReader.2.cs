@@ -216,7 +216,7 @@ namespace TorvoZo.Oss.Devices
 
             // The port name is upper-cased, and the serial line is fixed at 115200 baud, 8N1, with
             // no flow control.
-            SerialCommunicationConfig serialConfig = new SerialCommunicationConfig(portName.ToUpperInvariant(), EBaudrate.Baudrate_115200, EParity.None, EDataBits.DataBits_8, EStopBits.StopBits_1, EFlowControl.None);
+            SerialCommunicationConfig serialConfig = new SerialCommunicationConfig(portName.ToUpperInvariant(), EBaudrate.Baudrate115200, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.NoFlowControl);
 
             return new CommunicationConfigCollection{serialConfig, new TorvoZoPrintAtHomeReaderProtocolConfig()};
         }

@@ -130,8 +130,8 @@ namespace TorvoZo.Oss.Devices
         {
             // This reader runs at 115200 baud, unlike the 38400 baud used in OposConfig; the port
             // name is used exactly as given, without upper-casing.
-            return new SerialCommunicationConfig(portName, EBaudrate.R115200, EParity.None, EDataBits.Eight,
-                EStopBits.One, EFlowControl.XoXoff);
+            return new SerialCommunicationConfig(portName, EBaudrate.Baudrate115200, EParity.NoParity, EDataBits.EightDataBits,
+                EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
         }
 
         /// <summary>

@@ -860,7 +860,7 @@ namespace TorvoZo.Oss.Devices
         private PrintAtHomeReaderFW CreatePrintAtHomeReaderFW(string comPortFW)
         {
             // The updater port always uses 115200 baud, 8N1, with no flow control.
-            Communication communication = new SerialCommunication(new SerialProperties(comPortFW, EBaudrate.Baudrate_115200, EParity.None, EDataBits.DataBits_8, EStopBits.StopBits_1, EFlowControl.None));
+            Communication communication = new SerialCommunication(new SerialProperties(comPortFW, EBaudrate.Baudrate115200, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.NoFlowControl));
             return new PrintAtHomeReaderFW(communication);
         }
         #endregion

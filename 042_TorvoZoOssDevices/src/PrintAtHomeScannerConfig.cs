@@ -64,8 +64,8 @@ namespace TorvoZo.Oss.Devices
 			// Only baud rate (9600) and parity (none) are given. The remaining line settings are
 			// those of this SerialCommunicationConfig overload.
 			SerialCommunicationConfig config = new SerialCommunicationConfig(portName,
-				EBaudrate.EBr9600,
-				EParity.None);
+				EBaudrate.Baudrate9600,
+				EParity.NoParity);
 			return config;
 		}
 

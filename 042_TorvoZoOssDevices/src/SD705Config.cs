@@ -18,7 +18,7 @@ namespace TorvoZo.Oss.Devices
 		{
             // The base constructor has already built a 115200 baud collection; setting Baudrate
             // rebuilds it at 19200 through the property setter.
-            Baudrate = EBaudrate.R19200;
+            Baudrate = EBaudrate.Baudrate19200;
         }
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace TorvoZo.Oss.Devices
 		{
             // Same rebuild at 19200 baud as the parameterless constructor, so both constructors
             // produce a 19200 baud config.
-            Baudrate = EBaudrate.R19200;
+            Baudrate = EBaudrate.Baudrate19200;
         }
         #endregion
 	}

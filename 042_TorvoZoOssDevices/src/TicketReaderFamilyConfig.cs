@@ -100,7 +100,7 @@ namespace TorvoZo.Oss.Devices
 			// upper-cased name.
 			var upperPortName = portName.ToUpperInvariant();
 
-			var serialConfig = new SerialCommunicationConfig(upperPortName, baudrate, EParity.None, EDataBits.Eight, EStopBits.One, EFlowControl.XoXoff);
+			var serialConfig = new SerialCommunicationConfig(upperPortName, baudrate, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
 
 			// The two arguments are fixed for every reader in this family; they are passed through
 			// without interpretation here.
@@ -153,7 +153,7 @@ namespace TorvoZo.Oss.Devices
 		/// <summary>
 		/// Holds the baudrate.
 		/// </summary>
-		private EBaudrate _baudrate = EBaudrate.R115200;
+		private EBaudrate _baudrate = EBaudrate.Baudrate115200;
 
 		/// <summary>
 		/// Holds the name of the COM port on Windows or the special device name on Linux.

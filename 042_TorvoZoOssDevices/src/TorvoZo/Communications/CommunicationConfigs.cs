@@ -341,12 +341,12 @@ namespace TorvoZo.Communications
         /// Parity and stop bits are left at their enums' default values; the others use explicit
         /// defaults.
         /// </summary>
-        private EBaudrate _baudrate = EBaudrate.Enum19200;
+        private EBaudrate _baudrate = EBaudrate.Baudrate19200;
 
         private EParity _parity;
-        private EDataBits _dataBits = EDataBits.Enum8;
+        private EDataBits _dataBits = EDataBits.EightDataBits;
         private EStopBits _stopBits;
-        private EFlowControl _flowControl = EFlowControl.Hardware;
+        private EFlowControl _flowControl = EFlowControl.RtsCtsFlowControl;
 
         /// <summary>
         /// Name of port to use (e.g. COM1), if more than 9 the string is internally prefixed with '\\.\'
