@@ -25,6 +25,11 @@ namespace TorvoZo.Oss.Devices
             ContactPosition = 0x0100,
             ContactTransport = 0x0200,
             Internal = InternalAntenna | InternalAntenna125,
+            InternalAntenna13_56MHz = InternalAntenna,
+            ExternalAntenna13_56MHz = ExternalAntenna,
+            InternalAntenna125kHz = InternalAntenna125,
+            ExternalAntenna125kHz = ExternalAntenna125,
+            Magnet = 0x0400,
         }
 
         /// <summary>Options for reading an online id.</summary>
@@ -38,6 +43,7 @@ namespace TorvoZo.Oss.Devices
             SingleOnlineId = 0x08,
             ManufacturerCode216 = 0x10,
             Reserved = 0x80,
+            All = Convenient | Secure | CrcSecured | SingleOnlineId | ManufacturerCode216,
         }
 
         /// <summary>Options for reading a data carrier.</summary>
@@ -46,6 +52,7 @@ namespace TorvoZo.Oss.Devices
         {
             None = 0,
             SerialNumberOnly = 0x01,
+            SerialNumber = SerialNumberOnly,
             TransactionCounterOnly = 0x02,
             ChipFlags = 0x04,
             OnCardCompatibility = 0x08,
@@ -91,18 +98,250 @@ namespace TorvoZo.Oss.Devices
         /// <summary>Which version the new version command reports.</summary>
         public enum NewVersionRequest
         {
-            Application = 0,
+            Board = 0x01,
+            Application = 0x02,
         }
 
-        public class Directory { }
-        public class DirectoryEntry { }
-        public class Layer : PhysicalCardData { }
-        public class LayerData { }
-        public class FreeSpaceDirectory : PhysicalCardData { }
-        public class FreeSpaceDirectoryEntry { }
-        public class FreeSpaceLayer : PhysicalCardData { }
-        public class OnlineId : PhysicalCardData { }
-        public class TransactionCounter : PhysicalCardData { }
-        public class SioVersionInfo { }
+        /// <summary>Data bits of a layer: fixed and variable part.</summary>
+        [Serializable]
+        public class LayerData
+        {
+            public LayerData(System.Collections.BitArray fixedBits)
+                : this(fixedBits, new System.Collections.BitArray(0))
+            {
+            }
+
+            public LayerData(System.Collections.BitArray fixedBits, System.Collections.BitArray variableBits)
+            {
+                FixedBits = fixedBits;
+                VariableBits = variableBits;
+            }
+
+            public System.Collections.BitArray FixedBits { get; private set; }
+            public System.Collections.BitArray VariableBits { get; private set; }
+
+            public byte[] FixedData
+            {
+                get { return ToBytes(FixedBits); }
+            }
+
+            public int FixedDataBitLength
+            {
+                get { return FixedBits.Length; }
+            }
+
+            public byte[] VariableData
+            {
+                get { return ToBytes(VariableBits); }
+            }
+
+            public int VariableDataBitLength
+            {
+                get { return VariableBits.Length; }
+            }
+
+            private static byte[] ToBytes(System.Collections.BitArray bits)
+            {
+                byte[] bytes = new byte[(bits.Length + 7) / 8];
+                bits.CopyTo(bytes, 0);
+                return bytes;
+            }
+        }
+
+        /// <summary>An entry of a BLL4 directory: one layer on the card.</summary>
+        [Serializable]
+        public class DirectoryEntry
+        {
+            public int LayerNumber { get; set; }
+            public int ApplicationNumber { get; set; }
+            public int CompanyNumber { get; set; }
+        }
+
+        /// <summary>The directory of a BLL4 card: which layers it holds.</summary>
+        [Serializable]
+        public class Directory : PhysicalCardData
+        {
+            private readonly Collection<DirectoryEntry> _entries = new Collection<DirectoryEntry>();
+
+            public Directory(uint chipId, ulong serialNumber, ReadUnit readUnit)
+            {
+                ChipId = chipId;
+                SerialNumber = serialNumber;
+                ReadUnit = readUnit;
+            }
+
+            public uint ChipId { get; private set; }
+            public ulong SerialNumber { get; private set; }
+            public ReadUnit ReadUnit { get; private set; }
+            public int ChipFlagsVersion { get; set; }
+            public byte[] ChipFlagsBytes { get; set; }
+            public TorvoZo.Oss.DataCarriers.SecurityInfo SecurityInfo { get; set; }
+
+            public Collection<DirectoryEntry> DirectoryEntries
+            {
+                get { return _entries; }
+            }
+
+            public override string ToString()
+            {
+                return "Bll4.Directory: ChipId=" + ChipId + ", SerialNumber=" + SerialNumber + ", Layers=" + _entries.Count;
+            }
+        }
+
+        /// <summary>A TorvoZo layer of a BLL4 card.</summary>
+        [Serializable]
+        public class Layer : PhysicalCardData
+        {
+            public int LayerNumber { get; set; }
+            public int ApplicationNumber { get; set; }
+            public int CompanyNumber { get; set; }
+            public uint ChipId { get; set; }
+            public ulong SerialNumber { get; set; }
+            public ReadUnit ReadUnit { get; set; }
+            public int ChipFlagsVersion { get; set; }
+            public byte[] ChipFlagsBytes { get; set; }
+            public LayerData LevelData { get; set; }
+
+            /// <summary>The read unit the layer was read with.</summary>
+            public ReadUnit Antenna
+            {
+                get { return ReadUnit; }
+            }
+
+            public override string ToString()
+            {
+                return "Bll4.Layer: " + LayerNumber + " (" + ApplicationNumber + "/" + CompanyNumber + "), SerialNumber=" + SerialNumber;
+            }
+        }
+
+        /// <summary>The free-space directory of a card.</summary>
+        [Serializable]
+        public class FreeSpaceDirectory : PhysicalCardData
+        {
+            public FreeSpaceDirectory(uint chipId, ulong serialNumber, ReadUnit readUnit)
+            {
+                ChipId = chipId;
+                SerialNumber = serialNumber;
+                ReadUnit = readUnit;
+            }
+
+            public uint ChipId { get; private set; }
+            public ulong SerialNumber { get; private set; }
+            public ReadUnit ReadUnit { get; private set; }
+
+            public override string ToString()
+            {
+                return "Bll4.FreeSpaceDirectory: ChipId=" + ChipId + ", SerialNumber=" + SerialNumber;
+            }
+        }
+
+        /// <summary>An entry of a free-space directory.</summary>
+        [Serializable]
+        public class FreeSpaceDirectoryEntry
+        {
+            public int LayerNumber { get; set; }
+        }
+
+        /// <summary>A free-space layer of a card.</summary>
+        [Serializable]
+        public class FreeSpaceLayer : PhysicalCardData
+        {
+            public int LayerNumber { get; set; }
+            public int ErrorCode { get; set; }
+            public byte LayerFlags { get; set; }
+            public byte DirectoryFlags { get; set; }
+            public Date? ExpirationDate { get; set; }
+            public byte[] LevelHeaderData { get; set; }
+            public byte[] LevelData { get; set; }
+
+            public override string ToString()
+            {
+                return "Bll4.FreeSpaceLayer: " + LayerNumber;
+            }
+        }
+
+        /// <summary>The online id of a card: chip and serial number.</summary>
+        [Serializable]
+        public class OnlineId : PhysicalCardData
+        {
+            public uint ChipId { get; set; }
+            public ulong SerialNumber { get; set; }
+            public ReadUnit ReadUnit { get; set; }
+            public int ChipFlagsVersion { get; set; }
+            public byte[] ChipFlagsBytes { get; set; }
+
+            public override string ToString()
+            {
+                return "Bll4.OnlineId: ChipId=" + ChipId + ", SerialNumber=" + SerialNumber;
+            }
+        }
+
+        /// <summary>The transaction counter of a card.</summary>
+        [Serializable]
+        public class TransactionCounter : PhysicalCardData
+        {
+            public ulong SerialNumber { get; set; }
+            public int Counter { get; set; }
+
+            public override string ToString()
+            {
+                return "Bll4.TransactionCounter: " + Counter;
+            }
+        }
+
+        /// <summary>
+        /// Version of a reader's SIO firmware: product id, firmware type ("B" for the boot kernel),
+        /// version ("010200") and change date.
+        /// </summary>
+        public class SioVersionInfo
+        {
+            public SioVersionInfo()
+                : this(string.Empty, string.Empty, string.Empty, DateTime.MinValue)
+            {
+            }
+
+            /// <summary>
+            /// From a reply to the version command; the layout of its fields is the reader's and is
+            /// not in the first commit, so only the reply is kept.
+            /// </summary>
+            public SioVersionInfo(byte[] response)
+                : this()
+            {
+                Response = response;
+            }
+
+            public byte[] Response { get; private set; }
+
+            public SioVersionInfo(string productId, string fwType, string version, DateTime changeDate)
+            {
+                ProductID = productId;
+                FwType = fwType;
+                Version = version;
+                ChangeDate = changeDate;
+            }
+
+            public string ProductID { get; private set; }
+            public string FwType { get; private set; }
+            public string Version { get; private set; }
+            public DateTime ChangeDate { get; private set; }
+
+            /// <summary>The version "MMmmbb" as major.minor.build.</summary>
+            public System.Version FwVersion
+            {
+                get
+                {
+                    if (Version == null || Version.Length != 6)
+                    {
+                        return new System.Version(0, 0, 0);
+                    }
+                    return new System.Version(int.Parse(Version.Substring(0, 2)), int.Parse(Version.Substring(2, 2)), int.Parse(Version.Substring(4, 2)));
+                }
+            }
+
+            public override string ToString()
+            {
+                return ProductID + " " + FwType + " " + Version;
+            }
+        }
     }
 }

@@ -29,6 +29,11 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>The message layer the reader is spoken to through.</summary>
+        protected internal IBll4MessageCommunication MsgCommunication
+        {
+            get { return _msgComm; }
+        }
+
         protected IBll4MessageCommunication MessageCommunication
         {
             get { return _msgComm; }
@@ -139,6 +144,129 @@ namespace TorvoZo.Oss.Devices
         {
             throw CommandNotAvailable("DeleteLayer");
         }
+
+        public virtual uint GetId() { throw CommandNotAvailable("GetId"); }
+        public virtual string GetStatusInfo() { throw CommandNotAvailable("GetStatusInfo"); }
+        public virtual string GetStatusInfo(StatusCmdOption option) { throw CommandNotAvailable("GetStatusInfo"); }
+        public virtual void GetSetupParam(int parameter) { throw CommandNotAvailable("GetSetupParam"); }
+        public virtual void WaitUntilReady(int timeout) { throw CommandNotAvailable("WaitUntilReady"); }
+
+        /// <summary>
+        /// The version of the reader's board or application firmware (command 0x0A, BLL4 V3).
+        /// </summary>
+        public virtual SioVersionInfo GetNewVersionInfo(NewVersionRequest request)
+        {
+            byte[] buffer = new byte[2];
+            buffer[0] = 0x0A;
+            buffer[1] = (byte)request;
+            SioVersionInfo versionInfo;
+            lock (ReaderSynchronizer ?? Synchronizer)
+            {
+                byte[] response = MessageCommunication.SendMessage(buffer, buffer.Length, 2000);
+                CheckResponse(response);
+                if (response[0] != 0x0A)
+                {
+                    throw new DeviceException(DeviceErrorCode.MessageUnexpectedResponse);
+                }
+                if (response.Length <= 5)
+                {
+                    throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+                }
+                versionInfo = new SioVersionInfo(response);
+            }
+            return versionInfo;
+        }
+
+        public virtual BootloaderVersionInfo CreateBootloaderVersionInfo(string deviceType, string deviceId, DateTime versionDate)
+        {
+            throw CommandNotAvailable("CreateBootloaderVersionInfo");
+        }
+
+        public virtual ScriptPackageVersionInfo CreateScriptPackageVersionInfo(string deviceType, string deviceId, DateTime versionDate)
+        {
+            throw CommandNotAvailable("CreateScriptPackageVersionInfo");
+        }
+
+        public virtual Collection<FirmwareUpdate> FilterFirmwareUpdatesSd80x(ApplicationVersionInfo applicationVersionInfo,
+            ScriptPackageVersionInfo scriptPackageVersionInfo, FirmwareUpdate bootloaderUpdate, FirmwareUpdate applicationUpdate,
+            FirmwareUpdate scriptUpdate, Collection<FirmwareUpdate> firmwareUpdates)
+        {
+            throw CommandNotAvailable("FilterFirmwareUpdatesSd80x");
+        }
+
+        public virtual void ClearChipIds() { throw CommandNotAvailable("ClearChipIds"); }
+        public virtual void SpecifyChipIds(params int[] chipIds) { throw CommandNotAvailable("SpecifyChipIds"); }
+
+        public void SpecifyChipIds(ChipIdCollection chipIds)
+        {
+            int[] ids = new int[chipIds.Count];
+            for (int i = 0; i < ids.Length; i++)
+            {
+                ids[i] = (int)chipIds[i];
+            }
+            SpecifyChipIds(ids);
+        }
+
+        public virtual void ClearPermissionTable() { throw CommandNotAvailable("ClearPermissionTable"); }
+
+        public void SetPermissionTable(Bll4PermissionTable table)
+        {
+            SetPermissionTable(table, true);
+        }
+
+        public virtual void SetPermissionTable(Bll4PermissionTable table, bool clearBefore) { throw CommandNotAvailable("SetPermissionTable"); }
+
+        public virtual void ClearConfigRecords() { throw CommandNotAvailable("ClearConfigRecords"); }
+        public virtual void SetConfigRecords(Bll4ConfigRecord[] configRecords) { throw CommandNotAvailable("SetConfigRecords"); }
+        public virtual Bll4ConfigRecord[] GetConfigRecords() { throw CommandNotAvailable("GetConfigRecords"); }
+
+        /// <summary>The config records the reader holds.</summary>
+        public static List<Bll4ConfigRecord> GetConfigRecordsFromBll4Device(Bll4 bll4Device)
+        {
+            return new List<Bll4ConfigRecord>(bll4Device.GetConfigRecords());
+        }
+
+        /// <summary>Replaces the config records of the reader by <paramref name="configRecords"/>.</summary>
+        public static void SetConfigRecordsToBll4Device(Bll4 bll4Device, List<Bll4ConfigRecord> configRecords)
+        {
+            bll4Device.ClearConfigRecords();
+            if (configRecords != null && configRecords.Count > 0)
+            {
+                bll4Device.SetConfigRecords(configRecords.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The permission table of an access system; an empty one for Off. The tables of the other
+        /// access systems are kept in the readers and are not in the first commit.
+        /// </summary>
+        public static Bll4PermissionTable CreatePermissionTable(AccessSystemConfig accessSystemConfig)
+        {
+            if (accessSystemConfig == AccessSystemConfig.Off)
+            {
+                return new Bll4PermissionTable();
+            }
+            throw CommandNotAvailable("CreatePermissionTable(" + accessSystemConfig + ")");
+        }
+
+        public virtual Directory ReadDirectory(ReadUnit readUnit, ReadFlags readFlags) { throw CommandNotAvailable("ReadDirectory"); }
+        public virtual Layer ReadLayer(Directory directory, byte layerNumber) { throw CommandNotAvailable("ReadLayer"); }
+        public virtual PhysicalCardDataCollection ReadTorvoZo(ReadUnit readUnit, ReadFlags readFlags) { throw CommandNotAvailable("ReadTorvoZo"); }
+        public virtual PhysicalCardDataCollection ReadTorvoZo(PhysicalCardDataCollection cardDatas) { throw CommandNotAvailable("ReadTorvoZo"); }
+        public virtual PhysicalCardDataCollection ReadFreeSpace(uint chipId, ulong serialNumber, ReadUnit readUnit) { throw CommandNotAvailable("ReadFreeSpace"); }
+        public virtual PhysicalCardDataCollection ReadFreeSpace(PhysicalCardDataCollection cardDatas) { throw CommandNotAvailable("ReadFreeSpace"); }
+        public virtual FreeSpaceDirectory ReadFreeSpaceDirectory(uint chipId, ulong serialNumber, ReadUnit readUnit) { throw CommandNotAvailable("ReadFreeSpaceDirectory"); }
+        public virtual FreeSpaceLayer ReadFreeSpaceLayer(FreeSpaceDirectory directory, FreeSpaceDirectoryEntry directoryEntry) { throw CommandNotAvailable("ReadFreeSpaceLayer"); }
+        public virtual OnlineId ReadOnlineId(ReadUnit readUnit, OnlineIdReadFlags readFlags) { throw CommandNotAvailable("ReadOnlineId"); }
+        public virtual TransactionCounter ReadTransactionCounter(ReadUnit readUnit) { throw CommandNotAvailable("ReadTransactionCounter"); }
+        public virtual byte[] SendIsoCommand(byte[] isoCommand) { throw CommandNotAvailable("SendIsoCommand"); }
+        public virtual int CreateLayer(Directory directory, int applicationNumber, int companyNumber, LayerData layerData, WriteFlags writeFlags) { throw CommandNotAvailable("CreateLayer"); }
+        public virtual int CreateLayer(FreeSpaceDirectory directory, byte directoryFlags, Date? expirationDate, byte[] layerData) { throw CommandNotAvailable("CreateLayer"); }
+        public virtual void WriteLayer(Directory directory, int layerNumber, int applicationNumber, int companyNumber, LayerData layerData, WriteFlags writeFlags) { throw CommandNotAvailable("WriteLayer"); }
+        public virtual void WriteLayer(FreeSpaceDirectory directory, byte directoryFlags, int layerNumber, Date? expirationDate, byte[] layerData) { throw CommandNotAvailable("WriteLayer"); }
+        public virtual void DeleteLayer(FreeSpaceDirectory directory, int layerNumber) { throw CommandNotAvailable("DeleteLayer"); }
+        public virtual int ReserveLayer(Directory directory, int fixDataBitsCount, int varDataBitsCount, WriteFlags writeFlags) { throw CommandNotAvailable("ReserveLayer"); }
+        public virtual void CancelLayerReservation(Directory directory, int layerNumber) { throw CommandNotAvailable("CancelLayerReservation"); }
     }
 
     /// <summary>

@@ -1045,5 +1045,59 @@ namespace TorvoZo.Oss.Devices
                 throw;
             }
         }
+    
+        /// <summary>
+        /// reserve single torvozo layer to data carrier
+        /// </summary>
+        /// <param name="directory">
+        /// chip id, serial number, etc to be used for reserving the layer
+        /// </param>
+        /// <param name="fixDataBitsCount">
+        /// fixed layer data bits count
+        /// </param>
+        /// <param name="varDataBitsCount">
+        /// variable layer data bits count
+        /// </param>
+        /// <param name="writeFlags">
+        /// write flags to be used for creating the layer
+        /// </param>
+        /// <returns>
+        /// The layer number reserved
+        /// </returns>
+        public int ReserveTorvoZoLayer(
+            Bll4.Directory directory,
+            int fixDataBitsCount,
+            int varDataBitsCount,
+            Bll4.WriteFlags writeFlags) {
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.ReserveTorvoZoLayer() entered", TraceLevel.Verbose, "BLL4", "CDL");
+            //
+            // reserve torvozo layer
+            //
+            int retval = Bll4Device.ReserveLayer(
+                    directory,
+                    fixDataBitsCount,
+                    varDataBitsCount,
+                    writeFlags);
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.ReserveTorvoZoLayer() finished", TraceLevel.Verbose, "BLL4", "CDL");
+            return retval;
+        }
+
+
+        /// <summary>
+        /// cancel the layer data reservation
+        /// </summary>
+        /// <param name="directory">
+        /// the chip id, serial number, read unit, etc
+        /// </param>
+        /// <param name="layerNumber">
+        /// the layer number which shall be released
+        /// </param>
+        public void CancelLayerReservation (Bll4.Directory directory, int layerNumber) {
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.CancelLayerReservation() entered", TraceLevel.Verbose, "BLL4", "CDL");
+            // Releases a reservation made by ReserveTorvoZoLayer, using the layer number that call
+            // returned.
+            Bll4Device.CancelLayerReservation(directory, layerNumber);
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.CancelLayerReservation() finished", TraceLevel.Verbose, "BLL4", "CDL");
+        }
     }
 }

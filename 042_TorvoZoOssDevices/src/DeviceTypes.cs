@@ -83,21 +83,21 @@ namespace TorvoZo.Oss.Devices
 
         public Range(T min, T max)
         {
-            Min = min;
-            Max = max;
+            LowerBound = min;
+            UpperBound = max;
         }
 
-        public T Min { get; set; }
-        public T Max { get; set; }
+        public T LowerBound { get; set; }
+        public T UpperBound { get; set; }
 
         public bool Contains(T value)
         {
-            return value.CompareTo(Min) >= 0 && value.CompareTo(Max) <= 0;
+            return value.CompareTo(LowerBound) >= 0 && value.CompareTo(UpperBound) <= 0;
         }
 
         public override string ToString()
         {
-            return "[" + Min + ".." + Max + "]";
+            return "[" + LowerBound + ".." + UpperBound + "]";
         }
     }
 
