@@ -710,5 +710,42 @@ namespace TorvoZo.Oss.Devices
         }
 
         #endregion
+
+    /// <summary>
+    /// Offers only Retry and Cancel.
+    /// </summary>
+    protected IAsyncResult AsyncBeginRetryOnError(Exception exc, string msg) {
+      return AsyncBeginRetryOnError(exc, msg, MessageBoxButtons.RetryCancel);
+    }
+    
+    /// <summary>
+    /// Returns null when nothing is subscribed, and AsyncEndRetryOnError rejects null. Delegate
+    /// BeginInvoke needs exactly one subscriber; with several it throws ArgumentException. The args
+    /// travel as AsyncState so the End call can read the answer.
+    /// </summary>
+    protected IAsyncResult AsyncBeginRetryOnError(Exception exc, string msg, MessageBoxButtons buttons) {
+      Trace.Write("*** BaseDevice.AsyncBeginRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
+      IAsyncResult ar = null;
+      if (ErrorDetected != null) {
+        ErrorDetectedEventArgs errorArgs = new ErrorDetectedEventArgs(msg, this, exc, buttons);
+        ar = this.ErrorDetected.BeginInvoke(this, errorArgs, null, errorArgs);
+      }
+      return ar;
+    }
+    
+    protected DialogResult AsyncEndRetryOnError(IAsyncResult ar) {
+      if (ar == null) {
+        throw new ArgumentNullException("ar");
+      }
+      Trace.Write("*** BaseDevice.AsyncEndRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
+      DialogResult dialogResult = DialogResult.None;
+      if (ErrorDetected != null) {
+        // Blocks until the handler returns. Only then is the answer in the args final.
+        this.ErrorDetected.EndInvoke(ar);
+        ErrorDetectedEventArgs errorArgs = (ErrorDetectedEventArgs)ar.AsyncState;
+        dialogResult = errorArgs.DialogResult;
+      }
+      return dialogResult;
+    }
     }
 }

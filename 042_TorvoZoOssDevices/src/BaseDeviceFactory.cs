@@ -173,7 +173,7 @@ namespace TorvoZo.Oss.Devices
             // through this factory.
             kdProtocol.HostId = 0x00;
             kdProtocol.DeviceId = 0x01;
-            kdProtocol.FunctionLevel = EKeyDetectorFunctionLevel.Level2;
+            kdProtocol.FunctionLevel = EKeyDetectorFunctionLevel.FunctionLevelHandleAck;
 
             Communication communication =
                 CommunicationFactory.CreateCommunicationStack(serialPort, kdProtocol);

@@ -311,11 +311,11 @@ namespace TorvoZo.Oss.Devices
 
                 switch (readPosition)
                 {
-                    case DataCarrierReadWritePosition.External:
+                    case DataCarrierReadWritePosition.ExternalAntenna:
                         readUnit = (ChipInfo.Is125kHz(chipId) ? Bll4.ReadUnit.ExternalAntenna125kHz : Bll4.ReadUnit.ExternalAntenna13_56MHz);
                         break;
 
-                    case DataCarrierReadWritePosition.Internal:
+                    case DataCarrierReadWritePosition.InternalAntenna:
                         readUnit = (ChipInfo.Is125kHz(chipId) ? Bll4.ReadUnit.InternalAntenna125kHz : Bll4.ReadUnit.InternalAntenna13_56MHz);
                         break;
                 }
@@ -324,11 +324,11 @@ namespace TorvoZo.Oss.Devices
             {
                 switch (dc.ReadPosition)
                 {
-                    case DataCarrierReadWritePosition.External:
+                    case DataCarrierReadWritePosition.ExternalAntenna:
                         readUnit = Bll4.ReadUnit.ExternalAntenna;
                         break;
 
-                    case DataCarrierReadWritePosition.Internal:
+                    case DataCarrierReadWritePosition.InternalAntenna:
                         readUnit = Bll4.ReadUnit.InternalAntenna;
                         break;
                 }
@@ -408,18 +408,18 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         private static DataCarrierReadWritePosition CreateDataCarrierReadPosition(PhysicalCardDataCollection cardDatas)
         {
-            DataCarrierReadWritePosition readPosition = DataCarrierReadWritePosition.Undefined;
+            DataCarrierReadWritePosition readPosition = DataCarrierReadWritePosition.None;
 
             if (PhysicalCardDataUtils.CardDataListContainsBllOnlineId(cardDatas))
             {
                 Bll4.OnlineId onlineId = PhysicalCardDataUtils.CardDataListExtractBll4OnlineId(cardDatas);
                 if ((onlineId.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((onlineId.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
             else if (PhysicalCardDataUtils.CardDataListContainsBllDirectory(cardDatas))
@@ -427,11 +427,11 @@ namespace TorvoZo.Oss.Devices
                 Bll4.Directory directory = PhysicalCardDataUtils.CardDataListExtractBll4Directory(cardDatas);
                 if ((directory.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((directory.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
             else if (PhysicalCardDataUtils.CardDataListContainsBllLayer(cardDatas))
@@ -439,11 +439,11 @@ namespace TorvoZo.Oss.Devices
                 Bll4.Layer layer = PhysicalCardDataUtils.CardDataListExtractFirstBllLayer(cardDatas);
                 if ((layer.Antenna & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((layer.Antenna & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
 

@@ -221,7 +221,7 @@ namespace TorvoZo.Oss.Devices
             ParkPosition1 = 0x800,
             ParkPosition2 = 0x1000,
             TicketTower1 = 0x2000,
-            TicketTower3 = 0x4000,
+            TicketTower3 = 0x6000,
             Cutter = 0x8000,
             Diverter = 0x10000,
             ValidationHoleDetector = 0x20000,

@@ -1042,7 +1042,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     // Any read position other than Bll4 is recorded as External in the production
                     // context.
-                    pCtx.CurrentPosition = result.DataCarrier.ReadPosition == DataCarrierReadWritePosition.Bll4 ? Co460.TransportPosition.ReadingHead : Co460.TransportPosition.External;
+                    pCtx.CurrentPosition = result.DataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna ? Co460.TransportPosition.ReadingHead : Co460.TransportPosition.External;
                     pCtx.CurrentTicketPosition2 = primaryDataPos;
                     pCtx.Sensorflags = GetCo460SensorFlags(result.DataCarrier.ReadPosition); // set the senoros to none or to the best guess
                 }

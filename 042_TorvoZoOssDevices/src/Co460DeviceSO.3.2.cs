@@ -157,7 +157,7 @@ namespace TorvoZo.Oss.Devices
                     // Every other read position, including magnetic and barcode, is recorded as
                     // Internal.
                     productionContext.CurrentPosition = (readResult.DataCarrier.ReadPosition ==
-                        DataCarrierReadWritePosition.Rfid) ? Co460.TransportPosition.ExternalRfidReadWritePosition
+                        DataCarrierReadWritePosition.InternalAntenna) ? Co460.TransportPosition.ExternalRfidReadWritePosition
                         : Co460.TransportPosition.Internal;
                     productionContext.CurrentTicketPosition2 = readerPosition;
                     // The context flags are derived from where the data was actually read, not
@@ -258,7 +258,7 @@ namespace TorvoZo.Oss.Devices
                         // The side the barcode was read from sets the printable surface: Front
                         // gives Straight, any other side gives Turned.
                         dataCarrier.PrintableSurfaceOrientation = (rfidOrientationBarcodeLayer.ReadSide == TicketSide.Front) ?
-                            PrintableSurfaceOrientation.Straight : PrintableSurfaceOrientation.Turned;
+                            PrintableSurfaceOrientation.Normal : PrintableSurfaceOrientation.Inverted;
 
                         // The orientation barcode is taken out of the carrier once it has been
                         // used, so the caller never gets it as a normal barcode layer.
@@ -895,7 +895,7 @@ namespace TorvoZo.Oss.Devices
         {
             // Stays NoRead when no known entry type is found, or when a Bll entry has neither
             // antenna bit set.
-            DataCarrierReadWritePosition result = DataCarrierReadWritePosition.NoRead;
+            DataCarrierReadWritePosition result = DataCarrierReadWritePosition.None;
 
             // The order of checks sets the priority: online id, then directory, then layer, then
             // magnetic track, then barcode. The first type present decides the position, even if
@@ -906,33 +906,33 @@ namespace TorvoZo.Oss.Devices
 
                 // When both antenna bits are set, Internal wins because it is tested first.
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBllDirectory(cardDatas))
             {
                 Bll4.Directory cardData = Co460PhysicalCardDataHelper.CardDataListExtractBllDirectory(cardDatas);
 
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // else if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBllLayer(cardDatas))
             {
                 Bll4.Layer cardData = Co460PhysicalCardDataHelper.CardDataListExtractFirstBllLayer(cardDatas);
 
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // else if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsMagnetTrack(cardDatas))
             {
-                result = DataCarrierReadWritePosition.Magnetic;   }
+                result = DataCarrierReadWritePosition.MagnetReader;   }
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBarcodeBlock(cardDatas))
-            {   result = DataCarrierReadWritePosition.Barcode;    }
+            {   result = DataCarrierReadWritePosition.BarcodeScanner;    }
 
             return result;
         }   // CreateDataCarrierReadPosition()

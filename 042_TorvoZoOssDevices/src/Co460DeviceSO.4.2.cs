@@ -79,29 +79,29 @@ namespace TorvoZo.Oss.Devices
 
 		private static BarcodeSymbology DetermineBarcodeSymbology(Co460.RecordingType recordingType)
 		{
-			BarcodeSymbology barcodeType = BarcodeSymbology.UNKNOWN;
+			BarcodeSymbology barcodeType = BarcodeSymbology.Unknown;
 
 			switch (recordingType)
 			{
 				// Both I2of5 variants map to the same symbology, and EAN always maps to EAN8.
 				case Co460.RecordingType.BarcodeI2of5L:
 				case Co460.RecordingType.BarcodeI2of5:
-					barcodeType = BarcodeSymbology.I2OF5;
+					barcodeType = BarcodeSymbology.Interleaved_2Of5;
 					break;
 				case Co460.RecordingType.BarcodeEAN:
-					barcodeType = BarcodeSymbology.EAN8;
+					barcodeType = BarcodeSymbology.EAN;
 					break;
 				case Co460.RecordingType.BarcodeCODE39:
-					barcodeType = BarcodeSymbology.CODE39;
+					barcodeType = BarcodeSymbology.Code_39;
 					break;
 				case Co460.RecordingType.BarcodeCODE128:
-					barcodeType = BarcodeSymbology.CODE128;
+					barcodeType = BarcodeSymbology.Code_128;
 					break;
 				case Co460.RecordingType.BarcodeQRCode:
-					barcodeType = BarcodeSymbology.QR_CODE;
+					barcodeType = BarcodeSymbology.QR_Code;
 					break;
 				default:
-					barcodeType = BarcodeSymbology.UNKNOWN;
+					barcodeType = BarcodeSymbology.Unknown;
 					break;
 			}
 			return barcodeType;
@@ -109,15 +109,15 @@ namespace TorvoZo.Oss.Devices
 
 		private static MagnetRecordingType DetermineMagneticRecordingFormat(Co460.RecordingType recordingType)
 		{
-			MagnetRecordingType magnetRecordingType = MagnetRecordingType.UNKNOWN;
+			MagnetRecordingType magnetRecordingType = MagnetRecordingType.Unknown;
 
 			switch (recordingType)
 			{
 				case Co460.RecordingType.MagneticIso:
-					magnetRecordingType = MagnetRecordingType.ISO;
+					magnetRecordingType = MagnetRecordingType.Iso;
 					break;
 				case Co460.RecordingType.MagneticSchlumberger:
-					magnetRecordingType = MagnetRecordingType.SCHLUMBERGER;
+					magnetRecordingType = MagnetRecordingType.Schlumberger;
 					break;
 				case Co460.RecordingType.MagneticSD440:
 					magnetRecordingType = MagnetRecordingType.SD440;
@@ -126,13 +126,13 @@ namespace TorvoZo.Oss.Devices
 					magnetRecordingType = MagnetRecordingType.SD450;
 					break;
 				case Co460.RecordingType.MagneticUSDrivingLicense:
-					magnetRecordingType = MagnetRecordingType.US_DRIVING_LICENSE;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 				case Co460.RecordingType.MagneticFederalADP:
-					magnetRecordingType = MagnetRecordingType.FEDERAL_ADP;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 				default:
-					magnetRecordingType = MagnetRecordingType.UNKNOWN;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 			}
 			return magnetRecordingType;
@@ -227,28 +227,28 @@ namespace TorvoZo.Oss.Devices
 
 			switch (ticketMediaType)
 			{
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.BARCODE:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Barcode:
 					// One barcode position serves both the crosswise and the lengthwise reader.
 					if ((Capabilities.Equipment & DeviceEquipment.CrosswiseBarcodeReader) != 0 || (Capabilities.Equipment & DeviceEquipment.LengthwiseBarcodeReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Barcode };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.BarcodeScanner };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.MAGNETIC:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Magnetic:
 					if ((Capabilities.Equipment & DeviceEquipment.MagnetReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Magnet };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.RFID_A_B:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Keycard:
 				// Both chip standards are read through the same first antenna.
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.RFID_ISO15693:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Keyticket:
 					if ((Capabilities.Equipment & DeviceEquipment.KeycardReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Rfid1 };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.SWATCH:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Swatch:
 					if ((Capabilities.Equipment & DeviceEquipment.SwatchReader) != 0)
 					{
 						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.SwatchRfid };

@@ -135,7 +135,7 @@ namespace TorvoZo.Oss.Devices
 			Co460.TransportPosition position = Co460.TransportPosition.Internal;
 			switch (readWritePosition)
 			{
-				case DataCarrierReadWritePosition.Barcode:
+				case DataCarrierReadWritePosition.BarcodeScanner:
 					position = Co460.TransportPosition.Internal;
 					break;
 				case DataCarrierReadWritePosition.ExternalAntenna:
@@ -144,10 +144,10 @@ namespace TorvoZo.Oss.Devices
 				case DataCarrierReadWritePosition.InternalAntenna:
 					position = Co460.TransportPosition.Internal;
 					break;
-				case DataCarrierReadWritePosition.Magnet:
+				case DataCarrierReadWritePosition.MagnetReader:
 					position = Co460.TransportPosition.Internal;
 					break;
-				case DataCarrierReadWritePosition.Unkown:
+				case DataCarrierReadWritePosition.None:
 					position = Co460.TransportPosition.Unknown;
 					break;
 			}
@@ -673,7 +673,7 @@ namespace TorvoZo.Oss.Devices
 			Bll4.ReadUnit readUnit = Bll4.ReadUnit.None;
 			foreach (DataCarrierReadWritePosition pos in positions)
 			{
-				if ((pos & DataCarrierReadWritePosition.Barcode) != 0)
+				if ((pos & DataCarrierReadWritePosition.BarcodeScanner) != 0)
 				{
 					readUnit |= Bll4.ReadUnit.Barcode;
 				}
@@ -685,7 +685,7 @@ namespace TorvoZo.Oss.Devices
 				{
 					readUnit |= Bll4.ReadUnit.ExternalAntenna;
 				}
-				if ((pos & DataCarrierReadWritePosition.Magnet) != 0)
+				if ((pos & DataCarrierReadWritePosition.MagnetReader) != 0)
 				{
 					readUnit |= Bll4.ReadUnit.Magnet;
 				}
@@ -736,19 +736,19 @@ namespace TorvoZo.Oss.Devices
 				case BarcodeSymbology.Unknown:
 					recordingType = Co460.RecordingType.Unknown;
 					break;
-				case BarcodeSymbology.Code128:
+				case BarcodeSymbology.Code_128:
 					recordingType = Co460.RecordingType.BarcodeCODE128;
 					break;
-				case BarcodeSymbology.Code39:
+				case BarcodeSymbology.Code_39:
 					recordingType = Co460.RecordingType.BarcodeCODE39;
 					break;
-				case BarcodeSymbology.EAN13_EAN8:
+				case BarcodeSymbology.EAN:
 					recordingType = Co460.RecordingType.BarcodeEAN;
 					break;
-				case BarcodeSymbology.Int2of5:
+				case BarcodeSymbology.Interleaved_2Of5:
 					recordingType = Co460.RecordingType.BarcodeI2of5;
 					break;
-				case BarcodeSymbology.QRCode:
+				case BarcodeSymbology.QR_Code:
 					recordingType = Co460.RecordingType.BarcodeQRCode;
 					break;
 			}
@@ -768,10 +768,10 @@ namespace TorvoZo.Oss.Devices
 				case MagnetRecordingType.Unknown:
 					recordingType = Co460.RecordingType.Unknown;
 					break;
-				case MagnetRecordingType.IsoRecording:
+				case MagnetRecordingType.Iso:
 					recordingType = Co460.RecordingType.MagneticIso;
 					break;
-				case MagnetRecordingType.Slb:
+				case MagnetRecordingType.Schlumberger:
 					recordingType = Co460.RecordingType.MagneticSchlumberger;
 					break;
 				case MagnetRecordingType.SD440:
@@ -780,10 +780,10 @@ namespace TorvoZo.Oss.Devices
 				case MagnetRecordingType.SD450:
 					recordingType = Co460.RecordingType.MagneticSD450;
 					break;
-				case MagnetRecordingType.DrivingLicense:
+				case MagnetRecordingType.Unknown:
 					recordingType = Co460.RecordingType.MagneticUSDrivingLicense;
 					break;
-				case MagnetRecordingType.FederalADP:
+				case MagnetRecordingType.Unknown:
 					recordingType = Co460.RecordingType.MagneticFederalADP;
 					break;
 			}
@@ -800,7 +800,7 @@ namespace TorvoZo.Oss.Devices
 			Co460.SensorFlags sensor = Co460.SensorFlags.None;
 			switch (readPosition)
 			{
-				case DataCarrierReadWritePosition.Barcode:
+				case DataCarrierReadWritePosition.BarcodeScanner:
 					sensor = Co460.SensorFlags.CrossWiseBarcodeReader;
 					break;
 				case DataCarrierReadWritePosition.InternalAntenna:
@@ -809,7 +809,7 @@ namespace TorvoZo.Oss.Devices
 				case DataCarrierReadWritePosition.ExternalAntenna:
 					sensor = Co460.SensorFlags.ExternalBllAntenna;
 					break;
-				case DataCarrierReadWritePosition.Magnet:
+				case DataCarrierReadWritePosition.MagnetReader:
 					sensor = Co460.SensorFlags.MagneticReader;
 					break;
 				case DataCarrierReadWritePosition.InternalAntenna | DataCarrierReadWritePosition.ExternalAntenna:
@@ -837,12 +837,12 @@ namespace TorvoZo.Oss.Devices
 
 			Co460.SensorFlags sensors = Co460.SensorFlags.None;
 			// check for cross wise barcode reader
-			if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+			if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
 			{
 				sensors |= Co460.SensorFlags.CrossWiseBarcodeReader;
 			}
 			// check for magnetic reader
-			if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Magnet))
+			if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
 			{
 				sensors |= Co460.SensorFlags.MagneticReader;
 			}
@@ -923,10 +923,10 @@ namespace TorvoZo.Oss.Devices
 			switch (co460RecordingType)
 			{
 				case Co460.RecordingType.MagneticIso:
-					type = MagnetRecordingType.IsoRecording;
+					type = MagnetRecordingType.Iso;
 					break;
 				case Co460.RecordingType.MagneticSchlumberger:
-					type = MagnetRecordingType.Slb;
+					type = MagnetRecordingType.Schlumberger;
 					break;
 				case Co460.RecordingType.MagneticSD440:
 					type = MagnetRecordingType.SD440;

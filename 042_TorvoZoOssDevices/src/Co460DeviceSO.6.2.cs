@@ -980,7 +980,7 @@ namespace TorvoZo.Oss.Devices
                 rotateImprint = false;
             }
             else if (co460Config.ImprintDirection == Co460Config.ImprintOrientation.Native &&
-                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Undefined))
+                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Unknown))
             {
                 rotateImprint = false;
             }
@@ -990,7 +990,7 @@ namespace TorvoZo.Oss.Devices
                 rotateImprint = true;
             }
             else if ((co460Config.ImprintDirection == Co460Config.ImprintOrientation.Reversed) &&
-                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Undefined))
+                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Unknown))
             {
                 rotateImprint = true;
             }

@@ -316,12 +316,12 @@ namespace TorvoZo.Oss.Devices
          }
 
          // reading empty barcode ticket (MOBI) without device supervision
-         if(readParams.ReadPositions.Length == 1 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.CrosswiseBarcode)
+         if(readParams.ReadPositions.Length == 1 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner)
              && readParams.CreateOnly)
          {
             Feed(feedParams);
             readResult = new DataCarrierReadResult();
-            readResult.AssignDataCarrier(new DataCarrier(IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.CrosswiseBarcode));
+            readResult.AssignDataCarrier(new DataCarrier(IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.BarcodeScanner));
             if(productionContext != null)
             {
                // The sensor flags are set so later steps treat the ticket as read by the crosswise

@@ -634,43 +634,43 @@ namespace TorvoZo.Oss.Devices
         // first ForProduceTicket
         if ((utilization.Bits & Co460.UtilisationBits.PrintHead) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticSinglePaper);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticLeporello);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.OpticalStructuredData);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticLeporelloInverse);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Barcode);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaExtern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.IdCard);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.SwatchIdCard);
         }
 
         // ForEraseTicket
         if ((utilization.Bits & Co460.UtilisationBits.PrintHead) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.MagneticSinglePaper);
+          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.Magnetic);
         }
 
         // ForReadTicket
         if ((utilization.Bits & Co460.UtilisationBits.BarcodeDiode1) != 0 || (utilization.Bits & Co460.UtilisationBits.BarcodeReader1) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.OpticalStructuredData);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Barcode);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaIntern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.MagneticSinglePaper);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.MagneticLeporello);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.MagnetHead1) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.InfraRedDisplay);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Undefined);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaExtern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.IdCard);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.SwatchIdCard);
         }
 
         // Equipment ...

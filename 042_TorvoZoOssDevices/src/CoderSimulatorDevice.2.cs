@@ -1623,17 +1623,17 @@ namespace TorvoZo.Oss.Devices
             // plus a barcode read position, or 0 plus a magnet read position, beats every other
             // requested position. Otherwise the first match in the order contactless, dip,
             // barcode, magnet is used. If none matches, null is returned.
-            if (!this._useRandomizer && this._fixChipId == 12 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+            if (!this._useRandomizer && this._fixChipId == 12 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateBarcodeTicketIdentification(serialNrStr, BarcodeSymbology.Interleaved2of5));
-                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, BarcodeSymbology.Interleaved2of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateBarcodeTicketIdentification(serialNrStr, BarcodeSymbology.Interleaved_2Of5));
+                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
                 barcodeLayer.ReadSide = TicketSide.Front;
             }
-            else if (!this._useRandomizer && this._fixChipId == 0 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.Magnet))
+            else if (!this._useRandomizer && this._fixChipId == 0 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
@@ -1641,7 +1641,7 @@ namespace TorvoZo.Oss.Devices
                 dataCarrier.AddNewMagnetLayer(LayerAction.AddOrUpdate, MagnetRecordingType.Coercive, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
             }
             // contactless chip
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Contactless))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.InternalAntenna))
             {
                 UInt32 chipid = this._fixChipId;
                 // The fixed serial number is parsed even when the randomizer is on, so
@@ -1662,7 +1662,7 @@ namespace TorvoZo.Oss.Devices
 
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateTicketIdentification(chipid, serialNr, serialNrOnly),
-                    DataCarrierReadWritePosition.Contactless,
+                    DataCarrierReadWritePosition.InternalAntenna,
                     CreateCardFlags(serialNr),
                     CreateChipInfo(serialNr));
 
@@ -1681,12 +1681,12 @@ namespace TorvoZo.Oss.Devices
 
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateTicketIdentification(chipid, serialNr, serialNrOnly),
-                    DataCarrierReadWritePosition.Contactless,
+                    DataCarrierReadWritePosition.InternalAntenna,
                     CreateCardFlags(serialNr),
                     CreateChipInfo(serialNr));
 
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
             {
                 String barcode = this._fixSerialNumber.ToString();
                 if (this._useRandomizer)
@@ -1696,16 +1696,16 @@ namespace TorvoZo.Oss.Devices
                     barcode = CalculateRandomNumberString(20);
                 }
 
-                BarcodeSymbology symbology = BarcodeSymbology.Interleaved2of5;
+                BarcodeSymbology symbology = BarcodeSymbology.Interleaved_2Of5;
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateBarcodeTicketIdentification(barcode, symbology));
                 BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, 
-                    BarcodeSymbology.Interleaved2of5, System.Text.Encoding.ASCII.GetBytes(barcode));
+                    BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(barcode));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
                 barcodeLayer.ReadSide = TicketSide.Front;
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Magnet))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 if (this._useRandomizer)
@@ -1780,16 +1780,16 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case TicketMediaType.Barcode:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Barcode };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.BarcodeScanner };
                     break;
                 case TicketMediaType.Magnetic:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Magnet };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
                     break;
-                case TicketMediaType.Contactless:
-                case TicketMediaType.Mifare:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Contactless };
+                case TicketMediaType.Keycard:
+                case TicketMediaType.Keycard:
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
-                case TicketMediaType.Dip:
+                case TicketMediaType.Undefined:
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Dip };
                     break;
             }
@@ -2098,7 +2098,7 @@ namespace TorvoZo.Oss.Devices
                 using (Image image = barcodeGenerator.EncodeInterleaved2of5(barcode, resolution, size, alignment))
                 {
                     GraphicsHelper.DrawBitmap(
-                        graphics, image, barcodeRect, angle, RotationMode.Clockwise0Degrees);
+                        graphics, image, barcodeRect, angle, RotationMode.TopLeft);
                 }
             }
 

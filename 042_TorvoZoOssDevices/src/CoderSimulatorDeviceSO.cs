@@ -89,35 +89,35 @@ namespace TorvoZo.Oss.Devices
 
             // Chip ticket
             ret.AddDeviceFunctionality(DeviceFunction.ProduceTicket,
-                                       Common.Ticketing.TicketMediaType.Chip);
+                                       Common.Ticketing.TicketMediaType.Keycard);
             ret.AddDeviceFunctionality(DeviceFunction.ProduceTicket,
-                                       Common.Ticketing.TicketMediaType.ContactlessChip);
+                                       Common.Ticketing.TicketMediaType.Keyticket);
             ret.AddDeviceFunctionality(DeviceFunction.ProduceTicket,
-                                       Common.Ticketing.TicketMediaType.ContactChip);
+                                       Common.Ticketing.TicketMediaType.Swatch);
 
             // Magnetic stripe ticket
             ret.AddDeviceFunctionality(DeviceFunction.ProduceTicket,
-                                       Common.Ticketing.TicketMediaType.MagneticStripe);
+                                       Common.Ticketing.TicketMediaType.Magnetic);
             ret.AddDeviceFunctionality(DeviceFunction.ProduceTicket,
-                                       Common.Ticketing.TicketMediaType.MagneticStripeHival);
+                                       Common.Ticketing.TicketMediaType.Magnetic);
 
             // Erase, read
             ret.AddDeviceFunctionality(DeviceFunction.EraseTicket,
-                                       Common.Ticketing.TicketMediaType.Chip);
+                                       Common.Ticketing.TicketMediaType.Keycard);
             // Erase is registered for Chip only, while reading covers every produced media type
             // plus QrCode, which the device can read but not produce.
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                       Common.Ticketing.TicketMediaType.Chip);
+                                       Common.Ticketing.TicketMediaType.Keycard);
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                       Common.Ticketing.TicketMediaType.ContactlessChip);
+                                       Common.Ticketing.TicketMediaType.Keyticket);
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                       Common.Ticketing.TicketMediaType.ContactChip);
+                                       Common.Ticketing.TicketMediaType.Swatch);
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                       Common.Ticketing.TicketMediaType.MagneticStripe);
+                                       Common.Ticketing.TicketMediaType.Magnetic);
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                                Common.Ticketing.TicketMediaType.MagneticStripeHival);
+                                                Common.Ticketing.TicketMediaType.Magnetic);
             ret.AddDeviceFunctionality(DeviceFunction.ReadTicket,
-                                                Common.Ticketing.TicketMediaType.QrCode);
+                                                Common.Ticketing.TicketMediaType.Barcode);
 
             #endregion
 

@@ -611,7 +611,7 @@ namespace TorvoZo.Oss.Devices
 					// while the drawing rectangle above is in pixels.
 					using (System.Drawing.Image image = barcodeGenerator.EncodeInterleaved2of5(vchData, resolution, ticketWriteSize, alignment))
 					{
-						TorvoZo.Oss.Common.Ticketing.GraphicsHelper.DrawBitmap(g, image, rectangle, angle, Common.Ticketing.RotationMode.None);
+						TorvoZo.Oss.Common.Ticketing.GraphicsHelper.DrawBitmap(g, image, rectangle, angle, Common.Ticketing.RotationMode.TopLeft);
 					}
 				}
 				this.AddNewImprint(currentImprint);

@@ -93,7 +93,7 @@ namespace TorvoZo.Oss.Devices
             // requested and access control is enabled or the table has entries. The Clear flag is
             // then added to the caller's own config object, since cox70Config and config are the
             // same instance.
-            if (Version < (new Version(2, 1, 70)) && config.PermissionTableUpdateOption != PermissionTableUpdateOption.None) {
+            if (Version < (new Version(2, 1, 70)) && config.PermissionTableUpdateOption != PermissionTableUpdateOption.NoChange) {
                 if (config.AccessSystemConfig != AccessSystemConfigurationOption.Disable ||
                     config.PermissionTable.GetEntries().Count > 0) {
                     cox70Config.PermissionTableUpdateOption |= PermissionTableUpdateOption.Clear;
@@ -115,16 +115,16 @@ namespace TorvoZo.Oss.Devices
             {
                 if (_theDevice.DeviceState != DeviceState.Download)
                 {
-                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.GenericBarcode);
-                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.GenericPlastic);
-                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MifareCard);
-                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.UltraLightCard);
+                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Barcode);
+                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                    result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
 
-                    result.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.GenericBarcode);
+                    result.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.Barcode);
 
-                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.GenericBarcode);
-                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.GenericPlastic);
-                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.MifareCard);
+                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Barcode);
+                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+                    result.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
 
                     DeviceEquipment equipment = DeviceEquipment.None;
 

@@ -377,7 +377,7 @@ namespace TorvoZo.Oss.Devices
                 {
                 // Positions are flags, and the resulting units are ORed over all entries. A
                 // position without any of the three bits adds nothing, so the result can be None.
-                if ((position & DataCarrierReadWritePosition.Barcode) != 0)
+                if ((position & DataCarrierReadWritePosition.BarcodeScanner) != 0)
                     {
                     readUnit |= Bll4.ReadUnit.Barcode;
                     }
@@ -464,7 +464,7 @@ namespace TorvoZo.Oss.Devices
                 }
 
             else
-                if (barcodePos.PrintDirection != BarcodeDirection.None)
+                if (barcodePos.PrintDirection != BarcodeDirection.Unknown)
                 {
 
                 // X and Y start at the caller's millimetre position. Near alignment keeps them.
@@ -767,13 +767,13 @@ namespace TorvoZo.Oss.Devices
 
                 if (bll4Supported)
                     {
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.StandardMagStripeCard);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.RFID);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.StandardMagStripeCard);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.StandardMagStripeCard);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.Magnetic);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.RFID);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
                     }
 
                 // determine all printer equipment
@@ -910,10 +910,10 @@ namespace TorvoZo.Oss.Devices
                         (Capabilities.Equipment & DeviceEquipment.LengthwiseBarcodeReader) != 0)
                         {
                         readPositions = new DataCarrierReadWritePosition [] 
-                            {DataCarrierReadWritePosition.Barcode};
+                            {DataCarrierReadWritePosition.BarcodeScanner};
                         }
                     break;
-                case TicketMediaType.StandardMagStripeCard:
+                case TicketMediaType.Magnetic:
                 case TicketMediaType.Keycard:
                     if ((Capabilities.Equipment & DeviceEquipment.KeycardReader) != 0)
                         {
@@ -921,7 +921,7 @@ namespace TorvoZo.Oss.Devices
                             {DataCarrierReadWritePosition.InternalAntenna};
                         }
                     break;
-                case TicketMediaType.RFID:
+                case TicketMediaType.Keycard:
                     if ((Capabilities.Equipment & DeviceEquipment.SwatchReader) != 0)
                         {
                         readPositions = new DataCarrierReadWritePosition [] 
@@ -1199,9 +1199,9 @@ namespace TorvoZo.Oss.Devices
                     // The device is told to move the ticket to the print position if reading
                     // fails.
                     string barcodeText = _theDevice.ReadBarcode(position, height, Cox70Tx.ReadBarcodeErrorAction.MoveTicketToPrintPosition);
-                    var barcodeIdentification = IdentificationHelper.CreateBarcodeTicketIdentification(barcodeText, BarcodeSymbology.InterlandKundenCodeType1);
-                    barcodeDC = new DataCarrier(barcodeIdentification, DataCarrierReadWritePosition.Barcode);
-                    barcodeDC.AddNewBarcodeLayer(LayerAction.ReadWrite, BarcodeSymbology.InterlandKundenCodeType1, 0, position, height, BarcodeDirection.None, TicketSide.Front, barcodeText);
+                    var barcodeIdentification = IdentificationHelper.CreateBarcodeTicketIdentification(barcodeText, BarcodeSymbology.Unknown);
+                    barcodeDC = new DataCarrier(barcodeIdentification, DataCarrierReadWritePosition.BarcodeScanner);
+                    barcodeDC.AddNewBarcodeLayer(LayerAction.ReadWrite, BarcodeSymbology.Unknown, 0, position, height, BarcodeDirection.Unknown, TicketSide.Front, barcodeText);
                     // read success, stop repeat loop
                     break;
                     }
@@ -1572,7 +1572,7 @@ namespace TorvoZo.Oss.Devices
                 }
             // Only InterlandKundenCodeType1 is accepted, and a layer with empty data is rejected.
             // The messages name "barcodeBlock" as the parameter.
-            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.InterlandKundenCodeType1)
+            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.Unknown)
                 {
                 throw new ArgumentException("invalid barcode symbology", "barcodeBlock");
                 }

@@ -322,7 +322,7 @@ namespace TorvoZo.Oss.Devices
                 }
                 sb.Append("), ");
             }
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.BarcodeTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Barcode);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Barcode=(");
@@ -333,7 +333,7 @@ namespace TorvoZo.Oss.Devices
                 }
                 sb.Append("), ");
             }
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.MagneticStripeTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Magnetic);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Magnetic=(");
@@ -345,7 +345,7 @@ namespace TorvoZo.Oss.Devices
                 sb.Append("), ");
             }
 
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.YellowTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Bon);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Bon=(");
@@ -357,7 +357,7 @@ namespace TorvoZo.Oss.Devices
                 sb.Append("), ");
             }
 
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Flyer);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Receipt);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Receipt=(");

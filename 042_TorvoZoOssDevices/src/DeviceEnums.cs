@@ -199,6 +199,7 @@ namespace TorvoZo.Oss.Devices
     {
         Feeder1Low = 0,
         Feeder2Low = 1,
+        TPHWarning = 2,
     }
 
     /// <summary>Codes of DeviceFault.</summary>
@@ -207,6 +208,10 @@ namespace TorvoZo.Oss.Devices
         Offline = 0,
         Tray1Empty = 1,
         Tray2Empty = 2,
+        KeycardStackerError = 3,
+        Leporello1Empty = 4,
+        Leporello2Empty = 5,
+        TicketJam = 6,
     }
 
     /// <summary>Error codes of the Cox70Tx thermo printers.</summary>
@@ -369,5 +374,8 @@ namespace TorvoZo.Oss.Devices
         SwatchReader = 262144,
         Tray = 524288,
         TrayDoor = 1048576,
+        Cutter = 2097152,
+        Diverter = 4194304,
+        ValidationHoleDetector = 8388608,
     }
 }

@@ -1767,7 +1767,7 @@ namespace TorvoZo.Oss.Devices
             }
 
             Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() entered", TraceLevel.Verbose, traceGroup, "CDL");
-            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.None)
+            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.NoChange)
             {
                 return;
             }

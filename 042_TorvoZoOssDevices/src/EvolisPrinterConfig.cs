@@ -120,7 +120,7 @@ namespace TorvoZo.Oss.Devices
          CommunicationConfigCollection commConfigs = new CommunicationConfigCollection();
          string bll4ComPortName = portName.ToUpper();
          SerialCommunicationConfig c1 = new SerialCommunicationConfig(bll4ComPortName, EBaudrate.Baudrate19200, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.RtsCtsFlowControl);
-         TorvoZoKeyDetectorProtocolConfig sikDataProtocol = new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.Dual);
+         TorvoZoKeyDetectorProtocolConfig sikDataProtocol = new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.FunctionLevelHandleAck);
          commConfigs.Add(c1);
          commConfigs.Add(sikDataProtocol);
          return commConfigs;

@@ -404,7 +404,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // The list overload also requires the device ready, not just claimed.
-                CheckInitializedAndReadyAndClaimed();
+                CheckInitializedAndOnlineAndClaimed();
                 result = SO.IsTicketInPosition(positionList, suppressException);
             }
             catch (DeviceException)
@@ -561,7 +561,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // Also requires the device initialized and ready, not just claimed.
-                CheckInitializedAndReadyAndClaimed();
+                CheckInitializedAndOnlineAndClaimed();
                 SO.DiscardTicket(destination, suppressExc);
             }
             catch (DeviceException)

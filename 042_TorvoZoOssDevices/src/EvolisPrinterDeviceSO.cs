@@ -870,11 +870,11 @@ namespace TorvoZo.Oss.Devices
 				// ticket functionality
                 //
 
-                devCaps.AddDeviceFunctionality(DeviceFunction.ReadTicket,    TicketMediaType.Ticket);
-				devCaps.AddDeviceFunctionality(DeviceFunction.ReadTicket,    TicketMediaType.CompositeTicket);
-				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Tag);
-				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Ticket);
-				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.CompositeTicket);
+                devCaps.AddDeviceFunctionality(DeviceFunction.ReadTicket,    TicketMediaType.Keyticket);
+				devCaps.AddDeviceFunctionality(DeviceFunction.ReadTicket,    TicketMediaType.Keyticket);
+				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
+				devCaps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
 
                 //
                 // common device caps
@@ -1012,7 +1012,7 @@ namespace TorvoZo.Oss.Devices
                 barcodeBlock.RatioMultiplier = ratioMultiplier;
                 barcodeBlock.Height = (int)Math.Round((double)height, 0);
             } //if (barcodePos == null)
-            else if (barcodePos.PrintDirection != BarcodeDirection.None)
+            else if (barcodePos.PrintDirection != BarcodeDirection.Unknown)
             {
                 float x = barcodePos.X;
                 float y = barcodePos.Y;
@@ -1179,7 +1179,7 @@ namespace TorvoZo.Oss.Devices
             Bll4.ReadUnit readUnit = Bll4.ReadUnit.None;
             foreach (DataCarrierReadWritePosition position in positions)
             {
-                if ((position & DataCarrierReadWritePosition.Barcode) != 0)
+                if ((position & DataCarrierReadWritePosition.BarcodeScanner) != 0)
                 {
                     readUnit |= Bll4.ReadUnit.Barcode;
                 }
@@ -1397,8 +1397,8 @@ namespace TorvoZo.Oss.Devices
 			DataCarrierReadWritePosition[] result = new DataCarrierReadWritePosition[0];
 			switch (ticketMediaType)
 			{
-				case TicketMediaType.CompositeTicket:
-				case TicketMediaType.Ticket:
+				case TicketMediaType.Keyticket:
+				case TicketMediaType.Keyticket:
 					result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
 					break;
 			} //switch
@@ -2581,7 +2581,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     dataCarrier = this.ReadTicketImpl(feedParams, readParams, 1500);
                 }
-                if ((dataCarrier == null) && readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+                if ((dataCarrier == null) && readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
                 {
                     // Barcodes cannot be read back. With CreateOnly, an empty barcode
                     // identification is returned so that a barcode can still be written to it
@@ -2589,7 +2589,7 @@ namespace TorvoZo.Oss.Devices
                     if (readParams.CreateOnly)
                     {
                         dataCarrier = new DataCarrier((Identification)IdentificationHelper.CreateEmptyBarcodeTicketIdentification(),
-                            DataCarrierReadWritePosition.Barcode);
+                            DataCarrierReadWritePosition.BarcodeScanner);
                     }
                     else
                     {

@@ -251,7 +251,7 @@ namespace TorvoZo.Oss.Devices
                 // True if the feed goes to the external position or any requested read uses the
                 // external position. Missing feed and read params both count as internal.
                 return ((_feedParams != null) && (_feedParams.FeedPosition == TicketPosition.External)) ||
-                       ((_readParams != null) && _readParams.ContainsReadPosition(DataCarriers.DataCarrierReadWritePosition.External));
+                       ((_readParams != null) && _readParams.ContainsReadPosition(DataCarriers.DataCarrierReadWritePosition.ExternalAntenna));
             }
         }
     }

@@ -134,7 +134,7 @@ namespace TorvoZo.Oss.Devices
 
             // Protocol settings for the normal work-mode link; download mode later changes only
             // the baud rate.
-            TorvoZoKeyDetectorProtocolConfig protocolConfig = new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.Extended);
+            TorvoZoKeyDetectorProtocolConfig protocolConfig = new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.FunctionLevelHandleAck);
             return new CommunicationConfigCollection { serialCommConfig, protocolConfig };
         }
 

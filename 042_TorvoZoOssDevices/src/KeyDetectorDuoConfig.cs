@@ -65,7 +65,7 @@ namespace TorvoZo.Oss.Devices
                         new TorvoZoKeyDetectorProtocolConfig(
                             0,
                             1,
-                            EKeyDetectorFunctionLevel.ApplicationLayer),
+                            EKeyDetectorFunctionLevel.FunctionLevelHandleAck),
                     };
             return commConfigs;
         }

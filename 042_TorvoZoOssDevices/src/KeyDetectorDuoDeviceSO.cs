@@ -191,12 +191,12 @@ namespace TorvoZo.Oss.Devices
 			// no functions and no equipment.
 			if (this._theDevice.IsAlive () && this._theDevice.DeviceState != DeviceState.Download)
       {
-        cap.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.RFID);
-        cap.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.RFIDPlus);
+        cap.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+        cap.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
         cap.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
 
-        cap.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.RFID);
-        cap.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.RFIDPlus);
+        cap.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+        cap.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keyticket);
         cap.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
 
         // komplette Liste an Positionen und Zustaenden erstellen...
@@ -357,8 +357,8 @@ namespace TorvoZo.Oss.Devices
 
       switch (ticketMediaType)
       {
-				case TicketMediaType.RFID:
-				case TicketMediaType.RFIDPlus:
+				case TicketMediaType.Keycard:
+				case TicketMediaType.Keyticket:
 				case TicketMediaType.Magnetic:
 					antennas = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
 					break;

@@ -325,9 +325,33 @@ namespace TorvoZo.Oss.Devices
 		}
 
 		/// <summary>
+		/// In device configuration a new communication stack has changed -> call this method
+		/// </summary>
+		protected void ApplyNewCommunicationStack(Communication comm)
+		{
+			if (comm == null)
+			{
+				throw new ArgumentNullException("comm");
+			}
+
+			lock (Synchronizer)
+			{
+				if (Communication != null)
+				{
+					Communication.Dispose();
+					Communication = null;
+				}
+
+				Communication = comm;
+				_msgComm = new OposIO(comm);
+				_bll4Device = new OposBll4Device(_msgComm, Synchronizer);
+			}
+		}
+
+		/// <summary>
 		/// Connects the device.
 		/// </summary>
-		override public void Connect()
+		protected void ConnectToOposDevice()
 		{
 			lock (Synchronizer)
 			{

@@ -138,14 +138,14 @@ namespace TorvoZo.Oss.Devices
             // empty array rather than an error.
             switch (ticketMediaType)
             {
-                case Oss.Common.Ticketing.TicketMediaType.Signature:
-                case Oss.Common.Ticketing.TicketMediaType.None:
+                case Oss.Common.Ticketing.TicketMediaType.Undefined:
+                case Oss.Common.Ticketing.TicketMediaType.Undefined:
                     if (0 != (Capabilities.Equipment & DeviceEquipment.KeycardReader))
                     {
                         pos = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
                     }
                     break;
-                case Oss.Common.Ticketing.TicketMediaType.Wristband:
+                case Oss.Common.Ticketing.TicketMediaType.Swatch:
                     if (0 != (Capabilities.Equipment & DeviceEquipment.SwatchReader))
                     {
                         pos = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
@@ -360,7 +360,7 @@ namespace TorvoZo.Oss.Devices
 
             // Only ITF (interleaved 2 of 5) is accepted, matching the width calculation used for
             // the block.
-            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.Itf)
+            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.Interleaved_2Of5)
             {
                 throw new ArgumentException("invalid barcode symbology", "barcodeBlock");
             }
@@ -1021,7 +1021,7 @@ namespace TorvoZo.Oss.Devices
             {
                 // An undefined print direction yields no block, so the caller draws nothing and
                 // raises no error.
-                if (barcodePos.PrintDirection != BarcodeDirection.UnDefined)
+                if (barcodePos.PrintDirection != BarcodeDirection.Unknown)
                 {
                     float x = barcodePos.X;
                     float y = barcodePos.Y;

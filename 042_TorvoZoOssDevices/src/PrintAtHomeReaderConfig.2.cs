@@ -40,8 +40,8 @@ namespace TorvoZo.Oss.Devices
             this.CommConfigs = CreateCommunicationConfigs(_portName);
             // The constructors add Code128 and PDF417 by default; a caller who does not want them
             // must remove them after construction.
-            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code128);
-            Symbologies.Add(Common.Identifications.BarcodeSymbology.PDF417);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code_128);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Unknown);
         }
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace TorvoZo.Oss.Devices
             this.CommConfigs = CreateCommunicationConfigs(_portName);
             // Same default symbologies as the parameterless constructor, so both construction
             // paths start with the same decode list.
-            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code128);
-            Symbologies.Add(Common.Identifications.BarcodeSymbology.PDF417);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code_128);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Unknown);
         }
         #endregion
 

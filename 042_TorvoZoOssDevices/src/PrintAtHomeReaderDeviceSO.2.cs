@@ -128,51 +128,51 @@ namespace TorvoZo.Oss.Devices
             _theDevice.DisableAllSymbologies();
             foreach (BarcodeSymbology symbology in symbologies)
             {
-                if (symbology == BarcodeSymbology.Aztec)
+                if (symbology == BarcodeSymbology.Unknown)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Aztec);
                 }
-                else if (symbology == BarcodeSymbology.Code128)
+                else if (symbology == BarcodeSymbology.Code_128)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Code128);
                 }
-                else if (symbology == BarcodeSymbology.Code39)
+                else if (symbology == BarcodeSymbology.Code_39)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Code39);
                 }
-                else if (symbology == BarcodeSymbology.Codabar)
+                else if (symbology == BarcodeSymbology.Unknown)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Codabar);
                 }
-                else if (symbology == BarcodeSymbology.Codablock)
+                else if (symbology == BarcodeSymbology.Unknown)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Codablock);
                 }
-                else if (symbology == BarcodeSymbology.DataMatrix)
+                else if (symbology == BarcodeSymbology.DataMatrix_2D)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.DataMatrix);
                 }
-                else if (symbology == BarcodeSymbology.I2of5)
+                else if (symbology == BarcodeSymbology.Interleaved_2Of5)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Interleaved2of5);
                 }
-                else if (symbology == BarcodeSymbology.Matrix2of5)
+                else if (symbology == BarcodeSymbology.Standard_2Of5)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Matrix2of5);
                 }
-                else if (symbology == BarcodeSymbology.PDF417)
+                else if (symbology == BarcodeSymbology.Unknown)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.PDF417);
                 }
-                else if (symbology == BarcodeSymbology.QRCode)
+                else if (symbology == BarcodeSymbology.QR_Code)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.QRCode);
                 }
-                else if (symbology == BarcodeSymbology.Standard2of5)
+                else if (symbology == BarcodeSymbology.Standard_2Of5)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.Standard2of5);
                 }
-                else if (symbology == BarcodeSymbology.UPC_A)
+                else if (symbology == BarcodeSymbology.UPC)
                 {
                     _theDevice.EnableSymbology(PrintAtHomeReader.Symbology.UPC_A);
                 }
@@ -219,7 +219,7 @@ namespace TorvoZo.Oss.Devices
             bool deviceIsAlive = _theDevice.IsAlive();
             if (deviceIsAlive)
             {
-                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Paper);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Bon);
                 DeviceEquipment equipment = DeviceEquipment.None;
                 equipment = equipment | DeviceEquipment.CrosswiseBarcodeReader;
                 capabilities.Equipment = equipment;
@@ -234,16 +234,16 @@ namespace TorvoZo.Oss.Devices
             DataCarrierReadWritePosition[] result = new DataCarrierReadWritePosition[0];
             switch (ticketMediaType)
             {
-                case TicketMediaType.Paper:
+                case TicketMediaType.Bon:
                     result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.D };
                     break;
-                case TicketMediaType.CreditCard:
+                case TicketMediaType.Keycard:
                     break;
-                case TicketMediaType.SmartCard:
+                case TicketMediaType.Keycard:
                     break;
-                case TicketMediaType.SmartLabel:
+                case TicketMediaType.Keyticket:
                     break;
-                case TicketMediaType.MifareCard:
+                case TicketMediaType.Keycard:
                     break;
                 default:
                     break;
@@ -288,7 +288,7 @@ namespace TorvoZo.Oss.Devices
                         BarcodeSymbology barcodeSymbology = CreateBarcodeSymbology(barcodeData);
 
                         DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.D);
-                        dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.Standard, TicketSide.Front, barcode);
+                        dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
                         dataCarrierReadResult.AssignDataCarrier(dataCarrier);
                     }
                     else
@@ -314,71 +314,71 @@ namespace TorvoZo.Oss.Devices
             // Unmatched types give Unknown.
             if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPCE0)
             {
-                barcodeSymbology = BarcodeSymbology.UPC_E;
+                barcodeSymbology = BarcodeSymbology.UPC;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPCE1)
             {
-                barcodeSymbology = BarcodeSymbology.UPC_E;
+                barcodeSymbology = BarcodeSymbology.UPC;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_A)
             {
-                barcodeSymbology = BarcodeSymbology.UPC_A;
+                barcodeSymbology = BarcodeSymbology.UPC;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_E)
             {
-                barcodeSymbology = BarcodeSymbology.UPC_A;
+                barcodeSymbology = BarcodeSymbology.UPC;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Code39)
             {
-                barcodeSymbology = BarcodeSymbology.Code39;
+                barcodeSymbology = BarcodeSymbology.Code_39;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Interleaved2of5)
             {
-                barcodeSymbology = BarcodeSymbology.I2of5;
+                barcodeSymbology = BarcodeSymbology.Interleaved_2Of5;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Standard2of5)
             {
-                barcodeSymbology = BarcodeSymbology.Standard2of5;
+                barcodeSymbology = BarcodeSymbology.Standard_2Of5;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Matrix2of5)
             {
-                barcodeSymbology = BarcodeSymbology.Matrix2of5;
+                barcodeSymbology = BarcodeSymbology.Standard_2Of5;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Codabar)
             {
-                barcodeSymbology = BarcodeSymbology.Codabar;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.AustralianPost)
             {
-                barcodeSymbology = BarcodeSymbology.AustralianPost;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Code128)
             {
-                barcodeSymbology = BarcodeSymbology.Code128;
+                barcodeSymbology = BarcodeSymbology.Code_128;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Codablock)
             {
-                barcodeSymbology = BarcodeSymbology.Codablock;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.CodablockF)
             {
-                barcodeSymbology = BarcodeSymbology.Codablock;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.PDF417)
             {
-                barcodeSymbology = BarcodeSymbology.PDF417;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.DataMatrix)
             {
-                barcodeSymbology = BarcodeSymbology.DataMatrix;
+                barcodeSymbology = BarcodeSymbology.DataMatrix_2D;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.QRCode)
             {
-                barcodeSymbology = BarcodeSymbology.QRCode;
+                barcodeSymbology = BarcodeSymbology.QR_Code;
             }
             else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Aztec)
             {
-                barcodeSymbology = BarcodeSymbology.Aztec;
+                barcodeSymbology = BarcodeSymbology.Unknown;
             }
             return barcodeSymbology;
         }
@@ -482,7 +482,7 @@ namespace TorvoZo.Oss.Devices
                     BarcodeSymbology barcodeSymbology = CreateBarcodeSymbology(barcodeData);
 
                     DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.D);
-                    dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.Standard, TicketSide.Front, barcode);
+                    dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
                     dataCarrierReadResult.AssignDataCarrier(dataCarrier);
                 }
             }

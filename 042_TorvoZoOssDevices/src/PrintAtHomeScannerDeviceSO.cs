@@ -259,9 +259,9 @@ namespace TorvoZo.Oss.Devices
                 if (!string.IsNullOrEmpty(readBarcode))
                 {
                     // The symbology is always recorded as Code128, whatever was actually scanned.
-                    Identification ident = IdentificationHelper.CreateBarcodeTicketIdentification(readBarcode, BarcodeSymbology.Code128);
+                    Identification ident = IdentificationHelper.CreateBarcodeTicketIdentification(readBarcode, BarcodeSymbology.Code_128);
                     DataCarrier dataCarrier = new DataCarrier(ident, DataCarrierReadWritePosition.PassThru);
-                    dataCarrier.AddNewBarcodeLayer(LayerAction.Allocate, BarcodeSymbology.Code128, 0, 0, 0, BarcodeDirection.None, TicketSide.Barcode, readBarcode);
+                    dataCarrier.AddNewBarcodeLayer(LayerAction.Allocate, BarcodeSymbology.Code_128, 0, 0, 0, BarcodeDirection.Unknown, TicketSide.Front, readBarcode);
                     readResult.AssignDataCarrier(dataCarrier);
                 }
                 else

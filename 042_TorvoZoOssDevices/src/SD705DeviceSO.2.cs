@@ -133,12 +133,12 @@ namespace TorvoZo.Oss.Devices
             if (_theDevice.IsAlive() && _theDevice.DeviceState != DeviceState.Download)
             {
                 // All devices of type "SD705" can do BCR, MagStripe and RFID!
-                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Bcr);
-                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.RFID);
-                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magstripe);
-                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Bcr);
-                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.RFID);
-                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magstripe);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Barcode);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Barcode);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
 
                 List<TicketPosition> ticketFeedPositions = new List<TicketPosition>();
                 // Manual is the only feed position offered; tickets are presented by hand.

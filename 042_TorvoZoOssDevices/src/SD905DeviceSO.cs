@@ -146,12 +146,12 @@ namespace TorvoZo.Oss.Devices
       if ( _theDevice.IsAlive() && ( _theDevice.DeviceState != DeviceState.Download ) )
       {
         // device can only work as ticket encoder, if not in a boot state
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.PrintTicketWithRfidDataCarrier );
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.PrintTicket );
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.EncodeRfidDataCarrier );
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.PrintTicketWithRfidDataCarrier );
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.PrintTicket );
-        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.EncodeRfidDataCarrier );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.Keyticket );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.Bon );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ProduceTicket, TicketMediaType.Keycard );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.Keyticket );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.Bon );
+        deviceCapabilities.AddDeviceFunctionality( DeviceFunction.ReadTicket, TicketMediaType.Keycard );
 
         List<TicketPosition> positions = new List<TicketPosition>();
         positions.Add( TicketPosition.Manual );
@@ -186,15 +186,15 @@ namespace TorvoZo.Oss.Devices
       // array, never null.
       switch ( ticketMediaType )
       {
-        case TicketMediaType.PrintTicketWithRfidDataCarrier:
-        case TicketMediaType.EncodeRfidDataCarrier:
-        case TicketMediaType.PrintTicketWithoutRfidDataCarrier:
+        case TicketMediaType.Keyticket:
+        case TicketMediaType.Keycard:
+        case TicketMediaType.Bon:
           positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
           break;
 
-        case TicketMediaType.SpecialTicketMediaType:
-        case TicketMediaType.Other:
-        case TicketMediaType.Unspecified:
+        case TicketMediaType.Undefined:
+        case TicketMediaType.Undefined:
+        case TicketMediaType.Undefined:
         default:
           break;
       }

@@ -55,17 +55,17 @@ namespace TorvoZo.Oss.Devices
                 {
                     // The upper antenna is asked first, so if both antennas report a ticket, the
                     // upper one is the one reported.
-                    if (_device.IsDataCarrierPresent(DataCarrierReadWritePosition.ReadAntennaUpper))
+                    if (_device.IsDataCarrierPresent(DataCarrierReadWritePosition.ExternalAntenna))
                     {
                         e = new TicketDetectedEventArgs();
                         e.TicketPosition = TicketPosition.Manual;
-                        e.ReadAntenna = DataCarrierReadWritePosition.ReadAntennaUpper;
+                        e.ReadAntenna = DataCarrierReadWritePosition.ExternalAntenna;
                     }
-                    else if (_device.IsDataCarrierPresent(DataCarrierReadWritePosition.ReadAntennaLower))
+                    else if (_device.IsDataCarrierPresent(DataCarrierReadWritePosition.InternalAntenna))
                     {
                         e = new TicketDetectedEventArgs();
                         e.TicketPosition = TicketPosition.Manual;
-                        e.ReadAntenna = DataCarrierReadWritePosition.ReadAntennaLower;
+                        e.ReadAntenna = DataCarrierReadWritePosition.InternalAntenna;
                     }
                     else
                     {

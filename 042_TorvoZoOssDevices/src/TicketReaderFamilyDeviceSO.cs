@@ -120,8 +120,8 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case TicketMediaType.Swatch:
-                case TicketMediaType.KeyCard:
-                case TicketMediaType.SingleUseMifareTicket:
+                case TicketMediaType.Keycard:
+                case TicketMediaType.Keyticket:
                     rdwp = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
             }
@@ -238,11 +238,11 @@ namespace TorvoZo.Oss.Devices
 
                 // ticketMedia and device functionalities
                 devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Swatch);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.SingleUseMifareTicket);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.KeyCard);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
                 devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Swatch);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.SingleUseMifareTicket);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.KeyCard);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keyticket);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
 
                 // ticket feed positions
                 var feedPositions = new System.Collections.Generic.List<TicketPosition>();

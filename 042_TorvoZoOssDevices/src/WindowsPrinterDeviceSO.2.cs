@@ -131,9 +131,9 @@ namespace TorvoZo.Oss.Devices {
         protected override DeviceCapabilities CreateDeviceCapabilities() {
             DeviceCapabilities result = new DeviceCapabilities();
             if (_theDevice.IsAlive()) {
-                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.TestTicket);
-                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Ticket);
-                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.SingleJourneyTicket);
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Undefined);
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
 
                 DeviceEquipment equipment = DeviceEquipment.None;
                 equipment = equipment | DeviceEquipment.PrintHead;

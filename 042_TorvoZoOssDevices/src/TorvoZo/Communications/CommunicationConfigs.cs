@@ -752,7 +752,7 @@ namespace TorvoZo.Communications
 		/// Receive is the default: the connection is closed after a complete message has been
 		/// received, not after the response is sent.
 		/// </summary>
-		private ETorvoZoTcpProtocolShutdownMode _shutdownMode = ETorvoZoTcpProtocolShutdownMode.Receive;
+		private ETorvoZoTcpProtocolShutdownMode _shutdownMode = ETorvoZoTcpProtocolShutdownMode.ShutdownModeStandard;
 
 		/// <summary>
 		/// <see cref="TorvoZoTcpDeviceProtocolConfig(uint connectReadWriteTimeout, uint delayAfterSend, ETorvoZoTcpProtocolShutdownMode shutdownMode)"/>
@@ -860,7 +860,7 @@ namespace TorvoZo.Communications
         /// </summary>
         private byte _hostId = 0x00;
         private byte _deviceId = 0x01;
-        private EKeyDetectorFunctionLevel _functionLevel = EKeyDetectorFunctionLevel.Polling;
+        private EKeyDetectorFunctionLevel _functionLevel = EKeyDetectorFunctionLevel.FunctionLevelBase;
         #endregion
 
         #region Constructors

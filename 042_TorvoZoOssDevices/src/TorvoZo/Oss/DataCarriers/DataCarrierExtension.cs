@@ -22,7 +22,7 @@ namespace TorvoZo.Oss.DataCarriers
             // Only a Code128 layer whose read content equals the orientation content counts; other
             // barcodes stay in place.
             foreach (BarcodeLayer barcodeLayer in dataCarrierLayers.Where(
-                l => l.BarcodeSymbology == global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent))
+                l => l.BarcodeSymbology == global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128 && l.ReadData == Constants.OrientationBarcodeContent))
             {
                 dataCarrier.Remove(barcodeLayer);
             }
@@ -72,7 +72,7 @@ namespace TorvoZo.Oss.DataCarriers
 
         private static class Constants
         {
-            internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+            internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128;
             internal const string OrientationBarcodeContent = "8191";
         }
     }
