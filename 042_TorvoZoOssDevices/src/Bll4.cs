@@ -121,10 +121,26 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Checks a response of the reader; the devices with their own error replies override it.
+        /// An error reply starts with 'F' (0x46) and carries its code in the second byte.
+        /// </summary>
+        protected static bool IsErrorMessage(byte[] msg)
+        {
+            return (msg != null) && (msg.Length > 1) && (msg[0] == 0x46);
+        }
+
+        /// <summary>
+        /// Checks a response of the reader: an empty one means no answer, an error reply is raised.
         /// </summary>
         public virtual void CheckResponse(byte[] response)
         {
+            if (response == null || response.Length == 0)
+            {
+                throw new DeviceException(DeviceErrorCode.MessageNoResponse);
+            }
+            if (IsErrorMessage(response) && (Bll4ErrorCode)response[1] != Bll4ErrorCode.NoError)
+            {
+                throw new Bll4DeviceException((Bll4ErrorCode)response[1]);
+            }
         }
 
         /// <summary>

@@ -203,7 +203,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // NOTE: do not use isPresent flag, as it is only an indication for IC card read devices.
-                ReadDirectories(readUnit, Bll4.ReadFlags.None);
+                ReadDirectory(readUnit, Bll4.ReadFlags.None);
                 present = true;
             }
             catch (Bll4DeviceException exc)

@@ -248,7 +248,7 @@ namespace TorvoZo.Oss.Devices
             {
                 // A successful directory read counts as presence. Only a ReadError is taken to
                 // mean no carrier; every other BLL4 error still propagates to the caller.
-                ReadDirectories(readUnit, Bll4.ReadFlags.None);
+                ReadDirectory(readUnit, Bll4.ReadFlags.None);
 
                 result = true;
             }

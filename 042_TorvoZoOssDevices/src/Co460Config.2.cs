@@ -249,7 +249,7 @@ namespace TorvoZo.Oss.Devices
         else
         {
           _cleanOutEjectPosition = TicketPosition.FrontTray;
-          Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "CleanOutOnReconnectEjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
+          TorvoZo.Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "CleanOutOnReconnectEjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
         }
       }
     }
@@ -363,7 +363,7 @@ namespace TorvoZo.Oss.Devices
         else
         {
           _ejectPosition = TicketPosition.FrontTray;
-          Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "EjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
+          TorvoZo.Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "EjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
         }
       }
     }

@@ -277,7 +277,7 @@ namespace TorvoZo.Oss.Devices
         {
             // Eject runs only when it was requested and the device does not report the read
             // position as Ok.
-            if (readParams.Eject && (_theDevice.GetCardPositions().ReadPos != CardReadPosition.Ok))
+            if (readParams.Eject && (_theDevice.GetCardPositions().ReadPos != Co460.CardType.NoCard))
             {   Eject();    }
         }   // HandleTicketEjection()
 	    

@@ -263,7 +263,7 @@ namespace TorvoZo.Oss.Devices
 
          // A feed position of None is refused because the ticket must be moved somewhere before
          // reading.
-         if(feedParams.FeedPosition == TicketFeedPosition.None)
+         if(feedParams.FeedPosition == TicketPosition.Unknown)
          {
             throw new ArgumentException("The feed position must not be 0!", "feedParams");
          }

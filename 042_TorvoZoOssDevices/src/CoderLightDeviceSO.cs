@@ -143,16 +143,16 @@ namespace TorvoZo.Oss.Devices
         // Missing application version info is read as having no Bll4 reader. Then only the print
         // medium is offered and only the print head is listed.
         bool hasBll4 = _theDevice.Bll4Device.ApplicationVersionInfo != null;
-        caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Ticketing.TicketMediaType.PrintMedium);
+        caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Common.Ticketing.TicketMediaType.Bon);
         if (hasBll4)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Ticketing.TicketMediaType.TicketMedium);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Ticketing.TicketMediaType.Keycard);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Ticketing.TicketMediaType.Swatch);
-          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, Ticketing.TicketMediaType.TicketMedium);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Ticketing.TicketMediaType.TicketMedium);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Ticketing.TicketMediaType.Keycard);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Ticketing.TicketMediaType.Swatch);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Common.Ticketing.TicketMediaType.Keyticket);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Common.Ticketing.TicketMediaType.Keycard);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, Common.Ticketing.TicketMediaType.Swatch);
+          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, Common.Ticketing.TicketMediaType.Keyticket);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Common.Ticketing.TicketMediaType.Keyticket);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Common.Ticketing.TicketMediaType.Keycard);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, Common.Ticketing.TicketMediaType.Swatch);
         }
 
         DeviceEquipment deviceEquipment = DeviceEquipment.None;

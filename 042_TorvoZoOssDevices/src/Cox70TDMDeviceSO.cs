@@ -94,7 +94,7 @@ namespace TorvoZo.Oss.Devices
             // then added to the caller's own config object, since cox70Config and config are the
             // same instance.
             if (Version < (new Version(2, 1, 70)) && config.PermissionTableUpdateOption != PermissionTableUpdateOption.NoChange) {
-                if (config.AccessSystemConfig != AccessSystemConfigurationOption.Disable ||
+                if (config.AccessSystemConfig != AccessSystemConfig.Off ||
                     config.PermissionTable.GetEntries().Count > 0) {
                     cox70Config.PermissionTableUpdateOption |= PermissionTableUpdateOption.Clear;
                 }
@@ -306,7 +306,7 @@ namespace TorvoZo.Oss.Devices
                 // released.
                 lock (_theDevice.Synchronizer)
                 {
-                    ProgressChangedEventArgs progressArgs;
+                    NotifySentEventArgs progressArgs;
 
                     progressArgs = new DownloadNotifyEventArgs(this, DownloadNotifyEventArgs.State.Enter, 100);
                     OnNotifySent(progressArgs);

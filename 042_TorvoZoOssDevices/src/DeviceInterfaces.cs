@@ -83,6 +83,16 @@ namespace TorvoZo.Oss.Devices
     }
 
     /// <summary>
+    /// A reader whose reads run in three steps (begin, read, end), used by the read task factory.
+    /// </summary>
+    public interface IDataCarrierReaderAsyncExtension
+    {
+        void BeginReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, out object state);
+        DataCarrier DoReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout, object state);
+        void EndReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, object state);
+    }
+
+    /// <summary>
     /// A device with a cleaning cycle.
     /// </summary>
     public interface ICleanable

@@ -494,7 +494,7 @@ namespace TorvoZo.Oss.Devices
 
 			// The data-carrier access is built on the new device's Bll4Device. BaseDeviceConnect
 			// rebuilds it after each connect.
-			_bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(((MobilityHardwareDevice)_theDevice).Bll4Device);
+			_bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(((MobileReaderGate)_theDevice).Bll4Device);
 
 			// Init device specific config properties (if not initialized)
 			if (Settings.Default.MobileReaderGateProperties == null)
@@ -550,7 +550,7 @@ namespace TorvoZo.Oss.Devices
 
 			// The data-carrier access is recreated after Connect, because Connect can replace the
 			// communication stack.
-			_bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(((MobilityHardwareDevice)_theDevice).Bll4Device);
+			_bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(((MobileReaderGate)_theDevice).Bll4Device);
 
 			TorvoZo.Common.Trace.Trace.Write("MobileReaderGateDeviceSO.BaseDeviceConnect() finished", TraceLevel.Verbose, "MRGate", "CDL");
 		}
@@ -687,9 +687,9 @@ namespace TorvoZo.Oss.Devices
 			System.Collections.ObjectModel.Collection<FirmwareUpdate> script = new System.Collections.ObjectModel.Collection<FirmwareUpdate>();
 
 			// boot
-			if (((MobilityHardwareDevice)_theDevice).BootloaderVersionInfo != null)
+			if (((MobileReaderGate)_theDevice).BootloaderVersionInfo != null)
 			{
-				var miniNEWBootVersion = ((MobilityHardwareDevice)_theDevice).BootloaderVersionInfo.FwVersion;
+				var miniNEWBootVersion = ((MobileReaderGate)_theDevice).BootloaderVersionInfo.FwVersion;
 				// miniNEWBootVersion = miniNEWBootVersion + 0.09.0
 				miniNEWBootVersion = new System.Version(miniNEWBootVersion.Major, miniNEWBootVersion.Minor + 9, miniNEWBootVersion.Build);
 				boot = DeviceHelper.CollectFirmwareUpdate("MobileReader.Gate Boot",   "KB", "??????", ".b70", directoryName, searchOption, miniNEWBootVersion);
@@ -698,9 +698,9 @@ namespace TorvoZo.Oss.Devices
 
 			// appl
 			appl = new System.Collections.ObjectModel.Collection<FirmwareUpdate>();
-			if (((MobilityHardwareDevice)_theDevice).ApplicationVersionInfo != null)
+			if (((MobileReaderGate)_theDevice).ApplicationVersionInfo != null)
 			{
-				var miniNEWAppVersion = ((MobilityHardwareDevice)_theDevice).ApplicationVersionInfo.FwVersion;
+				var miniNEWAppVersion = ((MobileReaderGate)_theDevice).ApplicationVersionInfo.FwVersion;
 				appl = DeviceHelper.CollectFirmwareUpdate("MobileReader.Gate Appl",   "KB", "??????", ".o70", directoryName, searchOption, miniNEWAppVersion);
 			}
 
@@ -708,13 +708,13 @@ namespace TorvoZo.Oss.Devices
 			script = new System.Collections.ObjectModel.Collection<FirmwareUpdate>();
 			// Script updates use the same boot-loader gate as CanHandleFirmwareFile. Without an
 			// installed script version, the minimum is 0.0.0, so any found script qualifies.
-			if (((MobilityHardwareDevice)_theDevice).BootloaderVersionInfo != null &&
-				((MobilityHardwareDevice)_theDevice).BootloaderVersionInfo.FwVersion >= new System.Version(1, 0, 14))
+			if (((MobileReaderGate)_theDevice).BootloaderVersionInfo != null &&
+				((MobileReaderGate)_theDevice).BootloaderVersionInfo.FwVersion >= new System.Version(1, 0, 14))
 			{
 				System.Version NEWScriptVersion = new System.Version(0, 0, 0);
-				if (((MobilityHardwareDevice)_theDevice).ScriptPackageVersionInfo != null)
+				if (((MobileReaderGate)_theDevice).ScriptPackageVersionInfo != null)
 				{
-					NEWScriptVersion = ((MobilityHardwareDevice)_theDevice).ScriptPackageVersionInfo.PackageVersion;
+					NEWScriptVersion = ((MobileReaderGate)_theDevice).ScriptPackageVersionInfo.PackageVersion;
 				}
 				script = DeviceHelper.CollectFirmwareUpdate("MobileReader.Gate Script",   "??????", "??????", ".p70", directoryName, searchOption, NEWScriptVersion);
 			}
@@ -757,7 +757,7 @@ namespace TorvoZo.Oss.Devices
 				{
 					try
 					{
-						((MobilityHardwareDevice)_theDevice).Connect();
+						((MobileReaderGate)_theDevice).Connect();
 						break;
 					}
 					catch (DeviceException)
@@ -768,7 +768,7 @@ namespace TorvoZo.Oss.Devices
 				}
 
 				// 2) if no success (the device is not online immediate), wait for it to be switched on manually
-				if (!((MobilityHardwareDevice)_theDevice).IsConnected())
+				if (!((MobileReaderGate)_theDevice).IsConnected())
 				{
 					// The UI is asked to prompt for a manual switch-on at 0 percent before the
 					// long wait starts.
@@ -778,7 +778,7 @@ namespace TorvoZo.Oss.Devices
 					{
 						try
 						{
-							((MobilityHardwareDevice)_theDevice).Connect();
+							((MobileReaderGate)_theDevice).Connect();
 							break;
 						}
 						catch (DeviceException)

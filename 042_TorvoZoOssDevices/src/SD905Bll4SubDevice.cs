@@ -212,7 +212,7 @@ namespace TorvoZo.Oss.Devices
       try
       {
         // einfach das ID Directory lesen
-        ReadDirectories(readUnit, Bll4.ReadFlags.None);
+        ReadDirectory(readUnit, Bll4.ReadFlags.None);
         tagOk = true;
       }
       catch (Bll4DeviceException ex)

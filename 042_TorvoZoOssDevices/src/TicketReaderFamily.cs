@@ -192,6 +192,41 @@ namespace TorvoZo.Oss.Devices
 
         public abstract bool IsWirelessConnection();
 
+        public enum StatusRequest : int
+        {
+            ProgramVersion = 0,
+            ChangeDate = 1,
+            FullProgramVersion = 4,
+            ChargeState = 5,
+        }
+
+        /// <summary>
+        /// Sends a command message of the device (built by the device class) and checks that an
+        /// answer came.
+        /// </summary>
+        protected void Command(byte[] command)
+        {
+            CommandDirect(command);
+        }
+
+        /// <summary>
+        /// Sends a command message of the device and returns its answer.
+        /// </summary>
+        protected byte[] CommandDirect(byte[] command)
+        {
+            byte[] response = _msgComm.SendMessage(command, command.Length, 2500);
+            if (response == null || response.Length == 0)
+            {
+                throw new DeviceException(DeviceErrorCode.MessageNoResponse);
+            }
+            return response;
+        }
+
+        public string GetStatusInfo(StatusRequest request)
+        {
+            throw CommandNotAvailable("GetStatusInfo");
+        }
+
         internal void InitBll4()
         {
         }

@@ -1325,4 +1325,22 @@ namespace TorvoZo.Communications
         #endregion
     }
     #endregion
+
+    #region TorvoZoPrintAtHomeScannerProtocolConfig
+    /// <summary>
+    /// Configuration of the print@home scanner protocol layer (as the reader's, no parameters).
+    /// </summary>
+    [Serializable]
+    public class TorvoZoPrintAtHomeScannerProtocolConfig : CommunicationConfig
+    {
+        public TorvoZoPrintAtHomeScannerProtocolConfig()
+            : base("torvozo-print-at-home-scanner-protocol")
+        { }
+
+        public override string ToString()
+        {
+            return "TorvoZoPrintAtHomeScannerProtocolConfig: (no additional parameters)";
+        }
+    }
+    #endregion
 }

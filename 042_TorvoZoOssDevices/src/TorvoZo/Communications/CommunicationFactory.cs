@@ -290,6 +290,14 @@ namespace TorvoZo.Communications
         /// <param name="config">configuration where communication instance can be created out of</param>
         /// <param name="comm">underlying communication instance</param>
         /// <returns></returns>
+        private static TorvoZoPrintAtHomeScannerProtocol Create(TorvoZoPrintAtHomeScannerProtocolConfig config, Communication comm)
+        {
+            if (comm == null)
+                throw new ArgumentException("There must be an other communication instance where the scanner protocol layer can be pushed on!");
+
+            return new TorvoZoPrintAtHomeScannerProtocol(comm, new TorvoZoPrintAtHomeScannerProperties());
+        }
+
         private static TorvoZoPrintAtHomeReaderProtocol Create(TorvoZoPrintAtHomeReaderProtocolConfig config, Communication comm)
         {
             // A protocol layer needs a lower instance, so this config cannot be first in the
@@ -364,9 +372,21 @@ namespace TorvoZo.Communications
             if (patHomeConfig != null)
                 return Create(patHomeConfig, comm);
 
+            TorvoZoPrintAtHomeScannerProtocolConfig scannerConfig = config as TorvoZoPrintAtHomeScannerProtocolConfig;
+            if (scannerConfig != null)
+                return Create(scannerConfig, comm);
+
             WindowsPrinterCommunicationConfig printerConfig = config as WindowsPrinterCommunicationConfig;
             if (printerConfig != null)
                 return Create(printerConfig, comm);
+
+            EvolisCommunicationConfig evolisConfig = config as EvolisCommunicationConfig;
+            if (evolisConfig != null)
+            {
+                if (comm != null)
+                    throw new ArgumentException("An Evolis printer communication instance cannot be pushed over an other communication instance!");
+                return new EvolisCommunication(new WindowsPrinterProperties { PrinterName = evolisConfig.PrinterName });
+            }
 
             // An unknown config type gives null instead of throwing, and the stack builders turn
             // that null into a CommunicationException.

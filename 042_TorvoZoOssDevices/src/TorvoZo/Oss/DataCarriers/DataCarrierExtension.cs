@@ -54,8 +54,8 @@ namespace TorvoZo.Oss.DataCarriers
                         oriLayer = new BarcodeLayer();
                         oriLayer.LayerAction = LayerAction.All;
 
-                        oriLayer.ReadDirection = global::TorvoZo.Oss.Common.Identifications.BarcodeDirection.Forward;
-                        oriLayer.ReadSide = global::TorvoZo.Oss.Common.Identifications.TicketSide.Backside;
+                        oriLayer.ReadDirection = global::TorvoZo.Oss.DataCarriers.BarcodeDirection.LeftToRight;
+                        oriLayer.ReadSide = global::TorvoZo.Oss.DataCarriers.TicketSide.Back;
                         oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
                         // The payload is the ASCII bytes of the constant, which is the same text
                         // that the match on ReadData compares against.
