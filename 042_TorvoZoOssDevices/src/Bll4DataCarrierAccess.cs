@@ -136,14 +136,14 @@ namespace TorvoZo.Oss.Devices
 
             foreach (FreeSpaceLayer layer in freeSpaceLayers)
             {
-                if (layer.LayerAction == LayerAction.DeleteFromDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Delete || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.DeleteLayer(directory, layer.LayerNumber);
                 }
             }
             foreach (FreeSpaceLayer layer in freeSpaceLayers)
             {
-                if (layer.LayerAction == LayerAction.WriteToDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.CreateLayer(directory, layer.DirectoryFlags, layer.ExpiryDate, layer.GetData());
                 }
@@ -383,17 +383,17 @@ namespace TorvoZo.Oss.Devices
                     // variable bits.
                     if (ChipInfo.IsIso14443AMifare(bllLayer.ChipId))
                     {
-                        dc.AddNewMifareLayer(LayerAction.CopyToDc, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits);
+                        dc.AddNewMifareLayer(LayerAction.Read, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits);
                     }
                     else
                     {
-                        dc.AddNewRFLayer(LayerAction.CopyToDc, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits, bllLayer.LevelData.VariableBits);
+                        dc.AddNewRFLayer(LayerAction.Read, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits, bllLayer.LevelData.VariableBits);
                     }
                 }
                 Bll4.FreeSpaceLayer freeSpaceLayer = data as Bll4.FreeSpaceLayer;
                 if (freeSpaceLayer != null)
                 {
-                    dc.AddNewFreeSpaceLayer(LayerAction.CopyToDc, freeSpaceLayer.LayerNumber, freeSpaceLayer.ErrorCode, freeSpaceLayer.LayerFlags,
+                    dc.AddNewFreeSpaceLayer(LayerAction.Read, freeSpaceLayer.LayerNumber, freeSpaceLayer.ErrorCode, freeSpaceLayer.LayerFlags,
                                             freeSpaceLayer.DirectoryFlags, freeSpaceLayer.ExpirationDate, freeSpaceLayer.LevelHeaderData, freeSpaceLayer.LevelData);
                 }
             }
@@ -546,7 +546,7 @@ namespace TorvoZo.Oss.Devices
 
             foreach (MifareLayer layer in mifareLayers)
             {
-                if (layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Update)
                 {
                     writeFlags = Bll4.WriteFlags.None;
                     if (verify)
@@ -575,14 +575,14 @@ namespace TorvoZo.Oss.Devices
 
             foreach (RFLayer layer in torvoZoLayers)
             {
-                if (layer.LayerAction == LayerAction.DeleteFromDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Delete || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.DeleteLayer(directory, layer.LayerNumber);
                 }
             }
             foreach (RFLayer layer in torvoZoLayers)
             {
-                if (layer.LayerAction == LayerAction.WriteToDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                         Bll4.WriteFlags writeFlags;
                         writeFlags = Bll4.WriteFlags.None;
@@ -1098,6 +1098,51 @@ namespace TorvoZo.Oss.Devices
             // returned.
             Bll4Device.CancelLayerReservation(directory, layerNumber);
             TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.CancelLayerReservation() finished", TraceLevel.Verbose, "BLL4", "CDL");
+        }
+
+        /// <summary>
+        /// evaluate write options Bll4.WriteFlags from verifyOption,
+        /// applicationNumber and secureInfo.
+        /// </summary>
+        /// <param name="verifyBll">
+        /// write verify mode.
+        /// </param>
+        /// <param name="applicationNumber">
+        /// layer application number.
+        /// </param>
+        /// <param name="securityInfo">
+        /// security layer info.
+        /// </param>
+        /// <returns>
+        /// Bll4.WriteFlags.
+        /// </returns>
+        internal static Bll4.WriteFlags CreateBll4WriteFlags (
+                bool verifyBll, 
+                int applicationNumber, 
+                DataCarriers.SecurityInfo securityInfo) {
+            //
+            // output: initialize flags
+            //
+            Bll4.WriteFlags bll4_flags = Bll4.WriteFlags.None;
+            // Verify is the only flag taken from the caller. The others depend on the layer's
+            // application number and the security info.
+            if (verifyBll) {
+                bll4_flags |= Bll4.WriteFlags.Verify;
+            }
+            //
+            // input: evaluate flags depending of input parameters
+            //
+            if (applicationNumber == 0x20) {
+                // Application number 0x20 adds OnCardCompatibility. It is also one of the two
+                // numbers that never get SecureOnly.
+                bll4_flags |= Bll4.WriteFlags.OnCardCompatibility;
+            }
+            //
+            if ((securityInfo != null) &&
+                securityInfo.Secure && applicationNumber != 0x1f && applicationNumber != 0x20)
+                bll4_flags |= Bll4.WriteFlags.SecureOnly;
+            //
+        return bll4_flags;
         }
     }
 }

@@ -169,11 +169,11 @@ namespace TorvoZo.Oss.Devices
 
             // The start command must come before the erase, and the write command after it, so the
             // erase takes effect on the ticket.
-            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.Both);
+            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.InternalAntenna);
 
             _theDevice.EraseAllMagnetTracks();
 
-            this.SendWriteCard(DataCarrierReadWritePosition.Both);
+            this.SendWriteCard(DataCarrierReadWritePosition.InternalAntenna);
         }
 
         public bool IsEquippedWith(Co460.UtilisationBits hardware)
@@ -469,7 +469,7 @@ namespace TorvoZo.Oss.Devices
             {
                 // Only layers marked for writing become tracks; other layers are ignored. With no
                 // such layers an empty list is sent.
-                if (layer.LayerAction == LayerAction.WriteFromEntireBuffer || layer.LayerAction == LayerAction.WriteFromPosition)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                     Co460MagneticTrack co460MagneticTrack = new Co460MagneticTrack();
                     // Track number and bit density are narrowed to a byte, so values above 255
@@ -484,13 +484,13 @@ namespace TorvoZo.Oss.Devices
             }
 
             // Issue a start command
-            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.Both, magneticWriteOption);
+            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.InternalAntenna, magneticWriteOption);
 
             // Set the magnetic data
             _theDevice.SetMagneticStripeData(magneticTracks);
 
             // Issue a write card command
-            this.SendWriteCard(DataCarrierReadWritePosition.Both, verifyFlags, magneticWriteOption);
+            this.SendWriteCard(DataCarrierReadWritePosition.InternalAntenna, verifyFlags, magneticWriteOption);
         }
 
         #endregion

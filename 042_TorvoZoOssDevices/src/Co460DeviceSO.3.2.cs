@@ -103,7 +103,7 @@ namespace TorvoZo.Oss.Devices
                 // With NoChange the card is taken to be already inside, so no feed from a tower,
                 // roll or slot happens.
                 Co460.TransportPosition sourcePos = Co460.TransportPosition.Internal;
-                if (feedParams.FeedPosition != TicketPosition.NoChange)
+                if (feedParams.FeedPosition != TicketPosition.Unknown)
                 {   sourcePos = GetCo460SourcePosition(feedParams.FeedPosition);    }
 
                 Co460.SensorFlags sensorFlags = GetCo460SensorFlags(readParams);
@@ -816,7 +816,7 @@ namespace TorvoZo.Oss.Devices
                     if (ChipInfo.IsIso14443AMifare(layer.ChipId))
                     {
                         carrier.AddNewMifareLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             layer.LayerNumber,
                             layer.ApplicationNumber,
                             layer.CompanyNumber,
@@ -826,7 +826,7 @@ namespace TorvoZo.Oss.Devices
                     else
                     {
                         carrier.AddNewRFLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             layer.LayerNumber,
                             layer.ApplicationNumber,
                             layer.CompanyNumber,
@@ -842,7 +842,7 @@ namespace TorvoZo.Oss.Devices
                     Bll4.FreeSpaceLayer fsLayer = physData as Bll4.FreeSpaceLayer;
 
                     carrier.AddNewFreeSpaceLayer(
-                        LayerAction.Add,
+                        LayerAction.Read,
                         fsLayer.LayerNumber,
                         fsLayer.ErrorCode,
                         fsLayer.LayerFlags,
@@ -855,7 +855,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     Co460MagneticTrack track = physData as Co460MagneticTrack;
 
-                    carrier.AddNewMagnetLayer(LayerAction.Add, GetMagnetRecordingType(track.RecordingType),
+                    carrier.AddNewMagnetLayer(LayerAction.Read, GetMagnetRecordingType(track.RecordingType),
                         track.TrackNumber, track.BitDensity, track.TrackData);
                 }   // else if
                 else if (physData is Co460BarcodeBlock)
@@ -873,7 +873,7 @@ namespace TorvoZo.Oss.Devices
                         string barcodeString = Encoding.ASCII.GetString(barcode.BlockData);
 
                         carrier.AddNewBarcodeLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             DetermineBarcodeSymbology(barcode.RecordingType),
                             barcode.PositionX,
                             barcode.PositionY,

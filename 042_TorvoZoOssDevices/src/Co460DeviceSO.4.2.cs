@@ -251,7 +251,7 @@ namespace TorvoZo.Oss.Devices
 				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Swatch:
 					if ((Capabilities.Equipment & DeviceEquipment.SwatchReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.SwatchRfid };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
 					}
 					break;
 			}
@@ -696,7 +696,7 @@ namespace TorvoZo.Oss.Devices
 			// here.
 			foreach (MifareLayer layer in
 				from l in dataCarrier.RetrieveLayers<MifareLayer>()
-				where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Create
+				where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Create
 				select l)
 			{
 				Bll4.WriteFlags writeFlags = Bll4.WriteFlags.None;
@@ -719,7 +719,7 @@ namespace TorvoZo.Oss.Devices
 			// replaced layer is first removed and then written anew.
 			foreach (RFLayer layer in
 					from l in dataCarrier.RetrieveLayers<RFLayer>()
-					where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Erase
+					where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Delete
 					select l)
 			{
 				// Each delete and create is retried separately through the read unit taken from
@@ -731,7 +731,7 @@ namespace TorvoZo.Oss.Devices
 			}
 			foreach (RFLayer layer in
 					from l in dataCarrier.RetrieveLayers<RFLayer>()
-					where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Create
+					where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Create
 					select l)
 			{
 
@@ -750,7 +750,7 @@ namespace TorvoZo.Oss.Devices
 			// first erase all magnetic track data for all tracks
 			foreach (MagnetLayer layer in magnetLayers)
 			{
-				if (layer.LayerAction == LayerAction.Erase)
+				if (layer.LayerAction == LayerAction.Delete)
 				{
 					Co460MagneticTrack magneticTack = new Co460MagneticTrack();
 
@@ -765,7 +765,7 @@ namespace TorvoZo.Oss.Devices
 			// second write magnetic data on magnetic tracks
 			foreach (MagnetLayer layer in magnetLayers)
 			{
-				if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Replace)
+				if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
 				{
 					Co460MagneticTrack magneticTack = new Co460MagneticTrack();
 

@@ -194,9 +194,9 @@ namespace TorvoZo.Oss.Devices
             // The parameterless constructor keeps the field defaults for templates, fixed values
             // and Behavior (null).
             _enabledChipIds = new ChipIdCollection();
-            _enabledChipIds.Add(ChipId.Type12);
-            _enabledChipIds.Add(ChipId.Type8);
-            _enabledChipIds.Add(ChipId.Type11);
+            _enabledChipIds.Add(ChipId.Barcode);
+            _enabledChipIds.Add(ChipId.KeycardV4050);
+            _enabledChipIds.Add(ChipId.SwatchV4050);
         }
 
 
@@ -230,9 +230,9 @@ namespace TorvoZo.Oss.Devices
             }
 
             _enabledChipIds = new ChipIdCollection();
-            _enabledChipIds.Add(ChipId.Type12);
-            _enabledChipIds.Add(ChipId.Type8);
-            _enabledChipIds.Add(ChipId.Type11);
+            _enabledChipIds.Add(ChipId.Barcode);
+            _enabledChipIds.Add(ChipId.KeycardV4050);
+            _enabledChipIds.Add(ChipId.SwatchV4050);
 
 
             if (config.BehaviorType == CoderSimulatorBehaviorEnum.PitayaVending)
@@ -1628,7 +1628,7 @@ namespace TorvoZo.Oss.Devices
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateBarcodeTicketIdentification(serialNrStr, BarcodeSymbology.Interleaved_2Of5));
-                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.Read, BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
                 barcodeLayer.ReadSide = TicketSide.Front;
@@ -1637,8 +1637,8 @@ namespace TorvoZo.Oss.Devices
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Coercive));
-                dataCarrier.AddNewMagnetLayer(LayerAction.AddOrUpdate, MagnetRecordingType.Coercive, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Iso));
+                dataCarrier.AddNewMagnetLayer(LayerAction.Read, MagnetRecordingType.Iso, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
             }
             // contactless chip
             else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.InternalAntenna))
@@ -1667,7 +1667,7 @@ namespace TorvoZo.Oss.Devices
                     CreateChipInfo(serialNr));
 
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Dip))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
             {
                 UInt32 chipid = this._fixChipId;
                 UInt64 serialNr = UInt64.Parse(this._fixSerialNumber);
@@ -1699,7 +1699,7 @@ namespace TorvoZo.Oss.Devices
                 BarcodeSymbology symbology = BarcodeSymbology.Interleaved_2Of5;
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateBarcodeTicketIdentification(barcode, symbology));
-                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, 
+                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.Read, 
                     BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(barcode));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
@@ -1715,8 +1715,8 @@ namespace TorvoZo.Oss.Devices
                 }
 
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Coercive));
-                dataCarrier.AddNewMagnetLayer(LayerAction.AddOrUpdate, MagnetRecordingType.Coercive, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Iso));
+                dataCarrier.AddNewMagnetLayer(LayerAction.Read, MagnetRecordingType.Iso, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
             }
 
             return dataCarrier;
@@ -1724,7 +1724,7 @@ namespace TorvoZo.Oss.Devices
 
         private static Iso15693ChipInfo CreateChipInfo(ulong serialNumber)
         {
-            Iso15693ChipInfo result = new Iso15693ChipInfo(Iso15693ChipInfo.Iso15693ChipType.SamEvolution);
+            Iso15693ChipInfo result = new Iso15693ChipInfo(Iso15693ChipInfo.Iso15693ChipType.Undefined);
 
             // A serial number whose decimal text starts with "1614" takes its chip info from
             // Iso15693ChipInfo.Create. If that returns null, the default SamEvolution info is
@@ -1743,11 +1743,11 @@ namespace TorvoZo.Oss.Devices
         private static CardFlags CreateCardFlags(ulong serialNumber)
         {
             CardFlags result = new CardFlags();
-            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.MifareCompatible;
-            result.ManufacturerInfo = CardFlags.Manufacturer.Torvozo;
+            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.Other;
+            result.ManufacturerInfo = CardFlags.Manufacturer.None;
             result.ManufacturerName = "Sample Vendor - Coder Works";
-            result.CardInformation = CardFlags.CardInfo.CountrySpecific;
-            result.FormatInfo = CardFlags.Format.ProprietaryEncryption;
+            result.CardInformation = CardFlags.CardInfo.None;
+            result.FormatInfo = CardFlags.Format.Proprietary;
 
             // The same "1614" prefix sets FormatInfo to Proprietary here and Name to "Keycard"
             // below. All other serial numbers get ProprietaryEncryption and "Unformatted Ticket".
@@ -1764,8 +1764,8 @@ namespace TorvoZo.Oss.Devices
                 result.Name = "Keycard";
             }
 
-            result.StructureInfo = CardFlags.Structure.ContactlessContaminationResistant;
-            result.ThermalTypeInfo = CardFlags.ThermalType.Rewritable;
+            result.StructureInfo = CardFlags.Structure.IsoId1Laminated;
+            result.ThermalTypeInfo = CardFlags.ThermalType.ThermoReWriteFullSize;
             return result;
         }
         #endregion ITicketProducer
@@ -1790,7 +1790,7 @@ namespace TorvoZo.Oss.Devices
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
                 case TicketMediaType.Undefined:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Dip };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
                     break;
             }
             return positions;
@@ -1940,7 +1940,7 @@ namespace TorvoZo.Oss.Devices
             CheckClaimed();
             // The dip antenna always reports a carrier. Other antennas report one only after a
             // read that a later print has not cleared.
-            if (antenna == DataCarrierReadWritePosition.Dip)
+            if (antenna == DataCarrierReadWritePosition.MagnetReader)
             {
                 return true;
             }
@@ -3144,7 +3144,7 @@ namespace TorvoZo.Oss.Devices
                     // Replayed layers are marked AddOrUpdate, so they read like fresh data
                     // whatever action they were written with. Delete layers were already removed
                     // at write time.
-                    layer.LayerAction = LayerAction.AddOrUpdate;
+                    layer.LayerAction = LayerAction.Read;
                 }
             }
             else

@@ -510,7 +510,7 @@ namespace TorvoZo.Oss.Devices
 					this.SetTicketBackground(dataCarrier.Identification);
 
 					// print on the slip, whereever there is something that has to be printed.
-					foreach (BarcodeLayer layer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.PrintToTicket))
+					foreach (BarcodeLayer layer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create))
 					{
 						// Layers without data are skipped, so no unchanged copy of the imprint is
 						// pushed.

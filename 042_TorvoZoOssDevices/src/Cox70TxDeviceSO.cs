@@ -478,24 +478,24 @@ namespace TorvoZo.Oss.Devices
                     {
                     if (barcodePos.Alignment == StringAlignment.Center)
                         {
-                        if (barcodePos.PrintDirection == BarcodeDirection.LowerRightUpperLeft)
+                        if (barcodePos.PrintDirection == BarcodeDirection.RightToLeft)
                             oldHorzPos += ((barcodePos.Width - barcodeWidth) / 2.0f);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.UpperLeftLowerRight)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.LeftToRight)
                             oldHorzPos -= ((barcodePos.Width - barcodeWidth) / 2.0f);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.UpperRightLowerLeft)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.TopToBottom)
                             oldVertPos  += ((barcodePos.Width - barcodeWidth) / 2.0f);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.LowerLeftUpperRight)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.BottomToTop)
                             oldVertPos  -= ((barcodePos.Width - barcodeWidth) / 2.0f);
                         }
                     else if (barcodePos.Alignment == StringAlignment.Far)
                         {
-                        if (barcodePos.PrintDirection == BarcodeDirection.LowerRightUpperLeft)
+                        if (barcodePos.PrintDirection == BarcodeDirection.RightToLeft)
                             oldHorzPos += (barcodePos.Width - barcodeWidth);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.UpperLeftLowerRight)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.LeftToRight)
                             oldHorzPos -= (barcodePos.Width - barcodeWidth);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.UpperRightLowerLeft)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.TopToBottom)
                             oldVertPos  += (barcodePos.Width - barcodeWidth);
-                        else if (barcodePos.PrintDirection == BarcodeDirection.LowerLeftUpperRight)
+                        else if (barcodePos.PrintDirection == BarcodeDirection.BottomToTop)
                             oldVertPos  -= (barcodePos.Width - barcodeWidth);
                         }
                     }
@@ -516,7 +516,7 @@ namespace TorvoZo.Oss.Devices
                 // VerticalResolution. Only LowerRightUpperLeft and UpperLeftLowerRight move the
                 // vertical position by the barcode height, in opposite directions, with
                 // TopToBottom and BottomToTop output respectively.
-                if (barcodePos.PrintDirection == BarcodeDirection.LowerRightUpperLeft)
+                if (barcodePos.PrintDirection == BarcodeDirection.RightToLeft)
                     {
                     direction = Cox70Tx.BarcodeDirection.TopToBottom;
                     printerVertPos  = (85.725f - oldVertPos) * caps.HorizontalResolution / 25.4f;
@@ -524,20 +524,20 @@ namespace TorvoZo.Oss.Devices
                     printerVertPos -= barcodeHeightInDot;
                     printerHorzPos  = oldHorzPos *caps.VerticalResolution / 25.4f;
                     }
-                else if (barcodePos.PrintDirection == BarcodeDirection.UpperLeftLowerRight)
+                else if (barcodePos.PrintDirection == BarcodeDirection.LeftToRight)
                     {
                     direction =  Cox70Tx.BarcodeDirection.BottomToTop;
                     printerVertPos  = (85.725f - oldVertPos) * caps.HorizontalResolution / 25.4f;
                     printerVertPos += barcodeHeightInDot;
                     printerHorzPos  = oldHorzPos *caps.VerticalResolution / 25.4f;
                     }
-                else if (barcodePos.PrintDirection == BarcodeDirection.UpperRightLowerLeft)
+                else if (barcodePos.PrintDirection == BarcodeDirection.TopToBottom)
                     {
                     direction = Cox70Tx.BarcodeDirection.RightToLeft;
                     printerVertPos  = (85.725f - oldVertPos) * caps.HorizontalResolution / 25.4f;
                     printerHorzPos  = oldHorzPos *caps.VerticalResolution / 25.4f;
                     }
-                else if (barcodePos.PrintDirection == BarcodeDirection.LowerLeftUpperRight)
+                else if (barcodePos.PrintDirection == BarcodeDirection.BottomToTop)
                     {
                     direction = Cox70Tx.BarcodeDirection.LeftToRight;
                     printerVertPos  = (85.725f - oldVertPos) * caps.HorizontalResolution / 25.4f;
@@ -1042,7 +1042,7 @@ namespace TorvoZo.Oss.Devices
             // seconds, and the extra 0.5 seconds covers the round trip. A manual feed that may
             // need the internal antenna waits the device feed timeout plus 500 ms instead, e.g.
             // 3000 + 500 = 3500 ms. Every other combination keeps the caller's timeout.
-            if (feedPosition == Cox70Tx.FeedPosition.ActualTray ||
+            if (feedPosition == Cox70Tx.FeedPosition.Tray ||
                 feedPosition == Cox70Tx.FeedPosition.Tray1 ||
                 feedPosition == Cox70Tx.FeedPosition.Tray2 ||
                 feedPosition == Cox70Tx.FeedPosition.Tray3)
@@ -1066,7 +1066,7 @@ namespace TorvoZo.Oss.Devices
             externalAntenna &= Bll4.ReadUnit.ExternalAntenna;
             // Tray feeds skip the external antenna poll. That poll is slower and is not needed for
             // magstripe/RFID tickets coming from a tray.
-            if (feedPosition == Cox70Tx.FeedPosition.ActualTray ||
+            if (feedPosition == Cox70Tx.FeedPosition.Tray ||
                 feedPosition == Cox70Tx.FeedPosition.Tray1 ||
                 feedPosition == Cox70Tx.FeedPosition.Tray2 ||
                 feedPosition == Cox70Tx.FeedPosition.Tray3)
@@ -1168,7 +1168,7 @@ namespace TorvoZo.Oss.Devices
                     // barcode scan process was running. z.B. Entry exit with reservation.
                     _theDevice.MoveTicket(1);
                     }
-                else if (feedPosition == Cox70Tx.FeedPosition.ActualTray ||
+                else if (feedPosition == Cox70Tx.FeedPosition.Tray ||
                          feedPosition == Cox70Tx.FeedPosition.Tray1 ||
                          feedPosition == Cox70Tx.FeedPosition.Tray2 ||
                          feedPosition == Cox70Tx.FeedPosition.Tray3)
@@ -1201,7 +1201,7 @@ namespace TorvoZo.Oss.Devices
                     string barcodeText = _theDevice.ReadBarcode(position, height, Cox70Tx.ReadBarcodeErrorAction.MoveTicketToPrintPosition);
                     var barcodeIdentification = IdentificationHelper.CreateBarcodeTicketIdentification(barcodeText, BarcodeSymbology.Unknown);
                     barcodeDC = new DataCarrier(barcodeIdentification, DataCarrierReadWritePosition.BarcodeScanner);
-                    barcodeDC.AddNewBarcodeLayer(LayerAction.ReadWrite, BarcodeSymbology.Unknown, 0, position, height, BarcodeDirection.Unknown, TicketSide.Front, barcodeText);
+                    barcodeDC.AddNewBarcodeLayer(LayerAction.Read, BarcodeSymbology.Unknown, 0, position, height, BarcodeDirection.Unknown, TicketSide.Front, barcodeText);
                     // read success, stop repeat loop
                     break;
                     }
@@ -1552,7 +1552,7 @@ namespace TorvoZo.Oss.Devices
         private void SendBarcodeLayer (DataCarrier dataCarrier)
             {
             // allow multiple barcodes per ticket
-            IList<BarcodeLayer> layers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Write);
+            IList<BarcodeLayer> layers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create);
             foreach (BarcodeLayer layer in layers)
                 {
                 // Several barcode layers per ticket are allowed. Layers with empty data are
@@ -2571,7 +2571,7 @@ namespace TorvoZo.Oss.Devices
                     {
                     feedPos = productionContext.FeedPositon.Value;
                     if (feedPos == Cox70Tx.FeedPosition.Manual ||
-                        feedPos == Cox70Tx.FeedPosition.ActualTray ||
+                        feedPos == Cox70Tx.FeedPosition.Tray ||
                         feedPos == Cox70Tx.FeedPosition.Tray1 ||
                         feedPos == Cox70Tx.FeedPosition.Tray2 ||
                         feedPos == Cox70Tx.FeedPosition.Tray3)

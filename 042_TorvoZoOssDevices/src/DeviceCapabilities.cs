@@ -522,6 +522,22 @@ namespace TorvoZo.Oss.Devices
             get { return _vertOffset; }
             set { _vertOffset = value; }
         }
+        /// <summary>
+        /// The printable area in mm (Width and Height at the printer's resolution).
+        /// </summary>
+        public System.Drawing.SizeF PrintableArea
+        {
+            get { return new System.Drawing.SizeF(_width * 25.4F / _hRes, _height * 25.4F / _vRes); }
+        }
+
+        /// <summary>
+        /// The printer's resolution in dpi.
+        /// </summary>
+        public Barcodes.BarcodeGenerator.Resolution PrintableResolution
+        {
+            get { return new Barcodes.BarcodeGenerator.Resolution(_hRes, _vRes); }
+        }
+
         public Range<float> ValidPrintIntensities
         {
             get { return _validPrintIntensities; }

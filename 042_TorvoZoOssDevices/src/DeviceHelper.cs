@@ -2040,5 +2040,167 @@ namespace TorvoZo.Oss.Devices
 
             #endregion Operations
         }
+
+        /// <summary>
+        /// Creates a resulting imprint from gathered imprints.
+        /// </summary>
+        /// <param name="printingCaps">The printing caps.</param>
+        /// <param name="imprints">The imprints list.</param>
+        /// <param name="barcodeLayers">The barcode layers list.</param>
+        /// <param name="printTicketBorder">if set to <c>true</c> [print ticket border].</param>
+        /// <returns>
+        /// Resulting print image created from imprints list.
+        /// </returns>
+        /// <exception cref="T:System.ArgumentNullException">Exception thrown if the parameter <paramref name="printingCaps"/> is null.</exception>
+        public static Bitmap CreateResultingImprint(TicketPrinterCapabilities printingCaps, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
+        {
+            if (printingCaps == null)
+            {
+                throw new ArgumentNullException("printingCaps");
+            }
+
+            return CreateResultingImprint(printingCaps.PrintableArea, printingCaps.PrintableResolution, imprints, barcodeLayers, printTicketBorder);
+        }
+
+        /// <summary>
+        /// Creates a resulting imprint from gathered imprints.
+        /// </summary>
+        /// <param name="targetSize">Target size to select.</param>
+        /// <param name="targetResolution">Target resolution.</param>
+        /// <param name="imprints">The imprints.</param>
+        /// <param name="barcodeLayers">The barcode layers.</param>
+        /// <param name="printTicketBorder">if set to <c>true</c> [print ticket border].</param>
+        /// <returns>
+        /// Resulting print image created from imprints list.
+        /// </returns>
+        public static Bitmap CreateResultingImprint(SizeF targetSize, Barcodes.BarcodeGenerator.Resolution targetResolution, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
+        {
+            if (targetResolution == null)
+                throw new ArgumentNullException("targetResolution");
+
+            int pixelWidth = Convert.ToInt32(targetSize.Width / 25.4f * targetResolution.X);
+            int pixelHeight = Convert.ToInt32(targetSize.Height / 25.4f * targetResolution.X);
+            float targetResolutionX = targetResolution.X;
+            float targetResolutionY = targetResolution.Y;
+
+            var resultingImprint = new Bitmap(pixelWidth, pixelHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            resultingImprint.SetResolution(targetResolutionX, targetResolutionY);
+
+            using (var keyAttributes = new System.Drawing.Imaging.ImageAttributes())
+            using (var gfx = Graphics.FromImage(resultingImprint))
+            {
+                // set a color key for the image attributes to keep white color transparent for drawing
+                keyAttributes.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
+
+                gfx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+
+                gfx.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                gfx.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+
+                gfx.Clear(Color.White);
+
+                if (imprints != null && imprints.Count > 0)
+                {
+                    // set graphics units for paint processing to pixels
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+
+                    // draw every image of imprint list one over the other
+                    foreach (Bitmap img in imprints)
+                    {
+                        gfx.DrawImage(img, new System.Drawing.Rectangle(0, 0, pixelWidth, pixelHeight), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, keyAttributes);
+                    }
+                }
+
+                // print ticket border only for development and test purposes!
+                if (printTicketBorder)
+                {
+                    // paint ticket border as indicator on the ticket
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+                    gfx.DrawRectangle(Pens.Black, 0, 0, pixelWidth - 1, pixelHeight - 1);
+                }
+
+                // print barcodes
+                if (barcodeLayers != null && barcodeLayers.Count > 0)
+                {
+                    // paint barcode data
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+
+                    foreach (BarcodeLayer barcodeLayer in barcodeLayers)
+                    {
+                        if (barcodeLayer.Data.Length == 0)
+                        {
+                            // ignore barcode with empty data
+                        }
+                        else
+                        {
+                            BarcodeSymbology barcodeSymbology = barcodeLayer.BarcodeSymbology;
+
+                            BarcodeGenerator.Resolution resolution = new BarcodeGenerator.Resolution(targetResolutionX, targetResolutionY);
+
+                            PointF position = new PointF(1, 63);
+                            SizeF size = new SizeF(53f, 10f);
+                            float angle = 0;
+                            StringAlignment alignmnet = StringAlignment.Center;
+
+                            if (barcodeLayer.WritePosition != null)
+                            {
+                                BarcodePosition barcodePosition = barcodeLayer.WritePosition;
+
+                                if (!(barcodePosition.X == 0 && barcodePosition.Y == 0))
+                                {
+                                    position = new PointF(barcodePosition.X, barcodePosition.Y);
+                                }
+
+                                if (barcodePosition.Width != 0 && barcodePosition.Height != 0)
+                                {
+                                    size = new SizeF(barcodePosition.Width, barcodePosition.Height);
+                                }
+
+                                angle = barcodePosition.Angle;
+
+                                alignmnet = barcodePosition.Alignment;
+                            }
+
+                            // convert position from millimeter to pixel
+                            Point barcodePixelPoint = new Point();
+                            barcodePixelPoint.X = (int)(targetResolutionX * (position.X / 25.4f));
+                            barcodePixelPoint.Y = (int)(targetResolutionY * (position.Y / 25.4f));
+
+                            // convert size from millimeter to pixel.
+                            Size barcodePixelSize = new Size();
+                            barcodePixelSize.Width = (int)(targetResolutionX * (size.Width / 25.4f));
+                            barcodePixelSize.Height = (int)(targetResolutionY * (size.Height / 25.4f));
+
+                            // create barcode image pixel rectangle
+                            Rectangle barcodePixelRect = new Rectangle();
+                            barcodePixelRect.X = barcodePixelPoint.X;
+                            barcodePixelRect.Y = barcodePixelPoint.Y;
+                            barcodePixelRect.Width = barcodePixelSize.Width;
+                            barcodePixelRect.Height = barcodePixelSize.Height;
+
+                            string barcodeString = Encoding.ASCII.GetString(barcodeLayer.GetData());
+                            BarcodeGenerator barcodeGenerator = new BarcodeGenerator();
+
+                            if (barcodeSymbology == BarcodeSymbology.Interleaved2of5)
+                            {
+                                using (Image barcodeImage = barcodeGenerator.EncodeInterleaved2of5(barcodeString, resolution, size, alignmnet))
+                                {
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.None);
+                                }
+                            }
+                            else if (barcodeSymbology == BarcodeSymbology.Code128)
+                            {
+                                using (Image barcodeImage = barcodeGenerator.EncodeCode128(barcodeString, resolution, size, alignmnet))
+                                {
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.None);
+                                }
+                            }
+                        }
+                    }
+                }
+
+                return resultingImprint;
+            }
+        }
     }
 }

@@ -310,11 +310,11 @@ namespace TorvoZo.Oss.Devices
             // The write goes only to the reader of the card's read position, with no fallback.
             // Front uses the internal antenna, Rear uses the external one, and any other position
             // throws.
-            if (dc.ReadPosition == DataCarrierReadWritePosition.Front)
+            if (dc.ReadPosition == DataCarrierReadWritePosition.ExternalAntenna)
             {
                 WriteImpl(this.InternalAntennaDevice, dc, verify);
             }
-            else if (dc.ReadPosition == DataCarrierReadWritePosition.Rear)
+            else if (dc.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
             {
                 WriteImpl(this.ExternalAntennaDevice, dc, verify); // dc.ReadPosition == back
             }            
@@ -334,11 +334,11 @@ namespace TorvoZo.Oss.Devices
         public override void Write(DataCarrier dc, Bll4.Technology technology, bool verify)
         {
             // Same position-to-reader rule as the write without a technology argument.
-            if (dc.ReadPosition == DataCarrierReadWritePosition.Front)
+            if (dc.ReadPosition == DataCarrierReadWritePosition.ExternalAntenna)
             {
                 WriteImpl(this.InternalAntennaDevice, dc, technology, verify);
             }
-            else if (dc.ReadPosition == DataCarrierReadWritePosition.Rear)
+            else if (dc.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
             {
                 WriteImpl(this.ExternalAntennaDevice, dc, technology, verify); // dc.ReadPosition == back
             }

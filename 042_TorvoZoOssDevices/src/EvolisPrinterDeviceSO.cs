@@ -2837,7 +2837,7 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         private void SendBarcodeLayer(DataCarrier dataCarrier)
         {
-            IList<BarcodeLayer> barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Write);
+            IList<BarcodeLayer> barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create);
             foreach (BarcodeLayer barcodeLayer in barcodeLayers)
             {
                 if (barcodeLayer.GetData().Length > 0)

@@ -235,7 +235,7 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case TicketMediaType.Bon:
-                    result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.D };
+                    result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.BarcodeScanner };
                     break;
                 case TicketMediaType.Keycard:
                     break;
@@ -254,7 +254,7 @@ namespace TorvoZo.Oss.Devices
         public bool IsDataCarrierPresent(DataCarrierReadWritePosition antenna)
         {
             // Presence is not sensed; position D is always reported as occupied.
-            return (antenna == DataCarrierReadWritePosition.D);
+            return (antenna == DataCarrierReadWritePosition.BarcodeScanner);
         }
 
         public DataCarrierReadResult ReadDataCarrier(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout)
@@ -287,8 +287,8 @@ namespace TorvoZo.Oss.Devices
                         string barcode = barcodeData.Barcode;
                         BarcodeSymbology barcodeSymbology = CreateBarcodeSymbology(barcodeData);
 
-                        DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.D);
-                        dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
+                        DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.BarcodeScanner);
+                        dataCarrier.AddNewBarcodeLayer(LayerAction.Read, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
                         dataCarrierReadResult.AssignDataCarrier(dataCarrier);
                     }
                     else
@@ -312,11 +312,7 @@ namespace TorvoZo.Oss.Devices
             BarcodeSymbology barcodeSymbology = BarcodeSymbology.Unknown;
             // Both UPC-E variants map to UPC_E, while the device's UPC_E type maps to UPC_A.
             // Unmatched types give Unknown.
-            if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPCE0)
-            {
-                barcodeSymbology = BarcodeSymbology.UPC;
-            }
-            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPCE1)
+            if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_A)
             {
                 barcodeSymbology = BarcodeSymbology.UPC;
             }
@@ -324,7 +320,11 @@ namespace TorvoZo.Oss.Devices
             {
                 barcodeSymbology = BarcodeSymbology.UPC;
             }
-            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_E)
+            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_A)
+            {
+                barcodeSymbology = BarcodeSymbology.UPC;
+            }
+            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.UPC_A)
             {
                 barcodeSymbology = BarcodeSymbology.UPC;
             }
@@ -348,7 +348,7 @@ namespace TorvoZo.Oss.Devices
             {
                 barcodeSymbology = BarcodeSymbology.Unknown;
             }
-            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.AustralianPost)
+            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Codabar)
             {
                 barcodeSymbology = BarcodeSymbology.Unknown;
             }
@@ -360,7 +360,7 @@ namespace TorvoZo.Oss.Devices
             {
                 barcodeSymbology = BarcodeSymbology.Unknown;
             }
-            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.CodablockF)
+            else if (barcodeData.Type == (int)PrintAtHomeReader.Symbology.Codablock)
             {
                 barcodeSymbology = BarcodeSymbology.Unknown;
             }
@@ -481,8 +481,8 @@ namespace TorvoZo.Oss.Devices
                     string barcode = barcodeData.Barcode;
                     BarcodeSymbology barcodeSymbology = CreateBarcodeSymbology(barcodeData);
 
-                    DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.D);
-                    dataCarrier.AddNewBarcodeLayer(LayerAction.ReadWrite, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
+                    DataCarrier dataCarrier = new DataCarrier(IdentificationHelper.CreateBarcodeTicketIdentification(barcode, barcodeSymbology), DataCarrierReadWritePosition.BarcodeScanner);
+                    dataCarrier.AddNewBarcodeLayer(LayerAction.Read, barcodeSymbology, 0, 0, 0, BarcodeDirection.LeftToRight, TicketSide.Front, barcode);
                     dataCarrierReadResult.AssignDataCarrier(dataCarrier);
                 }
             }

@@ -191,7 +191,7 @@ namespace TorvoZo.Oss.Devices
             if (ticketMediaType == TicketMediaType.Barcode)
             {
                 antennas = new DataCarrierReadWritePosition[] { 
-                    DataCarrierReadWritePosition.PassThru 
+                    DataCarrierReadWritePosition.BarcodeScanner 
                 };
             }
 
@@ -260,8 +260,8 @@ namespace TorvoZo.Oss.Devices
                 {
                     // The symbology is always recorded as Code128, whatever was actually scanned.
                     Identification ident = IdentificationHelper.CreateBarcodeTicketIdentification(readBarcode, BarcodeSymbology.Code_128);
-                    DataCarrier dataCarrier = new DataCarrier(ident, DataCarrierReadWritePosition.PassThru);
-                    dataCarrier.AddNewBarcodeLayer(LayerAction.Allocate, BarcodeSymbology.Code_128, 0, 0, 0, BarcodeDirection.Unknown, TicketSide.Front, readBarcode);
+                    DataCarrier dataCarrier = new DataCarrier(ident, DataCarrierReadWritePosition.BarcodeScanner);
+                    dataCarrier.AddNewBarcodeLayer(LayerAction.Read, BarcodeSymbology.Code_128, 0, 0, 0, BarcodeDirection.Unknown, TicketSide.Front, readBarcode);
                     readResult.AssignDataCarrier(dataCarrier);
                 }
                 else
@@ -524,7 +524,7 @@ namespace TorvoZo.Oss.Devices
                             // Inform other parties about detected ticket
                             // Attach scanned barcode as user data to event args for future use in OnTicketDetected method
                             TicketDetectedEventArgs args = new TicketDetectedEventArgs();
-                            args.ReadAntenna = DataCarrierReadWritePosition.PassThru;
+                            args.ReadAntenna = DataCarrierReadWritePosition.BarcodeScanner;
                             args.TicketPosition = TicketPosition.Manual;
                             args.UserData = barcode;
                             OnTicketDetected(args); 
@@ -621,7 +621,7 @@ namespace TorvoZo.Oss.Devices
 
             List<TicketPosition> tickets = new List<TicketPosition>();
             // This may block on a scan of up to 750 ms when no barcode is cached.
-            if (IsDataCarrierPresent(DataCarrierReadWritePosition.PassThru))
+            if (IsDataCarrierPresent(DataCarrierReadWritePosition.BarcodeScanner))
             {
                 tickets.Add(TicketPosition.Manual);
             }

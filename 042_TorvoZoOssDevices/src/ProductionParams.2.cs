@@ -29,13 +29,13 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         private List<CardFlags.Structure> _flexspaceStructureReusableValues =
             new List<CardFlags.Structure>() {
-            CardFlags.Structure.Unknown,
-			CardFlags.Structure.ExitTicket,
-			CardFlags.Structure.RoundTrip,
-			CardFlags.Structure.Multiride,
-			CardFlags.Structure.RefundableMulti,
-			CardFlags.Structure.GroupTicket,
-			CardFlags.Structure.IDCard
+            CardFlags.Structure.IsoId1Laminated,
+			CardFlags.Structure.IsoId1Plastics,
+			CardFlags.Structure.KeyRing,
+			CardFlags.Structure.KeyWrist,
+			CardFlags.Structure.KeyWatch,
+			CardFlags.Structure.IsoId3Laminated,
+			CardFlags.Structure.XL45x100Laminated
         };
         /// <summary>
         /// Empty by default. ToString then prints it as "()".

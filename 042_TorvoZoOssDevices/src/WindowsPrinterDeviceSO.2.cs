@@ -509,7 +509,7 @@ namespace TorvoZo.Oss.Devices {
         }
 
         private void SendBarcodeLayer(DataCarrier dataCarrier) {
-            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Both)) {
+            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create)) {
                 // Empty barcode layers are skipped, and the list is created only for the first
                 // non-empty one.
                 if (barcodeLayer.GetData().Length > 0) {
@@ -649,7 +649,7 @@ namespace TorvoZo.Oss.Devices {
                 throw new InvalidOperationException("The method 'WindowsPrinterDevice.InitProduction()' was not called!");
             }
 
-            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Both)) {
+            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create)) {
                 if (barcodeLayer.GetData().Length > 0) {
                     prodContext.AddBarcodeLayer( (BarcodeLayer) barcodeLayer.Clone() );
                 }

@@ -41,7 +41,7 @@ namespace TorvoZo.Oss.Devices {
         /// </summary>
         internal Bitmap CreateResultingImprint() {
             SizeF size = new SizeF(55.0F, 85.7F);
-            TorvoZo.Oss.Common.Primitives.Resolution reso = this.DeviceCaps.PrintingCaps.PrintableResolution;
+            Barcodes.BarcodeGenerator.Resolution reso = this.DeviceCaps.PrintingCaps.PrintableResolution;
             return DeviceHelper.CreateResultingImprint(size, reso, this.Imprints, this.BarcodeLayers, this.DeviceConfig.PrintTicketBorder);
         }
     }

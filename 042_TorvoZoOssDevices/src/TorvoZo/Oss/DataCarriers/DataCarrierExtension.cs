@@ -17,7 +17,7 @@ namespace TorvoZo.Oss.DataCarriers
         internal static void RemoveRfidOrientationBarcode(this DataCarrier dataCarrier)
         {
             // Every matching layer is removed, so duplicate orientation barcodes are all cleared.
-            var dataCarrierLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All);
+            var dataCarrierLayers = dataCarrier.RetrieveLayers<BarcodeLayer>();
 
             // Only a Code128 layer whose read content equals the orientation content counts; other
             // barcodes stay in place.
@@ -40,23 +40,23 @@ namespace TorvoZo.Oss.DataCarriers
 
             // Null is returned unless the carrier reads RFID with barcode orientation and bit 0x08
             // of the card information is set.
-            if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.RfidWithBarcodeOrientation)
+            if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
             {
                 if (dataCarrier.CardFlags != null && (dataCarrier.CardFlags.CardInformation & 0x08) > 0)
                 {
-                    BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All).Where(
-                        l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
+                    BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>().Where(
+                        l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
                 
                     // A layer is added only when none exists yet, so repeated calls do not stack
                     // duplicate barcodes.
                     if (oriLayer == null)
                     {
                         oriLayer = new BarcodeLayer();
-                        oriLayer.LayerAction = LayerAction.All;
+                        oriLayer.LayerAction = LayerAction.Create;
 
                         oriLayer.ReadDirection = global::TorvoZo.Oss.DataCarriers.BarcodeDirection.LeftToRight;
                         oriLayer.ReadSide = global::TorvoZo.Oss.DataCarriers.TicketSide.Back;
-                        oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+                        oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128;
                         // The payload is the ASCII bytes of the constant, which is the same text
                         // that the match on ReadData compares against.
                         oriLayer.Data = Encoding.ASCII.GetBytes(Constants.OrientationBarcodeContent);

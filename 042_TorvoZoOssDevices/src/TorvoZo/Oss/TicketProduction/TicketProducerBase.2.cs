@@ -259,11 +259,11 @@ namespace TorvoZo.Oss.TicketProduction
             {
                 // For these coders any read position except the output slot counts as print
                 // position.
-                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.OutputSlot;
+                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.ExternalAntenna;
             }
             else if (_device is CoderLightDevice)
             {
-                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.OutputSlot;
+                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.ExternalAntenna;
             }
 			else if(_device is KeyDetectorDuoDevice)
 			{
@@ -295,20 +295,20 @@ namespace TorvoZo.Oss.TicketProduction
             {
                 // Only the write and print positions count here; every other position, including
                 // the output slot, gives false.
-                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.Write
-                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.Print;
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
             else if (_device is Co460Device)
             {
-                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.Write
-                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.Print
-                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.Punch;
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
             else if(_device.GetType().ToString() == "TorvoZo.Oss.Devices.Ski370Device")
 			{
-                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.Write
-                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.Print
-                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.Punch;
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
             
 
