@@ -378,4 +378,12 @@ namespace TorvoZo.Oss.Devices
         Diverter = 4194304,
         ValidationHoleDetector = 8388608,
     }
+
+    /// <summary>How strictly the manufacturer of an RFID ticket is checked against the allowed ones.</summary>
+    public enum AllowedManufacturersCheckAlgorithm
+    {
+        NoCheck = 0,
+        LazyChecking = 1,
+        StrictChecking = 2,
+    }
 }
