@@ -106,14 +106,14 @@ namespace TorvoZo.Oss.Devices
                 return cardType != CardType.NoCard && cardType != CardType.Unknown;
             }
 
-            public bool IsTicketInReadPosition()
+            public static bool IsTicketInReadPosition(CardPositions cardPositions)
             {
-                return IsTicket(ReadPos);
+                return IsTicket(cardPositions.ReadPos);
             }
 
-            public bool IsTicketInSlotPosition()
+            public static bool IsTicketInSlotPosition(CardPositions cardPositions)
             {
-                return IsTicket(Slot);
+                return IsTicket(cardPositions.Slot);
             }
         }
 
@@ -208,15 +208,56 @@ namespace TorvoZo.Oss.Devices
             }
         }
 
+        /// <summary>A message the coder sends on its own (card inserted, removed, read, ...).</summary>
         public class AsyncMessageEventArgs : EventArgs { }
+
+        /// <summary>A warning the coder sends on its own.</summary>
         public class WarningMessageEventArgs : EventArgs { }
-        public class ErrorMessageEventArgs : EventArgs { }
-        public class CardInsertedEventArgs : EventArgs { }
-        public class CardRemovedEventArgs : EventArgs { }
-        public class CardReadEventArgs : EventArgs { }
-        public class CardCodedEventArgs : EventArgs { }
-        public class InputChangedEventArgs : EventArgs { }
-        public class TPHWarningEventArgs : EventArgs { }
+
+        /// <summary>The coder reports an error.</summary>
+        public class ErrorMessageEventArgs : AsyncMessageEventArgs
+        {
+            public ErrorMessageEventArgs(Exception exception)
+            {
+                Exception = exception;
+            }
+
+            public Exception Exception { get; private set; }
+        }
+
+        /// <summary>A card was inserted at a position.</summary>
+        public class CardInsertedEventArgs : AsyncMessageEventArgs
+        {
+            public CardInsertedEventArgs(TransportPosition position)
+            {
+                Position = position;
+            }
+
+            public TransportPosition Position { get; private set; }
+        }
+
+        /// <summary>A card was removed from a position.</summary>
+        public class CardRemovedEventArgs : AsyncMessageEventArgs
+        {
+            public CardRemovedEventArgs(TransportPosition position)
+            {
+                Position = position;
+            }
+
+            public TransportPosition Position { get; private set; }
+        }
+
+        /// <summary>A card was read.</summary>
+        public class CardReadEventArgs : AsyncMessageEventArgs { }
+
+        /// <summary>A card was coded.</summary>
+        public class CardCodedEventArgs : AsyncMessageEventArgs { }
+
+        /// <summary>An input of the coder changed.</summary>
+        public class InputChangedEventArgs : AsyncMessageEventArgs { }
+
+        /// <summary>The thermo print head warns (temperature).</summary>
+        public class TPHWarningEventArgs : WarningMessageEventArgs { }
         public delegate void AsyncMessageHandler(object sender, AsyncMessageEventArgs args);
 
         public event EventHandler<AsyncMessageEventArgs> AsyncMessage;
@@ -355,7 +396,7 @@ namespace TorvoZo.Oss.Devices
 
         public Utilisation GetUtilisation() { throw CommandNotAvailable("GetUtilisation"); }
         public CardPositions GetCardPositions() { throw CommandNotAvailable("GetCardPositions"); }
-        public ComponentInfo[] GetComponentInfo() { throw CommandNotAvailable("GetComponentInfo"); }
+        public System.Collections.ObjectModel.Collection<ComponentInfo> GetComponentInfo() { throw CommandNotAvailable("GetComponentInfo"); }
         public Configuration GetConfiguration() { throw CommandNotAvailable("GetConfiguration"); }
         public void SetConfiguration(Configuration configuration) { throw CommandNotAvailable("SetConfiguration"); }
         public InputStatus GetInputStatus() { throw CommandNotAvailable("GetInputStatus"); }

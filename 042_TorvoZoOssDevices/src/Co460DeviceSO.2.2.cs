@@ -749,7 +749,7 @@ namespace TorvoZo.Oss.Devices
 
                         // In case when NOT => take this as indicator that leporello is delivered
                         // and go on with reading by terminating this loop
-                        if (cardPositions.ReadPos == Co460.TransportPosition.NotUsed && cardPositions.Slot == Co460.TransportPosition.NotUsed)
+                        if (cardPositions.ReadPos == Co460.CardType.NoCard && cardPositions.Slot == Co460.CardType.NoCard)
                         {
                             result = Co460.SensorFlags.ExternalBllAntenna;
                             break;
@@ -835,7 +835,7 @@ namespace TorvoZo.Oss.Devices
 
                         // In case when NOT => take this as indicator that leporello is delivered
                         // and go on with reading by terminating this loop
-                        if (cardPositions.ReadPos == Co460.TransportPosition.NotUsed && cardPositions.Slot == Co460.TransportPosition.NotUsed)
+                        if (cardPositions.ReadPos == Co460.CardType.NoCard && cardPositions.Slot == Co460.CardType.NoCard)
                         {
                             result = new ScanResult(Co460.SensorFlags.ExternalBllAntenna, Co460.TransportPosition.External);
                             break;

@@ -780,12 +780,6 @@ namespace TorvoZo.Oss.Devices
 				case MagnetRecordingType.SD450:
 					recordingType = Co460.RecordingType.MagneticSD450;
 					break;
-				case MagnetRecordingType.Unknown:
-					recordingType = Co460.RecordingType.MagneticUSDrivingLicense;
-					break;
-				case MagnetRecordingType.Unknown:
-					recordingType = Co460.RecordingType.MagneticFederalADP;
-					break;
 			}
 
 			return recordingType;

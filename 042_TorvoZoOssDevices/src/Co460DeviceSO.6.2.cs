@@ -570,11 +570,11 @@ namespace TorvoZo.Oss.Devices
             Co460.CardPositions curTicketPositions = _theDevice.GetCardPositions();
             // If the card is already at the position, no event will come, so the check must happen
             // before the queue is installed and the wait begins.
-            if ((position == TicketPosition.Manual && curTicketPositions.Slot != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Front && curTicketPositions.Slot != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Leporello1 && curTicketPositions.Leporello1 != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Leporello2 && curTicketPositions.Leporello2 != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Tray1 && curTicketPositions.Tray1 != Co460.CardStatus.NoCard))
+            if ((position == TicketPosition.Manual && curTicketPositions.Slot != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Front && curTicketPositions.Slot != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Leporello1 && curTicketPositions.Leporello1 != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Leporello2 && curTicketPositions.Leporello2 != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Tray1 && curTicketPositions.Tray1 != Co460.CardType.NoCard))
             {
                 cardInserted = true;
             }
@@ -703,28 +703,28 @@ namespace TorvoZo.Oss.Devices
             switch (position)
             {
                 case TicketPosition.Manual:
-                    found = (curTicketPositions.Slot != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Slot != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Front:
-                    found = (curTicketPositions.Slot != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Slot != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Internal:
-                    found = (curTicketPositions.ReadPos != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ReadPos != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Leporello1:
-                    found = (curTicketPositions.Leporello1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Leporello1 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Leporello2:
-                    found = (curTicketPositions.Leporello2 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Leporello2 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.ParkPosition1:
-                    found = (curTicketPositions.ParkPosition1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ParkPosition1 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.ParkPosition2:
-                    found = (curTicketPositions.ParkPosition2 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ParkPosition2 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Tray1:
-                    found = (curTicketPositions.Tray1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Tray1 != Co460.CardType.NoCard);
                     break;
                 default:
                     found = false;

@@ -1786,7 +1786,6 @@ namespace TorvoZo.Oss.Devices
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
                     break;
                 case TicketMediaType.Keycard:
-                case TicketMediaType.Keycard:
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
                 case TicketMediaType.Undefined:

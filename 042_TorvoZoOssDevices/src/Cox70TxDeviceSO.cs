@@ -769,11 +769,11 @@ namespace TorvoZo.Oss.Devices
                     {
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Swatch);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.Magnetic);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
                     deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
-                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+                    deviceCapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Swatch);
                     }
 
                 // determine all printer equipment
@@ -921,7 +921,7 @@ namespace TorvoZo.Oss.Devices
                             {DataCarrierReadWritePosition.InternalAntenna};
                         }
                     break;
-                case TicketMediaType.Keycard:
+                case TicketMediaType.Swatch:
                     if ((Capabilities.Equipment & DeviceEquipment.SwatchReader) != 0)
                         {
                         readPositions = new DataCarrierReadWritePosition [] 

@@ -1398,7 +1398,6 @@ namespace TorvoZo.Oss.Devices
 			switch (ticketMediaType)
 			{
 				case TicketMediaType.Keyticket:
-				case TicketMediaType.Keyticket:
 					result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
 					break;
 			} //switch

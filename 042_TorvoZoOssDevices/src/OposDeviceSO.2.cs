@@ -139,7 +139,6 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case Oss.Common.Ticketing.TicketMediaType.Undefined:
-                case Oss.Common.Ticketing.TicketMediaType.Undefined:
                     if (0 != (Capabilities.Equipment & DeviceEquipment.KeycardReader))
                     {
                         pos = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };

@@ -239,11 +239,7 @@ namespace TorvoZo.Oss.Devices
                     break;
                 case TicketMediaType.Keycard:
                     break;
-                case TicketMediaType.Keycard:
-                    break;
                 case TicketMediaType.Keyticket:
-                    break;
-                case TicketMediaType.Keycard:
                     break;
                 default:
                     break;

@@ -193,8 +193,6 @@ namespace TorvoZo.Oss.Devices
           break;
 
         case TicketMediaType.Undefined:
-        case TicketMediaType.Undefined:
-        case TicketMediaType.Undefined:
         default:
           break;
       }
