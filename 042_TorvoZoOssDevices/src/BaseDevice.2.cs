@@ -724,7 +724,7 @@ namespace TorvoZo.Oss.Devices
     /// travel as AsyncState so the End call can read the answer.
     /// </summary>
     protected IAsyncResult AsyncBeginRetryOnError(Exception exc, string msg, MessageBoxButtons buttons) {
-      Trace.Write("*** BaseDevice.AsyncBeginRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
+      TorvoZo.Common.Trace.Trace.Write("*** BaseDevice.AsyncBeginRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
       IAsyncResult ar = null;
       if (ErrorDetected != null) {
         ErrorDetectedEventArgs errorArgs = new ErrorDetectedEventArgs(msg, this, exc, buttons);
@@ -737,7 +737,7 @@ namespace TorvoZo.Oss.Devices
       if (ar == null) {
         throw new ArgumentNullException("ar");
       }
-      Trace.Write("*** BaseDevice.AsyncEndRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
+      TorvoZo.Common.Trace.Trace.Write("*** BaseDevice.AsyncEndRetryOnError() entered", TraceLevel.Verbose, TraceGroup, "CDL");
       DialogResult dialogResult = DialogResult.None;
       if (ErrorDetected != null) {
         // Blocks until the handler returns. Only then is the answer in the args final.

@@ -168,12 +168,11 @@ namespace TorvoZo.Oss.Devices
             serialPort.StopBits = EStopBits.OneStopBit;
             serialPort.FlowControl = EFlowControl.NoFlowControl;
 
-            TorvoZoKeyDetectorProtocolConfig kdProtocol = new TorvoZoKeyDetectorProtocolConfig();
+            TorvoZoKeyDetectorProtocolConfig kdProtocol = new TorvoZoKeyDetectorProtocolConfig(0x00, 0x01, EKeyDetectorFunctionLevel.FunctionLevelHandleAck);
             // The host id, device id and function level are fixed; callers cannot change them
             // through this factory.
             kdProtocol.HostId = 0x00;
             kdProtocol.DeviceId = 0x01;
-            kdProtocol.FunctionLevel = EKeyDetectorFunctionLevel.FunctionLevelHandleAck;
 
             Communication communication =
                 CommunicationFactory.CreateCommunicationStack(serialPort, kdProtocol);

@@ -340,7 +340,7 @@ namespace TorvoZo.Oss.Devices
         /// Makes the same checks as ExtractFreeSpaceDirectory, but builds the Bll4.Directory used
         /// for TorvoZo and Mifare layers.
         /// </summary>
-        private static Bll4.Directory ExtractBll4Directory(DataCarrier dc)
+        internal static Bll4.Directory ExtractBll4Directory(DataCarrier dc)
         {
             if (dc == null)
             {

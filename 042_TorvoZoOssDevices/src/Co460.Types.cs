@@ -166,6 +166,7 @@ namespace TorvoZo.Oss.Devices
             Unknown = 0,
             Front = 1,
             Back = 2,
+            Dontcare = 3,
         }
 
         [Flags]

@@ -19,6 +19,11 @@ namespace TorvoZo.Oss.Devices
         {
         }
 
+        public Co460(DeviceConfig config)
+            : base(config)
+        {
+        }
+
         /// <summary>
         /// Raised by the commands that would go to the coder: their bytes are not known here.
         /// </summary>
@@ -400,7 +405,7 @@ namespace TorvoZo.Oss.Devices
         public Configuration GetConfiguration() { throw CommandNotAvailable("GetConfiguration"); }
         public void SetConfiguration(Configuration configuration) { throw CommandNotAvailable("SetConfiguration"); }
         public InputStatus GetInputStatus() { throw CommandNotAvailable("GetInputStatus"); }
-        public void SetInputMode(InputMode inputMode) { throw CommandNotAvailable("SetInputMode"); }
+        public void SetInputMode(byte[] inputModes) { throw CommandNotAvailable("SetInputMode"); }
         public void SetOutput(OutputPort port, OutputMode mode, int duration, bool wait) { throw CommandNotAvailable("SetOutput"); }
         public string GetXmlData() { throw CommandNotAvailable("GetXmlData"); }
         public string GetSubDeviceVersionString(int subDevice) { throw CommandNotAvailable("GetSubDeviceVersionString"); }
@@ -426,13 +431,13 @@ namespace TorvoZo.Oss.Devices
         public void WriteCard(SensorFlags sensorFlags, CodingOptions codingOptions, CodingErrorOption errorOption, byte printIntensity, byte printPressure) { throw CommandNotAvailable("WriteCard"); }
         public void WriteCard(SensorFlags sensorFlags, CodingOptions codingOptions, CodingErrorOption errorOption, byte printIntensity, byte printPressure, byte eraseIntensity) { throw CommandNotAvailable("WriteCard"); }
         public PhysicalCardDataCollection ReadCardData(TransportPosition source, SensorFlags sensorFlags, Bll4.ReadFlags readFlags) { throw CommandNotAvailable("ReadCardData"); }
-        public void SetBitmapData(int x, int y, int width, int height, byte color, BitmapAttributes attributes, byte[] data, bool differential) { throw CommandNotAvailable("SetBitmapData"); }
+        public void SetBitmapData(int x, int y, int width, int height, byte color, BitmapAttributes attributes, byte[] data, bool differential = false) { throw CommandNotAvailable("SetBitmapData"); }
         public void DrawLine(System.Drawing.Point from, System.Drawing.Point to) { throw CommandNotAvailable("DrawLine"); }
         public void DrawTestPattern(byte testCardNumber) { throw CommandNotAvailable("DrawTestPattern"); }
         public void RestrictGraphicsArea(int topMargin, int bottomMargin) { throw CommandNotAvailable("RestrictGraphicsArea"); }
         public void SetBarcodeData(Co460BarcodeBlock barcodeData) { throw CommandNotAvailable("SetBarcodeData"); }
         public void SetMagneticData(Co460MagneticTrack magneticTrack) { throw CommandNotAvailable("SetMagneticData"); }
-        public void SetMagneticStripeData(Co460MagneticTrack[] magneticTracks) { throw CommandNotAvailable("SetMagneticStripeData"); }
+        public void SetMagneticStripeData(List<Co460MagneticTrack> magneticTracks) { throw CommandNotAvailable("SetMagneticStripeData"); }
         public void EraseAllMagnetTracks() { throw CommandNotAvailable("EraseAllMagnetTracks"); }
         public MagneticDataSettings GetMagneticDataSettings() { throw CommandNotAvailable("GetMagneticDataSettings"); }
         public MagneticDataSettings GetMagneticDataSettingsExt() { throw CommandNotAvailable("GetMagneticDataSettingsExt"); }
@@ -446,6 +451,18 @@ namespace TorvoZo.Oss.Devices
         public void SwitchBarcodeScannerIRLed(bool on) { throw CommandNotAvailable("SwitchBarcodeScannerIRLed"); }
         public void SetLedIntensity(UtilisationBits barcodeReader, int visibleIntensity, int infraredIntensity) { throw CommandNotAvailable("SetLedIntensity"); }
         public void SetScannerLedLightIntensity(ScannerLedPosition ledPosition, int visibleIntensity, int infraredIntensity) { throw CommandNotAvailable("SetScannerLedLightIntensity"); }
+        /// <summary>The TorvoZo layers of the card the data was read from (through the BLL4 reader).</summary>
+        public PhysicalCardDataCollection ReadTorvozoCardData(PhysicalCardDataCollection cardDatas)
+        {
+            return Bll4Device.ReadTorvoZo(cardDatas);
+        }
+
+        /// <summary>The free-space layers of the card the data was read from (through the BLL4 reader).</summary>
+        public PhysicalCardDataCollection ReadFreespaceCardData(PhysicalCardDataCollection cardDatas)
+        {
+            return Bll4Device.ReadFreeSpace(cardDatas);
+        }
+
         public void UpdateFirmwareMain(string fileName) { throw CommandNotAvailable("UpdateFirmwareMain"); }
         public void UpdateFirmwareBll4(string fileName) { throw CommandNotAvailable("UpdateFirmwareBll4"); }
 

@@ -706,7 +706,7 @@ namespace TorvoZo.Oss.Devices
 					writeFlags |= Bll4.WriteFlags.Verify;
 				}
 
-				_bll4DataCarrierAccess.WriteTorvoZoLayer(directory, layer.LayerNumber, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.GetData(), layer.GetDataBitLength()), writeFlags);
+				_bll4DataCarrierAccess.WriteTorvoZoLayer(directory, layer.LayerNumber, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.DataBits), writeFlags);
 			}
 		}
 
@@ -738,7 +738,7 @@ namespace TorvoZo.Oss.Devices
 				Co460.ExecuteBll4ActionWithRetry(_theDevice, readUnit, delegate
 				{
 					Bll4.WriteFlags writeFlags = Bll4DataCarrierAccess.CreateBll4WriteFlags(verify, layer.ApplicationNumber, dataCarrier.SecurityInfo);
-					_bll4DataCarrierAccess.CreateTorvoZoLayer(directory, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.GetData(), layer.GetDataBitLength(), layer.GetVariableData(), layer.GetVariableDataBitLength()), writeFlags);
+					_bll4DataCarrierAccess.CreateTorvoZoLayer(directory, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.DataBits, layer.VariableDataBits), writeFlags);
 				});
 			}
 		}

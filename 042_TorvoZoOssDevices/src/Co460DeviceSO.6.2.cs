@@ -424,8 +424,8 @@ namespace TorvoZo.Oss.Devices
         public void Transport(TicketPosition source, TicketPosition target, TransportOptions options)
         {
             Trace.Write("Co460DeviceSO.Transport() entered", TraceLevel.Verbose, "Co460", "CDL");
-            Co460.TransportPosition co460Src = this.GetCo460SourcePosition(source);
-            Co460.TransportPosition co460Trgt = this.GetCo460TargetPosition(target);
+            Co460.TransportPosition co460Src = GetCo460SourcePosition(source);
+            Co460.TransportPosition co460Trgt = GetCo460TargetPosition(target);
             // This is a direct cast between the two enums, so the values of TransportOptions and
             // Co460.TransportOptions must stay numerically equal.
             Co460.TransportOptions co460Options = (Co460.TransportOptions)options;
@@ -519,7 +519,7 @@ namespace TorvoZo.Oss.Devices
                 }
             }
 
-            Co460.TransportPosition sourcePos = this.GetCo460SourcePosition(source);
+            Co460.TransportPosition sourcePos = GetCo460SourcePosition(source);
             Co460.TransportOptions transportOptions = GetCo460TransportOptions(feedOptions);
 
             if (source == TicketPosition.Manual)
@@ -862,7 +862,7 @@ namespace TorvoZo.Oss.Devices
                 throw new DeviceException(DeviceErrorCode.TicketProductionInterference);
             }
 
-            int testCardNumber = this.GetCo460TestCardNumber(printParams);
+            int testCardNumber = GetCo460TestCardNumber(printParams);
 
             Co460Config co460Config = this.MyActiveConfig;
 

@@ -957,7 +957,7 @@ namespace TorvoZo.Oss.Devices
                      "Co460",
                      "CDL");
 
-        TicketPosition position = this.GetTicketPosition(((Co460.CardInsertedEventArgs)args).Position);
+        TicketPosition position = GetTicketPosition(((Co460.CardInsertedEventArgs)args).Position);
 
         // The device reports a front insertion, which is surfaced as Manual, the feed position
         // name. Removals below map Manual back to Front, the eject position name.
@@ -985,7 +985,7 @@ namespace TorvoZo.Oss.Devices
                      "Co460",
                      "CDL");
 
-        TicketPosition position = this.GetTicketPosition(((Co460.CardRemovedEventArgs)args).Position);
+        TicketPosition position = GetTicketPosition(((Co460.CardRemovedEventArgs)args).Position);
 
         if (position == TicketPosition.Manual)
         {

@@ -22,7 +22,7 @@ namespace TorvoZo.Oss.Devices
         /// Defaults to a single Default position; the setter and the array constructor refuse null,
         /// so ContainsReadPosition never loops over null.
         /// </summary>
-        private DataCarrierReadWritePosition[]  _readPositions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Default };
+        private DataCarrierReadWritePosition[]  _readPositions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.None };
         private List<RfidManufacturer> _allowedRfidTicketManufacturers = new List<RfidManufacturer>();
         private AllowedManufacturersCheckAlgorithm _allowedManufacturersCheckAlgorithm;
         private int _readRetryCount = 3;

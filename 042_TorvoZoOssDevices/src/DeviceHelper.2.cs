@@ -10,9 +10,7 @@ using System.Text;
 
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.People;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.TimeZones;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices.Barcodes;
 
@@ -86,15 +84,15 @@ namespace TorvoZo.Oss.Devices
         public static Oss.DataCarriers.DataCarrier CreateEmptyDataCarrier(TicketMediaType ticketMediaType)
         {
             // create an empty RFID ticket identification as default value (should never happen)
-            DataCarrier dataCarrier = new DataCarrier(new Oss.Common.Identifications.RfidTicketIdentification(0), DataCarrierReadWritePosition.PrinterReject);
+            DataCarrier dataCarrier = new DataCarrier(new Oss.Common.Identifications.RfidTicketIdentification(0), DataCarrierReadWritePosition.InternalAntenna);
 
-            if (ticketMediaType == TicketMediaType.BarcodeTicket)
+            if (ticketMediaType == TicketMediaType.Barcode)
             {
-                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.Forwarding);
+                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.BarcodeScanner);
             }
-            else if (ticketMediaType == TicketMediaType.MagnetTicket)
+            else if (ticketMediaType == TicketMediaType.Magnetic)
             {
-                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyMagnetTicketIdentification(), DataCarrierReadWritePosition.UserDefinedWritePosition);
+                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyMagnetTicketIdentification(), DataCarrierReadWritePosition.MagnetReader);
             }
             return dataCarrier;
         }
@@ -261,7 +259,7 @@ namespace TorvoZo.Oss.Devices
                 readParams2.CreateOnly = false;
                 readParams2.Eject = false;                      // normally we don't want to eject, but keep the ticket for subsequent write operation
                 // if the read position is undefined, use this device's default position(s) for reading
-                if (dataCarrier != null && dataCarrier.ReadPosition != DataCarrierReadWritePosition.Undefined)
+                if (dataCarrier != null && dataCarrier.ReadPosition != DataCarrierReadWritePosition.None)
                 {
                     //we return results from the position where it was read
                     readParams2.ReadPositions = new DataCarrierReadWritePosition[] { dataCarrier.ReadPosition };
@@ -1537,7 +1535,7 @@ namespace TorvoZo.Oss.Devices
             Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() entered", TraceLevel.Verbose,
                 traceGroup, "CDL");
 
-            if (config.ConfigRecordsUpdateOption == ConfigRecordsUpdateOption.DoNotUpdate)
+            if (config.ConfigRecordsUpdateOption == ConfigRecordsUpdateOption.None)
                 return;
 
             bool update = (config.ConfigRecordsUpdateOption & ConfigRecordsUpdateOption.Update) != 0;
@@ -1576,7 +1574,7 @@ namespace TorvoZo.Oss.Devices
             Trace.Write("DeviceHelper.CheckAndUpdateChipIdCollection() entered", TraceLevel.Verbose,
                 traceGroup, "CDL");
 
-            if (config.ChipIdsUpdateOption == ChipIdsUpdateOption.DoNotUpdate)
+            if (config.ChipIdsUpdateOption == ChipIdsUpdateOption.None)
                 return;
 
             bool update = (config.ChipIdsUpdateOption & ChipIdsUpdateOption.Update) != 0;
@@ -1617,7 +1615,7 @@ namespace TorvoZo.Oss.Devices
             Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() entered", TraceLevel.Verbose,
                 traceGroup, "CDL");
 
-            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.DoNotUpdate)
+            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.NoChange)
                 return;
 
             // evaluate table update option
@@ -1751,7 +1749,7 @@ namespace TorvoZo.Oss.Devices
         /// <returns>
         /// Resulting print image created from imprints list.
         /// </returns>
-        public static Bitmap CreateResultingImprint(SizeF targetSize, Common.Ticketing.Resolution targetResolution, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
+        public static Bitmap CreateResultingImprint(SizeF targetSize, Barcodes.BarcodeGenerator.Resolution targetResolution, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
         {
             if (targetResolution == null)
                 throw new ArgumentNullException("targetResolution");
@@ -1813,7 +1811,7 @@ namespace TorvoZo.Oss.Devices
                         {
                             BarcodeSymbology barcodeSymbology = barcodeLayer.BarcodeSymbology;
 
-                            BarcodeGenerator.Resolution resolution = new BarcodeGenerator.Resolution(targetResolutionX, targetResolutionY);
+                            Barcodes.BarcodeGenerator.Resolution resolution = new Barcodes.BarcodeGenerator.Resolution(targetResolutionX, targetResolutionY);
 
                             PointF position = new PointF(1, 63);
                             SizeF size = new SizeF(53f, 10f);
@@ -1857,20 +1855,20 @@ namespace TorvoZo.Oss.Devices
                             barcodePixelRect.Height = barcodePixelSize.Height;
 
                             string barcodeString = Encoding.ASCII.GetString(barcodeLayer.GetData());
-                            BarcodeGenerator barcodeGenerator = new BarcodeGenerator();
+                            Barcodes.BarcodeGenerator barcodeGenerator = new Barcodes.BarcodeGenerator();
 
-                            if (barcodeSymbology == BarcodeSymbology.Interleaved2of5)
+                            if (barcodeSymbology == BarcodeSymbology.Interleaved_2Of5)
                             {
                                 using (Image barcodeImage = barcodeGenerator.EncodeInterleaved2of5(barcodeString, resolution, size, alignmnet))
                                 {
-                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.None);
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.TopLeft);
                                 }
                             }
-                            else if (barcodeSymbology == BarcodeSymbology.Code128)
+                            else if (barcodeSymbology == BarcodeSymbology.Code_128)
                             {
                                 using (Image barcodeImage = barcodeGenerator.EncodeCode128(barcodeString, resolution, size, alignmnet))
                                 {
-                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.None);
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.TopLeft);
                                 }
                             }
                         }

@@ -1288,7 +1288,7 @@ namespace TorvoZo.Oss.Devices
             this.EndAllStillRunningAsyncOperations();
         }
 
-        private void EndAllStillRunningAsyncOperations()
+        internal void EndAllStillRunningAsyncOperations()
         {
             this.SignalAllAsyncOperationsToFinish();
             this.WaitUntilAllAsyncOperationsFinished();
@@ -2101,7 +2101,7 @@ namespace TorvoZo.Oss.Devices
         /// <summary>
         /// update the power state of the device
         /// </summary>
-        protected void SetPowerState(PowerState newPowerState)
+        public void SetPowerState(PowerState newPowerState)
         {
             bool lockWasTaken = false;
             try

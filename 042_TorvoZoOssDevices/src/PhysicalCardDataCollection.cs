@@ -17,6 +17,20 @@ namespace TorvoZo.Oss.Devices
                 Add(value[i]);
             }
         }
+        /// <summary>
+        /// Adds the items; with <paramref name="skipContained"/> those already in the collection are
+        /// left out.
+        /// </summary>
+        public void AddRange(Collection<PhysicalCardData> items, bool skipContained)
+        {
+            foreach(PhysicalCardData cd in items)
+            {
+                if(!skipContained || !Contains(cd))
+                {
+                    Add(cd);
+                }
+            }
+        }
         public void AddRange(Collection<PhysicalCardData> items)
         {
             foreach(PhysicalCardData cd in items)
