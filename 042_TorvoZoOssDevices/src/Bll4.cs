@@ -58,6 +58,26 @@ namespace TorvoZo.Oss.Devices
             get { return "BLL4"; }
         }
 
+        /// <summary>
+        /// The device the reader is built into sets the reader's version information.
+        /// </summary>
+        internal new void ApplyVersionInformation(string deviceTypeName, string deviceBoardId, string deviceSerialNumber,
+            Version firmwareVersion, DateTime firmwareVersionDate, string versionString, DeviceTypeInformation typeInformation, bool bootKernel)
+        {
+            base.ApplyVersionInformation(deviceTypeName, deviceBoardId, deviceSerialNumber, firmwareVersion, firmwareVersionDate,
+                versionString, typeInformation, bootKernel);
+        }
+
+        /// <summary>
+        /// The device the reader is built into clears the reader's version information.
+        /// </summary>
+        internal new void ResetVersionInformation()
+        {
+            base.ResetVersionInformation();
+        }
+
+        public virtual void UpdateFirmware(string fileName) { throw CommandNotAvailable("UpdateFirmware"); }
+
         public override ulong CreateUniqueID()
         {
             ulong id;

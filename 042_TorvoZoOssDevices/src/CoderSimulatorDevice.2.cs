@@ -2696,7 +2696,7 @@ namespace TorvoZo.Oss.Devices
         public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams)
         {
             CheckClaimed();
-            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup);
+            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, null);
         }
 
         /// <summary>
@@ -2714,7 +2714,7 @@ namespace TorvoZo.Oss.Devices
         public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, System.Threading.CancellationToken cancelToken)
         {
             CheckClaimed();
-            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken);
+            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken, null);
         }
 
         /// <summary>

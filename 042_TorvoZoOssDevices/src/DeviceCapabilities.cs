@@ -187,6 +187,14 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
+        /// Removes every function/medium pair.
+        /// </summary>
+        public void ClearDeviceFunctionality()
+        {
+            _functionToMediaList.Clear();
+        }
+
+        /// <summary>
         /// Both function and medium must match in the same entry. Returns false on an empty list.
         /// </summary>
         public bool HasFunctionality(DeviceFunction requestedFunction, TicketMediaType requestedMedia)

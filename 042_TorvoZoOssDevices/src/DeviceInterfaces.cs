@@ -39,6 +39,7 @@ namespace TorvoZo.Oss.Devices
         bool IsAlive();
         void ActivateKeepAliveService();
         void DeactivateKeepAliveService();
+        bool Claim();
         bool Claim(int timeout);
         void Release();
         bool IsClaimed();
@@ -88,7 +89,7 @@ namespace TorvoZo.Oss.Devices
     public interface IDataCarrierReaderAsyncExtension
     {
         void BeginReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, out object state);
-        DataCarrier DoReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout, object state);
+        DataCarrierReadResult DoReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout, object state);
         void EndReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, object state);
     }
 
@@ -274,7 +275,7 @@ namespace TorvoZo.Oss.Devices
     /// <summary>
     /// The print@home ticket reader.
     /// </summary>
-    public interface IPrintAtHomeReaderDevice
+    public interface IPrintAtHomeReaderDevice : IDataCarrierReader, IDataCarrierReaderAsync, IDataCarrierReaderAsyncExtension
     {
         bool IsWirelessConnection();
         string DeviceSerialNumber { get; }

@@ -1259,7 +1259,7 @@ namespace TorvoZo.Oss.Devices
                         if (asyncOperation.IsCompleted)
                         {
                             DateTime completedTimeStamp = asyncOperation.CompletedTimeStamp;
-                            if (TimeHelper.IsTimeExpired(completedTimeStamp, now, leaseTime))
+                            if (TimeHelper.IsTimeExpired(completedTimeStamp, leaseTime))
                             {
                                 RemoveAsyncOperation(asyncOperation);
                                 if (asyncOperation.Disposed == false)

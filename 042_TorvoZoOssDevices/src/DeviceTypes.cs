@@ -177,7 +177,7 @@ namespace TorvoZo.Oss.Devices
     /// <summary>
     /// Reports the progress of a firmware download.
     /// </summary>
-    public delegate void FirmwareUpdateNotificationCallback(FirmwareUpdateChangedEventArgs args);
+    public delegate void FirmwareUpdateNotificationCallback(DownloadNotifyEventArgs args);
 
     /// <summary>
     /// Technologies a data carrier is read or written with.

@@ -3247,7 +3247,7 @@ namespace TorvoZo.Oss.Devices
             } //if (theKDDuoDevice == null)
 
 			Trace.Write("KeyDetectorDuoDeviceSO.FirmwareUpdate() entered", TraceLevel.Verbose, EvolisTraceGroup);
-			DeviceHelper.TraceDeviceVersionInfo(theKDDuoDevice, TraceLevel.Info, EvolisTraceGroup);
+			DeviceHelper.TraceDeviceVersionInfo(theKDDuoDevice, TraceLevel.Info, EvolisTraceGroup, "CDL");
 			Trace.Write("Applying firmware file " + Path.GetFileName(fileName), TraceLevel.Info, EvolisTraceGroup);
 
 			lock (this._theEvolisDevice.Synchronizer)
@@ -3402,7 +3402,7 @@ namespace TorvoZo.Oss.Devices
 			} //lock (this._theEvolisDevice.Synchronizer)
 
 			Trace.Write("Firmware update OK!", TraceLevel.Info, EvolisTraceGroup);
-			DeviceHelper.TraceDeviceVersionInfo(theKDDuoDevice, TraceLevel.Info, EvolisTraceGroup);
+			DeviceHelper.TraceDeviceVersionInfo(theKDDuoDevice, TraceLevel.Info, EvolisTraceGroup, "CDL");
 			Trace.Write("KeyDetectorDuoDeviceSO.UpdateFirmware() finished", TraceLevel.Verbose, EvolisTraceGroup);
 		} //UpdateFirmwareKDDuoImpl
 
@@ -3750,7 +3750,7 @@ namespace TorvoZo.Oss.Devices
             } //if (theSD804Device == null)
 
 			Trace.Write("TicketReaderFamilyDeviceSO.UpdateFirmwareImpl() entered", TraceLevel.Verbose, TraceGroup);
-			DeviceHelper.TraceDeviceVersionInfo(theSD804Device, TraceLevel.Info, TraceGroup);
+			DeviceHelper.TraceDeviceVersionInfo(theSD804Device, TraceLevel.Info, TraceGroup, "CDL");
 			Trace.Write("Applying firmware file " + Path.GetFileName(fileName), TraceLevel.Info, TraceGroup);
 
 			// The lock is held for the whole update, including both reconnects and the seconds of
@@ -3967,7 +3967,7 @@ namespace TorvoZo.Oss.Devices
 			} //lock (this._theEvolisDevice.Synchronizer)
 
 			Trace.Write("Firmware update OK!", TraceLevel.Info, TraceGroup);
-			DeviceHelper.TraceDeviceVersionInfo(theSD804Device, TraceLevel.Info, TraceGroup);
+			DeviceHelper.TraceDeviceVersionInfo(theSD804Device, TraceLevel.Info, TraceGroup, "CDL");
 			Trace.Write("TicketReaderFamilyDeviceSO.UpdateFirmwareImpl() finished", TraceLevel.Verbose, TraceGroup);
 		} //UpdateFirmwareSD804Impl
 

@@ -90,6 +90,9 @@ namespace TorvoZo.Oss.Devices
             get;
         }
 
+        /// <summary>Gets or sets the application mode the firmware runs in.</summary>
+        public byte AppMode { get; set; }
+
         /// <summary>
         /// TRUE if device contains a boot kernel and supports the usage of
         /// the boot loader interface for firmware updates.

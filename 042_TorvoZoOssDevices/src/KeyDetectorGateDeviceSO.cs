@@ -315,7 +315,7 @@ namespace TorvoZo.Oss.Devices
             {
                 throw new ArgumentNullException("directoryName");
             }
-            if (!Directory.Exists(directoryName))
+            if (!System.IO.Directory.Exists(directoryName))
             {
                 throw new ArgumentException("directoryName");
             }

@@ -201,11 +201,23 @@ namespace TorvoZo.Oss.Devices
 		/// <param name="comm">
 		/// The communication object.
 		/// </param>
+		protected Opos(DeviceConfig config) : base(config)
+		{
+		}
+
+		/// <summary>
+		/// Builds the serial communication stack of an OPOS device on the given port.
+		/// </summary>
+		protected static Communication CreateCommunicationStack(string portName)
+		{
+			return CommunicationFactory.CreateCommunicationStack(OposConfig.CreateCommConfigCollection(portName));
+		}
+
 		protected Opos(Communication comm) : base(comm)
 		{
 			// The message channel is created first because the Bll4 device shares it and the same
 			// Synchronizer lock.
-			_msgComm = new OposIO(comm);
+			_msgComm = new OposIO(comm, TraceGroup);
 			_bll4Device = new OposBll4Device(_msgComm, Synchronizer);
 		}
 
@@ -343,7 +355,7 @@ namespace TorvoZo.Oss.Devices
 				}
 
 				Communication = comm;
-				_msgComm = new OposIO(comm);
+				_msgComm = new OposIO(comm, TraceGroup);
 				_bll4Device = new OposBll4Device(_msgComm, Synchronizer);
 			}
 		}

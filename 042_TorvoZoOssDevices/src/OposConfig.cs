@@ -204,7 +204,7 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         /// <param name="portName">Name of the COM port.</param>
         /// <returns>A configured <see cref="CommunicationConfigCollection"/> instance.</returns>
-        protected static CommunicationConfigCollection CreateCommConfigCollection(string portName)
+        protected internal static CommunicationConfigCollection CreateCommConfigCollection(string portName)
         {
             if (string.IsNullOrEmpty(portName))
             {

@@ -1667,7 +1667,7 @@ namespace TorvoZo.Oss.Devices
         /// <param name="fileExtension"></param>
         /// <param name="useDirectoryVersion"></param>
         /// <returns></returns>
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string fileExtension, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string fileExtension, bool useDirectoryVersion)
         {
 
             FirmwareUpdate firmwareUpdate = null;
@@ -1719,7 +1719,7 @@ namespace TorvoZo.Oss.Devices
             return firmwareUpdate;
         }
 
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, ScriptPackageVersionInfo srcriptVersionInfo, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, ScriptPackageVersionInfo srcriptVersionInfo, bool useDirectoryVersion)
         {
             FirmwareUpdate scriptFu = null;
             // Returns null when the device reports no script package.
@@ -1730,7 +1730,7 @@ namespace TorvoZo.Oss.Devices
             return scriptFu;
         }
 
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string filePrefix, string fileExtension, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string filePrefix, string fileExtension, bool useDirectoryVersion)
         {
             FirmwareUpdate firmwareUpdate = null;
             FirmwareUpdate candidate = null;

@@ -70,6 +70,25 @@ namespace TorvoZo.Oss.DataCarriers
             return result;
         }
 
+        /// <summary>
+        /// Whether a layer of one of the given types has an action other than 'Read' or
+        /// 'Unspecified', i.e. something of these kinds is to be written.
+        /// </summary>
+        internal static bool HasPendingLayerUpdates(this DataCarrier dataCarrier, params System.Type[] layerTypes)
+        {
+            foreach (System.Type layerType in layerTypes)
+            {
+                foreach (Layer layer in dataCarrier.RetrieveLayers(layerType, LayerAction.Create)
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.Update))
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.Delete))
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.ConditionalCreate)))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private static class Constants
         {
             internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128;
