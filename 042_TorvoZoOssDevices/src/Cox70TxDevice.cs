@@ -75,7 +75,7 @@ namespace TorvoZo.Oss.Devices
         //
         public override DeviceSO CreateServiceObject(Communication comm, DeviceConfig config)
         {
-            return new Cox70TxDeviceSO(config);
+            return new Cox70TxDeviceSO(comm);
         }
 
         //

@@ -2623,6 +2623,25 @@ namespace TorvoZo.Oss.Devices
             {
             _theDevice.StartThermoHeadCleaningCycle (6);
             }
+
+        public void StartCleaningCycle(int feedTimeout)
+        {
+            // start cleaning cycle always for print head
+            _theDevice.StartThermoHeadCleaningCycle(6); // 6 = cleaning for both sides (pi2)
+        }
+
+        public int GetPreheatTimeout()
+        {
+            return _theDevice.GetPreheatTimeout();
+        }
+
+        public void SetPreheatTimeout(int timeout)
+        {
+            _theDevice.SetPreheatTimeout(timeout);
+        }
+
+        public int ReserveLayer(Bll4.Directory directory, int fixDataBitsCount, int varDataBitsCount, Bll4.WriteFlags writeFlags) => _bll4DataCarrierAccess.ReserveTorvoZoLayer(directory, fixDataBitsCount, varDataBitsCount, writeFlags);
+        public void CancelLayerReservation(Bll4.Directory directory, int layerNumber) => _bll4DataCarrierAccess.CancelLayerReservation(directory, layerNumber);
         #endregion
         #region IBll4Configurator Members
         public void ClearPermissionTable()
