@@ -80,6 +80,14 @@ namespace TorvoZo.Oss.Devices
         /// </returns>
         public abstract DataCarrier ReadDataCarrierSerialNumberOnly(Bll4.ReadUnit readUnit, Bll4.SecureFlags secureOptions, bool iso14443AUidStandard, int retryCountMax);
         /// <summary>
+        /// Reads the serial number only, as the four-parameter form; the chip flags request of the
+        /// newer callers is not passed to the reader by this data carrier access.
+        /// </summary>
+        public DataCarrier ReadDataCarrierSerialNumberOnly(Bll4.ReadUnit readUnit, Bll4.SecureFlags secureOptions, bool iso14443AUidStandard, bool cardFlags, int retryCountMax)
+        {
+            return ReadDataCarrierSerialNumberOnly(readUnit, secureOptions, iso14443AUidStandard, retryCountMax);
+        }
+        /// <summary>
         /// Writes the supplied data onto a data carrier by means of an underlying physical reader device.
         /// </summary>
         /// <param name="dc">specifies the data carrier identification and the data to be written onto the data carrier.</param>

@@ -121,7 +121,7 @@ namespace TorvoZo.Oss.Devices
             int readBytes = 0;
             // A response longer than 512 bytes cannot be returned in a single read.
             byte[] readBuffer = new byte[512];
-            _comm.Read(ref readBuffer, readBuffer.Length, ref readBytes, timeout);
+            _comm.Read(ref readBuffer, readBuffer.Length, out readBytes, timeout);
             // Unlike ReadMessageRaw, an empty read is an error here rather than an empty result.
             if (readBytes == 0)
                 throw new DeviceException(DeviceErrorCode.MessageReadError);
@@ -185,7 +185,7 @@ namespace TorvoZo.Oss.Devices
         {
             int readBytes = 0;
             byte[] readBuffer = new byte[512];
-            _comm.Read(ref readBuffer, readBuffer.Length, ref readBytes, timeout);
+            _comm.Read(ref readBuffer, readBuffer.Length, out readBytes, timeout);
             byte[] response = new byte[0];
             // An empty read yields an empty array instead of throwing, so the caller must handle
             // zero-length responses.

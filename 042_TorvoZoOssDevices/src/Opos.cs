@@ -206,6 +206,14 @@ namespace TorvoZo.Oss.Devices
 		}
 
 		/// <summary>
+		/// The device's version report as XML; the OPOS devices give none.
+		/// </summary>
+		public string GetXmlData()
+		{
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
+
+		/// <summary>
 		/// Builds the serial communication stack of an OPOS device on the given port.
 		/// </summary>
 		protected static Communication CreateCommunicationStack(string portName)

@@ -338,7 +338,7 @@ namespace TorvoZo.Oss.Devices
         private void SendBarcodeLayer(DataCarrier dataCarrier)
         {
             // is a BarcodeLayer available
-            BarcodeLayer[] barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create);
+            IList<BarcodeLayer> barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create);
             foreach (BarcodeLayer barcodeLayer in barcodeLayers)
             {
                 // Empty barcode layers are skipped here, because the overload below throws on

@@ -718,7 +718,7 @@ namespace TorvoZo.Oss.Devices
             // read the message
             try
             {
-                _comm.Read(ref buffer, buffer.Length, ref recvd, timeout);
+                _comm.Read(ref buffer, buffer.Length, out recvd, timeout);
             }
             catch (CommunicationException commExc)
             {

@@ -300,7 +300,7 @@ namespace TorvoZo.Oss.Devices {
                 // A reply longer than 2048 bytes cannot be received in one read.
                 byte[] buffer = new byte[2048];
                 int readLen = 0;
-                Communication.Read(ref buffer, buffer.Length, ref readLen, timeout);
+                Communication.Read(ref buffer, buffer.Length, out readLen, timeout);
                 // An empty read is treated as a failure, so callers can always index response[0].
                 if (readLen == 0) {
                     throw new DeviceException(DeviceErrorCode.MessageReadError);

@@ -227,6 +227,13 @@ namespace TorvoZo.Oss.Devices
             throw CommandNotAvailable("GetStatusInfo");
         }
 
+        /// <summary>The name of the serial port the reader is configured on.</summary>
+        public string GetComPort()
+        {
+            TicketReaderFamilyConfig config = DeviceConfig as TicketReaderFamilyConfig;
+            return config == null ? string.Empty : config.PortName;
+        }
+
         internal void InitBll4()
         {
         }

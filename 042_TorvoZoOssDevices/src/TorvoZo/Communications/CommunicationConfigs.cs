@@ -432,6 +432,11 @@ namespace TorvoZo.Communications
         /// <exception cref="ArgumentNullException">
 		/// COM port settings must not be null!
 		/// </exception>
+		public SerialCommunicationConfig(string portName, EBaudrate baudrate, EParity parity)
+			: this(portName, baudrate, parity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.NoFlowControl)
+		{
+		}
+
 		public SerialCommunicationConfig(
 			string portName,
 			EBaudrate baudrate,

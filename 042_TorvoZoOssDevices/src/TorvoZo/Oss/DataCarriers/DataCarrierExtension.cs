@@ -42,7 +42,7 @@ namespace TorvoZo.Oss.DataCarriers
             // of the card information is set.
             if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
             {
-                if (dataCarrier.CardFlags != null && (dataCarrier.CardFlags.CardInformation & 0x08) > 0)
+                if (dataCarrier.CardFlags != null && ((int)dataCarrier.CardFlags.CardInformation & 0x08) > 0)
                 {
                     BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>().Where(
                         l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
