@@ -10,6 +10,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class ServiceCommonTests
     {
         private sealed class Manager : ServiceManagerBase

@@ -9,6 +9,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class TicketingTests
     {
         private sealed class DataProvider : IPrintMaskDataProvider, ICodingMaskDataProvider
