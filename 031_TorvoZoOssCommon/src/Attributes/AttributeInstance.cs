@@ -157,7 +157,7 @@ namespace TorvoZo.Oss.Common.Attributes
 		{
 			if (value == null)
 				return ModifyValue(default(T));
-			return ModifyValue((T)value);
+			return ModifyValue(AttributeType<T>.ConvertValue(value));
 		}
 
 		protected override AttributeType GetAttributeType()

@@ -208,7 +208,20 @@ namespace TorvoZo.Oss.Common.Attributes
 		{
 			if (value == null)
 				return CreateAttribute();
-			return CreateAttribute((T)value);
+			return CreateAttribute(ConvertValue(value));
+		}
+
+		/// <summary>
+		/// The value as T: a date and time gives its Date, other values are converted like
+		/// Convert.ChangeType does (e.g. the int 0 to a decimal or ulong).
+		/// </summary>
+		internal static T ConvertValue(IComparable value)
+		{
+			if (value is T)
+				return (T)value;
+			if (typeof(T) == typeof(Date) && value is DateTime)
+				return (T)(IComparable)new Date((DateTime)value);
+			return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
 		}
 
 		public override bool TryParse(string text, out IComparable value)
