@@ -10,7 +10,6 @@ namespace TorvoZo.Oss.DataCarriers {
   using System.Xml.Serialization;
 
   using TorvoZo.Oss.Common;
-  using TorvoZo.Oss.Common.DevTools;
 
   /// <summary>
   /// Layer with layer, application and company numbers and one fixed bit area. Copies made through
@@ -119,6 +118,13 @@ namespace TorvoZo.Oss.DataCarriers {
       Byte[] result = new Byte[byteCount];
       _fixedData.CopyTo(result, 0);
       return result;
+    }
+
+    /// <summary>
+    /// gets the bit count of the fixed data area of this layer
+    /// </summary>
+    public Int32 GetDataBitLength() {
+      return _fixedData.Length;
     }
 
     /// <summary>
