@@ -80,6 +80,14 @@ namespace TorvoZo.Oss.Devices
         /// </returns>
         public abstract DataCarrier ReadDataCarrierSerialNumberOnly(Bll4.ReadUnit readUnit, Bll4.SecureFlags secureOptions, bool iso14443AUidStandard, int retryCountMax);
         /// <summary>
+        /// Reads the serial number only, as the four-parameter form; the chip flags request of the
+        /// newer callers is not passed to the reader by this data carrier access.
+        /// </summary>
+        public DataCarrier ReadDataCarrierSerialNumberOnly(Bll4.ReadUnit readUnit, Bll4.SecureFlags secureOptions, bool iso14443AUidStandard, bool cardFlags, int retryCountMax)
+        {
+            return ReadDataCarrierSerialNumberOnly(readUnit, secureOptions, iso14443AUidStandard, retryCountMax);
+        }
+        /// <summary>
         /// Writes the supplied data onto a data carrier by means of an underlying physical reader device.
         /// </summary>
         /// <param name="dc">specifies the data carrier identification and the data to be written onto the data carrier.</param>
@@ -136,14 +144,14 @@ namespace TorvoZo.Oss.Devices
 
             foreach (FreeSpaceLayer layer in freeSpaceLayers)
             {
-                if (layer.LayerAction == LayerAction.DeleteFromDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Delete || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.DeleteLayer(directory, layer.LayerNumber);
                 }
             }
             foreach (FreeSpaceLayer layer in freeSpaceLayers)
             {
-                if (layer.LayerAction == LayerAction.WriteToDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.CreateLayer(directory, layer.DirectoryFlags, layer.ExpiryDate, layer.GetData());
                 }
@@ -311,11 +319,11 @@ namespace TorvoZo.Oss.Devices
 
                 switch (readPosition)
                 {
-                    case DataCarrierReadWritePosition.External:
+                    case DataCarrierReadWritePosition.ExternalAntenna:
                         readUnit = (ChipInfo.Is125kHz(chipId) ? Bll4.ReadUnit.ExternalAntenna125kHz : Bll4.ReadUnit.ExternalAntenna13_56MHz);
                         break;
 
-                    case DataCarrierReadWritePosition.Internal:
+                    case DataCarrierReadWritePosition.InternalAntenna:
                         readUnit = (ChipInfo.Is125kHz(chipId) ? Bll4.ReadUnit.InternalAntenna125kHz : Bll4.ReadUnit.InternalAntenna13_56MHz);
                         break;
                 }
@@ -324,11 +332,11 @@ namespace TorvoZo.Oss.Devices
             {
                 switch (dc.ReadPosition)
                 {
-                    case DataCarrierReadWritePosition.External:
+                    case DataCarrierReadWritePosition.ExternalAntenna:
                         readUnit = Bll4.ReadUnit.ExternalAntenna;
                         break;
 
-                    case DataCarrierReadWritePosition.Internal:
+                    case DataCarrierReadWritePosition.InternalAntenna:
                         readUnit = Bll4.ReadUnit.InternalAntenna;
                         break;
                 }
@@ -340,7 +348,7 @@ namespace TorvoZo.Oss.Devices
         /// Makes the same checks as ExtractFreeSpaceDirectory, but builds the Bll4.Directory used
         /// for TorvoZo and Mifare layers.
         /// </summary>
-        private static Bll4.Directory ExtractBll4Directory(DataCarrier dc)
+        internal static Bll4.Directory ExtractBll4Directory(DataCarrier dc)
         {
             if (dc == null)
             {
@@ -383,17 +391,17 @@ namespace TorvoZo.Oss.Devices
                     // variable bits.
                     if (ChipInfo.IsIso14443AMifare(bllLayer.ChipId))
                     {
-                        dc.AddNewMifareLayer(LayerAction.CopyToDc, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits);
+                        dc.AddNewMifareLayer(LayerAction.Read, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits);
                     }
                     else
                     {
-                        dc.AddNewRFLayer(LayerAction.CopyToDc, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits, bllLayer.LevelData.VariableBits);
+                        dc.AddNewRFLayer(LayerAction.Read, bllLayer.LayerNumber, bllLayer.ApplicationNumber, bllLayer.CompanyNumber, bllLayer.LevelData.FixedBits, bllLayer.LevelData.VariableBits);
                     }
                 }
                 Bll4.FreeSpaceLayer freeSpaceLayer = data as Bll4.FreeSpaceLayer;
                 if (freeSpaceLayer != null)
                 {
-                    dc.AddNewFreeSpaceLayer(LayerAction.CopyToDc, freeSpaceLayer.LayerNumber, freeSpaceLayer.ErrorCode, freeSpaceLayer.LayerFlags,
+                    dc.AddNewFreeSpaceLayer(LayerAction.Read, freeSpaceLayer.LayerNumber, freeSpaceLayer.ErrorCode, freeSpaceLayer.LayerFlags,
                                             freeSpaceLayer.DirectoryFlags, freeSpaceLayer.ExpirationDate, freeSpaceLayer.LevelHeaderData, freeSpaceLayer.LevelData);
                 }
             }
@@ -408,18 +416,18 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         private static DataCarrierReadWritePosition CreateDataCarrierReadPosition(PhysicalCardDataCollection cardDatas)
         {
-            DataCarrierReadWritePosition readPosition = DataCarrierReadWritePosition.Undefined;
+            DataCarrierReadWritePosition readPosition = DataCarrierReadWritePosition.None;
 
             if (PhysicalCardDataUtils.CardDataListContainsBllOnlineId(cardDatas))
             {
                 Bll4.OnlineId onlineId = PhysicalCardDataUtils.CardDataListExtractBll4OnlineId(cardDatas);
                 if ((onlineId.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((onlineId.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
             else if (PhysicalCardDataUtils.CardDataListContainsBllDirectory(cardDatas))
@@ -427,11 +435,11 @@ namespace TorvoZo.Oss.Devices
                 Bll4.Directory directory = PhysicalCardDataUtils.CardDataListExtractBll4Directory(cardDatas);
                 if ((directory.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((directory.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
             else if (PhysicalCardDataUtils.CardDataListContainsBllLayer(cardDatas))
@@ -439,11 +447,11 @@ namespace TorvoZo.Oss.Devices
                 Bll4.Layer layer = PhysicalCardDataUtils.CardDataListExtractFirstBllLayer(cardDatas);
                 if ((layer.Antenna & Bll4.ReadUnit.InternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.Internal;
+                    readPosition = DataCarrierReadWritePosition.InternalAntenna;
                 }
                 else if ((layer.Antenna & Bll4.ReadUnit.ExternalAntenna) != 0)
                 {
-                    readPosition = DataCarrierReadWritePosition.External;
+                    readPosition = DataCarrierReadWritePosition.ExternalAntenna;
                 }
             }
 
@@ -546,7 +554,7 @@ namespace TorvoZo.Oss.Devices
 
             foreach (MifareLayer layer in mifareLayers)
             {
-                if (layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Update)
                 {
                     writeFlags = Bll4.WriteFlags.None;
                     if (verify)
@@ -575,14 +583,14 @@ namespace TorvoZo.Oss.Devices
 
             foreach (RFLayer layer in torvoZoLayers)
             {
-                if (layer.LayerAction == LayerAction.DeleteFromDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Delete || layer.LayerAction == LayerAction.Update)
                 {
                     bll4Device.DeleteLayer(directory, layer.LayerNumber);
                 }
             }
             foreach (RFLayer layer in torvoZoLayers)
             {
-                if (layer.LayerAction == LayerAction.WriteToDc || layer.LayerAction == LayerAction.ModifyOnDc)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                         Bll4.WriteFlags writeFlags;
                         writeFlags = Bll4.WriteFlags.None;
@@ -1044,6 +1052,105 @@ namespace TorvoZo.Oss.Devices
             {
                 throw;
             }
+        }
+    
+        /// <summary>
+        /// reserve single torvozo layer to data carrier
+        /// </summary>
+        /// <param name="directory">
+        /// chip id, serial number, etc to be used for reserving the layer
+        /// </param>
+        /// <param name="fixDataBitsCount">
+        /// fixed layer data bits count
+        /// </param>
+        /// <param name="varDataBitsCount">
+        /// variable layer data bits count
+        /// </param>
+        /// <param name="writeFlags">
+        /// write flags to be used for creating the layer
+        /// </param>
+        /// <returns>
+        /// The layer number reserved
+        /// </returns>
+        public int ReserveTorvoZoLayer(
+            Bll4.Directory directory,
+            int fixDataBitsCount,
+            int varDataBitsCount,
+            Bll4.WriteFlags writeFlags) {
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.ReserveTorvoZoLayer() entered", TraceLevel.Verbose, "BLL4", "CDL");
+            //
+            // reserve torvozo layer
+            //
+            int retval = Bll4Device.ReserveLayer(
+                    directory,
+                    fixDataBitsCount,
+                    varDataBitsCount,
+                    writeFlags);
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.ReserveTorvoZoLayer() finished", TraceLevel.Verbose, "BLL4", "CDL");
+            return retval;
+        }
+
+
+        /// <summary>
+        /// cancel the layer data reservation
+        /// </summary>
+        /// <param name="directory">
+        /// the chip id, serial number, read unit, etc
+        /// </param>
+        /// <param name="layerNumber">
+        /// the layer number which shall be released
+        /// </param>
+        public void CancelLayerReservation (Bll4.Directory directory, int layerNumber) {
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.CancelLayerReservation() entered", TraceLevel.Verbose, "BLL4", "CDL");
+            // Releases a reservation made by ReserveTorvoZoLayer, using the layer number that call
+            // returned.
+            Bll4Device.CancelLayerReservation(directory, layerNumber);
+            TorvoZo.Common.Trace.Trace.Write("Bll4DataCarrierAccess.CancelLayerReservation() finished", TraceLevel.Verbose, "BLL4", "CDL");
+        }
+
+        /// <summary>
+        /// evaluate write options Bll4.WriteFlags from verifyOption,
+        /// applicationNumber and secureInfo.
+        /// </summary>
+        /// <param name="verifyBll">
+        /// write verify mode.
+        /// </param>
+        /// <param name="applicationNumber">
+        /// layer application number.
+        /// </param>
+        /// <param name="securityInfo">
+        /// security layer info.
+        /// </param>
+        /// <returns>
+        /// Bll4.WriteFlags.
+        /// </returns>
+        internal static Bll4.WriteFlags CreateBll4WriteFlags (
+                bool verifyBll, 
+                int applicationNumber, 
+                DataCarriers.SecurityInfo securityInfo) {
+            //
+            // output: initialize flags
+            //
+            Bll4.WriteFlags bll4_flags = Bll4.WriteFlags.None;
+            // Verify is the only flag taken from the caller. The others depend on the layer's
+            // application number and the security info.
+            if (verifyBll) {
+                bll4_flags |= Bll4.WriteFlags.Verify;
+            }
+            //
+            // input: evaluate flags depending of input parameters
+            //
+            if (applicationNumber == 0x20) {
+                // Application number 0x20 adds OnCardCompatibility. It is also one of the two
+                // numbers that never get SecureOnly.
+                bll4_flags |= Bll4.WriteFlags.OnCardCompatibility;
+            }
+            //
+            if ((securityInfo != null) &&
+                securityInfo.Secure && applicationNumber != 0x1f && applicationNumber != 0x20)
+                bll4_flags |= Bll4.WriteFlags.SecureOnly;
+            //
+        return bll4_flags;
         }
     }
 }

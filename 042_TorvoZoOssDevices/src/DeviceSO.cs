@@ -195,6 +195,14 @@ namespace TorvoZo.Oss.Devices
             get;
         }
 
+        /// <summary>
+        /// The device's version report as XML; devices that give none raise DeviceErrorCode.Unsupported.
+        /// </summary>
+        public virtual string RetrieveXmlData()
+        {
+            throw new DeviceException(DeviceErrorCode.Unsupported);
+        }
+
         #endregion
 
         //++++++++++++++++++++++++++++++++++++++++++++++
@@ -1251,7 +1259,7 @@ namespace TorvoZo.Oss.Devices
                         if (asyncOperation.IsCompleted)
                         {
                             DateTime completedTimeStamp = asyncOperation.CompletedTimeStamp;
-                            if (TimeHelper.IsTimeExpired(completedTimeStamp, now, leaseTime))
+                            if (TimeHelper.IsTimeExpired(completedTimeStamp, leaseTime))
                             {
                                 RemoveAsyncOperation(asyncOperation);
                                 if (asyncOperation.Disposed == false)
@@ -1280,7 +1288,7 @@ namespace TorvoZo.Oss.Devices
             this.EndAllStillRunningAsyncOperations();
         }
 
-        private void EndAllStillRunningAsyncOperations()
+        internal void EndAllStillRunningAsyncOperations()
         {
             this.SignalAllAsyncOperationsToFinish();
             this.WaitUntilAllAsyncOperationsFinished();
@@ -2093,7 +2101,7 @@ namespace TorvoZo.Oss.Devices
         /// <summary>
         /// update the power state of the device
         /// </summary>
-        protected void SetPowerState(PowerState newPowerState)
+        public void SetPowerState(PowerState newPowerState)
         {
             bool lockWasTaken = false;
             try

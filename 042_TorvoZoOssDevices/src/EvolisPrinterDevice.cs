@@ -5,12 +5,9 @@ using System.Drawing;
 using System.Text;
 using System.IO;
 using TorvoZo.Common;
-using TorvoZo.Common.Patterns.Observer;
-using TorvoZo.Common.Patterns.Observer.Events;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Configurations;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Common.Trace;
 using System.Diagnostics.CodeAnalysis;
@@ -407,7 +404,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // The list overload also requires the device ready, not just claimed.
-                CheckInitializedAndReadyAndClaimed();
+                CheckInitializedAndOnlineAndClaimed();
                 result = SO.IsTicketInPosition(positionList, suppressException);
             }
             catch (DeviceException)
@@ -564,7 +561,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // Also requires the device initialized and ready, not just claimed.
-                CheckInitializedAndReadyAndClaimed();
+                CheckInitializedAndOnlineAndClaimed();
                 SO.DiscardTicket(destination, suppressExc);
             }
             catch (DeviceException)

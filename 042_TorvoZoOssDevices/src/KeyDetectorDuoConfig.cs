@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Devices.Properties;
 
 #endregion
@@ -42,11 +41,11 @@ namespace TorvoZo.Oss.Devices
             // hardware flow control; only the port name can vary. The name is upper-cased.
             SerialCommunicationConfig commConfig =
                 new SerialCommunicationConfig(portName.ToUpperInvariant(),
-                                              EBaudrate.Is19200,
-                                              EParity.None,
-                                              EDataBits.Is8,
-                                              EStopBits.One,
-                                              EFlowControl.Hardware);
+                                              EBaudrate.Baudrate19200,
+                                              EParity.NoParity,
+                                              EDataBits.EightDataBits,
+                                              EStopBits.OneStopBit,
+                                              EFlowControl.RtsCtsFlowControl);
             return commConfig;
         }
 
@@ -66,7 +65,7 @@ namespace TorvoZo.Oss.Devices
                         new TorvoZoKeyDetectorProtocolConfig(
                             0,
                             1,
-                            EKeyDetectorFunctionLevel.ApplicationLayer),
+                            EKeyDetectorFunctionLevel.FunctionLevelHandleAck),
                     };
             return commConfigs;
         }
