@@ -1,5 +1,5 @@
 using GBasicCS;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 
 namespace GEvoSB
 {

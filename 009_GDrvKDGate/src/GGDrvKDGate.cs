@@ -768,7 +768,7 @@ namespace GDrvKDGate
 				return;
 			}
 			
-			string [] files = Directory.GetFiles(path, pattern.FilePattern);
+			string [] files = System.IO.Directory.GetFiles(path, pattern.FilePattern);
 
 			// Only files whose name carries the same two-digit major part are taken as candidates.
 			string versionType = currentVersion.Substring(0, 2); // "MajorPartOfVersion"

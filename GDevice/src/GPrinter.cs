@@ -1,5 +1,5 @@
 using System;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 
 namespace GDevice
 {

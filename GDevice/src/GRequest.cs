@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using GBasic;
 using GBasicCS;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 
 namespace GDevice
 {

@@ -1,7 +1,7 @@
 using System.Drawing;
 using GBasic;
 using GDevice;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 using GKDLibCS;
 
 namespace GSDControl

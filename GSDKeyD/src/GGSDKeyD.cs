@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using GDevice;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 using GKDLibCS;
 using GSDControl;
 

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Text;
 using GBasicCS;
 using GDevice;
-using GDevice.GDeclaration;
+using static GDevice.GDeclaration;
 using GKDLibCS;
 using GSDControl;
 
