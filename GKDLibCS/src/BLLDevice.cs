@@ -185,39 +185,59 @@ namespace GKDLibCS
     }
 
     /// <summary>
-    /// A key detector on a serial line of its own (the KD library): COM1 is port 0.
+    /// A key detector on a serial line of its own (the KD library): COM1 is port 0. As the KD
+    /// library does, the line of a port is opened once for the process and kept in its port
+    /// table; the device objects on it are made and disposed per use.
     /// </summary>
     public class BLLKDLib : BLLDevice
     {
-        private readonly SerialCommunication _comm;
+        private static readonly Dictionary<string, SerialCommunication> _ports = new Dictionary<string, SerialCommunication>();
+
+        private readonly string _portName;
+        private readonly int _baudrate;
+        private SerialCommunication _comm;
 
         public BLLKDLib(KDLibPort port, int baudrate)
         {
-            SerialProperties prop = new SerialProperties();
-            prop.PortName = "COM" + ((int)port + 1);
-            prop.Baudrate = (EBaudrate)baudrate;
-            prop.Parity = EParity.NoParity;
-            prop.DataBits = EDataBits.EightDataBits;
-            prop.StopBits = EStopBits.OneStopBit;
-            prop.FlowControl = EFlowControl.NoFlowControl;
-            _comm = new SerialCommunication(prop);
+            _portName = "COM" + ((int)port + 1);
+            _baudrate = baudrate;
         }
 
         protected override Communication Communication
         {
-            get { return _comm; }
+            get
+            {
+                if (_comm == null)
+                    throw new InvalidOperationException("The key detector on " + _portName + " is not connected");
+                return _comm;
+            }
         }
 
         public void Connect()
         {
-            _comm.Connect();
+            lock (_ports)
+            {
+                SerialCommunication comm;
+                if (!_ports.TryGetValue(_portName, out comm) || !comm.IsConnected())
+                {
+                    SerialProperties prop = new SerialProperties();
+                    prop.PortName = _portName;
+                    prop.Baudrate = (EBaudrate)_baudrate;
+                    prop.Parity = EParity.NoParity;
+                    prop.DataBits = EDataBits.EightDataBits;
+                    prop.StopBits = EStopBits.OneStopBit;
+                    prop.FlowControl = EFlowControl.NoFlowControl;
+                    comm = new SerialCommunication(prop);
+                    comm.Connect();
+                    _ports[_portName] = comm;
+                }
+                _comm = comm;
+            }
         }
 
         public override void Dispose()
         {
-            if (_comm.IsConnected())
-                _comm.Disconnect();
-            _comm.Dispose();
+            _comm = null;
         }
     }
 

@@ -7,7 +7,7 @@ namespace TorvoZo.Tests.KC350Display
 {
     /// <summary>
     /// A pseudo-terminal pair made by socat: the driver opens one end (A), the device stand-in the
-    /// other (B). Killed and removed on Dispose.
+    /// other (B); the driver may close and reopen its end. Killed and removed on Dispose.
     /// </summary>
     public sealed class PtyPair : IDisposable
     {
@@ -31,7 +31,7 @@ namespace TorvoZo.Tests.KC350Display
             Directory.CreateDirectory(dir);
             A = Path.Combine(dir, nameA);
             B = Path.Combine(_dir, "b");
-            _socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + A + " pty,raw,echo=0,link=" + B) { UseShellExecute = false });
+            _socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,ignoreeof,link=" + A + " pty,raw,echo=0,ignoreeof,link=" + B) { UseShellExecute = false });
             for (int i = 0; i < 100 && !(File.Exists(A) && File.Exists(B)); i++)
                 Thread.Sleep(50);
         }
