@@ -172,7 +172,7 @@ namespace KeyDetector
     {
         /// <summary>
         /// KeyDetector.exe PORT [SERIAL]: answers on the serial device PORT with a keycard of the
-        /// serial number (default 1234567890) until Enter is pressed.
+        /// serial number (default 1234567890) until Enter is pressed (or killed, without input).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -185,7 +185,8 @@ namespace KeyDetector
             using (new KeyDetectorStandIn(args[0], serial))
             {
                 Console.WriteLine("Key detector on " + args[0] + " with keycard " + serial + "; Enter stops it.");
-                Console.ReadLine();
+                if (Console.ReadLine() == null)
+                    Thread.Sleep(Timeout.Infinite);
             }
             return 0;
         }
