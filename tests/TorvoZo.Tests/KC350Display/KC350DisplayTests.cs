@@ -61,5 +61,29 @@ namespace TorvoZo.Tests.KC350Display
                 Assert.Equal(new byte[] { 26, 27, 72, 65 }, ReadExactly(display, 4));
             }
         }
+
+        [Fact]
+        public void ADisplayInAnotherModeIsSetToMode350KeepingItsOtherSettings()
+        {
+            using (PtyPair pty = new PtyPair())
+            using (SerialCommunication display = new SerialCommunication(new SerialProperties(pty.B, EBaudrate.Baudrate9600, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.NoFlowControl)))
+            {
+                display.Connect();
+                Thread answer = new Thread(() =>
+                {
+                    ReadExactly(display, 3);
+                    int written;
+                    display.Write(new byte[] { 27, 5, 83, 11, 22, 128, 33 }, 7, out written, 1000);
+                });
+                answer.Start();
+
+                global::KC350Display.KC350DisplayDriver driver = new global::KC350Display.KC350DisplayDriver(new GDisplay { Param = pty.A });
+                Assert.True(driver.Init());
+                answer.Join();
+                // the new configuration (mode byte 132), then clear and backlight on
+                Assert.Equal(new byte[] { 27, 5, 83, 11, 22, 132, 33, 26, 27, 72, 69 }, ReadExactly(display, 11));
+                driver.Dispose();
+            }
+        }
     }
 }
