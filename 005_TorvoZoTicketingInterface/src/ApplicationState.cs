@@ -20,6 +20,14 @@ namespace TorvoZo.TicketingInterface
         /// <summary>
         /// Application is in start up phase. This means it is initializing. Some services might not be available.
         /// </summary>
-        StartUp
+        StartUp,
+        /// <summary>
+        /// Application is ready and available for requests (the cash desk's name for Ready).
+        /// </summary>
+        Available = Ready,
+        /// <summary>
+        /// Application is active: ready, with its catalogs loaded (the cash desk's name for Ready).
+        /// </summary>
+        Active = Ready
     }
 }

@@ -58,8 +58,8 @@ internal class OposNamedPipeServer
                         {
                             TicketingAutomationLogic ticketingAutomationLogic =
                                     new TicketingAutomationLogic();
-                            CheckAvailabilityResponse response =
-                                    ticketingAutomationLogic.CheckAvailability();
+                            CheckAvailabilityResponse response = new CheckAvailabilityResponse(
+                                    ticketingAutomationLogic.CheckAvailability());
                             string responseMessage = JsonConvert.SerializeObject(response,
                                     new JsonSerializerSettings
                                     {
@@ -78,9 +78,9 @@ internal class OposNamedPipeServer
                                     });
                             TicketingAutomationLogic ticketingAutomationLogic =
                                     new TicketingAutomationLogic();
-                            GetPriceListsResponse response =
+                            GetPriceListsResponse response = new GetPriceListsResponse(
                                     ticketingAutomationLogic.GetPriceLists(
-                                            getPriceListRequest.PriceListOptions);
+                                            getPriceListRequest.PriceListOptions));
                             string responseMessage = JsonConvert.SerializeObject(response,
                                     new JsonSerializerSettings
                                     {
@@ -98,10 +98,10 @@ internal class OposNamedPipeServer
                                     });
                             TicketingAutomationLogic ticketingAutomationLogic =
                                     new TicketingAutomationLogic();
-                            ProduceOrderResponse response = ticketingAutomationLogic.ProduceOrder(
+                            ProduceOrderResponse response = new ProduceOrderResponse(ticketingAutomationLogic.ProduceOrder(
                                     produceOrderRequest.TicketProductionOrder,
                                     produceOrderRequest.TicketHandlingSettings,
-                                    produceOrderRequest.ProductionTime);
+                                    produceOrderRequest.ProductionTime));
 
                             string responseMessage = JsonConvert.SerializeObject(response,
                                     Formatting.Indented,
@@ -145,10 +145,10 @@ internal class OposNamedPipeServer
                                     });
                             TicketingAutomationLogic ticketingAutomationLogic =
                                     new TicketingAutomationLogic();
-                            CancelOrderResponse response = ticketingAutomationLogic.CancelOrder(
+                            CancelOrderResponse response = new CancelOrderResponse(ticketingAutomationLogic.CancelOrder(
                                     cancelOrderRequest.TicketCancelationOrder,
                                     cancelOrderRequest.TicketHandlingSettings,
-                                    cancelOrderRequest.CancelationTime);
+                                    cancelOrderRequest.CancelationTime));
 
                             string responseMessage = JsonConvert.SerializeObject(response,
                                     Formatting.Indented,
