@@ -339,7 +339,7 @@ namespace TorvoZo.OposCashDesk
                         //Do the registration
                         var result = _greenPassService.RegisterTicketStatus(updateItem.PermissionId, updateItem.DataCarrierId, validUntil,  belowAgeLimit);
 
-                        if ((result== torvozo.com.tdi.gpc.v1.data.OperationResult.Success) || (result == torvozo.com.tdi.gpc.v1.data.OperationResult.RedundantWhitelismEntry))
+                        if ((result== torvozo.com.tdi.gpc.v1.data.OperationResult.OK) || (result == torvozo.com.tdi.gpc.v1.data.OperationResult.OKWithBelowAgeLimitFlag))
                         {
                             TorvoZo.Common.Trace.Trace.Write("Successful gpc registration for pid/dcid " + updateItem.PermissionId + "/" + updateItem.DataCarrierId + " to " + updateItem.GreenPassDate.ToShortDateString(), System.Diagnostics.TraceLevel.Info, "Cashdesk", "OPOS");
                         }

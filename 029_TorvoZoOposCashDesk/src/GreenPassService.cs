@@ -40,7 +40,7 @@ namespace TorvoZo.OposCashDesk
                 deviceId = deviceId.Replace(' ', '-');
                 _covidCertificateService = new CovidCertificateService(
                     _tdiService, 
-                    RegisteringDeviceType.RDT_POS,
+                    RegisteringDeviceType.OPOS,
                     deviceId,
                     swVersion);
 
@@ -75,7 +75,7 @@ namespace TorvoZo.OposCashDesk
         }
 
         /// <summary>
-        /// Every public call returns null, false or Failed when the service is not connected or
+        /// Every public call returns null, false or ERROR when the service is not connected or
         /// when the call throws. Callers cannot tell a failure apart from an empty result.
         /// </summary>
         public AgeLimit GetAgeLimit()
@@ -118,7 +118,7 @@ namespace TorvoZo.OposCashDesk
         {
             if (!Connected)
             {
-                return OperationResult.Failed;
+                return OperationResult.ERROR;
             }
 
             try
@@ -132,7 +132,7 @@ namespace TorvoZo.OposCashDesk
             }
             catch
             {
-                return OperationResult.Failed;
+                return OperationResult.ERROR;
             }
         }
 
