@@ -15,11 +15,18 @@ namespace TorvoZo.Tests.CnpDcc
     public class CovidCertificateServiceTests
     {
         /// <summary>
-        /// A TDI service on 127.0.0.1 answering each request name with a fixed JSON body; it
-        /// serves the given number of requests and stops.
+        /// A TDI service on 127.0.0.1 answering each request (by name) with a JSON body; it serves
+        /// the given number of requests and stops.
         /// </summary>
-        private static Task<List<JObject>> ServeTdi(HttpListener listener, Dictionary<string, string> answers, int requestCount)
+        internal static Task<List<JObject>> ServeTdi(HttpListener listener, Dictionary<string, string> answers, int requestCount)
         {
+            return ServeTdi(listener, (name, request) => answers[name], requestCount);
+        }
+
+        internal static Task<List<JObject>> ServeTdi(HttpListener listener, Func<string, JObject, string> answer, int requestCount)
+        {
+            // Stops by itself at the latest after 30 seconds.
+            Task.Delay(30000).ContinueWith(t => listener.Close());
             return Task.Run(() =>
             {
                 var requests = new List<JObject>();
@@ -34,7 +41,7 @@ namespace TorvoZo.Tests.CnpDcc
                         request["UserAgent"] = context.Request.UserAgent;
                         requests.Add(request);
                     }
-                    byte[] body = Encoding.UTF8.GetBytes(answers[name]);
+                    byte[] body = Encoding.UTF8.GetBytes(answer(name, requests[requests.Count - 1]));
                     context.Response.ContentType = "application/json";
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
@@ -44,7 +51,7 @@ namespace TorvoZo.Tests.CnpDcc
             });
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var tcpListener = new TcpListener(IPAddress.Loopback, 0);
             tcpListener.Start();

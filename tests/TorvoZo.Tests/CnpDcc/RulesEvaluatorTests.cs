@@ -11,7 +11,7 @@ namespace TorvoZo.Tests.CnpDcc
     public class RulesEvaluatorTests
     {
         // CertLogic rule: a full vaccination is valid up to 270 days after the vaccination date.
-        private const string BusinessRules = @"{ ""rules"": [ {
+        internal const string BusinessRules = @"{ ""rules"": [ {
             ""Identifier"": ""VR-AT-0001"", ""Engine"": ""CERTLOGIC"", ""EngineVersion"": ""1.0.0"", ""CertificateType"": ""Vaccination"",
             ""ValidFrom"": ""2021-01-01T00:00:00Z"", ""ValidTo"": ""2030-01-01T00:00:00Z"",
             ""Description"": [ { ""lang"": ""en"", ""desc"": ""Vaccination valid for 270 days"" } ],
