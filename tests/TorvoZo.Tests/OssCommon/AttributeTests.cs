@@ -6,6 +6,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class AttributeTests
     {
         [Fact]

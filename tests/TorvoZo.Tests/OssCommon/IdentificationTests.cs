@@ -5,6 +5,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class IdentificationTests
     {
         [Fact]

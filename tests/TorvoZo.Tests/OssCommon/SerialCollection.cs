@@ -3,8 +3,8 @@ using Xunit;
 namespace TorvoZo.Tests.OssCommon
 {
     /// <summary>
-    /// The tests that use GDI+ (libgdiplus), WCF messages or the machine key store run one after
-    /// the other, not beside the other test classes.
+    /// The Oss.Common tests run one after the other, not beside other test classes: run side by
+    /// side under Mono they now and then crashed the test host in native code.
     /// </summary>
     [CollectionDefinition("OssCommon serial", DisableParallelization = true)]
     public class SerialCollection

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class TimeAndQuantityTests
     {
         [Fact]
