@@ -5,40 +5,59 @@ using System;
 namespace TorvoZo.Oss.Common
 {
 	/// <summary>
-	/// A text together with the language it is written in.
+	/// A text together with the language it is written in (a language code such as "de",
+	/// "de_AT" or "en_GB").
 	/// </summary>
 	[Serializable]
 	public class LocalizedText
 	{
+		private string _language;
+
 		public LocalizedText()
 		{
 		}
 
 		public LocalizedText(LanguageCode languageCode, string text)
 		{
-			LanguageCode = languageCode;
+			_language = languageCode.ToString();
 			Text = text;
 		}
 
-		public LanguageCode LanguageCode { get; set; }
+		/// <summary>
+		/// The language code as it was set.
+		/// </summary>
+		public string Language
+		{
+			get { return _language; }
+		}
+
+		/// <summary>
+		/// The language as LanguageCode ("de_AT" gives De_AT); Undefined when it names none.
+		/// </summary>
+		public LanguageCode LanguageCode
+		{
+			get
+			{
+				LanguageCode code;
+				if (!string.IsNullOrEmpty(_language) && Enum.TryParse(_language.Replace('-', '_'), true, out code) && Enum.IsDefined(typeof(LanguageCode), code))
+					return code;
+				return LanguageCode.Undefined;
+			}
+		}
 
 		public string Text { get; set; }
 
-		/// <summary>
-		/// Sets the language from its name, e.g. "De" or "De_AT"; an unknown name gives Undefined.
-		/// </summary>
-		public void SetLanguage(string languageCode)
+		public void SetLanguage(string language)
 		{
-			LanguageCode code;
-			if (!string.IsNullOrEmpty(languageCode) && Enum.TryParse(languageCode.Replace('-', '_'), true, out code))
-				LanguageCode = code;
-			else
-				LanguageCode = LanguageCode.Undefined;
+			_language = language;
 		}
 
 		public LocalizedText Clone()
 		{
-			return new LocalizedText(LanguageCode, Text);
+			LocalizedText clone = new LocalizedText();
+			clone._language = _language;
+			clone.Text = Text;
+			return clone;
 		}
 
 		public override string ToString()
