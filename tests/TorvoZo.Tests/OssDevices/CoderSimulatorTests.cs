@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
@@ -14,15 +15,56 @@ namespace TorvoZo.Tests.OssDevices
             CoderSimulatorConfig config = new CoderSimulatorConfig("Coder", "simulated coder");
             Device device = DeviceFactory.CreateDevice(config);
             Assert.IsType<CoderSimulatorDevice>(device);
+            CoderSimulatorDevice coder = (CoderSimulatorDevice)device;
             try
             {
                 device.Initialize(DeviceInitializeOptions.ExclusiveAccess);
                 Assert.True(device.IsInitialized());
                 Assert.True(device.Claim(5000));
 
-                CoderSimulatorDevice coder = (CoderSimulatorDevice)device;
-                DataCarrierReadResult read = coder.ReadDataCarrier(new DataCarrierReadParams(), 5000);
-                Assert.NotNull(read);
+                coder.Feed(new TicketFeedParams(TicketPosition.Tray1));
+                Assert.True(coder.IsTicketInPosition(TicketPosition.Internal));
+
+                DataCarrierReadParams readParams = new DataCarrierReadParams();
+                readParams.ReadPositions = new[] { DataCarrierReadWritePosition.InternalAntenna };
+                DataCarrierReadResult read = coder.ReadDataCarrier(readParams, 5000);
+                Assert.NotNull(read.DataCarrier);
+                Assert.NotNull(read.DataCarrier.Identification);
+
+                coder.WriteDataCarrier(read.DataCarrier);
+                using (Bitmap imprint = new Bitmap(100, 50))
+                {
+                    coder.PrintTicket(imprint, new TicketPrintParams(false));
+                }
+                coder.Eject();
+                Assert.False(coder.IsTicketInPosition(TicketPosition.Internal));
+            }
+            finally
+            {
+                device.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SimulatedCoderRaisesStateEventsAndRefusesWorkUnclaimed()
+        {
+            Device device = DeviceFactory.CreateDevice(new CoderSimulatorConfig("Coder", "simulated coder"));
+            List<StateChangedEventArgs> states = new List<StateChangedEventArgs>();
+            device.StateChanged += (sender, args) => { lock (states) { states.Add(args); } };
+            try
+            {
+                DeviceException notInitialized = Assert.Throws<DeviceException>(() => device.CheckClaimed());
+                Assert.Equal(DeviceErrorCode.DeviceNotInitialized, notInitialized.ErrorCode);
+
+                device.Initialize(DeviceInitializeOptions.None);
+                DeviceException notClaimed = Assert.Throws<DeviceException>(
+                    () => ((CoderSimulatorDevice)device).ReadDataCarrier(new DataCarrierReadParams(), 1000));
+                Assert.Equal(DeviceErrorCode.DeviceNotClaimed, notClaimed.ErrorCode);
+
+                Assert.True(device.Claim(5000));
+                device.Release();
+                for (int i = 0; i < 50 && states.Count == 0; i++) System.Threading.Thread.Sleep(20);
+                lock (states) { Assert.NotEmpty(states); }
             }
             finally
             {
