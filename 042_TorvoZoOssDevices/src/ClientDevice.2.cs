@@ -39,6 +39,11 @@ namespace TorvoZo.Oss.Devices
       OnStateChanged(args);
     }
 
+    private void DeviceSO_ErrorDetected(object sender, ErrorDetectedEventArgs args)
+    {
+      OnErrorDetected(args);
+    }
+
     /// <summary>
     /// Handler to receive notify events of inner object
     /// </summary>
@@ -910,6 +915,7 @@ namespace TorvoZo.Oss.Devices
       _deviceSO = deviceSO;
 
       deviceSO.StateChanged += new EventHandler<StateChangedEventArgs>(DeviceSO_StateChanged);
+      deviceSO.ErrorDetected += DeviceSO_ErrorDetected;
       deviceSO.NotifySent += new EventHandler<NotifySentEventArgs>(DeviceSO_NotifySent);
 
       deviceSO.FaultAppeared += new EventHandler<IncidentEventArgs<DeviceFault>>(DeviceSO_FaultAppeared);
@@ -950,6 +956,7 @@ namespace TorvoZo.Oss.Devices
       _deviceSO = null;
 
       deviceSO.StateChanged -= new EventHandler<StateChangedEventArgs>(DeviceSO_StateChanged);
+      deviceSO.ErrorDetected -= DeviceSO_ErrorDetected;
       deviceSO.NotifySent -= new EventHandler<NotifySentEventArgs>(DeviceSO_NotifySent);
 
       deviceSO.FaultAppeared -= new EventHandler<IncidentEventArgs<DeviceFault>>(DeviceSO_FaultAppeared);

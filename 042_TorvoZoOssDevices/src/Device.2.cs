@@ -100,6 +100,63 @@ namespace TorvoZo.Oss.Devices
         #endregion 'State Changed' Event
 
 
+        #region 'Error Detected' Event
+
+        /// <summary>
+        /// Called when an error in the device is detected.
+        /// </summary>
+        private EventHandler<ErrorDetectedEventArgs> ErrorDetected_event;
+        /// <summary>
+        /// Occurs when an error in the device is detected.
+        /// </summary>
+        public event EventHandler<ErrorDetectedEventArgs> ErrorDetected
+        {
+            // Same compare-exchange retry loop as StateChanged.
+            add
+            {
+                EventHandler<ErrorDetectedEventArgs> originalValue;
+                EventHandler<ErrorDetectedEventArgs> computedValue;
+
+                do
+                {
+                    originalValue = ErrorDetected_event;
+                    computedValue = (EventHandler<ErrorDetectedEventArgs>)System.Delegate.Combine(originalValue, value);
+                }
+                while (originalValue != System.Threading.Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
+            }
+            // Same unsubscribe loop as StateChanged.
+            remove
+            {
+                EventHandler<ErrorDetectedEventArgs> originalValue;
+                EventHandler<ErrorDetectedEventArgs> computedValue;
+
+                do
+                {
+                    originalValue = ErrorDetected_event;
+                    computedValue = (EventHandler<ErrorDetectedEventArgs>)System.Delegate.Remove(originalValue, value);
+                }
+                while (originalValue != System.Threading.Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
+            }
+        }
+        /// <summary>
+        /// Raises the <see cref="ErrorDetected"/> event.
+        /// </summary>
+        /// <param name="args">
+        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
+        /// is passed.
+        /// </param>
+        protected virtual System.Windows.Forms.DialogResult OnErrorDetected(ErrorDetectedEventArgs args)
+        {
+            // Handlers answer by setting args.DialogResult.
+            EventsHelper.Fire(ErrorDetected_event, this, args);
+            // The result is read after Fire returns, so a handler's answer is what the caller
+            // sees. If no handler sets it, the value the caller put into args comes back
+            // unchanged.
+            return args.DialogResult;
+        }
+
+        #endregion
+
         #region 'Notify Sent' Event
 
         /// <summary>

@@ -17,5 +17,12 @@ namespace TorvoZo.Oss.Devices
         Off = 3,
 
         OffOrOffline = 4,
+
+        /// <summary>
+        /// Names the Ski370 plug-in (043) and the sales services (064) use for Off and Unknown.
+        /// </summary>
+        PowerOff = Off,
+
+        PowerUnknown = Unknown,
     }
 }
