@@ -49,8 +49,8 @@ namespace TorvoZo.Tests.OssDevices
         public void SimulatedCoderRaisesStateEventsAndRefusesWorkUnclaimed()
         {
             Device device = DeviceFactory.CreateDevice(new CoderSimulatorConfig("Coder", "simulated coder"));
-            List<StateChangedEventArgs> states = new List<StateChangedEventArgs>();
-            device.StateChanged += (sender, args) => { lock (states) { states.Add(args); } };
+            System.Threading.ManualResetEvent stateChanged = new System.Threading.ManualResetEvent(false);
+            device.StateChanged += (sender, args) => stateChanged.Set();
             try
             {
                 DeviceException notInitialized = Assert.Throws<DeviceException>(() => device.CheckClaimed());
@@ -62,9 +62,8 @@ namespace TorvoZo.Tests.OssDevices
                 Assert.Equal(DeviceErrorCode.DeviceNotClaimed, notClaimed.ErrorCode);
 
                 Assert.True(device.Claim(5000));
-                device.Release();
-                for (int i = 0; i < 50 && states.Count == 0; i++) System.Threading.Thread.Sleep(20);
-                lock (states) { Assert.NotEmpty(states); }
+                // the events are raised on a worker thread
+                Assert.True(stateChanged.WaitOne(10000));
             }
             finally
             {
