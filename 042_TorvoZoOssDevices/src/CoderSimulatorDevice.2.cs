@@ -1667,7 +1667,7 @@ namespace TorvoZo.Oss.Devices
                     CreateChipInfo(serialNr));
 
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.ExternalAntenna))
             {
                 UInt32 chipid = this._fixChipId;
                 UInt64 serialNr = UInt64.Parse(this._fixSerialNumber);
@@ -1789,7 +1789,7 @@ namespace TorvoZo.Oss.Devices
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
                 case TicketMediaType.Undefined:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
                     break;
             }
             return positions;
@@ -1939,7 +1939,7 @@ namespace TorvoZo.Oss.Devices
             CheckClaimed();
             // The dip antenna always reports a carrier. Other antennas report one only after a
             // read that a later print has not cleared.
-            if (antenna == DataCarrierReadWritePosition.MagnetReader)
+            if (antenna == DataCarrierReadWritePosition.ExternalAntenna)
             {
                 return true;
             }
@@ -3140,7 +3140,7 @@ namespace TorvoZo.Oss.Devices
                 dataCarrier = RecentlyWrittenDataCarrier.Clone();
                 foreach (Layer layer in dataCarrier.Layers)
                 {
-                    // Replayed layers are marked AddOrUpdate, so they read like fresh data
+                    // Replayed layers are marked Read, so they read like fresh data
                     // whatever action they were written with. Delete layers were already removed
                     // at write time.
                     layer.LayerAction = LayerAction.Read;
