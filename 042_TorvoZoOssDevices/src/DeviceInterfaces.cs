@@ -99,6 +99,7 @@ namespace TorvoZo.Oss.Devices
     public interface ICleanable
     {
         void StartCleaningCycle();
+        void StartCleaningCycle(int feedTimeout);
     }
 
     /// <summary>
