@@ -14,11 +14,11 @@ public sealed class BaseDeviceFactory
         var serialConfig = new SerialCommunicationConfig
         {
             PortName  =  port,
-            Baudrate  =  EBaudrate.Baudrate115200,
-            Parity    =  EParity.NoParity,
-            DataBits  =  EDataBits.EightDataBits,
-            StopBits  =  EStopBits.OneStopBit,
-            FlowControl  =  EFlowControl.RtsCtsFlowControl,
+            Baudrate  =  EBaudrate.BR_115200,
+            Parity    =  EParity.None,
+            DataBits  =  EDataBits.BITS_8,
+            StopBits  =  EStopBits.One,
+            FlowControl  =  EFlowControl.HwFlowCts,
         };
 
         var protConfig = new TorvoZoPrintAtHomeReaderProtocolConfig();
@@ -37,7 +37,7 @@ public sealed class BaseDeviceFactory
     public static SD705 CreateSD705Device(string port)
     {
         // The default rate here is 19200, while SD805 and the gates below use a fixed 115200.
-        return CreateSD705Device(port, EBaudrate.Baudrate19200);
+        return CreateSD705Device(port, EBaudrate.BR_19200);
     }
 
     // ----------------------------------
@@ -47,10 +47,10 @@ public sealed class BaseDeviceFactory
         {
             PortName = port,
             Baudrate = baudrate,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
         
         // SD705, SD805 and both gates use the same protocol settings, (0x1f, 0x01), and differ
@@ -72,11 +72,11 @@ public sealed class BaseDeviceFactory
         var serialConfig = new SerialCommunicationConfig
         {
             PortName = port,
-            Baudrate = EBaudrate.Baudrate115200,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Baudrate = EBaudrate.BR_115200,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -95,11 +95,11 @@ public sealed class BaseDeviceFactory
         var serialConfig = new SerialCommunicationConfig
         {
             PortName = port,
-            Baudrate = EBaudrate.Baudrate115200,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Baudrate = EBaudrate.BR_115200,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -116,11 +116,11 @@ public sealed class BaseDeviceFactory
         var serialConfig = new SerialCommunicationConfig
         {
             PortName = port,
-            Baudrate = EBaudrate.Baudrate115200,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Baudrate = EBaudrate.BR_115200,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -137,7 +137,7 @@ public sealed class BaseDeviceFactory
     // ----------------------------------
     public static KeyDetectorDuo CreateKeyDetectorDuoDevice(string port)
     {
-        return CreateKeyDetectorDuoDevice(port, EBaudrate.Baudrate19200);
+        return CreateKeyDetectorDuoDevice(port, EBaudrate.BR_19200);
     }
 
     // ----------------------------------
@@ -147,10 +147,10 @@ public sealed class BaseDeviceFactory
         {
             PortName = port,
             Baudrate = baudrate,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         // This is the only device here built with the key detector protocol and explicit host and
@@ -168,7 +168,7 @@ public sealed class BaseDeviceFactory
     // ----------------------------------
     public static Cox70TDM CreateCox70TDMDevice(string port)
     {
-        return CreateCox70TDMDevice(port, EBaudrate.Baudrate38400);
+        return CreateCox70TDMDevice(port, EBaudrate.BR_38400);
     }
 
     // ----------------------------------
@@ -178,10 +178,10 @@ public sealed class BaseDeviceFactory
         {
             PortName = port,
             Baudrate = baudrate,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         // Only a serial link is configured, with no protocol layer on top of it.
@@ -196,7 +196,7 @@ public sealed class BaseDeviceFactory
     // ----------------------------------
     public static CoderLight CreateCoderLightDevice(string port)
     {
-        return CreateCoderLightDevice(port, EBaudrate.Baudrate38400);
+        return CreateCoderLightDevice(port, EBaudrate.BR_38400);
     }
 
     // ----------------------------------
@@ -206,10 +206,10 @@ public sealed class BaseDeviceFactory
         {
             PortName = port,
             Baudrate = baudrate,
-            Parity = EParity.NoParity,
-            DataBits = EDataBits.EightDataBits,
-            StopBits = EStopBits.OneStopBit,
-            FlowControl = EFlowControl.RtsCtsFlowControl,
+            Parity = EParity.None,
+            DataBits = EDataBits.BITS_8,
+            StopBits = EStopBits.One,
+            FlowControl = EFlowControl.HwFlowCts,
         };
 
         return new CoderLight(CommunicationFactory.CreateCommunicationStack(new CommunicationConfig[] { serialConfig }));

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-using Co460 = TorvoZo.Oss.Devices.Co460;
+using Co460 = TorvoZo.Oss.Kernel.Co460;
 using System.Diagnostics.CodeAnalysis;
 
 namespace TorvoZo.Oss.Devices

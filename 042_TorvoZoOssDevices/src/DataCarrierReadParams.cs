@@ -39,7 +39,7 @@ namespace TorvoZo.Oss.Devices
         /// default holds DefaultPos. An empty array is allowed and then matches no position.
         /// </summary>
         private DataCarrierReadWritePosition[] _readPositions = new DataCarrierReadWritePosition[] 
-        { DataCarrierReadWritePosition.None };
+        { DataCarrierReadWritePosition.DefaultPos };
 
         private bool _checkRfidTicketManufacturers = false;
 

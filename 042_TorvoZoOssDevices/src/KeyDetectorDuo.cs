@@ -672,7 +672,7 @@ namespace TorvoZo.Oss.Devices
 			if (toDownloadMode)
 			{
 				Disconnect();
-				ChangeCommunicationBaudrate(EBaudrate.Baudrate57600);
+				ChangeCommunicationBaudrate(EBaudrate.Baud_57600);
 				Communication comm = CommunicationHelper.ExtractInnermostCommunication(this.Communication);
 				_msgCommDownload = new KeyDetectorDuoIO(comm);
 
@@ -692,7 +692,7 @@ namespace TorvoZo.Oss.Devices
 			{
 				_msgCommDownload.Communication.Disconnect();
 				_msgCommDownload = null;
-				ChangeCommunicationBaudrate(EBaudrate.Baudrate19200);
+				ChangeCommunicationBaudrate(EBaudrate.Baud_19200);
 				// Waits 5 s before reconnecting at the normal speed.
 				Thread.Sleep(5000);
 				this.Connect();

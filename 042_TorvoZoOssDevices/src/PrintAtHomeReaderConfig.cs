@@ -62,11 +62,11 @@ namespace TorvoZo.Oss.Devices
 			// Line settings are fixed at 115200 baud, 8 data bits, no parity, 1 stop bit and
 			// RTS/CTS flow control. Only the port name can be configured.
 			SerialCommunicationConfig config = new SerialCommunicationConfig(portName,
-				EBaudrate.Baudrate115200,
-				EParity.NoParity,
-				EDataBits.EightDataBits,
-				EStopBits.OneStopBit,
-				EFlowControl.RtsCtsFlowControl);
+				EBaudrate.EBr115200,
+				EParity.None,
+				EDataBits.Eight,
+				EStopBits.One,
+				EFlowControl.RtsCts);
 			return config;
 		}
 

@@ -23,7 +23,7 @@ namespace TorvoZo.Oss.Devices
 		/// By default only the RFID flag is set, so VerifyBll is true.
 		/// </summary>
 		private	VerifyFlags _verify = VerifyFlags.RFID;
-		private	EBaudrate	_baudrate = TorvoZo.Communications.EBaudrate.Baudrate115200;
+		private	EBaudrate	_baudrate = TorvoZo.Communications.EBaudrate.EBr115200;
 		private	string		_portName = "COM1";
 
 		public TicketReaderFamilyConfig() : base("TicketReader")
@@ -189,12 +189,12 @@ namespace TorvoZo.Oss.Devices
 		{
 			// Set through the Baudrate setter so the 115200 collection built by the base
 			// constructor is replaced by a 19200 one.
-			base.Baudrate = TorvoZo.Communications.EBaudrate.Baudrate19200;
+			base.Baudrate = TorvoZo.Communications.EBaudrate.EBr19200;
 		}
 
 		public SD705Config(string name, string description) : base(name, description)
 		{
-			base.Baudrate = TorvoZo.Communications.EBaudrate.Baudrate19200;
+			base.Baudrate = TorvoZo.Communications.EBaudrate.EBr19200;
 		}
 	}
 
@@ -225,7 +225,7 @@ namespace TorvoZo.Oss.Devices
         /// Field initializers run before the base constructor. The base constructor still builds
         /// its COM1/115200 serial collection, and the derived constructor then replaces it.
         /// </summary>
-        private PortConfig _portConfig = new SerialPortConfig("COM1", TorvoZo.Communications.EBaudrate.Baudrate115200);
+        private PortConfig _portConfig = new SerialPortConfig("COM1", TorvoZo.Communications.EBaudrate.EBr115200);
 
 		public KeyDetectorGateConfig() : base("KeyDetector.Gate")
 		{
