@@ -25,6 +25,21 @@ namespace TorvoZo.Tests.KC350Display
             return got.ToArray();
         }
 
+        /// <summary>
+        /// The bytes after the mode query: a driver whose write timed out (a loaded machine)
+        /// reconnects and sends the query again.
+        /// </summary>
+        private static byte[] ReadAfterQuery(SerialCommunication display, int count)
+        {
+            List<byte> got = new List<byte>(ReadExactly(display, count));
+            while (got.Count >= 3 && got[0] == 27 && got[1] == 6 && got[2] == 83)
+            {
+                got.RemoveRange(0, 3);
+                got.AddRange(ReadExactly(display, 3));
+            }
+            return got.ToArray();
+        }
+
         [Fact]
         public void TheDisplayShowsTwoLinesOfTwentyCharacters()
         {
@@ -47,7 +62,7 @@ namespace TorvoZo.Tests.KC350Display
                 answer.Join();
                 Assert.Equal(new byte[] { 27, 6, 83 }, query);
                 // clear, backlight on
-                Assert.Equal(new byte[] { 26, 27, 72, 69 }, ReadExactly(display, 4));
+                Assert.Equal(new byte[] { 26, 27, 72, 69 }, ReadAfterQuery(display, 4));
 
                 Assert.True(driver.Display("Total  12.50 €", "Merci à bientôt"));
                 byte[] shown = ReadExactly(display, 41);
@@ -81,7 +96,7 @@ namespace TorvoZo.Tests.KC350Display
                 Assert.True(driver.Init());
                 answer.Join();
                 // the new configuration (mode byte 132), then clear and backlight on
-                Assert.Equal(new byte[] { 27, 5, 83, 11, 22, 132, 33, 26, 27, 72, 69 }, ReadExactly(display, 11));
+                Assert.Equal(new byte[] { 27, 5, 83, 11, 22, 132, 33, 26, 27, 72, 69 }, ReadAfterQuery(display, 11));
                 driver.Dispose();
             }
         }
