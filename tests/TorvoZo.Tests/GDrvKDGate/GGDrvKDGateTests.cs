@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.GDrvKDGate
 {
-    [Collection("G7")]
+    [Collection("G7Devices")]
     public class GGDrvKDGateTests
     {
         private readonly G7Install _g7;

@@ -32,7 +32,7 @@ namespace TorvoZo.Tests.GEvoSB
         }
     }
 
-    [Collection("G7")]
+    [Collection("G7Devices")]
     public class GGEvoSBTests : IClassFixture<KeyDetectorBench>
     {
         private readonly G7Install _g7;
@@ -112,6 +112,40 @@ namespace TorvoZo.Tests.GEvoSB
             Assert.Equal(0, request.NumberOfPrinted);
             Assert.False(Directory.Exists(spool) && Directory.GetFiles(spool).Length > 0);
             driver.Dispose();
+        }
+    
+        [Fact]
+        public void TheConfigurationDialogSavesTheSettingsOnOK()
+        {
+            Install(_bench.Port, Path.Combine(_g7.Folder, "spool-" + Guid.NewGuid().ToString("N")));
+            GGEvoSB driver = InitDriver();
+            // the operator turns the card format and presses OK
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (form.GetType().Name != "frmConfigureAndTest")
+                        continue;
+                    timer.Stop();
+                    ((System.Windows.Forms.CheckBox)form.GetType().GetField("chkTurnFormat").GetValue(form)).Checked = true;
+                    ((System.Windows.Forms.Button)form.GetType().GetField("cmdOK").GetValue(form)).PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+            Assert.True(driver.ConfigureAndTest(true));
+            driver.Dispose();
+
+            global::GBasic.GConfig config = new global::GBasic.GConfig();
+            config.Init(Path.Combine(_g7.Folder, "LocalIni", "GEvoSB.ini"));
+            bool rotate = false;
+            Assert.True(config.ReadBoolean("EVOLIS", "RotatePrint", false, ref rotate));
+            Assert.True(rotate);
+            // COMn (a pty in the current folder) is not among the machine's serial ports: dropped
+            int port = -1;
+            config.ReadLong("EVOLIS", "NumPortKD", -1, ref port);
+            Assert.Equal(0, port);
         }
     }
 }
