@@ -15,7 +15,6 @@ namespace GDevice
             InProcess,
             Printing,
             EncodedOk,
-            PrinterConnected,
             DeviceNotResponding,
             NotOkPrinterError,
             CommunicationFail,
@@ -30,9 +29,6 @@ namespace GDevice
             KD_NotAval,
             KD_InitOrSmartFail,
             KD_NoKeycard,
-            KD_WriteFail,
-            KD_ReadFail,
-            KD_NoPermission,
             OtherRequestError,
         }
 

@@ -7,7 +7,6 @@ namespace GDevice
     /// </summary>
     public class GDisplay
     {
-        public string Code = string.Empty;
         public string Param = string.Empty;
     }
 

@@ -88,19 +88,11 @@ namespace GDevice
         private int _fieldIndex;
 
         /// <summary>
-        /// Raised each time the driver publishes the state of the request.
-        /// </summary>
-        public event EventHandler InProcess;
-
-        /// <summary>
-        /// Publishes the state of the request to the program (and its trace).
+        /// Publishes the state of the request (the device trace; the program reads the request).
         /// </summary>
         public bool UpdateInProcess()
         {
             GTrace.GetTrace(TraceSourceEnum.DEVICE, true).Print(TraceLevel.Verbose, "Request {0} {1}/{2} {3}", Status, NumberOfPrinted, Quantity, StatusText);
-            EventHandler handler = InProcess;
-            if (handler != null)
-                handler(this, EventArgs.Empty);
             return true;
         }
 

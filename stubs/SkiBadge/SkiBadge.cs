@@ -41,7 +41,6 @@ public static class SkiBadge
     public enum SBEV_ImageInsertion
     {
         SBEV_ImageTopLeft = 0,
-        SBEV_ImageCenter = 1,
     }
 
     private enum CardPosition
@@ -74,7 +73,7 @@ public static class SkiBadge
     private static bool _bkOpaque;
     private static int _printed;
 
-    public static string SpoolFolder
+    private static string SpoolFolder
     {
         get
         {
