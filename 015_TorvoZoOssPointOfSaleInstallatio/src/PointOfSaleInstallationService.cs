@@ -1,4 +1,5 @@
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.PointOfSaleInstallation;
 using TorvoZo.Oss.PointOfSaleInstallationServices.Proxy;
 using TorvoZo.Security.Cryptography;
