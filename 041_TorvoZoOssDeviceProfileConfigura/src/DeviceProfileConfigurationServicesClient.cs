@@ -520,14 +520,14 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
             if (code.Length > 2) {
                 code = code.Replace('-', '_');
             }
-            var result = TorvoZo.Oss.Common.LanguageCode.English;
+            var result = TorvoZo.Oss.Common.LanguageCode.En;
             try {
                 result = (TorvoZo.Oss.Common.LanguageCode)System.Enum.Parse(typeof(TorvoZo.Oss.Common.LanguageCode), code, true);
             } catch (System.Exception) {
                 try {
                     result = (TorvoZo.Oss.Common.LanguageCode)System.Enum.Parse(typeof(TorvoZo.Oss.Common.LanguageCode), code.Substring(0, 2), true);
                 } catch (System.Exception) {
-                    result = TorvoZo.Oss.Common.LanguageCode.English;
+                    result = TorvoZo.Oss.Common.LanguageCode.En;
                 }
             }
             return result;
@@ -600,16 +600,16 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
         }
 
         internal static TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType Convert(TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.ApmVendingLockerProductionEnum type) {
-            var result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.AlwaysSeparateTicket;
+            var result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.AlwaysSeperateTicket;
             switch (type) {
                 case TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.ApmVendingLockerProductionEnum.ONLY_SELL_WITH_OTHER_TICKET:
                     result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.OnlySellWithOtherTicket;
                     break;
                 case TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.ApmVendingLockerProductionEnum.SEPARATE_IF_NO_OTHER_TICKET:
-                    result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.SeparateIfNoOtherTicket;
+                    result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.SeperateIfNoOtherTicket;
                     break;
                 case TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.ApmVendingLockerProductionEnum.ALWAYS_SEPARATE_TICKET:
-                    result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.AlwaysSeparateTicket;
+                    result = TorvoZo.Oss.DeviceProfileConfiguration.LockerProductionType.AlwaysSeperateTicket;
                     break;
             }
             return result;

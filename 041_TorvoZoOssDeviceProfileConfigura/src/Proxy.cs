@@ -613,6 +613,11 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
 
         public Profile() {
         }
+
+        /// <summary>Converts the profile to its OSS counterpart; null where there is none.</summary>
+        internal virtual TorvoZo.Oss.DeviceProfileConfiguration.DeviceProfile Convert() {
+            return null;
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

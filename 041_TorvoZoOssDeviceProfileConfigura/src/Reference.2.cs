@@ -433,20 +433,20 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
         }
         
         internal static TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType Convert(TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.PrimeCardTicketProduction productionType) {
-            TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PRESENTED_CARD;
+            TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PresentedCard;
             switch (productionType)
             {
                 case PrimeCardTicketProduction.PRESENTED_CARD:
-                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PRESENTED_CARD;
+                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PresentedCard;
                     break;
                 case PrimeCardTicketProduction.TICKETS:
-                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.TICKETS;
+                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.Tickets;
                     break;
                 case PrimeCardTicketProduction.PRESENTED_CARD_TICKETS:
-                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PRESENTED_CARD_TICKETS;
+                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PresentedCardOrTickets;
                     break;
                 default:
-                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PRESENTED_CARD;
+                    returnEnum = TorvoZo.Oss.DeviceProfileConfiguration.PrimeCardTicketProductionType.PresentedCard;
                     break;
             }
             return returnEnum;
