@@ -248,15 +248,15 @@ namespace TorvoZo.Oss.ContactServices.Proxy
          Common.ContactFieldType configuration = default(Common.ContactFieldType);
          if (propertyName.Equals("acceptPersonalDataUsage", System.StringComparison.OrdinalIgnoreCase))
          {
-            configuration = Common.ContactFieldType.Opt_in_New_PersonalData_Usage;
+            configuration = Common.ContactFieldType.AcceptPersonalDataUsage;
          }
          else if (propertyName.Equals("acceptSubmissionOfPersonalDataToThirdParties", System.StringComparison.OrdinalIgnoreCase))
          {
-            configuration = Common.ContactFieldType.Opt_in_Submission_PersonalData_Thirdparties;
+            configuration = Common.ContactFieldType.AcceptsSubmissionOfPersonalData;
          }
          else if (propertyName.Equals("uniqueId", System.StringComparison.OrdinalIgnoreCase))
          {
-            configuration = Common.ContactFieldType.UniqueContactId;
+            configuration = Common.ContactFieldType.UniqueId;
          }
          else
          {

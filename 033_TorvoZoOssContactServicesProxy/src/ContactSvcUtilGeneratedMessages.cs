@@ -1050,7 +1050,7 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
 
             if (address.CountryCode != null)
             {
-                if (address.CountryCode != Common.CountryCode.NONE)
+                if (address.CountryCode != Common.CountryCode.None)
                 {
                     this.CountryCode = (CountryCodeEnum) Enum.Parse(typeof (CountryCodeEnum), address.CountryCode.ToString());
                     this.CountryCodeSpecified = true;
