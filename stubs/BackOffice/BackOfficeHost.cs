@@ -86,8 +86,11 @@ namespace TorvoZo.Stubs.BackOffice
         {
             var host = new BackOfficeHost(new Uri(args.Length > 0 ? args[0] : "http://127.0.0.1:8080/"));
             host.Start();
+            var contracts = new ContractService(host.BaseAddress);
+            contracts.Start();
             Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + "; Enter stops it.");
             Console.ReadLine();
+            contracts.Dispose();
             host.Dispose();
         }
     }
