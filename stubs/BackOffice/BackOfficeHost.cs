@@ -86,9 +86,11 @@ namespace TorvoZo.Stubs.BackOffice
         {
             var host = new BackOfficeHost(new Uri(args.Length > 0 ? args[0] : "http://127.0.0.1:8080/"));
             host.Start();
-            var contracts = new ContractService(host.BaseAddress);
+            // The REST contract service listens on the next port: beside Mono's WCF listener an HttpListener
+            // can't bind the same address and port.
+            var contracts = new ContractService(new UriBuilder(host.BaseAddress) { Port = host.BaseAddress.Port + 1 }.Uri);
             contracts.Start();
-            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + "; Enter stops it.");
+            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + " (REST contract service on " + contracts.Address + "); Enter stops it.");
             Console.ReadLine();
             contracts.Dispose();
             host.Dispose();

@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.ContactServices;
@@ -11,20 +9,16 @@ using Contact = TorvoZo.Oss.Contacts.Contact;
 
 namespace TorvoZo.Tests.ContactServices
 {
+    [Collection("BackOffice")]
     public class ContactServiceTests : IDisposable
     {
         private static readonly Guid AnnaBerger = new Guid("8d1e2f3a-4b5c-4d6e-9f70-8a9b0c1d2e3f");
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoContactServiceInterfaceClient _client;
 
-        public ContactServiceTests()
+        public ContactServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
+            _backOffice = backOffice.Host;
             _client = new TorvozoContactServiceInterfaceClient(
                 TorvozoContactServiceInterfaceClient.EndpointConfiguration.Torvozo_ContactServicePort,
                 _backOffice.UriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort").AbsoluteUri);
@@ -34,7 +28,6 @@ namespace TorvoZo.Tests.ContactServices
         public void Dispose()
         {
             _client.Abort();
-            _backOffice.Dispose();
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using TorvoZo.Oss.ContractServices;
 using TorvoZo.Oss.ContractServices.Proxy;
 using TorvoZo.Oss.Contracts;
@@ -12,24 +10,15 @@ using ContractSearchCriteria = TorvoZo.Oss.Contracts.ContractSearchCriteria;
 
 namespace TorvoZo.Tests.ContractServices
 {
-    public class ContractRestServiceTests : IDisposable
+    [Collection("BackOffice")]
+    public class ContractRestServiceTests
     {
         private const string SeasonDefinition = "0f1e2d3c-4b5a-4697-8879-6a5b4c3d2e1f";
         private readonly Stubs.BackOffice.ContractService _backOffice;
 
-        public ContractRestServiceTests()
+        public ContractRestServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.ContractService(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
-        }
-
-        public void Dispose()
-        {
-            _backOffice.Dispose();
+            _backOffice = backOffice.Contracts;
         }
 
         private ContractRestService Service(string password)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using TorvoZo.Oss.DeviceConfiguration;
 using TorvoZo.Oss.DeviceConfigurationServices;
@@ -11,19 +9,15 @@ using StandIn = TorvoZo.Stubs.BackOffice.DeviceConfigurationService;
 
 namespace TorvoZo.Tests.DeviceConfigurationServices
 {
+    [Collection("BackOffice")]
     public class DeviceConfigurationServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoDeviceConfigurationServiceInterfaceClient _client;
 
-        public DeviceConfigurationServiceTests()
+        public DeviceConfigurationServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
+            _backOffice = backOffice.Host;
             _client = new TorvozoDeviceConfigurationServiceInterfaceClient(
                 TorvozoDeviceConfigurationServiceInterfaceClient.EndpointConfiguration.Torvozo_DeviceConfigurationServicePort,
                 _backOffice.UriOf("webservice/device/v23/deviceConfigurationService").AbsoluteUri);
@@ -33,7 +27,6 @@ namespace TorvoZo.Tests.DeviceConfigurationServices
         public void Dispose()
         {
             _client.Abort();
-            _backOffice.Dispose();
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using TorvoZo.Oss.DeviceProfileConfiguration;
 using TorvoZo.Oss.DeviceProfileConfigurationServices;
 using TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy;
@@ -10,19 +8,15 @@ using Xunit;
 
 namespace TorvoZo.Tests.DeviceProfileConfigurationServices
 {
+    [Collection("BackOffice")]
     public class DeviceProfileConfigurationServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoDeviceProfileConfigurationServiceInterfaceClient _client;
 
-        public DeviceProfileConfigurationServiceTests()
+        public DeviceProfileConfigurationServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
+            _backOffice = backOffice.Host;
             _client = new TorvozoDeviceProfileConfigurationServiceInterfaceClient(
                 TorvozoDeviceProfileConfigurationServiceInterfaceClient.EndpointConfiguration.Torvozo_DeviceProfileConfigurationServicePort,
                 _backOffice.UriOf("webservice/profile/v28/deviceProfileConfigurationService").AbsoluteUri);
@@ -32,7 +26,6 @@ namespace TorvoZo.Tests.DeviceProfileConfigurationServices
         public void Dispose()
         {
             _client.Abort();
-            _backOffice.Dispose();
         }
 
         [Fact]

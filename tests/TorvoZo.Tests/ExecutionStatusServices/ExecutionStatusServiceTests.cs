@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using TorvoZo.Oss.ExecutionStatus;
 using TorvoZo.Oss.ExecutionStatusServices;
@@ -10,20 +8,16 @@ using Xunit;
 
 namespace TorvoZo.Tests.ExecutionStatusServices
 {
+    [Collection("BackOffice")]
     public class ExecutionStatusServiceTests : IDisposable
     {
         private const string ServicePath = "webservice/status/v1/services/DTAExecutionStatusServiceInterfacePort";
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoExecutionStatusServiceInterfaceClient _client;
 
-        public ExecutionStatusServiceTests()
+        public ExecutionStatusServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
+            _backOffice = backOffice.Host;
             _client = new TorvozoExecutionStatusServiceInterfaceClient(
                 TorvozoExecutionStatusServiceInterfaceClient.EndpointConfiguration.Torvozo_ExecutionStatusServicePort,
                 _backOffice.UriOf(ServicePath).AbsoluteUri);
@@ -33,7 +27,6 @@ namespace TorvoZo.Tests.ExecutionStatusServices
         public void Dispose()
         {
             _client.Abort();
-            _backOffice.Dispose();
         }
 
         [Fact]

@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.PointOfSaleInstallation;
 using TorvoZo.Oss.PointOfSaleInstallationServices;
@@ -9,19 +7,15 @@ using Xunit;
 
 namespace TorvoZo.Tests.PointOfSaleInstallationServices
 {
+    [Collection("BackOffice")]
     public class PointOfSaleInstallationServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoPosInstallService _service;
 
-        public PointOfSaleInstallationServiceTests()
+        public PointOfSaleInstallationServiceTests(BackOffice.BackOfficeFixture backOffice)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
+            _backOffice = backOffice.Host;
             _service = new TorvozoPosInstallService();
             _service.Url = _backOffice.UriOf("webservice/install/v9/posInstallService").AbsoluteUri;
             _service.Timeout = 20000;
@@ -30,7 +24,6 @@ namespace TorvoZo.Tests.PointOfSaleInstallationServices
         public void Dispose()
         {
             _service.Dispose();
-            _backOffice.Dispose();
         }
 
         [Fact]
