@@ -66,7 +66,8 @@ namespace TorvoZo.Stubs.BackOffice
         /// <summary>Loads a data file of the stand-in from the Data folder beside the assembly.</summary>
         public static XDocument LoadData(string fileName)
         {
-            string folder = Path.GetDirectoryName(typeof(BackOfficeHost).Assembly.Location);
+            // CodeBase, not Location: a test runner may run a shadow copy of the assembly, without the Data folder.
+            string folder = Path.GetDirectoryName(new Uri(typeof(BackOfficeHost).Assembly.CodeBase).LocalPath);
             return XDocument.Load(Path.Combine(Path.Combine(folder, "Data"), fileName));
         }
 
@@ -85,8 +86,13 @@ namespace TorvoZo.Stubs.BackOffice
         {
             var host = new BackOfficeHost(new Uri(args.Length > 0 ? args[0] : "http://127.0.0.1:8080/"));
             host.Start();
-            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + "; Enter stops it.");
+            // The REST contract service listens on the next port: beside Mono's WCF listener an HttpListener
+            // can't bind the same address and port.
+            var contracts = new ContractService(new UriBuilder(host.BaseAddress) { Port = host.BaseAddress.Port + 1 }.Uri);
+            contracts.Start();
+            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + " (REST contract service on " + contracts.Address + "); Enter stops it.");
             Console.ReadLine();
+            contracts.Dispose();
             host.Dispose();
         }
     }
