@@ -237,7 +237,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                 case TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.MagnetReader:
                     readPosition = ReadPositionEnum.MagnetReader;
                     break;
-                case TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.Unknown:
+                case TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.None:
                     readPosition = ReadPositionEnum.Unknown;
                     break;
                 default:
@@ -286,7 +286,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
         private static string CreateManufacturerValue(TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer sdManufacturerInfo)
         {
             string manufacturer = null;
-            if(sdManufacturerInfo != TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Invalid)
+            if(sdManufacturerInfo != TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Undefined)
             {
                 manufacturer = ((int)sdManufacturerInfo).ToString(); 
             }
@@ -299,16 +299,16 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
             switch(sdStructure)
             {
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.Invalid:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.Undefined:
                     structure = null;
                     break;
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Laminated:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Laminated:
                     structure = FlexSpaceStructureEnum.IsoId1Laminated;
                     break;
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Plastics:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Plastics:
                     structure = FlexSpaceStructureEnum.IsoId1Plastics;
                     break;
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Paper:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Paper:
                     structure = FlexSpaceStructureEnum.IsoId1Paper;
                     break;
                 case TorvoZo.Oss.DataCarriers.CardFlags.Structure.KeyRing:
@@ -320,10 +320,10 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                 case TorvoZo.Oss.DataCarriers.CardFlags.Structure.SwatchAccess:
                     structure = FlexSpaceStructureEnum.SwatchAccess;
                     break;
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.LAKSSwatch:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.LaksSwatch:
                     structure = FlexSpaceStructureEnum.LaksSwatch;
                     break;
-                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID3Laminated:
+                case TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId3Laminated:
                     structure = FlexSpaceStructureEnum.IsoId3Laminated;
                     break;
                 case TorvoZo.Oss.DataCarriers.CardFlags.Structure.XXL45x100Laminated:
@@ -481,7 +481,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
         private static TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition Convert(ReadPositionEnum readPosition)
         {
-            TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition sdReadWritePosition = TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.Unknown;
+            TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition sdReadWritePosition = TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.None;
             switch(readPosition)
             {
                 case ReadPositionEnum.BarcodeScanner:
@@ -497,7 +497,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                     sdReadWritePosition = TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.MagnetReader;
                     break;
                 case ReadPositionEnum.Unknown:
-                    sdReadWritePosition = TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.Unknown;
+                    sdReadWritePosition = TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.None;
                     break;
                 default:
                     TorvoZo.Common.Trace.Trace.Write("ReadPositionEnum cannot be converted: " + readPosition.ToString(), System.Diagnostics.TraceLevel.Warning, "Service", "OSS");
@@ -541,7 +541,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
         private static TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer Convert(string manufacturer)
         {
-            TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer manufacturerInfo = TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Invalid;
+            TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer manufacturerInfo = TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Undefined;
             try
             {
                 if(!String.IsNullOrEmpty(manufacturer))
@@ -559,22 +559,22 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
         private static TorvoZo.Oss.DataCarriers.CardFlags.Structure Convert(FlexSpaceStructureEnum structure, bool structureSpecified)
         {
-            TorvoZo.Oss.DataCarriers.CardFlags.Structure structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.Invalid;
+            TorvoZo.Oss.DataCarriers.CardFlags.Structure structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.Undefined;
             if(structureSpecified)
             {
                 switch(structure)
                 {
                     case FlexSpaceStructureEnum.IsoId1Laminated:
-                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Laminated;
+                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Laminated;
                         break;
                     case FlexSpaceStructureEnum.IsoId1Paper:
-                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Paper;
+                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Paper;
                         break;
                     case FlexSpaceStructureEnum.IsoId1Plastics:
-                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID1Plastics;
+                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId1Plastics;
                         break;
                     case FlexSpaceStructureEnum.IsoId3Laminated:
-                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.ISOID3Laminated;
+                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.IsoId3Laminated;
                         break;
                     case FlexSpaceStructureEnum.KeyRing:
                         structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.KeyRing;
@@ -589,7 +589,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                         structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.SwatchAccess;
                         break;
                     case FlexSpaceStructureEnum.LaksSwatch:
-                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.LAKSSwatch;
+                        structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.LaksSwatch;
                         break;
                     case FlexSpaceStructureEnum.XXL45x100Laminated:
                         structureINfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.XXL45x100Laminated;
@@ -604,7 +604,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
         private static TorvoZo.Oss.DataCarriers.CardFlags.ThermalType Convert(FlexSpaceThermalTypeEnum thermalType, bool thermalTypeSpecified)
         {
-            TorvoZo.Oss.DataCarriers.CardFlags.ThermalType sdThermalInformation = TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Invalid;
+            TorvoZo.Oss.DataCarriers.CardFlags.ThermalType sdThermalInformation = TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Undefined;
             if(thermalTypeSpecified)
             {
                 switch(thermalType)

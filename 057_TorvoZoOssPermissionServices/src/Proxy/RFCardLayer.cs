@@ -210,10 +210,10 @@ namespace TorvoZo.Oss.PermissionServices.Proxy
                                           sdRfidLayer.ExpiryDate.Day);
             Invalidated = sdRfidLayer.Invalidated;
             Data = sdRfidLayer.GetData();
-            DataBitCount = (short) sdRfidLayer.GetDataBitLength();
+            DataBitCount = (short) sdRfidLayer.DataBits.Length;
             DataContainsDateInfo = sdRfidLayer.DataContainExpiryDate;
             VarData = sdRfidLayer.GetVariableData();
-            VarDataBitCount = (short) sdRfidLayer.GetVariableDataBitLength();
+            VarDataBitCount = (short) sdRfidLayer.VariableDataBits.Length;
             VarDataBitCountSpecified = true;
         }
     }

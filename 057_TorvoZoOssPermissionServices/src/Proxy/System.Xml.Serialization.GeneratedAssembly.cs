@@ -122,16 +122,16 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                     try {
             string id = this.HistoryEntryId;
             TorvoZo.Oss.Permissions.AccessTransaction.OperationModes operationMode =
-                TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.UNKNOWN;
+                TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.Unknown;
                 switch (this.OperationMode) {
                     case OperationModeEnum.DEGRADED:
-                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.DEGRADED;
+                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.Degraded;
                         break;
                     case OperationModeEnum.EMERGENCY:
-                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.EMERGENCY;
+                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.Emergency;
                         break;
                     case OperationModeEnum.NORMAL:
-                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.NORMAL;
+                        operationMode = TorvoZo.Oss.Permissions.AccessTransaction.OperationModes.Normal;
                         break;
                 }
             System.Collections.Generic.List<TorvoZo.Oss.Common.Identifications.Identification> identifications =
@@ -153,28 +153,28 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
             if (AccessInfoSpecified) {
                 switch (AccessInfo) {
                     case AccessInfoEnum.BLOCKED:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.BLOCKED;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Blocked;
                         break;
                     case AccessInfoEnum.DENIED:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.DENIED;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Denied;
                         break;
                     case AccessInfoEnum.FORCED:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.FORCED;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Forced;
                         break;
                     case AccessInfoEnum.FREEPASSAGE:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.FREE_PASSAGE;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.FreePassage;
                         break;
                     case AccessInfoEnum.GRANTED:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.GRANTED;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Granted;
                         break;
                     case AccessInfoEnum.GRANTED_NO_ENTRY:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.GRANTED_NO_ENTRY;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.GrantedNoEntry;
                         break;
                     case AccessInfoEnum.MANUAL:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.MANUAL;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Manual;
                         break;
                     case AccessInfoEnum.OPEN:
-                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.OPEN;
+                        transaction.AccessInfo = TorvoZo.Oss.Permissions.AccessTransaction.AccessInfos.Open;
                         break;
                 }
             }           
