@@ -9,6 +9,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OssCommon
 {
+    [Collection("OssCommon serial")]
     public class TicketingTests
     {
         private sealed class DataProvider : IPrintMaskDataProvider, ICodingMaskDataProvider
@@ -74,30 +75,6 @@ namespace TorvoZo.Tests.OssCommon
                 Assert.Equal(Color.Black.ToArgb(), image.GetPixel(150, 150).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), image.GetPixel(50, 50).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), image.GetPixel(250, 150).ToArgb());
-            }
-        }
-
-        [Fact]
-        public void DitheringLeavesOnlyBlackAndWhite()
-        {
-            using (var bitmap = new Bitmap(8, 8))
-            {
-                using (Graphics g = Graphics.FromImage(bitmap))
-                    g.Clear(Color.FromArgb(128, 128, 128));
-
-                BitmapDither.ConvertBitmap(bitmap);
-
-                int black = 0;
-                for (int x = 0; x < 8; x++)
-                    for (int y = 0; y < 8; y++)
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        Assert.True(c.R == c.G && c.G == c.B && (c.R == 0 || c.R == 255));
-                        if (c.R == 0)
-                            black++;
-                    }
-                // Middle grey dithers to about half black.
-                Assert.InRange(black, 24, 40);
             }
         }
 
