@@ -25,6 +25,8 @@ using AttributeType = TorvoZo.Oss.Common.Attributes.AttributeType;
 using TaxModel = TorvoZo.Oss.Inventory.TaxModel;
 using TicketMediaProductAssignment = TorvoZo.Oss.Inventory.TicketMediaProductAssignment;
 using TraceLevel = System.Diagnostics.TraceLevel;
+using Currency = TorvoZo.Common.Financial.Currency;
+using Money = TorvoZo.Common.Financial.Money;
 
 #endregion
 

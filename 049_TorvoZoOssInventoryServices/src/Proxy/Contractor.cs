@@ -328,7 +328,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             }
         }
         
-        public Inventory.Contractor Convert(ConversionContext context) {
+        public TorvoZo.Oss.Inventory.Contractor Convert(ConversionContext context) {
             var supports = new List<string>();
             if (SupportedLanguages != null) {
                 foreach (var code in SupportedLanguages) {

@@ -87,7 +87,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 
     protected void ConvertArguments(
       ConversionContext context,
-      Catalog catalog,
+      TorvoZo.Oss.Inventory.Catalog catalog,
       out Guid id,
       out string name,
       out string description,
@@ -162,13 +162,13 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       }
     }
 
-    protected override void AddValues(Product product, ConversionContext context, Catalog catalog, Guid? defaultConsumerCategoryId, Guid? defaultPriceCategoryId)
+    protected override void AddValues(TorvoZo.Oss.Inventory.Product product, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, Guid? defaultConsumerCategoryId, Guid? defaultPriceCategoryId)
     {
       base.AddValues(product, context, catalog, defaultConsumerCategoryId, defaultPriceCategoryId);
       this.AddPackageItems((Package)product, context, catalog);
     }
 
-    public override Product Convert(ConversionContext context, Catalog catalog, bool includeLocalizedNames)
+    public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, bool includeLocalizedNames)
     {
       Guid id;
       string name;
@@ -283,7 +283,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       return product;
     }
 
-    protected void AddPackageItems(Package product, ConversionContext context, Catalog catalog)
+    protected void AddPackageItems(Package product, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog)
     {
       var packageItems = new List<TorvoZo.Oss.Inventory.PackageItem>();
       foreach (var packageItem in this.PackageItems)
@@ -414,13 +414,13 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       }
     }
 
-    public TorvoZo.Oss.Inventory.PackageItem Convert(ConversionContext context, Catalog catalog)
+    public TorvoZo.Oss.Inventory.PackageItem Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog)
     {
       TorvoZo.Oss.Inventory.PackageItem product;
       var quantity = new TorvoZo.Oss.Common.Quantity(System.Convert.ToDecimal(this.Quantity), QuantityUnit.ItemQuantityUnit);
       var consumerCategory = (Category)null;
       var attributes = new ObjectAttributesCollection();
-      Product performingProduct;
+      TorvoZo.Oss.Inventory.Product performingProduct;
 
       if (this.Attributes != null)
       {

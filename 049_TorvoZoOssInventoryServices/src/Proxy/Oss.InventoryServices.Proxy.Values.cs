@@ -130,7 +130,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			set { internalContingentField = value; }
 		}
 
-		protected void ConvertArguments(ConversionContext context, Catalog catalog, out Guid id, out string name, out string description, out List<LocalizedText> localizedName, out List<LocalizedText> localizedDescription, out string accountNumber, out ulong sortOrder, out Category productCategory, out Category consumerCategory, out Category priceCategory, out Guid? defaultConsumerCategoryId, out Guid? defaultPriceCategoryId, out bool additionalProductOnly, out TaxModel taxModel, out bool automaticReceipt, out bool reservedForSpecialUseCase, out string externalId, out bool active, out DataDeletionMode? contactDataDeletionMode, out int? contactDataDeletionOffsetDays, out Common.Quantity minIssueQuantity, out Common.Quantity maxIssueQuantity, out TorvoZo.Common.Financial.Money minVariablePrice, out TorvoZo.Common.Financial.Money maxVariablePrice, out TimePeriod issueValidityPeriod, out bool contactRequired, out bool externalContingentManagement, out bool internalContingentManagement)
+		protected void ConvertArguments(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, out Guid id, out string name, out string description, out List<LocalizedText> localizedName, out List<LocalizedText> localizedDescription, out string accountNumber, out ulong sortOrder, out Category productCategory, out Category consumerCategory, out Category priceCategory, out Guid? defaultConsumerCategoryId, out Guid? defaultPriceCategoryId, out bool additionalProductOnly, out TaxModel taxModel, out bool automaticReceipt, out bool reservedForSpecialUseCase, out string externalId, out bool active, out DataDeletionMode? contactDataDeletionMode, out int? contactDataDeletionOffsetDays, out Common.Quantity minIssueQuantity, out Common.Quantity maxIssueQuantity, out TorvoZo.Common.Financial.Money minVariablePrice, out TorvoZo.Common.Financial.Money maxVariablePrice, out TimePeriod issueValidityPeriod, out bool contactRequired, out bool externalContingentManagement, out bool internalContingentManagement)
 		{
 			ConvertArguments(context, catalog, out id, out name, out description, out localizedName, out localizedDescription, out accountNumber, out sortOrder, out productCategory, out consumerCategory, out priceCategory, out additionalProductOnly, out taxModel, out automaticReceipt, out reservedForSpecialUseCase, out externalId, out active, out contactDataDeletionMode, out contactDataDeletionOffsetDays);
 			maxIssueQuantity = new Common.Quantity(999, QuantityUnit.ItemQuantityUnit);
@@ -193,7 +193,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			}
 		}
 
-		protected override void AddValues(TorvoZo.Oss.Inventory.Product product, ConversionContext context, Catalog catalog, Guid? defaultConsumerCategoryId, Guid? defaultPriceCategoryId)
+		protected override void AddValues(TorvoZo.Oss.Inventory.Product product, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, Guid? defaultConsumerCategoryId, Guid? defaultPriceCategoryId)
 		{
 			base.AddValues(product, context, catalog, defaultConsumerCategoryId, defaultPriceCategoryId);
 			TorvoZo.Oss.Inventory.MerchandizeProduct wpProduct = product as TorvoZo.Oss.Inventory.MerchandizeProduct;
@@ -262,7 +262,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			return priceCategory;
 		}
 
-		public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, Catalog catalog, bool includeLocalizedNames)
+		public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, bool includeLocalizedNames)
 		{
 			Guid id;
 			string name;
@@ -312,7 +312,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			return newProduct;
 		}
 
-		protected void AddAdditionalProducts(TorvoZo.Oss.Inventory.MerchandizeProduct product, ConversionContext context, Catalog catalog)
+		protected void AddAdditionalProducts(TorvoZo.Oss.Inventory.MerchandizeProduct product, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog)
 		{
 			if (product == null)
 				throw new ArgumentNullException("product");
@@ -570,7 +570,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 		{
 		}
 
-		public TorvoZo.Oss.Inventory.AdditionalProductItem Convert(ConversionContext context, Catalog catalog)
+		public TorvoZo.Oss.Inventory.AdditionalProductItem Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog)
 		{
 			ObjectAttributesCollection attributes = new ObjectAttributesCollection();
 			if (Attributes != null)
@@ -608,7 +608,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			return addProductItem;
 		}
 
-		protected void AddPrintInfos(TorvoZo.Oss.Inventory.AdditionalProductItem additionalProductItem, ConversionContext context, Catalog catalog)
+		protected void AddPrintInfos(TorvoZo.Oss.Inventory.AdditionalProductItem additionalProductItem, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog)
 		{
 			if (PrintMaskMap != null)
 			{

@@ -195,7 +195,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         
         protected void ConvertArguments(
                     ConversionContext context,
-                    Catalog catalog,
+                    TorvoZo.Oss.Inventory.Catalog catalog,
                     out Guid id,
                     out string name,
                     out string description,
@@ -438,7 +438,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         protected override void AddValues(
                     TorvoZo.Oss.Inventory.Product product,
                     ConversionContext context,
-                    Catalog catalog,
+                    TorvoZo.Oss.Inventory.Catalog catalog,
                     Guid? defaultConsumerCategoryId,
                     Guid? defaultPriceCategoryId) {
 
@@ -453,7 +453,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             }
         }
 
-        public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, Catalog catalog, bool includeLocalizedNames) {
+        public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, bool includeLocalizedNames) {
             string name;
             string description;
             Category productCategory;
@@ -629,7 +629,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         /// </summary>
         /// <param name="product"></param>
         /// <param name="context"></param>
-        protected void AddPrintInfos(TorvoZo.Oss.Inventory.TicketProduct product, ConversionContext context, Catalog catalog) {
+        protected void AddPrintInfos(TorvoZo.Oss.Inventory.TicketProduct product, ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog) {
             if (PrintMaskMap != null)
             {
                 foreach (PrintMaskMapItem item in PrintMaskMap)
