@@ -1608,7 +1608,7 @@ namespace TorvoZo.Oss.InventoryServices
             TorvoZo.Oss.Common.Ticketing.TicketMedia response = null;
 
             GetTicketMediaRequest request = new GetTicketMediaRequest();
-            request.TicketMediaId = ticketMediaId.ToString();
+            request.MediaId = ticketMediaId.ToString();
 
             if (OnWebServiceRequest != null)
             {

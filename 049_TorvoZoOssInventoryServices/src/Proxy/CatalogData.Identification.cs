@@ -234,7 +234,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                                     {
                                         validUntil = item.ValueUntil.Value;
                                     }
-                                    Money price = item.UnitPrice;
+                                    TorvoZo.Common.Financial.Money price = item.UnitPrice;
                                     int priority = System.Convert.ToInt32(item.Priority);
                                     Product.CreateAndAddPrice(product, priceList.Type, graduationNumber, filter, quantity, valueQuantity, priceTimePeriod, additionalProductItemOfId, packageItemOfId, intervalStep, validUntil, price, priority);
                                 }
@@ -324,7 +324,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                                 {
                                     validUntil = item.ValueUntil.Convert();
                                 }
-                                Money price = item.UnitPrice.Convert(context);
+                                TorvoZo.Common.Financial.Money price = item.UnitPrice.Convert(context);
                                 int priority = System.Convert.ToInt32(item.Priority);
                                 Product.CreateAndAddPrice(product, priceListType, graduationNumber, filter, quantity, valueQuantity, priceTimePeriod, additionalProductItemOfId, packageItemOfId, intervalStep, validUntil, price, priority);
                             }
@@ -334,7 +334,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
             }
         }
 
-        private static void CreateAndAddPrice(TorvoZo.Oss.Inventory.Product product, TorvoZo.Oss.Inventory.PriceListType priceListType, int graduationNumber, Filter filter, Quantity quantity, Quantity valueQuantity, TorvoZo.Oss.Common.Time.TimePeriod priceTimePeriod, Guid additionalProductItemOfId, Guid packageItemOfId, Quantity tariffIntervalStep, Quantity tariffValidUntil, Money unitPrice, int priority)
+        private static void CreateAndAddPrice(TorvoZo.Oss.Inventory.Product product, TorvoZo.Oss.Inventory.PriceListType priceListType, int graduationNumber, Filter filter, Quantity quantity, Quantity valueQuantity, TorvoZo.Oss.Common.Time.TimePeriod priceTimePeriod, Guid additionalProductItemOfId, Guid packageItemOfId, Quantity tariffIntervalStep, Quantity tariffValidUntil, TorvoZo.Common.Financial.Money unitPrice, int priority)
         {
             // A nonzero interval step is what turns a price into a tariff. Only a TariffFilter
             // carries the step and the valid-until value; a plain PriceFilter drops both.
@@ -599,16 +599,16 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                         product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.CarShortTermParking);
                         return;
                     case ProductNatureEnum.KEYCARD_DEPOSIT:
-                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.DepositCard);
+                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.KeycardDeposit);
                         return;
                     case ProductNatureEnum.OTHER:
-                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.None);
+                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.Other);
                         return;
                     case ProductNatureEnum.POST_PAYMENT:
                         product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.PostPayment);
                         return;
                     case ProductNatureEnum.TICKET_LOSS:
-                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.TicketLossFee);
+                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.TicketLoss);
                         return;
                     case ProductNatureEnum.TRUCK_SHORT_TERM_PARKING:
                         product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.TruckShortTermParking);
@@ -632,7 +632,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                         product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.RCDC);
                         return;
                     default:
-                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.None);
+                        product.ExtendedCharacteristics = new TorvoZo.Oss.Inventory.ProductExtendedCharacteristics?(ProductExtendedCharacteristics.Other);
                         break;
                 }
             }

@@ -378,7 +378,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             if (DefaultCurrency != null) {
                 defaultCurrency = DefaultCurrency.Convert(context);
             }
-            var contractor = new Inventory.Contractor(new Guid(Id), context.Text(Name), context.Text(Description),
+            var contractor = new TorvoZo.Oss.Inventory.Contractor(new Guid(Id), context.Text(Name), context.Text(Description),
                                                       DefaultLanguageCode.ToString(), supports, ossAddresses,
                                                       defaultCurrency,
                                                       supportedCurrencies, supportedChipIds, supportedFlexSpaceManufacturers,
@@ -412,28 +412,28 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         }
         
         private static Common.ContractorInterfaceImplementationType Convert(ImplementationEnum type) {
-            var ossType = Common.ContractorInterfaceImplementationType.NO_SYSTEM;
+            var ossType = Common.ContractorInterfaceImplementationType.NoSystem;
             switch(type) {
             case ImplementationEnum.NO_SYSTEM:
-                ossType = Common.ContractorInterfaceImplementationType.NO_SYSTEM;
+                ossType = Common.ContractorInterfaceImplementationType.NoSystem;
                 break;
             case ImplementationEnum.CLASSIC_6:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_6;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_6;
                 break;
             case ImplementationEnum.CLASSIC_7:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_7;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_7;
                 break;
             case ImplementationEnum.CLASSIC_8:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_8;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_8;
                 break;
             case ImplementationEnum.CLASSIC_9:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_9;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_9;
                 break;
             case ImplementationEnum.CLASSIC_9_1:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_9_1;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_9_1;
                 break;
             case ImplementationEnum.CLASSIC_10:
-                ossType = Common.ContractorInterfaceImplementationType.CLASSIC_10;
+                ossType = Common.ContractorInterfaceImplementationType.Classic_10;
                 break;
             case ImplementationEnum.ASPI_7:
                 ossType = Common.ContractorInterfaceImplementationType.ASPI_7;
@@ -448,7 +448,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                 ossType = Common.ContractorInterfaceImplementationType.ASPI_10;
                 break;
             case ImplementationEnum.OTHER:
-                ossType = Common.ContractorInterfaceImplementationType.OTHER;
+                ossType = Common.ContractorInterfaceImplementationType.Other;
                 break;
             }
             return ossType;

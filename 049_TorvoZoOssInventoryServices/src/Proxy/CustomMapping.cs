@@ -91,17 +91,17 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       out Guid id,
       out string name,
       out string description,
-      out List<LocalizedText> localizedName,
-      out List<LocalizedText> localizedDescription,
+      out List<TorvoZo.Oss.Common.LocalizedText> localizedName,
+      out List<TorvoZo.Oss.Common.LocalizedText> localizedDescription,
       out string accountNumber,
       out ulong sortOrder,
-      out Category productCategory,
-      out Category consumerCategory,
-      out Category priceCategory,
+      out TorvoZo.Oss.Inventory.Category productCategory,
+      out TorvoZo.Oss.Inventory.Category consumerCategory,
+      out TorvoZo.Oss.Inventory.Category priceCategory,
       out Guid? defaultConsumerCategoryId,
       out Guid? defaultPriceCategoryId,
       out bool additionalProductOnly,
-      out TaxModel taxModel,
+      out TorvoZo.Oss.Inventory.TaxModel taxModel,
       out bool automaticReceipt,
       out bool reservedForSpecialUseCase,
       out string externalId,
@@ -110,9 +110,9 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       out int? contactDataDeletionOffsetDays,
       out Quantity minIssueQuantity,
       out Quantity maxIssueQuantity,
-      out Money minVariablePrice,
-      out Money maxVariablePrice,
-      out TimePeriod issueValidityPeriod,
+      out TorvoZo.Common.Financial.Money minVariablePrice,
+      out TorvoZo.Common.Financial.Money maxVariablePrice,
+      out TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod,
       out Quantity minItemQuantity,
       out bool contactRequired,
       out bool externalContingentManagement,
@@ -173,17 +173,17 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       Guid id;
       string name;
       string description;
-      List<LocalizedText> localizedName;
-      List<LocalizedText> localizedDescription;
+      List<TorvoZo.Oss.Common.LocalizedText> localizedName;
+      List<TorvoZo.Oss.Common.LocalizedText> localizedDescription;
       string accountNumber;
       ulong sortOrder;
-      Category productCategory;
-      Category consumerCategory;
-      Category priceCategory;
+      TorvoZo.Oss.Inventory.Category productCategory;
+      TorvoZo.Oss.Inventory.Category consumerCategory;
+      TorvoZo.Oss.Inventory.Category priceCategory;
       Guid? defaultConsumerCategoryId;
       Guid? defaultPriceCategoryId;
       bool additionalProductOnlyUnused;
-      TaxModel taxModel;
+      TorvoZo.Oss.Inventory.TaxModel taxModel;
       bool automaticReceipt;
       bool reservedForSpecialUseCase;
       string externalId;
@@ -192,9 +192,9 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       int? contactDataDeletionOffsetDays;
       Quantity minIssueQuantity;
       Quantity maxIssueQuantity;
-      Money minVariablePrice;
-      Money maxVariablePrice;
-      TimePeriod issueValidityPeriod;
+      TorvoZo.Common.Financial.Money minVariablePrice;
+      TorvoZo.Common.Financial.Money maxVariablePrice;
+      TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod;
       Quantity minItemQuantityUnused;
       bool contactRequired;
       bool externalContingentManagement;
@@ -264,7 +264,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
       {
         if (localizedName != null)
         {
-          foreach (LocalizedText name1 in localizedName)
+          foreach (TorvoZo.Oss.Common.LocalizedText name1 in localizedName)
           {
             product.LocalizedName.Add(name1);
           }
@@ -272,7 +272,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
         
         if (localizedDescription != null)
         {
-          foreach (LocalizedText description1 in localizedDescription)
+          foreach (TorvoZo.Oss.Common.LocalizedText description1 in localizedDescription)
           {
             product.LocalizedDescription.Add(description1);
           }
@@ -418,7 +418,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
     {
       TorvoZo.Oss.Inventory.PackageItem product;
       var quantity = new TorvoZo.Oss.Common.Quantity(System.Convert.ToDecimal(this.Quantity), QuantityUnit.ItemQuantityUnit);
-      var consumerCategory = (Category)null;
+      var consumerCategory = (TorvoZo.Oss.Inventory.Category)null;
       var attributes = new ObjectAttributesCollection();
       TorvoZo.Oss.Inventory.Product performingProduct;
 

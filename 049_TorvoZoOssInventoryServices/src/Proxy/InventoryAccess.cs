@@ -3,7 +3,6 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
     using System.ServiceModel;
     using System;
     using TorvoZo.Oss.Common.Attributes;
-    using TorvoZo.Oss.Common.Errors;
     using TorvoZo.Oss.Common.Ticketing;
     
     
@@ -171,7 +170,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                         {
                             try
                             {
-                                printItemTextFixText = new PrintItemTextFixText(fixTextItem.Text, fixTextItem.FormatString, (PrintItemCondition?)Enum.Parse(typeof(PrintItemCondition), fixTextItem.Condition.ToString()), additionalProducts);
+                                printItemTextFixText = new PrintItemTextFixText(fixTextItem.Text, (PrintItemCondition?)Enum.Parse(typeof(PrintItemCondition), fixTextItem.Condition.ToString())) { AdditionalProductIds = additionalProducts };
                             }
                             catch (System.Exception e)
                             {
@@ -180,7 +179,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                         }
                         else
                         {
-                            printItemTextFixText = new PrintItemTextFixText(fixTextItem.Text, fixTextItem.FormatString);
+                            printItemTextFixText = new PrintItemTextFixText(fixTextItem.Text) { AdditionalProductIds = additionalProducts };
                         }
 
                         printMaskItemText.AddFixedText(printItemTextFixText);
@@ -205,7 +204,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                                 }
                             }
 
-                            PrintItemTextPlaceholder printMaskItemPlaceHolderText = new PrintItemTextPlaceholder(placeHolder, placeHolderTextItem.FormatString, condition, additionalProducts);
+                            PrintItemTextPlaceholder printMaskItemPlaceHolderText = new PrintItemTextPlaceholder(placeHolder, placeHolderTextItem.FormatString, condition) { AdditionalProductIds = additionalProducts };
                             printMaskItemText.AddPlaceHolder(printMaskItemPlaceHolderText);
                         }
                         catch (System.Exception e)
@@ -228,7 +227,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                         {
                             TorvoZo.Common.Trace.Trace.Write($"TextPrintMaskItem.Convert: Print item attribute name condition not found: '{attributeNameTextItem.Condition.ToString()}', ExceptionMessage: '{e.Message}'", System.Diagnostics.TraceLevel.Warning, "Inventory", "OSS");
                         }
-                        PrintItemTextAttributeName printMaskItemAttributeNameText = new PrintItemTextAttributeName(attributeNameTextItem.AttributeKey, attributeNameTextItem.FormatString, condition, additionalProducts);
+                        PrintItemTextAttributeName printMaskItemAttributeNameText = new PrintItemTextAttributeName(attributeNameTextItem.AttributeKey, attributeNameTextItem.FormatString, condition) { AdditionalProductIds = additionalProducts };
                         printMaskItemText.AddAttribute(printMaskItemAttributeNameText);
                     }
                     else if (textPrintItem is TextPrintItemIndicator)
@@ -247,7 +246,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                             }
                         }
                         PrintItemTextIndicator printMaskItemIndicatorText = new PrintItemTextIndicator(new System.Guid(indicatorTextItem.IndicatorTypeId), indicatorTextItem.FormatString, condition, additionalProducts);
-                        printMaskItemText.AddIndicator(printMaskItemIndicatorText);
+                        printMaskItemText.TextPrintItems.Add(printMaskItemIndicatorText);
                     }
                     else
                     {

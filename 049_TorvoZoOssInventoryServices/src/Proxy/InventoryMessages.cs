@@ -281,8 +281,8 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                 }
             }
 
-            Money amountNet = this.AmountNetSpecified ? new Money(this.AmountNet, MoneyConverter.GetCurrencyCode(this.CurrencyCode)) : Money.Zero;
-            Money amountGross = this.AmountGrossSpecified ? new Money(this.AmountGross, MoneyConverter.GetCurrencyCode(this.CurrencyCode)) : Money.Zero;
+            TorvoZo.Common.Financial.Money amountNet = this.AmountNetSpecified ? new TorvoZo.Common.Financial.Money(this.AmountNet, MoneyConverter.GetCurrencyCode(this.CurrencyCode)) : TorvoZo.Common.Financial.Money.Zero;
+            TorvoZo.Common.Financial.Money amountGross = this.AmountGrossSpecified ? new TorvoZo.Common.Financial.Money(this.AmountGross, MoneyConverter.GetCurrencyCode(this.CurrencyCode)) : TorvoZo.Common.Financial.Money.Zero;
 
             TorvoZo.Oss.Common.Price price = new TorvoZo.Oss.Common.Price(amountNet, amountGross, taxDetails, this.NetPrice);
             if(this.CalculateFromPreviousAmountSpecified) price.CalculateFromPreviousAmount = this.CalculateFromPreviousAmount;
@@ -386,7 +386,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         }
 
         internal TorvoZo.Oss.Common.TaxDetail Convert(CurrencyCodeEnum currencyCode) {
-            var result = new TorvoZo.Oss.Common.TaxDetail(new Money(this.TaxAmount, MoneyConverter.GetCurrencyCode(currencyCode)), int.Parse(this.SortOrder));
+            var result = new TorvoZo.Oss.Common.TaxDetail(new TorvoZo.Common.Financial.Money(this.TaxAmount, MoneyConverter.GetCurrencyCode(currencyCode)), int.Parse(this.SortOrder));
 
             if (this.TaxValueSpecified) {
                 result.TaxRatePercentage = this.TaxValue * 100;

@@ -1,5 +1,5 @@
 // Types of the inventory service's schema that the generated client uses and the first commit
-// lacks, with the members its facade and conversions fill and read (unfinished: see README).
+// lacks, with the members its facade and conversions fill and read.
 namespace TorvoZo.Oss.InventoryServices.Proxy {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1093,6 +1093,30 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public enum TicketEraseModeEnum {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public enum PriceTypeEnum {
+        Price,
+        Tariff,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public enum AdditionalProductUsageEnum {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/commondata")]
+    public enum ImageTypeEnum {
+        Jpeg,
+        Bitmap,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetCatalogRequest {
@@ -1211,10 +1235,10 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetCatalogVersionResponse {
         
-        private string versionField;
+        private int versionField;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string Version {
+        public int Version {
             get {
                 return this.versionField;
             }
@@ -2329,6 +2353,12 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         
         private string shortNameField;
         
+        private bool activeField;
+        
+        private decimal percentageField;
+        
+        private System.DateTime validFromField;
+        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string Id {
             get {
@@ -2359,6 +2389,36 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                 this.shortNameField = value;
             }
         }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public bool Active {
+            get {
+                return this.activeField;
+            }
+            set {
+                this.activeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public decimal Percentage {
+            get {
+                return this.percentageField;
+            }
+            set {
+                this.percentageField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="date", Order=5)]
+        public System.DateTime ValidFrom {
+            get {
+                return this.validFromField;
+            }
+            set {
+                this.validFromField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2369,6 +2429,12 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         private string idField;
         
         private string shortNameField;
+        
+        private bool calculateFromPreviousAmountField;
+        
+        private bool activeField;
+        
+        private string[] taxIdField;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string Id {
@@ -2389,11 +2455,42 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                 this.shortNameField = value;
             }
         }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public bool CalculateFromPreviousAmount {
+            get {
+                return this.calculateFromPreviousAmountField;
+            }
+            set {
+                this.calculateFromPreviousAmountField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public bool Active {
+            get {
+                return this.activeField;
+            }
+            set {
+                this.activeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("TaxId", Order=4)]
+        public string[] TaxId {
+            get {
+                return this.taxIdField;
+            }
+            set {
+                this.taxIdField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TextPrintMaskItem))]
     public class PrintMask {
         
         private string idField;
@@ -2403,6 +2500,14 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         private LocalizedText[] descriptionField;
         
         private string printerTypeField;
+        
+        private decimal widthField;
+        
+        private decimal heightField;
+        
+        private string basePrintMaskIdField;
+        
+        private PrintMaskItem[] itemsField;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string Id {
@@ -2445,6 +2550,188 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                 this.printerTypeField = value;
             }
         }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public decimal Width {
+            get {
+                return this.widthField;
+            }
+            set {
+                this.widthField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public decimal Height {
+            get {
+                return this.heightField;
+            }
+            set {
+                this.heightField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string BasePrintMaskId {
+            get {
+                return this.basePrintMaskIdField;
+            }
+            set {
+                this.basePrintMaskIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=7)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Item", IsNullable=false)]
+        public PrintMaskItem[] Items {
+            get {
+                return this.itemsField;
+            }
+            set {
+                this.itemsField = value;
+            }
+        }
+
+        /// <summary>The print mask with its items; its base print mask is set by the caller.</summary>
+        public TorvoZo.Oss.Common.Ticketing.PrintMask Convert(ConversionContext context) {
+            var result = new TorvoZo.Oss.Common.Ticketing.PrintMask(new System.Guid(this.Id), context.Text(this.Name), context.Text(this.Description),
+                System.Convert.ToSingle(this.Width), System.Convert.ToSingle(this.Height), this.PrinterType);
+            foreach (PrintMaskItem item in this.Items ?? new PrintMaskItem[0]) {
+                result.Add(item.Convert(context));
+            }
+            return result;
+        }
+
+        /// <summary>The print mask with its items, on the base print mask it names among the given ones.</summary>
+        public TorvoZo.Oss.Common.Ticketing.PrintMask Convert(ConversionContext context, System.Collections.Generic.IList<TorvoZo.Oss.Common.Ticketing.PrintMask> printMasks) {
+            var result = Convert(context);
+            if (!string.IsNullOrEmpty(this.BasePrintMaskId) && printMasks != null) {
+                foreach (var printMask in printMasks) {
+                    if (printMask.Id == new System.Guid(this.BasePrintMaskId)) {
+                        result.BasePrintMask = printMask;
+                    }
+                }
+            }
+            return result;
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TextPrintMaskItem))]
+    public abstract class PrintMaskItem {
+        
+        private Vector locationField;
+        
+        private Vector sizeField;
+        
+        private decimal angleField;
+        
+        private Frame frameField;
+        
+        private PrintMaskUsageEnum usageField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Vector Location {
+            get {
+                return this.locationField;
+            }
+            set {
+                this.locationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Vector Size {
+            get {
+                return this.sizeField;
+            }
+            set {
+                this.sizeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public decimal Angle {
+            get {
+                return this.angleField;
+            }
+            set {
+                this.angleField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Frame Frame {
+            get {
+                return this.frameField;
+            }
+            set {
+                this.frameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public PrintMaskUsageEnum Usage {
+            get {
+                return this.usageField;
+            }
+            set {
+                this.usageField = value;
+            }
+        }
+        public abstract TorvoZo.Oss.Common.Ticketing.PrintMaskItem Convert(ConversionContext context);
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class Vector {
+        
+        private decimal xField;
+        
+        private decimal yField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public decimal X {
+            get {
+                return this.xField;
+            }
+            set {
+                this.xField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public decimal Y {
+            get {
+                return this.yField;
+            }
+            set {
+                this.yField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class Frame {
+        
+        private Color frameColorField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Color FrameColor {
+            get {
+                return this.frameColorField;
+            }
+            set {
+                this.frameColorField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2485,6 +2772,72 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             }
             set {
                 this.bField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/commondata")]
+    public class Image {
+        
+        private ImageTypeEnum imageTypeField;
+        
+        private ulong heightField;
+        
+        private ulong widthField;
+        
+        private ulong lengthField;
+        
+        private byte[] dataField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ImageTypeEnum ImageType {
+            get {
+                return this.imageTypeField;
+            }
+            set {
+                this.imageTypeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ulong Height {
+            get {
+                return this.heightField;
+            }
+            set {
+                this.heightField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ulong Width {
+            get {
+                return this.widthField;
+            }
+            set {
+                this.widthField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public ulong Length {
+            get {
+                return this.lengthField;
+            }
+            set {
+                this.lengthField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary", Order=4)]
+        public byte[] Data {
+            get {
+                return this.dataField;
+            }
+            set {
+                this.dataField = value;
             }
         }
     }
@@ -2623,6 +2976,702 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             }
             set {
                 this.calculationRuleSpecifiedField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class AttributeMapItem {
+        
+        private AttributeMapItemKey keyField;
+        
+        private AttributeMapItemValue valueField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public AttributeMapItemKey Key {
+            get {
+                return this.keyField;
+            }
+            set {
+                this.keyField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AttributeMapItemValue Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class AttributeMapItemKey {
+        
+        private string consumerCategoryIdField;
+        
+        private string priceCategoryIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ConsumerCategoryId {
+            get {
+                return this.consumerCategoryIdField;
+            }
+            set {
+                this.consumerCategoryIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string PriceCategoryId {
+            get {
+                return this.priceCategoryIdField;
+            }
+            set {
+                this.priceCategoryIdField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class AttributeMapItemValue {
+        
+        private Attribute attributeField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Attribute Attribute {
+            get {
+                return this.attributeField;
+            }
+            set {
+                this.attributeField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class CatalogInfo {
+        
+        private string idField;
+        
+        private string contractorIdField;
+        
+        private LocalizedText[] nameField;
+        
+        private string shortNameField;
+        
+        private bool masterCatalogField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContractorId {
+            get {
+                return this.contractorIdField;
+            }
+            set {
+                this.contractorIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=2)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("LocalizedText", Namespace="http://www.torvozo.com/dta/saleschannel/v16/commondata", IsNullable=false)]
+        public LocalizedText[] Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string ShortName {
+            get {
+                return this.shortNameField;
+            }
+            set {
+                this.shortNameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public bool MasterCatalog {
+            get {
+                return this.masterCatalogField;
+            }
+            set {
+                this.masterCatalogField = value;
+            }
+        }
+
+        public TorvoZo.Oss.Inventory.CatalogInfo Convert(TorvoZo.Oss.Inventory.Contractor contractor) {
+            string name = (this.Name != null && this.Name.Length > 0) ? this.Name[0].Text : this.ShortName;
+            return new TorvoZo.Oss.Inventory.CatalogInfo(new System.Guid(this.Id), contractor, name, this.ShortName, this.MasterCatalog);
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class ContractorSearchCriteria {
+        
+        private CountryCodeEnum countryCodeField;
+        
+        private bool countryCodeSpecifiedField;
+        
+        private string regionNameField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public CountryCodeEnum CountryCode {
+            get {
+                return this.countryCodeField;
+            }
+            set {
+                this.countryCodeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool CountryCodeSpecified {
+            get {
+                return this.countryCodeSpecifiedField;
+            }
+            set {
+                this.countryCodeSpecifiedField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string RegionName {
+            get {
+                return this.regionNameField;
+            }
+            set {
+                this.regionNameField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class ContractorSystemOnlineStatus {
+        
+        private bool contractorSystemOnlineFlagField;
+        
+        private AccessLocationItem[] accessLocationsOnlineStatusField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool ContractorSystemOnlineFlag {
+            get {
+                return this.contractorSystemOnlineFlagField;
+            }
+            set {
+                this.contractorSystemOnlineFlagField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("AccessLocation", IsNullable=false)]
+        public AccessLocationItem[] AccessLocationsOnlineStatus {
+            get {
+                return this.accessLocationsOnlineStatusField;
+            }
+            set {
+                this.accessLocationsOnlineStatusField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class AccessLocationItem {
+        
+        private string accessLoccationIdField;
+        
+        private bool systemOnlineFlagField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string AccessLoccationId {
+            get {
+                return this.accessLoccationIdField;
+            }
+            set {
+                this.accessLoccationIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public bool SystemOnlineFlag {
+            get {
+                return this.systemOnlineFlagField;
+            }
+            set {
+                this.systemOnlineFlagField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/commoncatalogdata")]
+    public class Value {
+        
+        private decimal amountField;
+        
+        private ValueUnitEnum unitField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public decimal Amount {
+            get {
+                return this.amountField;
+            }
+            set {
+                this.amountField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ValueUnitEnum Unit {
+            get {
+                return this.unitField;
+            }
+            set {
+                this.unitField = value;
+            }
+        }
+
+        public Value() {
+        }
+
+        public Value(TorvoZo.Oss.Common.Quantity quantity) {
+            this.Amount = quantity.Number;
+            this.Unit = (ValueUnitEnum)System.Enum.Parse(typeof(ValueUnitEnum), quantity.QuantityUnit.UnitName, true);
+        }
+
+        public TorvoZo.Oss.Common.Quantity Convert() {
+            return new TorvoZo.Oss.Common.Quantity(this.Amount, ConversionContext.ConvertQuantityUnit(this.Unit));
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class PriceListItem {
+        
+        private Money unitPriceField;
+        
+        private string priorityField;
+        
+        private string quantityField;
+        
+        private Value valueField;
+        
+        private Value valueUntilField;
+        
+        private Value intervalStepField;
+        
+        private string timePeriodIdField;
+        
+        private string additionalProductItemOfIdField;
+        
+        private string packageItemOfIdField;
+        
+        private Attribute[] attributesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Money UnitPrice {
+            get {
+                return this.unitPriceField;
+            }
+            set {
+                this.unitPriceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Priority {
+            get {
+                return this.priorityField;
+            }
+            set {
+                this.priorityField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string Quantity {
+            get {
+                return this.quantityField;
+            }
+            set {
+                this.quantityField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Value Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public Value ValueUntil {
+            get {
+                return this.valueUntilField;
+            }
+            set {
+                this.valueUntilField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public Value IntervalStep {
+            get {
+                return this.intervalStepField;
+            }
+            set {
+                this.intervalStepField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string TimePeriodId {
+            get {
+                return this.timePeriodIdField;
+            }
+            set {
+                this.timePeriodIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string AdditionalProductItemOfId {
+            get {
+                return this.additionalProductItemOfIdField;
+            }
+            set {
+                this.additionalProductItemOfIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string PackageItemOfId {
+            get {
+                return this.packageItemOfIdField;
+            }
+            set {
+                this.packageItemOfIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=9)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Attribute", Namespace="http://www.torvozo.com/dta/saleschannel/v16/commoncatalogdata", IsNullable=false)]
+        public Attribute[] Attributes {
+            get {
+                return this.attributesField;
+            }
+            set {
+                this.attributesField = value;
+            }
+        }
+
+        /// <summary>The item of a price list with its price, value range, time period and attributes.</summary>
+        public TorvoZo.Oss.Inventory.PriceListItem Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog) {
+            var result = new TorvoZo.Oss.Inventory.PriceListItem(this.UnitPrice.Convert(context), System.Convert.ToUInt64(this.Priority), false);
+            if (this.Value != null) result.Value = this.Value.Convert();
+            if (this.ValueUntil != null) result.ValueUntil = this.ValueUntil.Convert();
+            if (this.IntervalStep != null) result.IntervalStep = this.IntervalStep.Convert();
+            if (!string.IsNullOrEmpty(this.TimePeriodId)) result.TimePeriodId = new System.Guid(this.TimePeriodId);
+            if (!string.IsNullOrEmpty(this.AdditionalProductItemOfId)) result.AdditionalProductItemOfId = new System.Guid(this.AdditionalProductItemOfId);
+            if (!string.IsNullOrEmpty(this.PackageItemOfId)) result.PackageItemOfId = new System.Guid(this.PackageItemOfId);
+            foreach (Attribute attribute in this.Attributes ?? new Attribute[0]) {
+                result.Attributes.Add(attribute.Convert(context, catalog));
+            }
+            return result;
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class ProductGroup {
+        
+        private string idField;
+        
+        private LocalizedText[] nameField;
+        
+        private LocalizedText[] descriptionField;
+        
+        private ProductGroupTypeEnum productGroupTypeField;
+        
+        private string ownerIdField;
+        
+        private string[] productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("LocalizedText", Namespace="http://www.torvozo.com/dta/saleschannel/v16/commondata", IsNullable=false)]
+        public LocalizedText[] Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=2)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("LocalizedText", Namespace="http://www.torvozo.com/dta/saleschannel/v16/commondata", IsNullable=false)]
+        public LocalizedText[] Description {
+            get {
+                return this.descriptionField;
+            }
+            set {
+                this.descriptionField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public ProductGroupTypeEnum ProductGroupType {
+            get {
+                return this.productGroupTypeField;
+            }
+            set {
+                this.productGroupTypeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string OwnerId {
+            get {
+                return this.ownerIdField;
+            }
+            set {
+                this.ownerIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("ProductId", Order=5)]
+        public string[] ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+
+        public TorvoZo.Oss.Inventory.ProductGroup Convert(ConversionContext context, bool includeLocalizedNames) {
+            var productIdentifiers = new System.Collections.Generic.List<TorvoZo.Oss.Common.ProductIdentifier>();
+            foreach (string productId in this.ProductId ?? new string[0]) {
+                productIdentifiers.Add(new TorvoZo.Oss.Common.ProductIdentifier(new System.Guid(productId)));
+            }
+            var result = new TorvoZo.Oss.Inventory.ProductGroup(new System.Guid(this.Id), context.Text(this.Name), context.Text(this.Description),
+                (TorvoZo.Oss.Inventory.ProductGroupType)System.Enum.Parse(typeof(TorvoZo.Oss.Inventory.ProductGroupType), this.ProductGroupType.ToString()), productIdentifiers);
+            if (!string.IsNullOrEmpty(this.OwnerId)) result.OwnerId = new System.Guid(this.OwnerId);
+            if (includeLocalizedNames) {
+                foreach (LocalizedText name in this.Name ?? new LocalizedText[0]) result.LocalizedName.Add(name.Convert());
+                foreach (LocalizedText description in this.Description ?? new LocalizedText[0]) result.LocalizedDescription.Add(description.Convert());
+            }
+            return result;
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class TicketMediaProductAssignment {
+        
+        private string ticketMediaIdField;
+        
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketMediaId {
+            get {
+                return this.ticketMediaIdField;
+            }
+            set {
+                this.ticketMediaIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+
+        public TorvoZo.Oss.Inventory.TicketMediaProductAssignment Convert() {
+            return new TorvoZo.Oss.Inventory.TicketMediaProductAssignment(new System.Guid(this.TicketMediaId), new TorvoZo.Oss.Common.ProductIdentifier(new System.Guid(this.ProductId)));
+        }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class PriceListDaysMax {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class LocationDescriptor {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VAHashedCreditCardIdentificationType))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VABarcodeIdentificationType))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VAGenericIdentificationType))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VALicensePlateIdentificationType))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VARFCardIdentificationType))]
+    public class VAIdentificationType {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class SupportedGenericIdentificationType {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class PropertyValue {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class ProductData {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VoucherProduct : ValidationProduct {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VAHashedCreditCardIdentificationType : VAIdentificationType {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VABarcodeIdentificationType : VAIdentificationType {
+        
+        private BarcodeSymbologyEnum symbologyField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public BarcodeSymbologyEnum Symbology {
+            get {
+                return this.symbologyField;
+            }
+            set {
+                this.symbologyField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VAGenericIdentificationType : VAIdentificationType {
+        
+        private string identificationTypeField;
+        
+        private string subTypeField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string IdentificationType {
+            get {
+                return this.identificationTypeField;
+            }
+            set {
+                this.identificationTypeField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string SubType {
+            get {
+                return this.subTypeField;
+            }
+            set {
+                this.subTypeField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VALicensePlateIdentificationType : VAIdentificationType {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/catalogdata")]
+    public class VARFCardIdentificationType : VAIdentificationType {
+        
+        private string chipIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ChipId {
+            get {
+                return this.chipIdField;
+            }
+            set {
+                this.chipIdField = value;
             }
         }
     }

@@ -10,7 +10,6 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 	using TorvoZo.Common.Trace;
 	using TorvoZo.Oss.Common;
 	using TorvoZo.Oss.Common.Attributes;
-	using TorvoZo.Oss.Common.Common;
 	using TorvoZo.Oss.Common.Time;
 	using TorvoZo.Oss.Common.Ticketing;
 	using TorvoZo.Oss.Inventory;
@@ -130,7 +129,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			set { internalContingentField = value; }
 		}
 
-		protected void ConvertArguments(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, out Guid id, out string name, out string description, out List<LocalizedText> localizedName, out List<LocalizedText> localizedDescription, out string accountNumber, out ulong sortOrder, out Category productCategory, out Category consumerCategory, out Category priceCategory, out Guid? defaultConsumerCategoryId, out Guid? defaultPriceCategoryId, out bool additionalProductOnly, out TaxModel taxModel, out bool automaticReceipt, out bool reservedForSpecialUseCase, out string externalId, out bool active, out DataDeletionMode? contactDataDeletionMode, out int? contactDataDeletionOffsetDays, out Common.Quantity minIssueQuantity, out Common.Quantity maxIssueQuantity, out TorvoZo.Common.Financial.Money minVariablePrice, out TorvoZo.Common.Financial.Money maxVariablePrice, out TimePeriod issueValidityPeriod, out bool contactRequired, out bool externalContingentManagement, out bool internalContingentManagement)
+		protected void ConvertArguments(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, out Guid id, out string name, out string description, out List<TorvoZo.Oss.Common.LocalizedText> localizedName, out List<TorvoZo.Oss.Common.LocalizedText> localizedDescription, out string accountNumber, out ulong sortOrder, out TorvoZo.Oss.Inventory.Category productCategory, out TorvoZo.Oss.Inventory.Category consumerCategory, out TorvoZo.Oss.Inventory.Category priceCategory, out Guid? defaultConsumerCategoryId, out Guid? defaultPriceCategoryId, out bool additionalProductOnly, out TorvoZo.Oss.Inventory.TaxModel taxModel, out bool automaticReceipt, out bool reservedForSpecialUseCase, out string externalId, out bool active, out DataDeletionMode? contactDataDeletionMode, out int? contactDataDeletionOffsetDays, out Common.Quantity minIssueQuantity, out Common.Quantity maxIssueQuantity, out TorvoZo.Common.Financial.Money minVariablePrice, out TorvoZo.Common.Financial.Money maxVariablePrice, out TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod, out bool contactRequired, out bool externalContingentManagement, out bool internalContingentManagement)
 		{
 			ConvertArguments(context, catalog, out id, out name, out description, out localizedName, out localizedDescription, out accountNumber, out sortOrder, out productCategory, out consumerCategory, out priceCategory, out additionalProductOnly, out taxModel, out automaticReceipt, out reservedForSpecialUseCase, out externalId, out active, out contactDataDeletionMode, out contactDataDeletionOffsetDays);
 			maxIssueQuantity = new Common.Quantity(999, QuantityUnit.ItemQuantityUnit);
@@ -171,7 +170,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 				}
 				else
 				{
-					issueValidityPeriod = context.ResolveReference<TimePeriod>(IssueValidityPeriodId);
+					issueValidityPeriod = context.ResolveReference<TorvoZo.Oss.Common.Time.TimePeriod>(IssueValidityPeriodId);
 				}
 			}
 			else
@@ -206,19 +205,19 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			AddAdditionalProducts((TorvoZo.Oss.Inventory.MerchandizeProduct)product, context, catalog);
 		}
 
-		private static Category GetConsumerCategoryForId(TorvoZo.Oss.Inventory.Product product, Guid? consumerCategoryId)
+		private static TorvoZo.Oss.Inventory.Category GetConsumerCategoryForId(TorvoZo.Oss.Inventory.Product product, Guid? consumerCategoryId)
 		{
 			if (product == null)
 				throw new ArgumentNullException("product");
 
-			Category consumerCategory = null;
+			TorvoZo.Oss.Inventory.Category consumerCategory = null;
 			if (consumerCategoryId.HasValue && product.HasConsumerCategory)
 			{
 				if (product.ConsumerCategory.AttributeInstance.IsUnassigned)
 				{
 					try
 					{
-						consumerCategory = new Category(product.ConsumerCategory.AttributeInstance.ModifyValue(consumerCategoryId.ToString()));
+						consumerCategory = new TorvoZo.Oss.Inventory.Category(product.ConsumerCategory.AttributeInstance.ModifyValue(consumerCategoryId.ToString()));
 					}
 					catch (Exception ex)
 					{
@@ -234,19 +233,19 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			return consumerCategory;
 		}
 
-		private static Category GetPriceCategoryForId(TorvoZo.Oss.Inventory.Product product, Guid? priceCategoryId)
+		private static TorvoZo.Oss.Inventory.Category GetPriceCategoryForId(TorvoZo.Oss.Inventory.Product product, Guid? priceCategoryId)
 		{
 			if (product == null)
 				throw new ArgumentNullException("product");
 
-			Category priceCategory = null;
+			TorvoZo.Oss.Inventory.Category priceCategory = null;
 			if (priceCategoryId.HasValue && product.HasPriceCategory)
 			{
 				if (product.PriceCategory.AttributeInstance.IsUnassigned)
 				{
 					try
 					{
-						priceCategory = new Category(product.PriceCategory.AttributeInstance.ModifyValue(priceCategoryId.ToString()));
+						priceCategory = new TorvoZo.Oss.Inventory.Category(product.PriceCategory.AttributeInstance.ModifyValue(priceCategoryId.ToString()));
 					}
 					catch (Exception ex)
 					{
@@ -267,17 +266,17 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			Guid id;
 			string name;
 			string description;
-			List<LocalizedText> localizedName;
-			List<LocalizedText> localizedDescription;
+			List<TorvoZo.Oss.Common.LocalizedText> localizedName;
+			List<TorvoZo.Oss.Common.LocalizedText> localizedDescription;
 			string accountNumber;
 			ulong sortOrder;
-			Category productCategory;
-			Category consumerCategory;
-			Category priceCategory;
+			TorvoZo.Oss.Inventory.Category productCategory;
+			TorvoZo.Oss.Inventory.Category consumerCategory;
+			TorvoZo.Oss.Inventory.Category priceCategory;
 			Guid? defaultConsumerCategoryId;
 			Guid? defaultPriceCategoryId;
 			bool additionalProductOnly;
-			TaxModel taxModel;
+			TorvoZo.Oss.Inventory.TaxModel taxModel;
 			bool automaticReceipt;
 			bool reservedForSpecialUseCase;
 			string externalId;
@@ -288,7 +287,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 			Common.Quantity maxIssueQuantity;
 			TorvoZo.Common.Financial.Money minVariablePrice;
 			TorvoZo.Common.Financial.Money maxVariablePrice;
-			TimePeriod issueValidityPeriod;
+			TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod;
 			ConvertArguments(context, catalog, out id, out name, out description, out localizedName, out localizedDescription, out accountNumber, out sortOrder, out productCategory, out consumerCategory, out priceCategory, out defaultConsumerCategoryId, out defaultPriceCategoryId, out additionalProductOnly, out taxModel, out automaticReceipt, out reservedForSpecialUseCase, out externalId, out active, out contactDataDeletionMode, out contactDataDeletionOffsetDays, out minIssueQuantity, out maxIssueQuantity, out minVariablePrice, out maxVariablePrice, out issueValidityPeriod, out contactRequiredField, out externalContingentManagementField, out internalContingentField);
 			var newProduct = new TorvoZo.Oss.Inventory.MerchandizeProduct(id, name, description, accountNumber, sortOrder, productCategory, consumerCategory, priceCategory, additionalProductOnly, taxModel, automaticReceipt, reservedForSpecialUseCase, externalId, active, contactDataDeletionMode, contactDataDeletionOffsetDays, minIssueQuantity, maxIssueQuantity, minVariablePrice, maxVariablePrice, issueValidityPeriod, contactRequiredField, externalContingentManagementField, internalContingentField);
 			if (includeLocalizedNames)
@@ -324,7 +323,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 					var additionalOferValue = addProductItem?.Value;
 					if (additionalOferKey != null)
 					{
-						Category additionalConsumerCategory = null;
+						TorvoZo.Oss.Inventory.Category additionalConsumerCategory = null;
 						if (additionalOferKey.ConsumerCategoryId != null)
 						{
 							// Create category in underlying product category tree.
@@ -339,7 +338,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 							}
 						}
 
-						Category additionalPriceCategory = null;
+						TorvoZo.Oss.Inventory.Category additionalPriceCategory = null;
 						if (additionalOferKey.PriceCategoryId != null)
 						{
 							// Create category in underlying product category tree.
@@ -635,22 +634,22 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
 					}
 					Filter filter = Filter.CreateFilter(attributeInstances);
 					
-					PrintMask printMask = null;
+					TorvoZo.Oss.Common.Ticketing.PrintMask printMask = null;
 					if (value.PrintMaskId != null)
 					{
 						if (catalog != null)
 							printMask = catalog.GetPrintMask(new Guid(value.PrintMaskId));
 						else
-							printMask = context.ResolveReference<PrintMask>(value.PrintMaskId);
+							printMask = context.ResolveReference<TorvoZo.Oss.Common.Ticketing.PrintMask>(value.PrintMaskId);
 					}
 
-					TicketMedia ticketMedia = null;
+					TorvoZo.Oss.Common.Ticketing.TicketMedia ticketMedia = null;
 					if (value.TicketMediaId != null)
 					{
 						if (catalog != null)
 							ticketMedia = catalog.GetTicketMedia(new Guid(value.TicketMediaId));
 						else
-							ticketMedia = context.ResolveReference<TicketMedia>(value.TicketMediaId);
+							ticketMedia = context.ResolveReference<TorvoZo.Oss.Common.Ticketing.TicketMedia>(value.TicketMediaId);
 					}
 
 					var key0 = (TicketMediaType)Enum.Parse(typeof(TicketMediaType), key.TicketMediaType.ToString());

@@ -13,7 +13,6 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
     using TorvoZo.Oss.Common.Attributes;
     using TorvoZo.Oss.ServiceCommon;
     using TorvoZo.Oss.Common.Time;
-    using TorvoZo.Oss.Inventory.ExtensionMethods;
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -199,17 +198,17 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                     out Guid id,
                     out string name,
                     out string description,
-                    out List<LocalizedText> localizedName,
-                    out List<LocalizedText> localizedDescription,
+                    out List<TorvoZo.Oss.Common.LocalizedText> localizedName,
+                    out List<TorvoZo.Oss.Common.LocalizedText> localizedDescription,
                     out string accountNumber,
                     out ulong sortOrder,
-                    out Category productCategory,
-                    out Category consumerCategory,
-                    out Category priceCategory,
+                    out TorvoZo.Oss.Inventory.Category productCategory,
+                    out TorvoZo.Oss.Inventory.Category consumerCategory,
+                    out TorvoZo.Oss.Inventory.Category priceCategory,
                     out Guid? defaultConsumerCategoryId,
                     out Guid? defaultPriceCategoryId,
                     out bool additionalProductOnly,
-                    out TaxModel taxModel,
+                    out TorvoZo.Oss.Inventory.TaxModel taxModel,
                     out bool automaticReceipt,
                     out bool reservedForSpecialUseCase,
                     out string externalId,
@@ -218,10 +217,10 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                     out int? contactDataDeletionOffsetDays,
                     out Quantity minIssueQuantity,
                     out Quantity maxIssueQuantity,
-                    out Money minVariablePrice,
-                    out Money maxVariablePrice,
-                    out TimePeriod issueValidityPeriod,
-                    out Category validityCategory,
+                    out TorvoZo.Common.Financial.Money minVariablePrice,
+                    out TorvoZo.Common.Financial.Money maxVariablePrice,
+                    out TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod,
+                    out TorvoZo.Oss.Inventory.Category validityCategory,
                     out PhotoRequiredType photoRequired,
                     out bool contactRequired,
                     out bool externalContingentManagement,
@@ -256,7 +255,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                     if (serviceCategory != null) {
                         TorvoZo.Oss.Inventory.ValidityCategory vc = context.CreateValidityCategory(ValidityCategoryId);
                         vc.Variable = serviceCategory.MainValidity.Variable;
-                        vc.ValueQuantity = new Quantity(serviceCategory.MainValidity.ValidityValue.DecimalTrimTrailingZeros(), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
+                        vc.ValueQuantity = new Quantity(ServiceHelper.DecimalTrimTrailingZeros(serviceCategory.MainValidity.ValidityValue), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
                         if (serviceCategory.AdditionalTemporalValidity != null)
                             vc.AdditionalTemporalValidity = new Quantity(serviceCategory.AdditionalTemporalValidity.ValidityValue, ConversionContext.ConvertQuantityUnit(serviceCategory.AdditionalTemporalValidity.ValueUnit));
 
@@ -266,7 +265,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                             } else if (serviceCategory.MainValidity.MinValueSpecified && serviceCategory.MainValidity.MaxValue < serviceCategory.MainValidity.MinValue) {
                                 throw new ArgumentException("Validity max value quantity must not be less than min value");
                             }
-                            vc.MaxValueQuantity = new Quantity(serviceCategory.MainValidity.MaxValue.DecimalTrimTrailingZeros(), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
+                            vc.MaxValueQuantity = new Quantity(ServiceHelper.DecimalTrimTrailingZeros(serviceCategory.MainValidity.MaxValue), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
                         } else {
                             vc.MaxValueQuantity = Quantity.Zero;
                         }
@@ -277,7 +276,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                             } else if (serviceCategory.MainValidity.MaxValueSpecified && serviceCategory.MainValidity.MinValue > serviceCategory.MainValidity.MaxValue) {
                                 throw new ArgumentException("Validity min value quantity must not be greater than max value");
                             }
-                            vc.MinValueQuantity = new Quantity(serviceCategory.MainValidity.MinValue.DecimalTrimTrailingZeros(), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
+                            vc.MinValueQuantity = new Quantity(ServiceHelper.DecimalTrimTrailingZeros(serviceCategory.MainValidity.MinValue), ConversionContext.ConvertQuantityUnit(serviceCategory.MainValidity.ValueUnit));
                         } else {
                             vc.MinValueQuantity = Quantity.Zero;
                         }
@@ -377,7 +376,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                                 valueQuantityFound = true;
                                 ticketProduct.RemoveAttribute(a);
 
-                                if (a.AttributeType.HasRange && a.AttributeType.RangeType == RangeType.NUMERIC) {
+                                if (a.AttributeType.HasRange && a.AttributeType.RangeType == RangeType.Interval) {
                                     try {
                                         string[] minMaxPoints = a.AttributeType.GetDisplayRange();
                                         vc.MinValueQuantity = new Quantity(System.Convert.ToInt32(minMaxPoints[0]), QuantityUnit.PointQuantityUnit);
@@ -410,7 +409,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
                                     vc.Variable = true;
                                     ticketProduct.RemoveAttribute(a);
 
-                                    if (a.AttributeType.HasRange && a.AttributeType.RangeType == RangeType.NUMERIC)
+                                    if (a.AttributeType.HasRange && a.AttributeType.RangeType == RangeType.Interval)
                                     {
                                         try
                                         {
@@ -456,18 +455,18 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         public override TorvoZo.Oss.Inventory.Product Convert(ConversionContext context, TorvoZo.Oss.Inventory.Catalog catalog, bool includeLocalizedNames) {
             string name;
             string description;
-            Category productCategory;
-            Category consumerCategory;
-            Category priceCategory;
+            TorvoZo.Oss.Inventory.Category productCategory;
+            TorvoZo.Oss.Inventory.Category consumerCategory;
+            TorvoZo.Oss.Inventory.Category priceCategory;
             string accountNumber;
             ulong sortOrder;
             Guid id;
-            List<LocalizedText> localizedName;
-            List<LocalizedText> localizedDescription;
+            List<TorvoZo.Oss.Common.LocalizedText> localizedName;
+            List<TorvoZo.Oss.Common.LocalizedText> localizedDescription;
             Guid? defaultConsumerCategoryId;
             Guid? defaultPriceCategoryId;
             bool additionalProductOnly;
-            TaxModel taxModel;
+            TorvoZo.Oss.Inventory.TaxModel taxModel;
             bool automaticReceipt;
             bool reservedForSpecialUseCase;
             string externalId;
@@ -476,10 +475,10 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             int? contactDataDeletionOffsetDays;
             Quantity minIssueQuantity;
             Quantity maxIssueQuantity;
-            Money minVariablePrice;
-            Money maxVariablePrice;
-            TimePeriod issueValidityPeriod;
-            Category validityCategory;
+            TorvoZo.Common.Financial.Money minVariablePrice;
+            TorvoZo.Common.Financial.Money maxVariablePrice;
+            TorvoZo.Oss.Common.Time.TimePeriod issueValidityPeriod;
+            TorvoZo.Oss.Inventory.Category validityCategory;
             PhotoRequiredType photoRequired;
             bool contactRequired;
             bool externalContingentManagement;
@@ -517,13 +516,13 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
 
             if (includeLocalizedNames) {
                 if (localizedName != null) {
-                    foreach (LocalizedText lt in localizedName) {
+                    foreach (TorvoZo.Oss.Common.LocalizedText lt in localizedName) {
                         result.LocalizedName.Add(lt);
                     }
                 }
 
                 if (localizedDescription != null) {
-                    foreach (LocalizedText lt in localizedDescription) {
+                    foreach (TorvoZo.Oss.Common.LocalizedText lt in localizedDescription) {
                         result.LocalizedDescription.Add(lt);
                     }
                 }
@@ -532,11 +531,11 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             AddValues(result, context, catalog, defaultConsumerCategoryId,
                 defaultPriceCategoryId);
 
-            TicketMedia ticketMedia = null;
+            TorvoZo.Oss.Common.Ticketing.TicketMedia ticketMedia = null;
 
             try {
                 if (!String.IsNullOrEmpty(this.DefaultTicketMediaId)) {
-                    ticketMedia = context.ResolveReference<TicketMedia>(this.DefaultTicketMediaId);
+                    ticketMedia = context.ResolveReference<TorvoZo.Oss.Common.Ticketing.TicketMedia>(this.DefaultTicketMediaId);
 
                     if (ticketMedia != null) {
                         result.DefaultTicketMedia = ticketMedia;
@@ -558,7 +557,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             return result;
         }
 
-        private TicketMedia GetTicketMediaForDefaultTicketMediaId(TorvoZo.Oss.Inventory.TicketProduct ticketProduct) {
+        private TorvoZo.Oss.Common.Ticketing.TicketMedia GetTicketMediaForDefaultTicketMediaId(TorvoZo.Oss.Inventory.TicketProduct ticketProduct) {
             // used by method TorvoZo.Oss.InventoryServices.TicketProduct.Convert!
             return ticketProduct.PrintInfos.Where(p => p.TicketMedia.Id.Equals(new Guid(DefaultTicketMediaId))).FirstOrDefault()?.TicketMedia;
         }
@@ -595,16 +594,16 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
             if (deleteImageEnumSpecified) {
                 switch (deleteImageEnum) {
                     case ContactImageDeletionModeEnum.NEVER:
-                        deleteImage = new DataDeletionMode?(DataDeletionMode.NEVER);
+                        deleteImage = new DataDeletionMode?(DataDeletionMode.Never);
                         break;
                     case ContactImageDeletionModeEnum.AFTER_PERMISSION_EXPIRATION_DATE:
-                        deleteImage = new DataDeletionMode?(DataDeletionMode.AFTER_PERMISSION_EXPIRATION_DATE);
+                        deleteImage = new DataDeletionMode?(DataDeletionMode.AfterPermissionExpirationDate);
                         break;
                     case ContactImageDeletionModeEnum.AFTER_SEASON_END:
-                        deleteImage = new DataDeletionMode?(DataDeletionMode.AFTER_SEASON_END);
+                        deleteImage = new DataDeletionMode?(DataDeletionMode.AfterSeasonEnd);
                         break;
                     case ContactImageDeletionModeEnum.AFTER_SELLING_PRODUCT:
-                        deleteImage = new DataDeletionMode?(DataDeletionMode.AFTER_SELLING_PRODUCT);
+                        deleteImage = new DataDeletionMode?(DataDeletionMode.AfterSellingProduct);
                         break;
                     default:
                         throw new NotImplementedException("unknown value for 'contact image deletion mode enum'");
