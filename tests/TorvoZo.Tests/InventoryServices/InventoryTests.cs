@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using TorvoZo.Common.Financial;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Attributes;
+using TorvoZo.Oss.InventoryServices;
+using TorvoZo.Oss.InventoryServices.Proxy;
+using Xunit;
+
+namespace TorvoZo.Tests.InventoryServices
+{
+    using Currency = TorvoZo.Common.Financial.Currency;
+    using Inventory = TorvoZo.Oss.InventoryServices.Inventory;
+
+    public class InventoryTests : IDisposable
+    {
+        private const string ServicePath = "webservice/sc/v16/services/DTAInventoryServiceInterfacePort";
+        private static readonly Guid WinterCatalog = new Guid("a3c1e2d4-5b6f-4a70-8c91-0d2e3f4a5b61");
+        private static readonly Guid SummerCatalog = new Guid("b7e8f9a0-1b2c-4d3e-8f4a-5b6c7d8e9f02");
+        private static readonly Guid DayPass = new Guid("55555555-6666-4777-8888-999999999901");
+        private const string Adult = "11111111-2222-4333-8444-555555555501";
+        private const string Standard = "22222222-3333-4444-8555-666666666601";
+        private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
+        private readonly TorvozoInventoryServiceInterfaceClient _client;
+        private readonly CurrencyCollection _currencies = new CurrencyCollection { new Currency("CHF"), new Currency("EUR") };
+
+        public InventoryTests()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
+            _backOffice.Start();
+            _client = new TorvozoInventoryServiceInterfaceClient(
+                TorvozoInventoryServiceInterfaceClient.EndpointConfiguration.Torvozo_InventoryServicePort,
+                _backOffice.UriOf(ServicePath).AbsoluteUri);
+            _client.AuthenticationHeader = new Oss.InventoryServices.Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret",
+                new Oss.InventoryServices.Proxy.SalesContext(new Oss.Common.SalesContext("Cash desks", "Valley 1")), "c-1");
+        }
+
+        public void Dispose()
+        {
+            _client.Abort();
+            _backOffice.Dispose();
+        }
+
+        [Fact]
+        public void GetCatalog_ConvertsCategoriesTaxModelAndProductWithItsPrices()
+        {
+            CatalogResult result = Inventory.GetCatalog(WinterCatalog, null, "de", false, _currencies, _client);
+
+            Assert.True(result.ConversionOkay);
+            Assert.Equal(0, result.ConversionReport.CountErrors);
+            Oss.Inventory.Product dayPass = result.Catalog.GetProduct(DayPass);
+            Assert.Equal("Tageskarte", dayPass.Name);
+            Assert.Equal("VAT 8.1", dayPass.TaxModel.ShortName);
+            Assert.Equal(3, dayPass.Prices.Count);
+            Assert.Contains(62.00m, dayPass.Prices.Values.Select(m => m.Amount));
+        }
+
+        [Fact]
+        public void GetProduct_ThenCalculatePrice_GivesTheUnitPriceWithItsTax()
+        {
+            CatalogResult winter = Inventory.GetCatalog(WinterCatalog, null, "en", false, _currencies, _client);
+            Oss.Inventory.Product dayPass = Inventory.GetProduct(DayPass, winter.Catalog, "en", false, _currencies, _client);
+
+            PriceCalculation calculation = Inventory.CalculatePrice(dayPass, new Currency("CHF"), new ObjectAttributesCollection(),
+                new Quantity(1, QuantityUnit.ItemQuantityUnit), Quantity.Zero,
+                winter.Catalog.CreateConsumerCategory(Adult), winter.Catalog.CreatePriceCategory(Standard), null, null, false,
+                DateTime.Now, DateTime.Now, "en", _currencies, Guid.Empty, _client, null, null);
+
+            Assert.Equal("Day pass", dayPass.Name);
+            Assert.Equal(62.00m, calculation.UnitPrice.GrossPrice.Amount);
+            Assert.Equal(57.35m, calculation.UnitPrice.NetPrice.Amount);
+            Assert.Equal(8.1m, Assert.Single(calculation.UnitPrice.TaxDetails).TaxRatePercentage);
+        }
+
+        [Fact]
+        public void GetCatalog_ProductWithUnknownTaxModel_IsReportedAsErrorInTheHtmlReport()
+        {
+            CatalogResult result = Inventory.GetCatalog(SummerCatalog, null, "de", false, _currencies, _client);
+
+            Assert.False(result.ConversionOkay);
+            Assert.Empty(result.Catalog.Products);
+            ConversionErrorIssue error = Assert.Single(result.ConversionReport.Errors);
+            Assert.Equal(ConversionIssueKind.UnresolvedReference, error.Kind);
+            Assert.True(result.ConversionReport.CountWarnings > 0);
+
+            string folder = Path.Combine(Path.GetTempPath(), "i9-report-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string file = Path.Combine(folder, "Report.html");
+                using (var stream = new FileStream(file, FileMode.Create))
+                {
+                    result.ConversionReport.ToHtml(stream);
+                }
+                string html = File.ReadAllText(file);
+                Assert.Contains("UnresolvedReference", html);
+                Assert.Contains("Summer hike pass", html);
+                Assert.True(File.Exists(Path.Combine(folder, "ConversionReport_Files", "ConversionReport_Plus.gif")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
