@@ -15,6 +15,7 @@ namespace TorvoZo.Tests.InventoryServices
     using Currency = TorvoZo.Common.Financial.Currency;
     using Inventory = TorvoZo.Oss.InventoryServices.Inventory;
 
+    [Collection("OssCommon serial")]
     public class InventoryTests : IDisposable
     {
         private const string ServicePath = "webservice/sc/v16/services/DTAInventoryServiceInterfacePort";

@@ -14,6 +14,7 @@ using PropertyUpdateEntry = TorvoZo.Oss.Permissions.PropertyUpdateEntry;
 
 namespace TorvoZo.Tests.PermissionServices
 {
+    [Collection("OssCommon serial")]
     public class PermissionServiceTests : IDisposable
     {
         private const string ServicePath = "webservice/sc/v16/services/DTAPermissionServiceInterfacePort";
