@@ -102,5 +102,27 @@ namespace TorvoZo.Tests.PermissionServices
             PermissionData produced = PermissionService.GetPermissionInfo(_client, serialNumber, Contractor, 10000, "en");
             Assert.Equal("4012345000024", Assert.IsType<BarcodeTicketIdentification>(Assert.Single(produced.Identifications)).TicketId);
         }
+
+        [Fact]
+        public void GetPermissionInfo_ServiceThatDoesNotAnswerInTime_Throws()
+        {
+            // A listener that takes the connection but never answers.
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                var client = new TorvozoPermissionServiceInterfaceClient(
+                    TorvozoPermissionServiceInterfaceClient.EndpointConfiguration.Torvozo_PermissionServicePort,
+                    "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/" + ServicePath);
+                client.AuthenticationHeader = _client.AuthenticationHeader;
+
+                Assert.Throws<PermissionServicesException>(() => PermissionService.GetPermissionInfo(client, "10001", Contractor, 300, "en"));
+                client.Abort();
+            }
+            finally
+            {
+                silent.Stop();
+            }
+        }
     }
 }
