@@ -29,6 +29,8 @@ namespace TorvoZo.Oss.InventoryServices
         private readonly TorvoZo.Oss.Inventory.Catalog _categories = new TorvoZo.Oss.Inventory.Catalog(false);
         // The item being converted: texts picked in another language and fixups go to it.
         private ConversionItem _current;
+        // The ids each item refers to, resolved or waiting.
+        private readonly Dictionary<string, List<string>> _references = new Dictionary<string, List<string>>();
 
         public ConversionContext(string languageCode)
             : this(languageCode, null)
@@ -301,7 +303,10 @@ namespace TorvoZo.Oss.InventoryServices
                 }
                 catch (UnresolvedReferenceException ex)
                 {
-                    conversionItem.AddErrorIssue(ex.ReferencedId, ex.ReferencedType);
+                    if (ex.ToFailed)
+                        conversionItem.AddErrorIssue(ConversionIssueKind.ReferenceToFailed, ex.ReferencedId);
+                    else
+                        conversionItem.AddErrorIssue(ex.ReferencedId, ex.ReferencedType);
                 }
                 catch (Exception ex)
                 {
@@ -318,18 +323,20 @@ namespace TorvoZo.Oss.InventoryServices
         }
 
         /// <summary>
-        /// Sets each waiting reference to the item it names. A reference to an item that is not in
-        /// the report, that failed, or that is part of a cycle of references makes its item fail.
+        /// Sets each waiting reference to the item it names. An item on a cycle of references, or
+        /// with a reference to an item that is not in the report or that failed, fails.
         /// </summary>
         private void FixUp()
         {
+            foreach (ConversionItem item in _conversionReport.Where(i => i.Error == null).ToList())
+            {
+                string cycleStart = CycleReference(item.Id, item.Id, new HashSet<string>());
+                if (cycleStart != null)
+                    item.AddErrorIssue(ConversionIssueKind.CircularReferences, cycleStart);
+            }
+
             foreach (ConversionItem item in _conversionReport.Where(i => i.Error == null && i.ToBeFixed).ToList())
             {
-                if (IsInCycle(item, item.Id, new HashSet<string>()))
-                {
-                    item.AddErrorIssue(ConversionIssueKind.CircularReferences, item.Id);
-                    continue;
-                }
                 foreach (ConversionFixupDefinition fixup in item.ReferencesToBeFixed.ToList())
                 {
                     if (!_conversionReport.Contains(fixup.ReferencedId))
@@ -349,17 +356,28 @@ namespace TorvoZo.Oss.InventoryServices
             }
         }
 
-        private bool IsInCycle(ConversionItem item, string startId, HashSet<string> visited)
+        // The reference of the item by which a chain of references leads back to startId, or null.
+        private string CycleReference(string id, string startId, HashSet<string> visited)
         {
-            foreach (ConversionFixupDefinition fixup in item.ReferencesToBeFixed)
+            List<string> references;
+            if (!_references.TryGetValue(id, out references))
+                return null;
+            foreach (string referencedId in references)
             {
-                if (fixup.ReferencedId == startId)
-                    return true;
-                if (visited.Add(fixup.ReferencedId) && _conversionReport.Contains(fixup.ReferencedId) &&
-                    IsInCycle(_conversionReport[fixup.ReferencedId], startId, visited))
-                    return true;
+                if (referencedId == startId || (visited.Add(referencedId) && CycleReference(referencedId, startId, visited) != null))
+                    return referencedId;
             }
-            return false;
+            return null;
+        }
+
+        private void NoteReference(string referencedId)
+        {
+            if (_current == null || referencedId == null)
+                return;
+            List<string> references;
+            if (!_references.TryGetValue(_current.Id, out references))
+                _references[_current.Id] = references = new List<string>();
+            references.Add(referencedId);
         }
 
         /// <summary>True when the item of this id is converted without error.</summary>
@@ -370,13 +388,14 @@ namespace TorvoZo.Oss.InventoryServices
         }
 
         /// <summary>
-        /// The converted item of this id; one that is missing or failed makes the item being
-        /// converted fail with an unresolved reference.
+        /// The converted item of this id; one that is missing makes the item being converted fail
+        /// with an unresolved reference, one that failed with a reference to a failed item.
         /// </summary>
         public T ResolveReference<T>(string id)
         {
+            NoteReference(id);
             if (!ContainsFinished(id) || !(_conversionReport[id].TargetItem is T))
-                throw new UnresolvedReferenceException(id, typeof(T));
+                throw new UnresolvedReferenceException(id, typeof(T), id != null && _conversionReport.Contains(id) && _conversionReport[id].Error != null);
             return (T)_conversionReport[id].TargetItem;
         }
 
@@ -391,12 +410,14 @@ namespace TorvoZo.Oss.InventoryServices
         /// </summary>
         public void RegisterForFixup(object toBeFixed, string referencedId)
         {
+            NoteReference(referencedId);
             _current.RegisterFixup(toBeFixed, referencedId, ReferenceFields(toBeFixed)[0]);
         }
 
         /// <summary>As RegisterForFixup, into the first or the second such field.</summary>
         public void RegisterForFixup(object toBeFixed, string referencedId, bool first)
         {
+            NoteReference(referencedId);
             _current.RegisterFixup(toBeFixed, referencedId, ReferenceFields(toBeFixed)[first ? 0 : 1]);
         }
 
@@ -474,12 +495,15 @@ namespace TorvoZo.Oss.InventoryServices
 
         private sealed class UnresolvedReferenceException : Exception
         {
-            public UnresolvedReferenceException(string referencedId, Type referencedType)
+            public UnresolvedReferenceException(string referencedId, Type referencedType, bool toFailed)
                 : base("Reference to " + referencedType.Name + " '" + referencedId + "' not resolved")
             {
                 ReferencedId = referencedId;
                 ReferencedType = referencedType;
+                ToFailed = toFailed;
             }
+
+            public bool ToFailed { get; }
 
             public string ReferencedId { get; }
 

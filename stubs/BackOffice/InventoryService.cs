@@ -1,7 +1,7 @@
 // Stand-in for the back office's inventory service (part 049's client): builds the catalogues of
-// Data/Inventory.xml (taxes, tax models, categories, price lists, products with their price maps),
-// hands out catalogues, products and price lists by id and calculates the price of a product for
-// its categories from its price list and the taxes of its tax model.
+// Data/Inventory.xml (taxes, tax models, categories, time periods, price lists, products with their
+// price maps), hands out catalogues, products and price lists by id and calculates the price of a
+// product for its categories from its price list and the taxes of its tax model.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -141,7 +141,7 @@ namespace TorvoZo.Stubs.BackOffice
                 }).ToArray(),
                 TicketMedias = new TicketMedia[0],
                 PrintMasks = new PrintMask[0],
-                TimePeriods = new TimePeriod[0],
+                TimePeriods = catalog.Elements("TimePeriod").Select(TimePeriod).ToArray(),
                 ConsumerCategories = Categories(catalog, "ConsumerCategory"),
                 PriceCategories = Categories(catalog, "PriceCategory"),
                 ProductCategories = Categories(catalog, "ProductCategory"),
@@ -150,6 +150,30 @@ namespace TorvoZo.Stubs.BackOffice
                 Products = catalog.Elements("Product").Select(Product).ToArray(),
                 ReferencedProducts = new Product[0]
             };
+        }
+
+        // A daily series (from, to, start and end time) or the negation of another time period.
+        private static TimePeriod TimePeriod(XElement timePeriod)
+        {
+            TimePeriod result;
+            if (timePeriod.Attribute("not") != null)
+            {
+                result = new NotTimePeriodNode { TimePeriodId = (string)timePeriod.Attribute("not") };
+            }
+            else
+            {
+                result = new DailyTimePeriodSeries
+                {
+                    ValidFrom = (DateTime)timePeriod.Attribute("from"),
+                    ValidTo = (DateTime)timePeriod.Attribute("to"),
+                    StartTime = DateTime.Today.Add(TimeSpan.Parse((string)timePeriod.Attribute("start"), CultureInfo.InvariantCulture)),
+                    EndTime = DateTime.Today.Add(TimeSpan.Parse((string)timePeriod.Attribute("end"), CultureInfo.InvariantCulture))
+                };
+            }
+            result.Id = (string)timePeriod.Attribute("id");
+            result.Name = Texts(timePeriod);
+            result.Active = true;
+            return result;
         }
 
         private static Category[] Categories(XElement catalog, string kind)

@@ -61,6 +61,9 @@ namespace TorvoZo.Tests.InventoryServices
             Assert.Equal("VAT 8.1", dayPass.TaxModel.ShortName);
             Assert.Equal(3, dayPass.Prices.Count);
             Assert.Contains(62.00m, dayPass.Prices.Values.Select(m => m.Amount));
+            // The negation names the daily series given after it: the reference is fixed up.
+            var outsideMornings = Assert.IsType<Oss.Common.Time.NotTimePeriodNode>(result.Catalog.GetTimePeriod(new Guid("66666666-7777-4888-8999-000000000001")));
+            Assert.Same(result.Catalog.GetTimePeriod(new Guid("66666666-7777-4888-8999-000000000002")), outsideMornings.TimePeriodNode);
         }
 
         [Fact]
@@ -81,14 +84,18 @@ namespace TorvoZo.Tests.InventoryServices
         }
 
         [Fact]
-        public void GetCatalog_ProductWithUnknownTaxModel_IsReportedAsErrorInTheHtmlReport()
+        public void GetCatalog_UnknownTaxModelAndCircularTimePeriods_AreErrorsOfTheHtmlReport()
         {
             CatalogResult result = Inventory.GetCatalog(SummerCatalog, null, "de", false, _currencies, _client);
 
             Assert.False(result.ConversionOkay);
             Assert.Empty(result.Catalog.Products);
-            ConversionErrorIssue error = Assert.Single(result.ConversionReport.Errors);
-            Assert.Equal(ConversionIssueKind.UnresolvedReference, error.Kind);
+            Assert.Equal(ConversionIssueKind.UnresolvedReference,
+                result.ConversionReport.GetFailedProducts().Single().Error.Kind);
+            var circular = result.ConversionReport.GetFailedItems(typeof(Oss.InventoryServices.Proxy.TimePeriod));
+            Assert.Equal(2, circular.Count);
+            Assert.All(circular, i => Assert.Equal(ConversionIssueKind.CircularReferences, i.Error.Kind));
+            Assert.Empty(result.Catalog.TimePeriods);
             Assert.True(result.ConversionReport.CountWarnings > 0);
 
             string folder = Path.Combine(Path.GetTempPath(), "i9-report-" + Guid.NewGuid().ToString("N"));
@@ -102,6 +109,7 @@ namespace TorvoZo.Tests.InventoryServices
                 }
                 string html = File.ReadAllText(file);
                 Assert.Contains("UnresolvedReference", html);
+                Assert.Contains("CircularReferences", html);
                 Assert.Contains("Summer hike pass", html);
                 Assert.True(File.Exists(Path.Combine(folder, "ConversionReport_Files", "ConversionReport_Plus.gif")));
             }
