@@ -1,5 +1,6 @@
 // Types of the inventory service's schema that the generated client uses and the first commit
-// lacks, with the members its facade and conversions fill and read.
+// lacks, with the members its facade and conversions fill and read; the body elements of the
+// operations nothing calls, and the types nothing reads, stay without members.
 namespace TorvoZo.Oss.InventoryServices.Proxy {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
