@@ -25,6 +25,8 @@ using AttributeType = TorvoZo.Oss.Common.Attributes.AttributeType;
 using TaxModel = TorvoZo.Oss.Inventory.TaxModel;
 using TicketMediaProductAssignment = TorvoZo.Oss.Inventory.TicketMediaProductAssignment;
 using TraceLevel = System.Diagnostics.TraceLevel;
+using Currency = TorvoZo.Common.Financial.Currency;
+using Money = TorvoZo.Common.Financial.Money;
 
 #endregion
 
@@ -1606,7 +1608,7 @@ namespace TorvoZo.Oss.InventoryServices
             TorvoZo.Oss.Common.Ticketing.TicketMedia response = null;
 
             GetTicketMediaRequest request = new GetTicketMediaRequest();
-            request.TicketMediaId = ticketMediaId.ToString();
+            request.MediaId = ticketMediaId.ToString();
 
             if (OnWebServiceRequest != null)
             {
