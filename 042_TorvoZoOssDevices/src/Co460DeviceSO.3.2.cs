@@ -6,7 +6,6 @@ using TorvoZo.Common.Trace;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Iso;
 
 using TraceLevel = System.Diagnostics.TraceLevel;
 using Xml = System.Xml;
@@ -104,7 +103,7 @@ namespace TorvoZo.Oss.Devices
                 // With NoChange the card is taken to be already inside, so no feed from a tower,
                 // roll or slot happens.
                 Co460.TransportPosition sourcePos = Co460.TransportPosition.Internal;
-                if (feedParams.FeedPosition != TicketPosition.NoChange)
+                if (feedParams.FeedPosition != TicketPosition.Unknown)
                 {   sourcePos = GetCo460SourcePosition(feedParams.FeedPosition);    }
 
                 Co460.SensorFlags sensorFlags = GetCo460SensorFlags(readParams);
@@ -158,7 +157,7 @@ namespace TorvoZo.Oss.Devices
                     // Every other read position, including magnetic and barcode, is recorded as
                     // Internal.
                     productionContext.CurrentPosition = (readResult.DataCarrier.ReadPosition ==
-                        DataCarrierReadWritePosition.Rfid) ? Co460.TransportPosition.ExternalRfidReadWritePosition
+                        DataCarrierReadWritePosition.InternalAntenna) ? Co460.TransportPosition.ExternalRfidReadWritePosition
                         : Co460.TransportPosition.Internal;
                     productionContext.CurrentTicketPosition2 = readerPosition;
                     // The context flags are derived from where the data was actually read, not
@@ -259,7 +258,7 @@ namespace TorvoZo.Oss.Devices
                         // The side the barcode was read from sets the printable surface: Front
                         // gives Straight, any other side gives Turned.
                         dataCarrier.PrintableSurfaceOrientation = (rfidOrientationBarcodeLayer.ReadSide == TicketSide.Front) ?
-                            PrintableSurfaceOrientation.Straight : PrintableSurfaceOrientation.Turned;
+                            PrintableSurfaceOrientation.Normal : PrintableSurfaceOrientation.Inverted;
 
                         // The orientation barcode is taken out of the carrier once it has been
                         // used, so the caller never gets it as a normal barcode layer.
@@ -278,7 +277,7 @@ namespace TorvoZo.Oss.Devices
         {
             // Eject runs only when it was requested and the device does not report the read
             // position as Ok.
-            if (readParams.Eject && (_theDevice.GetCardPositions().ReadPos != CardReadPosition.Ok))
+            if (readParams.Eject && (_theDevice.GetCardPositions().ReadPos != Co460.CardType.NoCard))
             {   Eject();    }
         }   // HandleTicketEjection()
 	    
@@ -817,7 +816,7 @@ namespace TorvoZo.Oss.Devices
                     if (ChipInfo.IsIso14443AMifare(layer.ChipId))
                     {
                         carrier.AddNewMifareLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             layer.LayerNumber,
                             layer.ApplicationNumber,
                             layer.CompanyNumber,
@@ -827,7 +826,7 @@ namespace TorvoZo.Oss.Devices
                     else
                     {
                         carrier.AddNewRFLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             layer.LayerNumber,
                             layer.ApplicationNumber,
                             layer.CompanyNumber,
@@ -843,7 +842,7 @@ namespace TorvoZo.Oss.Devices
                     Bll4.FreeSpaceLayer fsLayer = physData as Bll4.FreeSpaceLayer;
 
                     carrier.AddNewFreeSpaceLayer(
-                        LayerAction.Add,
+                        LayerAction.Read,
                         fsLayer.LayerNumber,
                         fsLayer.ErrorCode,
                         fsLayer.LayerFlags,
@@ -856,7 +855,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     Co460MagneticTrack track = physData as Co460MagneticTrack;
 
-                    carrier.AddNewMagnetLayer(LayerAction.Add, GetMagnetRecordingType(track.RecordingType),
+                    carrier.AddNewMagnetLayer(LayerAction.Read, GetMagnetRecordingType(track.RecordingType),
                         track.TrackNumber, track.BitDensity, track.TrackData);
                 }   // else if
                 else if (physData is Co460BarcodeBlock)
@@ -874,7 +873,7 @@ namespace TorvoZo.Oss.Devices
                         string barcodeString = Encoding.ASCII.GetString(barcode.BlockData);
 
                         carrier.AddNewBarcodeLayer(
-                            LayerAction.Add,
+                            LayerAction.Read,
                             DetermineBarcodeSymbology(barcode.RecordingType),
                             barcode.PositionX,
                             barcode.PositionY,
@@ -896,7 +895,7 @@ namespace TorvoZo.Oss.Devices
         {
             // Stays NoRead when no known entry type is found, or when a Bll entry has neither
             // antenna bit set.
-            DataCarrierReadWritePosition result = DataCarrierReadWritePosition.NoRead;
+            DataCarrierReadWritePosition result = DataCarrierReadWritePosition.None;
 
             // The order of checks sets the priority: online id, then directory, then layer, then
             // magnetic track, then barcode. The first type present decides the position, even if
@@ -907,33 +906,33 @@ namespace TorvoZo.Oss.Devices
 
                 // When both antenna bits are set, Internal wins because it is tested first.
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBllDirectory(cardDatas))
             {
                 Bll4.Directory cardData = Co460PhysicalCardDataHelper.CardDataListExtractBllDirectory(cardDatas);
 
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // else if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBllLayer(cardDatas))
             {
                 Bll4.Layer cardData = Co460PhysicalCardDataHelper.CardDataListExtractFirstBllLayer(cardDatas);
 
                 if ((cardData.ReadUnit & Bll4.ReadUnit.InternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Internal; }
+                {   result = DataCarrierReadWritePosition.InternalAntenna; }
                 else if ((cardData.ReadUnit & Bll4.ReadUnit.ExternalAntenna) != 0)
-                {   result = DataCarrierReadWritePosition.Rfid;  }
+                {   result = DataCarrierReadWritePosition.InternalAntenna;  }
             }   // else if
             else if (Co460PhysicalCardDataHelper.CardDataListContainsMagnetTrack(cardDatas))
             {
-                result = DataCarrierReadWritePosition.Magnetic;   }
+                result = DataCarrierReadWritePosition.MagnetReader;   }
             else if (Co460PhysicalCardDataHelper.CardDataListContainsBarcodeBlock(cardDatas))
-            {   result = DataCarrierReadWritePosition.Barcode;    }
+            {   result = DataCarrierReadWritePosition.BarcodeScanner;    }
 
             return result;
         }   // CreateDataCarrierReadPosition()

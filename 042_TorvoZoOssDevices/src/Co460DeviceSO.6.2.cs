@@ -424,8 +424,8 @@ namespace TorvoZo.Oss.Devices
         public void Transport(TicketPosition source, TicketPosition target, TransportOptions options)
         {
             Trace.Write("Co460DeviceSO.Transport() entered", TraceLevel.Verbose, "Co460", "CDL");
-            Co460.TransportPosition co460Src = this.GetCo460SourcePosition(source);
-            Co460.TransportPosition co460Trgt = this.GetCo460TargetPosition(target);
+            Co460.TransportPosition co460Src = GetCo460SourcePosition(source);
+            Co460.TransportPosition co460Trgt = GetCo460TargetPosition(target);
             // This is a direct cast between the two enums, so the values of TransportOptions and
             // Co460.TransportOptions must stay numerically equal.
             Co460.TransportOptions co460Options = (Co460.TransportOptions)options;
@@ -519,7 +519,7 @@ namespace TorvoZo.Oss.Devices
                 }
             }
 
-            Co460.TransportPosition sourcePos = this.GetCo460SourcePosition(source);
+            Co460.TransportPosition sourcePos = GetCo460SourcePosition(source);
             Co460.TransportOptions transportOptions = GetCo460TransportOptions(feedOptions);
 
             if (source == TicketPosition.Manual)
@@ -570,11 +570,11 @@ namespace TorvoZo.Oss.Devices
             Co460.CardPositions curTicketPositions = _theDevice.GetCardPositions();
             // If the card is already at the position, no event will come, so the check must happen
             // before the queue is installed and the wait begins.
-            if ((position == TicketPosition.Manual && curTicketPositions.Slot != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Front && curTicketPositions.Slot != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Leporello1 && curTicketPositions.Leporello1 != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Leporello2 && curTicketPositions.Leporello2 != Co460.CardStatus.NoCard) ||
-                (position == TicketPosition.Tray1 && curTicketPositions.Tray1 != Co460.CardStatus.NoCard))
+            if ((position == TicketPosition.Manual && curTicketPositions.Slot != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Front && curTicketPositions.Slot != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Leporello1 && curTicketPositions.Leporello1 != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Leporello2 && curTicketPositions.Leporello2 != Co460.CardType.NoCard) ||
+                (position == TicketPosition.Tray1 && curTicketPositions.Tray1 != Co460.CardType.NoCard))
             {
                 cardInserted = true;
             }
@@ -703,28 +703,28 @@ namespace TorvoZo.Oss.Devices
             switch (position)
             {
                 case TicketPosition.Manual:
-                    found = (curTicketPositions.Slot != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Slot != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Front:
-                    found = (curTicketPositions.Slot != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Slot != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Internal:
-                    found = (curTicketPositions.ReadPos != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ReadPos != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Leporello1:
-                    found = (curTicketPositions.Leporello1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Leporello1 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Leporello2:
-                    found = (curTicketPositions.Leporello2 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Leporello2 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.ParkPosition1:
-                    found = (curTicketPositions.ParkPosition1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ParkPosition1 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.ParkPosition2:
-                    found = (curTicketPositions.ParkPosition2 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.ParkPosition2 != Co460.CardType.NoCard);
                     break;
                 case TicketPosition.Tray1:
-                    found = (curTicketPositions.Tray1 != Co460.CardStatus.NoCard);
+                    found = (curTicketPositions.Tray1 != Co460.CardType.NoCard);
                     break;
                 default:
                     found = false;
@@ -862,7 +862,7 @@ namespace TorvoZo.Oss.Devices
                 throw new DeviceException(DeviceErrorCode.TicketProductionInterference);
             }
 
-            int testCardNumber = this.GetCo460TestCardNumber(printParams);
+            int testCardNumber = GetCo460TestCardNumber(printParams);
 
             Co460Config co460Config = this.MyActiveConfig;
 
@@ -980,7 +980,7 @@ namespace TorvoZo.Oss.Devices
                 rotateImprint = false;
             }
             else if (co460Config.ImprintDirection == Co460Config.ImprintOrientation.Native &&
-                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Undefined))
+                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Unknown))
             {
                 rotateImprint = false;
             }
@@ -990,7 +990,7 @@ namespace TorvoZo.Oss.Devices
                 rotateImprint = true;
             }
             else if ((co460Config.ImprintDirection == Co460Config.ImprintOrientation.Reversed) &&
-                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Undefined))
+                (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Unknown))
             {
                 rotateImprint = true;
             }

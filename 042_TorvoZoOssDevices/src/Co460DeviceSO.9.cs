@@ -5,8 +5,6 @@ using System.Text;
 using System.Diagnostics.CodeAnalysis;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.TicketTransportSystem;
-using TorvoZo.Oss.Common.Cleanup;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Common.Trace;
 using TraceLevel = System.Diagnostics.TraceLevel;
@@ -636,43 +634,43 @@ namespace TorvoZo.Oss.Devices
         // first ForProduceTicket
         if ((utilization.Bits & Co460.UtilisationBits.PrintHead) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticSinglePaper);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticLeporello);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.OpticalStructuredData);
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.MagneticLeporelloInverse);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Barcode);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaExtern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.IdCard);
+          caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.SwatchIdCard);
         }
 
         // ForEraseTicket
         if ((utilization.Bits & Co460.UtilisationBits.PrintHead) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.MagneticSinglePaper);
+          caps.AddDeviceFunctionality(DeviceFunction.EraseTicket, TicketMediaType.Magnetic);
         }
 
         // ForReadTicket
         if ((utilization.Bits & Co460.UtilisationBits.BarcodeDiode1) != 0 || (utilization.Bits & Co460.UtilisationBits.BarcodeReader1) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.OpticalStructuredData);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Barcode);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaIntern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.MagneticSinglePaper);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.MagneticLeporello);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.MagnetHead1) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.InfraRedDisplay);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Undefined);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaExtern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.IdCard);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.SwatchIdCard);
         }
 
         // Equipment ...
@@ -959,7 +957,7 @@ namespace TorvoZo.Oss.Devices
                      "Co460",
                      "CDL");
 
-        TicketPosition position = this.GetTicketPosition(((Co460.CardInsertedEventArgs)args).Position);
+        TicketPosition position = GetTicketPosition(((Co460.CardInsertedEventArgs)args).Position);
 
         // The device reports a front insertion, which is surfaced as Manual, the feed position
         // name. Removals below map Manual back to Front, the eject position name.
@@ -987,7 +985,7 @@ namespace TorvoZo.Oss.Devices
                      "Co460",
                      "CDL");
 
-        TicketPosition position = this.GetTicketPosition(((Co460.CardRemovedEventArgs)args).Position);
+        TicketPosition position = GetTicketPosition(((Co460.CardRemovedEventArgs)args).Position);
 
         if (position == TicketPosition.Manual)
         {

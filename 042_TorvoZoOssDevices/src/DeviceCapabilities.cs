@@ -187,6 +187,14 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
+        /// Removes every function/medium pair.
+        /// </summary>
+        public void ClearDeviceFunctionality()
+        {
+            _functionToMediaList.Clear();
+        }
+
+        /// <summary>
         /// Both function and medium must match in the same entry. Returns false on an empty list.
         /// </summary>
         public bool HasFunctionality(DeviceFunction requestedFunction, TicketMediaType requestedMedia)
@@ -322,7 +330,7 @@ namespace TorvoZo.Oss.Devices
                 }
                 sb.Append("), ");
             }
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.BarcodeTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Barcode);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Barcode=(");
@@ -333,7 +341,7 @@ namespace TorvoZo.Oss.Devices
                 }
                 sb.Append("), ");
             }
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.MagneticStripeTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Magnetic);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Magnetic=(");
@@ -345,7 +353,7 @@ namespace TorvoZo.Oss.Devices
                 sb.Append("), ");
             }
 
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.YellowTicket);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Bon);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Bon=(");
@@ -357,7 +365,7 @@ namespace TorvoZo.Oss.Devices
                 sb.Append("), ");
             }
 
-            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Flyer);
+            listDf = DeviceCapabilities.ExtractDeviceFuntionList(_functionToMediaList, TicketMediaType.Receipt);
             if (listDf.Count > 0)
             {
                 sb.Append("Functionality-Receipt=(");
@@ -522,6 +530,22 @@ namespace TorvoZo.Oss.Devices
             get { return _vertOffset; }
             set { _vertOffset = value; }
         }
+        /// <summary>
+        /// The printable area in mm (Width and Height at the printer's resolution).
+        /// </summary>
+        public System.Drawing.SizeF PrintableArea
+        {
+            get { return new System.Drawing.SizeF(_width * 25.4F / _hRes, _height * 25.4F / _vRes); }
+        }
+
+        /// <summary>
+        /// The printer's resolution in dpi.
+        /// </summary>
+        public Barcodes.BarcodeGenerator.Resolution PrintableResolution
+        {
+            get { return new Barcodes.BarcodeGenerator.Resolution(_hRes, _vRes); }
+        }
+
         public Range<float> ValidPrintIntensities
         {
             get { return _validPrintIntensities; }

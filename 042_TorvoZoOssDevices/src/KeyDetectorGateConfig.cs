@@ -5,7 +5,6 @@ using System;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Monitoring;
 using TorvoZo.Oss.Devices.Properties;
 
 #endregion
@@ -69,7 +68,7 @@ namespace TorvoZo.Oss.Devices
         /// CommConfigs matches it.
         /// </summary>
         private PortConfig _portConfig =
-            new SerialPortConfig("COM1", EBaudrate.Is115200); // property: PortConfig
+            new SerialPortConfig("COM1", EBaudrate.Baudrate115200); // property: PortConfig
 
         #endregion
 
