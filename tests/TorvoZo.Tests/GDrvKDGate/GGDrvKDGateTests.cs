@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.GDrvKDGate
 {
-    [Collection("G7Devices")]
+    [Collection("G7")]
     public class GGDrvKDGateTests
     {
         private readonly G7Install _g7;

@@ -32,7 +32,7 @@ namespace TorvoZo.Tests.GEvoSB
         }
     }
 
-    [Collection("G7Devices")]
+    [Collection("G7")]
     public class GGEvoSBTests : IClassFixture<KeyDetectorBench>
     {
         private readonly G7Install _g7;

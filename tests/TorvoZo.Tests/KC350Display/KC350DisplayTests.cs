@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.KC350Display
 {
-    [Collection("G7Devices")]
+    [Collection("G7")]
     public class KC350DisplayTests
     {
         private static byte[] ReadExactly(SerialCommunication display, int count)
