@@ -147,5 +147,25 @@ namespace TorvoZo.Tests.GEvoSB
             config.ReadLong("EVOLIS", "NumPortKD", -1, ref port);
             Assert.Equal(0, port);
         }
+    
+        [Fact]
+        public void AStoredValueWrittenOnTheKeycardIsReadBack()
+        {
+            Install(_bench.Port, Path.Combine(_g7.Folder, "spool-" + Guid.NewGuid().ToString("N")));
+            _bench.Kd.KeycardPresent = true;
+            GGEvoSB driver = InitDriver();
+            GRequest write = new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft, MoneticFunction = GDeclaration.ERTRequestMoneticType.WRMTWrite, MoneticAmount = 25.5 };
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, ((IPrinterMonetic)driver).TreatMonetic(write));
+
+            GRequest read = new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft, MoneticFunction = GDeclaration.ERTRequestMoneticType.RDMTRead };
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, ((IPrinterMonetic)driver).TreatMonetic(read));
+            Assert.Equal(25.5, read.MoneticAmount);
+            Assert.Equal("1234567890", read.SerialNumber.Value);
+
+            // a plain card (no chip) holds no stored value
+            GRequest paper = new GRequest { PaperSource = GDeclaration.EPaperSource.CardLeft, MoneticFunction = GDeclaration.ERTRequestMoneticType.RDMTRead };
+            Assert.Equal(GDeclaration.ERequestStatus.BadPaperSource, ((IPrinterMonetic)driver).TreatMonetic(paper));
+            driver.Dispose();
+        }
     }
 }
