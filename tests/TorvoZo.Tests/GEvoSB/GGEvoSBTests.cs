@@ -167,5 +167,28 @@ namespace TorvoZo.Tests.GEvoSB
             Assert.Equal(GDeclaration.ERequestStatus.BadPaperSource, ((IPrinterMonetic)driver).TreatMonetic(paper));
             driver.Dispose();
         }
+    
+        [Fact]
+        public void AnExpiredPermissionGivesItsLevelToTheNextOne()
+        {
+            Install(_bench.Port, Path.Combine(_g7.Folder, "spool-" + Guid.NewGuid().ToString("N")));
+            _bench.Kd.KeycardPresent = true;
+            GGEvoSB driver = InitDriver();
+            string toPrint = string.Empty;
+            GRequest old = new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft };
+            old.RTicketsCodes.Add(new GRTicketCode { TicketCode = "OLD", StartValidity = DateTime.Today.AddDays(-3), EndValidity = DateTime.Today.AddDays(-1) });
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, driver.Edit(old, ref toPrint));
+
+            GRequest next = new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft };
+            next.RTicketsCodes.Add(new GRTicketCode { TicketCode = "NEXT", StartValidity = DateTime.Today, EndValidity = DateTime.Today.AddDays(6) });
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, driver.Edit(next, ref toPrint));
+            Assert.Equal(old.RTicketsCodes[1].PermissionSerialNumber, next.RTicketsCodes[1].PermissionSerialNumber);
+
+            GRequest read = new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft };
+            Assert.True(((IPrinterReadPermission)driver).ReadPermission(read));
+            Assert.DoesNotContain(read.ReadPermissions, p => p.TicketCode == "OLD");
+            Assert.Contains(read.ReadPermissions, p => p.TicketCode == "NEXT");
+            driver.Dispose();
+        }
     }
 }
