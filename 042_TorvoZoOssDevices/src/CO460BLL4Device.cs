@@ -5,8 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Messages.Coding;
-using TorvoZo.Oss.Common.Messages;
 using TorvoZo.Oss.Common;
 using Trace = TorvoZo.Common.Trace;
 
@@ -205,7 +203,7 @@ namespace TorvoZo.Oss.Devices
             try
             {
                 // NOTE: do not use isPresent flag, as it is only an indication for IC card read devices.
-                ReadDirectories(readUnit, Bll4.ReadFlags.None);
+                ReadDirectory(readUnit, Bll4.ReadFlags.None);
                 present = true;
             }
             catch (Bll4DeviceException exc)

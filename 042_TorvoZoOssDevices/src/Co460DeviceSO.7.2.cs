@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Schema;
 
-using TorvoZo.Communications.Tcp;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
 using Trace = TorvoZo.Common.Trace;
@@ -264,7 +263,7 @@ namespace TorvoZo.Oss.Devices
 
          // A feed position of None is refused because the ticket must be moved somewhere before
          // reading.
-         if(feedParams.FeedPosition == TicketFeedPosition.None)
+         if(feedParams.FeedPosition == TicketPosition.Unknown)
          {
             throw new ArgumentException("The feed position must not be 0!", "feedParams");
          }
@@ -317,12 +316,12 @@ namespace TorvoZo.Oss.Devices
          }
 
          // reading empty barcode ticket (MOBI) without device supervision
-         if(readParams.ReadPositions.Length == 1 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.CrosswiseBarcode)
+         if(readParams.ReadPositions.Length == 1 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner)
              && readParams.CreateOnly)
          {
             Feed(feedParams);
             readResult = new DataCarrierReadResult();
-            readResult.AssignDataCarrier(new DataCarrier(IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.CrosswiseBarcode));
+            readResult.AssignDataCarrier(new DataCarrier(IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.BarcodeScanner));
             if(productionContext != null)
             {
                // The sensor flags are set so later steps treat the ticket as read by the crosswise

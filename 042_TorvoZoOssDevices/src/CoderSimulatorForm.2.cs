@@ -510,7 +510,7 @@ namespace TorvoZo.Oss.Devices
 					this.SetTicketBackground(dataCarrier.Identification);
 
 					// print on the slip, whereever there is something that has to be printed.
-					foreach (BarcodeLayer layer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.PrintToTicket))
+					foreach (BarcodeLayer layer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create))
 					{
 						// Layers without data are skipped, so no unchanged copy of the imprint is
 						// pushed.
@@ -611,7 +611,7 @@ namespace TorvoZo.Oss.Devices
 					// while the drawing rectangle above is in pixels.
 					using (System.Drawing.Image image = barcodeGenerator.EncodeInterleaved2of5(vchData, resolution, ticketWriteSize, alignment))
 					{
-						TorvoZo.Oss.Common.Ticketing.GraphicsHelper.DrawBitmap(g, image, rectangle, angle, Common.Ticketing.RotationMode.None);
+						TorvoZo.Oss.Common.Ticketing.GraphicsHelper.DrawBitmap(g, image, rectangle, angle, Common.Ticketing.RotationMode.TopLeft);
 					}
 				}
 				this.AddNewImprint(currentImprint);

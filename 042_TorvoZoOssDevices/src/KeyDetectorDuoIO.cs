@@ -3,10 +3,9 @@ using System.Text;
 using System.Globalization;
 using System.Diagnostics;
 
-using TorvoZo.Oss.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 
 using TorvoZo.Communications;
-using TorvoZo.Oss.TransactionIo;
 using TorvoZo.Common.Trace;
 using Trace = TorvoZo.Common.Trace.Trace;
 
@@ -122,7 +121,7 @@ namespace TorvoZo.Oss.Devices
             int readBytes = 0;
             // A response longer than 512 bytes cannot be returned in a single read.
             byte[] readBuffer = new byte[512];
-            _comm.Read(ref readBuffer, readBuffer.Length, ref readBytes, timeout);
+            _comm.Read(ref readBuffer, readBuffer.Length, out readBytes, timeout);
             // Unlike ReadMessageRaw, an empty read is an error here rather than an empty result.
             if (readBytes == 0)
                 throw new DeviceException(DeviceErrorCode.MessageReadError);
@@ -186,7 +185,7 @@ namespace TorvoZo.Oss.Devices
         {
             int readBytes = 0;
             byte[] readBuffer = new byte[512];
-            _comm.Read(ref readBuffer, readBuffer.Length, ref readBytes, timeout);
+            _comm.Read(ref readBuffer, readBuffer.Length, out readBytes, timeout);
             byte[] response = new byte[0];
             // An empty read yields an empty array instead of throwing, so the caller must handle
             // zero-length responses.

@@ -20,12 +20,12 @@ namespace TorvoZo.Oss.Devices
 		/// This should be <c>true</c> when Bll is used.
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
-		public bool VerifyBll => (_verify & Common.Ticketing.VerifyFlags.RFID) != 0;
+		public bool VerifyBll => (_verify & VerifyFlags.RFID) != 0;
 
 		/// <summary>
 		/// Gets or sets the Verify Flags.
 		/// </summary>
-		public Common.Ticketing.VerifyFlags Verify
+		public VerifyFlags Verify
 		{
 			get => _verify;
 			set => _verify = value;
@@ -89,7 +89,7 @@ namespace TorvoZo.Oss.Devices
 		/// <summary>
 		/// Returns an appropriate or user-specified CommunicationConfig object.
 		/// </summary>
-		protected static CommunicationConfigCollection CreateCommConfigCollection(string portName, EBaudrate baudrate)
+		protected internal static CommunicationConfigCollection CreateCommConfigCollection(string portName, EBaudrate baudrate)
 		{
 			if (string.IsNullOrEmpty(portName))
 			{
@@ -100,7 +100,7 @@ namespace TorvoZo.Oss.Devices
 			// upper-cased name.
 			var upperPortName = portName.ToUpperInvariant();
 
-			var serialConfig = new SerialCommunicationConfig(upperPortName, baudrate, EParity.None, EDataBits.Eight, EStopBits.One, EFlowControl.XoXoff);
+			var serialConfig = new SerialCommunicationConfig(upperPortName, baudrate, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
 
 			// The two arguments are fixed for every reader in this family; they are passed through
 			// without interpretation here.
@@ -148,12 +148,12 @@ namespace TorvoZo.Oss.Devices
 		/// Represents which information is verified by the device before a ticket is accepted.
 		/// Valid values are: 0=nothing, 1=RFID only, 2=Barcode only, 3=Both RFID and Barcode
 		/// </summary>
-		private Common.Ticketing.VerifyFlags _verify = Common.Ticketing.VerifyFlags.RFID;
+		private VerifyFlags _verify = VerifyFlags.RFID;
 
 		/// <summary>
 		/// Holds the baudrate.
 		/// </summary>
-		private EBaudrate _baudrate = EBaudrate.R115200;
+		private EBaudrate _baudrate = EBaudrate.Baudrate115200;
 
 		/// <summary>
 		/// Holds the name of the COM port on Windows or the special device name on Linux.

@@ -120,8 +120,8 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case TicketMediaType.Swatch:
-                case TicketMediaType.KeyCard:
-                case TicketMediaType.SingleUseMifareTicket:
+                case TicketMediaType.Keycard:
+                case TicketMediaType.Keyticket:
                     rdwp = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
             }
@@ -238,11 +238,11 @@ namespace TorvoZo.Oss.Devices
 
                 // ticketMedia and device functionalities
                 devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Swatch);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.SingleUseMifareTicket);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.KeyCard);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
                 devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Swatch);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.SingleUseMifareTicket);
-                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.KeyCard);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keyticket);
+                devicecapabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
 
                 // ticket feed positions
                 var feedPositions = new System.Collections.Generic.List<TicketPosition>();
@@ -1667,7 +1667,7 @@ namespace TorvoZo.Oss.Devices
         /// <param name="fileExtension"></param>
         /// <param name="useDirectoryVersion"></param>
         /// <returns></returns>
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string fileExtension, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string fileExtension, bool useDirectoryVersion)
         {
 
             FirmwareUpdate firmwareUpdate = null;
@@ -1719,7 +1719,7 @@ namespace TorvoZo.Oss.Devices
             return firmwareUpdate;
         }
 
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, ScriptPackageVersionInfo srcriptVersionInfo, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, ScriptPackageVersionInfo srcriptVersionInfo, bool useDirectoryVersion)
         {
             FirmwareUpdate scriptFu = null;
             // Returns null when the device reports no script package.
@@ -1730,7 +1730,7 @@ namespace TorvoZo.Oss.Devices
             return scriptFu;
         }
 
-        FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string filePrefix, string fileExtension, bool useDirectoryVersion)
+        internal static FirmwareUpdate FilterFirmwareUpdateBll4(Collection<FirmwareUpdate> fus, string filePrefix, string fileExtension, bool useDirectoryVersion)
         {
             FirmwareUpdate firmwareUpdate = null;
             FirmwareUpdate candidate = null;

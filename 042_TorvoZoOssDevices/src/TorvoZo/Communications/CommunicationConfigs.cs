@@ -341,12 +341,12 @@ namespace TorvoZo.Communications
         /// Parity and stop bits are left at their enums' default values; the others use explicit
         /// defaults.
         /// </summary>
-        private EBaudrate _baudrate = EBaudrate.Enum19200;
+        private EBaudrate _baudrate = EBaudrate.Baudrate19200;
 
         private EParity _parity;
-        private EDataBits _dataBits = EDataBits.Enum8;
+        private EDataBits _dataBits = EDataBits.EightDataBits;
         private EStopBits _stopBits;
-        private EFlowControl _flowControl = EFlowControl.Hardware;
+        private EFlowControl _flowControl = EFlowControl.RtsCtsFlowControl;
 
         /// <summary>
         /// Name of port to use (e.g. COM1), if more than 9 the string is internally prefixed with '\\.\'
@@ -432,6 +432,11 @@ namespace TorvoZo.Communications
         /// <exception cref="ArgumentNullException">
 		/// COM port settings must not be null!
 		/// </exception>
+		public SerialCommunicationConfig(string portName, EBaudrate baudrate, EParity parity)
+			: this(portName, baudrate, parity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.NoFlowControl)
+		{
+		}
+
 		public SerialCommunicationConfig(
 			string portName,
 			EBaudrate baudrate,
@@ -752,7 +757,7 @@ namespace TorvoZo.Communications
 		/// Receive is the default: the connection is closed after a complete message has been
 		/// received, not after the response is sent.
 		/// </summary>
-		private ETorvoZoTcpProtocolShutdownMode _shutdownMode = ETorvoZoTcpProtocolShutdownMode.Receive;
+		private ETorvoZoTcpProtocolShutdownMode _shutdownMode = ETorvoZoTcpProtocolShutdownMode.ShutdownModeStandard;
 
 		/// <summary>
 		/// <see cref="TorvoZoTcpDeviceProtocolConfig(uint connectReadWriteTimeout, uint delayAfterSend, ETorvoZoTcpProtocolShutdownMode shutdownMode)"/>
@@ -860,7 +865,7 @@ namespace TorvoZo.Communications
         /// </summary>
         private byte _hostId = 0x00;
         private byte _deviceId = 0x01;
-        private EKeyDetectorFunctionLevel _functionLevel = EKeyDetectorFunctionLevel.Polling;
+        private EKeyDetectorFunctionLevel _functionLevel = EKeyDetectorFunctionLevel.FunctionLevelBase;
         #endregion
 
         #region Constructors
@@ -1323,6 +1328,24 @@ namespace TorvoZo.Communications
             return myConfig.ToString();
         }
         #endregion
+    }
+    #endregion
+
+    #region TorvoZoPrintAtHomeScannerProtocolConfig
+    /// <summary>
+    /// Configuration of the print@home scanner protocol layer (as the reader's, no parameters).
+    /// </summary>
+    [Serializable]
+    public class TorvoZoPrintAtHomeScannerProtocolConfig : CommunicationConfig
+    {
+        public TorvoZoPrintAtHomeScannerProtocolConfig()
+            : base("torvozo-print-at-home-scanner-protocol")
+        { }
+
+        public override string ToString()
+        {
+            return "TorvoZoPrintAtHomeScannerProtocolConfig: (no additional parameters)";
+        }
     }
     #endregion
 }

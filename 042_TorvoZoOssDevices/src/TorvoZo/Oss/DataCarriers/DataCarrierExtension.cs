@@ -17,12 +17,12 @@ namespace TorvoZo.Oss.DataCarriers
         internal static void RemoveRfidOrientationBarcode(this DataCarrier dataCarrier)
         {
             // Every matching layer is removed, so duplicate orientation barcodes are all cleared.
-            var dataCarrierLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All);
+            var dataCarrierLayers = dataCarrier.RetrieveLayers<BarcodeLayer>();
 
             // Only a Code128 layer whose read content equals the orientation content counts; other
             // barcodes stay in place.
             foreach (BarcodeLayer barcodeLayer in dataCarrierLayers.Where(
-                l => l.BarcodeSymbology == global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent))
+                l => l.BarcodeSymbology == global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128 && l.ReadData == Constants.OrientationBarcodeContent))
             {
                 dataCarrier.Remove(barcodeLayer);
             }
@@ -40,23 +40,23 @@ namespace TorvoZo.Oss.DataCarriers
 
             // Null is returned unless the carrier reads RFID with barcode orientation and bit 0x08
             // of the card information is set.
-            if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.RfidWithBarcodeOrientation)
+            if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
             {
-                if (dataCarrier.CardFlags != null && (dataCarrier.CardFlags.CardInformation & 0x08) > 0)
+                if (dataCarrier.CardFlags != null && ((int)dataCarrier.CardFlags.CardInformation & 0x08) > 0)
                 {
-                    BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.All).Where(
-                        l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
+                    BarcodeLayer oriLayer = dataCarrier.RetrieveLayers<BarcodeLayer>().Where(
+                        l => l.BarcodeSymbology == TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128 && l.ReadData == Constants.OrientationBarcodeContent).FirstOrDefault();
                 
                     // A layer is added only when none exists yet, so repeated calls do not stack
                     // duplicate barcodes.
                     if (oriLayer == null)
                     {
                         oriLayer = new BarcodeLayer();
-                        oriLayer.LayerAction = LayerAction.All;
+                        oriLayer.LayerAction = LayerAction.Create;
 
-                        oriLayer.ReadDirection = global::TorvoZo.Oss.Common.Identifications.BarcodeDirection.Forward;
-                        oriLayer.ReadSide = global::TorvoZo.Oss.Common.Identifications.TicketSide.Backside;
-                        oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+                        oriLayer.ReadDirection = global::TorvoZo.Oss.DataCarriers.BarcodeDirection.LeftToRight;
+                        oriLayer.ReadSide = global::TorvoZo.Oss.DataCarriers.TicketSide.Back;
+                        oriLayer.BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128;
                         // The payload is the ASCII bytes of the constant, which is the same text
                         // that the match on ReadData compares against.
                         oriLayer.Data = Encoding.ASCII.GetBytes(Constants.OrientationBarcodeContent);
@@ -70,9 +70,28 @@ namespace TorvoZo.Oss.DataCarriers
             return result;
         }
 
+        /// <summary>
+        /// Whether a layer of one of the given types has an action other than 'Read' or
+        /// 'Unspecified', i.e. something of these kinds is to be written.
+        /// </summary>
+        internal static bool HasPendingLayerUpdates(this DataCarrier dataCarrier, params System.Type[] layerTypes)
+        {
+            foreach (System.Type layerType in layerTypes)
+            {
+                foreach (Layer layer in dataCarrier.RetrieveLayers(layerType, LayerAction.Create)
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.Update))
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.Delete))
+                    .Concat(dataCarrier.RetrieveLayers(layerType, LayerAction.ConditionalCreate)))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         private static class Constants
         {
-            internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128;
+            internal const TorvoZo.Oss.Common.Identifications.BarcodeSymbology OrientationBarcodeSymbology = global::TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128;
             internal const string OrientationBarcodeContent = "8191";
         }
     }
