@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.Oss.Devices;
+using PowerState = TorvoZo.Oss.Devices.PowerState;
 
 namespace TorvoZo.Opos.DeviceMaintenance
 {

@@ -134,13 +134,13 @@ namespace TorvoZo.Opos.DeviceMaintenance
 			DownloadNotifyEventArgs dargs = args as DownloadNotifyEventArgs;
 			if (dargs != null) {
                 // There was the need to look up when manual switch-on is to be performed.
-                // All devices where this is needed indicate DownloadState.Disconnected when
+                // All devices where this is needed indicate DownloadState.ManualSwitchOn when
                 // 50 percent are reached (manual switch-off) - if less than 50 percent are
                 // left (StatePercentage), then the manual switch-on is needed, otherwise
                 // the device is being reconnected.
-                // To this end, we look at both, DownloadState.Disconnected and
+                // To this end, we look at both, DownloadState.ManualSwitchOn and
                 // StatePercentage until we get rid of this coding for a few devices.
-				if (dargs.DownloadState == DownloadNotifyEventArgs.State.Disconnected)
+				if (dargs.DownloadState == DownloadNotifyEventArgs.State.ManualSwitchOn)
 				{
 					// For example, Disconnected at 30 percent shows the red manual switch-on hint,
 					// while Disconnected at 50 or more shows the normal hint.
