@@ -506,7 +506,7 @@ namespace TorvoZo.Oss.TicketProduction
             _printMasks = new Dictionary<PrintMask, object>();
             _exception = null;
             _ejected = false;
-            _feedPosition = TicketPosition.Undefined;
+            _feedPosition = TicketPosition.Unknown;
             _dialogResult = DialogResult.None;
         }
 

@@ -1,0 +1,671 @@
+// Written for the build: the ticket production controller that the workflows, the async operations
+// and the factory of this part use; the file was missing. Only the members these callers use are
+// here. The device work is done through 042's device interfaces, the rest (claiming, readiness,
+// device events, configuration) is 042's TicketProducerBase.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Oss.DataCarriers;
+using TorvoZo.Oss.Devices;
+using Trace = TorvoZo.Common.Trace.Trace;
+
+namespace TorvoZo.Oss.TicketProduction
+{
+    /// <summary>
+    /// Produces, reads, prints, erases and recycles tickets on one coding device and reports
+    /// each step to the user interface through the <see cref="TicketProcessing"/> event.
+    /// </summary>
+    public class TicketProducer : TicketProducerBase
+    {
+        // Keys of the values attached to an exception's Data on its way up.
+        private const string ExceptionDataTicketMediaType = "TicketProducer.TicketMediaType";
+        private const string ExceptionDataTicketFeedPosition = "TicketProducer.TicketFeedPosition";
+        private const string ExceptionDataDataCarrier = "TicketProducer.DataCarrier";
+        private const string ExceptionDataContext = "TicketProducer.TicketProcessingContext";
+
+        /// <summary>The producer owns the device and disposes it.</summary>
+        public TicketProducer(Device device, TicketProducerConfig config)
+            : base(device, true, config)
+        {
+        }
+
+        public TicketProducer(Device device, bool takeOwnership, TicketProducerConfig config)
+            : base(device, takeOwnership, config)
+        {
+        }
+
+        #region events
+
+        /// <summary>Raised for every question, message and wait state of a ticket processing.</summary>
+        public event EventHandler<TicketProcessingEventArgsBase> TicketProcessing;
+
+        public void OnTicketProcessing(TicketProcessingEventArgsBase args)
+        {
+            EventHandler<TicketProcessingEventArgsBase> handler = TicketProcessing;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
+        }
+
+        /// <summary>
+        /// Shows the error to the user and returns the answer. Without a handler the answer is
+        /// Cancel, so no caller retries forever.
+        /// </summary>
+        public DialogResult DispatchError(Exception exc, ProductionParamsBase[] paramsList)
+        {
+            if (exc == null)
+            {
+                throw new ArgumentNullException("exc");
+            }
+
+            TicketProcessingEventArgs args = new TicketProcessingEventArgs(
+                TicketProcessingEventReason.Error, _device, ExtractDataCarrierFromException(exc), exc, MessageBoxButtons.RetryCancel);
+            args.Context = ExtractContext(paramsList);
+            args.DialogResult = DialogResult.Cancel;
+
+            OnTicketProcessing(args);
+
+            return args.DialogResult;
+        }
+
+        #endregion
+
+        #region production
+
+        public void InitializeTicketProduction(ProductionParamsBase[] prodParamsList)
+        {
+            Trace.Write("TicketProducer.InitializeTicketProduction() - " + ConvertProductionParamsArrayToString(prodParamsList),
+                System.Diagnostics.TraceLevel.Verbose, "TP", "OSS");
+            CheckClaimed();
+            RequireDevice<ITicketProducer>().InitializeTicketProduction(prodParamsList);
+        }
+
+        public void FinalizeTicketProduction()
+        {
+            RequireDevice<ITicketProducer>().FinalizeTicketProduction();
+        }
+
+        /// <summary>Finishes the ticket prepared since InitializeTicketProduction.</summary>
+        public void ProduceTicketNow2(ProductionParamsBase[] prodParamsList)
+        {
+            CheckClaimed();
+            RequireDevice<ITicketProducer>().ProduceNow();
+        }
+
+        /// <summary>Feeds the ticket from the feed position of the list.</summary>
+        public void FeedTicket2(TicketMedia ticketMedia, ProductionParamsBase[] prodParamsList)
+        {
+            TicketFeedParams feedParams = ProductionParamExtractor.ExtractParams<TicketFeedParams>(prodParamsList);
+            if (feedParams == null)
+            {
+                throw new ArgumentException("The specified production params list does not contain any feed params!", "prodParamsList");
+            }
+            try
+            {
+                RequireDevice<ITicketPositioner>().Feed(feedParams);
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMedia.TicketMediaType);
+                AttachTicketFeedPositionToException(exc, feedParams.FeedPosition);
+                throw;
+            }
+        }
+
+        /// <summary>Puts the print masks into the device's print buffer; ProduceTicketNow2 prints them.</summary>
+        public void PrintTicket2(TicketMedia ticketMedia, Dictionary<PrintMask, object> printMasks, ProductionParamsBase[] prodParamsList)
+        {
+            if (printMasks == null || printMasks.Count == 0)
+            {
+                return;
+            }
+            ITicketPrinter2 printer = RequireDevice<ITicketPrinter2>();
+            using (Bitmap imprint = CreatePrintImage(_device.Capabilities.PrintingCaps, _config.ImprintOffset.X, _config.ImprintOffset.Y, printMasks))
+            {
+                printer.UpdatePrintBuffer(imprint);
+            }
+        }
+
+        /// <summary>
+        /// Writes the data carrier and puts its imprints into the print buffer. The carrier is
+        /// attached to a failure so the transaction can restore it.
+        /// </summary>
+        public void WriteDataCarrier2(TicketProcessingTransaction transaction, DataCarrier dataCarrier, Dictionary<PrintMask, object> printMasks, ProductionParamsBase[] prodParamsList)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            CheckClaimed();
+            try
+            {
+                RequireDevice<IDataCarrierWriter>().WriteDataCarrier(dataCarrier);
+                if (printMasks != null && printMasks.Count > 0 && IsDataCarrierInPrintPosition(dataCarrier))
+                {
+                    PrintTicket2(null, printMasks, prodParamsList);
+                }
+            }
+            catch (Exception exc)
+            {
+                AttachDataCarrierToException(exc, dataCarrier);
+                AttachTicketProcessingContextToException(exc, ExtractContext(prodParamsList));
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Lets the callback turn the data carrier read into the one to write. Without a callback
+        /// the carrier and print masks are written as they are.
+        /// </summary>
+        public TicketProcessingResult RequestDataCarrierUpdate2(TicketProcessingUpdateCallback updateCallback, DataCarrier dataCarrier, Dictionary<PrintMask, object> printMasks, object userData, ProductionParamsBase[] prodParamsList)
+        {
+            if (updateCallback == null)
+            {
+                TicketProcessingResult result = new TicketProcessingResult();
+                result.DataCarrier = dataCarrier;
+                result.PrintMasks = printMasks;
+                result.DialogResult = DialogResult.OK;
+                return result;
+            }
+            return updateCallback(this, dataCarrier, printMasks, userData, prodParamsList);
+        }
+
+        /// <summary>Writes the carrier as it was read back onto the ticket.</summary>
+        public TicketProcessingResult RestoreDataCarrier2(DataCarrier dataCarrier)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            TicketProcessingResult result = new TicketProcessingResult();
+            RequireDevice<IDataCarrierWriter>().WriteDataCarrier(dataCarrier);
+            result.DataCarrier = dataCarrier;
+            result.DialogResult = DialogResult.OK;
+            return result;
+        }
+
+        #endregion
+
+        #region reading
+
+        /// <summary>
+        /// Feeds and reads one ticket. While the device waits for a ticket placed by hand, the
+        /// user interface is told so.
+        /// </summary>
+        public DataCarrierReadResult ReadDataCarrier3(TicketMedia ticketMedia, int manualFeedTimeout, ProductionParamsBase[] prodParamsList)
+        {
+            if (ticketMedia == null)
+            {
+                throw new ArgumentNullException("ticketMedia");
+            }
+            DataCarrierReadParams readParams = ProductionParamExtractor.ExtractParams<DataCarrierReadParams>(prodParamsList) ?? new DataCarrierReadParams();
+            TicketFeedParams feedParams = ProductionParamExtractor.ExtractParams<TicketFeedParams>(prodParamsList) ?? new TicketFeedParams(TicketPosition.Internal);
+            TicketProcessingContext context = ExtractContext(prodParamsList);
+            bool manualFeed = feedParams.FeedPosition == TicketPosition.Manual;
+
+            DataCarrierReadResult result;
+            try
+            {
+                if (manualFeed)
+                {
+                    TicketProcessingEventArgs placedBegin = new TicketProcessingEventArgs(
+                        TicketProcessingEventReason.WaitForTicketPlacedBegin, _device, ticketMedia, feedParams.FeedPosition, context);
+                    OnTicketProcessing(placedBegin);
+                }
+                try
+                {
+                    result = RequireDevice<IDataCarrierReader>().ReadDataCarrier(feedParams, readParams, manualFeedTimeout);
+                }
+                finally
+                {
+                    if (manualFeed)
+                    {
+                        TicketProcessingEventArgs placedEnd = new TicketProcessingEventArgs(
+                            TicketProcessingEventReason.WaitForTicketPlacedEnd, _device, ticketMedia, feedParams.FeedPosition, context);
+                        OnTicketProcessing(placedEnd);
+                    }
+                }
+                if (result.Error != null)
+                {
+                    throw result.Error;
+                }
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMedia.TicketMediaType);
+                AttachTicketFeedPositionToException(exc, feedParams.FeedPosition);
+                AttachTicketProcessingContextToException(exc, context);
+                TraceError("TicketProducer.ReadDataCarrier3()", exc);
+                throw;
+            }
+            return result;
+        }
+
+        /// <summary>Reads one ticket; a device error is thrown to the caller.</summary>
+        public TicketProcessingResult ReadDataCarrier2(TicketMedia ticketMedia, int timeout, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            DataCarrierReadResult readResult = ReadDataCarrier3(ticketMedia, timeout, prodParamsList);
+            result.DataCarrier = readResult.DataCarrier;
+            result.FeedPosition = FeedPositionOf(prodParamsList);
+            result.DialogResult = DialogResult.OK;
+            return result;
+        }
+
+        /// <summary>
+        /// Reads one ticket of the first media that reads; a device error is shown to the user
+        /// and the answer (retry or cancel) comes back in the result.
+        /// </summary>
+        public TicketProcessingResult ReadDataCarrier(TicketMedia[] ticketMedias, int timeout, ProductionParamsBase[] prodParamsList)
+        {
+            if (ticketMedias == null || ticketMedias.Length == 0)
+            {
+                throw new ArgumentException("At least one ticket media must be specified!", "ticketMedias");
+            }
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                CheckDeviceReady();
+                result = ReadDataCarrier2(ticketMedias[0], timeout, prodParamsList);
+            }
+            catch (DeviceException exc)
+            {
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc, prodParamsList);
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region printing, erasing, recycling, ejecting
+
+        /// <summary>Feeds the ticket and prints the imprint; an error is shown to the user.</summary>
+        public TicketProcessingResult PrintTicket(TicketMediaType ticketMediaType, Bitmap imprint, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            TicketPrintParams printParams = ProductionParamExtractor.ExtractParams<TicketPrintParams>(prodParamsList) ?? new TicketPrintParams();
+            try
+            {
+                CheckClaimed();
+                FeedIfRequested(prodParamsList);
+                RequireDevice<ITicketPrinter>().PrintTicket(imprint, printParams);
+                result.Ejected = printParams.Eject;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (DeviceException exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMediaType);
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc, prodParamsList);
+            }
+            return result;
+        }
+
+        /// <summary>Erases the ticket; an error is shown to the user.</summary>
+        public TicketProcessingResult EraseTicket(TicketMediaType ticketMediaType, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                result = EraseTicket2(ticketMediaType, prodParamsList);
+            }
+            catch (DeviceException exc)
+            {
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc, prodParamsList);
+            }
+            return result;
+        }
+
+        /// <summary>Feeds and erases the ticket; a device error is thrown to the caller.</summary>
+        public TicketProcessingResult EraseTicket2(TicketMediaType ticketMediaType, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            TicketEraseParams eraseParams = ExtractEraseParams(prodParamsList);
+            try
+            {
+                CheckClaimed();
+                result.FeedPosition = FeedIfRequested(prodParamsList);
+                TicketEraseResult eraseResult = RequireDevice<ITicketEraser>().EraseTicket(eraseParams);
+                result.Ejected = eraseResult.Ejected;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMediaType);
+                AttachTicketFeedPositionToException(exc, FeedPositionOf(prodParamsList));
+                throw;
+            }
+            return result;
+        }
+
+        /// <summary>Recycles the ticket; an error is shown to the user.</summary>
+        public TicketProcessingResult RecycleTicket(TicketMediaType ticketMediaType, List<int> applNrToDelete, List<int> compNrToDelete, List<int> occCompNrToDelete, int timeout, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                result = RecycleTicket2(ticketMediaType, applNrToDelete, compNrToDelete, occCompNrToDelete, timeout, prodParamsList);
+            }
+            catch (DeviceException exc)
+            {
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc, prodParamsList);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the ticket, deletes the layers of the given applications and companies (or
+        /// occupying companies), writes it and erases its surface; a device error is thrown to
+        /// the caller.
+        /// </summary>
+        public TicketProcessingResult RecycleTicket2(TicketMediaType ticketMediaType, List<int> applNrToDelete, List<int> compNrToDelete, List<int> occCompNrToDelete, int timeout, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            TicketFeedParams feedParams = ProductionParamExtractor.ExtractParams<TicketFeedParams>(prodParamsList) ?? new TicketFeedParams(TicketPosition.Internal);
+            DataCarrierReadParams readParams = ProductionParamExtractor.ExtractParams<DataCarrierReadParams>(prodParamsList) ?? new DataCarrierReadParams();
+            try
+            {
+                CheckClaimed();
+                DataCarrierReadResult readResult = RequireDevice<IDataCarrierReader>().ReadDataCarrier(feedParams, readParams, timeout);
+                if (readResult.Error != null)
+                {
+                    throw readResult.Error;
+                }
+                DataCarrier dataCarrier = readResult.DataCarrier;
+                result.FeedPosition = feedParams.FeedPosition;
+                if (dataCarrier != null)
+                {
+                    bool changed = false;
+                    foreach (RFLayer layer in dataCarrier.RetrieveLayers<RFLayer>())
+                    {
+                        if (applNrToDelete.Contains(layer.ApplicationNumber)
+                            && ((compNrToDelete != null && compNrToDelete.Contains(layer.CompanyNumber))
+                                || (occCompNrToDelete != null && occCompNrToDelete.Contains(layer.CompanyNumber))))
+                        {
+                            layer.LayerAction = LayerAction.Delete;
+                            changed = true;
+                        }
+                    }
+                    if (changed)
+                    {
+                        RequireDevice<IDataCarrierWriter>().WriteDataCarrier(dataCarrier);
+                    }
+                    result.DataCarrier = dataCarrier;
+                }
+                ITicketEraser eraser = _device as ITicketEraser;
+                if (eraser != null)
+                {
+                    result.Ejected = eraser.EraseTicket(ExtractEraseParams(prodParamsList)).Ejected;
+                }
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMediaType);
+                AttachTicketFeedPositionToException(exc, feedParams.FeedPosition);
+                throw;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Ejects the ticket; where the device can't, the user is asked to take it out.
+        /// </summary>
+        public TicketProcessingResult EjectOrRemoveTicket(DataCarrier dataCarrier, int timeout, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            result.DataCarrier = dataCarrier;
+            try
+            {
+                if (_device is ITicketPositioner)
+                {
+                    EjectOrRemoveTicketDirect(prodParamsList);
+                }
+                else
+                {
+                    RequestManualTicketRemovalDirect(TicketMediaType.Undefined, dataCarrier, prodParamsList, timeout);
+                }
+                result.Ejected = true;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (DeviceException exc)
+            {
+                AttachDataCarrierToException(exc, dataCarrier);
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc, prodParamsList);
+            }
+            return result;
+        }
+
+        /// <summary>Ejects the ticket without asking anybody.</summary>
+        public void EjectOrRemoveTicketDirect(ProductionParamsBase[] prodParamsList)
+        {
+            ProductionParams prodParams = ProductionParamExtractor.ExtractParams<ProductionParams>(prodParamsList);
+            ITicketPositioner positioner = RequireDevice<ITicketPositioner>();
+            if (prodParams != null && prodParams.TicketEjectPosition.HasValue)
+            {
+                positioner.Eject(prodParams.TicketEjectPosition.Value);
+            }
+            else
+            {
+                positioner.Eject();
+            }
+        }
+
+        /// <summary>
+        /// Hands the ticket out and tells the user interface to wait until it is taken.
+        /// </summary>
+        public void RequestManualTicketRemovalDirect(TicketMediaType ticketMediaType, DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList, int manualRemoveTimeout)
+        {
+            TicketProcessingContext context = ExtractContext(prodParamsList);
+            TicketMedia ticketMedia = new TicketMedia(ticketMediaType);
+
+            TicketProcessingEventArgs removedBegin = new TicketProcessingEventArgs(
+                TicketProcessingEventReason.WaitForTicketRemovedBegin, _device, dataCarrier, ticketMedia);
+            removedBegin.Context = context;
+            OnTicketProcessing(removedBegin);
+            try
+            {
+                ITicketPositioner positioner = _device as ITicketPositioner;
+                if (positioner != null && positioner.IsTicketInPosition(TicketPosition.Internal, true))
+                {
+                    EjectOrRemoveTicketDirect(prodParamsList);
+                }
+            }
+            finally
+            {
+                TicketProcessingEventArgs removedEnd = new TicketProcessingEventArgs(
+                    TicketProcessingEventReason.WaitForTicketRemovedEnd, _device, dataCarrier, ticketMedia);
+                removedEnd.Context = context;
+                OnTicketProcessing(removedEnd);
+            }
+        }
+
+        #endregion
+
+        #region helpers for the workflows
+
+        /// <summary>
+        /// Renders all print masks into one bitmap of the printer's size and resolution, shifted
+        /// by the imprint offset (millimetres). The caller disposes the bitmap.
+        /// </summary>
+        public static Bitmap CreatePrintImage(TicketPrinterCapabilities printingCaps, float xOffset, float yOffset, Dictionary<PrintMask, object> printMasks)
+        {
+            if (printingCaps == null)
+            {
+                throw new ArgumentNullException("printingCaps");
+            }
+            if (printMasks == null)
+            {
+                throw new ArgumentNullException("printMasks");
+            }
+            lock (_printImageSynchronizer)
+            {
+                return PrintMaskHelper.CreatePrintImage(printMasks.Keys, printingCaps.Width, printingCaps.Height,
+                    printingCaps.HorizontalResolution, printingCaps.VerticalResolution, xOffset, yOffset);
+            }
+        }
+
+        public static string ConvertProductionParamsArrayToString(ProductionParamsBase[] paramsList)
+        {
+            StringBuilder text = new StringBuilder("ProductionParams {");
+            if (paramsList != null)
+            {
+                for (int i = 0; i < paramsList.Length; i++)
+                {
+                    if (i > 0)
+                    {
+                        text.Append(", ");
+                    }
+                    text.Append(paramsList[i] == null ? "(null)" : paramsList[i].ToString());
+                }
+            }
+            text.Append("}");
+            return text.ToString();
+        }
+
+        public static void TraceError(string method, Exception exc)
+        {
+            Trace.WriteException(method + " failed", exc, "TP", "OSS");
+        }
+
+        public static void AttachTicketMediaTypeToException(Exception exc, TicketMediaType ticketMediaType)
+        {
+            AttachToException(exc, ExceptionDataTicketMediaType, ticketMediaType);
+        }
+
+        public static void AttachTicketFeedPositionToException(Exception exc, TicketPosition feedPosition)
+        {
+            AttachToException(exc, ExceptionDataTicketFeedPosition, feedPosition);
+        }
+
+        public static void AttachDataCarrierToException(Exception exc, DataCarrier dataCarrier)
+        {
+            AttachToException(exc, ExceptionDataDataCarrier, dataCarrier);
+        }
+
+        public static void AttachTicketProcessingContextToException(Exception exc, TicketProcessingContext context)
+        {
+            AttachToException(exc, ExceptionDataContext, context);
+        }
+
+        /// <summary>Unknown when nothing was attached.</summary>
+        public static TicketPosition ExtractTicketFeedPositionFromException(Exception exc)
+        {
+            object value = ExtractFromException(exc, ExceptionDataTicketFeedPosition);
+            return value is TicketPosition ? (TicketPosition)value : TicketPosition.Unknown;
+        }
+
+        /// <summary>Undefined when nothing was attached.</summary>
+        public static TicketMediaType ExtractTicketMediaTypeFromException(Exception exc)
+        {
+            object value = ExtractFromException(exc, ExceptionDataTicketMediaType);
+            return value is TicketMediaType ? (TicketMediaType)value : TicketMediaType.Undefined;
+        }
+
+        /// <summary>The data carrier attached on the way up, or null.</summary>
+        public static DataCarrier ExtractDataCarrierFromException(Exception exc)
+        {
+            return ExtractFromException(exc, ExceptionDataDataCarrier) as DataCarrier;
+        }
+
+        #endregion
+
+        #region private helpers
+
+        /// <summary>
+        /// A value attached first stays: it was attached nearest to the failing step.
+        /// </summary>
+        private static void AttachToException(Exception exc, string key, object value)
+        {
+            if (exc == null || value == null)
+            {
+                return;
+            }
+            if (!exc.Data.Contains(key))
+            {
+                exc.Data[key] = value;
+            }
+        }
+
+        private static object ExtractFromException(Exception exc, string key)
+        {
+            // The value may have been attached to an exception that another one wraps.
+            for (Exception current = exc; current != null; current = current.InnerException)
+            {
+                if (current.Data.Contains(key))
+                {
+                    return current.Data[key];
+                }
+            }
+            return null;
+        }
+
+        private static TicketProcessingContext ExtractContext(ProductionParamsBase[] paramsList)
+        {
+            return paramsList == null ? null : ProductionParamExtractor.ExtractParams<TicketProcessingContext>(paramsList);
+        }
+
+        private static TicketPosition FeedPositionOf(ProductionParamsBase[] paramsList)
+        {
+            TicketFeedParams feedParams = paramsList == null ? null : ProductionParamExtractor.ExtractParams<TicketFeedParams>(paramsList);
+            return feedParams == null ? TicketPosition.Unknown : feedParams.FeedPosition;
+        }
+
+        private static TicketEraseParams ExtractEraseParams(ProductionParamsBase[] paramsList)
+        {
+            if (paramsList != null)
+            {
+                foreach (object param in paramsList)
+                {
+                    if (param is TicketEraseParams)
+                    {
+                        return (TicketEraseParams)param;
+                    }
+                }
+            }
+            return new TicketEraseParams();
+        }
+
+        /// <summary>Feeds the ticket when the list holds feed params; returns the feed position.</summary>
+        private TicketPosition FeedIfRequested(ProductionParamsBase[] paramsList)
+        {
+            TicketFeedParams feedParams = paramsList == null ? null : ProductionParamExtractor.ExtractParams<TicketFeedParams>(paramsList);
+            if (feedParams == null)
+            {
+                return TicketPosition.Unknown;
+            }
+            ITicketPositioner positioner = _device as ITicketPositioner;
+            if (positioner != null && !positioner.IsTicketInPosition(TicketPosition.Internal, true))
+            {
+                positioner.Feed(feedParams);
+            }
+            return feedParams.FeedPosition;
+        }
+
+        /// <summary>The device as the interface a step needs; a device without it can't do the step.</summary>
+        private T RequireDevice<T>() where T : class
+        {
+            if (_device == null)
+            {
+                throw new InvalidOperationException("device must be defined!");
+            }
+            T device = _device as T;
+            if (device == null)
+            {
+                throw new DeviceException(DeviceErrorCode.Unsupported,
+                    "Device '" + _device.Name + "' does not support '" + typeof(T).Name + "'");
+            }
+            return device;
+        }
+
+        #endregion
+    }
+}
