@@ -267,6 +267,7 @@ namespace TorvoZo.Opos.DeviceMaintenance
             {
                 _device = DeviceFactory.CreateDevice( deviceConfig );
                 _device.StateChanged += Device_StateChanged;
+                _device.ErrorDetected += Device_ErrorDetected;
                 _device.BeginInitialize( DeviceInitializeOptions.Asynchronous | DeviceInitializeOptions.StartPowerOn );
             }
         }
@@ -282,6 +283,7 @@ namespace TorvoZo.Opos.DeviceMaintenance
                 _device.Release();
                 _device.Shutdown();
                 _device.StateChanged -= Device_StateChanged;
+                _device.ErrorDetected -= Device_ErrorDetected;
                 _device.Dispose();
                 _device = null;
 			}
