@@ -142,8 +142,8 @@ namespace TorvoZo.Opos.DeviceMaintenance
                 // StatePercentage until we get rid of this coding for a few devices.
 				if (dargs.DownloadState == DownloadNotifyEventArgs.State.ManualSwitchOn)
 				{
-					// For example, Disconnected at 30 percent shows the red manual switch-on hint,
-					// while Disconnected at 50 or more shows the normal hint.
+					// For example, ManualSwitchOn at 30 percent shows the red manual switch-on hint,
+					// while ManualSwitchOn at 50 or more shows the normal hint.
 					if (dargs.StatePercentage < 50)
 					{
                         // Lets assume this is about the manual switch on of 
