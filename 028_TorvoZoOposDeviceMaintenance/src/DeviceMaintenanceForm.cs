@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.Oss.Devices;
+using PowerState = TorvoZo.Oss.Devices.PowerState;
 
 namespace TorvoZo.Opos.DeviceMaintenance
 {
@@ -266,6 +267,7 @@ namespace TorvoZo.Opos.DeviceMaintenance
             {
                 _device = DeviceFactory.CreateDevice( deviceConfig );
                 _device.StateChanged += Device_StateChanged;
+                _device.ErrorDetected += Device_ErrorDetected;
                 _device.BeginInitialize( DeviceInitializeOptions.Asynchronous | DeviceInitializeOptions.StartPowerOn );
             }
         }
@@ -281,6 +283,7 @@ namespace TorvoZo.Opos.DeviceMaintenance
                 _device.Release();
                 _device.Shutdown();
                 _device.StateChanged -= Device_StateChanged;
+                _device.ErrorDetected -= Device_ErrorDetected;
                 _device.Dispose();
                 _device = null;
 			}
