@@ -13,15 +13,14 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
         internal static ActiveEnum Convert(TorvoZo.Oss.Common.ActiveFilter filter) {
             ActiveEnum activeEnum = ActiveEnum.All;
 
-            // NONE means no filtering and maps to All.
-            switch(filter) {
-                case TorvoZo.Oss.Common.ActiveFilter.NONE:
+                        switch(filter) {
+                case TorvoZo.Oss.Common.ActiveFilter.All:
                     activeEnum = ActiveEnum.All;
                     break;
-                case TorvoZo.Oss.Common.ActiveFilter.ACTIVE:
+                case TorvoZo.Oss.Common.ActiveFilter.Active:
                     activeEnum = ActiveEnum.Active;
                     break;
-                case TorvoZo.Oss.Common.ActiveFilter.INACTIVE:
+                case TorvoZo.Oss.Common.ActiveFilter.Inactive:
                     activeEnum = ActiveEnum.Inactive;
                     break;
                 default:

@@ -16,7 +16,7 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
             if(language.Length > 2)
                 language = language.Replace('-', '_');
 
-            LanguageCode langCode = LanguageCode.NONE;
+            LanguageCode langCode = LanguageCode.Undefined;
             try {
                 // first try to convert the complete given language code
                 langCode = (LanguageCode)Enum.Parse(typeof(LanguageCode), language, true);
@@ -29,7 +29,7 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
                 } catch {
                     // Unknown codes and input shorter than two characters end here, since
                     // Substring throws there too.
-                    langCode = LanguageCode.NONE;
+                    langCode = LanguageCode.Undefined;
                 }
             }
             return langCode;

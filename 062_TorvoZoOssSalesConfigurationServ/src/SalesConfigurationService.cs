@@ -7,6 +7,7 @@ using TorvoZo.Oss.SalesChannelConfiguration;
 using TorvoZo.Oss.SalesConfigurationServices.Proxy;
 using TorvoZo.Common.Trace;
 using User = TorvoZo.Oss.SalesChannelConfiguration.User;
+using PointOfSaleSalesConfiguration = TorvoZo.Oss.SalesChannelConfiguration.PointOfSaleSalesConfiguration;
 
 namespace TorvoZo.Oss.SalesConfigurationServices
 {

@@ -12,10 +12,10 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     [MessageContract(IsWrapped=false)]
     public class GetVersionRequest1 {
         
-        [MessageHeader(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/soapheader")]
+        [MessageHeader(Namespace="http://www.torvozo.com/dta/salescfg/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMember(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgmsgs", Order=0)]
+        [MessageBodyMember(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgmsgs", Order=0)]
         public GetVersionRequest GetVersionRequest;
         
         public GetVersionRequest1() {
@@ -33,7 +33,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     [MessageContract(IsWrapped=false)]
     public class GetVersionResponse1 {
         
-        [MessageBodyMember(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgmsgs", Order=0)]
+        [MessageBodyMember(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgmsgs", Order=0)]
         public GetVersionResponse GetVersionResponse;
         
         public GetVersionResponse1() {
@@ -46,7 +46,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgmsgs")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgmsgs")]
     public class GetVersionResponse {
         
         private string systemNameField;
@@ -157,7 +157,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgmsgs")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgmsgs")]
     public class GetPointOfSaleConfigurationRequest {
         
         private string salesChannelShortNameField;
@@ -190,7 +190,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgmsgs")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgmsgs")]
     public class GetPointOfSaleConfigurationResponse {
         
         private PointOfSaleSalesConfiguration pointOfSaleSalesConfigurationField;
@@ -210,7 +210,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgdata")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgdata")]
     public class PointOfSaleSalesConfiguration {
         
         private string pointOfSaleIdField;
@@ -551,7 +551,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgdata")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgdata")]
     public class ClientProperty {
         
         private string keyField;
@@ -610,7 +610,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgdata")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgdata")]
     public class PosMapItem {
         
         private string contractorIdField;
@@ -913,7 +913,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
             {
                 if (type.Equals("NO_SYSTEM", StringComparison.OrdinalIgnoreCase))
                 {
-                    result = global::TorvoZo.Oss.Common.ContractorInterfaceImplementationType.NO_SYSTEM;
+                    result = global::TorvoZo.Oss.Common.ContractorInterfaceImplementationType.NoSystem;
                 }
                 else
                 {
@@ -942,7 +942,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.salescfg.example/dta/salescfg/v1/salescfgdata")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/salescfg/v1/salescfgdata")]
     public class User {
         
         private string idField;
