@@ -12,21 +12,20 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     {
         #region Proxy wrap Methods
         /// <summary>
-        /// Names differ between the two enums: ActiveOnly goes to Active and InactiveOnly to
-        /// Inactive, so the mapping cannot rely on names.
+        /// Converts a common active filter to the service's active filter.
         /// </summary>
         internal static ActiveFilterEnum Convert(Common.ActiveFilter filter)
         {
             ActiveFilterEnum convertedFilter = ActiveFilterEnum.All;
             switch (filter)
             {
-                case Common.ActiveFilter.ActiveOnly:
+                case Common.ActiveFilter.Active:
                 {
                     convertedFilter = ActiveFilterEnum.Active;
                     break;
 
                 }
-                case Common.ActiveFilter.InactiveOnly:
+                case Common.ActiveFilter.Inactive:
                 {
                     convertedFilter = ActiveFilterEnum.Inactive;
                     break;

@@ -42,7 +42,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
                 resultLanguage = resultLanguage.Replace('-', '_');
             }
 
-            Common.LanguageCode ret = Common.LanguageCode.undefined;
+            Common.LanguageCode ret = Common.LanguageCode.Undefined;
             try
             {
                 // Contract names such as az_AZ_Cyrl are tried whole first.
@@ -59,7 +59,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
                 catch
                 {
                     // Anything still unmatched becomes undefined instead of throwing.
-                    ret = Common.LanguageCode.undefined;
+                    ret = Common.LanguageCode.Undefined;
                 }
             }
             return ret;

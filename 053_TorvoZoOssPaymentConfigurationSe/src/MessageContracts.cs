@@ -15,7 +15,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetCurrencyRoundingsResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetCurrencyRoundingsResponse GetCurrencyRoundingsResponse;
         
         public GetCurrencyRoundingsResponse1()
@@ -30,7 +30,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetCurrencyRequest
     {
         
@@ -52,7 +52,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetCurrencyResponse
     {
         
@@ -79,10 +79,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetCurrencyRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetCurrencyRequest GetCurrencyRequest;
         
         public GetCurrencyRequest1()
@@ -103,7 +103,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetCurrencyResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetCurrencyResponse GetCurrencyResponse;
         
         public GetCurrencyResponse1()
@@ -118,7 +118,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetCurrenciesRequest
     {
     }
@@ -130,10 +130,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetCurrenciesRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetCurrenciesRequest GetCurrenciesRequest;
         
         public GetCurrenciesRequest1()
@@ -154,7 +154,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetCurrenciesResponse
     {
         
-        [MessageBodyMemberAttribute(Name="GetCurrenciesResponse", Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Name="GetCurrenciesResponse", Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         [XmlArrayItemAttribute("Currencies", IsNullable=false)]
         public Currency[] GetCurrenciesResponse1;
         
@@ -170,7 +170,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetPaymentTypeByIdRequest
     {
         
@@ -192,7 +192,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetPaymentTypeByIdResponse
     {
         
@@ -219,10 +219,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetPaymentTypeByIdRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetPaymentTypeByIdRequest GetPaymentTypeByIdRequest;
         
         public GetPaymentTypeByIdRequest1()
@@ -243,7 +243,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetPaymentTypeByIdResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetPaymentTypeByIdResponse GetPaymentTypeByIdResponse;
         
         public GetPaymentTypeByIdResponse1()
@@ -258,7 +258,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetPaymentTypesRequest
     {
         
@@ -283,7 +283,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     [XmlIncludeAttribute(typeof(BankCardIssuersSearchCriteria))]
     [XmlIncludeAttribute(typeof(PaymentTypesSearchCriteria))]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/common")]
+    [XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/common")]
     public abstract class BaseSearchCriteria
     {
 
@@ -356,7 +356,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class PaymentTypesSearchCriteria : BaseSearchCriteria
     {
         public PaymentTypesSearchCriteria()
@@ -371,7 +371,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class ExchangeRatesSearchCriteria : BaseSearchCriteria
     {
         public ExchangeRatesSearchCriteria()
@@ -386,7 +386,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class BankCardIssuersSearchCriteria : BaseSearchCriteria
     {
         public BankCardIssuersSearchCriteria()
@@ -406,10 +406,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetPaymentTypesRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetPaymentTypesRequest GetPaymentTypesRequest;
         
         public GetPaymentTypesRequest1()
@@ -430,7 +430,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetPaymentTypesResponse
     {
         
-        [MessageBodyMemberAttribute(Name="GetPaymentTypesResponse", Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Name="GetPaymentTypesResponse", Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         [XmlArrayItemAttribute("PaymentTypes", IsNullable=false)]
         public PaymentType[] GetPaymentTypesResponse1;
         
@@ -446,7 +446,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetBankCardIssuerByIdRequest
     {
         
@@ -468,7 +468,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetBankCardIssuerByIdResponse
     {
         
@@ -495,10 +495,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetBankCardIssuerByIdRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetBankCardIssuerByIdRequest GetBankCardIssuerByIdRequest;
         
         public GetBankCardIssuerByIdRequest1()
@@ -519,7 +519,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetBankCardIssuerByIdResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetBankCardIssuerByIdResponse GetBankCardIssuerByIdResponse;
         
         public GetBankCardIssuerByIdResponse1()
@@ -534,7 +534,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class GetBankCardIssuersRequest
     {
         
@@ -561,10 +561,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetBankCardIssuersRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public GetBankCardIssuersRequest GetBankCardIssuersRequest;
         
         public GetBankCardIssuersRequest1()
@@ -585,7 +585,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class GetBankCardIssuersResponse
     {
         
-        [MessageBodyMemberAttribute(Name="GetBankCardIssuersResponse", Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Name="GetBankCardIssuersResponse", Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         [XmlArrayItemAttribute("BankCardIssuers", IsNullable=false)]
         public BankCardIssuer[] GetBankCardIssuersResponse1;
         
@@ -601,7 +601,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class SaveExchangeRateRequest
     {
         
@@ -623,7 +623,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/financial")]
+    [XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/financial")]
     public class ExchangeRate
     {
 
@@ -715,10 +715,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class SaveExchangeRateRequest1
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public SaveExchangeRateRequest SaveExchangeRateRequest;
         
         public SaveExchangeRateRequest1()
@@ -734,7 +734,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class SaveExchangeRateResponse
     {
     }
@@ -746,7 +746,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class SaveExchangeRateResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public SaveExchangeRateResponse SaveExchangeRateResponse;
         
         public SaveExchangeRateResponse1()
@@ -761,7 +761,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [DebuggerStepThroughAttribute()]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg")]
     public class SaveAllExchangeRatesResponse
     {
     }
@@ -773,10 +773,10 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class SaveAllExchangeRatesRequest
     {
         
-        [MessageHeaderAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/soapheader")]
+        [MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/soapheader")]
         public AuthenticationHeader AuthenticationHeader;
         
-        [MessageBodyMemberAttribute(Name="SaveAllExchangeRatesRequest", Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Name="SaveAllExchangeRatesRequest", Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         [XmlArrayItemAttribute("ExchangeRates", IsNullable=false)]
         public ExchangeRate[] SaveAllExchangeRatesRequest1;
         
@@ -798,7 +798,7 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     public class SaveAllExchangeRatesResponse1
     {
         
-        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.example/dta/payment/v1/paymentconfigmsg", Order=0)]
+        [MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v1/paymentconfigmsg", Order=0)]
         public SaveAllExchangeRatesResponse SaveAllExchangeRatesResponse;
         
         public SaveAllExchangeRatesResponse1()
