@@ -13,10 +13,10 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 				case ActiveFilter.All:
 					result = ActiveFilterEnum.All;
 					break;
-				case ActiveFilter.OnlyActive:
+				case ActiveFilter.Active:
 					result = ActiveFilterEnum.Active;
 					break;
-				case ActiveFilter.OnlyInactive:
+				case ActiveFilter.Inactive:
 					result = ActiveFilterEnum.Inactive;
 					break;
 				default:

@@ -11,13 +11,13 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy {
         [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:getVersionIn", ReplyAction="*")]
         System.Threading.Tasks.Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23posconfigws:saveRightIn", ReplyAction="*")]
-        [System.ServiceModel.FaultContractAttribute(typeof(ExceptionInfo), Action="http://www.torvozo.com/dcm/pointofsale/v23posconfigws:saveRightIn", Name="BusinessExceptionInfo", Namespace="http://www.torvozo.com/dcm/common/v23/exceptions")]
-        [System.ServiceModel.FaultContractAttribute(typeof(ExceptionInfo), Action="http://www.torvozo.com/dcm/pointofsale/v23posconfigws:saveRightIn", Name="TechnicalExceptionInfo", Namespace="http://www.torvozo.com/dcm/common/v23/exceptions")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:saveRightIn", ReplyAction="*")]
+        [System.ServiceModel.FaultContractAttribute(typeof(ExceptionInfo), Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:saveRightIn", Name="BusinessExceptionInfo", Namespace="http://www.torvozo.com/dcm/common/v23/exceptions")]
+        [System.ServiceModel.FaultContractAttribute(typeof(ExceptionInfo), Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:saveRightIn", Name="TechnicalExceptionInfo", Namespace="http://www.torvozo.com/dcm/common/v23/exceptions")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         SaveRightResponse1 SaveRight(SaveRightRequest1 request);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23posconfigws:saveRightIn", ReplyAction="*")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:saveRightIn", ReplyAction="*")]
         System.Threading.Tasks.Task<SaveRightResponse1> SaveRightAsync(SaveRightRequest1 request);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://www.torvozo.com/dcm/pointofsale/v23/posconfigws:saveAllRightsIn", ReplyAction="*")]
