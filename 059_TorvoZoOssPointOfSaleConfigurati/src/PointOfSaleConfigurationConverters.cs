@@ -27,7 +27,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 
 	public partial class Property
 	{
-		internal Property()
+		public Property()
 		{
 		}
 
@@ -132,7 +132,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 
 	public partial class LocalizedText
 	{
-		internal LocalizedText()
+		public LocalizedText()
 		{
 		}
 
@@ -167,7 +167,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 
 	public partial class TemplateHeader
 	{
-		internal TemplateHeader()
+		public TemplateHeader()
 		{
 		}
 
@@ -218,7 +218,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 
 	public partial class Template
 	{
-		internal Template()
+		public Template()
 		{
 		}
 

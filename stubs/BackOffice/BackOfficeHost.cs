@@ -31,6 +31,9 @@ namespace TorvoZo.Stubs.BackOffice
     {
         private readonly List<ServiceHost> _hosts = new List<ServiceHost>();
 
+        // Mono's HTTP listener registry is not safe for hosts opened or closed at the same time (tests run in parallel).
+        private static readonly object _listenerLock = new object();
+
         public BackOfficeHost(Uri baseAddress)
         {
             BaseAddress = baseAddress;
@@ -42,6 +45,12 @@ namespace TorvoZo.Stubs.BackOffice
         public Uri UriOf(string path) => new Uri(BaseAddress, path);
 
         public void Start()
+        {
+            lock (_listenerLock)
+                StartHosts();
+        }
+
+        private void StartHosts()
         {
             foreach (Type type in typeof(BackOfficeHost).Assembly.GetTypes())
             {
@@ -58,15 +67,19 @@ namespace TorvoZo.Stubs.BackOffice
 
         public void Dispose()
         {
-            foreach (ServiceHost host in _hosts)
-                host.Abort();
-            _hosts.Clear();
+            lock (_listenerLock)
+            {
+                foreach (ServiceHost host in _hosts)
+                    host.Abort();
+                _hosts.Clear();
+            }
         }
 
         /// <summary>Loads a data file of the stand-in from the Data folder beside the assembly.</summary>
         public static XDocument LoadData(string fileName)
         {
-            string folder = Path.GetDirectoryName(typeof(BackOfficeHost).Assembly.Location);
+            // CodeBase, not Location: a test runner may run a shadow copy of the assembly, without the Data folder.
+            string folder = Path.GetDirectoryName(new Uri(typeof(BackOfficeHost).Assembly.CodeBase).LocalPath);
             return XDocument.Load(Path.Combine(Path.Combine(folder, "Data"), fileName));
         }
 
