@@ -1,7 +1,9 @@
 // Stand-in for the back office's indicator service (part 047's contract): answers the indicator types
-// listed in Data/Indicators.xml, filtered by the search criteria and cut into the requested page.
-// Operations no test or caller needs are not provided.
+// listed in Data/Indicators.xml, filtered by the search criteria and cut into the requested page, and
+// keeps the indicators saved and counted while it runs. Operations no test or caller needs are not
+// provided.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
@@ -11,9 +13,47 @@ using TorvoZo.Oss.IndicatorServices.Proxy;
 namespace TorvoZo.Stubs.BackOffice
 {
     [BackOfficeService("webservice/sc/indicators/v1/services/DTAIndicatorServicePort", typeof(TorvozoIndicatorServiceInterface))]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
     public class IndicatorService : TorvozoIndicatorServiceInterface
     {
         private readonly XDocument _data = BackOfficeHost.LoadData("Indicators.xml");
+
+        private readonly Dictionary<string, Indicator> _indicators = new Dictionary<string, Indicator>(StringComparer.OrdinalIgnoreCase);
+
+        public SaveIndicatorsResponse SaveIndicators(SaveIndicators request)
+        {
+            var ids = new List<string>();
+            foreach (Indicator indicator in request.Indicators ?? new Indicator[0])
+            {
+                if (!_data.Root.Elements("IndicatorType").Any(t => string.Equals((string)t.Attribute("id"), indicator.IndicatorTypeId, StringComparison.OrdinalIgnoreCase)))
+                {
+                    throw new FaultException<BusinessExceptionInfo>(
+                        new BusinessExceptionInfo { errorNumber = "404", errorMessage = "Unknown indicator type " + indicator.IndicatorTypeId },
+                        new FaultReason("Unknown indicator type"));
+                }
+                if (string.IsNullOrEmpty(indicator.Id))
+                    indicator.Id = Guid.NewGuid().ToString();
+                indicator.LastUpdated = DateTime.Now;
+                indicator.LastUpdatedSpecified = true;
+                _indicators[indicator.Id] = indicator;
+                ids.Add(indicator.Id);
+            }
+            return new SaveIndicatorsResponse(ids.ToArray());
+        }
+
+        public UpdateIndicatorCountsResponse UpdateIndicatorCounts(UpdateIndicatorCounts request)
+        {
+            // The offset of an item is added to the count of each indicator with that assignment.
+            foreach (IndicatorCountItem item in request.Items ?? new IndicatorCountItem[0])
+            {
+                foreach (Indicator indicator in _indicators.Values.Where(i => i.Assignment.AssignmentType == item.Assignment.AssignmentType
+                    && string.Equals(i.Assignment.AssignmentId, item.Assignment.AssignmentId, StringComparison.OrdinalIgnoreCase)))
+                {
+                    indicator.Count += item.Offset;
+                }
+            }
+            return new UpdateIndicatorCountsResponse();
+        }
 
         public GetIndicatorTypesResponse GetIndicatorTypes(GetIndicatorTypes request)
         {
@@ -102,16 +142,12 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetIndicatorTriggersResponse> GetIndicatorTriggersAsync(GetIndicatorTriggers request) => throw NotProvided();
 
-        public SaveIndicatorsResponse SaveIndicators(SaveIndicators request) => throw NotProvided();
-
-        public Task<SaveIndicatorsResponse> SaveIndicatorsAsync(SaveIndicators request) => throw NotProvided();
+        public Task<SaveIndicatorsResponse> SaveIndicatorsAsync(SaveIndicators request) => Task.FromResult(SaveIndicators(request));
 
         public GetIndicatorsResponse GetIndicators(GetIndicators request) => throw NotProvided();
 
         public Task<GetIndicatorsResponse> GetIndicatorsAsync(GetIndicators request) => throw NotProvided();
 
-        public UpdateIndicatorCountsResponse UpdateIndicatorCounts(UpdateIndicatorCounts request) => throw NotProvided();
-
-        public Task<UpdateIndicatorCountsResponse> UpdateIndicatorCountsAsync(UpdateIndicatorCounts request) => throw NotProvided();
+        public Task<UpdateIndicatorCountsResponse> UpdateIndicatorCountsAsync(UpdateIndicatorCounts request) => Task.FromResult(UpdateIndicatorCounts(request));
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the back office's sales configuration service (part 062's contract): answers the users
-// listed in Data/SalesConfiguration.xml; the visible users are those of the organization the caller
-// works for (the working client of its authentication header). Operations no test or caller needs are
-// not provided.
+// Stand-in for the back office's sales configuration service (part 062's contract): answers the points
+// of sale, sales channels, organizations and users of Data/SalesConfiguration.xml and keeps the point of
+// sale properties saved while it runs; the visible users are those of the organization the caller works
+// for (the working client of its authentication header). Operations no test or caller needs are not
+// provided.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,11 +14,63 @@ using TorvoZo.Oss.SalesConfigurationServices.Proxy;
 namespace TorvoZo.Stubs.BackOffice
 {
     [BackOfficeService("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort", typeof(TorvozoSalesConfigurationServiceInterface))]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
     public class SalesConfigurationService : TorvozoSalesConfigurationServiceInterface
     {
         private const string HeaderNamespace = "http://www.torvozo.com/dta/salescfg/v1/soapheader";
 
         private readonly XDocument _data = BackOfficeHost.LoadData("SalesConfiguration.xml");
+
+        public GetPointOfSaleConfigurationResponse1 GetPointOfSaleConfiguration(GetPointOfSaleConfigurationRequest1 request)
+        {
+            GetPointOfSaleConfigurationRequest body = request.GetPointOfSaleConfigurationRequest;
+            XElement salesChannel = _data.Root.Elements("SalesChannel")
+                .FirstOrDefault(c => string.Equals((string)c.Attribute("shortName"), body.SalesChannelShortName, StringComparison.OrdinalIgnoreCase));
+            XElement pointOfSale = salesChannel?.Elements("PointOfSale")
+                .FirstOrDefault(p => string.Equals((string)p.Attribute("name"), body.PointOfSaleName, StringComparison.OrdinalIgnoreCase));
+            if (pointOfSale == null)
+                throw Fault("Unknown point of sale " + body.SalesChannelShortName + "/" + body.PointOfSaleName);
+            XElement organization = _data.Root.Elements("Organization").First(o => (string)o.Attribute("id") == (string)salesChannel.Attribute("organizationId"));
+            AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
+            XElement user = _data.Root.Elements("User").FirstOrDefault(u => header != null && (string)u.Attribute("userName") == header.UserName);
+            return new GetPointOfSaleConfigurationResponse1(new GetPointOfSaleConfigurationResponse
+            {
+                PointOfSaleSalesConfiguration = new PointOfSaleSalesConfiguration
+                {
+                    PointOfSaleId = (string)pointOfSale.Attribute("id"),
+                    PointOfSaleName = (string)pointOfSale.Attribute("name"),
+                    PointOfSaleCountryCode = (string)pointOfSale.Attribute("country"),
+                    PointOfSaleTimeZone = (string)pointOfSale.Attribute("timeZone"),
+                    PointOfSaleProperties = Properties(pointOfSale),
+                    SalesChannelId = (string)salesChannel.Attribute("id"),
+                    SalesChannelShortName = (string)salesChannel.Attribute("shortName"),
+                    SalesChannelName = (string)salesChannel.Attribute("name"),
+                    SalesChannelProperties = Properties(salesChannel),
+                    UserPolicy = (bool?)salesChannel.Attribute("userPolicy") ?? false,
+                    User = user == null ? null : ToUser(user),
+                    OrganizationDetail = new OrganizationDetail
+                    {
+                        OrganizationId = (string)organization.Attribute("id"),
+                        OrganizationShortName = (string)organization.Attribute("shortName"),
+                        OrganizationName = (string)organization.Attribute("name"),
+                        Email = (string)organization.Attribute("email")
+                    }
+                }
+            });
+        }
+
+        public SavePointOfSalePropertiesResponse1 SavePointOfSaleProperties(SavePointOfSalePropertiesRequest1 request)
+        {
+            SavePointOfSalePropertiesRequest body = request.SavePointOfSalePropertiesRequest;
+            XElement pointOfSale = _data.Root.Elements("SalesChannel").Elements("PointOfSale")
+                .FirstOrDefault(p => string.Equals((string)p.Attribute("id"), body.PointOfSaleId, StringComparison.OrdinalIgnoreCase));
+            if (pointOfSale == null)
+                throw Fault("Unknown point of sale " + body.PointOfSaleId);
+            pointOfSale.Elements("Property").Remove();
+            foreach (ClientProperty property in body.ClientPropertyList ?? new ClientProperty[0])
+                pointOfSale.Add(new XElement("Property", new XAttribute("key", property.Key), property.Value));
+            return new SavePointOfSalePropertiesResponse1(new SavePointOfSalePropertiesResponse());
+        }
 
         public GetUsersResponse GetUsers(GetUsersRequest1 request)
         {
@@ -61,6 +114,11 @@ namespace TorvoZo.Stubs.BackOffice
             });
         }
 
+        private static ClientProperty[] Properties(XElement owner)
+        {
+            return owner.Elements("Property").Select(p => new ClientProperty { Key = (string)p.Attribute("key"), Value = p.Value }).ToArray();
+        }
+
         private static User ToUser(XElement element)
         {
             return new User
@@ -89,9 +147,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request) => Task.FromResult(GetVersion(request));
 
-        public GetPointOfSaleConfigurationResponse1 GetPointOfSaleConfiguration(GetPointOfSaleConfigurationRequest1 request) => throw NotProvided();
-
-        public Task<GetPointOfSaleConfigurationResponse1> GetPointOfSaleConfigurationAsync(GetPointOfSaleConfigurationRequest1 request) => throw NotProvided();
+        public Task<GetPointOfSaleConfigurationResponse1> GetPointOfSaleConfigurationAsync(GetPointOfSaleConfigurationRequest1 request) => Task.FromResult(GetPointOfSaleConfiguration(request));
 
         public GetPointOfSaleConfigurationExtendedResponse1 GetPointOfSaleConfigurationExtended(GetPointOfSaleConfigurationExtendedRequest1 request) => throw NotProvided();
 
@@ -105,9 +161,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<SaveSalesChannelPropertiesResponse1> SaveSalesChannelPropertiesAsync(SaveSalesChannelPropertiesRequest1 request) => throw NotProvided();
 
-        public SavePointOfSalePropertiesResponse1 SavePointOfSaleProperties(SavePointOfSalePropertiesRequest1 request) => throw NotProvided();
-
-        public Task<SavePointOfSalePropertiesResponse1> SavePointOfSalePropertiesAsync(SavePointOfSalePropertiesRequest1 request) => throw NotProvided();
+        public Task<SavePointOfSalePropertiesResponse1> SavePointOfSalePropertiesAsync(SavePointOfSalePropertiesRequest1 request) => Task.FromResult(SavePointOfSaleProperties(request));
 
         public Task<GetUsersResponse> GetUsersAsync(GetUsersRequest1 request) => Task.FromResult(GetUsers(request));
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -50,6 +52,22 @@ namespace TorvoZo.Tests.IndicatorServices
             Assert.Equal("Wetter", reason.EnumerationValues[1].Name);
             var groupSize = Assert.IsType<Oss.Indicators.IndicatorTypeInteger>(Assert.Single(fromSecond.IndicatorTypes));
             Assert.Equal("Gruppengröße", groupSize.Name);
+        }
+
+        [Fact]
+        public void SaveIndicators_HandsTheNewIdsToTheIndicators_UnknownTypeIsAFault()
+        {
+            var assignment = new Oss.Indicators.IndicatorAssignment(IndicatorAssignmentType.Order, Guid.NewGuid());
+            var reason = new Oss.Indicators.Indicator(new Guid("3e1f7a20-5b6c-4d8e-9f01-a2b3c4d5e6f7"), assignment, "ILL", 1);
+            var groupSize = new Oss.Indicators.Indicator(new Guid("4f208b31-6c7d-4e9f-a012-b3c4d5e6f708"), assignment, "4", 1);
+
+            List<Guid> ids = IndicatorService.SaveIndicators(_client, new List<Oss.Indicators.Indicator> { reason, groupSize });
+
+            Assert.Equal(2, ids.Distinct().Count());
+            Assert.Equal(new Guid?[] { ids[0], ids[1] }, new[] { reason.Id, groupSize.Id });
+            var unknown = new Oss.Indicators.Indicator(Guid.NewGuid(), assignment, "x", 1);
+            Assert.Throws<FaultException<BusinessExceptionInfo>>(() => IndicatorService.SaveIndicators(_client, new List<Oss.Indicators.Indicator> { unknown }));
+            Assert.Null(unknown.Id);
         }
     }
 }

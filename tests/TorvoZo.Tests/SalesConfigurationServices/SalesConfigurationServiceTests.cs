@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -46,6 +47,23 @@ namespace TorvoZo.Tests.SalesConfigurationServices
             Assert.Equal(new Guid("c0a80101-0000-4000-8000-000000000001"), cashier.OrganizationId);
             Assert.Null(cashier.TechnicalUser);
             Assert.True(users[1].TechnicalUser);
+        }
+
+        [Fact]
+        public void SavePointOfSaleProperties_ThenGetPointOfSaleConfiguration_ConvertsTheConfiguration()
+        {
+            var pointOfSaleId = new Guid("f1000000-0000-4000-8000-000000000001");
+            SalesConfigurationService.SavePointOfSaleProperties(_client, pointOfSaleId, new Dictionary<string, string> { { "ReceiptPrinter", "COM4" }, { "Drawer", "1" } });
+
+            Oss.SalesChannelConfiguration.PointOfSaleSalesConfiguration configuration = SalesConfigurationService.GetPointOfSaleConfiguration(_client, "VALLEY", "CASH1");
+
+            Assert.Equal(pointOfSaleId, configuration.PointOfSaleId);
+            Assert.Equal("COM4", configuration.PointOfSaleProperties["ReceiptPrinter"]);
+            Assert.Equal("1", configuration.PointOfSaleProperties["Drawer"]);
+            Assert.Equal("EUR", configuration.SalesChannelProperties["Currency"]);
+            Assert.Equal(Oss.Common.CountryCode.AT, configuration.PointOfSaleCountryCode);
+            Assert.Equal("Resort Lifts", configuration.OrganizationDetail.OrganizationName);
+            Assert.Equal("cashier", configuration.User.Name);
         }
 
         [Fact]
