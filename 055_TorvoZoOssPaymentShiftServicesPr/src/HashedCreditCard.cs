@@ -54,7 +54,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
         }
 
         public override Common.Identifications.Identification Convert() {
-            return new CreditCardIdentification(HashedNo, MaskedNo, CardType);
+            return new CreditCardIdentification(HashedNo) { MaskedNumber = MaskedNo, CardType = CardType };
         }
     }
 }

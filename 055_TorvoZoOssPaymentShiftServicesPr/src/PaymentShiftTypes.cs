@@ -96,7 +96,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
         {
             PaymentShifts.FiscalReceiptBarcodeType barcodeType = BarcodeTypeSpecified ?
                 (PaymentShifts.FiscalReceiptBarcodeType)Enum.Parse(typeof(PaymentShifts.FiscalReceiptBarcodeType), BarcodeType.ToString(), true) :
-                PaymentShifts.FiscalReceiptBarcodeType.QrCode;
+                PaymentShifts.FiscalReceiptBarcodeType.QRCode;
             return new TorvoZo.Oss.PaymentShifts.FiscalReceiptElement(Value,
                 (PaymentShifts.FiscalReceiptElementType)Enum.Parse(typeof(PaymentShifts.FiscalReceiptElementType), ElementType.ToString(), true),
                 (PaymentShifts.FiscalReceiptPosition)Enum.Parse(typeof(PaymentShifts.FiscalReceiptPosition), Position.ToString(), true),

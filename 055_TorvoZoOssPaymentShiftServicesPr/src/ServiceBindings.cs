@@ -4,7 +4,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     using TorvoZo.Oss.Common.Apm;
     using TorvoZo.Oss.Common.Identifications;
     using TorvoZo.Common.Financial;
-    using TorvoZo.Common.Financial.Denomination;
+    using static TorvoZo.Common.Financial.Denomination;
     
     
     internal sealed class CreditNoteTypeEnumHelper {
@@ -144,9 +144,9 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                 case MoneyMovementReasonEnum.FujitsuDifference:
                     return MoneyMovementReason.FujitsuDifference;
                 case MoneyMovementReasonEnum.TestInpayment:
-                    return MoneyMovementReason.TestInpayment;
+                    return MoneyMovementReason.TestInPayment;
                 case MoneyMovementReasonEnum.TestOutpayment:
-                    return MoneyMovementReason.TestOutpayment;
+                    return MoneyMovementReason.TestOutPayment;
                 case MoneyMovementReasonEnum.ExchangeRateDifference:
                     return MoneyMovementReason.ExchangeRateDifference;
                 case MoneyMovementReasonEnum.Other:
@@ -197,9 +197,9 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                     return MoneyMovementReasonEnum.FujitsuRejectboxRemoval;
                 case MoneyMovementReason.FujitsuDifference:
                     return MoneyMovementReasonEnum.FujitsuDifference;
-                case MoneyMovementReason.TestInpayment:
+                case MoneyMovementReason.TestInPayment:
                     return MoneyMovementReasonEnum.TestInpayment;
-                case MoneyMovementReason.TestOutpayment:
+                case MoneyMovementReason.TestOutPayment:
                     return MoneyMovementReasonEnum.TestOutpayment;
                 case MoneyMovementReason.ExchangeRateDifference:
                     return MoneyMovementReasonEnum.ExchangeRateDifference;
@@ -356,7 +356,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                 case BarcodeSymbology.DataMatrix_2D:
                     returnType = BarcodeSymbologyEnum.DataMatrix_2D;
                     break;
-                case BarcodeSymbology.Other:
+                case BarcodeSymbology.Unknown:
                     returnType = BarcodeSymbologyEnum.Other;
                     break;
             }
@@ -364,7 +364,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
         }
 
         internal static BarcodeSymbology Convert(BarcodeSymbologyEnum type) {
-            var returnType = BarcodeSymbology.Other;
+            var returnType = BarcodeSymbology.Unknown;
             switch(type) {
                 case BarcodeSymbologyEnum.Standard_2Of5:
                     returnType = BarcodeSymbology.Standard_2Of5;
@@ -394,7 +394,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                     returnType = BarcodeSymbology.DataMatrix_2D;
                     break;
                 case BarcodeSymbologyEnum.Other:
-                    returnType = BarcodeSymbology.Other;
+                    returnType = BarcodeSymbology.Unknown;
                     break;
             }
             return returnType;
