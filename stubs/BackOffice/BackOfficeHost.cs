@@ -66,7 +66,8 @@ namespace TorvoZo.Stubs.BackOffice
         /// <summary>Loads a data file of the stand-in from the Data folder beside the assembly.</summary>
         public static XDocument LoadData(string fileName)
         {
-            string folder = Path.GetDirectoryName(typeof(BackOfficeHost).Assembly.Location);
+            // CodeBase, not Location: a test runner may run a shadow copy of the assembly, without the Data folder.
+            string folder = Path.GetDirectoryName(new Uri(typeof(BackOfficeHost).Assembly.CodeBase).LocalPath);
             return XDocument.Load(Path.Combine(Path.Combine(folder, "Data"), fileName));
         }
 

@@ -1,0 +1,766 @@
+// Stand-in for the back office's payment and shift service (part 055's client): opens, pauses, closes and
+// validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
+// transactions, money levels, money movements, identification replacements and receipts, and numbers them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using TorvoZo.Oss.PaymentShiftServices.Proxy;
+
+namespace TorvoZo.Stubs.BackOffice
+{
+    [BackOfficeService("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort", typeof(TorvozoPaymentShiftServiceInterface))]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    public partial class PaymentShiftService : TorvozoPaymentShiftServiceInterface
+    {
+        private const string HeaderNamespace = "http://www.torvozo.com/dta/payment/v2/soapheader";
+
+        private readonly XDocument _data = BackOfficeHost.LoadData("PaymentShift.xml");
+        private readonly Dictionary<string, Shift> _shifts = new Dictionary<string, Shift>();
+        private readonly Dictionary<string, StartedTransaction> _startedTransactions = new Dictionary<string, StartedTransaction>();
+        private readonly Dictionary<string, ShiftItem> _shiftItems = new Dictionary<string, ShiftItem>();
+        private readonly Dictionary<string, Receipt> _receipts = new Dictionary<string, Receipt>();
+        private readonly Dictionary<string, MoneyLevel> _moneyLevels = new Dictionary<string, MoneyLevel>();
+        private int _shiftNumber;
+        private int _transactionNumber;
+
+        private sealed class StartedTransaction
+        {
+            public string ShiftId;
+            public string PointOfSaleId;
+            public string TransactionNumber;
+        }
+
+        public GetVersionResponse1 GetVersion(GetVersionRequest1 request)
+        {
+            XElement version = _data.Root.Element("Version");
+            return new GetVersionResponse1(new GetVersionResponse
+            {
+                SystemName = (string)version.Attribute("system"),
+                ServiceName = "PaymentShiftService",
+                MajorVersion = (string)version.Attribute("major"),
+                MinorVersion = (string)version.Attribute("minor"),
+                MicroVersion = (string)version.Attribute("micro"),
+                SystemDate = DateTime.Now
+            });
+        }
+
+        public CreateUserShiftResponse1 CreateUserShift(CreateUserShiftRequest1 request)
+        {
+            Authenticate();
+            Shift shift = request.CreateUserShiftRequest.Shift;
+            Known("User", shift.UserId);
+            if (_shifts.Values.Any(s => s.UserId == shift.UserId && s.Status != ShiftStatusEnum.Closed && s.Status != ShiftStatusEnum.Validated))
+                throw Business("ShiftAlreadyOpen", "User " + shift.UserId + " already has an open shift");
+            return new CreateUserShiftResponse1(new CreateUserShiftResponse { ShiftId = Open(shift, "U") });
+        }
+
+        public CreatePointOfSaleShiftResponse1 CreatePointOfSaleShift(CreatePointOfSaleShiftRequest1 request)
+        {
+            Authenticate();
+            Shift shift = request.CreatePointOfSaleShiftRequest.Shift;
+            Known("PointOfSale", shift.PointOfSaleId);
+            if (_shifts.Values.Any(s => s.PointOfSaleId == shift.PointOfSaleId && s.Status != ShiftStatusEnum.Closed && s.Status != ShiftStatusEnum.Validated))
+                throw Business("ShiftAlreadyOpen", "Point of sale " + shift.PointOfSaleId + " already has an open shift");
+            return new CreatePointOfSaleShiftResponse1(new CreatePointOfSaleShiftResponse { ShiftId = Open(shift, "P") });
+        }
+
+        public CloseShiftResponse1 CloseShift(CloseShiftRequest1 request)
+        {
+            Authenticate();
+            CloseShiftRequest close = request.CloseShiftRequest;
+            Shift shift = ShiftIn(close.ShiftId, ShiftStatusEnum.Open, ShiftStatusEnum.Paused);
+            shift.Status = ShiftStatusEnum.Closed;
+            shift.CloseDateTime = close.CloseDateTime;
+            shift.CloseDateTimeSpecified = true;
+            shift.AccountingDate = close.AccountingDateSpecified ? close.AccountingDate : close.CloseDateTime.Date;
+            shift.AccountingDateSpecified = true;
+            return new CloseShiftResponse1(new CloseShiftResponse());
+        }
+
+        public PauseShiftResponse1 PauseShift(PauseShiftRequest1 request)
+        {
+            Authenticate();
+            ShiftIn(request.PauseShiftRequest.ShiftId, ShiftStatusEnum.Open).Status = ShiftStatusEnum.Paused;
+            return new PauseShiftResponse1(new PauseShiftResponse());
+        }
+
+        public ContinueShiftResponse1 ContinueShift(ContinueShiftRequest1 request)
+        {
+            Authenticate();
+            ShiftIn(request.ContinueShiftRequest.ShiftId, ShiftStatusEnum.Paused).Status = ShiftStatusEnum.Open;
+            return new ContinueShiftResponse1(new ContinueShiftResponse());
+        }
+
+        public ValidateShiftResponse1 ValidateShift(ValidateShiftRequest1 request)
+        {
+            Authenticate();
+            Shift shift = ShiftIn(request.ValidateShiftRequest.ShiftId, ShiftStatusEnum.Closed);
+            shift.Status = ShiftStatusEnum.Validated;
+            shift.ValidatedDateTime = request.ValidateShiftRequest.ValidationDateTime;
+            shift.ValidatedDateTimeSpecified = true;
+            return new ValidateShiftResponse1(new ValidateShiftResponse());
+        }
+
+        public GetShiftStatusResponse1 GetShiftStatus(GetShiftStatusRequest1 request)
+        {
+            Authenticate();
+            Shift shift = ShiftIn(request.GetShiftStatusRequest.ShiftId, ShiftStatusEnum.Open, ShiftStatusEnum.Paused, ShiftStatusEnum.Closed, ShiftStatusEnum.Validated);
+            return new GetShiftStatusResponse1(new GetShiftStatusResponse { ShiftStatus = shift.Status });
+        }
+
+        public BeginShiftTransactionResponse1 BeginShiftTransaction(BeginShiftTransactionRequest1 request)
+        {
+            // Mono takes an operation named Begin... for a wrapped call and sends the header inside the body:
+            // there it fills the typed member.
+            Authenticate(request.AuthenticationHeader);
+            BeginShiftTransactionRequest begin = request.BeginShiftTransactionRequest;
+            ShiftIn(begin.ShiftId, ShiftStatusEnum.Open);
+            Known("PointOfSale", begin.PointOfSaleId);
+            Known("SalesChannel", begin.SalesChannelId);
+            var started = new StartedTransaction
+            {
+                ShiftId = begin.ShiftId,
+                PointOfSaleId = begin.PointOfSaleId,
+                // A transaction begun offline keeps the number the point of sale gave it.
+                TransactionNumber = String.IsNullOrEmpty(begin.OfflineTransactionNumber) ? NextTransactionNumber(begin.PointOfSaleId) : begin.OfflineTransactionNumber
+            };
+            string id = Guid.NewGuid().ToString();
+            _startedTransactions.Add(id, started);
+            return new BeginShiftTransactionResponse1(new BeginShiftTransactionResponse { ShiftTransactionId = id, TransactionNumber = started.TransactionNumber });
+        }
+
+        public CommitShiftTransactionResponse1 CommitShiftTransaction(CommitShiftTransactionRequest1 request)
+        {
+            Authenticate();
+            CommitShiftTransactionRequest commit = request.CommitShiftTransactionRequest;
+            StartedTransaction started;
+            if (commit.ShiftTransactionId == null || !_startedTransactions.TryGetValue(commit.ShiftTransactionId, out started) || started.ShiftId != commit.ShiftId)
+                throw Business("UnknownShiftTransaction", "No shift transaction " + commit.ShiftTransactionId + " was begun in shift " + commit.ShiftId);
+            ShiftIn(commit.ShiftId, ShiftStatusEnum.Open);
+            ShiftTransaction transaction = commit.ShiftTransaction;
+            if (transaction.PointOfSaleId != started.PointOfSaleId)
+                throw Business("PointOfSaleMismatch", "The transaction was begun at point of sale " + started.PointOfSaleId);
+            _startedTransactions.Remove(commit.ShiftTransactionId);
+            transaction.TransactionNumber = started.TransactionNumber;
+            Book(transaction, commit.ShiftTransactionId);
+            return new CommitShiftTransactionResponse1(new CommitShiftTransactionResponse { ShiftTransaction = transaction });
+        }
+
+        public SaveShiftTransactionResponse1 SaveShiftTransaction(SaveShiftTransactionRequest1 request)
+        {
+            Authenticate();
+            SaveShiftTransactionRequest save = request.SaveShiftTransactionRequest;
+            ShiftIn(save.ShiftId, ShiftStatusEnum.Open);
+            ShiftTransaction transaction = save.ShiftTransaction;
+            Known("PointOfSale", transaction.PointOfSaleId);
+            if (String.IsNullOrEmpty(transaction.TransactionNumber))
+                transaction.TransactionNumber = NextTransactionNumber(transaction.PointOfSaleId);
+            Book(transaction, Guid.NewGuid().ToString());
+            return new SaveShiftTransactionResponse1(new SaveShiftTransactionResponse { ShiftTransaction = transaction });
+        }
+
+        public SaveMoneyLevelResponse1 SaveMoneyLevel(SaveMoneyLevelRequest1 request)
+        {
+            Authenticate();
+            return new SaveMoneyLevelResponse1(new SaveMoneyLevelResponse { MoneyLevelId = Store(request.SaveMoneyLevelRequest.MoneyLevel) });
+        }
+
+        public SaveMoneyMovementResponse1 SaveMoneyMovement(SaveMoneyMovementRequest1 request)
+        {
+            Authenticate();
+            SaveMoneyMovementRequest save = request.SaveMoneyMovementRequest;
+            return new SaveMoneyMovementResponse1(new SaveMoneyMovementResponse { MoneyMovementId = Store(save.ShiftId, save.MoneyMovement) });
+        }
+
+        public SaveMoneyLevelAndMovementResponse1 SaveMoneyLevelAndMovement(SaveMoneyLevelAndMovementRequest1 request)
+        {
+            Authenticate();
+            SaveMoneyLevelAndMovementRequest save = request.SaveMoneyLevelAndMovementRequest;
+            string movementId = Store(save.ShiftId, save.MoneyMovement);
+            return new SaveMoneyLevelAndMovementResponse1(new SaveMoneyLevelAndMovementResponse
+            {
+                MoneyLevelId = Store(save.MoneyLevel),
+                MoneyMovementId = movementId,
+                TransactionNumber = save.MoneyMovement.TransactionNumber
+            });
+        }
+
+        public SaveIdentificationReplacementResponse1 SaveIdentificationReplacement(SaveIdentificationReplacementRequest1 request)
+        {
+            Authenticate();
+            SaveIdentificationReplacementRequest save = request.SaveIdentificationReplacementRequest;
+            ShiftIn(save.ShiftId, ShiftStatusEnum.Open);
+            IdentificationReplacement replacement = save.IdentificationReplacement;
+            if (replacement.OldIdentification == null || replacement.NewIdentification == null)
+                throw Business("IdentificationMissing", "A replacement needs the old and the new identification");
+            return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = StoreItem(replacement) });
+        }
+
+        public SaveReceiptResponse1 SaveReceipt(SaveReceiptRequest1 request)
+        {
+            Authenticate();
+            Receipt receipt = request.SaveReceiptRequest.Receipt;
+            if (receipt.ShiftItemId == null || !_shiftItems.ContainsKey(receipt.ShiftItemId))
+                throw Business("UnknownShiftItem", "No shift item " + receipt.ShiftItemId + " was booked");
+            if (_receipts.Values.Any(r => r.ShiftItemId == receipt.ShiftItemId))
+                throw Business("ReceiptExists", "Shift item " + receipt.ShiftItemId + " already has a receipt; save a duplicate");
+            receipt.Id = Guid.NewGuid().ToString();
+            receipt.NumberOfReceiptsPrinted = 1;
+            _receipts.Add(receipt.Id, receipt);
+            return new SaveReceiptResponse1(new SaveReceiptResponse { ReceiptId = receipt.Id });
+        }
+
+        public SaveDuplicateReceiptResponse1 SaveDuplicateReceipt(SaveDuplicateReceiptRequest1 request)
+        {
+            Authenticate();
+            SaveDuplicateReceiptRequest duplicate = request.SaveDuplicateReceiptRequest;
+            Receipt receipt = _receipts.Values.FirstOrDefault(r => r.ShiftItemId == duplicate.ShiftItemId);
+            if (receipt == null)
+                throw Business("UnknownReceipt", "Shift item " + duplicate.ShiftItemId + " has no receipt to duplicate");
+            receipt.NumberOfReceiptsPrinted++;
+            receipt.DateTimePrinted = duplicate.DateTimePrinted;
+            return new SaveDuplicateReceiptResponse1(new SaveDuplicateReceiptResponse { ReceiptId = Guid.NewGuid().ToString() });
+        }
+
+        public GetReceiptResponse1 GetReceipt(GetReceiptRequest1 request)
+        {
+            Authenticate();
+            Receipt receipt;
+            if (!_receipts.TryGetValue(request.GetReceiptRequest.ReceiptId ?? "", out receipt))
+                throw Business("UnknownReceipt", "No receipt " + request.GetReceiptRequest.ReceiptId);
+            return new GetReceiptResponse1(new GetReceiptResponse { Receipt = receipt });
+        }
+
+        private string Open(Shift shift, string prefix)
+        {
+            shift.Id = Guid.NewGuid().ToString();
+            shift.ShiftNumber = prefix + (++_shiftNumber).ToString("D5");
+            shift.Status = ShiftStatusEnum.Open;
+            _shifts.Add(shift.Id, shift);
+            return shift.Id;
+        }
+
+        private Shift ShiftIn(string shiftId, params ShiftStatusEnum[] states)
+        {
+            Shift shift;
+            if (shiftId == null || !_shifts.TryGetValue(shiftId, out shift))
+                throw Business("UnknownShift", "No shift " + shiftId);
+            if (!states.Contains(shift.Status))
+                throw Business("ShiftStatus", "Shift " + shift.ShiftNumber + " is " + shift.Status);
+            return shift;
+        }
+
+        private string NextTransactionNumber(string pointOfSaleId)
+        {
+            XElement pointOfSale = Known("PointOfSale", pointOfSaleId);
+            return (string)pointOfSale.Attribute("code") + "-" + (++_transactionNumber).ToString("D6");
+        }
+
+        /// <summary>Books a transaction: it, its payment and its payment items get server IDs.</summary>
+        private void Book(ShiftTransaction transaction, string id)
+        {
+            Known("SalesChannel", transaction.SalesChannelId);
+            if (transaction.Payment != null)
+            {
+                foreach (PaymentItem item in transaction.Payment.PaymentItems ?? new PaymentItem[0])
+                {
+                    Known("PaymentType", item.PaymentTypeId);
+                    item.Id = Guid.NewGuid().ToString();
+                }
+                transaction.Payment.Id = Guid.NewGuid().ToString();
+            }
+            transaction.Id = id;
+            _shiftItems[id] = transaction;
+        }
+
+        private string Store(string shiftId, MoneyMovement movement)
+        {
+            Shift shift = ShiftIn(shiftId, ShiftStatusEnum.Open);
+            if (String.IsNullOrEmpty(movement.TransactionNumber))
+                movement.TransactionNumber = NextTransactionNumber(movement.PointOfSaleId ?? shift.PointOfSaleId);
+            return StoreItem(movement);
+        }
+
+        private string StoreItem(ShiftItem item)
+        {
+            item.Id = Guid.NewGuid().ToString();
+            _shiftItems.Add(item.Id, item);
+            return item.Id;
+        }
+
+        private string Store(MoneyLevel level)
+        {
+            if (level.PointOfSaleId == null && level.UserId == null)
+                throw Business("MoneyLevelOwner", "A money level belongs to a point of sale or a user");
+            if (level.PointOfSaleId != null)
+                Known("PointOfSale", level.PointOfSaleId);
+            if (level.UserId != null)
+                Known("User", level.UserId);
+            level.Id = Guid.NewGuid().ToString();
+            _moneyLevels.Add(level.Id, level);
+            return level.Id;
+        }
+
+        private XElement Known(string kind, string id)
+        {
+            XElement element = _data.Root.Elements(kind).FirstOrDefault(e => String.Equals((string)e.Attribute("id"), id, StringComparison.OrdinalIgnoreCase));
+            if (element == null)
+                throw Business("Unknown" + kind, "Unknown " + kind + " " + id);
+            return element;
+        }
+
+        /// <summary>Every call must come from a user the back office knows.</summary>
+        private void Authenticate(AuthenticationHeader typedHeader = null)
+        {
+            AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace) ?? typedHeader;
+            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
+                throw Business("401", "Unknown user " + header?.UserName);
+        }
+
+        private static FaultException<BusinessExceptionInfo> Business(string number, string message)
+        {
+            return new FaultException<BusinessExceptionInfo>(new BusinessExceptionInfo { errorNumber = number, errorMessage = message }, new FaultReason(message));
+        }
+
+        private static Exception NotOffered()
+        {
+            return new FaultException<TechnicalExceptionInfo>(new TechnicalExceptionInfo(), new FaultReason("The back-office stand-in does not offer this operation"));
+        }
+    }
+
+    public partial class PaymentShiftService
+    {
+        public Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request)
+        {
+            return Task.FromResult(GetVersion(request));
+        }
+
+        public GetPaymentResponse1 GetPayment(GetPaymentRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetPaymentResponse1> GetPaymentAsync(GetPaymentRequest1 request)
+        {
+            return Task.FromResult(GetPayment(request));
+        }
+
+        public GetPaymentsPagingResponse1 GetPaymentsPaging(GetPaymentsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetPaymentsPagingResponse1> GetPaymentsPagingAsync(GetPaymentsPagingRequest1 request)
+        {
+            return Task.FromResult(GetPaymentsPaging(request));
+        }
+
+        public GetPaymentItemResponse1 GetPaymentItem(GetPaymentItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetPaymentItemResponse1> GetPaymentItemAsync(GetPaymentItemRequest1 request)
+        {
+            return Task.FromResult(GetPaymentItem(request));
+        }
+
+        public GetPaymentItemsPagingResponse1 GetPaymentItemsPaging(GetPaymentItemsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetPaymentItemsPagingResponse1> GetPaymentItemsPagingAsync(GetPaymentItemsPagingRequest1 request)
+        {
+            return Task.FromResult(GetPaymentItemsPaging(request));
+        }
+
+        public Task<CreateUserShiftResponse1> CreateUserShiftAsync(CreateUserShiftRequest1 request)
+        {
+            return Task.FromResult(CreateUserShift(request));
+        }
+
+        public Task<CreatePointOfSaleShiftResponse1> CreatePointOfSaleShiftAsync(CreatePointOfSaleShiftRequest1 request)
+        {
+            return Task.FromResult(CreatePointOfSaleShift(request));
+        }
+
+        public Task<CloseShiftResponse1> CloseShiftAsync(CloseShiftRequest1 request)
+        {
+            return Task.FromResult(CloseShift(request));
+        }
+
+        public Task<PauseShiftResponse1> PauseShiftAsync(PauseShiftRequest1 request)
+        {
+            return Task.FromResult(PauseShift(request));
+        }
+
+        public Task<ContinueShiftResponse1> ContinueShiftAsync(ContinueShiftRequest1 request)
+        {
+            return Task.FromResult(ContinueShift(request));
+        }
+
+        public Task<ValidateShiftResponse1> ValidateShiftAsync(ValidateShiftRequest1 request)
+        {
+            return Task.FromResult(ValidateShift(request));
+        }
+
+        public Task<GetShiftStatusResponse1> GetShiftStatusAsync(GetShiftStatusRequest1 request)
+        {
+            return Task.FromResult(GetShiftStatus(request));
+        }
+
+        public Task<SaveReceiptResponse1> SaveReceiptAsync(SaveReceiptRequest1 request)
+        {
+            return Task.FromResult(SaveReceipt(request));
+        }
+
+        public Task<SaveDuplicateReceiptResponse1> SaveDuplicateReceiptAsync(SaveDuplicateReceiptRequest1 request)
+        {
+            return Task.FromResult(SaveDuplicateReceipt(request));
+        }
+
+        public Task<GetReceiptResponse1> GetReceiptAsync(GetReceiptRequest1 request)
+        {
+            return Task.FromResult(GetReceipt(request));
+        }
+
+        public GetReceiptsResponse GetReceipts(GetReceiptsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetReceiptsResponse> GetReceiptsAsync(GetReceiptsRequest1 request)
+        {
+            return Task.FromResult(GetReceipts(request));
+        }
+
+        public Task<SaveShiftTransactionResponse1> SaveShiftTransactionAsync(SaveShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(SaveShiftTransaction(request));
+        }
+
+        public GetShiftTransactionResponse1 GetShiftTransaction(GetShiftTransactionRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftTransactionResponse1> GetShiftTransactionAsync(GetShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(GetShiftTransaction(request));
+        }
+
+        public GetShiftItemsPagingResponse1 GetShiftItemsPaging(GetShiftItemsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftItemsPagingResponse1> GetShiftItemsPagingAsync(GetShiftItemsPagingRequest1 request)
+        {
+            return Task.FromResult(GetShiftItemsPaging(request));
+        }
+
+        public GetShiftResponse1 GetShift(GetShiftRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftResponse1> GetShiftAsync(GetShiftRequest1 request)
+        {
+            return Task.FromResult(GetShift(request));
+        }
+
+        public GetShiftsResponse GetShifts(GetShiftsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftsResponse> GetShiftsAsync(GetShiftsRequest1 request)
+        {
+            return Task.FromResult(GetShifts(request));
+        }
+
+        public GetShiftHeaderResponse1 GetShiftHeader(GetShiftHeaderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftHeaderResponse1> GetShiftHeaderAsync(GetShiftHeaderRequest1 request)
+        {
+            return Task.FromResult(GetShiftHeader(request));
+        }
+
+        public GetShiftHeadersResponse GetShiftHeaders(GetShiftHeadersRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftHeadersResponse> GetShiftHeadersAsync(GetShiftHeadersRequest1 request)
+        {
+            return Task.FromResult(GetShiftHeaders(request));
+        }
+
+        public GetShiftTransactionsPagingResponse1 GetShiftTransactionsPaging(GetShiftTransactionsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetShiftTransactionsPagingResponse1> GetShiftTransactionsPagingAsync(GetShiftTransactionsPagingRequest1 request)
+        {
+            return Task.FromResult(GetShiftTransactionsPaging(request));
+        }
+
+        public GetDenominationsResponse GetDenominations(GetDenominationsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetDenominationsResponse> GetDenominationsAsync(GetDenominationsRequest1 request)
+        {
+            return Task.FromResult(GetDenominations(request));
+        }
+
+        public Task<SaveMoneyLevelResponse1> SaveMoneyLevelAsync(SaveMoneyLevelRequest1 request)
+        {
+            return Task.FromResult(SaveMoneyLevel(request));
+        }
+
+        public GetMoneyLevelResponse1 GetMoneyLevel(GetMoneyLevelRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetMoneyLevelResponse1> GetMoneyLevelAsync(GetMoneyLevelRequest1 request)
+        {
+            return Task.FromResult(GetMoneyLevel(request));
+        }
+
+        public GetMoneyLevelsPagingResponse1 GetMoneyLevelsPaging(GetMoneyLevelsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetMoneyLevelsPagingResponse1> GetMoneyLevelsPagingAsync(GetMoneyLevelsPagingRequest1 request)
+        {
+            return Task.FromResult(GetMoneyLevelsPaging(request));
+        }
+
+        public GetLastMoneyLevelResponse1 GetLastMoneyLevel(GetLastMoneyLevelRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetLastMoneyLevelResponse1> GetLastMoneyLevelAsync(GetLastMoneyLevelRequest1 request)
+        {
+            return Task.FromResult(GetLastMoneyLevel(request));
+        }
+
+        public Task<SaveMoneyMovementResponse1> SaveMoneyMovementAsync(SaveMoneyMovementRequest1 request)
+        {
+            return Task.FromResult(SaveMoneyMovement(request));
+        }
+
+        public GetMoneyMovementResponse1 GetMoneyMovement(GetMoneyMovementRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetMoneyMovementResponse1> GetMoneyMovementAsync(GetMoneyMovementRequest1 request)
+        {
+            return Task.FromResult(GetMoneyMovement(request));
+        }
+
+        public GetMoneyMovementsPagingResponse1 GetMoneyMovementsPaging(GetMoneyMovementsPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetMoneyMovementsPagingResponse1> GetMoneyMovementsPagingAsync(GetMoneyMovementsPagingRequest1 request)
+        {
+            return Task.FromResult(GetMoneyMovementsPaging(request));
+        }
+
+        public Task<SaveMoneyLevelAndMovementResponse1> SaveMoneyLevelAndMovementAsync(SaveMoneyLevelAndMovementRequest1 request)
+        {
+            return Task.FromResult(SaveMoneyLevelAndMovement(request));
+        }
+
+        public GetCreditNotesResponse GetCreditNotes(GetCreditNotesRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetCreditNotesResponse> GetCreditNotesAsync(GetCreditNotesRequest1 request)
+        {
+            return Task.FromResult(GetCreditNotes(request));
+        }
+
+        public GetCreditNotesPagingResponse1 GetCreditNotesPaging(GetCreditNotesPagingRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetCreditNotesPagingResponse1> GetCreditNotesPagingAsync(GetCreditNotesPagingRequest1 request)
+        {
+            return Task.FromResult(GetCreditNotesPaging(request));
+        }
+
+        public GetLastOfflineTransactionNumberResponse1 GetLastOfflineTransactionNumber(GetLastOfflineTransactionNumberRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetLastOfflineTransactionNumberResponse1> GetLastOfflineTransactionNumberAsync(GetLastOfflineTransactionNumberRequest1 request)
+        {
+            return Task.FromResult(GetLastOfflineTransactionNumber(request));
+        }
+
+        public GetIdentificationReplacementResponse1 GetIdentificationReplacement(GetIdentificationReplacementRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationReplacementResponse1> GetIdentificationReplacementAsync(GetIdentificationReplacementRequest1 request)
+        {
+            return Task.FromResult(GetIdentificationReplacement(request));
+        }
+
+        public Task<SaveIdentificationReplacementResponse1> SaveIdentificationReplacementAsync(SaveIdentificationReplacementRequest1 request)
+        {
+            return Task.FromResult(SaveIdentificationReplacement(request));
+        }
+
+        public GetIdentificationReplacementsResponse GetIdentificationReplacements(GetIdentificationReplacementsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationReplacementsResponse> GetIdentificationReplacementsAsync(GetIdentificationReplacementsRequest1 request)
+        {
+            return Task.FromResult(GetIdentificationReplacements(request));
+        }
+
+        public ChangeAccountingDateResponse1 ChangeAccountingDate(ChangeAccountingDateRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ChangeAccountingDateResponse1> ChangeAccountingDateAsync(ChangeAccountingDateRequest1 request)
+        {
+            return Task.FromResult(ChangeAccountingDate(request));
+        }
+
+        public CreateDayClosureResponse1 CreateDayClosure(CreateDayClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateDayClosureResponse1> CreateDayClosureAsync(CreateDayClosureRequest1 request)
+        {
+            return Task.FromResult(CreateDayClosure(request));
+        }
+
+        public GetDayClosureResponse1 GetDayClosure(GetDayClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetDayClosureResponse1> GetDayClosureAsync(GetDayClosureRequest1 request)
+        {
+            return Task.FromResult(GetDayClosure(request));
+        }
+
+        public SearchDayClosureResponse SearchDayClosure(SearchDayClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<SearchDayClosureResponse> SearchDayClosureAsync(SearchDayClosureRequest1 request)
+        {
+            return Task.FromResult(SearchDayClosure(request));
+        }
+
+        public GetMonthClosureResponse1 GetMonthClosure(GetMonthClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetMonthClosureResponse1> GetMonthClosureAsync(GetMonthClosureRequest1 request)
+        {
+            return Task.FromResult(GetMonthClosure(request));
+        }
+
+        public SearchMonthClosureResponse SearchMonthClosure(SearchMonthClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<SearchMonthClosureResponse> SearchMonthClosureAsync(SearchMonthClosureRequest1 request)
+        {
+            return Task.FromResult(SearchMonthClosure(request));
+        }
+
+        public GetYearClosureResponse1 GetYearClosure(GetYearClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetYearClosureResponse1> GetYearClosureAsync(GetYearClosureRequest1 request)
+        {
+            return Task.FromResult(GetYearClosure(request));
+        }
+
+        public SearchYearClosureResponse SearchYearClosure(SearchYearClosureRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<SearchYearClosureResponse> SearchYearClosureAsync(SearchYearClosureRequest1 request)
+        {
+            return Task.FromResult(SearchYearClosure(request));
+        }
+
+        public GetNextPossibleClosureRangeResponse1 GetNextPossibleClosureRange(GetNextPossibleClosureRangeRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetNextPossibleClosureRangeResponse1> GetNextPossibleClosureRangeAsync(GetNextPossibleClosureRangeRequest1 request)
+        {
+            return Task.FromResult(GetNextPossibleClosureRange(request));
+        }
+
+        public FixMissingPaymentItemsForSaleschannelResponse FixMissingPaymentItemsForSaleschannel(FixMissingPaymentItemsForSaleschannelRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<FixMissingPaymentItemsForSaleschannelResponse> FixMissingPaymentItemsForSaleschannelAsync(FixMissingPaymentItemsForSaleschannelRequest1 request)
+        {
+            return Task.FromResult(FixMissingPaymentItemsForSaleschannel(request));
+        }
+
+        public GetBeginShiftTransactionResponse GetBeginShiftTransaction(GetBeginShiftTransactionRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetBeginShiftTransactionResponse> GetBeginShiftTransactionAsync(GetBeginShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(GetBeginShiftTransaction(request));
+        }
+
+        public Task<BeginShiftTransactionResponse1> BeginShiftTransactionAsync(BeginShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(BeginShiftTransaction(request));
+        }
+
+        public Task<CommitShiftTransactionResponse1> CommitShiftTransactionAsync(CommitShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(CommitShiftTransaction(request));
+        }
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using TorvoZo.Common.Financial;
+using TorvoZo.Oss.PaymentConfiguration;
+using TorvoZo.Oss.PaymentShifts;
+using TorvoZo.Oss.PaymentShiftServices;
+using Proxy = TorvoZo.Oss.PaymentShiftServices.Proxy;
+using Xunit;
+
+namespace TorvoZo.Tests.PaymentShiftServices
+{
+    public class PaymentShiftServiceTests : IDisposable
+    {
+        private const string ServicePath = "webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort";
+        private static readonly Guid PointOfSale = new Guid("8c4a2e10-5f6b-4a7c-9d8e-1f2a3b4c5d6e");
+        private static readonly Guid Cashier = new Guid("3a1e5c77-0b2d-4c1f-9e6a-5d8b7c4f2a10");
+        private static readonly Guid SalesChannel = new Guid("1e2d3c4b-5a69-4788-97a6-b5c4d3e2f1a0");
+        private static readonly PaymentType Cash = new PaymentType(PaymentTypeEnum.Cash, "CASH", "Cash", false, true, true) { Id = new Guid("c0ffee00-1111-4222-8333-444455556666") };
+        private static readonly DateTime Morning = new DateTime(2026, 12, 14, 8, 0, 0);
+
+        private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
+        private readonly Proxy.TorvozoPaymentShiftServiceInterfaceClient _client;
+
+        public PaymentShiftServiceTests()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
+            _backOffice.Start();
+            _client = new Proxy.TorvozoPaymentShiftServiceInterfaceClient(
+                Proxy.TorvozoPaymentShiftServiceInterfaceClient.EndpointConfiguration.Torvozo_PaymentShiftServicePort,
+                _backOffice.UriOf(ServicePath).AbsoluteUri);
+            _client.AuthenticationHeader = new Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", null);
+        }
+
+        public void Dispose()
+        {
+            _client.Abort();
+            _backOffice.Dispose();
+        }
+
+        private Proxy.ShiftStatusEnum StatusOf(Guid shiftId)
+        {
+            return _client.GetShiftStatus(_client.AuthenticationHeader, new Proxy.GetShiftStatusRequest { ShiftId = shiftId.ToString() }).ShiftStatus;
+        }
+
+        private static ShiftTransaction Sale(params decimal[] amounts)
+        {
+            var items = new List<PaymentItem>();
+            decimal total = 0m;
+            for (short i = 0; i < amounts.Length; i++)
+            {
+                items.Add(new PaymentItem(Cash, new Money(amounts[i], "EUR"), PaymentItemUsage.Payment) { Id = Guid.NewGuid(), SortOrder = i });
+                total += amounts[i];
+            }
+            var payment = new Payment(Morning.AddHours(1), items) { Id = Guid.NewGuid() };
+            return new ShiftTransaction(payment.PaymentTimestamp, PointOfSale, Cashier, SalesChannel, new Money(total, "EUR"), payment, Guid.NewGuid(), null);
+        }
+
+        [Fact]
+        public void OpensAPointOfSaleShiftAndAUserShift()
+        {
+            Guid posShift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            Guid userShift = PaymentShiftService.CreateUserShift(_client, new UserShift(Cashier, Morning, ShiftStatusEnum.Open), "de");
+
+            Assert.NotEqual(posShift, userShift);
+            Assert.Equal(Proxy.ShiftStatusEnum.Open, StatusOf(posShift));
+            var second = Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
+                () => PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de"));
+            Assert.Equal("ShiftAlreadyOpen", second.Detail.errorNumber);
+
+            PaymentShiftService.PauseShift(_client, userShift, Morning.AddHours(2));
+            Assert.Equal(Proxy.ShiftStatusEnum.Paused, StatusOf(userShift));
+            PaymentShiftService.ContinueShift(_client, userShift, Morning.AddHours(3));
+            PaymentShiftService.CloseShift(_client, userShift, Morning.AddHours(9), new Oss.Common.Date(2026, 12, 14));
+            Assert.Equal(Proxy.ShiftStatusEnum.Closed, StatusOf(userShift));
+            // A closed shift can't be paused.
+            Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(() => PaymentShiftService.PauseShift(_client, userShift, Morning.AddHours(10)));
+        }
+
+        [Fact]
+        public void BeginsAndCommitsAShiftTransaction()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            ShiftTransaction sale = Sale(45.00m, 12.50m);
+            Guid temporaryPayment = sale.Payment.Id;
+            Guid temporarySecondItem = sale.Payment.PaymentItems[1].Id;
+
+            Tuple<Guid, string> begun = PaymentShiftService.BeginShiftTransaction(_client, shift, Guid.NewGuid(), null, PointOfSale, SalesChannel);
+            BookShiftTransactionResultData committed = PaymentShiftService.CommitShiftTransaction(_client, sale, begun.Item1, shift, Guid.NewGuid(), "de");
+
+            Assert.Equal("POS1-000001", begun.Item2);
+            Assert.Equal(begun.Item1, committed.ShiftTransactionId);
+            Assert.Equal(3, committed.TemporaryAndServerIdDictionary.Count);
+            Assert.True(committed.TemporaryAndServerIdDictionary.ContainsKey(temporaryPayment));
+            Assert.True(committed.TemporaryAndServerIdDictionary.ContainsKey(temporarySecondItem));
+            // The begun transaction is used up by the commit.
+            Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
+                () => PaymentShiftService.CommitShiftTransaction(_client, Sale(1m), begun.Item1, shift, null, "de"));
+        }
+
+        [Fact]
+        public void SavesTheReceiptOfABookedTransaction()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            BookShiftTransactionResultData booked = PaymentShiftService.SaveShiftTransaction(_client, Sale(20m), shift, Guid.Empty, "de", false);
+            var receipt = new ReceiptData(booked.ShiftTransactionId, "POS1-000001", Morning.AddHours(1)) { CustomerName = "Anna Muster" };
+            receipt.FiscalReceiptElements.Add(new FiscalReceiptElement("https://fiscal.example/r/1", FiscalReceiptElementType.Barcode, FiscalReceiptPosition.Bottom, FiscalReceiptBarcodeType.QRCode));
+
+            Guid receiptId = PaymentShiftService.SaveReceipt(_client, receipt);
+            PaymentShiftService.SaveDuplicateReceipt(_client, booked.ShiftTransactionId, Morning.AddHours(2));
+
+            Assert.Empty(booked.TemporaryAndServerIdDictionary);
+            Proxy.Receipt stored = _client.GetReceipt(_client.AuthenticationHeader, new Proxy.GetReceiptRequest { ReceiptId = receiptId.ToString() }).Receipt;
+            Assert.Equal(booked.ShiftTransactionId.ToString(), stored.ShiftItemId);
+            Assert.Equal("Anna Muster", stored.CustomerName);
+            Assert.Equal(2u, stored.NumberOfReceiptsPrinted);
+            Assert.Equal(Proxy.FiscalReceiptBarcodeTypeEnum.QRCode, stored.FiscalReceiptElements[0].BarcodeType);
+            Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
+                () => PaymentShiftService.SaveReceipt(_client, new ReceiptData(Guid.NewGuid(), null, Morning)));
+        }
+    }
+}
