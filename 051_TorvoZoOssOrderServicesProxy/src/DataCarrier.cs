@@ -27,10 +27,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             if (sdDataCarrier.CardFlags != null)
             {
                 List<FlexSpaceCardFlagsEnum> flags = new List<FlexSpaceCardFlagsEnum>();
-                if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.DtaPrintNumber) == CardInfo.DtaPrintNumber) { flags.Add(FlexSpaceCardFlagsEnum.DtaNumberPrintedOn); }
+                if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.DtaNumberPrintedOn) == CardInfo.DtaNumberPrintedOn) { flags.Add(FlexSpaceCardFlagsEnum.DtaNumberPrintedOn); }
                 if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.HybridCard) == CardInfo.HybridCard) { flags.Add(FlexSpaceCardFlagsEnum.HybridCard); }
                 if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.NotPrintable) == CardInfo.NotPrintable) { flags.Add(FlexSpaceCardFlagsEnum.NotPrintable); }
-                if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.ForWebShopsOnly) == CardInfo.ForWebShopsOnly) { flags.Add(FlexSpaceCardFlagsEnum.WebShopUsageOnly); }
+                if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.WebShopUsageOnly) == CardInfo.WebShopUsageOnly) { flags.Add(FlexSpaceCardFlagsEnum.WebShopUsageOnly); }
                 if ((sdDataCarrier.CardFlags.CardInformation & CardInfo.OneTimeCodable) == CardInfo.OneTimeCodable) { flags.Add(FlexSpaceCardFlagsEnum.OneTimeCodable); }
                 if (flags.Count > 0)
                 {
@@ -42,13 +42,13 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                 // The manufacturer travels as the numeric enum value in text form, so a value of 3
                 // is sent as "3". Convert parses it back with Enum.Parse, which accepts numeric
                 // strings.
-                if (sdDataCarrier.CardFlags.ManufacturerInfo != TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Unspecific)
+                if (sdDataCarrier.CardFlags.ManufacturerInfo != TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Undefined)
                 { this.Manufacturer = ((int)sdDataCarrier.CardFlags.ManufacturerInfo).ToString(); }
 
                 // Structure and thermal type are matched by enum member name, ignoring case. A
                 // name with no counterpart is only traced, and its Specified flag stays false so
                 // the element is left out of the message.
-                if (sdDataCarrier.CardFlags.StructureInfo != TorvoZo.Oss.DataCarriers.CardFlags.Structure.Unspecific)
+                if (sdDataCarrier.CardFlags.StructureInfo != TorvoZo.Oss.DataCarriers.CardFlags.Structure.Undefined)
                 {
                     try
                     {
@@ -59,7 +59,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                     { TorvoZo.Common.Trace.Trace.Write("FlexSpaceStructureEnum not converted: " + sdDataCarrier.CardFlags.StructureInfo.ToString(), System.Diagnostics.TraceLevel.Warning, "Service", "OSS"); }
                 }
 
-                if (sdDataCarrier.CardFlags.ThermalTypeInfo != TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Unspecific)
+                if (sdDataCarrier.CardFlags.ThermalTypeInfo != TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Undefined)
                 {
                     try
                     {
@@ -127,7 +127,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                 // sent.
                 TorvoZo.Oss.DataCarriers.CardFlags.CardInfo cardInfo = FlexSpaceCardFlagsHelper.Convert(flags);
 
-                TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer manufacturerInfo = TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Unspecific;
+                TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer manufacturerInfo = TorvoZo.Oss.DataCarriers.CardFlags.Manufacturer.Undefined;
                 try
                 {
                     // A manufacturer string that is neither a member name nor a number fails
@@ -139,7 +139,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                 catch
                 { if (!string.IsNullOrEmpty(this.Manufacturer)) { TorvoZo.Common.Trace.Trace.Write("Manufacturer not converted: " + this.Manufacturer.ToString(), System.Diagnostics.TraceLevel.Warning, "Service", "OSS"); } }
 
-                TorvoZo.Oss.DataCarriers.CardFlags.Structure structureInfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.Unspecific;
+                TorvoZo.Oss.DataCarriers.CardFlags.Structure structureInfo = TorvoZo.Oss.DataCarriers.CardFlags.Structure.Undefined;
                 try
                 {
                     if (this.StructureSpecified)
@@ -148,7 +148,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                 catch
                 { if (this.StructureSpecified) { TorvoZo.Common.Trace.Trace.Write("FlexSpaceStructureEnum not converted: " + this.Structure.ToString(), System.Diagnostics.TraceLevel.Warning, "Service", "OSS"); } }
 
-                TorvoZo.Oss.DataCarriers.CardFlags.ThermalType thermalTypeInfo = TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Unspecific;
+                TorvoZo.Oss.DataCarriers.CardFlags.ThermalType thermalTypeInfo = TorvoZo.Oss.DataCarriers.CardFlags.ThermalType.Undefined;
                 try
                 {
                     if (this.ThermalTypeSpecified)

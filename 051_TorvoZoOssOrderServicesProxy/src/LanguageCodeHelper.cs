@@ -46,7 +46,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
       if (enumstring.Length > 2)
         enumstring = enumstring.Replace('-', '_');
 
-      LanguageCode sdLang = LanguageCode.cnNone;
+      LanguageCode sdLang = LanguageCode.Undefined;
       try
       {
         sdLang = (LanguageCode)System.Enum.Parse(typeof(LanguageCode), enumstring, true);
@@ -62,7 +62,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         catch
         {
           // Any name that matches neither way becomes cnNone instead of throwing.
-          sdLang = LanguageCode.cnNone;
+          sdLang = LanguageCode.Undefined;
         }
       }
 

@@ -626,7 +626,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 					TicketItemCollection ticketItems = new TicketItemCollection();
 
-					nonWebOrderItem = new TorvoZo.Oss.Orders.TicketOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, TicketMediaType.PaperCard, requestedValidFrom, isPreactivated, ticketItems, orderItems, additionalProductItem, isGenericProduct, prodConsumerCategory: productGroup, prodConsumerCategoryId: productId, isNetPrice: OrderItem.GetNetPrices(ticketOrderItem) ?? false);
+					nonWebOrderItem = new TorvoZo.Oss.Orders.TicketOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, TicketMediaType.Undefined, requestedValidFrom, isPreactivated, ticketItems, orderItems, additionalProductItem, isGenericProduct, prodConsumerCategory: productGroup, prodConsumerCategoryId: productId, isNetPrice: OrderItem.GetNetPrices(ticketOrderItem) ?? false);
 
 					// "höchste" Preisauszeichnung der eingebetteten TicketItems fortschreiben in TicketOrderItem.OrderItemPrice.LinePrice
 					if (price != TorvoZo.Oss.Common.Price.Zero)
@@ -719,7 +719,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 					{
 						if (orderStateHistory.FieldName == "salesStatus")
 						{
-							SalesStatus tmpSalesStatus = SalesStatus.PaymentOpen;
+							SalesStatus tmpSalesStatus = SalesStatus.NotPaid;
 							try
 							{
 								tmpSalesStatus = (SalesStatus)Enum.Parse(typeof(SalesStatus), orderStateHistory.FieldValue);
@@ -733,7 +733,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 						}
 						else if (orderStateHistory.FieldName == "permissionStatus")
 						{
-							PermissionStatus tmpPermissionStatus = PermissionStatus.Unknown;
+							PermissionStatus tmpPermissionStatus = PermissionStatus.NoStatus;
 							try
 							{
 								tmpPermissionStatus = (PermissionStatus)Enum.Parse(typeof(PermissionStatus), orderStateHistory.FieldValue);
@@ -766,7 +766,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 				if (!webOrderItem.OrderTypeSpecified)
 				{
 					// Default auf Sales setzen
-					nonWebOrderItem.Type = TorvoZo.Oss.Orders.OrderType.Sales;
+					nonWebOrderItem.Type = TorvoZo.Oss.Orders.OrderType.ProductOrder;
 				}
 				else
 				{
@@ -776,7 +776,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 				if (!webOrderItem.SalesStatusSpecified)
 				{
 					// Default auf PaymentOpen setzen
-					nonWebOrderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.PaymentOpen;
+					nonWebOrderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.NotPaid;
 				}
 				else
 				{
@@ -786,7 +786,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 					}
 					catch
 					{
-						nonWebOrderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.PaymentOpen;                       // Default auf PaymentOpen bei Falschwert setzen.
+						nonWebOrderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.NotPaid;                       // Default auf PaymentOpen bei Falschwert setzen.
 						TorvoZo.Common.Trace.Trace.Write("SalesStatus not be converted: " + webOrderItem.SalesStatus.ToString(), TraceLevel.Warning, "Order", "OSS");
 					}
 				}

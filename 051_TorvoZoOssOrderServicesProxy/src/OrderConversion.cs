@@ -5,17 +5,14 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.InventoryServices;
 using TorvoZo.Oss.InventoryServices.Proxy;
 using TorvoZo.Common.Financial;
-using TorvoZo.Oss.DataCarriers.CardFlags;
+using static TorvoZo.Oss.DataCarriers.CardFlags;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Barcodes;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Inventory;
-using TorvoZo.ServiceCommon;
+using TorvoZo.Oss.ServiceCommon;
 using System.Diagnostics;
-using TorvoZo.Oss.DataCarriers.BarcodeInfo;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Orders;
-using Barcode = TorvoZo.Oss.DataCarriers.Barcodes.Barcode;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.OrderServices.Proxy
@@ -227,7 +224,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
       List<FlexSpaceCardFlagsEnum> cardFlags = new List<FlexSpaceCardFlagsEnum>();
 
       // Check if DTA number shall be printed on card
-      if ((sdCardInfo & CardInfo.DtaNrOnCard) == CardInfo.DtaNrOnCard)
+      if ((sdCardInfo & CardInfo.DtaNumberPrintedOn) == CardInfo.DtaNumberPrintedOn)
       {
         cardFlags.Add(FlexSpaceCardFlagsEnum.DtaNumberPrintedOn);
       }
@@ -239,19 +236,19 @@ namespace TorvoZo.Oss.OrderServices.Proxy
       }
 
       // Check if Card shall not be printed
-      if ((sdCardInfo & CardInfo.NonPrint) == CardInfo.NonPrint)
+      if ((sdCardInfo & CardInfo.NotPrintable) == CardInfo.NotPrintable)
       {
         cardFlags.Add(FlexSpaceCardFlagsEnum.NotPrintable);
       }
 
       // Check if Card shall be used codeonly on a webshop
-      if ((sdCardInfo & CardInfo.WshpUseOnly) == CardInfo.WshpUseOnly)
+      if ((sdCardInfo & CardInfo.WebShopUsageOnly) == CardInfo.WebShopUsageOnly)
       {
         cardFlags.Add(FlexSpaceCardFlagsEnum.WebShopUsageOnly);
       }
 
       // Check if Card is one time codeable only
-      if ((sdCardInfo & CardInfo.OneTimeCodeable) == CardInfo.OneTimeCodeable)
+      if ((sdCardInfo & CardInfo.OneTimeCodable) == CardInfo.OneTimeCodable)
       {
         cardFlags.Add(FlexSpaceCardFlagsEnum.OneTimeCodable);
       }
@@ -361,8 +358,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     {
       switch (direction)
       {
-        case TicketSide.FrontSide: return TicketSideEnum.Front;
-        case TicketSide.BackSide: return TicketSideEnum.Back;
+        case TicketSide.Front: return TicketSideEnum.Front;
+        case TicketSide.Back: return TicketSideEnum.Back;
         default:
           // Unknown sides are sent as Front; the reverse conversion throws instead.
           return TicketSideEnum.Front;
@@ -376,8 +373,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     {
       switch (direction)
       {
-        case TicketSideEnum.Front: return TicketSide.FrontSide;
-        case TicketSideEnum.Back: return TicketSide.BackSide;
+        case TicketSideEnum.Front: return TicketSide.Front;
+        case TicketSideEnum.Back: return TicketSide.Back;
         default: throw new NotSupportedException();
       }
     }
@@ -397,18 +394,18 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
       switch (type)
       {
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode2Of5: xt = BarcodeSymbologyEnum.Standard_2Of5; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology._2of5i: xt = BarcodeSymbologyEnum.Interleaved_2Of5; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode39: xt = BarcodeSymbologyEnum.Code_39; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode93: xt = BarcodeSymbologyEnum.Code_93; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128: xt = BarcodeSymbologyEnum.Code_128; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeEAN13: xt = BarcodeSymbologyEnum.EAN; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeUPC: xt = BarcodeSymbologyEnum.UPC; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeMsi: xt = BarcodeSymbologyEnum.MSI; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode2D: xt = BarcodeSymbologyEnum.DataMatrix_2D; break;
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeQR: xt = BarcodeSymbologyEnum.QR_Code; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Standard_2Of5: xt = BarcodeSymbologyEnum.Standard_2Of5; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Interleaved_2Of5: xt = BarcodeSymbologyEnum.Interleaved_2Of5; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_39: xt = BarcodeSymbologyEnum.Code_39; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_93: xt = BarcodeSymbologyEnum.Code_93; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128: xt = BarcodeSymbologyEnum.Code_128; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.EAN: xt = BarcodeSymbologyEnum.EAN; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.UPC: xt = BarcodeSymbologyEnum.UPC; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.MSI: xt = BarcodeSymbologyEnum.MSI; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.DataMatrix_2D: xt = BarcodeSymbologyEnum.DataMatrix_2D; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.QR_Code: xt = BarcodeSymbologyEnum.QR_Code; break;
         // None and unmapped symbologies both become Other, but only unmapped ones are logged.
-        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.None: xt = BarcodeSymbologyEnum.Other; break;
+        case TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Unknown: xt = BarcodeSymbologyEnum.Other; break;
 
         default:
           TorvoZo.Common.Trace.Trace.Write("Barcode type could not be converted: " + type.ToString(),
@@ -424,25 +421,25 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     /// </summary>
     internal static TorvoZo.Oss.Common.Identifications.BarcodeSymbology Convert(BarcodeSymbologyEnum type)
     {
-      TorvoZo.Oss.Common.Identifications.BarcodeSymbology st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.None;
+      TorvoZo.Oss.Common.Identifications.BarcodeSymbology st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Unknown;
 
       switch (type)
       {
-        case BarcodeSymbologyEnum.Standard_2Of5: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode2Of5; break;
-        case BarcodeSymbologyEnum.Interleaved_2Of5: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology._2of5i; break;
-        case BarcodeSymbologyEnum.Code_39: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode39; break;
-        case BarcodeSymbologyEnum.Code_93: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode93; break;
-        case BarcodeSymbologyEnum.Code_128: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode128; break;
-        case BarcodeSymbologyEnum.EAN: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeEAN13; break;
-        case BarcodeSymbologyEnum.UPC: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeUPC; break;
-        case BarcodeSymbologyEnum.MSI: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeMsi; break;
-        case BarcodeSymbologyEnum.DataMatrix_2D: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Barcode2D; break;
-        case BarcodeSymbologyEnum.QR_Code: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.BarcodeQR; break;
+        case BarcodeSymbologyEnum.Standard_2Of5: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Standard_2Of5; break;
+        case BarcodeSymbologyEnum.Interleaved_2Of5: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Interleaved_2Of5; break;
+        case BarcodeSymbologyEnum.Code_39: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_39; break;
+        case BarcodeSymbologyEnum.Code_93: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_93; break;
+        case BarcodeSymbologyEnum.Code_128: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Code_128; break;
+        case BarcodeSymbologyEnum.EAN: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.EAN; break;
+        case BarcodeSymbologyEnum.UPC: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.UPC; break;
+        case BarcodeSymbologyEnum.MSI: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.MSI; break;
+        case BarcodeSymbologyEnum.DataMatrix_2D: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.DataMatrix_2D; break;
+        case BarcodeSymbologyEnum.QR_Code: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.QR_Code; break;
         // Other comes back as None, so a custom symbology does not survive a round trip.
-        case BarcodeSymbologyEnum.Other: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.None; break;
+        case BarcodeSymbologyEnum.Other: st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Unknown; break;
 
         default:
-          st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.None;
+          st = TorvoZo.Oss.Common.Identifications.BarcodeSymbology.Unknown;
           TorvoZo.Common.Trace.Trace.Write("Barcode type could not be converted: " + type.ToString(),
           System.Diagnostics.TraceLevel.Warning, "Order", "OSS");
           break;
@@ -586,25 +583,25 @@ namespace TorvoZo.Oss.OrderServices.Proxy
           result = OrderType.ReservedOrder;
           break;
         case OrderTypeEnum.CANCELATION:
-          result = OrderType.OrderRevocation;
+          result = OrderType.Cancelation;
           break;
         case OrderTypeEnum.CORRECTION:
-          result = OrderType.OrderCorrection;
+          result = OrderType.Correction;
           break;
         case OrderTypeEnum.PRODUCT_ORDER:
-          result = OrderType.Sales;
+          result = OrderType.ProductOrder;
           break;
         case OrderTypeEnum.TICKET_PRODUCTION:
-          result = OrderType.TicketOrder;
+          result = OrderType.TicketProduction;
           break;
         case OrderTypeEnum.TICKET_RESERVATION:
           result = OrderType.TicketReservation;
           break;
         case OrderTypeEnum.CONSUMPTION_ITEM:
-          result = OrderType.ConsumptionLine;
+          result = OrderType.ConsumptionItem;
           break;
         case OrderTypeEnum.MANUAL_CANCELATION:
-          result = OrderType.ManualOrderRevocation;
+          result = OrderType.ManualCancelation;
           break;
         case OrderTypeEnum.REFUND:
           result = OrderType.Refund;
@@ -616,7 +613,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
           result = OrderType.Prolongation;
           break;
         case OrderTypeEnum.TOPUP:
-          result = OrderType.CreditTopUp;
+          result = OrderType.TopUp;
           break;
         case OrderTypeEnum.IDENTIFICATION_REPLACEMENT:
           result = OrderType.IdentificationReplacement;
@@ -637,25 +634,25 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         case OrderType.ReservedOrder:
           result = OrderTypeEnum.RESERVED_ORDER;
           break;
-        case OrderType.OrderRevocation:
+        case OrderType.Cancelation:
           result = OrderTypeEnum.CANCELATION;
           break;
-        case OrderType.OrderCorrection:
+        case OrderType.Correction:
           result = OrderTypeEnum.CORRECTION;
           break;
-        case OrderType.Sales:
+        case OrderType.ProductOrder:
           result = OrderTypeEnum.PRODUCT_ORDER;
           break;
-        case OrderType.TicketOrder:
+        case OrderType.TicketProduction:
           result = OrderTypeEnum.TICKET_PRODUCTION;
           break;
         case OrderType.TicketReservation:
           result = OrderTypeEnum.TICKET_RESERVATION;
           break;
-        case OrderType.ConsumptionLine:
+        case OrderType.ConsumptionItem:
           result = OrderTypeEnum.CONSUMPTION_ITEM;
           break;
-        case OrderType.ManualOrderRevocation:
+        case OrderType.ManualCancelation:
           result = OrderTypeEnum.MANUAL_CANCELATION;
           break;
         case OrderType.Refund:
@@ -667,7 +664,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         case OrderType.Prolongation:
           result = OrderTypeEnum.PROLONGATION;
           break;
-        case OrderType.CreditTopUp:
+        case OrderType.TopUp:
           result = OrderTypeEnum.TOPUP;
           break;
         case OrderType.IdentificationReplacement:

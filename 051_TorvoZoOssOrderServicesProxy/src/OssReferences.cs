@@ -616,7 +616,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         }
         
         internal global::TorvoZo.Oss.Orders.TicketItemDetails Convert(ConversionContext context) {
-            Orders.SalesStatus orderStatus = Orders.SalesStatus.Unknown;
+            Orders.SalesStatus orderStatus = Orders.SalesStatus.NoStatus;
             try {
                 orderStatus = (Orders.SalesStatus) System.Enum.Parse(typeof(Orders.SalesStatus), OrderStatus.ToString(), true);
             }
@@ -624,7 +624,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                 TorvoZo.Common.Trace.Trace.Write(string.Format("OrderStatus could not be converted: '{0}'", OrderStatus),
                                                  System.Diagnostics.TraceLevel.Warning, "Order", "OSS");
             }
-            Orders.PermissionStatus permissionStatus = Orders.PermissionStatus.Unknown;
+            Orders.PermissionStatus permissionStatus = Orders.PermissionStatus.NoStatus;
             try
             {
                 permissionStatus = (Orders.PermissionStatus)System.Enum.Parse(typeof(Orders.PermissionStatus), PermissionStatus.ToString(), true);
@@ -730,7 +730,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                 {
                     if (oshEntry.FieldName == "salesStatus")
                     {
-                        Orders.SalesStatus status = Orders.SalesStatus.Unknown;
+                        Orders.SalesStatus status = Orders.SalesStatus.NoStatus;
                         try
                         {
                             status = (Orders.SalesStatus)System.Enum.Parse(typeof(Orders.SalesStatus), oshEntry.FieldValue);
@@ -750,7 +750,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                     }
                     else if (oshEntry.FieldName == "permissionStatus")
                     {
-                        Orders.PermissionStatus status = Orders.PermissionStatus.Unknown;
+                        Orders.PermissionStatus status = Orders.PermissionStatus.NoStatus;
                         try
                         {
                             status = (Orders.PermissionStatus)System.Enum.Parse(typeof(Orders.PermissionStatus), oshEntry.FieldValue);

@@ -546,7 +546,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         }
         
         internal TicketItemSearchResultData Convert(ConversionContext context) {
-            var orderStatus = SalesStatus.Error;
+            var orderStatus = SalesStatus.NoStatus;
             try {
                 orderStatus = (SalesStatus)Enum.Parse(typeof(SalesStatus), this.OrderStatus.ToString(), true);
             }
@@ -555,7 +555,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                     System.Diagnostics.TraceLevel.Warning, "Order", "OSS");
             }
 
-            var permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.Error;
+            var permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.NoStatus;
             try {
                 permissionStatus = (TorvoZo.Oss.Orders.PermissionStatus)Enum.Parse(typeof(TorvoZo.Oss.Orders.PermissionStatus), this.PermissionStatus.ToString(), true);
             }

@@ -640,7 +640,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             this.PermissionStatusSpecified = false;
             this.PermissionStatus = PermissionStatusEnum.Issued;
 
-            if (sdTicketItem.PermissionStatus != TorvoZo.Oss.Orders.PermissionStatus.NotSpecified)
+            if (sdTicketItem.PermissionStatus != TorvoZo.Oss.Orders.PermissionStatus.NoStatus)
             {
                 try
                 {
@@ -764,7 +764,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             Guid contactId = this.ContactId != null && this.ContactId.Length > 0 ? new Guid(this.ContactId) : Guid.Empty;
             Guid id = Id != null && Id.Length > 0 ? new Guid(Id) : Guid.Empty;
 
-            TorvoZo.Oss.Orders.PermissionStatus permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.NotSpecified;
+            TorvoZo.Oss.Orders.PermissionStatus permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.NoStatus;
             if(PermissionStatusSpecified)
             {
                 try
@@ -840,7 +840,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                     }
                     else if (orderStateHistory.FieldName == "permissionStatus")
                     {
-                        TorvoZo.Oss.Orders.PermissionStatus status = TorvoZo.Oss.Orders.PermissionStatus.NotSpecified;
+                        TorvoZo.Oss.Orders.PermissionStatus status = TorvoZo.Oss.Orders.PermissionStatus.NoStatus;
                         try
                         {
                             status = (TorvoZo.Oss.Orders.PermissionStatus)Enum.Parse(typeof(TorvoZo.Oss.Orders.PermissionStatus), orderStateHistory.FieldValue);

@@ -612,8 +612,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         /// <summary>
         /// Converts this data contract type to the corresponding order type.
         /// </summary>
-        internal TorvoZo.Oss.Orders.TicketItemDetails Convert(TorvoZo.Oss.OrderServices.ConversionContext context) {
-            TorvoZo.Oss.Orders.SalesStatus orderStatus = TorvoZo.Oss.Orders.SalesStatus.SoldOut;
+        internal TorvoZo.Oss.Orders.TicketItemDetails Convert(TorvoZo.Oss.OrderServices.Proxy.ConversionContext context) {
+            TorvoZo.Oss.Orders.SalesStatus orderStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
             try {
                 orderStatus = ((TorvoZo.Oss.Orders.SalesStatus)(System.Enum.Parse(typeof(TorvoZo.Oss.Orders.SalesStatus), this.OrderStatus.ToString(), true)));
             }
@@ -621,7 +621,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                 TorvoZo.Common.Trace.Trace.Write(string.Format("OrderStatus could not be converted: " +
                                 "\'{0}\'", OrderStatus), System.Diagnostics.TraceLevel.Warning, "Order", "OSS");
             }
-            TorvoZo.Oss.Orders.PermissionStatus permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.Invalid;
+            TorvoZo.Oss.Orders.PermissionStatus permissionStatus = TorvoZo.Oss.Orders.PermissionStatus.NoStatus;
             try {
                 permissionStatus = ((TorvoZo.Oss.Orders.PermissionStatus)(System.Enum.Parse(typeof(TorvoZo.Oss.Orders.PermissionStatus), this.PermissionStatus.ToString(), true)));
             }
@@ -738,7 +738,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
             if ((this.OrderStateHistories != null)) {
                 foreach (OrderStateHistory orderStateHistory in this.OrderStateHistories) {
                     if ((orderStateHistory.FieldName == "salesStatus")) {
-                        TorvoZo.Oss.Orders.SalesStatus oldSalesStatus = TorvoZo.Oss.Orders.SalesStatus.SoldOut;
+                        TorvoZo.Oss.Orders.SalesStatus oldSalesStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
                         try {
                             oldSalesStatus = ((TorvoZo.Oss.Orders.SalesStatus)(System.Enum.Parse(typeof(TorvoZo.Oss.Orders.SalesStatus), orderStateHistory.FieldValue)));
                         }
@@ -750,7 +750,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                     }
                     else {
                         if ((orderStateHistory.FieldName == "permissionStatus")) {
-                            TorvoZo.Oss.Orders.PermissionStatus oldPermissionStatus = TorvoZo.Oss.Orders.PermissionStatus.Invalid;
+                            TorvoZo.Oss.Orders.PermissionStatus oldPermissionStatus = TorvoZo.Oss.Orders.PermissionStatus.NoStatus;
                             try {
                                 oldPermissionStatus = ((TorvoZo.Oss.Orders.PermissionStatus)(System.Enum.Parse(typeof(TorvoZo.Oss.Orders.PermissionStatus), orderStateHistory.FieldValue)));
                             }

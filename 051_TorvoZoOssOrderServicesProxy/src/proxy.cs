@@ -190,7 +190,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 			order.Id = (this.Id != null && this.Id.Length > 0 ? new Guid(this.Id) : Guid.Empty);
 
-			order.DeliveryMode = TorvoZo.Oss.Orders.DeliveryModeEnum.NotSpecified;
+			order.DeliveryMode = TorvoZo.Oss.Orders.DeliveryModeEnum.Other;
 			try
 			{
 				if (this.DeliveryModeSpecified)
@@ -415,7 +415,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 				if (!wsOrderItemInfo.OrderTypeSpecified)
 				{
-					orderItem.Type = TorvoZo.Oss.Orders.OrderType.Undefined;
+					orderItem.Type = TorvoZo.Oss.Orders.OrderType.None;
 				}
 				else
 				{
@@ -424,7 +424,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 				if (!wsOrderItemInfo.SalesStatusSpecified)
 				{
-					orderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.Unknown;
+					orderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
 				}
 				else
 				{
@@ -434,7 +434,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 					}
 					catch
 					{
-						orderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.Unknown;
+						orderItem.SalesStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
 						TorvoZo.Common.Trace.Trace.Write("SalesStatus not be converted: " + wsOrderItemInfo.SalesStatus.ToString(), TraceLevel.Warning, "Order", "OSS");
 					}
 				}
@@ -770,7 +770,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             if (product != null)
                 product.GetAttributes(consumerCategory, priceCategory, false);
             contactId = (this.ContactInfo != null && this.ContactInfo.ContactId != null && this.ContactInfo.ContactId.Length > 0 ? new Guid(this.ContactInfo.ContactId) : Guid.Empty);
-			salesStatus = TorvoZo.Oss.Orders.SalesStatus.Unknown;
+			salesStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
 			try
 			{
 				if (this.SalesStatusSpecified)

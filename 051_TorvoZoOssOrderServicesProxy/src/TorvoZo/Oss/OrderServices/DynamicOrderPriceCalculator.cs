@@ -10,6 +10,8 @@ using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.OrderServices.Proxy;
 using TorvoZo.Common.Financial;
+using Order = TorvoZo.Oss.Orders.Order;
+using OrderItem = TorvoZo.Oss.Orders.OrderItem;
 
 namespace TorvoZo.Oss.OrderServices
 {

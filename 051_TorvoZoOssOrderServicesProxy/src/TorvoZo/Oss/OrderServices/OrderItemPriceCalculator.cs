@@ -8,7 +8,6 @@ using TorvoZo.Oss;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Persistence;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices.Proxy;
 using TorvoZo.Oss.InventoryServices;

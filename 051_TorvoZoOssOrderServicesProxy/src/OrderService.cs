@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TorvoZo.Common.Financial;
+using TorvoZo.Oss.Common.Attributes;
+using TorvoZo.Oss.Orders;
+using TorvoZo.Oss.ServiceCommon;
+
+namespace TorvoZo.Oss.OrderServices.Proxy
+{
+    /// <summary>
+    /// Calls of the sales service for orders: converts the orders to the proxy types, calls the service with the
+    /// client's authentication header and converts the answers back.
+    /// </summary>
+    public static class OrderService
+    {
+        /// <summary>
+        /// Books an order. With <paramref name="resolveIds"/> the result maps the temporary IDs of the order items
+        /// and ticket items to the IDs the server gave them.
+        /// </summary>
+        public static BookOrderResultData CreateOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string cartId, string languageCode, bool resolveIds)
+        {
+            var request = new CreateOrderRequest { Order = new Order(order, languageCode), CartId = cartId };
+            CreateOrderResponse response = client.CreateOrder(client.AuthenticationHeader, request);
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
+        }
+
+        /// <summary>Books an order paid within a shift transaction begun before.</summary>
+        public static BookOrderResultData PersistOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, Guid shiftId,
+            Guid shiftTransactionId, Guid? commitId, string languageCode)
+        {
+            var request = new PersistOrderRequest
+            {
+                Order = new Order(order, languageCode),
+                ShiftId = shiftId.ToString(),
+                ShiftTransactionId = shiftTransactionId.ToString(),
+                CommitId = commitId?.ToString()
+            };
+            PersistOrderResponse response = client.PersistOrder(client.AuthenticationHeader, request);
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, true);
+        }
+
+        public static void UpdateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode)
+        {
+            client.UpdateReservedOrder(client.AuthenticationHeader, new UpdateReservedOrderRequest { Order = new Order(order, languageCode) });
+        }
+
+        public static void CommitReservedOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId, Guid commitId)
+        {
+            client.CommitReservedOrder(client.AuthenticationHeader, new CommitReservedOrderRequest
+            {
+                OrderId = orderId.ToString(),
+                CommitId = commitId != Guid.Empty ? commitId.ToString() : null
+            });
+        }
+
+        /// <summary>Cancels a reserved order; returns the ID of the cancelation order.</summary>
+        public static Guid CancelReservedOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId, DateTime cancelationTime)
+        {
+            CancelReservedOrderResponse response = client.CancelReservedOrder(client.AuthenticationHeader, new CancelReservedOrderRequest
+            {
+                OrderId = orderId.ToString(),
+                CancelationDateTime = ServiceTimeConverter.ConvertTimeToService(cancelationTime)
+            });
+            return new Guid(response.OrderId);
+        }
+
+        /// <summary>Takes a booked order back; true if the server rolled it back.</summary>
+        public static bool RollbackOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            return client.RollbackOrder(client.AuthenticationHeader, new RollbackOrderRequest { OrderId = orderId.ToString() }).Success;
+        }
+
+        public static void UpdateOrderAttributes(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode)
+        {
+            client.UpdateOrderAttributes(client.AuthenticationHeader, new UpdateOrderAttributesRequest
+            {
+                OrderId = order.Id.ToString(),
+                Attributes = OrderItem.CreateAttributes(languageCode, order.Attributes)?.ToArray()
+            });
+        }
+
+        public static void UpdateOrderItemAttributes(TorvozoSalesServiceInterfaceClient client, Guid orderItemId, ObjectAttributesCollection attributes, string languageCode)
+        {
+            client.UpdateOrderItemAttributes(client.AuthenticationHeader, new UpdateOrderItemAttributesRequest
+            {
+                OrderItemId = orderItemId.ToString(),
+                Attributes = OrderItem.CreateAttributes(languageCode, attributes)?.ToArray()
+            });
+        }
+
+        public static void UpdateTicketItemAttributes(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, ObjectAttributesCollection attributes, string languageCode)
+        {
+            client.UpdateTicketItemAttributes(client.AuthenticationHeader, new UpdateTicketItemAttributesRequest
+            {
+                TicketItemId = ticketItemId.ToString(),
+                Attributes = OrderItem.CreateAttributes(languageCode, attributes)?.ToArray()
+            });
+        }
+
+        public static void SaveReceiptImageToOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId, byte[] receiptImageData)
+        {
+            client.SaveReceiptImageToOrder(client.AuthenticationHeader, new SaveReceiptImageToOrderRequest { OrderId = orderId.ToString(), ReceiptImage = receiptImageData });
+        }
+
+        public static void SendAttributesToContractor(TorvozoSalesServiceInterfaceClient client, Guid contractorId, List<Orders.AttributeKeyValue> attributeKeyValues,
+            string entityName, string entityId)
+        {
+            client.SendAttributesToContractor(client.AuthenticationHeader, new SendAttributesToContractorRequest
+            {
+                ContractorId = contractorId.ToString(),
+                EntityName = entityName,
+                EntityId = entityId,
+                AttributeKeyValues = attributeKeyValues?.Select(a => new AttributeKeyValue(a)).ToArray()
+            });
+        }
+
+        /// <summary>Reports the identifications of an order returned at the point of sale.</summary>
+        public static ReturnDataCarriersResultData ReturnDataCarriers(TorvozoSalesServiceInterfaceClient client, Orders.Order order,
+            List<TorvoZo.Oss.Common.Identifications.Identification> returnedIdentifications)
+        {
+            ReturnDataCarriersResponse response = client.ReturnDataCarriers(client.AuthenticationHeader, new ReturnDataCarriersRequest(order, returnedIdentifications));
+            return new ReturnDataCarriersResultData(new Guid(response.OrderId), ExecutionId(response.AsynchronousExecutionToken));
+        }
+
+        /// <summary>Reports the identifications of an order returned after a check at the point of sale.</summary>
+        public static ReturnDataCarriersResultData ReturnCheckedDataCarriers(TorvozoSalesServiceInterfaceClient client, Orders.Order order,
+            List<Orders.CheckedIdentification> returnedIdentifications)
+        {
+            ReturnCheckedDataCarriersResponse response = client.ReturnCheckedDataCarriers(client.AuthenticationHeader, new ReturnCheckedDataCarriersRequest(order, returnedIdentifications));
+            return new ReturnDataCarriersResultData(new Guid(response.OrderId), ExecutionId(response.AsynchronousExecutionToken));
+        }
+
+        /// <summary>
+        /// Converts a price the service sent. The service may send one of the net and gross amounts only: the
+        /// other is completed from the tax details. A unit price can't be negative; a line price can (refunds).
+        /// </summary>
+        internal static TorvoZo.Oss.Common.Price CheckAndCompletePrice(Price price, ConversionContext context, Guid productId, bool isLinePrice)
+        {
+            if (price == null)
+            {
+                return TorvoZo.Oss.Common.Price.Zero;
+            }
+            if (price.AmountNetSpecified != price.AmountGrossSpecified)
+            {
+                decimal taxes = price.TaxDetails?.Sum(t => t.TaxAmount) ?? 0m;
+                if (price.AmountGrossSpecified)
+                {
+                    price.AmountNet = price.AmountGross - taxes;
+                    price.AmountNetSpecified = true;
+                }
+                else
+                {
+                    price.AmountGross = price.AmountNet + taxes;
+                    price.AmountGrossSpecified = true;
+                }
+            }
+            if (!isLinePrice && (price.AmountGross < 0m || price.AmountNet < 0m))
+            {
+                throw new InvalidOperationException("Negative unit price " + price.AmountGross + " " + price.CurrencyCode + " for product " + productId);
+            }
+            return price.Convert();
+        }
+
+        private static Guid? ExecutionId(AsynchronousExecutionToken token)
+        {
+            return token == null || String.IsNullOrEmpty(token.ExecutionId) ? (Guid?)null : new Guid(token.ExecutionId);
+        }
+
+        private static BookOrderResultData CreateBookResult(Orders.Order order, string orderId, AsynchronousExecutionToken token, OrderElement[] elements, bool resolveIds)
+        {
+            var result = new BookOrderResultData(new Guid(orderId), ExecutionId(token));
+            if (!resolveIds || elements == null)
+            {
+                return result;
+            }
+
+            // Temporary elements are matched to the server's by type, sort order and (already matched) parent.
+            var temporary = new List<OrderIdDefinition>();
+            AddDefinitions(temporary, order.Id, order.OrderItems);
+            var serverToTemporary = new Dictionary<Guid, Guid> { { result.OrderId, order.Id } };
+            foreach (OrderIdDefinition server in elements.Select(e => e.Convert()))
+            {
+                Guid parent;
+                if (!serverToTemporary.TryGetValue(server.ParentId, out parent))
+                {
+                    continue;
+                }
+                OrderIdDefinition match = temporary.FirstOrDefault(t => t.ElementType == server.ElementType && t.ParentId == parent && t.SortOrder == server.SortOrder);
+                if (match == null)
+                {
+                    continue;
+                }
+                temporary.Remove(match);
+                serverToTemporary[server.Id] = match.Id;
+                if (match.Id != server.Id)
+                {
+                    result.TemporaryAndServerIdDictionary[match.Id] = server.Id;
+                }
+            }
+            return result;
+        }
+
+        private static void AddDefinitions(List<OrderIdDefinition> definitions, Guid parentId, IEnumerable<Orders.OrderItem> orderItems)
+        {
+            foreach (Orders.OrderItem orderItem in orderItems)
+            {
+                OrderElementType type = orderItem is Orders.PackageOrderItem ? OrderElementType.PackageOrderItem
+                    : orderItem is Orders.TicketOrderItem ? OrderElementType.TicketOrderItem : OrderElementType.OrderItem;
+                definitions.Add(new OrderIdDefinition(orderItem.Id, parentId, type) { SortOrder = orderItem.SortOrder });
+                AddDefinitions(definitions, orderItem.Id, orderItem.OrderItems);
+                var package = orderItem as Orders.PackageOrderItem;
+                if (package != null)
+                {
+                    AddDefinitions(definitions, orderItem.Id, package.PackageOrderItems);
+                }
+                var ticketOrderItem = orderItem as Orders.TicketOrderItem;
+                if (ticketOrderItem != null)
+                {
+                    foreach (Orders.TicketItem ticketItem in ticketOrderItem.GetTicketItems())
+                    {
+                        definitions.Add(new OrderIdDefinition(ticketItem.Id, orderItem.Id, OrderElementType.TicketItem) { SortOrder = ticketItem.SortOrder });
+                    }
+                }
+            }
+        }
+    }
+}
