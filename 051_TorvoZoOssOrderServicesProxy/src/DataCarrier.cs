@@ -162,7 +162,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
             TorvoZo.Oss.DataCarriers.DataCarrier sdDataCarrier = null;
             if (cardFlags != null)
-            { sdDataCarrier = new TorvoZo.Oss.DataCarriers.DataCarrier(sdIdentification, cardFlags); }
+            { sdDataCarrier = new TorvoZo.Oss.DataCarriers.DataCarrier(sdIdentification, TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition.None, cardFlags); }
             else
             { sdDataCarrier = new TorvoZo.Oss.DataCarriers.DataCarrier(sdIdentification); }
 
@@ -203,9 +203,9 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                         // throws and aborts the whole conversion, unlike the flag fields above.
                         sdDataCarrier.AddNewRFLayer(
                             (TorvoZo.Oss.DataCarriers.LayerAction)Enum.Parse(typeof(TorvoZo.Oss.DataCarriers.LayerAction), rfLayer.LayerAction.ToString()),
-                            rfLayer.LayerNumber,
-                            rfLayer.ApplicationNumber,
-                            rfLayer.CompanyNumber,
+                            (int)rfLayer.LayerNumber,
+                            (int)rfLayer.ApplicationNumber,
+                            (int)rfLayer.CompanyNumber,
                             new TorvoZo.Oss.Common.Date(rfLayer.ExpiryDate),
                             dataBytes, dataBits,
                             varDataBytes, varDataBits,
@@ -227,7 +227,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
                             if (magnetLayer != null)
                             {
                                 foreach (MagnetTrack track in magnetLayer.Tracks)
-                                { sdDataCarrier.AddNewMagnetLayer((TorvoZo.Oss.DataCarriers.LayerAction)Enum.Parse(typeof(TorvoZo.Oss.DataCarriers.LayerAction), layer.LayerAction.ToString()), MagnetCodingTypeHelper.Convert(track.CodingType), track.TrackNumber, (int)track.TrackDensity, track.Data); }
+                                { sdDataCarrier.AddNewMagnetLayer((TorvoZo.Oss.DataCarriers.LayerAction)Enum.Parse(typeof(TorvoZo.Oss.DataCarriers.LayerAction), layer.LayerAction.ToString()), MagnetCodingTypeHelper.Convert(track.CodingType), (int)track.TrackNumber, (int)track.TrackDensity, track.Data); }
                             }
                         }
                     }

@@ -342,7 +342,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 				};
 			}
 
-			OrderItem firstOrderItem = GetFirstOrderItem(order);
+			TorvoZo.Oss.Orders.OrderItem firstOrderItem = GetFirstOrderItem(order);
 
 			if (firstOrderItem == null)
 			{

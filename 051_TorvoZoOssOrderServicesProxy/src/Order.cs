@@ -572,7 +572,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 						packageOrderSubItems = GetOrderItems(packageOrderItem.PackageOrderSubItems?.ToList(), totalItems * (int)packageOrderItem.Quantity, context, orderDate);
 					}
 
-					nonWebOrderItem = new TorvoZo.Oss.Orders.PackageOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, subOrderItems, packageOrderSubItems, additionalProductItem, isGenericProduct, prodConsumerCategory: productGroup, prodConsumerCategoryId: productId, isNetPrice: OrderItem.GetNetPrices(packageOrderItem) ?? false)
+					nonWebOrderItem = new TorvoZo.Oss.Orders.PackageOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, subOrderItems, packageOrderSubItems, additionalProductItem, isGenericProduct, productCategory: productGroup, productCategoryId: productId, netPrices: OrderItem.GetNetPrices(packageOrderItem) ?? false)
 					{
 						CancelationQuantity = cancelationQuantity,
 						BaseUnitPrice = baseUnitPrice,
@@ -626,7 +626,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 					TicketItemCollection ticketItems = new TicketItemCollection();
 
-					nonWebOrderItem = new TorvoZo.Oss.Orders.TicketOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, TicketMediaType.Undefined, requestedValidFrom, isPreactivated, ticketItems, orderItems, additionalProductItem, isGenericProduct, prodConsumerCategory: productGroup, prodConsumerCategoryId: productId, isNetPrice: OrderItem.GetNetPrices(ticketOrderItem) ?? false);
+					nonWebOrderItem = new TorvoZo.Oss.Orders.TicketOrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, TicketMediaType.Undefined, requestedValidFrom, isPreactivated, ticketItems, orderItems, additionalProductItem, isGenericProduct, productCategory: productGroup, productCategoryId: productId, netPrices: OrderItem.GetNetPrices(ticketOrderItem) ?? false);
 
 					// "höchste" Preisauszeichnung der eingebetteten TicketItems fortschreiben in TicketOrderItem.OrderItemPrice.LinePrice
 					if (price != TorvoZo.Oss.Common.Price.Zero)
@@ -682,7 +682,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
 
 					AdditionalProductItem additionalProductItem = GetAdditionalProductItem(parentProduct, parentConsumerCategory, parentPriceCategory, product);
 
-					nonWebOrderItem = new TorvoZo.Oss.Orders.OrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, orderItems, additionalProductItem, isGenericProduct, prodConsumerCategory: productGroup, prodConsumerCategoryId: productId, isNetPrice: OrderItem.GetNetPrices(webOrderItem) ?? false);
+					nonWebOrderItem = new TorvoZo.Oss.Orders.OrderItem(id, organizationUnitId, productName, product, quantity, unitPrice, taxRate, isManualTaxRate, orderItemSalesStatus, validityDayTypes, consumerCategory, consumerCategoryId, priceCategory, priceCategoryId, attributes, orderId, bundleGroupId, orderItems, additionalProductItem, isGenericProduct, productCategory: productGroup, productCategoryId: productId, netPrices: OrderItem.GetNetPrices(webOrderItem) ?? false);
 
 					if (price != TorvoZo.Oss.Common.Price.Zero)
 					{

@@ -164,7 +164,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                     this.OrderAttributes[n] = new BaseAttribute()
                     {
                         Key = criteria.OrderAttributes[n].Key,
-                        Value = Orders.Attribute.GetAttributeValue(criteria.OrderAttributes[n])
+                        Value = Attribute.GetAttributeValue(criteria.OrderAttributes[n])
                     };
                 }
             }
@@ -187,7 +187,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                     this.OrderItemAttributes[n] = new BaseAttribute()
                     {
                         Key = criteria.OrderItemAttributes[n].Key,
-                        Value = Orders.Attribute.GetAttributeValue(criteria.OrderItemAttributes[n])
+                        Value = Attribute.GetAttributeValue(criteria.OrderItemAttributes[n])
                     };
                 }
             }
@@ -263,7 +263,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                     this.TicketItemAttributes[n] = new BaseAttribute()
                     {
                         Key = criteria.TicketItemAttributes[n].Key,
-                        Value = Orders.Attribute.GetAttributeValue(criteria.TicketItemAttributes[n])
+                        Value = Attribute.GetAttributeValue(criteria.TicketItemAttributes[n])
                     };
                 }
             }

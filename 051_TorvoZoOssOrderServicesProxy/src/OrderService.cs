@@ -131,6 +131,25 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             return new ReturnDataCarriersResultData(new Guid(response.OrderId), ExecutionId(response.AsynchronousExecutionToken));
         }
 
+        /// <summary>Lets the sales service calculate the prices of the order items of an order.</summary>
+        public static CalculatedOrderItemPriceList CalculateOrderPrice(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string promotionCode,
+            IEnumerable<TorvoZo.Oss.InventoryServices.CatalogContext> catalogs, string languageCode, TorvoZo.Oss.Common.CountryCode? countryCode)
+        {
+            var context = new ConversionContext(languageCode, catalogs, countryCode, null);
+            CalculateOrderPriceResponse response = client.CalculateOrderPrice(client.AuthenticationHeader, new CalculateOrderPriceRequest
+            {
+                Order = new Order(order, languageCode),
+                PromotionCode = promotionCode
+            });
+            var result = new CalculatedOrderItemPriceList();
+            foreach (CalculatedItemPrice price in response.OrderItemPrices ?? new CalculatedItemPrice[0])
+            {
+                Orders.OrderItem orderItem = order.OrderItems.FirstOrDefault(i => i.Id.ToString() == price.Id);
+                result.OrderItemPrices.Add(price.Convert(context, orderItem != null ? orderItem.ProductId : Guid.Empty));
+            }
+            return result;
+        }
+
         /// <summary>
         /// Converts a price the service sent. The service may send one of the net and gross amounts only: the
         /// other is completed from the tax details. A unit price can't be negative; a line price can (refunds).

@@ -346,7 +346,14 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
             if (criteria == null) {
                 throw new ArgumentNullException("criteria");
             }
-            return new IdentificationSearchCriteria { AllIdentificators = criteria.Identificator };
+            return new IdentificationSearchCriteria(criteria);
+        }
+        
+        internal IdentificationSearchCriteria(TorvoZo.Oss.Common.Identifications.IdentificationSearchCriteria criteria) {
+            if (criteria == null) {
+                throw new ArgumentNullException("criteria");
+            }
+            this.AllIdentificators = criteria.Identificator;
         }
     }
     
@@ -422,6 +429,18 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         }
     
         
+        private TicketItemInfo[] ticketItemInfosField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("TicketItemInfos", Order=3)]
+        public TicketItemInfo[] TicketItemInfos {
+            get {
+                return this.ticketItemInfosField;
+            }
+            set {
+                this.ticketItemInfosField = value;
+            }
+        }
+        
         public void ConvertArguments(DateTime orderDate, ConversionContext context, out Guid id, out Guid productId, out string productName,
             out bool isAdditionalProductOnly, out TorvoZo.Oss.Inventory.Category productCategory, out Guid productCategoryId, out TorvoZo.Oss.Inventory.Product product,
             out TorvoZo.Oss.Common.Quantity quantity, out TorvoZo.Oss.Common.Quantity valueQuantity, out TorvoZo.Oss.Common.Quantity cancelationQuantity, out TorvoZo.Oss.Common.Price unitPrice,
@@ -435,6 +454,172 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
             validFromSpecified = this.ValidFromSpecified;
             validFrom = this.ValidFromSpecified ? TorvoZo.Oss.ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(this.ValidFrom) : DateTime.MinValue;
             mainOrderItemId = String.IsNullOrEmpty(this.MainOrderItemId) ? Guid.Empty : new Guid(this.MainOrderItemId);
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesdata")]
+    public class TicketItemInfo {
+        
+        private string idField;
+        
+        private string permissionIdField;
+        
+        private string permissionSerialNumberField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string PermissionId {
+            get {
+                return this.permissionIdField;
+            }
+            set {
+                this.permissionIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string PermissionSerialNumber {
+            get {
+                return this.permissionSerialNumberField;
+            }
+            set {
+                this.permissionSerialNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
+            
+        internal TorvoZo.Oss.Orders.TicketItem Convert(TorvoZo.Oss.Orders.TicketOrderItem parentOrderItem, ConversionContext context) {
+            return new TorvoZo.Oss.Orders.TicketItem(ToGuid(this.Id), parentOrderItem, null, ToGuid(this.PermissionId), this.PermissionSerialNumber, ToGuid(this.ContactId));
+        }
+        
+        private static Guid ToGuid(string id) {
+            return String.IsNullOrEmpty(id) ? Guid.Empty : new Guid(id);
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesdata")]
+    public class CalculatedItemPrice {
+        
+        private string idField;
+        
+        private Price basePriceField;
+        
+        private Price bestPriceField;
+        
+        private Price cumulatedPriceField;
+        
+        private ulong quantityField;
+        
+        private CalculatedItemPrice[] additionalProductPricesField;
+        
+        private CalculatedItemPrice[] packageItemPricesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Price BasePrice {
+            get {
+                return this.basePriceField;
+            }
+            set {
+                this.basePriceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Price BestPrice {
+            get {
+                return this.bestPriceField;
+            }
+            set {
+                this.bestPriceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CumulatedPrice {
+            get {
+                return this.cumulatedPriceField;
+            }
+            set {
+                this.cumulatedPriceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public ulong Quantity {
+            get {
+                return this.quantityField;
+            }
+            set {
+                this.quantityField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("AdditionalProductPrices", Order=5)]
+        public CalculatedItemPrice[] AdditionalProductPrices {
+            get {
+                return this.additionalProductPricesField;
+            }
+            set {
+                this.additionalProductPricesField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("PackageItemPrices", Order=6)]
+        public CalculatedItemPrice[] PackageItemPrices {
+            get {
+                return this.packageItemPricesField;
+            }
+            set {
+                this.packageItemPricesField = value;
+            }
+        }
+            
+        internal TorvoZo.Oss.Orders.CalculatedOrderItemPrice Convert(ConversionContext context, Guid productId) {
+            var result = new TorvoZo.Oss.Orders.CalculatedOrderItemPrice(
+                new TorvoZo.Oss.Orders.CalculatedPrice(OrderService.CheckAndCompletePrice(this.BasePrice, context, productId, false), OrderService.CheckAndCompletePrice(this.BestPrice, context, productId, false)),
+                OrderService.CheckAndCompletePrice(this.CumulatedPrice, context, productId, true), this.Quantity);
+            result.Id = new Guid(this.Id);
+            foreach (CalculatedItemPrice price in this.AdditionalProductPrices ?? new CalculatedItemPrice[0]) {
+                result.AdditionalProductPrices.Add(price.Convert(context, productId));
+            }
+            foreach (CalculatedItemPrice price in this.PackageItemPrices ?? new CalculatedItemPrice[0]) {
+                result.PackageItemPrices.Add(price.Convert(context, productId));
+            }
+            return result;
         }
     }
 }

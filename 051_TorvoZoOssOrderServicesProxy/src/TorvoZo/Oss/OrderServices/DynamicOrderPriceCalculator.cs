@@ -12,6 +12,9 @@ using TorvoZo.Oss.OrderServices.Proxy;
 using TorvoZo.Common.Financial;
 using Order = TorvoZo.Oss.Orders.Order;
 using OrderItem = TorvoZo.Oss.Orders.OrderItem;
+using PackageOrderItem = TorvoZo.Oss.Orders.PackageOrderItem;
+using TicketOrderItem = TorvoZo.Oss.Orders.TicketOrderItem;
+using Price = TorvoZo.Oss.Common.Price;
 
 namespace TorvoZo.Oss.OrderServices
 {

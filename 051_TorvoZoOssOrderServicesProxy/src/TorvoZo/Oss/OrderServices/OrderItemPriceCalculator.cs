@@ -249,7 +249,7 @@ namespace TorvoZo.Oss.OrderServices
 			// currency, flagged offline.
 			if (quantity.Number == 0) // No Price in Package Count
 			{
-				return new UnitPriceCalculation(new Price(new Money(0, currency), new Money(0, currency)), discount, true, false, netPrices);
+				return new UnitPriceCalculation(new Price(new Money(0, currency), new Money(0, currency), null, false), discount, true, false, netPrices);
 			}
 
 			// Calculation local
@@ -593,7 +593,7 @@ namespace TorvoZo.Oss.OrderServices
 								#region Get no of days from product attribute "Zeitwert"
 								else
 								{
-									AttributeInstance zeitwert = ((Product)ticketProduct).GetFirstAttribute("ZEITWERT");
+									AttributeInstance zeitwert = ((Product)ticketProduct).GetFirstAttribute("ZEITWERT", null, null);
 
 									if (zeitwert != null)
 									{
