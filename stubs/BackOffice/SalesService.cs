@@ -1,0 +1,851 @@
+// Stand-in for the back office's sales service (part 051's client): books the orders whose products
+// Data/Sales.xml lists (the order, its items, package items and ticket items get server IDs and the order a
+// confirmation number), answers them by ID, rolls them back and keeps their attributes and receipt images.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using TorvoZo.Oss.OrderServices.Proxy;
+
+namespace TorvoZo.Stubs.BackOffice
+{
+    [BackOfficeService("webservice/sc/v16/services/DTASalesServiceInterfacePort", typeof(TorvozoSalesServiceInterface))]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
+    public partial class SalesService : TorvozoSalesServiceInterface
+    {
+        private const string HeaderNamespace = "http://www.torvozo.com/dta/saleschannel/v16/soapheader";
+
+        private readonly XDocument _data = BackOfficeHost.LoadData("Sales.xml");
+        private readonly Dictionary<string, Order> _orders = new Dictionary<string, Order>();
+        private readonly Dictionary<string, byte[]> _receiptImages = new Dictionary<string, byte[]>();
+        private int _confirmationNumber;
+
+        public GetVersionResponse1 GetVersion(GetVersionRequest1 request)
+        {
+            return new GetVersionResponse1(new GetVersionResponse());
+        }
+
+        public CreateOrderResponse1 CreateOrder(CreateOrderRequest1 request)
+        {
+            Authenticate();
+            return new CreateOrderResponse1(Book(request.CreateOrderRequest.Order));
+        }
+
+        public PersistOrderResponse1 PersistOrder(PersistOrderRequest1 request)
+        {
+            Authenticate();
+            PersistOrderRequest persist = request.PersistOrderRequest;
+            if (String.IsNullOrEmpty(persist.ShiftId) || String.IsNullOrEmpty(persist.ShiftTransactionId))
+                throw Business("ShiftTransactionMissing", "An order paid in a shift needs the shift and its transaction");
+            persist.Order.ShiftId = persist.ShiftId;
+            CreateOrderResponse booked = Book(persist.Order);
+            return new PersistOrderResponse1(new PersistOrderResponse
+            {
+                OrderId = booked.OrderId,
+                ConfirmationNumber = booked.ConfirmationNumber,
+                AsynchronousExecutionToken = booked.AsynchronousExecutionToken,
+                OrderElements = booked.OrderElements
+            });
+        }
+
+        public GetOrderResponse1 GetOrder(GetOrderRequest1 request)
+        {
+            Authenticate();
+            return new GetOrderResponse1(new GetOrderResponse { Order = Find(request.GetOrderRequest.OrderId) });
+        }
+
+        public RollbackOrderResponse1 RollbackOrder(RollbackOrderRequest1 request)
+        {
+            Authenticate();
+            return new RollbackOrderResponse1(new RollbackOrderResponse { Success = _orders.Remove(request.RollbackOrderRequest.OrderId ?? "") });
+        }
+
+        public UpdateOrderAttributesResponse1 UpdateOrderAttributes(UpdateOrderAttributesRequest1 request)
+        {
+            Authenticate();
+            Find(request.UpdateOrderAttributesRequest.OrderId).Attributes = request.UpdateOrderAttributesRequest.Attributes;
+            return new UpdateOrderAttributesResponse1(new UpdateOrderAttributesResponse());
+        }
+
+        public SaveReceiptImageToOrderResponse1 SaveReceiptImageToOrder(SaveReceiptImageToOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = Find(request.SaveReceiptImageToOrderRequest.OrderId);
+            _receiptImages[order.Id] = request.SaveReceiptImageToOrderRequest.ReceiptImage;
+            return new SaveReceiptImageToOrderResponse1(new SaveReceiptImageToOrderResponse());
+        }
+
+        /// <summary>Books an order: it and every element in it get server IDs, listed as order elements.</summary>
+        private CreateOrderResponse Book(Order order)
+        {
+            if (order.OrderItems == null || order.OrderItems.Length == 0)
+                throw Business("EmptyOrder", "An order needs order items");
+            order.Id = Guid.NewGuid().ToString();
+            order.ConfirmationNumber = "C" + (++_confirmationNumber).ToString("D6");
+            var elements = new List<OrderElement>();
+            BookItems(order.OrderItems, order.Id, elements);
+            _orders.Add(order.Id, order);
+            return new CreateOrderResponse
+            {
+                OrderId = order.Id,
+                ConfirmationNumber = order.ConfirmationNumber,
+                AsynchronousExecutionToken = new AsynchronousExecutionToken { ExecutionId = Guid.NewGuid().ToString() },
+                OrderElements = elements.ToArray()
+            };
+        }
+
+        private void BookItems(OrderItem[] orderItems, string parentId, List<OrderElement> elements)
+        {
+            foreach (OrderItem item in orderItems ?? new OrderItem[0])
+            {
+                if (!_data.Root.Elements("Product").Any(p => String.Equals((string)p.Attribute("id"), item.ProductId, StringComparison.OrdinalIgnoreCase)))
+                    throw Business("UnknownProduct", "Unknown product " + item.ProductId);
+                item.Id = Guid.NewGuid().ToString();
+                var ticketOrderItem = item as TicketOrderItem;
+                var packageOrderItem = item as PackageOrderItem;
+                elements.Add(Element(item.Id, parentId, item.SortOrderSpecified ? item.SortOrder : (short?)null,
+                    ticketOrderItem != null ? OrderElementTypeEnum.TicketOrderItem : packageOrderItem != null ? OrderElementTypeEnum.PackageOrderItem : OrderElementTypeEnum.OrderItem));
+                BookItems(item.OrderItems, item.Id, elements);
+                if (packageOrderItem != null)
+                    BookItems(packageOrderItem.PackageOrderSubItems, item.Id, elements);
+                foreach (TicketItem ticketItem in ticketOrderItem?.TicketItems ?? new TicketItem[0])
+                {
+                    ticketItem.Id = Guid.NewGuid().ToString();
+                    elements.Add(Element(ticketItem.Id, item.Id, ticketItem.SortOrderSpecified ? ticketItem.SortOrder : (short?)null, OrderElementTypeEnum.TicketItem));
+                }
+            }
+        }
+
+        private static OrderElement Element(string id, string parentId, short? sortOrder, OrderElementTypeEnum type)
+        {
+            return new OrderElement { Id = id, ParentId = parentId, SortOrder = sortOrder ?? 0, SortOrderSpecified = sortOrder.HasValue, ElementType = type };
+        }
+
+        private Order Find(string orderId)
+        {
+            Order order;
+            if (orderId == null || !_orders.TryGetValue(orderId, out order))
+                throw new FaultException<InvalidIdException>(new InvalidIdException { errorNumber = "InvalidId", errorMessage = "Unknown order " + orderId }, new FaultReason("Unknown order " + orderId));
+            return order;
+        }
+
+        /// <summary>Every call must come from a user the back office knows.</summary>
+        private void Authenticate()
+        {
+            AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
+            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
+                throw Business("401", "Unknown user " + header?.UserName);
+        }
+
+        private static FaultException<BusinessException> Business(string number, string message)
+        {
+            return new FaultException<BusinessException>(new BusinessException { errorNumber = number, errorMessage = message }, new FaultReason(message));
+        }
+
+        private static Exception NotOffered()
+        {
+            return new FaultException<BusinessException>(new BusinessException { errorNumber = "NotOffered", errorMessage = "The back-office stand-in does not offer this operation" },
+                new FaultReason("The back-office stand-in does not offer this operation"));
+        }
+    }
+
+    public partial class SalesService
+    {
+        public UpdateContactOfOrderItemResponse1 UpdateContactOfOrderItem(UpdateContactOfOrderItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UpdateContactOfOrderItemResponse1> UpdateContactOfOrderItemAsync(UpdateContactOfOrderItemRequest1 request)
+        {
+            return Task.FromResult(UpdateContactOfOrderItem(request));
+        }
+
+        public AddContactToShiftTransactionResponse1 AddContactToShiftTransaction(AddContactToShiftTransactionRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<AddContactToShiftTransactionResponse1> AddContactToShiftTransactionAsync(AddContactToShiftTransactionRequest1 request)
+        {
+            return Task.FromResult(AddContactToShiftTransaction(request));
+        }
+
+        public UpdateContactOfTicketItemResponse1 UpdateContactOfTicketItem(UpdateContactOfTicketItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UpdateContactOfTicketItemResponse1> UpdateContactOfTicketItemAsync(UpdateContactOfTicketItemRequest1 request)
+        {
+            return Task.FromResult(UpdateContactOfTicketItem(request));
+        }
+
+        public CheckDataCarrierReturnResponse1 CheckDataCarrierReturn(CheckDataCarrierReturnRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CheckDataCarrierReturnResponse1> CheckDataCarrierReturnAsync(CheckDataCarrierReturnRequest1 request)
+        {
+            return Task.FromResult(CheckDataCarrierReturn(request));
+        }
+
+        public ReturnDataCarriersResponse1 ReturnDataCarriers(ReturnDataCarriersRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ReturnDataCarriersResponse1> ReturnDataCarriersAsync(ReturnDataCarriersRequest1 request)
+        {
+            return Task.FromResult(ReturnDataCarriers(request));
+        }
+
+        public ReturnCheckedDataCarriersResponse1 ReturnCheckedDataCarriers(ReturnCheckedDataCarriersRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ReturnCheckedDataCarriersResponse1> ReturnCheckedDataCarriersAsync(ReturnCheckedDataCarriersRequest1 request)
+        {
+            return Task.FromResult(ReturnCheckedDataCarriers(request));
+        }
+
+        public Task<CreateOrderResponse1> CreateOrderAsync(CreateOrderRequest1 request)
+        {
+            return Task.FromResult(CreateOrder(request));
+        }
+
+        public GetOrdersResponse1 GetOrders(GetOrdersRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetOrdersResponse1> GetOrdersAsync(GetOrdersRequest1 request)
+        {
+            return Task.FromResult(GetOrders(request));
+        }
+
+        public GetReservedOrdersResponse1 GetReservedOrders(GetReservedOrdersRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetReservedOrdersResponse1> GetReservedOrdersAsync(GetReservedOrdersRequest1 request)
+        {
+            return Task.FromResult(GetReservedOrders(request));
+        }
+
+        public GetOrdersCompressedResponse1 GetOrdersCompressed(GetOrdersCompressedRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetOrdersCompressedResponse1> GetOrdersCompressedAsync(GetOrdersCompressedRequest1 request)
+        {
+            return Task.FromResult(GetOrdersCompressed(request));
+        }
+
+        public GetOrdersPagedResponse1 GetOrdersPaged(GetOrdersPagedRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetOrdersPagedResponse1> GetOrdersPagedAsync(GetOrdersPagedRequest1 request)
+        {
+            return Task.FromResult(GetOrdersPaged(request));
+        }
+
+        public GetReservedOrdersPagedResponse1 GetReservedOrdersPaged(GetReservedOrdersPagedRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetReservedOrdersPagedResponse1> GetReservedOrdersPagedAsync(GetReservedOrdersPagedRequest1 request)
+        {
+            return Task.FromResult(GetReservedOrdersPaged(request));
+        }
+
+        public GetOrdersCompressedPagedResponse1 GetOrdersCompressedPaged(GetOrdersCompressedPagedRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetOrdersCompressedPagedResponse1> GetOrdersCompressedPagedAsync(GetOrdersCompressedPagedRequest1 request)
+        {
+            return Task.FromResult(GetOrdersCompressedPaged(request));
+        }
+
+        public GetTicketItemsByStatusChangeResponse1 GetTicketItemsByStatusChange(GetTicketItemsByStatusChangeRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetTicketItemsByStatusChangeResponse1> GetTicketItemsByStatusChangeAsync(GetTicketItemsByStatusChangeRequest1 request)
+        {
+            return Task.FromResult(GetTicketItemsByStatusChange(request));
+        }
+
+        public SearchTicketItemResponse1 SearchTicketItem(SearchTicketItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<SearchTicketItemResponse1> SearchTicketItemAsync(SearchTicketItemRequest1 request)
+        {
+            return Task.FromResult(SearchTicketItem(request));
+        }
+
+        public GetTicketItemDetailsResponse1 GetTicketItemDetails(GetTicketItemDetailsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetTicketItemDetailsResponse1> GetTicketItemDetailsAsync(GetTicketItemDetailsRequest1 request)
+        {
+            return Task.FromResult(GetTicketItemDetails(request));
+        }
+
+        public GetTicketItemDetailsEnhancedResponse1 GetTicketItemDetailsEnhanced(GetTicketItemDetailsEnhancedRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetTicketItemDetailsEnhancedResponse1> GetTicketItemDetailsEnhancedAsync(GetTicketItemDetailsEnhancedRequest1 request)
+        {
+            return Task.FromResult(GetTicketItemDetailsEnhanced(request));
+        }
+
+        public Task<GetOrderResponse1> GetOrderAsync(GetOrderRequest1 request)
+        {
+            return Task.FromResult(GetOrder(request));
+        }
+
+        public Task<UpdateOrderAttributesResponse1> UpdateOrderAttributesAsync(UpdateOrderAttributesRequest1 request)
+        {
+            return Task.FromResult(UpdateOrderAttributes(request));
+        }
+
+        public UpdateOrderItemAttributesResponse1 UpdateOrderItemAttributes(UpdateOrderItemAttributesRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UpdateOrderItemAttributesResponse1> UpdateOrderItemAttributesAsync(UpdateOrderItemAttributesRequest1 request)
+        {
+            return Task.FromResult(UpdateOrderItemAttributes(request));
+        }
+
+        public UpdateTicketItemAttributesResponse1 UpdateTicketItemAttributes(UpdateTicketItemAttributesRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UpdateTicketItemAttributesResponse1> UpdateTicketItemAttributesAsync(UpdateTicketItemAttributesRequest1 request)
+        {
+            return Task.FromResult(UpdateTicketItemAttributes(request));
+        }
+
+        public CancelOrderResponse1 CancelOrder(CancelOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderResponse1> CancelOrderAsync(CancelOrderRequest1 request)
+        {
+            return Task.FromResult(CancelOrder(request));
+        }
+
+        public Task<RollbackOrderResponse1> RollbackOrderAsync(RollbackOrderRequest1 request)
+        {
+            return Task.FromResult(RollbackOrder(request));
+        }
+
+        public DeleteConsumptionItemResponse1 DeleteConsumptionItem(DeleteConsumptionItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<DeleteConsumptionItemResponse1> DeleteConsumptionItemAsync(DeleteConsumptionItemRequest1 request)
+        {
+            return Task.FromResult(DeleteConsumptionItem(request));
+        }
+
+        public CancelReservedOrderResponse1 CancelReservedOrder(CancelReservedOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelReservedOrderResponse1> CancelReservedOrderAsync(CancelReservedOrderRequest1 request)
+        {
+            return Task.FromResult(CancelReservedOrder(request));
+        }
+
+        public CommitReservedOrderResponse1 CommitReservedOrder(CommitReservedOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CommitReservedOrderResponse1> CommitReservedOrderAsync(CommitReservedOrderRequest1 request)
+        {
+            return Task.FromResult(CommitReservedOrder(request));
+        }
+
+        public CancelOrderItemResponse1 CancelOrderItem(CancelOrderItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderItemResponse1> CancelOrderItemAsync(CancelOrderItemRequest1 request)
+        {
+            return Task.FromResult(CancelOrderItem(request));
+        }
+
+        public CancelOrderItemsResponse1 CancelOrderItems(CancelOrderItemsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderItemsResponse1> CancelOrderItemsAsync(CancelOrderItemsRequest1 request)
+        {
+            return Task.FromResult(CancelOrderItems(request));
+        }
+
+        public CancelTicketOrderItemsResponse1 CancelTicketOrderItems(CancelTicketOrderItemsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelTicketOrderItemsResponse1> CancelTicketOrderItemsAsync(CancelTicketOrderItemsRequest1 request)
+        {
+            return Task.FromResult(CancelTicketOrderItems(request));
+        }
+
+        public CreateReservedOrderResponse1 CreateReservedOrder(CreateReservedOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateReservedOrderResponse1> CreateReservedOrderAsync(CreateReservedOrderRequest1 request)
+        {
+            return Task.FromResult(CreateReservedOrder(request));
+        }
+
+        public UpdateReservedOrderResponse1 UpdateReservedOrder(UpdateReservedOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UpdateReservedOrderResponse1> UpdateReservedOrderAsync(UpdateReservedOrderRequest1 request)
+        {
+            return Task.FromResult(UpdateReservedOrder(request));
+        }
+
+        public ValidateIdentificationResponse1 ValidateIdentification(ValidateIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ValidateIdentificationResponse1> ValidateIdentificationAsync(ValidateIdentificationRequest1 request)
+        {
+            return Task.FromResult(ValidateIdentification(request));
+        }
+
+        public ValidateTorvozoIdentificationResponse1 ValidateTorvozoIdentification(ValidateTorvozoIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ValidateTorvozoIdentificationResponse1> ValidateTorvozoIdentificationAsync(ValidateTorvozoIdentificationRequest1 request)
+        {
+            return Task.FromResult(ValidateTorvozoIdentification(request));
+        }
+
+        public BlockIdentificationResponse1 BlockIdentification(BlockIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<BlockIdentificationResponse1> BlockIdentificationAsync(BlockIdentificationRequest1 request)
+        {
+            return Task.FromResult(BlockIdentification(request));
+        }
+
+        public UnblockIdentificationResponse1 UnblockIdentification(UnblockIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UnblockIdentificationResponse1> UnblockIdentificationAsync(UnblockIdentificationRequest1 request)
+        {
+            return Task.FromResult(UnblockIdentification(request));
+        }
+
+        public GetIdentificationResponse1 GetIdentification(GetIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationResponse1> GetIdentificationAsync(GetIdentificationRequest1 request)
+        {
+            return Task.FromResult(GetIdentification(request));
+        }
+
+        public GetIdentificationsResponse1 GetIdentifications(GetIdentificationsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationsResponse1> GetIdentificationsAsync(GetIdentificationsRequest1 request)
+        {
+            return Task.FromResult(GetIdentifications(request));
+        }
+
+        public GetIdentificationStatusResponse1 GetIdentificationStatus(GetIdentificationStatusRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationStatusResponse1> GetIdentificationStatusAsync(GetIdentificationStatusRequest1 request)
+        {
+            return Task.FromResult(GetIdentificationStatus(request));
+        }
+
+        public GetAllIdentificationConsumptionPricesResponse1 GetAllIdentificationConsumptionPrices(GetAllIdentificationConsumptionPricesRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetAllIdentificationConsumptionPricesResponse1> GetAllIdentificationConsumptionPricesAsync(GetAllIdentificationConsumptionPricesRequest1 request)
+        {
+            return Task.FromResult(GetAllIdentificationConsumptionPrices(request));
+        }
+
+        public DetermineAvailableContingentResponse1 DetermineAvailableContingent(DetermineAvailableContingentRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<DetermineAvailableContingentResponse1> DetermineAvailableContingentAsync(DetermineAvailableContingentRequest1 request)
+        {
+            return Task.FromResult(DetermineAvailableContingent(request));
+        }
+
+        public ReplaceTicketItemIdentificationResponse1 ReplaceTicketItemIdentification(ReplaceTicketItemIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ReplaceTicketItemIdentificationResponse1> ReplaceTicketItemIdentificationAsync(ReplaceTicketItemIdentificationRequest1 request)
+        {
+            return Task.FromResult(ReplaceTicketItemIdentification(request));
+        }
+
+        public AddTicketItemIdentificationResponse1 AddTicketItemIdentification(AddTicketItemIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<AddTicketItemIdentificationResponse1> AddTicketItemIdentificationAsync(AddTicketItemIdentificationRequest1 request)
+        {
+            return Task.FromResult(AddTicketItemIdentification(request));
+        }
+
+        public RemoveTicketItemIdentificationResponse1 RemoveTicketItemIdentification(RemoveTicketItemIdentificationRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<RemoveTicketItemIdentificationResponse1> RemoveTicketItemIdentificationAsync(RemoveTicketItemIdentificationRequest1 request)
+        {
+            return Task.FromResult(RemoveTicketItemIdentification(request));
+        }
+
+        public CalculateOrderItemPriceResponse1 CalculateOrderItemPrice(CalculateOrderItemPriceRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CalculateOrderItemPriceResponse1> CalculateOrderItemPriceAsync(CalculateOrderItemPriceRequest1 request)
+        {
+            return Task.FromResult(CalculateOrderItemPrice(request));
+        }
+
+        public CalculateOrderPriceResponse1 CalculateOrderPrice(CalculateOrderPriceRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CalculateOrderPriceResponse1> CalculateOrderPriceAsync(CalculateOrderPriceRequest1 request)
+        {
+            return Task.FromResult(CalculateOrderPrice(request));
+        }
+
+        public CreateSinglePermissionTicketResponse1 CreateSinglePermissionTicket(CreateSinglePermissionTicketRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateSinglePermissionTicketResponse1> CreateSinglePermissionTicketAsync(CreateSinglePermissionTicketRequest1 request)
+        {
+            return Task.FromResult(CreateSinglePermissionTicket(request));
+        }
+
+        public CalculateConsumptionPriceResponse1 CalculateConsumptionPrice(CalculateConsumptionPriceRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CalculateConsumptionPriceResponse1> CalculateConsumptionPriceAsync(CalculateConsumptionPriceRequest1 request)
+        {
+            return Task.FromResult(CalculateConsumptionPrice(request));
+        }
+
+        public CreateConsumptionItemResponse1 CreateConsumptionItem(CreateConsumptionItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateConsumptionItemResponse1> CreateConsumptionItemAsync(CreateConsumptionItemRequest1 request)
+        {
+            return Task.FromResult(CreateConsumptionItem(request));
+        }
+
+        public CalculateRefundAmountResponse1 CalculateRefundAmount(CalculateRefundAmountRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CalculateRefundAmountResponse1> CalculateRefundAmountAsync(CalculateRefundAmountRequest1 request)
+        {
+            return Task.FromResult(CalculateRefundAmount(request));
+        }
+
+        public RefundTicketItemResponse1 RefundTicketItem(RefundTicketItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<RefundTicketItemResponse1> RefundTicketItemAsync(RefundTicketItemRequest1 request)
+        {
+            return Task.FromResult(RefundTicketItem(request));
+        }
+
+        public ReserveItemResponse1 ReserveItem(ReserveItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ReserveItemResponse1> ReserveItemAsync(ReserveItemRequest1 request)
+        {
+            return Task.FromResult(ReserveItem(request));
+        }
+
+        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<UnreserveItemResponse1> UnreserveItemAsync(UnreserveItemRequest1 request)
+        {
+            return Task.FromResult(UnreserveItem(request));
+        }
+
+        public Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request)
+        {
+            return Task.FromResult(GetVersion(request));
+        }
+
+        public GetDynamicPricingRuleResponse1 GetDynamicPricingRule(GetDynamicPricingRuleRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetDynamicPricingRuleResponse1> GetDynamicPricingRuleAsync(GetDynamicPricingRuleRequest1 request)
+        {
+            return Task.FromResult(GetDynamicPricingRule(request));
+        }
+
+        public IdentificationFeasibilityCheckResponse1 IdentificationFeasibilityCheck(IdentificationFeasibilityCheckRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<IdentificationFeasibilityCheckResponse1> IdentificationFeasibilityCheckAsync(IdentificationFeasibilityCheckRequest1 request)
+        {
+            return Task.FromResult(IdentificationFeasibilityCheck(request));
+        }
+
+        public GetIdentificationSerialNumberResponse1 GetIdentificationSerialNumber(GetIdentificationSerialNumberRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetIdentificationSerialNumberResponse1> GetIdentificationSerialNumberAsync(GetIdentificationSerialNumberRequest1 request)
+        {
+            return Task.FromResult(GetIdentificationSerialNumber(request));
+        }
+
+        public CreateOrderWithPaymentsResponse1 CreateOrderWithPayments(CreateOrderWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateOrderWithPaymentsResponse1> CreateOrderWithPaymentsAsync(CreateOrderWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CreateOrderWithPayments(request));
+        }
+
+        public CreateReservedOrderWithPaymentsResponse1 CreateReservedOrderWithPayments(CreateReservedOrderWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreateReservedOrderWithPaymentsResponse1> CreateReservedOrderWithPaymentsAsync(CreateReservedOrderWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CreateReservedOrderWithPayments(request));
+        }
+
+        public CancelOrderWithPaymentsResponse1 CancelOrderWithPayments(CancelOrderWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderWithPaymentsResponse1> CancelOrderWithPaymentsAsync(CancelOrderWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CancelOrderWithPayments(request));
+        }
+
+        public CancelOrderItemsWithPaymentsResponse1 CancelOrderItemsWithPayments(CancelOrderItemsWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderItemsWithPaymentsResponse1> CancelOrderItemsWithPaymentsAsync(CancelOrderItemsWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CancelOrderItemsWithPayments(request));
+        }
+
+        public CancelOrderItemWithPaymentsResponse1 CancelOrderItemWithPayments(CancelOrderItemWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelOrderItemWithPaymentsResponse1> CancelOrderItemWithPaymentsAsync(CancelOrderItemWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CancelOrderItemWithPayments(request));
+        }
+
+        public CancelReservedOrderWithPaymentsResponse1 CancelReservedOrderWithPayments(CancelReservedOrderWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelReservedOrderWithPaymentsResponse1> CancelReservedOrderWithPaymentsAsync(CancelReservedOrderWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CancelReservedOrderWithPayments(request));
+        }
+
+        public CancelTicketOrderItemsWithPaymentsResponse1 CancelTicketOrderItemsWithPayments(CancelTicketOrderItemsWithPaymentsRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CancelTicketOrderItemsWithPaymentsResponse1> CancelTicketOrderItemsWithPaymentsAsync(CancelTicketOrderItemsWithPaymentsRequest1 request)
+        {
+            return Task.FromResult(CancelTicketOrderItemsWithPayments(request));
+        }
+
+        public CreatePendingOrderResponse1 CreatePendingOrder(CreatePendingOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CreatePendingOrderResponse1> CreatePendingOrderAsync(CreatePendingOrderRequest1 request)
+        {
+            return Task.FromResult(CreatePendingOrder(request));
+        }
+
+        public CommitPendingOrderResponse1 CommitPendingOrder(CommitPendingOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<CommitPendingOrderResponse1> CommitPendingOrderAsync(CommitPendingOrderRequest1 request)
+        {
+            return Task.FromResult(CommitPendingOrder(request));
+        }
+
+        public ReplacePendingOrderResponse1 ReplacePendingOrder(ReplacePendingOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<ReplacePendingOrderResponse1> ReplacePendingOrderAsync(ReplacePendingOrderRequest1 request)
+        {
+            return Task.FromResult(ReplacePendingOrder(request));
+        }
+
+        public AbortProductionOfPendingOrderResponse1 AbortProductionOfPendingOrder(AbortProductionOfPendingOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<AbortProductionOfPendingOrderResponse1> AbortProductionOfPendingOrderAsync(AbortProductionOfPendingOrderRequest1 request)
+        {
+            return Task.FromResult(AbortProductionOfPendingOrder(request));
+        }
+
+        public GetETicketInfosResponse GetETicketInfos(GetETicketInfosRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<GetETicketInfosResponse> GetETicketInfosAsync(GetETicketInfosRequest1 request)
+        {
+            return Task.FromResult(GetETicketInfos(request));
+        }
+
+        public DeliverPickupOrderAsETicketResponse1 DeliverPickupOrderAsETicket(DeliverPickupOrderAsETicketRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<DeliverPickupOrderAsETicketResponse1> DeliverPickupOrderAsETicketAsync(DeliverPickupOrderAsETicketRequest1 request)
+        {
+            return Task.FromResult(DeliverPickupOrderAsETicket(request));
+        }
+
+        public Task<SaveReceiptImageToOrderResponse1> SaveReceiptImageToOrderAsync(SaveReceiptImageToOrderRequest1 request)
+        {
+            return Task.FromResult(SaveReceiptImageToOrder(request));
+        }
+
+        public Task<PersistOrderResponse1> PersistOrderAsync(PersistOrderRequest1 request)
+        {
+            return Task.FromResult(PersistOrder(request));
+        }
+
+        public PersistReservedOrderResponse1 PersistReservedOrder(PersistReservedOrderRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<PersistReservedOrderResponse1> PersistReservedOrderAsync(PersistReservedOrderRequest1 request)
+        {
+            return Task.FromResult(PersistReservedOrder(request));
+        }
+
+        public SendAttributesToContractorResponse1 SendAttributesToContractor(SendAttributesToContractorRequest1 request)
+        {
+            throw NotOffered();
+        }
+
+        public Task<SendAttributesToContractorResponse1> SendAttributesToContractorAsync(SendAttributesToContractorRequest1 request)
+        {
+            return Task.FromResult(SendAttributesToContractor(request));
+        }
+    }
+}
