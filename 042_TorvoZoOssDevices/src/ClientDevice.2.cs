@@ -39,6 +39,11 @@ namespace TorvoZo.Oss.Devices
       OnStateChanged(args);
     }
 
+    private void DeviceSO_ErrorDetected(object sender, ErrorDetectedEventArgs args)
+    {
+      OnErrorDetected(args);
+    }
+
     /// <summary>
     /// Handler to receive notify events of inner object
     /// </summary>
@@ -910,6 +915,7 @@ namespace TorvoZo.Oss.Devices
       _deviceSO = deviceSO;
 
       deviceSO.StateChanged += new EventHandler<StateChangedEventArgs>(DeviceSO_StateChanged);
+      deviceSO.ErrorDetected += DeviceSO_ErrorDetected;
       deviceSO.NotifySent += new EventHandler<NotifySentEventArgs>(DeviceSO_NotifySent);
 
       deviceSO.FaultAppeared += new EventHandler<IncidentEventArgs<DeviceFault>>(DeviceSO_FaultAppeared);
@@ -950,6 +956,7 @@ namespace TorvoZo.Oss.Devices
       _deviceSO = null;
 
       deviceSO.StateChanged -= new EventHandler<StateChangedEventArgs>(DeviceSO_StateChanged);
+      deviceSO.ErrorDetected -= DeviceSO_ErrorDetected;
       deviceSO.NotifySent -= new EventHandler<NotifySentEventArgs>(DeviceSO_NotifySent);
 
       deviceSO.FaultAppeared -= new EventHandler<IncidentEventArgs<DeviceFault>>(DeviceSO_FaultAppeared);
@@ -1070,11 +1077,11 @@ namespace TorvoZo.Oss.Devices
       }
     }
 
-    public override IList<TorvoZo.Oss.DataCarriers.SerialNumberInfo> SerialNumberInfo
+    public override IList<TorvoZo.Oss.Devices.SerialNumberInfo> SerialNumberInfo
     {
       get
       {
-        IList<TorvoZo.Oss.DataCarriers.SerialNumberInfo> retVal = new List<TorvoZo.Oss.DataCarriers.SerialNumberInfo>();
+        IList<TorvoZo.Oss.Devices.SerialNumberInfo> retVal = new List<TorvoZo.Oss.Devices.SerialNumberInfo>();
         if (IsInitialized())
         {
           retVal = _deviceSO.SerialNumberInfo;
@@ -1083,11 +1090,11 @@ namespace TorvoZo.Oss.Devices
       }
     }     
 
-    public override IList<TorvoZo.Oss.DataCarriers.VersionInfo> VersionInfo
+    public override IList<TorvoZo.Oss.Devices.VersionInfo> VersionInfo
     {
       get
       {
-        IList<TorvoZo.Oss.DataCarriers.VersionInfo> retVal = new List<TorvoZo.Oss.DataCarriers.VersionInfo>();
+        IList<TorvoZo.Oss.Devices.VersionInfo> retVal = new List<TorvoZo.Oss.Devices.VersionInfo>();
         if (IsInitialized())
         {
           retVal = _deviceSO.VersionInfo;

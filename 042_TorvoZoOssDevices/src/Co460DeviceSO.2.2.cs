@@ -169,11 +169,11 @@ namespace TorvoZo.Oss.Devices
 
             // The start command must come before the erase, and the write command after it, so the
             // erase takes effect on the ticket.
-            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.Both);
+            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.InternalAntenna);
 
             _theDevice.EraseAllMagnetTracks();
 
-            this.SendWriteCard(DataCarrierReadWritePosition.Both);
+            this.SendWriteCard(DataCarrierReadWritePosition.InternalAntenna);
         }
 
         public bool IsEquippedWith(Co460.UtilisationBits hardware)
@@ -469,7 +469,7 @@ namespace TorvoZo.Oss.Devices
             {
                 // Only layers marked for writing become tracks; other layers are ignored. With no
                 // such layers an empty list is sent.
-                if (layer.LayerAction == LayerAction.WriteFromEntireBuffer || layer.LayerAction == LayerAction.WriteFromPosition)
+                if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
                 {
                     Co460MagneticTrack co460MagneticTrack = new Co460MagneticTrack();
                     // Track number and bit density are narrowed to a byte, so values above 255
@@ -484,13 +484,13 @@ namespace TorvoZo.Oss.Devices
             }
 
             // Issue a start command
-            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.Both, magneticWriteOption);
+            this.SendStartCommand(ejectPosition, DataCarrierReadWritePosition.InternalAntenna, magneticWriteOption);
 
             // Set the magnetic data
             _theDevice.SetMagneticStripeData(magneticTracks);
 
             // Issue a write card command
-            this.SendWriteCard(DataCarrierReadWritePosition.Both, verifyFlags, magneticWriteOption);
+            this.SendWriteCard(DataCarrierReadWritePosition.InternalAntenna, verifyFlags, magneticWriteOption);
         }
 
         #endregion
@@ -749,7 +749,7 @@ namespace TorvoZo.Oss.Devices
 
                         // In case when NOT => take this as indicator that leporello is delivered
                         // and go on with reading by terminating this loop
-                        if (cardPositions.ReadPos == Co460.TransportPosition.NotUsed && cardPositions.Slot == Co460.TransportPosition.NotUsed)
+                        if (cardPositions.ReadPos == Co460.CardType.NoCard && cardPositions.Slot == Co460.CardType.NoCard)
                         {
                             result = Co460.SensorFlags.ExternalBllAntenna;
                             break;
@@ -835,7 +835,7 @@ namespace TorvoZo.Oss.Devices
 
                         // In case when NOT => take this as indicator that leporello is delivered
                         // and go on with reading by terminating this loop
-                        if (cardPositions.ReadPos == Co460.TransportPosition.NotUsed && cardPositions.Slot == Co460.TransportPosition.NotUsed)
+                        if (cardPositions.ReadPos == Co460.CardType.NoCard && cardPositions.Slot == Co460.CardType.NoCard)
                         {
                             result = new ScanResult(Co460.SensorFlags.ExternalBllAntenna, Co460.TransportPosition.External);
                             break;
@@ -1042,7 +1042,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     // Any read position other than Bll4 is recorded as External in the production
                     // context.
-                    pCtx.CurrentPosition = result.DataCarrier.ReadPosition == DataCarrierReadWritePosition.Bll4 ? Co460.TransportPosition.ReadingHead : Co460.TransportPosition.External;
+                    pCtx.CurrentPosition = result.DataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna ? Co460.TransportPosition.ReadingHead : Co460.TransportPosition.External;
                     pCtx.CurrentTicketPosition2 = primaryDataPos;
                     pCtx.Sensorflags = GetCo460SensorFlags(result.DataCarrier.ReadPosition); // set the senoros to none or to the best guess
                 }

@@ -79,29 +79,29 @@ namespace TorvoZo.Oss.Devices
 
 		private static BarcodeSymbology DetermineBarcodeSymbology(Co460.RecordingType recordingType)
 		{
-			BarcodeSymbology barcodeType = BarcodeSymbology.UNKNOWN;
+			BarcodeSymbology barcodeType = BarcodeSymbology.Unknown;
 
 			switch (recordingType)
 			{
 				// Both I2of5 variants map to the same symbology, and EAN always maps to EAN8.
 				case Co460.RecordingType.BarcodeI2of5L:
 				case Co460.RecordingType.BarcodeI2of5:
-					barcodeType = BarcodeSymbology.I2OF5;
+					barcodeType = BarcodeSymbology.Interleaved_2Of5;
 					break;
 				case Co460.RecordingType.BarcodeEAN:
-					barcodeType = BarcodeSymbology.EAN8;
+					barcodeType = BarcodeSymbology.EAN;
 					break;
 				case Co460.RecordingType.BarcodeCODE39:
-					barcodeType = BarcodeSymbology.CODE39;
+					barcodeType = BarcodeSymbology.Code_39;
 					break;
 				case Co460.RecordingType.BarcodeCODE128:
-					barcodeType = BarcodeSymbology.CODE128;
+					barcodeType = BarcodeSymbology.Code_128;
 					break;
 				case Co460.RecordingType.BarcodeQRCode:
-					barcodeType = BarcodeSymbology.QR_CODE;
+					barcodeType = BarcodeSymbology.QR_Code;
 					break;
 				default:
-					barcodeType = BarcodeSymbology.UNKNOWN;
+					barcodeType = BarcodeSymbology.Unknown;
 					break;
 			}
 			return barcodeType;
@@ -109,15 +109,15 @@ namespace TorvoZo.Oss.Devices
 
 		private static MagnetRecordingType DetermineMagneticRecordingFormat(Co460.RecordingType recordingType)
 		{
-			MagnetRecordingType magnetRecordingType = MagnetRecordingType.UNKNOWN;
+			MagnetRecordingType magnetRecordingType = MagnetRecordingType.Unknown;
 
 			switch (recordingType)
 			{
 				case Co460.RecordingType.MagneticIso:
-					magnetRecordingType = MagnetRecordingType.ISO;
+					magnetRecordingType = MagnetRecordingType.Iso;
 					break;
 				case Co460.RecordingType.MagneticSchlumberger:
-					magnetRecordingType = MagnetRecordingType.SCHLUMBERGER;
+					magnetRecordingType = MagnetRecordingType.Schlumberger;
 					break;
 				case Co460.RecordingType.MagneticSD440:
 					magnetRecordingType = MagnetRecordingType.SD440;
@@ -126,13 +126,13 @@ namespace TorvoZo.Oss.Devices
 					magnetRecordingType = MagnetRecordingType.SD450;
 					break;
 				case Co460.RecordingType.MagneticUSDrivingLicense:
-					magnetRecordingType = MagnetRecordingType.US_DRIVING_LICENSE;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 				case Co460.RecordingType.MagneticFederalADP:
-					magnetRecordingType = MagnetRecordingType.FEDERAL_ADP;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 				default:
-					magnetRecordingType = MagnetRecordingType.UNKNOWN;
+					magnetRecordingType = MagnetRecordingType.Unknown;
 					break;
 			}
 			return magnetRecordingType;
@@ -227,31 +227,31 @@ namespace TorvoZo.Oss.Devices
 
 			switch (ticketMediaType)
 			{
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.BARCODE:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Barcode:
 					// One barcode position serves both the crosswise and the lengthwise reader.
 					if ((Capabilities.Equipment & DeviceEquipment.CrosswiseBarcodeReader) != 0 || (Capabilities.Equipment & DeviceEquipment.LengthwiseBarcodeReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Barcode };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.BarcodeScanner };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.MAGNETIC:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Magnetic:
 					if ((Capabilities.Equipment & DeviceEquipment.MagnetReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Magnet };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.RFID_A_B:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Keycard:
 				// Both chip standards are read through the same first antenna.
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.RFID_ISO15693:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Keyticket:
 					if ((Capabilities.Equipment & DeviceEquipment.KeycardReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Rfid1 };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
 					}
 					break;
-				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.SWATCH:
+				case TorvoZo.Oss.Common.Ticketing.TicketMediaType.Swatch:
 					if ((Capabilities.Equipment & DeviceEquipment.SwatchReader) != 0)
 					{
-						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.SwatchRfid };
+						result = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
 					}
 					break;
 			}
@@ -696,7 +696,7 @@ namespace TorvoZo.Oss.Devices
 			// here.
 			foreach (MifareLayer layer in
 				from l in dataCarrier.RetrieveLayers<MifareLayer>()
-				where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Create
+				where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Create
 				select l)
 			{
 				Bll4.WriteFlags writeFlags = Bll4.WriteFlags.None;
@@ -706,7 +706,7 @@ namespace TorvoZo.Oss.Devices
 					writeFlags |= Bll4.WriteFlags.Verify;
 				}
 
-				_bll4DataCarrierAccess.WriteTorvoZoLayer(directory, layer.LayerNumber, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.GetData(), layer.GetDataBitLength()), writeFlags);
+				_bll4DataCarrierAccess.WriteTorvoZoLayer(directory, layer.LayerNumber, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.DataBits), writeFlags);
 			}
 		}
 
@@ -719,7 +719,7 @@ namespace TorvoZo.Oss.Devices
 			// replaced layer is first removed and then written anew.
 			foreach (RFLayer layer in
 					from l in dataCarrier.RetrieveLayers<RFLayer>()
-					where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Erase
+					where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Delete
 					select l)
 			{
 				// Each delete and create is retried separately through the read unit taken from
@@ -731,14 +731,14 @@ namespace TorvoZo.Oss.Devices
 			}
 			foreach (RFLayer layer in
 					from l in dataCarrier.RetrieveLayers<RFLayer>()
-					where l.LayerAction == LayerAction.Replace || l.LayerAction == LayerAction.Create
+					where l.LayerAction == LayerAction.Update || l.LayerAction == LayerAction.Create
 					select l)
 			{
 
 				Co460.ExecuteBll4ActionWithRetry(_theDevice, readUnit, delegate
 				{
 					Bll4.WriteFlags writeFlags = Bll4DataCarrierAccess.CreateBll4WriteFlags(verify, layer.ApplicationNumber, dataCarrier.SecurityInfo);
-					_bll4DataCarrierAccess.CreateTorvoZoLayer(directory, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.GetData(), layer.GetDataBitLength(), layer.GetVariableData(), layer.GetVariableDataBitLength()), writeFlags);
+					_bll4DataCarrierAccess.CreateTorvoZoLayer(directory, layer.ApplicationNumber, layer.CompanyNumber, new Bll4.LayerData(layer.DataBits, layer.VariableDataBits), writeFlags);
 				});
 			}
 		}
@@ -750,7 +750,7 @@ namespace TorvoZo.Oss.Devices
 			// first erase all magnetic track data for all tracks
 			foreach (MagnetLayer layer in magnetLayers)
 			{
-				if (layer.LayerAction == LayerAction.Erase)
+				if (layer.LayerAction == LayerAction.Delete)
 				{
 					Co460MagneticTrack magneticTack = new Co460MagneticTrack();
 
@@ -765,7 +765,7 @@ namespace TorvoZo.Oss.Devices
 			// second write magnetic data on magnetic tracks
 			foreach (MagnetLayer layer in magnetLayers)
 			{
-				if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Replace)
+				if (layer.LayerAction == LayerAction.Create || layer.LayerAction == LayerAction.Update)
 				{
 					Co460MagneticTrack magneticTack = new Co460MagneticTrack();
 

@@ -194,9 +194,9 @@ namespace TorvoZo.Oss.Devices
             // The parameterless constructor keeps the field defaults for templates, fixed values
             // and Behavior (null).
             _enabledChipIds = new ChipIdCollection();
-            _enabledChipIds.Add(ChipId.Type12);
-            _enabledChipIds.Add(ChipId.Type8);
-            _enabledChipIds.Add(ChipId.Type11);
+            _enabledChipIds.Add(ChipId.Barcode);
+            _enabledChipIds.Add(ChipId.KeycardV4050);
+            _enabledChipIds.Add(ChipId.SwatchV4050);
         }
 
 
@@ -230,9 +230,9 @@ namespace TorvoZo.Oss.Devices
             }
 
             _enabledChipIds = new ChipIdCollection();
-            _enabledChipIds.Add(ChipId.Type12);
-            _enabledChipIds.Add(ChipId.Type8);
-            _enabledChipIds.Add(ChipId.Type11);
+            _enabledChipIds.Add(ChipId.Barcode);
+            _enabledChipIds.Add(ChipId.KeycardV4050);
+            _enabledChipIds.Add(ChipId.SwatchV4050);
 
 
             if (config.BehaviorType == CoderSimulatorBehaviorEnum.PitayaVending)
@@ -1623,25 +1623,25 @@ namespace TorvoZo.Oss.Devices
             // plus a barcode read position, or 0 plus a magnet read position, beats every other
             // requested position. Otherwise the first match in the order contactless, dip,
             // barcode, magnet is used. If none matches, null is returned.
-            if (!this._useRandomizer && this._fixChipId == 12 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+            if (!this._useRandomizer && this._fixChipId == 12 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateBarcodeTicketIdentification(serialNrStr, BarcodeSymbology.Interleaved2of5));
-                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, BarcodeSymbology.Interleaved2of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateBarcodeTicketIdentification(serialNrStr, BarcodeSymbology.Interleaved_2Of5));
+                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.Read, BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
                 barcodeLayer.ReadSide = TicketSide.Front;
             }
-            else if (!this._useRandomizer && this._fixChipId == 0 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.Magnet))
+            else if (!this._useRandomizer && this._fixChipId == 0 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Coercive));
-                dataCarrier.AddNewMagnetLayer(LayerAction.AddOrUpdate, MagnetRecordingType.Coercive, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Iso));
+                dataCarrier.AddNewMagnetLayer(LayerAction.Read, MagnetRecordingType.Iso, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
             }
             // contactless chip
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Contactless))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.InternalAntenna))
             {
                 UInt32 chipid = this._fixChipId;
                 // The fixed serial number is parsed even when the randomizer is on, so
@@ -1662,12 +1662,12 @@ namespace TorvoZo.Oss.Devices
 
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateTicketIdentification(chipid, serialNr, serialNrOnly),
-                    DataCarrierReadWritePosition.Contactless,
+                    DataCarrierReadWritePosition.InternalAntenna,
                     CreateCardFlags(serialNr),
                     CreateChipInfo(serialNr));
 
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Dip))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.ExternalAntenna))
             {
                 UInt32 chipid = this._fixChipId;
                 UInt64 serialNr = UInt64.Parse(this._fixSerialNumber);
@@ -1681,12 +1681,12 @@ namespace TorvoZo.Oss.Devices
 
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateTicketIdentification(chipid, serialNr, serialNrOnly),
-                    DataCarrierReadWritePosition.Contactless,
+                    DataCarrierReadWritePosition.InternalAntenna,
                     CreateCardFlags(serialNr),
                     CreateChipInfo(serialNr));
 
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Barcode))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.BarcodeScanner))
             {
                 String barcode = this._fixSerialNumber.ToString();
                 if (this._useRandomizer)
@@ -1696,16 +1696,16 @@ namespace TorvoZo.Oss.Devices
                     barcode = CalculateRandomNumberString(20);
                 }
 
-                BarcodeSymbology symbology = BarcodeSymbology.Interleaved2of5;
+                BarcodeSymbology symbology = BarcodeSymbology.Interleaved_2Of5;
                 dataCarrier = new DataCarrier(
                     IdentificationHelper.CreateBarcodeTicketIdentification(barcode, symbology));
-                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.AddOrUpdate, 
-                    BarcodeSymbology.Interleaved2of5, System.Text.Encoding.ASCII.GetBytes(barcode));
+                BarcodeLayer barcodeLayer = dataCarrier.AddNewBarcodeLayer(LayerAction.Read, 
+                    BarcodeSymbology.Interleaved_2Of5, System.Text.Encoding.ASCII.GetBytes(barcode));
                 barcodeLayer.ReadDirection = BarcodeDirection.LeftToRight;
                 barcodeLayer.ReadHeight = 100;
                 barcodeLayer.ReadSide = TicketSide.Front;
             }
-            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.Magnet))
+            else if (readParams.ContainsReadPosition(DataCarrierReadWritePosition.MagnetReader))
             {
                 String serialNrStr = this._fixSerialNumber.ToString();
                 if (this._useRandomizer)
@@ -1715,8 +1715,8 @@ namespace TorvoZo.Oss.Devices
                 }
 
                 dataCarrier = new DataCarrier(
-                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Coercive));
-                dataCarrier.AddNewMagnetLayer(LayerAction.AddOrUpdate, MagnetRecordingType.Coercive, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
+                    IdentificationHelper.CreateMagnetTicketIdentification(serialNrStr, MagnetRecordingType.Iso));
+                dataCarrier.AddNewMagnetLayer(LayerAction.Read, MagnetRecordingType.Iso, 1, 210, System.Text.Encoding.ASCII.GetBytes(serialNrStr));
             }
 
             return dataCarrier;
@@ -1724,7 +1724,7 @@ namespace TorvoZo.Oss.Devices
 
         private static Iso15693ChipInfo CreateChipInfo(ulong serialNumber)
         {
-            Iso15693ChipInfo result = new Iso15693ChipInfo(Iso15693ChipInfo.Iso15693ChipType.SamEvolution);
+            Iso15693ChipInfo result = new Iso15693ChipInfo(Iso15693ChipInfo.Iso15693ChipType.Undefined);
 
             // A serial number whose decimal text starts with "1614" takes its chip info from
             // Iso15693ChipInfo.Create. If that returns null, the default SamEvolution info is
@@ -1743,11 +1743,11 @@ namespace TorvoZo.Oss.Devices
         private static CardFlags CreateCardFlags(ulong serialNumber)
         {
             CardFlags result = new CardFlags();
-            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.MifareCompatible;
-            result.ManufacturerInfo = CardFlags.Manufacturer.Torvozo;
+            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.Other;
+            result.ManufacturerInfo = CardFlags.Manufacturer.None;
             result.ManufacturerName = "Sample Vendor - Coder Works";
-            result.CardInformation = CardFlags.CardInfo.CountrySpecific;
-            result.FormatInfo = CardFlags.Format.ProprietaryEncryption;
+            result.CardInformation = CardFlags.CardInfo.None;
+            result.FormatInfo = CardFlags.Format.Proprietary;
 
             // The same "1614" prefix sets FormatInfo to Proprietary here and Name to "Keycard"
             // below. All other serial numbers get ProprietaryEncryption and "Unformatted Ticket".
@@ -1764,8 +1764,8 @@ namespace TorvoZo.Oss.Devices
                 result.Name = "Keycard";
             }
 
-            result.StructureInfo = CardFlags.Structure.ContactlessContaminationResistant;
-            result.ThermalTypeInfo = CardFlags.ThermalType.Rewritable;
+            result.StructureInfo = CardFlags.Structure.IsoId1Laminated;
+            result.ThermalTypeInfo = CardFlags.ThermalType.ThermoReWriteFullSize;
             return result;
         }
         #endregion ITicketProducer
@@ -1780,17 +1780,16 @@ namespace TorvoZo.Oss.Devices
             switch (ticketMediaType)
             {
                 case TicketMediaType.Barcode:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Barcode };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.BarcodeScanner };
                     break;
                 case TicketMediaType.Magnetic:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Magnet };
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
                     break;
-                case TicketMediaType.Contactless:
-                case TicketMediaType.Mifare:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Contactless };
+                case TicketMediaType.Keycard:
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
-                case TicketMediaType.Dip:
-                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.Dip };
+                case TicketMediaType.Undefined:
+                    positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
                     break;
             }
             return positions;
@@ -1940,7 +1939,7 @@ namespace TorvoZo.Oss.Devices
             CheckClaimed();
             // The dip antenna always reports a carrier. Other antennas report one only after a
             // read that a later print has not cleared.
-            if (antenna == DataCarrierReadWritePosition.Dip)
+            if (antenna == DataCarrierReadWritePosition.ExternalAntenna)
             {
                 return true;
             }
@@ -2098,7 +2097,7 @@ namespace TorvoZo.Oss.Devices
                 using (Image image = barcodeGenerator.EncodeInterleaved2of5(barcode, resolution, size, alignment))
                 {
                     GraphicsHelper.DrawBitmap(
-                        graphics, image, barcodeRect, angle, RotationMode.Clockwise0Degrees);
+                        graphics, image, barcodeRect, angle, RotationMode.TopLeft);
                 }
             }
 
@@ -2697,7 +2696,7 @@ namespace TorvoZo.Oss.Devices
         public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams)
         {
             CheckClaimed();
-            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup);
+            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, null);
         }
 
         /// <summary>
@@ -2715,7 +2714,7 @@ namespace TorvoZo.Oss.Devices
         public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, System.Threading.CancellationToken cancelToken)
         {
             CheckClaimed();
-            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken);
+            return StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken, null);
         }
 
         /// <summary>
@@ -3141,10 +3140,10 @@ namespace TorvoZo.Oss.Devices
                 dataCarrier = RecentlyWrittenDataCarrier.Clone();
                 foreach (Layer layer in dataCarrier.Layers)
                 {
-                    // Replayed layers are marked AddOrUpdate, so they read like fresh data
+                    // Replayed layers are marked Read, so they read like fresh data
                     // whatever action they were written with. Delete layers were already removed
                     // at write time.
-                    layer.LayerAction = LayerAction.AddOrUpdate;
+                    layer.LayerAction = LayerAction.Read;
                 }
             }
             else

@@ -201,11 +201,31 @@ namespace TorvoZo.Oss.Devices
 		/// <param name="comm">
 		/// The communication object.
 		/// </param>
+		protected Opos(DeviceConfig config) : base(config)
+		{
+		}
+
+		/// <summary>
+		/// The device's version report as XML; the OPOS devices give none.
+		/// </summary>
+		public string GetXmlData()
+		{
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
+
+		/// <summary>
+		/// Builds the serial communication stack of an OPOS device on the given port.
+		/// </summary>
+		protected static Communication CreateCommunicationStack(string portName)
+		{
+			return CommunicationFactory.CreateCommunicationStack(OposConfig.CreateCommConfigCollection(portName));
+		}
+
 		protected Opos(Communication comm) : base(comm)
 		{
 			// The message channel is created first because the Bll4 device shares it and the same
 			// Synchronizer lock.
-			_msgComm = new OposIO(comm);
+			_msgComm = new OposIO(comm, TraceGroup);
 			_bll4Device = new OposBll4Device(_msgComm, Synchronizer);
 		}
 
@@ -241,7 +261,11 @@ namespace TorvoZo.Oss.Devices
 		///	</param>
 		[SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords",
 			MessageId = "Exit")]
-		public abstract void SubdeviceBoot(bool exit);
+		public virtual void SubdeviceBoot(bool exit)
+		{
+			// Printers without a subdevice (Cox70TDM) have no such command.
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
 
 		/// <summary>
 		/// Start the download for the subdevice firmware image.
@@ -249,9 +273,12 @@ namespace TorvoZo.Oss.Devices
 		/// <param name="data">
 		///	The firmware image data.
 		///	</param>
-		public abstract void SubdeviceDownload(
+		public virtual void SubdeviceDownload(
 			byte[] data
-			);
+			)
+		{
+			throw new DeviceException(DeviceErrorCode.Unsupported);
+		}
 
 		/// <summary>
 		/// Get the BLL version.
@@ -318,9 +345,33 @@ namespace TorvoZo.Oss.Devices
 		}
 
 		/// <summary>
+		/// In device configuration a new communication stack has changed -> call this method
+		/// </summary>
+		protected void ApplyNewCommunicationStack(Communication comm)
+		{
+			if (comm == null)
+			{
+				throw new ArgumentNullException("comm");
+			}
+
+			lock (Synchronizer)
+			{
+				if (Communication != null)
+				{
+					Communication.Dispose();
+					Communication = null;
+				}
+
+				Communication = comm;
+				_msgComm = new OposIO(comm, TraceGroup);
+				_bll4Device = new OposBll4Device(_msgComm, Synchronizer);
+			}
+		}
+
+		/// <summary>
 		/// Connects the device.
 		/// </summary>
-		override public void Connect()
+		protected void ConnectToOposDevice()
 		{
 			lock (Synchronizer)
 			{

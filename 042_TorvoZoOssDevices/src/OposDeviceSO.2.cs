@@ -138,14 +138,13 @@ namespace TorvoZo.Oss.Devices
             // empty array rather than an error.
             switch (ticketMediaType)
             {
-                case Oss.Common.Ticketing.TicketMediaType.Signature:
-                case Oss.Common.Ticketing.TicketMediaType.None:
+                case Oss.Common.Ticketing.TicketMediaType.Undefined:
                     if (0 != (Capabilities.Equipment & DeviceEquipment.KeycardReader))
                     {
                         pos = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.ExternalAntenna };
                     }
                     break;
-                case Oss.Common.Ticketing.TicketMediaType.Wristband:
+                case Oss.Common.Ticketing.TicketMediaType.Swatch:
                     if (0 != (Capabilities.Equipment & DeviceEquipment.SwatchReader))
                     {
                         pos = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
@@ -339,7 +338,7 @@ namespace TorvoZo.Oss.Devices
         private void SendBarcodeLayer(DataCarrier dataCarrier)
         {
             // is a BarcodeLayer available
-            BarcodeLayer[] barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.WriteDataCarrier);
+            IList<BarcodeLayer> barcodeLayers = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create);
             foreach (BarcodeLayer barcodeLayer in barcodeLayers)
             {
                 // Empty barcode layers are skipped here, because the overload below throws on
@@ -360,7 +359,7 @@ namespace TorvoZo.Oss.Devices
 
             // Only ITF (interleaved 2 of 5) is accepted, matching the width calculation used for
             // the block.
-            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.Itf)
+            if (barcodeLayer.BarcodeSymbology != BarcodeSymbology.Interleaved_2Of5)
             {
                 throw new ArgumentException("invalid barcode symbology", "barcodeBlock");
             }
@@ -1021,7 +1020,7 @@ namespace TorvoZo.Oss.Devices
             {
                 // An undefined print direction yields no block, so the caller draws nothing and
                 // raises no error.
-                if (barcodePos.PrintDirection != BarcodeDirection.UnDefined)
+                if (barcodePos.PrintDirection != BarcodeDirection.Unknown)
                 {
                     float x = barcodePos.X;
                     float y = barcodePos.Y;
