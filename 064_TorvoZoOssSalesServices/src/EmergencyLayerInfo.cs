@@ -1,8 +1,6 @@
 using System;
-using TorvoZo.Oss.Common.Exception;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Ticketing.Base;
 using TorvoZo.Oss.Contracts;
 using TorvoZo.Oss.Indicators;
 using TorvoZo.Oss.Orders;

@@ -2055,6 +2055,17 @@ namespace TorvoZo.Oss.SalesServices
             return text;
         }
 
+        // IPrintMaskDataProvider's forms (the mask items of Oss.Common call these): no additional products, no fix text format.
+        string IPrintMaskDataProvider.GetTextData(PrintItemTextPlaceHolders placeHolder, PrintItemCondition? condition, string format, PrintMaskUsage usage)
+        {
+            return GetTextData(placeHolder, condition, format, null, usage);
+        }
+
+        string IPrintMaskDataProvider.GetFixText(string fixText, PrintItemCondition? condition, PrintMaskUsage usage)
+        {
+            return GetFixText(fixText, condition, null, usage);
+        }
+
         public virtual string GetFixText(string fixText, PrintItemCondition? condition, string format, PrintMaskUsage usage)
         {
             if (!ConditionFulfilled(condition))

@@ -5,8 +5,6 @@ using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
 
-using TorvoZo.Common.Collections;
-using TorvoZo.Common.Compatibility;
 using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Contracts;
@@ -23,11 +21,9 @@ using TorvoZo.Oss.PointOfSaleConfiguration;
 using TorvoZo.Oss.PropertySettings;
 using TorvoZo.Oss.SalesChannelConfiguration;
 using TorvoZo.Oss.ServiceCommon;
-using TorvoZo.Oss.SystemHealthMonitoring.ConfigurationChange;
 using TorvoZo.Oss.TemplateDefinitions;
 using TorvoZo.Oss.TicketProduction;
 using TorvoZo.Oss.UserRoleRights;
-using TorvoZo.Properties;
 using Trace = TorvoZo.Common.Trace;
 using TraceLevel = System.Diagnostics.TraceLevel;
 

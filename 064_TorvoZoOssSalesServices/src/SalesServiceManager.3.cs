@@ -12,12 +12,12 @@ using TorvoZo.Oss.DeviceConfiguration;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.PaymentShiftServices.Proxy;
 using TorvoZo.Oss.ExecutionStatusServices.Proxy;
-using TorvoZo.Oss.ServiceCommon.Proxy;
 using TorvoZo.Oss.DeviceConfigurationServices.Proxy;
 using TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy;
 using TorvoZo.Common.Trace;
 using TorvoZo.Common.Financial;
 using Trace = TorvoZo.Common.Trace.Trace;
+using Denomination = TorvoZo.Common.Financial.Denomination;
 
 namespace TorvoZo.Oss.SalesServices
 {

@@ -10,7 +10,6 @@ using System.Text;
 using System.Threading;
 using TorvoZo.Common.Financial;
 using TorvoZo.Common.Trace;
-using TorvoZo.FiscalDeviceInterface;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.ContactServices;
@@ -32,7 +31,6 @@ using TorvoZo.Oss.InventoryServices.Proxy;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.OrderServices;
 using TorvoZo.Oss.OrderServices.Proxy;
-using TorvoZo.Oss.Payment;
 using TorvoZo.Oss.PaymentConfiguration;
 using TorvoZo.Oss.PaymentConfigurationServices;
 using TorvoZo.Oss.PaymentConfigurationServices.Proxy;
@@ -45,8 +43,6 @@ using TorvoZo.Oss.PointOfSaleConfiguration;
 using TorvoZo.Oss.PointOfSaleConfigurationServices;
 using TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy;
 using TorvoZo.Oss.PropertySettings;
-using TorvoZo.Oss.SalesChannelConfiguration.Sales;
-using TorvoZo.Oss.SalesChannelConfiguration.Setting;
 using TorvoZo.Oss.SalesConfigurationServices;
 using TorvoZo.Oss.SalesConfigurationServices.Proxy;
 using TorvoZo.Oss.SalesMessageServices;
@@ -61,6 +57,10 @@ namespace TorvoZo.Oss.SalesServices
     using Category = Inventory.Category;
     using Product = Inventory.Product;
     using Catalog = Inventory.Catalog;
+    using Price = TorvoZo.Oss.Common.Price;
+    using Money = TorvoZo.Common.Financial.Money;
+    using Currency = TorvoZo.Common.Financial.Currency;
+    using Contact = TorvoZo.Oss.Contacts.Contact;
 
     public partial class SalesServiceManager : IDisposable, ISalesServiceManager
     {

@@ -7,6 +7,7 @@ using TorvoZo.Oss.Indicators;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.Permissions;
+using Ticketing = TorvoZo.Oss.Common.Ticketing;
 
 namespace TorvoZo.Oss.SalesServices
 {

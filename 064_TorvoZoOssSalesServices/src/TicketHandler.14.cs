@@ -4,7 +4,6 @@ using System.Threading;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Configuration;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Orders;

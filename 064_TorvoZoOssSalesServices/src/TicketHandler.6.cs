@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
-using TorvoZo.Oss.Common.Tax;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.DataCarriers;
@@ -14,7 +13,6 @@ using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.PaymentConfiguration;
 using TorvoZo.Oss.SalesConfigurationServices;
-using TorvoZo.Oss.SalesConfigurationServices.Messages;
 using TorvoZo.Oss.TicketProduction;
 
 namespace TorvoZo.Oss.SalesServices

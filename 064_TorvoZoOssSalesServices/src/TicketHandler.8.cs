@@ -391,17 +391,6 @@ namespace TorvoZo.Oss.SalesServices
 
             return result;
         }
-        [Flags]
-        enum FirstLastItemOptions
-        {
-            /// <summary>
-            /// The values are separate bits, so First and Last can be combined, as PrintTicketImpl
-            /// does for a single ticket.
-            /// </summary>
-            First = 0x0001,
-            Last = 0x0010
-        }
-
         /// <summary>
         /// create the device production parameters for printing a ticket
         /// </summary>

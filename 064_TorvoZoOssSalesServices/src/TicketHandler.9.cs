@@ -3,7 +3,6 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Contracts;
-using TorvoZo.Oss.Contracts.Orders;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Indicators;

@@ -16,7 +16,6 @@ using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.TicketProduction;
-using TorvoZo.Oss.Inventory.Detached;
 using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.Indicators;
 

@@ -1,6 +1,5 @@
 using System;
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Configuration;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.TemplateDefinitions;

@@ -1,9 +1,7 @@
 using System;
 using TorvoZo.Oss.TicketProduction;
-using TorvoZo.Oss.Common.Exception;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Ticketing.Base;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Permissions;
 

@@ -14,18 +14,15 @@ using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
-using TorvoZo.Oss.PermissionServices.Exceptions;
 using TorvoZo.Oss.PermissionServices.Proxy;
 using TorvoZo.Oss.Permissions;
-using TorvoZo.Oss.SalesServices.Devices.Exceptions;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
-using TorvoZo.Oss.TicketProduction.DeviceController;
-using TorvoZo.Oss.TicketProduction.DeviceController.TSR722;
 using TorvoZo.Oss.DataCarriers;
 using System.Xml.Serialization;
-using TorvoZo.Oss.Orders.Output;
 using TorvoZo.Common.Trace;
+using Identification = TorvoZo.Oss.Common.Identifications.Identification;
+using DataCarrier = TorvoZo.Oss.DataCarriers.DataCarrier;
 
 namespace TorvoZo.Oss.SalesServices
 {

@@ -8,7 +8,6 @@ using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.PropertySettings;
 using TorvoZo.Oss.ServiceCommon;
-using TorvoZo.Oss.ServiceCommon.Exceptions;
 using TorvoZo.Oss.TicketProduction;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,6 @@
 using System;
 using System.Text;
 
-using TorvoZo.Oss.Contracts.Common;
-using TorvoZo.Oss.Contracts.Inventory;
-using TorvoZo.Oss.Contracts.SalesConfiguration;
-using TorvoZo.Oss.Contracts.Permissions;
-using TorvoZo.Oss.Contracts.Orders;
 using TorvoZo.Oss.Common;
 
 

@@ -1,6 +1,7 @@
 using System;
 using TorvoZo.FiscalDevices;
 using TraceLog = TorvoZo.Common.Trace.Trace;
+using FiscalResult = TorvoZo.FiscalDevices.Result;
 
 namespace TorvoZo.Oss.SalesServices.FiscalDevices
 {
@@ -50,7 +51,7 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
         {
             get { return _fiscalDevice.DeviceState; }
         }
-        public FiscalDeviceCapabilities Capabilities
+        public TorvoZo.FiscalDevices.FiscalDeviceCapabilities Capabilities
         {
             get { return _fiscalDevice.Capabilities; }
         }
