@@ -52,11 +52,14 @@ namespace TorvoZo.Oss.SalesServices
 
         public bool ResolveIds { get; private set; }
 
-        public BookShiftTransactionOfflineDataEntry(ShiftTransaction shiftTransaction, Guid shiftId, bool resolveIds)
+        public string CartId { get; private set; }
+
+        public BookShiftTransactionOfflineDataEntry(ShiftTransaction shiftTransaction, Guid shiftId, bool resolveIds, string cartId)
         {
             ShiftTransaction = shiftTransaction;
             ShiftId = shiftId;
             ResolveIds = resolveIds;
+            CartId = cartId;
         }
     }
 

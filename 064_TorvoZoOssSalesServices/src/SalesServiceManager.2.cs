@@ -315,19 +315,19 @@ namespace TorvoZo.Oss.SalesServices {
 			} else if (exc is CommunicationException) {
 				CommunicationException ex = exc as CommunicationException;
 				result.ErrorMessage = ex.Message;
-				result.Type = ExceptionSummaryType.Offline;
+				result.Type = ExceptionSummaryType.OfflineException;
 			} else if (exc is TimeoutException) {
 				TimeoutException ex = exc as TimeoutException;
 				result.ErrorMessage = ex.Message;
 				result.IsTimeoutException = true;
-				result.Type = ExceptionSummaryType.Offline;
+				result.Type = ExceptionSummaryType.OfflineException;
 			} else if (exc is SalesServiceManagerException) {
 				SalesServiceManagerException ex = exc as SalesServiceManagerException;
 
 				// Only the external offline code maps to offline; any other
 				// SalesServiceManagerException leaves the summary at its default type.
 				if (ex.ErrorCode == SalesServiceErrorCode.OSS_ExternalOfflineError) {
-					result.Type = ExceptionSummaryType.Offline;
+					result.Type = ExceptionSummaryType.OfflineException;
 					if (offlineErrorDetails == null) {
 						offlineErrorDetails = "OfflineExceptionDetails - External offline error detected";
 					}
@@ -345,21 +345,21 @@ namespace TorvoZo.Oss.SalesServices {
 			if (result.IsTechnicalException) {
 				// Every technical exception counts as offline, whichever branch set the flag,
 				// including a plain FaultException whose message mentions TechnicalExceptionInfo.
-				result.Type = ExceptionSummaryType.Offline;
+				result.Type = ExceptionSummaryType.OfflineException;
 			}
 
 			// Special handling of server busy until solution how to exclude came back from DTA
 			if (exc.Message != null) {
 				// check is just to check server busy in certain use cases
 				if (exc.Message.ToLowerInvariant().Contains("dta system busy")) {
-					result.Type = ExceptionSummaryType.Offline;
+					result.Type = ExceptionSummaryType.OfflineException;
 					foundServerBusyException = true;
 				}
 
 				// cover the case that no endpoint  is defined to communicate with. This then means, the DTA is not availbe.
 				// In a usual DTA context this is the case, when we deal with a Slave that connects to the DTA and not to a dedicated Sales Server
 				if (exc.Message.StartsWith("Could not open connection") || exc.Message.StartsWith("Technical Authentication Problem")) {
-					result.Type = ExceptionSummaryType.Offline;
+					result.Type = ExceptionSummaryType.OfflineException;
 
 					if (offlineErrorDetails == null) {
 						offlineErrorDetails = "OfflineExceptionDetails - server unhandled soap exception detected";
@@ -379,14 +379,14 @@ namespace TorvoZo.Oss.SalesServices {
 				// message text does not, so both checks feed the same flag.
 				if (result.ServiceErrorCode.Value == SalesServiceErrorCode.DTA_ResourceBusyServerError) {
 					foundServerBusyException = true;
-					result.Type = ExceptionSummaryType.Offline;
+					result.Type = ExceptionSummaryType.OfflineException;
 				}
 			}
 
 			// The reason is chosen by priority: a technical error wins over server busy, and
 			// server busy wins over plain offline. A technical fault that also reports resource
 			// busy is therefore reported as TechnicalServerError, not ServerBusy.
-			if (result.Type == ExceptionSummaryType.Offline) {
+			if (result.Type == ExceptionSummaryType.OfflineException) {
 				if (result.IsTechnicalException) {
 					result.OfflineErrorReason = OfflineErrorReason.TechnicalServerError;
 					// Details are written only if still null, so the first source to set them

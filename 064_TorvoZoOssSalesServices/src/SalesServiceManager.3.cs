@@ -154,7 +154,7 @@ namespace TorvoZo.Oss.SalesServices
                     // Only a lost connection falls back to offline data. Every other error, and
                     // any error when offline mode is disabled, is wrapped and rethrown.
                     if (_config.SupportOfflineMode && exceptionSummary != null
-                        && exceptionSummary.Type == ExceptionSummaryType.NoConnectionToServer)
+                        && exceptionSummary.Type == ExceptionSummaryType.OfflineException)
                     {
                         // The reason from the connection failure goes on to offlineFunction. An
                         // exception thrown by offlineFunction here is not caught by this handler
@@ -259,7 +259,7 @@ namespace TorvoZo.Oss.SalesServices
                         // PerformWebCallWithOfflineHandling.
                         doOfflineHandling = _config.SupportOfflineMode
                             && !_config.DeactivateOfflineRetrieveHandling
-                            && exceptionSummary.Type == ExceptionSummaryType.NoConnectionToServer;
+                            && exceptionSummary.Type == ExceptionSummaryType.OfflineException;
 
                         if (doOfflineHandling)
                         {
@@ -420,7 +420,7 @@ namespace TorvoZo.Oss.SalesServices
                     // treated as a connection loss if AnalyzeException classifies it so.
                     var doOfflineHandling = _config.SupportOfflineMode
                         && !_config.DeactivateOfflineRetrieveHandling
-                        && exceptionSummary.Type == ExceptionSummaryType.NoConnectionToServer;
+                        && exceptionSummary.Type == ExceptionSummaryType.OfflineException;
 
                     var exception2 = false;
                     if (doOfflineHandling)

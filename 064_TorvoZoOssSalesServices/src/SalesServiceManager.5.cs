@@ -1373,8 +1373,8 @@ namespace TorvoZo.Oss.SalesServices {
 					// Contact offline errors wrap the real cause, so the inner exception is
 					// analysed for them. A null analysis result falls through to the removal
 					// branch.
-					var cex        = this.IsContactOfflineError(e) ? this.AnalyzeException(e.InnerException) : this.AnalyzeException(e);
-					if(cex != null && cex.Type == ExceptionSummaryType.OfflineError && !removeOfflineEntry) {
+					var cex        = this.IsContactOfflineError(e) ? AnalyzeException(e.InnerException) : AnalyzeException(e);
+					if(cex != null && cex.Type == ExceptionSummaryType.OfflineException && !removeOfflineEntry) {
 						this.TraceExceptionHelper(e, "SalesServiceManager.OfflineDataWorker_DoWork() - Offline error detected while processing offline data");
 
 						// A technical server error waits one full processing delay and then

@@ -61,6 +61,7 @@ namespace TorvoZo.Oss.SalesServices
     using Money = TorvoZo.Common.Financial.Money;
     using Currency = TorvoZo.Common.Financial.Currency;
     using Contact = TorvoZo.Oss.Contacts.Contact;
+    using Rounding = TorvoZo.Oss.PaymentConfiguration.Rounding;
 
     public partial class SalesServiceManager : IDisposable, ISalesServiceManager
     {
