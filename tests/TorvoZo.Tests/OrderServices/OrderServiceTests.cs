@@ -16,6 +16,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.OrderServices
 {
+    [Collection("BackOffice stand-in serial")]
     public class OrderServiceTests : IDisposable
     {
         private const string ServicePath = "webservice/sc/v16/services/DTASalesServiceInterfacePort";

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.PaymentShiftServices
 {
-    [Collection("PaymentShiftServices serial")]
+    [Collection("BackOffice stand-in serial")]
     public class PaymentShiftServiceTests : IDisposable
     {
         private const string ServicePath = "webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort";

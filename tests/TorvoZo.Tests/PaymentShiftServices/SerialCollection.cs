@@ -6,7 +6,7 @@ namespace TorvoZo.Tests.PaymentShiftServices
     /// Tests that host the back-office stand-in run alone: Mono's WCF host holds thread-pool threads that the
     /// socket tests running beside it need to connect in time.
     /// </summary>
-    [CollectionDefinition("PaymentShiftServices serial", DisableParallelization = true)]
+    [CollectionDefinition("BackOffice stand-in serial", DisableParallelization = true)]
     public class SerialCollection
     {
     }
