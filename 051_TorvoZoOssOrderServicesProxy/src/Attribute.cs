@@ -189,7 +189,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
                         }
                         else
                         {
-                            ossAttributeInstance = ossAttributeType.CreateUnassignedAttribute ();
+                            ossAttributeInstance = ossAttributeType.CreateAttribute (null);
                         }
                     }
                     else

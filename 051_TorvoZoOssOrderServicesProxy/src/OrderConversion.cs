@@ -14,6 +14,8 @@ using System.Diagnostics;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Orders;
 using Trace = TorvoZo.Common.Trace.Trace;
+using Product = TorvoZo.Oss.Inventory.Product;
+using Currency = TorvoZo.Common.Financial.Currency;
 
 namespace TorvoZo.Oss.OrderServices.Proxy
 {

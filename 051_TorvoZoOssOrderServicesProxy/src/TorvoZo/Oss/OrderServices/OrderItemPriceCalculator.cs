@@ -15,6 +15,15 @@ using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Common.Trace;
 using Trace = TorvoZo.Common.Trace.Trace;
+using Product = TorvoZo.Oss.Inventory.Product;
+using Category = TorvoZo.Oss.Inventory.Category;
+using Contractor = TorvoZo.Oss.Inventory.Contractor;
+using Currency = TorvoZo.Common.Financial.Currency;
+using Money = TorvoZo.Common.Financial.Money;
+using AttributeType = TorvoZo.Oss.Common.Attributes.AttributeType;
+using Price = TorvoZo.Oss.Common.Price;
+using TicketProduct = TorvoZo.Oss.Inventory.TicketProduct;
+using ValidityCategory = TorvoZo.Oss.Inventory.ValidityCategory;
 
 namespace TorvoZo.Oss.OrderServices
 {
