@@ -1375,7 +1375,7 @@ namespace TorvoZo.Oss.SalesServices {
 					// branch.
 					var cex        = this.IsContactOfflineError(e) ? AnalyzeException(e.InnerException) : AnalyzeException(e);
 					if(cex != null && cex.Type == ExceptionSummaryType.OfflineException && !removeOfflineEntry) {
-						this.TraceExceptionHelper(e, "SalesServiceManager.OfflineDataWorker_DoWork() - Offline error detected while processing offline data");
+						TraceExceptionHelper(e, "SalesServiceManager.OfflineDataWorker_DoWork() - Offline error detected while processing offline data");
 
 						// A technical server error waits one full processing delay and then
 						// retries the same head entry. It resets the busy back-off so a later busy
@@ -1399,9 +1399,9 @@ namespace TorvoZo.Oss.SalesServices {
 						}
 					} else {
 						if(removeOfflineEntry) {
-							this.TraceExceptionHelper(e, $"SalesServiceManager.OfflineDataWorker_DoWork() - Removing offline data entry of type '{offlineDataEntry?.GetType().Name ?? "-"}' requested. Entry removed from offline queue !!!");
+							TraceExceptionHelper(e, $"SalesServiceManager.OfflineDataWorker_DoWork() - Removing offline data entry of type '{offlineDataEntry?.GetType().Name ?? "-"}' requested. Entry removed from offline queue !!!");
 						} else {
-							this.TraceExceptionHelper(e, $"SalesServiceManager.OfflineDataWorker_DoWork() - General error detected while processing offline data, offline data entry of type '{offlineDataEntry?.GetType().Name ?? "-"}' removed from offline queue !!!");
+							TraceExceptionHelper(e, $"SalesServiceManager.OfflineDataWorker_DoWork() - General error detected while processing offline data, offline data entry of type '{offlineDataEntry?.GetType().Name ?? "-"}' removed from offline queue !!!");
 						}
 					
 						// Subscribers get the entry and the exception before the entry is removed.

@@ -505,28 +505,38 @@ namespace TorvoZo.Oss.SalesServices
         /// Traces a failed call and wraps it as <see cref="SalesServiceManagerException"/> with the error
         /// code the back office gave; null when it is one already (it is then rethrown as it is).
         /// </summary>
-        private static Exception WrapAndTraceException(Exception exc, SalesServicesExceptionSummary summary, string excMsg = null, Exception secondExc = null)
+        internal static Exception WrapAndTraceException(Exception exc, SalesServicesExceptionSummary summary, string excMsg = null, Exception secondExc = null)
         {
-            TraceExceptionHelperStatic(exc, (excMsg ?? "SalesServiceManager - service call failed") + (summary != null ? " - " + summary : string.Empty));
+            TraceExceptionHelper(exc, (excMsg ?? "SalesServiceManager - service call failed") + (summary != null ? " - " + summary : string.Empty));
             if (secondExc != null)
             {
-                TraceExceptionHelperStatic(secondExc, "SalesServiceManager - first error");
+                TraceExceptionHelper(secondExc, "SalesServiceManager - first error");
             }
+            return exc is SalesServiceManagerException ? null : Wrap(exc, summary, excMsg);
+        }
+
+        /// <summary>
+        /// Replaces the exception by a <see cref="SalesServiceManagerException"/> carrying the back
+        /// office's error code; false (nothing replaced) when it is one already.
+        /// </summary>
+        internal static bool WrapException(ref Exception exc, string operationDescription)
+        {
             if (exc is SalesServiceManagerException)
             {
-                return null;
+                return false;
             }
+            exc = Wrap(exc, AnalyzeException(exc), operationDescription);
+            return true;
+        }
+
+        private static SalesServiceManagerException Wrap(Exception exc, SalesServicesExceptionSummary summary, string excMsg)
+        {
             var message = summary != null && !string.IsNullOrEmpty(summary.ErrorMessage) ? summary.ErrorMessage : (excMsg ?? exc.Message);
             var errorCode = summary != null && summary.ServiceErrorCode != null ? summary.ServiceErrorCode.Value : SalesServiceErrorCode.OSS_GeneralError;
             return new SalesServiceManagerException(message, exc, errorCode);
         }
 
-        private void TraceExceptionHelper(Exception exc, string text)
-        {
-            TraceExceptionHelperStatic(exc, text);
-        }
-
-        private static void TraceExceptionHelperStatic(Exception exc, string text)
+        internal static void TraceExceptionHelper(Exception exc, string text)
         {
             Trace.WriteException(text, exc, TraceCategory, TorvoZoAreaId);
         }
