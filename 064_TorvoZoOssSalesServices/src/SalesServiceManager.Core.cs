@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.Text;
+using TorvoZo.Common.Financial;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Contacts;
@@ -458,11 +459,14 @@ namespace TorvoZo.Oss.SalesServices
             }
         }
 
-        private void UpdateContactImageDictionary(Guid temporaryId, Guid serverId, Photo image)
+        private void UpdateContactImageDictionary(Guid? temporaryId, Guid serverId, Photo image)
         {
             lock (_contactImageDictionary)
             {
-                _contactImageDictionary.Remove(temporaryId);
+                if (temporaryId != null)
+                {
+                    _contactImageDictionary.Remove(temporaryId.Value);
+                }
                 _contactImageDictionary[serverId] = image;
             }
         }
@@ -488,6 +492,29 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         #endregion
+
+        #region Currencies
+
+        // The exchange rate's buy rate is the main currency amount of one foreign unit.
+        private static Money ConvertToForeignCurrency(Money price, PaymentConfiguration.ExchangeRate exchangeRate)
+        {
+            return new Money(price.Amount / exchangeRate.BuyRate, exchangeRate.ForeignCurrencyCode);
+        }
+
+        private Money ConvertToMainCurrency(Money foreignPrice, PaymentConfiguration.ExchangeRate exchangeRate)
+        {
+            return new Money(foreignPrice.Amount * exchangeRate.BuyRate, _paymentSettings.MainCurrencyCode);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The version of this sales services assembly.
+        /// </summary>
+        public string OssVersion
+        {
+            get { return typeof(SalesServiceManager).Assembly.GetName().Version.ToString(); }
+        }
 
         #region Errors and trace
 

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using TorvoZo.Oss.Inventory;
+using TorvoZo.Oss.InventoryServices;
+using InventoryFacade = TorvoZo.Oss.InventoryServices.Inventory;
+
+namespace TorvoZo.Oss.SalesServices
+{
+    /// <summary>
+    /// Catalogs, contractors and inventory data through the inventory service; loaded catalogs are
+    /// kept per catalog id until reloaded.
+    /// </summary>
+    public partial class SalesServiceManager
+    {
+        private readonly Dictionary<Guid, CatalogContext> _catalogContexts = new Dictionary<Guid, CatalogContext>();
+
+        public IList<CatalogInfo> GetCatalogInfos()
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetCatalogInfos() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetCatalogInfos(InventoryFacade.GetContractors(_defaultLanguage, null, null, _inventoryWebService), _defaultLanguage, _inventoryWebService));
+        }
+
+        public IList<CatalogInfo> GetCatalogInfos(Contractor contractor)
+        {
+            if (contractor == null) { throw new ArgumentNullException("contractor"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetCatalogInfos() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetCatalogInfos(new List<Contractor> { contractor }, _defaultLanguage, _inventoryWebService));
+        }
+
+        public int GetCatalogVersion(Guid catalogId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetCatalogVersion() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetCatalogVersion(catalogId, _inventoryWebService));
+        }
+
+        public CatalogContext LoadCatalog(CatalogInfo catalogInfo)
+        {
+            return LoadCatalog(catalogInfo, false, false);
+        }
+
+        public CatalogContext LoadCatalog(CatalogInfo catalogInfo, bool includeLocalizedNames)
+        {
+            return LoadCatalog(catalogInfo, false, includeLocalizedNames);
+        }
+
+        /// <summary>
+        /// The catalog of the catalog info: the one loaded before, else read from the back office.
+        /// </summary>
+        public CatalogContext LoadCatalog(CatalogInfo catalogInfo, bool includeSpecialUseCaseProducts, bool includeLocalizedNames)
+        {
+            if (catalogInfo == null) { throw new ArgumentNullException("catalogInfo"); }
+            lock (_catalogContexts)
+            {
+                CatalogContext catalogContext;
+                if (_catalogContexts.TryGetValue(catalogInfo.Id, out catalogContext))
+                {
+                    return catalogContext;
+                }
+            }
+            return ReloadCatalog(catalogInfo, includeSpecialUseCaseProducts, includeLocalizedNames);
+        }
+
+        public CatalogContext ReloadCatalog(CatalogInfo catalogInfo)
+        {
+            return ReloadCatalog(catalogInfo, false, false);
+        }
+
+        public CatalogContext ReloadCatalog(CatalogInfo catalogInfo, bool includeLocalizedNames)
+        {
+            return ReloadCatalog(catalogInfo, false, includeLocalizedNames);
+        }
+
+        /// <summary>
+        /// Reads the catalog of the catalog info from the back office (with its version) and keeps it.
+        /// </summary>
+        public CatalogContext ReloadCatalog(CatalogInfo catalogInfo, bool includeSpecialUseCaseProducts, bool includeLocalizedNames)
+        {
+            if (catalogInfo == null) { throw new ArgumentNullException("catalogInfo"); }
+            var catalogContext = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.ReloadCatalog() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    var version = InventoryFacade.GetCatalogVersion(catalogInfo.Id, _inventoryWebService);
+                    var catalogResult = InventoryFacade.GetCatalog(catalogInfo.Id, includeSpecialUseCaseProducts, _defaultLanguage, includeLocalizedNames, null, _inventoryWebService);
+                    var context = new CatalogContext(catalogInfo);
+                    context.SetCatalogLoaded(catalogResult.Catalog, catalogResult.ConversionReport, version, DateTime.Now);
+                    return context;
+                });
+            lock (_catalogContexts)
+            {
+                _catalogContexts[catalogInfo.Id] = catalogContext;
+            }
+            return catalogContext;
+        }
+
+        public Contractor GetContractor(Guid contractorId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContractor() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetContractor(contractorId, _defaultLanguage, _inventoryWebService));
+        }
+
+        public IList<Contractor> GetContractors()
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContractors() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetContractors(_defaultLanguage, null, null, _inventoryWebService));
+        }
+
+        public List<ProductGroup> GetProductGroups(ProductGroupType productGroupType, Guid productId, Guid? consumerCategoryId, Guid? priceCategoryId, string ownerShortName, bool includeLocalizedNames)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetProductGroups() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetProductGroups(productGroupType, productId, consumerCategoryId, priceCategoryId, ownerShortName, _defaultLanguage, includeLocalizedNames, _inventoryWebService));
+        }
+
+        public List<TorvoZo.Oss.Common.Ticketing.TicketMedia> GetTicketMedias(Guid catalogId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetTicketMedias() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetTicketMedias(catalogId, _defaultLanguage, _inventoryWebService));
+        }
+
+        public Category GetValidityCategory(Guid validityCategoryId)
+        {
+            return RetrieveValidityCategory(validityCategoryId);
+        }
+    }
+}

@@ -1,0 +1,289 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.ContactServices;
+using TorvoZo.Oss.Indicators;
+using TorvoZo.Oss.IndicatorServices;
+using TorvoZo.Oss.Permissions;
+using TorvoZo.Oss.PermissionServices;
+using Address = TorvoZo.Oss.Common.Address;
+using Contact = TorvoZo.Oss.Contacts.Contact;
+
+namespace TorvoZo.Oss.SalesServices
+{
+    /// <summary>
+    /// Contacts (kept in the contact cache), indicators and permission look-ups; contacts, images,
+    /// addresses and indicators made while offline are queued.
+    /// </summary>
+    public partial class SalesServiceManager
+    {
+        #region Contacts
+
+        public Contact GetContact(Guid contactId)
+        {
+            return GetContact(contactId, false);
+        }
+
+        public Contact GetContact(Guid contactId, bool skipBufferedData)
+        {
+            if (!skipBufferedData)
+            {
+                var buffered = GetBufferedContact(contactId);
+                if (buffered != null)
+                {
+                    return buffered;
+                }
+            }
+            var contact = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContact() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContact(_contactWebService, contactId));
+            if (contact != null)
+            {
+                UpdateContactDictionary(null, contact);
+            }
+            return contact;
+        }
+
+        public Photo GetContactImage(Guid contactId)
+        {
+            return GetContactImage(contactId, false);
+        }
+
+        public Photo GetContactImage(Guid contactId, bool skipBufferedData)
+        {
+            if (!skipBufferedData)
+            {
+                var buffered = GetBufferedContactImage(contactId);
+                if (buffered != null)
+                {
+                    return buffered;
+                }
+            }
+            var photo = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactImage() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactImage(_contactWebService, contactId));
+            if (photo != null)
+            {
+                UpdateContactImageDictionary(contactId, contactId, photo);
+            }
+            return photo;
+        }
+
+        public Contact CreateContact(Contact contact)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            return PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.CreateContact() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.CreateContact(_contactWebService, contact);
+                    UpdateContactDictionary(null, contact);
+                    return contact;
+                },
+                reason =>
+                {
+                    contact.Id = Guid.NewGuid();
+                    _offlineData.AddOfflineIdMappingEntry(new OfflineIdMapping(contact.Id));
+                    UpdateContactDictionary(null, contact);
+                    AddOfflineDataEntry(new CreateOrUpdateContactOfflineDataEntry(contact, ContactResultFor(contact, true)), reason);
+                    return contact;
+                });
+        }
+
+        public void UpdateContact(Contact contact)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.UpdateContact() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.UpdateContact(_contactWebService, contact);
+                    UpdateContactDictionary(null, contact);
+                    return true;
+                },
+                reason =>
+                {
+                    UpdateContactDictionary(null, contact);
+                    AddOfflineDataEntry(new CreateOrUpdateContactOfflineDataEntry(contact, ContactResultFor(contact, false)), reason);
+                    return true;
+                });
+        }
+
+        // One part entry per address: addresses without an id are created, the others updated.
+        private static ContactProcessingResult ContactResultFor(Contact contact, bool create)
+        {
+            var result = new ContactProcessingResult(create);
+            if (contact.Addresses != null)
+            {
+                foreach (var address in contact.Addresses)
+                {
+                    result.Entries.Add(new ContactProcessingResult(address.Id == Guid.Empty));
+                }
+            }
+            return result;
+        }
+
+        public Address CreateContactAddress(Address address)
+        {
+            if (address == null) { throw new ArgumentNullException("address"); }
+            return PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.CreateContactAddress() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.CreateContactAddress(_contactWebService, address);
+                    return address;
+                },
+                reason =>
+                {
+                    address.Id = Guid.NewGuid();
+                    _offlineData.AddOfflineIdMappingEntry(new OfflineIdMapping(address.Id));
+                    AddOfflineDataEntry(new CreateOrUpdateAddressOfflineDataEntry(address, new ContactProcessingResult(true)), reason);
+                    return address;
+                });
+        }
+
+        public void UpdateContactAddress(Address address)
+        {
+            if (address == null) { throw new ArgumentNullException("address"); }
+            PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.UpdateContactAddress() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.UpdateContactAddress(_contactWebService, address);
+                    return true;
+                },
+                reason =>
+                {
+                    AddOfflineDataEntry(new CreateOrUpdateAddressOfflineDataEntry(address, new ContactProcessingResult(false)), reason);
+                    return true;
+                });
+        }
+
+        public void UpdateContactsAddress(List<Contact> contacts, Address address)
+        {
+            if (contacts == null) { throw new ArgumentNullException("contacts"); }
+            if (address == null) { throw new ArgumentNullException("address"); }
+            var contactIds = contacts.Select(c => c.Id).ToList();
+            PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.UpdateContactsAddress() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.UpdateContactsAddress(_contactWebService, contactIds, address);
+                    return true;
+                },
+                reason =>
+                {
+                    AddOfflineDataEntry(new UpdateContactsAddressOfflineDataEntry(contactIds, address), reason);
+                    return true;
+                });
+        }
+
+        public Guid CreateAnonymizedContact(Date? deletionDate)
+        {
+            var deletion = deletionDate.HasValue ? deletionDate.Value.DateTime : DateTime.MaxValue.Date;
+            return PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.CreateAnonymizedContact() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.CreateAnonymizedContact(_contactWebService, deletion).Value,
+                reason =>
+                {
+                    var contactId = Guid.NewGuid();
+                    _offlineData.AddOfflineIdMappingEntry(new OfflineIdMapping(contactId));
+                    AddOfflineDataEntry(new CreateAnonymizedContactOfflineDataEntry(contactId, deletion), reason);
+                    return contactId;
+                });
+        }
+
+        public void SaveContactImage(Contact contact, Photo contactImage)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            PerformWebCallWithOfflineHandling(Services.Dta_ContactService, "SalesServiceManager.SaveContactImage() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.SaveContactImage(_contactWebService, contact.Id, contactImage);
+                    UpdateContactImageDictionary(contact.Id, contact.Id, contactImage);
+                    return true;
+                },
+                reason =>
+                {
+                    UpdateContactImageDictionary(contact.Id, contact.Id, contactImage);
+                    AddOfflineDataEntry(new SaveContactImageOfflineDataEntry(contact.Id, contactImage), reason);
+                    return true;
+                });
+        }
+
+        #endregion
+
+        #region Indicators
+
+        public GetIndicatorTypesResultData GetIndicatorTypes(IndicatorTypeSearchCriteria searchCriteria, PagingRequestData pagingRequest)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIndicatorTypes() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => IndicatorService.GetIndicatorTypes(_indicatorWebService, searchCriteria, pagingRequest, _defaultLanguage));
+        }
+
+        public GetIndicatorTriggersResultData GetIndicatorTriggers(IndicatorTriggerSearchCriteria searchCriteria, PagingRequestData pagingRequest)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIndicatorTriggers() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => IndicatorService.GetIndicatorTriggers(_indicatorWebService, searchCriteria, pagingRequest));
+        }
+
+        public GetIndicatorsResultData GetIndicators(IndicatorSearchCriteria searchCriteria, PagingRequestData pagingRequest)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIndicators() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => IndicatorService.GetIndicators(_indicatorWebService, searchCriteria, pagingRequest));
+        }
+
+        public void BookIndicators(List<Indicator> indicators)
+        {
+            if (indicators == null) { throw new ArgumentNullException("indicators"); }
+            PerformWebCallWithOfflineHandling(Services.Dta_SalesService, "SalesServiceManager.BookIndicators() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => IndicatorService.SaveIndicators(_indicatorWebService, indicators),
+                reason =>
+                {
+                    AddOfflineDataEntry(new BookIndicatorsOfflineDataEntry(indicators), reason);
+                    return new List<Guid>();
+                });
+        }
+
+        public void UpdateIndicatorCounts(List<IndicatorCountItem> countItems)
+        {
+            if (countItems == null) { throw new ArgumentNullException("countItems"); }
+            PerformWebCallWithOfflineHandling(Services.Dta_SalesService, "SalesServiceManager.UpdateIndicatorCounts() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    IndicatorService.UpdateIndicatorCounts(_indicatorWebService, countItems);
+                    return true;
+                },
+                reason =>
+                {
+                    AddOfflineDataEntry(new UpdateIndicatorCountsOfflineDataEntry(countItems), reason);
+                    return true;
+                });
+        }
+
+        #endregion
+
+        #region Permissions
+
+        public Guid CommitTicketProduction(PermissionData permission)
+        {
+            if (permission == null) { throw new ArgumentNullException("permission"); }
+            return PerformWebCallWithOfflineHandling(Services.Dta_PermissionService, "SalesServiceManager.CommitTicketProduction() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PermissionService.CommitTicketProduction(_permissionWebService, permission.SerialNumber).Item1,
+                reason =>
+                {
+                    var ticketId = Guid.NewGuid();
+                    _offlineData.AddOfflineIdMappingEntry(new OfflineIdMapping(ticketId));
+                    AddOfflineDataEntry(new CommitTicketProductionOfflineDataEntry(permission, ticketId), reason);
+                    return ticketId;
+                });
+        }
+
+        public PermissionData GetPermissionInfo(string permissionSerialNumber, Guid contractorId, int? timeOut)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetPermissionInfo() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PermissionService.GetPermissionInfo(_permissionWebService, permissionSerialNumber, contractorId, timeOut, _defaultLanguage));
+        }
+
+        public List<HistoryEntry> GetPermissionHistory(string permissionSerialNumber, Guid contractorId, int? timeOut, DateTime? fromTimestamp = null, DateTime? toTimestamp = null)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetPermissionHistory() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PermissionService.GetPermissionHistory(_permissionWebService, permissionSerialNumber, contractorId, timeOut, _defaultLanguage, fromTimestamp, toTimestamp));
+        }
+
+        #endregion
+    }
+}
