@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
 using System.Xml.Linq;
 
 namespace TorvoZo.Stubs.BackOffice
@@ -46,6 +47,11 @@ namespace TorvoZo.Stubs.BackOffice
 
         public void Start()
         {
+            // Mono's WCF holds a pool thread per synchronous call while the pool adds only one thread
+            // each half second: with many clients at once the first calls would wait for seconds.
+            int workers, ports;
+            ThreadPool.GetMinThreads(out workers, out ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 100), ports);
             lock (_listenerLock)
                 StartHosts();
         }
