@@ -116,6 +116,21 @@ namespace TorvoZo.Oss.SalesServices
                 () => InventoryFacade.GetTicketMedias(catalogId, _defaultLanguage, _inventoryWebService));
         }
 
+        public CatalogInfo GetCatalogInfoForProduct(Guid productId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetCatalogInfoForProduct() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetCatalogInfoForProduct(productId, InventoryFacade.GetContractors(_defaultLanguage, null, null, _inventoryWebService), _defaultLanguage, _inventoryWebService));
+        }
+
+        /// <summary>
+        /// The catalog holding the product: loaded (or taken from the loaded ones) for its catalog info.
+        /// </summary>
+        public Catalog GetCatalogForProduct(Guid productId)
+        {
+            var catalogInfo = GetCatalogInfoForProduct(productId);
+            return catalogInfo == null ? null : LoadCatalog(catalogInfo).Catalog;
+        }
+
         public Category GetValidityCategory(Guid validityCategoryId)
         {
             return RetrieveValidityCategory(validityCategoryId);

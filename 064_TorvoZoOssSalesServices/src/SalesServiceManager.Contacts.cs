@@ -284,6 +284,28 @@ namespace TorvoZo.Oss.SalesServices
                 () => PermissionService.GetPermissionHistory(_permissionWebService, permissionSerialNumber, contractorId, timeOut, _defaultLanguage, fromTimestamp, toTimestamp));
         }
 
+        /// <summary>
+        /// The permission with its history (when asked for) added from the permission history.
+        /// </summary>
+        public PermissionData GetPermission(string permissionSerialNumber, Guid contractorId, int? timeOut, bool includeHistory = true, DateTime? fromTimestamp = null, DateTime? toTimestamp = null)
+        {
+            var permission = GetPermissionInfo(permissionSerialNumber, contractorId, timeOut);
+            if (permission != null && includeHistory && permission.History != null)
+            {
+                foreach (var entry in GetPermissionHistory(permissionSerialNumber, contractorId, timeOut, fromTimestamp, toTimestamp))
+                {
+                    permission.History.Add(entry);
+                }
+            }
+            return permission;
+        }
+
+        public PermissionData GetPermission(GetPermissionSearchCriteria criteria)
+        {
+            if (criteria == null) { throw new ArgumentNullException("criteria"); }
+            return GetPermission(criteria.PermissionSerialNumber, criteria.ContractorId ?? Guid.Empty, criteria.Timeout, criteria.IncludeHistory, criteria.FromTimestamp, criteria.ToTimestamp);
+        }
+
         #endregion
     }
 }
