@@ -310,7 +310,6 @@ namespace TorvoZo.Oss.SalesServices
         {
             if (_offlineData.DequeueOfflineCountEntry())
             {
-                _offlineData.ClearOfflineIdMappings();
                 OnOfflineModeChanged(new OfflineModeChangedEventArgs(false, 0));
             }
             SaveOfflineData(_offlineData);
