@@ -8,7 +8,6 @@ using TorvoZo.Oss;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Persistence;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices.Proxy;
 using TorvoZo.Oss.InventoryServices;
@@ -16,6 +15,15 @@ using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Common.Trace;
 using Trace = TorvoZo.Common.Trace.Trace;
+using Product = TorvoZo.Oss.Inventory.Product;
+using Category = TorvoZo.Oss.Inventory.Category;
+using Contractor = TorvoZo.Oss.Inventory.Contractor;
+using Currency = TorvoZo.Common.Financial.Currency;
+using Money = TorvoZo.Common.Financial.Money;
+using AttributeType = TorvoZo.Oss.Common.Attributes.AttributeType;
+using Price = TorvoZo.Oss.Common.Price;
+using TicketProduct = TorvoZo.Oss.Inventory.TicketProduct;
+using ValidityCategory = TorvoZo.Oss.Inventory.ValidityCategory;
 
 namespace TorvoZo.Oss.OrderServices
 {
@@ -250,7 +258,7 @@ namespace TorvoZo.Oss.OrderServices
 			// currency, flagged offline.
 			if (quantity.Number == 0) // No Price in Package Count
 			{
-				return new UnitPriceCalculation(new Price(new Money(0, currency), new Money(0, currency)), discount, true, false, netPrices);
+				return new UnitPriceCalculation(new Price(new Money(0, currency), new Money(0, currency), null, false), discount, true, false, netPrices);
 			}
 
 			// Calculation local
@@ -594,7 +602,7 @@ namespace TorvoZo.Oss.OrderServices
 								#region Get no of days from product attribute "Zeitwert"
 								else
 								{
-									AttributeInstance zeitwert = ((Product)ticketProduct).GetFirstAttribute("ZEITWERT");
+									AttributeInstance zeitwert = ((Product)ticketProduct).GetFirstAttribute("ZEITWERT", null, null);
 
 									if (zeitwert != null)
 									{
