@@ -29,7 +29,12 @@ namespace TorvoZo.Oss.DataCarriers {
     /// <summary>
     /// barcode is oriented from bottom tu top
     /// </summary>
-    BottomToTop
+    BottomToTop,
+    FromLeftToRight = LeftToRight,
+    Rotate0 = LeftToRight,
+    Rotate90 = TopToBottom,
+    Rotate180 = RightToLeft,
+    Rotate270 = BottomToTop
   }
     
 }

@@ -163,6 +163,9 @@ namespace TorvoZo.Oss.DataCarriers
             Unformatted = 0,
             Proprietary = 1,
             FlexSpace = 2,
+            FreeSpaceDirectoryOnly = 3,
+            FormatAdaption = 4,
+            SkiPark = 5,
         }
 
         /// <summary>

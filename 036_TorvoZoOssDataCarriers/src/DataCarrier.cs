@@ -446,6 +446,14 @@ namespace TorvoZo.Oss.DataCarriers
 			return layer;
 		}
 
+		/// <summary>
+		/// A new barcode layer to print (the device chooses the symbology), with the data as ASCII text.
+		/// </summary>
+		public BarcodeLayer CreateBarcodeLayer(string data, BarcodePosition writePosition)
+		{
+			return AddNewBarcodeLayer(LayerAction.Create, BarcodeSymbology.Unknown, Encoding.ASCII.GetBytes(data), writePosition);
+		}
+
 		public BarcodeLayer AddNewBarcodeLayer(LayerAction layerAction, BarcodeSymbology symbology, byte[] data)
 		{
 			return AddNewBarcodeLayer(layerAction, symbology, data, new BarcodePosition());

@@ -30,7 +30,14 @@ namespace TorvoZo.Oss.DataCarriers {
     /// <summary>
     /// magnetic stripe reader unit
     /// </summary>
-    MagnetReader = 8
+    MagnetReader = 8,
+    Front = InternalAntenna,
+    Rear = ExternalAntenna,
+    FrontRear = InternalAntenna | ExternalAntenna,
+    Magnet = MagnetReader,
+    Track1Barcode1 = BarcodeScanner,
+    TrackWrite = 16,
+    UpsideDown180 = 32
   }
 
 }

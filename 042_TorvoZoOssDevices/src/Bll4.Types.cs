@@ -30,6 +30,13 @@ namespace TorvoZo.Oss.Devices
             InternalAntenna125kHz = InternalAntenna125,
             ExternalAntenna125kHz = ExternalAntenna125,
             Magnet = 0x0400,
+            ReadPointA = 0x0800,
+            ReadPointB = 0x1000,
+            ReadAllPoints = ReadPointA | ReadPointB,
+            IdentificationPoint1 = 0x2000,
+            IdentificationPoint2 = 0x4000,
+            Turnstile = 0x8000,
+            BarCodeReader = Barcode,
         }
 
         /// <summary>Options for reading an online id.</summary>
@@ -42,6 +49,10 @@ namespace TorvoZo.Oss.Devices
             CrcSecured = 0x04,
             SingleOnlineId = 0x08,
             ManufacturerCode216 = 0x10,
+            Status = 0x20,
+            OnlineScanAndUpdate = 0x40,
+            RecordCount = 0x100,
+            MustSucceed = 0x200,
             Reserved = 0x80,
             All = Convenient | Secure | CrcSecured | SingleOnlineId | ManufacturerCode216,
         }
@@ -59,6 +70,15 @@ namespace TorvoZo.Oss.Devices
             Iso14443AUidStandard = 0x10,
             LegicSerialNumberOnly = 0x20,
             FastMode2 = 0x40,
+            MasterRecord = 0x80,
+            UserRecordIn = 0x100,
+            UserRecordOut = 0x200,
+            ConfigRecord = 0x400,
+            TraceRecord = 0x800,
+            SettlementRecord = 0x1000,
+            ReservationRecord = 0x2000,
+            ParkingRecord = 0x4000,
+            Utf8AutoDetect = 0x8000,
         }
 
         /// <summary>Options for writing a data carrier.</summary>
@@ -117,8 +137,45 @@ namespace TorvoZo.Oss.Devices
                 VariableBits = variableBits;
             }
 
+            public LayerData(byte[] fixedData, int fixedBitLength, byte[] variableData, int variableBitLength)
+                : this(ToBits(fixedData, fixedBitLength), ToBits(variableData, variableBitLength))
+            {
+            }
+
+            private static System.Collections.BitArray ToBits(byte[] data, int bitLength)
+            {
+                System.Collections.BitArray bits = new System.Collections.BitArray(data ?? new byte[0]);
+                bits.Length = bitLength;
+                return bits;
+            }
+
+            public LayerData()
+                : this(new System.Collections.BitArray(0), new System.Collections.BitArray(0))
+            {
+            }
+
             public System.Collections.BitArray FixedBits { get; private set; }
             public System.Collections.BitArray VariableBits { get; private set; }
+
+            public void SetDataBits(System.Collections.BitArray fixedBits)
+            {
+                FixedBits = fixedBits;
+            }
+
+            public void SetVariableDataBits(System.Collections.BitArray variableBits)
+            {
+                VariableBits = variableBits;
+            }
+
+            public byte[] GetData()
+            {
+                return FixedData;
+            }
+
+            public byte[] GetVariableData()
+            {
+                return VariableData;
+            }
 
             public byte[] FixedData
             {
@@ -229,6 +286,14 @@ namespace TorvoZo.Oss.Devices
             public ulong SerialNumber { get; private set; }
             public ReadUnit ReadUnit { get; private set; }
 
+            private readonly List<FreeSpaceDirectoryEntry> _directoryEntries = new List<FreeSpaceDirectoryEntry>();
+
+            /// <summary>The entries (layers) of the directory.</summary>
+            public List<FreeSpaceDirectoryEntry> DirectoryEntries
+            {
+                get { return _directoryEntries; }
+            }
+
             public override string ToString()
             {
                 return "Bll4.FreeSpaceDirectory: ChipId=" + ChipId + ", SerialNumber=" + SerialNumber;
@@ -240,6 +305,8 @@ namespace TorvoZo.Oss.Devices
         public class FreeSpaceDirectoryEntry
         {
             public int LayerNumber { get; set; }
+            public byte LayerFlags { get; set; }
+            public byte[] LayerHeader { get; set; }
         }
 
         /// <summary>A free-space layer of a card.</summary>
@@ -251,6 +318,8 @@ namespace TorvoZo.Oss.Devices
             public byte LayerFlags { get; set; }
             public byte DirectoryFlags { get; set; }
             public Date? ExpirationDate { get; set; }
+            /// <summary>The two expiry bytes of the layer as stored on the card.</summary>
+            public byte[] ExpirationDateData { get; set; }
             public byte[] LevelHeaderData { get; set; }
             public byte[] LevelData { get; set; }
 

@@ -269,6 +269,14 @@ namespace TorvoZo.Oss.Devices
         SignatureError = 28,
         WriteError = 29,
         WriteLayerAccessDenied = 30,
+        // Reported by the device side of the BLL4 access (not reader codes)
+        Timeout = 0xF0,
+        ReadDataCarrierNotPresent = 0xF1,
+        GetDataCarrierResultWaitTimeout = 0xF2,
+        GetDataCarrierResultNoData = 0xF3,
+        EncodeDataCarrierCannotFindOnlineId = 0xF4,
+        EncodeDataCarrierCannotFindFreeSpace = 0xF5,
+        EncodeDataCarrierCardPositionError = 0xF6,
     }
 
     /// <summary>Transport error codes of the Co460 coders.</summary>

@@ -191,5 +191,6 @@ namespace TorvoZo.Oss.Devices
         OnCardCompatibility = 4,
         NotSpecified = 8,
         NoTechnology = 16,
+        Mifare = 32,
     }
 }

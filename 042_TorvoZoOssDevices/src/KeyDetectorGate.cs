@@ -359,6 +359,14 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         /// <exception cref="Bll4Exception">if an communication error occurs while calling this function
         /// </exception>
+        /// <summary>
+        /// Unique key detector serial number.
+        /// </summary>
+        public uint GetKeyDetectorId()
+        {
+            return Bll4Device.GetId();
+        }
+
         public void EnableKeyboardInput()
         {
             // the command needs no extra package id since keyboard

@@ -24,6 +24,10 @@ namespace TorvoZo.Oss.Devices
     /// <summary>
     /// Indicate yellow. If not supported, red and green are combined.
     /// </summary>
-    Yellow = 3
+    Yellow = 3,
+    /// <summary>
+    /// Orange, shown as yellow.
+    /// </summary>
+    Orange = Yellow
   }
 }

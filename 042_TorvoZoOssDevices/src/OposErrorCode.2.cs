@@ -306,5 +306,10 @@ namespace TorvoZo.Oss.Devices
         /// No ticket in the printer, print was aborted.
         /// </summary>
         PrintingNoTicketInserted = 0xe5,
+
+        /// <summary>
+        /// Timeout (as ReadWriteTimeout).
+        /// </summary>
+        Timeout = ReadWriteTimeout,
     }
 }

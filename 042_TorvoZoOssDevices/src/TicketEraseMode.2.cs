@@ -22,5 +22,9 @@ namespace TorvoZo.Oss.Devices
         /// Fast cleanup, takes between 11 s and 15 s
         /// </summary>
         Fast = 2,
+
+        OutOfPrintedArea = 3,
+
+        Vertical = 4,
     }
 }

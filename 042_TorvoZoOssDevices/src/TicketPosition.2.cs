@@ -50,5 +50,25 @@ namespace TorvoZo.Oss.Devices
         Retract = 13,
 
         EndlessPaper = 14,
+
+        Tray4 = 15,
+        TrayCN2 = 16,
+        TrayCN3 = 17,
+        Stack = 18,
+        Read = 19,
+        ReadPosition = 20,
+        Print = 21,
+        PrintPosition = 22,
+        ChipReader = 23,
+        ChipReaderShiftEx2 = 24,
+        ChipReaderShiftEx3 = 25,
+        ChipReaderShiftEx4 = 26,
+        ChipReaderShiftEx5 = 27,
+        Lifter = 28,
+        PositionPath2 = 29,
+        PositionPath3 = 30,
+        ExternalInteriorPosition = 31,
+        ExternalExteriorPosition = 32,
+        ExternalExteriorPosition1 = 33,
     }
 }

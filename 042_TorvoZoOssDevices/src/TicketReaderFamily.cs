@@ -243,12 +243,22 @@ namespace TorvoZo.Oss.Devices
             throw CommandNotAvailable("SetSound");
         }
 
+        public void SetSound(int duration, int onTime, int offTime, int frequency)
+        {
+            throw CommandNotAvailable("SetSound");
+        }
+
         public void SetLight(LightColor color)
         {
             throw CommandNotAvailable("SetLight");
         }
 
         public void SetLightFlashing(LightControl color, int pulse, int pause)
+        {
+            throw CommandNotAvailable("SetLightFlashing");
+        }
+
+        public void SetLightFlashing(LightControl color, int duration, int pulse, int pause)
         {
             throw CommandNotAvailable("SetLightFlashing");
         }
@@ -401,6 +411,53 @@ namespace TorvoZo.Oss.Devices
     {
         protected TicketReaderFamilyDevice()
         {
+        }
+
+        private TicketReaderFamilyDeviceSO SO
+        {
+            get { return (TicketReaderFamilyDeviceSO)DeviceSO; }
+        }
+
+        public void Sound(SoundEntryCollection sounds)
+        {
+            CheckClaimed();
+            SO.Sound(sounds);
+        }
+
+        public void LightOn(LightColor color)
+        {
+            CheckClaimed();
+            SO.LightOn(color);
+        }
+
+        public void LightBlink(LightColor color1, int onTime1, LightColor color2, int onTime2)
+        {
+            CheckClaimed();
+            SO.LightBlink(color1, onTime1, color2, onTime2);
+        }
+
+        public void ClearPermissionTable()
+        {
+            CheckClaimed();
+            SO.ClearPermissionTable();
+        }
+
+        public void ApplyPermissionTable(Bll4PermissionTable table)
+        {
+            CheckClaimed();
+            SO.ApplyPermissionTable(table);
+        }
+
+        public void UpdateFirmware(string fileName)
+        {
+            CheckClaimed();
+            SO.UpdateFirmware(fileName);
+        }
+
+        public void UpdateFirmware(string fileName, int subDeviceId)
+        {
+            CheckClaimed();
+            SO.UpdateFirmware(fileName, subDeviceId);
         }
     }
 

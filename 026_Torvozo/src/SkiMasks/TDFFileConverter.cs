@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Runtime.InteropServices;
-using Utilities;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 

@@ -194,6 +194,16 @@ namespace SkiMasks
         BezugsberechtigungTA,
         PunktekarteTA = 61,
         WahlabokarteTA = 62,
-        Skipass1TA = 63
+        Skipass1TA = 63,
+        Zeitversetzung = 70,
+        ZeitverschiebungFristSperried,
+        ZeitverschiebungFristBereichRetour,
+        RetourExternAuslage,
+        Kopieren,
+        UmpraegungSonderzeit,
+        UmpraegungSonderkarte,
+        Anonymisierung,
+        zeitversetzungExtern,
+        NachAlsHeute
    }
 }

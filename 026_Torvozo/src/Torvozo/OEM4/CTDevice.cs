@@ -6,16 +6,12 @@ using System.Drawing;
 using System.Management;
 using Zennenix.VirtSki;
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Entities;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Tracing;
-using TorvoZo.Oss.Common.Util;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Bll4;
-using TorvoZo.Oss.Devices.Printer;
-using TorvoZo.Shared;
-using TorvoZo.Skimasks.Common;
+using static TorvoZo.Oss.Devices.Bll4;
+using Layer = TorvoZo.Oss.Devices.Bll4.Layer;
+using FreeSpaceLayer = TorvoZo.Oss.Devices.Bll4.FreeSpaceLayer;
 
 #endregion
 

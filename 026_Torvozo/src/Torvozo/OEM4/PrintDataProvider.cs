@@ -187,7 +187,7 @@ namespace Torvozo.OEM4
                     if (oItem.isFixedText)
                         sString += oItem.text;
                     else
-                        sString += GetTextData(oItem.variableId, null, oItem.format, PrintMaskUsage.printing);
+                        sString += GetTextData(oItem.variableId, null, oItem.format, PrintMaskUsage.Default);
                 }
             }
 
@@ -206,7 +206,7 @@ namespace Torvozo.OEM4
             if (sBuffer.Length == 0)
                 return null;
 
-            SkiMasks.TextSubItem oItem = new Torvozo.OEM4.SkiMasks.TextSubItem();
+            SkiMasks.TextSubItem oItem = new SkiMasks.TextSubItem();
             // Fixed text starts the search for the next '~' at index 1, so a buffer of one
             // character is taken as a whole.
             if (sBuffer[0] != '~')
@@ -1035,11 +1035,11 @@ namespace Torvozo.OEM4
                     }
                     else if (nAttrNr == 85) // "zeitversechiebung vom-bis"
                     {
-                        if ((((nWE == Torvozo.OEM4.SkiMasks.WETY.Zeitversetzung) &&
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.ZeitverschiebungFristSperried) &&
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.ZeitverschiebungFristBereichRetour) &&
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.NachAlsHeute))) &&
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.Anonymisierung))
+                        if ((((nWE == SkiMasks.WETY.Zeitversetzung) &&
+                            (nWE == SkiMasks.WETY.ZeitverschiebungFristSperried) &&
+                            (nWE == SkiMasks.WETY.ZeitverschiebungFristBereichRetour) &&
+                            (nWE == SkiMasks.WETY.NachAlsHeute))) &&
+                            (nWE == SkiMasks.WETY.Anonymisierung))
                         {
                             sValue = FCardInfo.rest.ToString() + "/" + FCardInfo.ztwe.ToString();
                         }
@@ -1050,16 +1050,16 @@ namespace Torvozo.OEM4
                         // the listed time-shift, copy, reprint, anonymisation or NachAlsHeute
                         // types. Otherwise it is empty.
                         if ((FCardInfo.depot == 0) &&
-                            !((nWE == Torvozo.OEM4.SkiMasks.WETY.Zeitversetzung) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.ZeitverschiebungFristSperried) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.ZeitverschiebungFristBereichRetour) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.RetourExternAuslage) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.Kopieren) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.UmpraegungSonderzeit) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.UmpraegungSonderkarte) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.Anonymisierung) ||
-                            (nWE == Torvozo.OEM4.SkiMasks.WETY.zeitversetzungExtern)) &&
-                            !((nWE == Torvozo.OEM4.SkiMasks.WETY.NachAlsHeute)))
+                            !((nWE == SkiMasks.WETY.Zeitversetzung) ||
+                            (nWE == SkiMasks.WETY.ZeitverschiebungFristSperried) ||
+                            (nWE == SkiMasks.WETY.ZeitverschiebungFristBereichRetour) ||
+                            (nWE == SkiMasks.WETY.RetourExternAuslage) ||
+                            (nWE == SkiMasks.WETY.Kopieren) ||
+                            (nWE == SkiMasks.WETY.UmpraegungSonderzeit) ||
+                            (nWE == SkiMasks.WETY.UmpraegungSonderkarte) ||
+                            (nWE == SkiMasks.WETY.Anonymisierung) ||
+                            (nWE == SkiMasks.WETY.zeitversetzungExtern)) &&
+                            !((nWE == SkiMasks.WETY.NachAlsHeute)))
                         {
                             if (sDotNetFormat != "")
                             {

@@ -1,6 +1,8 @@
 using System;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Devices;
+using static Torvozo.OEM4.ErrorCode;
+using static Torvozo.OEM4.POSConst;
 using Directory = TorvoZo.Oss.Devices.Bll4.Directory;
 using FreeSpaceDirectory = TorvoZo.Oss.Devices.Bll4.FreeSpaceDirectory;
 using Layer = TorvoZo.Oss.Devices.Bll4.Layer;
@@ -394,8 +396,8 @@ namespace Torvozo.OEM4 {
 									((TDataCarrier)FTracks[nTrackIdx]).oFSLayerBll4 = oCurFSLayer; 
 									((TDataCarrier)FTracks[nTrackIdx]).nSegmentType = oCurFSLayer.DirectoryFlags >> 2;
 
-									byte nExpirationDateByte0 = oCurFSLayer.ExpirationDate[0];
-									byte nExpirationDateByte1 = oCurFSLayer.ExpirationDate[1];
+									byte nExpirationDateByte0 = oCurFSLayer.ExpirationDateData[0];
+									byte nExpirationDateByte1 = oCurFSLayer.ExpirationDateData[1];
 									// Expiry is packed as 11 bits of month count from the first
 									// byte and the top 3 bits of the second; the low 5 bits of the
 									// second byte are the day.
@@ -597,8 +599,8 @@ namespace Torvozo.OEM4 {
 							((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4 = oFSLayer;
 							((TDataCarrier)FTracks[nTrackCommHandle]).nTrackIdx = nTrackIdx;
 
-							byte nExpirationByte1 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDate[1];
-							byte nExpiratioyByte0 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDate[0];
+							byte nExpirationByte1 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDateData[1];
+							byte nExpiratioyByte0 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDateData[0];
 							// Month count since January 1996: year is count/12 + 1996 and month is
 							// count mod 12 + 1. Example: count 340 gives 2024, month 5.
 							int nExpDate = (nExpirationByte1 << 3) + (nExpiratioyByte0 >> 5);
@@ -711,7 +713,7 @@ namespace Torvozo.OEM4 {
 				return RetVal2;
 			}
 			// Only Code39 barcodes are searched, and only the first one found is returned.
-			if (ReadAllBarcodes(nDeviceIdx,nTrackIdx,BarcodeSymbology.Code39) > 0 && ((TDataCarrier)FTracks[nTrackIdx]).aBarcodes.Count >= 1) {
+			if (ReadAllBarcodes(nDeviceIdx,nTrackIdx,BarcodeSymbology.Code_39) > 0 && ((TDataCarrier)FTracks[nTrackIdx]).aBarcodes.Count >= 1) {
 				sBarcode = ((TDataCarrier)FTracks[nTrackIdx]).aBarcodes[0].ReadData;
 				if (FDebug) {
 					__Global.WriteLog(sBarcode);

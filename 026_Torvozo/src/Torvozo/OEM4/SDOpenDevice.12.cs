@@ -4,10 +4,7 @@ namespace Torvozo.OEM4
     using System.Text;
     using TorvoZo.Oss.Common;
     using TorvoZo.Oss.Devices;
-    using TorvoZo.Oss.Common.Configuration.Machine;
-    using TorvoZo.Oss.Common.Configuration.Ticketing;
     using TorvoZo.Oss.Common.Ticketing;
-    using TorvoZo.Oss.Common.Configuration;
 
     public partial class SDOpenDevice : ISDOpenDevice
     {
@@ -962,7 +959,7 @@ namespace Torvozo.OEM4
                 {
                     // AttributeName is parsed as a number. A non-numeric name throws, which ends
                     // the search with -53 even if a later item would match.
-                    if (Convert.ToInt32(((TDataCarrier)(FTracks[rc])).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)(FTracks[rc])).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         if (((TDataCarrier)(FTracks[rc])).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
                             ((CodingMaskItemInteger)(((TDataCarrier)(FTracks[rc])).oCodingMask.CodingMaskItems[i])).Value = nValue;

@@ -74,7 +74,7 @@ namespace Torvozo.OEM4
 				{
                     // Convert.ToInt32 throws on an attribute name that is not numeric. The catch
                     // then turns this into -53, even if a later item would have matched.
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
                         {
@@ -166,7 +166,7 @@ namespace Torvozo.OEM4
 				
 				// search var number
                 for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         // Date and Time are built only from the fields they use. DateTime checks
                         // all six arguments and throws on an invalid date, which gives -53.
@@ -256,7 +256,7 @@ namespace Torvozo.OEM4
 			{
 				// search var number
                 for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
                         {
@@ -337,7 +337,7 @@ namespace Torvozo.OEM4
 			try
 			{			
 				for(int i=0;i<((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count;i++)
-				if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+				if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
 				{
 					if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
 					{
@@ -416,7 +416,7 @@ namespace Torvozo.OEM4
 			try
 			{			
                 for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].AttributeName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDate)
                         {

@@ -3,11 +3,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 
 using TorvoZo.Oss.Devices;
-using TorvoZo.Diagnostics;
-using TorvoZo.Common.ExceptionBase;
-using TorvoZo.Ticket;
-using TorvoZo.Ticket.Mobile;
-using TorvoZo.Common.Communications;
 
 
 
@@ -94,7 +89,7 @@ namespace Torvozo.OEM4
             // track reuses it.
             if (((TDataCarrier)FTracks[i]).oTDFFile == null)
             {
-                ((TDataCarrier)FTracks[i]).oTDFFile = new TorvoZo.SkiMasks.TDFFileConverter();
+                ((TDataCarrier)FTracks[i]).oTDFFile = new SkiMasks.TDFFileConverter();
             }
 
             bool lLoaded = false;
@@ -483,7 +478,7 @@ namespace Torvozo.OEM4
                         {
                             if (nUpdateFlag > 0)
                             {
-                                ((IUpdatable)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, (UpdateModus)nUpdateFlag);
+                                ((IUpdatable)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, nUpdateFlag);
                             }
                             else
                             {
@@ -548,7 +543,7 @@ namespace Torvozo.OEM4
                                 {
                                     if (nUpdateFlag > 0)
                                     {
-                                        ((KeyDetectorDuoDevice)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, (UpdateModus)nUpdateFlag);
+                                        ((KeyDetectorDuoDevice)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, nUpdateFlag);
                                     }
                                     else
                                     {
@@ -565,7 +560,7 @@ namespace Torvozo.OEM4
                                     {
                                         if (nUpdateFlag > 0)
                                         {
-                                            ((KeyDetectorGateDevice)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, (UpdateModus)nUpdateFlag);
+                                            ((KeyDetectorGateDevice)((TDevice)FDevices[nHandle]).oDevice).UpdateFirmware(sFilename, nUpdateFlag);
                                         }
                                         else
                                         {

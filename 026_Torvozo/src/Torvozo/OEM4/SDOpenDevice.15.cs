@@ -1,9 +1,6 @@
 using System.Runtime.Serialization.Formatters.Binary;
-using TorvoZo.Oss.Common.MessageCode;
-using TorvoZo.Oss.Common.Messages;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Configuration;
 
 namespace Torvozo.OEM4
 {

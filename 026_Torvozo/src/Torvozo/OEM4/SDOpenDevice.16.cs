@@ -1,13 +1,8 @@
 using Zennenix.VirtSki;
-using Model.LaneSettings.Barrier;
 using TorvoZo.Communications;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Common;
-using TorvoZo.Oss.DataCarriers.Device;
-using TorvoZo.Oss.DataCarriers.DeviceFactory;
-using TorvoZo.Oss.DataCarriers.Outputs;
 using TorvoZo.Oss.Devices;
 using System;
 using System.Drawing;
@@ -230,12 +225,12 @@ namespace Torvozo.OEM4
 						if (pKmz.ktxt.Contains("~0012~"))
 						{
 							Bitmap oBitmap = pKzi.bmps as Bitmap;
-							var oItemBitmap = new PrintMaskItemBitmap(oBitmap, point, size, (float)rotationAngle, transparentColor, PrintMaskUsage.PrintOnly);
+							var oItemBitmap = new PrintMaskItemBitmap(oBitmap, point, size, (float)rotationAngle, transparentColor, PrintMaskUsage.Default);
 							((TDevice)FDevices[i]).oPrintMask.Add(oItemBitmap);
 						}
 						else if (pKmz.ktxt.Contains("~0065~"))
 						{
-							var oItemBitmap = new PrintMaskItemBitmap((PrintItemBitmapPlaceHolders)nPictureCount, point, size, (float)rotationAngle, transparentColor, PrintMaskUsage.PrintOnly);
+							var oItemBitmap = new PrintMaskItemBitmap((PrintItemBitmapPlaceHolders)nPictureCount, point, size, (float)rotationAngle, transparentColor, PrintMaskUsage.Default);
 							((TDevice)FDevices[i]).oPrintMask.Add(oItemBitmap);
 							nPictureCount++;
 						}
@@ -252,7 +247,7 @@ namespace Torvozo.OEM4
 							{
 								size.Width += 2;
 							}
-							var oItemText = new PrintMaskItemText( point, size, (float)rotationAngle, transparentColor, color, PrintMaskUsage.PrintOnly, fontData, stringFormat);
+							var oItemText = new PrintMaskItemText( point, size, (float)rotationAngle, transparentColor, color, PrintMaskUsage.Default, fontData, stringFormat);
 
 							string ktxt = pKmz.ktxt;
 							// ExtractTextSubItem consumes text from ktxt through the ref; the loop
@@ -262,7 +257,7 @@ namespace Torvozo.OEM4
 								TextSubItem oSubItem = this.ExtractTextSubItem(ref ktxt);
 								if (oSubItem != null)
 								{
-									oItemText.FormatFlags = StringFormatFlags.None;
+									oItemText.FormatFlags = (StringFormatFlags)0;
 									if ((pKzz.optn & 3) == 0) // linksbündig
 
 									{

@@ -643,7 +643,7 @@ namespace Torvozo.OEM4
                         // Masks for nTpTp 4 and 2 are laid out at 200 dpi and all others at 300
                         // dpi. Text and barcodes are rescaled when this differs from the printer
                         // resolution.
-                        if (((TDevice)FDevices[nDevice]).nTpTp == 4 || ((TDevice)FDevices[nDevice]).nTpTp == 2)
+                        if ((int)((TDevice)FDevices[nDevice]).nTpTp == 4 || (int)((TDevice)FDevices[nDevice]).nTpTp == 2)
                         {
                             nMaskDPI = 200.0;
                         }
@@ -688,7 +688,7 @@ namespace Torvozo.OEM4
                             {
                                 Assembly executingAssembly = Assembly.GetExecutingAssembly();
                                 Stream stream;
-                                if (((TDevice)FDevices[nDevice]).nTpTp == 4 || ((TDevice)FDevices[nDevice]).nTpTp == 2)
+                                if ((int)((TDevice)FDevices[nDevice]).nTpTp == 4 || (int)((TDevice)FDevices[nDevice]).nTpTp == 2)
                                 {
                                     stream = executingAssembly.GetManifestResourceStream("Torvozo.OEM.ZennenixDemoOPOS.jpg");
                                 }
@@ -762,7 +762,7 @@ namespace Torvozo.OEM4
                             printDataProvider.vsCardInfo = FVirtSki.vsCardInfo;
                             printDataProvider.aMaskVarBitmap = ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap;
                             printDataProvider.oTorvoZo = oTrack.oTorvoZo;
-                            PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask, printDataProvider, false);
+                            PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask, printDataProvider);
                             // Placeholders are resolved first, so the image is rendered from
                             // actual card data rather than from the template.
                             bitmap = PrintMaskHelper.CreatePrintImage(resolvedMask, ticketPrinterCapabilities.Width, ticketPrinterCapabilities.Height, ticketPrinterCapabilities.HorizontalResolution, ticketPrinterCapabilities.VerticalResolution, (float)((TDevice)FDevices[nDevice]).nXOffset, (float)((TDevice)FDevices[nDevice]).nYOffset);
@@ -881,7 +881,7 @@ namespace Torvozo.OEM4
                                 {
                                     Assembly executingAssembly = Assembly.GetExecutingAssembly();
                                     Stream stream;
-                                    if (((TDevice)FDevices[nDevice]).nTpTp == 4 || ((TDevice)FDevices[nDevice]).nTpTp == 2)
+                                    if ((int)((TDevice)FDevices[nDevice]).nTpTp == 4 || (int)((TDevice)FDevices[nDevice]).nTpTp == 2)
                                     {
                                         stream = executingAssembly.GetManifestResourceStream("Torvozo.OEM.ZennenixDemoOPOS.jpg");
                                     }
@@ -976,7 +976,7 @@ namespace Torvozo.OEM4
                                     // variables come from the mask file.
                                     printDataProvider.aMaskVar = ((TTEDFile)FTEDFiles[nMask]).aMaskVar;
                                     printDataProvider.aMaskVarBitmap = ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap;
-                                    PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask2, printDataProvider, false);
+                                    PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask2, printDataProvider);
                                     bitmap = PrintMaskHelper.CreatePrintImage(resolvedMask, ticketPrinterCapabilities.Width, ticketPrinterCapabilities.Height, ticketPrinterCapabilities.HorizontalResolution, ticketPrinterCapabilities.VerticalResolution, 0f, 0f);
                                     if (iTicketProducer != null)
                                     {
@@ -1030,7 +1030,7 @@ namespace Torvozo.OEM4
                                     {
                                         Assembly executingAssembly = Assembly.GetExecutingAssembly();
                                         Stream stream;
-                                        if (((TDevice)FDevices[nDevice]).nTpTp == 4 || ((TDevice)FDevices[nDevice]).nTpTp == 2)
+                                        if ((int)((TDevice)FDevices[nDevice]).nTpTp == 4 || (int)((TDevice)FDevices[nDevice]).nTpTp == 2)
                                         {
                                             stream = executingAssembly.GetManifestResourceStream("Torvozo.OEM.ZennenixDemoOPOS.jpg");
                                         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Time;
 using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.Common.Ticketing.Encryption;
 using System.Collections;
 
 namespace Torvozo.OEM4
@@ -442,7 +441,7 @@ namespace Torvozo.OEM4
             for (i = 0; i <= oTrack.oCodingMask.CodingMaskItems.Count - 1; i++)
             {
                 // AttributName (=VariablenNr.) aus CodingMaskItem holen
-                nVarNr = System.Convert.ToInt32(oTrack.oCodingMask.CodingMaskItems[i].AttributeName);
+                nVarNr = System.Convert.ToInt32(oTrack.oCodingMask.CodingMaskItems[i].VariableName);
 
                 // VariableMask durchsuchen nach Datenfeldern in CM suchen
                 if (nMH != -1)

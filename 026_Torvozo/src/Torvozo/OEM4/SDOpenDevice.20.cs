@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 #pragma warning disable 0108
 
 namespace Torvozo.OEM4

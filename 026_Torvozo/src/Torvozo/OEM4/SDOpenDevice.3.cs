@@ -5,25 +5,13 @@ using System.Collections.ObjectModel;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
-using Torvozo.Shared.Wrappers.Control.V2;
 using Zennenix.VirtSki;
-using Torvozo.Communication.TCP;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.ChipHal;
-using TorvoZo.Oss.ChipHal.IO;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.Bll4CodingMask;
 using TorvoZo.Common.Trace;
-using System.Messaging;
-using TorvoZo.Common.Network.Messaging;
 using TorvoZo.Communications;
-using TorvoZo.Communications.Transport;
-using OposKeylock_CCO;
-using OposPOSPrinter_CCO;
-using OposCashDrawer_CCO;
-using OposScanner_CCO;
-using OposToneIndicator_CCO;
+using BitArray = System.Collections.BitArray;
 
 namespace Torvozo.OEM4
 {
@@ -83,7 +71,7 @@ namespace Torvozo.OEM4
                 {
                     directory = Track.oDirectory;
                     cardFlags = DataCarrierHelper.CreateCardFlags(directory.ChipFlagsVersion, directory.ChipFlagsBytes);
-                    isSkiParkCard = (cardFlags != null) && (cardFlags.FormatInfo == CardFormatInfo.SkiPark);
+                    isSkiParkCard = (cardFlags != null) && (cardFlags.FormatInfo == CardFlags.Format.SkiPark);
 
                     // lFreeSpace selects the HAL image path (fixed 40-byte image with a level
                     // type). Otherwise the data is written as Bll4 LayerData split into fixed and
@@ -725,16 +713,16 @@ namespace Torvozo.OEM4
             {
                 switch (dArgs.DownloadState)
                 {
-                    case DownloadState.Started:
+                    case DownloadNotifyEventArgs.State.Enter:
                         nState = 1;
                         break;
-                    case DownloadState.Progress:
+                    case DownloadNotifyEventArgs.State.Download:
                         nState = 2;
                         break;
-                    case DownloadState.Failed:
+                    case DownloadNotifyEventArgs.State.Reconnect:
                         nState = 3;
                         break;
-                    case DownloadState.Finished:
+                    case DownloadNotifyEventArgs.State.Exit:
                         nState = 4;
                         break;
                 }

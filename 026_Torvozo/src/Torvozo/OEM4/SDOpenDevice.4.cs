@@ -24,7 +24,7 @@ namespace Torvozo.OEM4
         /// </summary>
         private void WriteBarcode(int nH, int nMH, ITicketProducer oProd, ITicketPrinter oPrint, string sBarcode, double nDPI, double nDPIMask, ref PrintMask oMask)
         {
-            int nCount = FVirtSki.GetCountMaskLines((int)((TDevice)FDevices[nH]).nMaNr, (int)((TDevice)FDevices[nH]).nTpTp);
+            int nCount = FVirtSki.GetCountMaskLines((int)((TDevice)FDevices[nH]).nMaNr, ((TDevice)FDevices[nH]).nTpTp);
             BarcodeDirection nBCDir = new BarcodeDirection();
             nBCDir = 0;
             bool lFound = false;
@@ -49,7 +49,7 @@ namespace Torvozo.OEM4
                 Zennenix.VirtSki.TKMZ oTextLine = null;
                 Zennenix.VirtSki.TKDF oInsLine = null;
                 Zennenix.VirtSki.TKZI oLineInput = null;
-                if (FVirtSki.GetMaskLine((int)((TDevice)FDevices[nH]).nMaNr, i, (int)((TDevice)FDevices[nH]).nTpTp, ref oCodeLine, ref oTextLine, ref oInsLine, ref oLineInput))
+                if (FVirtSki.GetMaskLine((int)((TDevice)FDevices[nH]).nMaNr, i, ((TDevice)FDevices[nH]).nTpTp, ref oCodeLine, ref oTextLine, ref oInsLine, ref oLineInput))
                 {
                     if (oTextLine.ktxt.Contains("~0077~"))
                     {
@@ -188,7 +188,7 @@ namespace Torvozo.OEM4
                 double nPosX;
                 double nPosY;
 
-                if (((TDevice)FDevices[nH]).nTpTp == 4 || ((TDevice)FDevices[nH]).nTpTp == 2)
+                if ((int)((TDevice)FDevices[nH]).nTpTp == 4 || (int)((TDevice)FDevices[nH]).nTpTp == 2)
                 {
                     // These values are divided by nDPI. At 300 dpi this gives height 7.62, width
                     // 31.07, X 0.68 and Y 18.71. The other branch at 300 dpi gives 10.16, 48.77,

@@ -13,8 +13,9 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Oss.DataCarriers;
+using Layer = TorvoZo.Oss.DataCarriers.Layer;
 
 namespace Torvozo.OEM4
 {
@@ -234,16 +235,16 @@ namespace Torvozo.OEM4
             {
                 switch (oProperty)
                 {
-                    case TVarProperty.propNumOfVars:
+                    case TVarProperty.NumOfVars:
                     nRet = ((TDataCarrier)(FTracks[nIdxTrack])).oTDFFile.oSelectedMask.GetNumOfVars();
                     break;
-                    case TVarProperty.propVarIndex:
+                    case TVarProperty.VarNumber:
                     nRet = ((TDataCarrier)(FTracks[nIdxTrack])).oTDFFile.oSelectedMask.GetVarNumber(nVarIndex);
                     break;
-                    case TVarProperty.propSize:
+                    case TVarProperty.VarDimension:
                     nRet = ((TDataCarrier)(FTracks[nIdxTrack])).oTDFFile.oSelectedMask.GetVarSize(nVarIndex);
                     break;
-                    case TVarProperty.propType:
+                    case TVarProperty.VarType:
                     nRet = ((TDataCarrier)(FTracks[nIdxTrack])).oTDFFile.oSelectedMask.GetVarType(nVarIndex);
                     break;
                     default:
@@ -389,7 +390,7 @@ namespace Torvozo.OEM4
                             try {
                                 CardFlags CF = DataCarrierHelper.CreateCardFlags(oDir.ChipFlagsVersion, oDir.ChipFlagsBytes);
                                 if (CF != null){
-                                    if ((oDir.ChipFlagsBytes[2] & 0x08) > 0 && CF.ManufacturerCategoryInfo == ManufacturerCategoryInfo.TORVOZO)
+                                    if ((oDir.ChipFlagsBytes[2] & 0x08) > 0 && CF.ManufacturerCategoryInfo == CardFlags.ManufacturerCategory.Torvozo)
                                         result = true;
                                 }
                                 else

@@ -2,6 +2,7 @@ using System;
 
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
+using static Torvozo.OEM4.__Global;
 
 namespace Torvozo.OEM4
 {
@@ -555,21 +556,21 @@ namespace Torvozo.OEM4
 					// print position in one transport call.
 					if (!lTray)
 					{
-						((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_READPOSITION, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION);
+						((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_READPOSITION, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION, Co460.TransportOptions.None);
 					}
 					else 
 					{
 						if (((TDevice)FDevices[nIndex]).nTray == _COXTRAY_LOW1) 
 						{
-							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_TRAY1, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION);
+							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_TRAY1, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION, Co460.TransportOptions.None);
 						}
 						else if (((TDevice)FDevices[nIndex]).nTray == _COXTRAY_LOW2) 
 						{
-							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_TRAY2, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION);
+							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_TRAY2, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION, Co460.TransportOptions.None);
 						}
 						else 
 						{
-							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_STACK, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION);
+							((Co460)((TDevice)FDevices[nIndex]).oBaseDevice).Transport((Co460.TransportPosition)_TRANSPORTPOSITION_STACK, (Co460.TransportPosition)_TRANSPORTPOSITION_PRINTPOSITION, Co460.TransportOptions.None);
 						}
 					}
 				}

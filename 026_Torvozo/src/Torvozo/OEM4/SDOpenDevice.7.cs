@@ -2,7 +2,6 @@ using System;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Resources;
 
 namespace Torvozo.OEM4
 {

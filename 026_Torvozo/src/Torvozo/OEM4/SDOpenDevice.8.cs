@@ -6,14 +6,9 @@ using System.Reflection;
 using System.Drawing;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataCarriers.SDICCs;
-using TorvoZo.Oss.DataCarriers.SDMDOCs;
-using TorvoZo.Oss.DataCarriers.ISO;
 using Microsoft.Win32;
-using TorvoZo.Oss.Common.Printing;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Debug;
 using System.Linq;
 
 namespace Torvozo.OEM4
@@ -455,7 +450,7 @@ namespace Torvozo.OEM4
 							
 							// Resolve the Mask with the passed data into a Ticket
 
-							PrintMaskFinal = PrintMaskHelper.ResolvePlaceHolders(PrintMask, dataProvider, false);
+							PrintMaskFinal = PrintMaskHelper.ResolvePlaceHolders(PrintMask, dataProvider);
 							
 							// The image size in pixels comes from the resolved mask size in
 							// millimetres. For example, 54 mm at 300 dpi gives (int)(54 / 25.4 *
@@ -559,7 +554,7 @@ namespace Torvozo.OEM4
 							
 							// Device types 4 and 2 use the OPOS overlay image. All others use the
 							// image that matches whether a printer driver is present.
-							if(((TDevice) (this.FDevices[lErrCode])).nTpTp == 4 || ((TDevice) (this.FDevices[lErrCode])).nTpTp == 2)
+							if((int)((TDevice) (this.FDevices[lErrCode])).nTpTp == 4 || (int)((TDevice) (this.FDevices[lErrCode])).nTpTp == 2)
 							{
 								oStream = oAssembly.GetManifestResourceStream("Torvozo.OEM.ZennenixDemoOPOS.jpg");
 								PrintMask = new PrintMask("Demo Help Mask", "Demo Help Mask", 54, 86, "OPOS");

@@ -85,7 +85,7 @@ namespace Torvozo.OEM4
                             cp = ((Co460)((TDevice)FDevices[index]).oBaseDevice).GetCardPositions();
                             // Any position above NotPresent in the read slot counts as being in
                             // printing position.
-                            if (cp.ReadPos > Co460.CardPosition.NotPresent)
+                            if (cp.ReadPos > Co460.CardType.NoCard)
                                 result = 1;
                             else
                                 result = 0;
@@ -532,7 +532,7 @@ namespace Torvozo.OEM4
                             oDir.ChipFlagsBytes);
                         // When the card flags mark format adaption, or the layer's bit 0 is clear,
                         // the header is not decoded and 0 is returned.
-                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.FsFormatInfoFlags.FormatAdaption);
+                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.Format.FormatAdaption);
                         for (int idx = 0, loopTo = oFSDir.DirectoryEntries.Count - 1; idx <= loopTo; idx++)
                         {
                             if (oFSDir.DirectoryEntries[idx].LayerNumber == nLayerNr)
@@ -628,7 +628,7 @@ namespace Torvozo.OEM4
                     {
                         CardFlags oCFlags = (CardFlags)DataCarrierHelper.CreateCardFlags(oDir.ChipFlagsVersion,
                             oDir.ChipFlagsBytes);
-                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.FsFormatInfoFlags.FormatAdaption);
+                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.Format.FormatAdaption);
                         for (int idx = 0, loopTo = oFSDir.DirectoryEntries.Count - 1; idx <= loopTo; idx++)
                         {
                             if (oFSDir.DirectoryEntries[idx].LayerNumber == nLayerNr)
@@ -727,7 +727,7 @@ namespace Torvozo.OEM4
                     {
                         CardFlags oCFlags = (CardFlags)DataCarrierHelper.CreateCardFlags(oDir.ChipFlagsVersion,
                             oDir.ChipFlagsBytes);
-                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.FsFormatInfoFlags.FormatAdaption);
+                        bool isFormatAdaptionOn = (oCFlags != null) && (oCFlags.FormatInfo == CardFlags.Format.FormatAdaption);
                         for (int idx = 0, loopTo = oFSDir.DirectoryEntries.Count - 1; idx <= loopTo; idx++)
                         {
                             if (oFSDir.DirectoryEntries[idx].LayerNumber == nLayerNr)

@@ -10,14 +10,11 @@ using ZXing;
 
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Common;
-using TorvoZo.Oss.Devices.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
+using Layer = TorvoZo.Oss.Devices.Bll4.Layer;
 
-using TraceFacility;
 
-using JetBrains.Annotations;
 
-using StxIntf;
 
 using Zennenix.VirtSki;
 
@@ -499,25 +496,25 @@ namespace Torvozo.OEM4
 			// + code), for example code 7 becomes -11007.
 			if (oExc is Co460MechanicException)
 				nRet = (-1000) - (int)((Co460MechanicException)oExc).MechanicErrorCode;
-			else if (oExc.Error == DeviceError.Timeout || oExc.Error == DeviceError.DTPresented)
+			else if (oExc.ErrorCode == DeviceErrorCode.TimeOut || oExc.ErrorCode == DeviceErrorCode.TicketEjectError)
 				nRet = -1004;
-			else if (oExc.Error == DeviceError.DTSlipped)
+			else if (oExc.ErrorCode == DeviceErrorCode.TicketTransportError)
 				nRet = -3203;
-			else if (oExc.Error == DeviceError.ReadError)
+			else if (oExc.ErrorCode == DeviceErrorCode.DataCarrierReadError)
 				nRet = -115;
-			else if (oExc.Error == DeviceError.MotorMotion)
+			else if (oExc.ErrorCode == DeviceErrorCode.DeviceMechanicalError)
 				nRet = -2503;
-			else if (oExc.Error == DeviceError.SequenceError)
+			else if (oExc.ErrorCode == DeviceErrorCode.MessageInvalidSequence)
 				nRet = -12;
 			else
-				nRet = -(11000 + (int)oExc.Error);
+				nRet = -(11000 + (int)oExc.ErrorCode);
 
 			if (FDebug)
 			{
 				if (nRet == -115)
-					__Global.WriteLog(string.Format("{3} Exception: {0} {1} {2}", new object[] { "DeviceException 'ReadError'", (int)oExc.Error, nRet, sInfo }));
+					__Global.WriteLog(string.Format("{3} Exception: {0} {1} {2}", new object[] { "DeviceException 'ReadError'", (int)oExc.ErrorCode, nRet, sInfo }));
 				else
-					__Global.WriteLog(string.Format("{4} Exception: {0} {1} {2} {3}", new object[] { oExc.ToString(), oExc.Message, (int)oExc.Error, nRet, sInfo }));
+					__Global.WriteLog(string.Format("{4} Exception: {0} {1} {2} {3}", new object[] { oExc.ToString(), oExc.Message, (int)oExc.ErrorCode, nRet, sInfo }));
 			}
 
 			return nRet;
@@ -527,19 +524,19 @@ namespace Torvozo.OEM4
 		{
 			int nRet;
 
-			if (oExc.Bll4ErrorCode == DeviceBbl4Error.Timeout)
+			if (oExc.Bll4ErrorCode == Bll4ErrorCode.Timeout)
 				nRet = -88;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.ReadDataCarrierNotPresent)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.ReadDataCarrierNotPresent)
 				nRet = -111;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.GetDataCarrierResultWaitTimeout)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.GetDataCarrierResultWaitTimeout)
 				nRet = -114;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.GetDataCarrierResultNoData)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.GetDataCarrierResultNoData)
 				nRet = -115;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.EncodeDataCarrierCannotFindOnlineId)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.EncodeDataCarrierCannotFindOnlineId)
 				nRet = -122;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.EncodeDataCarrierCannotFindFreeSpace)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.EncodeDataCarrierCannotFindFreeSpace)
 				nRet = -123;
-			else if (oExc.Bll4ErrorCode == DeviceBbl4Error.EncodeDataCarrierCardPositionError)
+			else if (oExc.Bll4ErrorCode == Bll4ErrorCode.EncodeDataCarrierCardPositionError)
 				nRet = -127;
 			else
 				nRet = -(10000 + (int)oExc.Bll4ErrorCode);

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Bll4;
+using static TorvoZo.Oss.Devices.Bll4;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.DataCarriers;
 

@@ -3,9 +3,11 @@ namespace Torvozo.OEM4
     using System;
     using System.Collections;
     using TorvoZo.Oss.Devices;
+using static Torvozo.OEM4.__Global;
     using System.Collections.Generic;
     using TorvoZo.Oss.DataCarriers;
-    using TorvoZo.Oss.Devices.Bll4;
+    using static TorvoZo.Oss.Devices.Bll4;
+    using Layer = TorvoZo.Oss.DataCarriers.Layer;
     using TorvoZo.Oss.Common;
     using TorvoZo.Oss.Common.Identifications;
 
@@ -20,7 +22,7 @@ namespace Torvozo.OEM4
             int num3;
             if (this.FDebug)
             {
-                Global.WriteLog($"GetBarcodeDetail({nHandle})");
+                __Global.WriteLog($"GetBarcodeDetail({nHandle})");
             }
             int index = this.CheckHandle(nHandle);
             if (index < 0)
@@ -28,7 +30,7 @@ namespace Torvozo.OEM4
                 num3 = index;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetBarcodeDetail={num3}");
+                    __Global.WriteLog($"GetBarcodeDetail={num3}");
                 }
                 return num3;
             }
@@ -45,7 +47,7 @@ namespace Torvozo.OEM4
                 num3 = num2;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetBarcodeDetail={num3}");
+                    __Global.WriteLog($"GetBarcodeDetail={num3}");
                 }
                 return num3;
             }
@@ -54,7 +56,7 @@ namespace Torvozo.OEM4
                 num3 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetBarcodeDetail={num3}");
+                    __Global.WriteLog($"GetBarcodeDetail={num3}");
                 }
                 return num3;
             }
@@ -168,7 +170,7 @@ namespace Torvozo.OEM4
             }
             if (this.FDebug)
             {
-                Global.WriteLog($"GetBarcodeDetail={num3}");
+                __Global.WriteLog($"GetBarcodeDetail={num3}");
             }
             return num3;
         }
@@ -182,7 +184,7 @@ namespace Torvozo.OEM4
             int numArray;
             if (this.FDebug)
             {
-                Global.WriteLog($"ReadMagnetData({nHandle})");
+                __Global.WriteLog($"ReadMagnetData({nHandle})");
             }
             int index = this.CheckHandle(nHandle);
             if (index < 0)
@@ -190,7 +192,7 @@ namespace Torvozo.OEM4
                 numArray = index;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"ReadMagnetData={numArray}");
+                    __Global.WriteLog($"ReadMagnetData={numArray}");
                 }
                 return numArray;
             }
@@ -205,7 +207,7 @@ namespace Torvozo.OEM4
                 numArray = num2;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"ReadMagnetData={numArray}");
+                    __Global.WriteLog($"ReadMagnetData={numArray}");
                 }
                 return numArray;
             }
@@ -214,7 +216,7 @@ namespace Torvozo.OEM4
                 numArray = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"ReadMagnetData={numArray}");
+                    __Global.WriteLog($"ReadMagnetData={numArray}");
                 }
                 return numArray;
             }
@@ -306,7 +308,7 @@ namespace Torvozo.OEM4
             }
             if (this.FDebug)
             {
-                Global.WriteLog($"ReadMagnetData={numArray}");
+                __Global.WriteLog($"ReadMagnetData={numArray}");
             }
             return numArray;
         }
@@ -320,7 +322,7 @@ namespace Torvozo.OEM4
             int numArray;
             if (this.FDebug)
             {
-                Global.WriteLog($"GetMagnetDataDetail({nHandle},{nIndex})");
+                __Global.WriteLog($"GetMagnetDataDetail({nHandle},{nIndex})");
             }
             int index = this.CheckHandle(nHandle);
             if (index < 0)
@@ -328,7 +330,7 @@ namespace Torvozo.OEM4
                 int handleErr = index;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetMagnetDataDetail={handleErr}");
+                    __Global.WriteLog($"GetMagnetDataDetail={handleErr}");
                 }
                 return handleErr;
             }
@@ -343,7 +345,7 @@ namespace Torvozo.OEM4
                 int num6 = trackErr;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetMagnetDataDetail={num6}");
+                    __Global.WriteLog($"GetMagnetDataDetail={num6}");
                 }
                 return num6;
             }
@@ -352,7 +354,7 @@ namespace Torvozo.OEM4
                 int num7 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"GetMagnetDataDetail={num7}");
+                    __Global.WriteLog($"GetMagnetDataDetail={num7}");
                 }
                 return num7;
             }
@@ -418,7 +420,7 @@ namespace Torvozo.OEM4
             }
             if (this.FDebug)
             {
-                Global.WriteLog($"GetMagnetDataDetail={numArray}");
+                __Global.WriteLog($"GetMagnetDataDetail={numArray}");
             }
             return numArray;
         }
@@ -432,7 +434,7 @@ namespace Torvozo.OEM4
         {
             if (this.FDebug)
             {
-                Global.WriteLog($"InitTrackData({nHandle},{nChipId},{nApplicationId},{nCompanyId},{sImage},{nImageSize},{lCommHandle})");
+                __Global.WriteLog($"InitTrackData({nHandle},{nChipId},{nApplicationId},{nCompanyId},{sImage},{nImageSize},{lCommHandle})");
             }
             byte[] buffer = new byte[nImageSize];
             int num5 = 0;
@@ -462,7 +464,7 @@ namespace Torvozo.OEM4
                     handleErr = commErr;
                     if (this.FDebug)
                     {
-                        Global.WriteLog($"InitTrackData={handleErr}");
+                        __Global.WriteLog($"InitTrackData={handleErr}");
                     }
                     return handleErr;
                 }
@@ -484,7 +486,7 @@ namespace Torvozo.OEM4
                 handleErr = trackErr;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"InitTrackData={handleErr}");
+                    __Global.WriteLog($"InitTrackData={handleErr}");
                 }
                 return handleErr;
             }
@@ -497,7 +499,7 @@ namespace Torvozo.OEM4
                 handleErr = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"InitTrackData={handleErr}");
+                    __Global.WriteLog($"InitTrackData={handleErr}");
                 }
                 return handleErr;
             }
@@ -506,7 +508,7 @@ namespace Torvozo.OEM4
                 handleErr = -20;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"InitTrackData={handleErr}");
+                    __Global.WriteLog($"InitTrackData={handleErr}");
                 }
                 return handleErr;
             }
@@ -518,7 +520,7 @@ namespace Torvozo.OEM4
                 // the device has both free-space and printer-driver support and the card is
                 // formatted as free-space directory only. Images shorter than four bytes skip the
                 // comparison.
-                if (((TDevice)this.FDevices[commErr]).lFreeSpace && ((TDevice)this.FDevices[commErr]).lPrinterDriver && ((flags != null) && (flags.FormatInfo == CardFlags.CardFormat.FreeSpaceDirectoryOnly)) && (buffer.Length >= 4))
+                if (((TDevice)this.FDevices[commErr]).lFreeSpace && ((TDevice)this.FDevices[commErr]).lPrinterDriver && ((flags != null) && (flags.FormatInfo == CardFlags.Format.FreeSpaceDirectoryOnly)) && (buffer.Length >= 4))
                 {
                     // Any mismatch in the first four bytes is reported with the same code as a
                     // security failure, and nothing is stored on the track or device.
@@ -527,7 +529,7 @@ namespace Torvozo.OEM4
                         handleErr = -0x38c;
                         if (this.FDebug)
                         {
-                            Global.WriteLog($"InitTrackData={handleErr}");
+                            __Global.WriteLog($"InitTrackData={handleErr}");
                         }
                         return handleErr;
                     }
@@ -537,13 +539,13 @@ namespace Torvozo.OEM4
                 ((TDevice)this.FDevices[commErr]).nCompID = nCompanyId;
                 // The IDs are also kept globally. WriteTrackImage falls back to these values when
                 // the device's own IDs are zero.
-                Global.nApplID = nApplicationId;
-                Global.nCompID = nCompanyId;
+                __Global.nApplID = nApplicationId;
+                __Global.nCompID = nCompanyId;
 
                 // Free-space-only cards stop once the image is stored. Every other card, including
                 // one with no readable flags, goes on to build a coding mask, which needs at least
                 // three bytes.
-                if ((flags == null) || (flags.FormatInfo != CardFlags.CardFormat.FreeSpaceDirectoryOnly))
+                if ((flags == null) || (flags.FormatInfo != CardFlags.Format.FreeSpaceDirectoryOnly))
                 {
                     if (buffer.Length >= 3)
                     {
@@ -577,7 +579,7 @@ namespace Torvozo.OEM4
             int numArray;
             if (this.FDebug)
             {
-                Global.WriteLog($"WriteTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
+                __Global.WriteLog($"WriteTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
             }
             int num2 = 0;
             num = this.CheckHandle(nHandle);
@@ -585,7 +587,7 @@ namespace Torvozo.OEM4
             {
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrack={num}");
+                    __Global.WriteLog($"WriteTrack={num}");
                 }
                 return num;
             }
@@ -604,7 +606,7 @@ namespace Torvozo.OEM4
             {
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrack={numArray}");
+                    __Global.WriteLog($"WriteTrack={numArray}");
                 }
                 return numArray;
             }
@@ -613,7 +615,7 @@ namespace Torvozo.OEM4
                 num2 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrack={num2}");
+                    __Global.WriteLog($"WriteTrack={num2}");
                 }
                 return num2;
             }
@@ -624,7 +626,7 @@ namespace Torvozo.OEM4
                 num2 = -20;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrack={num2}");
+                    __Global.WriteLog($"WriteTrack={num2}");
                 }
                 return num2;
             }
@@ -633,7 +635,7 @@ namespace Torvozo.OEM4
             num2 = this.WriteTrackEx(num, numArray, -1, -1, dExpiry, nCS, nTimeout);
             if (this.FDebug)
             {
-                Global.WriteLog($"WriteTrack={num2}");
+                __Global.WriteLog($"WriteTrack={num2}");
             }
             return num2;
         }
@@ -647,7 +649,7 @@ namespace Torvozo.OEM4
             int numArray;
             if (this.FDebug)
             {
-                Global.WriteLog($"UpdateTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
+                __Global.WriteLog($"UpdateTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
             }
             int num2 = 0;
             num = this.CheckHandle(nHandle);
@@ -655,7 +657,7 @@ namespace Torvozo.OEM4
             {
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"UpdateTrack={num}");
+                    __Global.WriteLog($"UpdateTrack={num}");
                 }
                 return num;
             }
@@ -672,7 +674,7 @@ namespace Torvozo.OEM4
             {
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"UpdateTrack={numArray}");
+                    __Global.WriteLog($"UpdateTrack={numArray}");
                 }
                 return numArray;
             }
@@ -681,7 +683,7 @@ namespace Torvozo.OEM4
                 num2 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"UpdateTrack={num2}");
+                    __Global.WriteLog($"UpdateTrack={num2}");
                 }
                 return num2;
             }
@@ -690,7 +692,7 @@ namespace Torvozo.OEM4
                 num2 = -20;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"UpdateTrack={num2}");
+                    __Global.WriteLog($"UpdateTrack={num2}");
                 }
                 return num2;
             }
@@ -706,7 +708,7 @@ namespace Torvozo.OEM4
             }
             if (this.FDebug)
             {
-                Global.WriteLog($"UpdateTrack={num2}");
+                __Global.WriteLog($"UpdateTrack={num2}");
             }
             return num2;
         }
@@ -719,7 +721,7 @@ namespace Torvozo.OEM4
         {
             if (this.FDebug)
             {
-                Global.WriteLog($"WriteTrackImage({nHandle},{nTrackHandle},{nTrackIdx},{sImage})");
+                __Global.WriteLog($"WriteTrackImage({nHandle},{nTrackHandle},{nTrackIdx},{sImage})");
             }
             int num3;
             int handleErr = this.CheckHandle(nHandle);
@@ -728,7 +730,7 @@ namespace Torvozo.OEM4
                 num3 = handleErr;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrackImage={num3}");
+                    __Global.WriteLog($"WriteTrackImage={num3}");
                 }
                 return num3;
             }
@@ -746,7 +748,7 @@ namespace Torvozo.OEM4
                 num3 = trackErr;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrackImage={num3}");
+                    __Global.WriteLog($"WriteTrackImage={num3}");
                 }
                 return num3;
             }
@@ -755,7 +757,7 @@ namespace Torvozo.OEM4
                 num3 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrackImage={num3}");
+                    __Global.WriteLog($"WriteTrackImage={num3}");
                 }
                 return num3;
             }
@@ -764,7 +766,7 @@ namespace Torvozo.OEM4
                 num3 = -20;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteTrackImage={num3}");
+                    __Global.WriteLog($"WriteTrackImage={num3}");
                 }
                 return num3;
             }
@@ -797,8 +799,8 @@ namespace Torvozo.OEM4
             }
             else
             {
-                nApplID = Global.nApplID;
-                nCompID = Global.nCompID;
+                nApplID = __Global.nApplID;
+                nCompID = __Global.nCompID;
             }
             try
             {
@@ -906,7 +908,7 @@ namespace Torvozo.OEM4
             }
             if (this.FDebug)
             {
-                Global.WriteLog($"WriteTrackImage={num3}");
+                __Global.WriteLog($"WriteTrackImage={num3}");
             }
             return num3;
         }
@@ -921,7 +923,7 @@ namespace Torvozo.OEM4
             int num2;
             if (this.FDebug)
             {
-                Global.WriteLog($"WriteSkiTrackImage({nHandle},{nTrackHandle},{nAppl},{nGes},{sImage},{nSizeInBits})");
+                __Global.WriteLog($"WriteSkiTrackImage({nHandle},{nTrackHandle},{nAppl},{nGes},{sImage},{nSizeInBits})");
             }
             int num3 = 0;
             num = this.CheckHandle(nHandle);
@@ -930,7 +932,7 @@ namespace Torvozo.OEM4
                 num3 = num;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteSkiTrackImage(Handle)={num}");
+                    __Global.WriteLog($"WriteSkiTrackImage(Handle)={num}");
                 }
                 return num3;
             }
@@ -941,7 +943,7 @@ namespace Torvozo.OEM4
                 num3 = -0x38c;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteSkiTrackImage(Sec)={num3}");
+                    __Global.WriteLog($"WriteSkiTrackImage(Sec)={num3}");
                 }
                 return num3;
             }
@@ -955,7 +957,7 @@ namespace Torvozo.OEM4
                 num3 = num2;
                 if (this.FDebug)
                 {
-                    Global.WriteLog($"WriteSkiTrackImage(TrackHandle)={num3}");
+                    __Global.WriteLog($"WriteSkiTrackImage(TrackHandle)={num3}");
                 }
                 return num3;
             }
@@ -992,7 +994,7 @@ namespace Torvozo.OEM4
                         num3 = -0x73;
                         if (this.FDebug)
                         {
-                            Global.WriteLog($"WriteSkiTrackImage(NoDir)={num3}");
+                            __Global.WriteLog($"WriteSkiTrackImage(NoDir)={num3}");
                         }
                         return num3;
                     }

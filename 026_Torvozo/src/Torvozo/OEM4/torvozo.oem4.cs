@@ -7,19 +7,12 @@ using System.Drawing.Imaging;
 using System.CodeDom.Compiler;
 using Microsoft.CSharp;
 using System.Management;
-using Torvozo.Communications.Core;
-using Torvozo.Communications.Modbus;
-using Torvozo.Communications.Streams;
-using Torvozo.Communications.Tcp;
-using Torvozo.Communications.Terminal;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Workflow;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.Devices.Exceptions;
-using TorvoZo.Oss.Devices.TM;
+using static Torvozo.OEM4.__Global;
 using SkiMasks;
 
 namespace Torvozo.OEM4

@@ -233,6 +233,7 @@ namespace Zennenix.VirtSki
         dtPersonality = 0,
         dtDebit = 1,
         dtCredit = 2,
+        dtDeleteDebit = 3,
     }
     internal enum TPrinterType : int
     {
@@ -243,5 +244,6 @@ namespace Zennenix.VirtSki
         OPOS = 4,
         COx70TX = 5,
         CoderUnlimited = 6,
+        CO360PDF,
     }
 }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Zennenix.VirtSki
 {
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    public static class __Global
+    public static partial class __Global
     {
         /* string definition in tvs_glob.h */
 
