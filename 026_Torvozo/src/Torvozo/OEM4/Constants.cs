@@ -84,7 +84,10 @@ namespace Torvozo.OEM4
         FLG_DEPOT = 4
     }
 
-    /// <summary>One sale as appended to CDLLib32.msr (marshalled byte for byte).</summary>
+    /// <summary>
+    /// One sale as appended to CDLLib32.msr (marshalled byte for byte, 137 bytes). The checksum
+    /// chks sits at offsets 98 and 99, the two bytes WriteSell leaves out of its CRC.
+    /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct TSellRecord
     {
