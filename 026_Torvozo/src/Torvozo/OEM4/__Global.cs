@@ -14,13 +14,13 @@ namespace Torvozo.OEM4
         // API return codes (0 or a handle on success, negative on error)
         public const int _OK = 0;
         public const int _CARRIER_NOHANDLE = -1;
-        public const int _ERROR_NOTOPENED = -902;
-        public const int _ERROR_INUSE = -903;
+        public const int _ERROR_NOTOPENED = -2;          // as TransportTicket
         public const int _ERROR_FUNCVALUE = -904;
-        public const int _ERROR_NOTALLOWED = -908;
-        public const int _ERROR_READ = -930;
-        public const int _ERROR_NODATA = -931;
-        public const int _ERROR_READ_COLLISION = -933;
+        public const int _ERROR_NOTALLOWED = -908;       // the licence check refused
+        public const int _ERROR_READ = -115;             // as ErrorHandling and ReadTicket
+        public const int _ERROR_NODATA = -116;
+        public const int _ERROR_READ_COLLISION = -117;
+        public const int _ERROR_INUSE = -118;
 
         // Data carrier antennas
         public const int _CARRIER_RFID_CONTACTLESS_FRONT = 1;
