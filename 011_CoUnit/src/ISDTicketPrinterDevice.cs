@@ -96,5 +96,10 @@ namespace CoUnit
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         void _Test([In, MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint, [In] int nWhat, [In, MarshalAs(UnmanagedType.BStr)] string szData);
+
+        /// <summary>
+        /// Newer member (the Ski370 plug-in, 043, reads it): nonzero when the printer can erase tickets.
+        /// </summary>
+        int EraseTicketSupported { get; }
     }
 }

@@ -246,6 +246,8 @@ namespace CoUnit
 		public virtual extern void _StoreLayout([In][MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void _Test([In][MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint, [In] int nWhat, [In][MarshalAs(UnmanagedType.BStr)] string szData);
+		// Newer member of the ticket printer interface (the Ski370 plug-in, 043, reads it).
+		public virtual extern int EraseTicketSupported { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
 		/// <summary>
 		/// Port, device and address must be set before Connect.
 		/// </summary>

@@ -209,6 +209,16 @@ namespace CoUnit
         void SetUsedChipIDs([In] ref byte pVal, [In, MarshalAs(UnmanagedType.U4)] uint nSize);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         void _UpdateCompanyNr([In, MarshalAs(UnmanagedType.Interface)] SDCodingJob pICoding, [In, MarshalAs(UnmanagedType.Interface)] IDataMedium pIDataMedium, [In, MarshalAs(UnmanagedType.I4)] int nLayer, [In, MarshalAs(UnmanagedType.U4)] uint nCompanyNr);
+        /// <summary>
+        /// Newer members (the Ski370 plug-in, 043, reads them): the device's DeviceID, the supported chip
+        /// ids, medium positions and IO positions as bit masks, and, by CodingOperation, the DataMedium
+        /// flags the device writes (0) and reads (1).
+        /// </summary>
+        uint DeviceID { get; }
+        ulong SupportedChipIDs { get; }
+        uint SupportedMediumPositions { get; }
+        uint SupportedIOPositions { get; }
+        int this[int nCodingOperation] { get; }
         #endregion Methods
     }
 

@@ -56,6 +56,8 @@ namespace CoUnit
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetCashDrawer([MarshalAs(UnmanagedType.Interface)] out ISDCashDrawer ppInterface);
+        // Newer member of the container interface (the Ski370 plug-in, 043, reads it).
+        public virtual extern int NumDevices { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
     }
 
     /// <summary>

@@ -100,6 +100,12 @@ namespace CoUnit
 		public virtual extern void SetUsedChipIDs([In] ref byte pVal, uint nSize);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void _UpdateCompanyNr([MarshalAs(UnmanagedType.Interface)] SDCodingJob pICoding, [MarshalAs(UnmanagedType.Interface)] IDataMedium pIDataMedium, int nLayer, uint nCompanyNr);
+		// Newer members of the coding device interface (the Ski370 plug-in, 043, reads them).
+		public virtual extern uint DeviceID { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern ulong SupportedChipIDs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern uint SupportedMediumPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern uint SupportedIOPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern int this[int nCodingOperation] { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void SetCommDevice(int nPortNr, int nDeviceNr, int nAddressNr);
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -164,5 +170,7 @@ namespace CoUnit
 		public virtual extern void _StoreLayout([MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void _Test([MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint, int nWhat, [MarshalAs(UnmanagedType.BStr)] string szData);
+		// Newer member of the ticket printer interface (the Ski370 plug-in, 043, reads it).
+		public virtual extern int EraseTicketSupported { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
 	}
 }

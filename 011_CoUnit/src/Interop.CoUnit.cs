@@ -185,6 +185,11 @@ namespace CoUnit
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void GetCashDrawer(
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] out CoUnit.ISDCashDrawer ppInterface);
+
+        /// <summary>
+        /// Newer member (the Ski370 plug-in, 043, reads it): the number of devices, counted from 1.
+        /// </summary>
+        int NumDevices { get; }
     }
 
 }

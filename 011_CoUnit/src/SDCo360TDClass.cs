@@ -164,6 +164,12 @@ namespace CoUnit
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void _UpdateCompanyNr([In][MarshalAs(UnmanagedType.Interface)] SDCodingJob pICoding, [In][MarshalAs(UnmanagedType.Interface)] IDataMedium pIDataMedium, [In] int nLayer, [In] uint nCompanyNr);
+		// Newer members of the coding device interface (the Ski370 plug-in, 043, reads them).
+		public virtual extern uint DeviceID { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern ulong SupportedChipIDs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern uint SupportedMediumPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern uint SupportedIOPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+		public virtual extern int this[int nCodingOperation] { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void SetCommDevice([In] int nPortNr, [In] int nDeviceNr, [In] int nAddressNr);
@@ -314,5 +320,7 @@ namespace CoUnit
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void _Test([In][MarshalAs(UnmanagedType.Interface)] SDTicketPrintJob pISDTicketPrint, [In] int nWhat, [In][MarshalAs(UnmanagedType.BStr)] string szData);
+		// Newer member of the ticket printer interface (the Ski370 plug-in, 043, reads it).
+		public virtual extern int EraseTicketSupported { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
 	}
 }

@@ -53,9 +53,9 @@ namespace CoUnit
         /// IUnknownPermission exposes these values only for reading. Setting them needs a cast to
         /// ISDGenericPermission.
         /// </summary>
-        extern uint IUnknownPermission.ApplNr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
-        extern DateTime IUnknownPermission.ExpirationDate { [MethodImpl(MethodImplOptions.InternalCall)] get; }
-        extern uint IUnknownPermission.CompanyNr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        extern uint IUnknownPermission.ApplNr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        extern DateTime IUnknownPermission.ExpirationDate { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        extern uint IUnknownPermission.CompanyNr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern void IUnknownPermission.GetData([In, Out] ref uint pLen, out byte pLayerData);
     }

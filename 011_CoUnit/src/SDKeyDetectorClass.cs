@@ -222,6 +222,12 @@ namespace CoUnit {
                         [In, MarshalAs(UnmanagedType.Interface)] IDataMedium pIDataMedium, 
                         [In] int nLayer, 
                         [In] uint nCompanyNr);
+        // Newer members of the coding device interface (the Ski370 plug-in, 043, reads them).
+        public virtual extern uint DeviceID { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        public virtual extern ulong SupportedChipIDs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        public virtual extern uint SupportedMediumPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        public virtual extern uint SupportedIOPositions { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        public virtual extern int this[int nCodingOperation] { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
         
         
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -309,6 +309,151 @@ namespace CoUnit
         }
         #endregion
 
+        #region Properties
+
+        /// <summary>
+        /// Coding jobs: reads a property of the job.
+        /// </summary>
+        public static int GetProperty(SDCodingJob codingJob, Property property)
+        {
+            if (codingJob == null)
+                throw new ArgumentNullException("codingJob");
+
+            try
+            {
+                return codingJob.get_Property((int)property);
+            }
+            catch (COMException ex)
+            {
+                throw CoUnitHelper.CreateCoUnitException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Coding jobs: sets a property of the job.
+        /// </summary>
+        public static void SetProperty(SDCodingJob codingJob, Property property, int value)
+        {
+            if (codingJob == null)
+                throw new ArgumentNullException("codingJob");
+
+            try
+            {
+                codingJob.set_Property((int)property, value);
+            }
+            catch (COMException ex)
+            {
+                throw CoUnitHelper.CreateCoUnitException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Coding jobs: sets a flag property of the job (1 for true, 0 for false).
+        /// </summary>
+        public static void SetProperty(SDCodingJob codingJob, Property property, bool value)
+        {
+            SetProperty(codingJob, property, value ? 1 : 0);
+        }
+
+        /// <summary>
+        /// Coding jobs: true while a ticket is in the device (property TicketIn).
+        /// </summary>
+        public static bool IsTicketInserted(SDCodingJob codingJob)
+        {
+            return GetProperty(codingJob, Property.TicketIn) != 0;
+        }
+        #endregion
+
+        #region Printing
+
+        /// <summary>
+        /// Passes the print and erase intensities to the printing job.
+        /// </summary>
+        public static void SetPrintEraseParams(SDTicketPrintJob printingJob, PrintEraseParams printEraseParams)
+        {
+            if (printingJob == null)
+                throw new ArgumentNullException("printingJob");
+
+            if (printEraseParams == null)
+                throw new ArgumentNullException("printEraseParams");
+
+            byte[] parameters = printEraseParams.ToByteArray();
+            try
+            {
+                printingJob.SetPrintParams(ref parameters[0], (uint)parameters.Length);
+            }
+            catch (COMException ex)
+            {
+                throw CoUnitHelper.CreateCoUnitException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Adds the imprint (a bitmap, sent as a BMP file) to the printing buffer; it is printed
+        /// with the next coding job's write, or by PrintTicket.
+        /// </summary>
+        public static void SetImprint(SDTicketPrintJob printingJob, BitmapItemInfo itemInfo, System.Drawing.Bitmap bitmap)
+        {
+            if (bitmap == null)
+                throw new ArgumentNullException("bitmap");
+
+            byte[] bitmapData;
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+                bitmapData = stream.ToArray();
+            }
+            AddItem(printingJob, itemInfo, bitmapData);
+        }
+
+        /// <summary>
+        /// Adds a barcode (its content in the data bytes) at the item's position to the printing
+        /// buffer.
+        /// </summary>
+        public static void SetBarcodePosition(SDTicketPrintJob printingJob, BarcodeItemInfo itemInfo, byte[] barcodeData)
+        {
+            AddItem(printingJob, itemInfo, barcodeData);
+        }
+
+        /// <summary>
+        /// Prints the imprint on the ticket now.
+        /// </summary>
+        public static void PrintTicket(SDTicketPrintJob printingJob, BitmapItemInfo itemInfo, System.Drawing.Bitmap bitmap)
+        {
+            SetImprint(printingJob, itemInfo, bitmap);
+            try
+            {
+                printingJob.Print();
+            }
+            catch (COMException ex)
+            {
+                throw CoUnitHelper.CreateCoUnitException(ex);
+            }
+        }
+
+        private static void AddItem(SDTicketPrintJob printingJob, ItemInfo itemInfo, byte[] item)
+        {
+            if (printingJob == null)
+                throw new ArgumentNullException("printingJob");
+
+            if (itemInfo == null)
+                throw new ArgumentNullException("itemInfo");
+
+            if (item == null || item.Length == 0)
+                throw new ArgumentNullException("item");
+
+            byte[] info = itemInfo.ToByteArray();
+            try
+            {
+                printingJob.AddItem(ref info[0], (uint)info.Length, ref item[0], (uint)item.Length);
+            }
+            catch (COMException ex)
+            {
+                throw CoUnitHelper.CreateCoUnitException(ex);
+            }
+        }
+        #endregion
+
         #region Erase/Clear
 
         /// <summary>
@@ -410,6 +555,11 @@ namespace CoUnit
         KeyZip = 0x0008,
         Bon = 0x0010,
         Barcode = 0x0020,
+        Track2 = 0x0040,
+        Track3 = 0x0080,
+        ContactLess = 0x0100,
+        CardBarcodeNative = 0x0200,
+        Barcode1D = 0x0400,
     };
     /// <summary>
     /// HRESULT facility numbers. ErrorHelper compares against ITF (4) to decide whether a code
@@ -504,6 +654,7 @@ namespace CoUnit
         OPOS		= 4,
         COx70TX     = 5,
         CO460     = 6,
+        Duo       = 7,
         Reserved  = 255
     };
 
@@ -518,6 +669,12 @@ namespace CoUnit
         Extern   = 1,
         Window   = 2,
         Max,
+        /// <summary>
+        /// The newer devices' names (the Ski370 plug-in, 043) for the intern (left, RFID) and
+        /// extern (right, card reader) positions.
+        /// </summary>
+        Left     = Intern,
+        Right    = Extern,
     };
     #endregion
 }

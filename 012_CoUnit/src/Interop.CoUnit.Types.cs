@@ -208,6 +208,15 @@ namespace CoUnit
         /// </summary>
         BLL = 30,
         Max = 31,
+        /// <summary>
+        /// Positions of the newer coding devices (the Ski370 plug-in, 043): the reader and the
+        /// three trays inside the decoded range below Max; Invalid is a selector like Auto.
+        /// </summary>
+        Invalid = -3,
+        Reader = 9,
+        Tray1 = 10,
+        Tray2 = 11,
+        Tray3 = 12,
     }
 
     /// <summary>
@@ -230,7 +239,8 @@ namespace CoUnit
         FollowUpTicketState = 11,
         KeepTicket = 12,
         TicketIn = 13,
-        Last = 14,
+        AllowReadOnly = 14,
+        Last = 15,
     }
 
     /// <summary>
@@ -273,6 +283,14 @@ namespace CoUnit
         /// ANTENNA8.
         /// </summary>
         ALL = 0x3F,
+        /// <summary>
+        /// Read units of the newer coding devices (the Ski370 plug-in, 043).
+        /// </summary>
+        CardSlot = 0x400,
+        CardSlotOutside = 0x800,
+        CardReaderThreeTrack = 0x1000,
+        Reader = 0x2000,
+        RFID = 0x4000,
     }
 
     /// <summary>
@@ -287,6 +305,8 @@ namespace CoUnit
         NoReadRetrys = 5,
         NoAutoThrow = 8,
         ReadTicketInfo = 0x10,
+        ASSO_SET = 0x20,
+        NEW_CARD_ONLY = 0x40,
     }
 
     /// <summary>

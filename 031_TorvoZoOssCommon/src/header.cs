@@ -1234,5 +1234,9 @@ namespace TorvoZo.Oss.Common.Ticketing {
         Keyticket = 6,
         SwatchIdCard = 7,
         Receipt = 8,
+        ClubNO = 9,
+        RFID = 10,
+        RFID_Barcode = 11,
+        RFID_BarcodeBox = 12,
     }
 }

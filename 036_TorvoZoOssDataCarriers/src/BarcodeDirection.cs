@@ -29,7 +29,9 @@ namespace TorvoZo.Oss.DataCarriers {
     /// <summary>
     /// barcode is oriented from bottom tu top
     /// </summary>
-    BottomToTop
+    BottomToTop,
+    Up,
+    Down
   }
     
 }

@@ -30,7 +30,12 @@ namespace TorvoZo.Oss.DataCarriers {
     /// <summary>
     /// magnetic stripe reader unit
     /// </summary>
-    MagnetReader = 8
+    MagnetReader = 8,
+    QRPosition = 16,
+    CardSlot = 32,
+    RFID = 64,
+    CardReaderThreeTrack = 128,
+    BarcodeReaderPESR = 256
   }
 
 }

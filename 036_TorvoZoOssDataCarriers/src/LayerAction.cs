@@ -19,5 +19,6 @@ namespace TorvoZo.Oss.DataCarriers {
     Update,
     Delete,
     ConditionalCreate,
+    Write,
   }
 }

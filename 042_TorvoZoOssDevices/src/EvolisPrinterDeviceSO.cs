@@ -2743,6 +2743,15 @@ namespace TorvoZo.Oss.Devices
 
 
         /// <summary>
+        /// The original size of the print mask is not needed here; the imprint is set as it is.
+        /// </summary>
+        public void SetImprint(Bitmap imprint, SizeF originalSize)
+        {
+            this.SetImprint(imprint);
+        } //SetImprint
+
+
+        /// <summary>
         /// Needs a running production. Barcode layers are only queued and printed in Produce. Chip
         /// layers are written at once, at the internal antenna after moving the card to the contact
         /// station.

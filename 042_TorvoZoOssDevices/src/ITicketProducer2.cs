@@ -30,6 +30,8 @@ namespace TorvoZo.Oss.Devices
     /// <param name="imprint">A one bit, monochrome printer bitmap.</param>
     void SetImprint(Bitmap imprint);
 
+    void SetImprint(Bitmap imprint, SizeF originalSize);
+
     /// <summary>
     /// Method to set the data carrier.
     /// </summary>

@@ -21,5 +21,6 @@ namespace TorvoZo.Oss.Devices
         /// Endless pairs with TicketPosition.EndlessPaper.
         /// </summary>
         Endless = 3,
+        Paper = 4,
     }
 }

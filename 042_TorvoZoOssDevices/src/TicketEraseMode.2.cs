@@ -22,5 +22,8 @@ namespace TorvoZo.Oss.Devices
         /// Fast cleanup, takes between 11 s and 15 s
         /// </summary>
         Fast = 2,
+        // Surface clearing of the Ski370 plug-in (043): the whole image, or above a threshold.
+        FullImage = 3,
+        Threshold = 4,
     }
 }

@@ -50,5 +50,16 @@ namespace TorvoZo.Oss.Devices
         Retract = 13,
 
         EndlessPaper = 14,
+        // Positions the Ski370 plug-in (043) and the ticket production workflows (067) name.
+        Coder = 15,
+        Reader = 16,
+        Discard = 17,
+        Eject = 18,
+        ReaderTray1 = 19,
+        ReaderTray2 = 20,
+        Insert = 21,
+        Insert2 = 22,
+        Reading = 23,
+        EncodePosition = 24,
     }
 }

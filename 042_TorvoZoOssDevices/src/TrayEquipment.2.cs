@@ -23,5 +23,9 @@ namespace TorvoZo.Oss.Devices
         Leporello1 = 8,
 
         Leporello2 = 16,
+        // Feed modules, as the Ski370 plug-in (043) reports its trays.
+        FeedModule1 = 32,
+        FeedModule2 = 64,
+        FeedModule3 = 128,
     }
 }

@@ -593,7 +593,7 @@ namespace TorvoZo.Oss.Devices
                     //                                 or, in DES the board type name has to be "Co660"
                     string boardType = "???";
                     string version = "0.0.0";
-                    CoUnitDevice.GetDeviceVersionString(_dcomCodingDevice, ref boardType, ref version);
+                    CoUnitDevice.GetDeviceVersionString(_dcomCodingDevice, out boardType, out version);
                     // A version of "??.??.??", compared without regard to case, means the unit
                     // answered but no device is behind it.
                     if (string.Compare(version, "??.??.??", true) == 0)
@@ -659,7 +659,7 @@ namespace TorvoZo.Oss.Devices
                         //                                 or, in DES the board type name has to be "Co660"
                         string boardType = "???";
                         string version = "0.0.0";
-                        CoUnitDevice.GetDeviceVersionString(_dcomCodingDevice, ref boardType, ref version);
+                        CoUnitDevice.GetDeviceVersionString(_dcomCodingDevice, out boardType, out version);
                         Trace.Write("Ski370Device.isAlive() - version received is " + version, System.Diagnostics.TraceLevel.Verbose, TraceGroupName, TraceCategory);
                         isAlive = (string.Compare(version, "??.??.??", true) != 0);
                     }
@@ -1286,7 +1286,7 @@ namespace TorvoZo.Oss.Devices
             {
                 _typeInformation = new DeviceTypeInformation("Ski370Device", "Main", "KDDuo");
             }
-            else if (ski370DeviceId == DeviceID.Opos)
+            else if (ski370DeviceId == DeviceID.OPOS)
             {
                 _typeInformation = new DeviceTypeInformation("Ski370Device", "Main", "Opos");
             }
@@ -1351,7 +1351,7 @@ namespace TorvoZo.Oss.Devices
                 DataCarrierReadParams readParams = new DataCarrierReadParams (antenna);
                 readParams.Eject = false;
                 readParams.CreateOnly = false;
-                readParams.ReadOption = TorvoZo.Oss.DataCarriers.DataCarrierReadOption.AssociatedDataRead;
+                readParams.ReadOption = DataCarrierReadOption.AssociatedDataRead;
                 // A one-second read attempt serves as a presence probe. Any failure counts as not
                 // present.
                 DataCarrierReadResult result = ReadDataCarrier (readParams, 1000);     // hardcoded timeout here
@@ -1843,7 +1843,7 @@ namespace TorvoZo.Oss.Devices
                     CoUnitDevice.SetPrintEraseParams(_dcomPrintingJob, pep);
 
                     // clear the print surface
-                    CoUnitDevice.SetProperty(_dcomCodingJob, Property.ClearSurface, 1);
+                    CoUnitDevice.SetProperty(_dcomCodingJob, Property.ClearTicketSurface, 1);
 
                     // erase ticket
                     CoUnitDevice.EraseTicket(_dcomPrintingJob);
@@ -2575,7 +2575,7 @@ namespace TorvoZo.Oss.Devices
                                 binfo.Rect = new System.Drawing.Rectangle(x, y, barcodeWidth, bcAbsHeight);
                                 binfo.Coeff = 3;
                                 binfo.Ratio = 7;
-                                string barcodeContent = ld.GetDataAsString();
+                                string barcodeContent = ld.ReadData;
                                 // The content is sent to the device as UTF-16 bytes.
                                 byte[] barcodeData = Encoding.Unicode.GetBytes(barcodeContent);
                                 CoUnitDevice.SetBarcodePosition(printingJob, binfo, barcodeData);
@@ -2606,7 +2606,7 @@ namespace TorvoZo.Oss.Devices
                                 barcodeInfo.Rect = new System.Drawing.Rectangle(x, y, barcodeWidth, bcAbsHeight);
                                 barcodeInfo.Coeff = 3;
                                 barcodeInfo.Ratio = 7;
-                                string barcodeContent = ld.GetDataAsString();
+                                string barcodeContent = ld.ReadData;
                                 byte[] barcodeData = Encoding.Unicode.GetBytes(barcodeContent);
                                 CoUnitDevice.SetBarcodePosition(printingJob, barcodeInfo, barcodeData);
                                 this.UpdateDataCardCreateBarcodeLayer(dataCard, ld);
@@ -2660,7 +2660,7 @@ namespace TorvoZo.Oss.Devices
 
                     // set print surface clearance
                     int clearSurfaceValue = prodContext.ClearSurfaceValue;
-                    CoUnitDevice.SetProperty(prodContext.CodingJob, Property.ClearSurface, clearSurfaceValue);
+                    CoUnitDevice.SetProperty(prodContext.CodingJob, Property.ClearTicketSurface, clearSurfaceValue);
 
                     // set keep-ticket flag
                     bool keepTicket = prodContext.KeepTicket;
