@@ -31,11 +31,18 @@ namespace TorvoZo.Oss.DataCarriers {
     /// magnetic stripe reader unit
     /// </summary>
     MagnetReader = 8,
-    QRPosition = 16,
-    CardSlot = 32,
-    RFID = 64,
-    CardReaderThreeTrack = 128,
-    BarcodeReaderPESR = 256
+    Front = InternalAntenna,
+    Rear = ExternalAntenna,
+    FrontRear = InternalAntenna | ExternalAntenna,
+    Magnet = MagnetReader,
+    Track1Barcode1 = BarcodeScanner,
+    TrackWrite = 16,
+    UpsideDown180 = 32,
+    QRPosition = 64,
+    CardSlot = 128,
+    RFID = 256,
+    CardReaderThreeTrack = 512,
+    BarcodeReaderPESR = 1024
   }
 
 }

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
 using System.Xml.Linq;
 
 namespace TorvoZo.Stubs.BackOffice
@@ -31,6 +32,9 @@ namespace TorvoZo.Stubs.BackOffice
     {
         private readonly List<ServiceHost> _hosts = new List<ServiceHost>();
 
+        // Mono's HTTP listener registry is not safe for hosts opened or closed at the same time (tests run in parallel).
+        private static readonly object _listenerLock = new object();
+
         public BackOfficeHost(Uri baseAddress)
         {
             BaseAddress = baseAddress;
@@ -42,6 +46,17 @@ namespace TorvoZo.Stubs.BackOffice
         public Uri UriOf(string path) => new Uri(BaseAddress, path);
 
         public void Start()
+        {
+            // Mono's WCF holds a pool thread per synchronous call while the pool adds only one thread
+            // each half second: with many clients at once the first calls would wait for seconds.
+            int workers, ports;
+            ThreadPool.GetMinThreads(out workers, out ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 100), ports);
+            lock (_listenerLock)
+                StartHosts();
+        }
+
+        private void StartHosts()
         {
             foreach (Type type in typeof(BackOfficeHost).Assembly.GetTypes())
             {
@@ -58,9 +73,12 @@ namespace TorvoZo.Stubs.BackOffice
 
         public void Dispose()
         {
-            foreach (ServiceHost host in _hosts)
-                host.Abort();
-            _hosts.Clear();
+            lock (_listenerLock)
+            {
+                foreach (ServiceHost host in _hosts)
+                    host.Abort();
+                _hosts.Clear();
+            }
         }
 
         /// <summary>Loads a data file of the stand-in from the Data folder beside the assembly.</summary>
