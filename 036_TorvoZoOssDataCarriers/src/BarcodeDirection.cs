@@ -34,7 +34,9 @@ namespace TorvoZo.Oss.DataCarriers {
     Rotate0 = LeftToRight,
     Rotate90 = TopToBottom,
     Rotate180 = RightToLeft,
-    Rotate270 = BottomToTop
+    Rotate270 = BottomToTop,
+    Up = 5,
+    Down = 6
   }
     
 }

@@ -70,5 +70,16 @@ namespace TorvoZo.Oss.Devices
         ExternalInteriorPosition = 31,
         ExternalExteriorPosition = 32,
         ExternalExteriorPosition1 = 33,
+        // Positions the Ski370 plug-in (043) and the ticket production workflows (067) name.
+        Coder = 34,
+        Reader = 35,
+        Discard = 36,
+        Eject = 37,
+        ReaderTray1 = 38,
+        ReaderTray2 = 39,
+        Insert = 40,
+        Insert2 = 41,
+        Reading = 42,
+        EncodePosition = 43,
     }
 }
