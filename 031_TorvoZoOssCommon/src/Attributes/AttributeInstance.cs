@@ -32,6 +32,8 @@ namespace TorvoZo.Oss.Common.Attributes
 
 		public string MetaInfo { get; set; }
 
+		public ulong? SortOrder { get; set; }
+
 		/// <summary>
 		/// Whether the value is given at sale time rather than fixed by the product.
 		/// </summary>

@@ -16,7 +16,7 @@ namespace TorvoZo.Oss.Common.Attributes
 		private readonly Guid _id;
 		private readonly string _name;
 		private readonly string _description;
-		private readonly string _tag;
+		private string _tag;
 		private readonly AttributeType _baseType;
 
 		protected AttributeType(Guid id, string name, string description, string tag, AttributeType baseType)
@@ -46,6 +46,7 @@ namespace TorvoZo.Oss.Common.Attributes
 		public string Tag
 		{
 			get { return _tag; }
+			set { _tag = value; }
 		}
 
 		/// <summary>

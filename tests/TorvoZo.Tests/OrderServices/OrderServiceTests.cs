@@ -10,7 +10,7 @@ using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices;
-using Orders = TorvoZo.Oss.Orders;
+using OrderModel = TorvoZo.Oss.Orders;
 using Proxy = TorvoZo.Oss.OrderServices.Proxy;
 using Xunit;
 
@@ -61,34 +61,34 @@ namespace TorvoZo.Tests.OrderServices
             _backOffice?.Dispose();
         }
 
-        private Orders.Order TicketAndPackageOrder()
+        private OrderModel.Order TicketAndPackageOrder()
         {
-            var calculator = new Orders.OrderItemPriceCalculator();
+            var calculator = new OrderModel.OrderItemPriceCalculator();
             calculator.AddCatalog(Guid.NewGuid(), _catalog);
-            var order = new Orders.Order(Morning, null, calculator);
-            order.AddOrderItem(new Orders.TicketOrderItem(_dayPass, new Quantity(2m, QuantityUnit.ItemQuantityUnit), 1, Morning, false, _catalog, false, null, false));
-            order.AddOrderItem(new Orders.PackageOrderItem(_familyDay, Morning, false, _catalog, null));
+            var order = new OrderModel.Order(Morning, null, calculator);
+            order.AddOrderItem(new OrderModel.TicketOrderItem(_dayPass, new Quantity(2m, QuantityUnit.ItemQuantityUnit), 1, Morning, false, _catalog, false, null, false));
+            order.AddOrderItem(new OrderModel.PackageOrderItem(_familyDay, Morning, false, _catalog, null));
             return order;
         }
 
         [Fact]
         public void ConvertsAnOrderWithTicketAndPackageItemsToTheProxyTypesAndBack()
         {
-            Orders.Order order = TicketAndPackageOrder();
+            OrderModel.Order order = TicketAndPackageOrder();
 
             // Through the XML of the message, as the order travels to the service.
             var serializer = new XmlSerializer(typeof(Proxy.Order));
             var xml = new StringWriter();
             serializer.Serialize(xml, new Proxy.Order(order, "de"));
-            Orders.Order back = ((Proxy.Order)serializer.Deserialize(new StringReader(xml.ToString()))).Convert(_context);
+            OrderModel.Order back = ((Proxy.Order)serializer.Deserialize(new StringReader(xml.ToString()))).Convert(_context);
 
             Assert.Equal(2, back.OrderItems.Count());
-            var tickets = Assert.IsType<Orders.TicketOrderItem>(back.OrderItems.First());
+            var tickets = Assert.IsType<OrderModel.TicketOrderItem>(back.OrderItems.First());
             Assert.Equal("Day pass", tickets.ProductName);
             Assert.Equal(2m, tickets.Quantity.Number);
             Assert.Equal(2, tickets.GetTicketItems().Count);
             Assert.Equal(new Money(59.50m, "EUR"), tickets.UnitPrice.GrossPrice);
-            var package = Assert.IsType<Orders.PackageOrderItem>(back.OrderItems.Last());
+            var package = Assert.IsType<OrderModel.PackageOrderItem>(back.OrderItems.Last());
             Assert.Equal(_familyDay.Id, package.ProductId);
             Assert.Equal("Locker", package.PackageOrderItems.Single().ProductName);
         }
@@ -105,15 +105,15 @@ namespace TorvoZo.Tests.OrderServices
             var client = new Proxy.TorvozoSalesServiceInterfaceClient(Proxy.TorvozoSalesServiceInterfaceClient.EndpointConfiguration.Torvozo_SalesServicePort,
                 _backOffice.UriOf(ServicePath).AbsoluteUri);
             client.AuthenticationHeader = new Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", null);
-            Orders.Order order = TicketAndPackageOrder();
+            OrderModel.Order order = TicketAndPackageOrder();
             order.SetSortOrder();
-            foreach (Orders.OrderItem item in order.OrderItems)
+            foreach (OrderModel.OrderItem item in order.OrderItems)
             {
                 item.Id = Guid.NewGuid();
             }
 
-            Orders.BookOrderResultData booked = Proxy.OrderService.CreateOrder(client, order, null, "de", true);
-            Orders.Order read = client.GetOrder(client.AuthenticationHeader, new Proxy.GetOrderRequest { OrderId = booked.OrderId.ToString() }).Order.Convert(_context);
+            OrderModel.BookOrderResultData booked = Proxy.OrderService.CreateOrder(client, order, null, "de", true);
+            OrderModel.Order read = client.GetOrder(client.AuthenticationHeader, new Proxy.GetOrderRequest { OrderId = booked.OrderId.ToString() }).Order.Convert(_context);
 
             Assert.Equal(booked.OrderId, read.Id);
             Assert.NotNull(booked.ExecutionId);
