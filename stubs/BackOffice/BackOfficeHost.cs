@@ -51,7 +51,7 @@ namespace TorvoZo.Stubs.BackOffice
             // each half second: with many clients at once the first calls would wait for seconds.
             int workers, ports;
             ThreadPool.GetMinThreads(out workers, out ports);
-            ThreadPool.SetMinThreads(Math.Max(workers, 100), ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 100), Math.Max(ports, 100));
             lock (_listenerLock)
                 StartHosts();
         }

@@ -14,6 +14,8 @@ namespace TorvoZo.Tests.PaymentConfigurationServices
 {
     public class PaymentConfigurationServiceTests : IDisposable
     {
+        // The first calls of a test run wait for Mono's WCF set-up of all contracts used at once.
+        private static readonly TimeSpan FirstCallTimeout = TimeSpan.FromMinutes(5);
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoPaymentConfigurationServiceInterfaceClient _client;
 
@@ -25,7 +27,7 @@ namespace TorvoZo.Tests.PaymentConfigurationServices
             probe.Stop();
             _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
             _backOffice.Start();
-            _client = new TorvozoPaymentConfigurationServiceInterfaceClient(new BasicHttpBinding(),
+            _client = new TorvozoPaymentConfigurationServiceInterfaceClient(new BasicHttpBinding { SendTimeout = FirstCallTimeout },
                 new EndpointAddress(_backOffice.UriOf("webservice/payment/v1/services/DTAPaymentConfigurationServiceInterfacePort")));
             _client.AuthenticationHeader = new Oss.PaymentConfigurationServices.Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", "1");
         }
