@@ -12,10 +12,9 @@ using Xunit;
 
 namespace TorvoZo.Tests.PaymentConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class PaymentConfigurationServiceTests : IDisposable
     {
-        // The first calls of a test run wait for Mono's WCF set-up of all contracts used at once.
-        private static readonly TimeSpan FirstCallTimeout = TimeSpan.FromMinutes(5);
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoPaymentConfigurationServiceInterfaceClient _client;
 
@@ -27,7 +26,7 @@ namespace TorvoZo.Tests.PaymentConfigurationServices
             probe.Stop();
             _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
             _backOffice.Start();
-            _client = new TorvozoPaymentConfigurationServiceInterfaceClient(new BasicHttpBinding { SendTimeout = FirstCallTimeout },
+            _client = new TorvozoPaymentConfigurationServiceInterfaceClient(new BasicHttpBinding(),
                 new EndpointAddress(_backOffice.UriOf("webservice/payment/v1/services/DTAPaymentConfigurationServiceInterfacePort")));
             _client.AuthenticationHeader = new Oss.PaymentConfigurationServices.Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", "1");
         }

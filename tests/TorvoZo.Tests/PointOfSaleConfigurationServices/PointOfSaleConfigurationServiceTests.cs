@@ -11,11 +11,10 @@ using Xunit;
 
 namespace TorvoZo.Tests.PointOfSaleConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class PointOfSaleConfigurationServiceTests : IDisposable
     {
         private static readonly Guid PointOfSaleId = new Guid("f1000000-0000-4000-8000-000000000001");
-        // The first calls of a test run wait for Mono's WCF set-up of all contracts used at once.
-        private static readonly TimeSpan FirstCallTimeout = TimeSpan.FromMinutes(5);
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoPointOfSaleConfigurationServiceInterfaceClient _client;
 
@@ -27,7 +26,7 @@ namespace TorvoZo.Tests.PointOfSaleConfigurationServices
             probe.Stop();
             _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
             _backOffice.Start();
-            _client = new TorvozoPointOfSaleConfigurationServiceInterfaceClient(new BasicHttpBinding { SendTimeout = FirstCallTimeout },
+            _client = new TorvozoPointOfSaleConfigurationServiceInterfaceClient(new BasicHttpBinding(),
                 new EndpointAddress(_backOffice.UriOf("webservice/pointofsale/v23/pointOfSaleConfigurationService")));
             _client.AuthenticationHeader = new Oss.PointOfSaleConfigurationServices.Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", null);
         }

@@ -11,10 +11,9 @@ using Xunit;
 
 namespace TorvoZo.Tests.SalesConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class SalesConfigurationServiceTests : IDisposable
     {
-        // The first calls of a test run wait for Mono's WCF set-up of all contracts used at once.
-        private static readonly TimeSpan FirstCallTimeout = TimeSpan.FromMinutes(5);
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoSalesConfigurationServiceInterfaceClient _client;
 
@@ -26,7 +25,7 @@ namespace TorvoZo.Tests.SalesConfigurationServices
             probe.Stop();
             _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
             _backOffice.Start();
-            _client = new TorvozoSalesConfigurationServiceInterfaceClient(new BasicHttpBinding { SendTimeout = FirstCallTimeout },
+            _client = new TorvozoSalesConfigurationServiceInterfaceClient(new BasicHttpBinding(),
                 new EndpointAddress(_backOffice.UriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort")));
             _client.AuthenticationHeader = new Oss.SalesConfigurationServices.Proxy.AuthenticationHeader("WEB", "RESORT", "cashier", "secret", "1");
         }

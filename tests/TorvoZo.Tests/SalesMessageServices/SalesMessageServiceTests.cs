@@ -11,10 +11,9 @@ using Xunit;
 
 namespace TorvoZo.Tests.SalesMessageServices
 {
+    [Collection("Back-office proxy services")]
     public class SalesMessageServiceTests : IDisposable
     {
-        // The first calls of a test run wait for Mono's WCF set-up of all contracts used at once.
-        private static readonly TimeSpan FirstCallTimeout = TimeSpan.FromMinutes(5);
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
         private readonly TorvozoSalesMessageServiceInterfaceClient _client;
 
@@ -26,7 +25,7 @@ namespace TorvoZo.Tests.SalesMessageServices
             probe.Stop();
             _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
             _backOffice.Start();
-            _client = new TorvozoSalesMessageServiceInterfaceClient(new BasicHttpBinding { SendTimeout = FirstCallTimeout },
+            _client = new TorvozoSalesMessageServiceInterfaceClient(new BasicHttpBinding(),
                 new EndpointAddress(_backOffice.UriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort")));
             _client.AuthenticationHeader = new Oss.SalesMessageServices.Proxy.AuthenticationHeader("WEB", "RESORT", "cashier", "secret");
         }
