@@ -12,6 +12,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.IndicatorServices
 {
+    [Collection("Back-office proxy services")]
     public class IndicatorServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
