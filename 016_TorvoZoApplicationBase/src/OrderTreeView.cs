@@ -418,8 +418,8 @@ namespace TorvoZo.ApplicationBase
                             {
                                 if(ident.ETicketData != null)
                                 {
-                                    eTicket = ident.ETicketData.DeliveryType == ETicketDeliveryType.WithSalesChannelReference;
-                                    mobileFlowTicket = ident.ETicketData.DeliveryType == ETicketDeliveryType.WithMobileFlowReference;
+                                    eTicket = ident.ETicketData.DeliveryType == ETicketDeliveryType.Email;
+                                    mobileFlowTicket = ident.ETicketData.DeliveryType == ETicketDeliveryType.Weblink;
                                 }
                                 else if (ident is BarcodeTicketIdentification)
                                 {

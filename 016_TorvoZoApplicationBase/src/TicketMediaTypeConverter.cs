@@ -19,8 +19,8 @@ namespace TorvoZo.ApplicationBase
                 // culture that was current when it was first built.
                 base.AddEnumItem(TicketMediaType.Undefined, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeUndefined);
                 base.AddEnumItem(TicketMediaType.Barcode, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeBarcode);
-                // Coupon takes its text from the TicketMediaTypeBon resource entry.
-                base.AddEnumItem(TicketMediaType.Coupon, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeBon);
+                // Bon takes its text from the TicketMediaTypeBon resource entry.
+                base.AddEnumItem(TicketMediaType.Bon, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeBon);
                 base.AddEnumItem(TicketMediaType.Keycard, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeKeycard);
                 base.AddEnumItem(TicketMediaType.Keyticket, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeKeyticket);
                 base.AddEnumItem(TicketMediaType.Magnet, global::TorvoZo.ApplicationBase.Properties.Resources.TicketMediaTypeMagnet);

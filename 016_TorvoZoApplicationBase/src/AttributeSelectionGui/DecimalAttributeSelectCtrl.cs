@@ -31,10 +31,10 @@ namespace TorvoZo.ApplicationBase.AttributeSelectionGui {
       // 0 and a maximum of 999.
       int minValue = (int)tbxAttribValue.Minimum;
       int maxValue = (int)tbxAttribValue.Maximum;
-      // Only RangeType.Range supplies bounds, taken from the first two display strings. For
+      // Only RangeType.Interval supplies bounds, taken from the first two display strings. For
       // example {"5", "20"} gives 5 - 20. Text that is not a whole number makes Convert.ToInt32
       // throw.
-      if (attrib.AttributeType.HasRange && (attrib.AttributeType.RangeType==RangeType.Range)) {
+      if (attrib.AttributeType.HasRange && (attrib.AttributeType.RangeType==RangeType.Interval)) {
         string[] range = attrib.AttributeType.GetDisplayRange();
         minValue = Convert.ToInt32(range[0]);
         maxValue = Convert.ToInt32(range[1]);

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using TorvoZo.ApplicationBase.SdStyleGuideControls;
 using TorvoZo.ApplicationBase.Properties;
 using TorvoZo.ApplicationBase.Camera;
-using TorvoZo.Oss.Contacts.Contracts.ContactImpairment;
 
 namespace TorvoZo.ApplicationBase.ContactGui
 {
@@ -273,7 +272,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
                 object gender = GenderTypeConverter.Instance.ConvertFrom(this.cbxGender.Text);
                 GenderType? castedGender = null ;
                 // Unknown is stored as a null gender, not as a value.
-                if (gender is GenderType && (GenderType) gender != GenderType.Unknown)
+                if (gender is GenderType && (GenderType) gender != GenderType.None)
                 {
                     castedGender = (GenderType)gender;
                 }

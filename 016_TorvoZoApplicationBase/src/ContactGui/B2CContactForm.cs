@@ -140,23 +140,23 @@ namespace TorvoZo.ApplicationBase.ContactGui
             // Translates the combined field types into the separate enums of the address and
             // contact controls. Country maps to Nation. Types not checked here add nothing to
             // these lists.
-            if (mandatoryFields.Contains(ContactFieldType.Address))
+            if (mandatoryFields.Contains(ContactFieldType.Address1stLine))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Address);
 
             if (mandatoryFields.Contains(ContactFieldType.City))
                 _addressMandatoryFields.Add(AddressMandatoryFields.City);
 
-            if (mandatoryFields.Contains(ContactFieldType.Country))
+            if (mandatoryFields.Contains(ContactFieldType.CountryCode))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Nation);
 
-            if (mandatoryFields.Contains(ContactFieldType.Region))
+            if (mandatoryFields.Contains(ContactFieldType.RegionName))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Region);
 
             if (mandatoryFields.Contains(ContactFieldType.ZipCode))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Zip);
 
 
-            if (mandatoryFields.Contains(ContactFieldType.Birthdate))
+            if (mandatoryFields.Contains(ContactFieldType.BirthDate))
                 _contactMandatoryFields.Add(ContactMandatoryFields.Birthdate);
 
             if (mandatoryFields.Contains(ContactFieldType.Email))

@@ -20,8 +20,8 @@ namespace TorvoZo.ApplicationBase.ContactGui
          // them a second time.
          if (Count == 0)
          {
-            // NotDefined is shown as an empty string, matching the first entry of DisplayValues.
-            AddEnumItem(GenderType.NotDefined, "");
+            // None is shown as an empty string, matching the first entry of DisplayValues.
+            AddEnumItem(GenderType.None, "");
             AddEnumItem(GenderType.Male, Resources.B2CContact_GenderTypeMale);
             AddEnumItem(GenderType.Female, Resources.B2CContact_GenderTypeFemale);
          }

@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using EMail;
 using System.Collections.Generic;
 using System.Drawing;
 using TorvoZo.ApplicationBase.Properties;
 using System;
+using AttachmentInfo = TorvoZo.ApplicationBase.EMail.AttachmentInfo;
 
 namespace TorvoZo.ApplicationBase.ErrorDialog2;
 
@@ -153,7 +153,7 @@ public class MessageDlgAdvancedCtrl2 : UserControl
 			File.Copy(tracefilePath, tracefilePathTemporary, true);
 			attachmentInfos.Add(new AttachmentInfo(tracefilePathTemporary));
 
-			var emailInfo = new EMail.EMail(_sendTraceFileData.SMTPAddress, _sendTraceFileData.MXRecordDomain, _sendTraceFileData.MailFrom, _sendTraceFileData.MailFromDisplayName, _sendTraceFileData.MailTo, _sendTraceFileData.MailSubject, mailBody, attachmentInfos);
+			var emailInfo = new EMail(_sendTraceFileData.SMTPAddress, _sendTraceFileData.MXRecordDomain, _sendTraceFileData.MailFrom, _sendTraceFileData.MailFromDisplayName, _sendTraceFileData.MailTo, _sendTraceFileData.MailSubject, mailBody, attachmentInfos);
 			emailInfo.Send();
 			File.Delete(tracefilePathTemporary);
 

@@ -192,12 +192,12 @@ namespace TorvoZo.ApplicationBase.GeoInfo
                 // The request runs on a thread-pool task while this thread blocks on Result. The
                 // response status is not checked, so an error body is parsed like any other.
                 System.Net.Http.HttpResponseMessage response = System.Threading.Tasks.Task.Run(async () => { return await httpClient.GetAsync(new Uri(@reqUri)); }).Result;
-                Stream memStream = response.Content.ReadAsStream();
+                Stream memStream = response.Content.ReadAsStreamAsync().Result;
                 sr = new StreamReader(memStream, System.Text.Encoding.UTF8);
 
                 string responeJson = sr.ReadToEnd();
                 JsonParser jsonParser = new JsonParser();
-                JsonNode jsonNode = jsonParser.Parse(responeJson);
+                JsonValueNode jsonNode = jsonParser.Parse(responeJson);
 
                 // Only the first resource set, first resource and first geocode point are read, so
                 // this yields at most one point.
@@ -253,12 +253,12 @@ namespace TorvoZo.ApplicationBase.GeoInfo
             {
                 var httpClient = new System.Net.Http.HttpClient();
                 System.Net.Http.HttpResponseMessage response = System.Threading.Tasks.Task.Run(async () => { return await httpClient.GetAsync(new Uri(@reqUri)); }).Result;
-                Stream memStream = response.Content.ReadAsStream();
+                Stream memStream = response.Content.ReadAsStreamAsync().Result;
                 sr = new StreamReader(memStream, System.Text.Encoding.UTF8);
 
                 string responeJson = sr.ReadToEnd();
                 JsonParser jsonParser = new JsonParser();
-                JsonNode jsonNode = jsonParser.Parse(responeJson);
+                JsonValueNode jsonNode = jsonParser.Parse(responeJson);
 
                 foreach (JsonPropertyNode jsonProperty in (jsonNode as JsonObjectNode).Properties)
                 {

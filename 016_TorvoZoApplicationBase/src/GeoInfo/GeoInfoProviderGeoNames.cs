@@ -133,12 +133,12 @@ namespace TorvoZo.ApplicationBase.GeoInfo
             {
                 var httpClient = new System.Net.Http.HttpClient();
                 System.Net.Http.HttpResponseMessage response = System.Threading.Tasks.Task.Run(async () => { return await httpClient.GetAsync(new Uri(@reqUri)); }).Result;
-                Stream memStream = response.Content.ReadAsStream();
+                Stream memStream = response.Content.ReadAsStreamAsync().Result;
                 sr = new StreamReader(memStream, System.Text.Encoding.UTF8);
 
                 string responeJson = sr.ReadToEnd();
                 JsonParser jsonParser = new JsonParser();
-                JsonNode jsonNode = jsonParser.Parse(responeJson);
+                JsonValueNode jsonNode = jsonParser.Parse(responeJson);
 
                 // Assumes the first property of the root object is the results array; another
                 // shape throws, which ends up as a null result.

@@ -162,7 +162,7 @@ namespace TorvoZo.ApplicationBase.GeoInfo
 
                 // The body is decoded as UTF-8 unless it starts with a byte order mark. Any
                 // charset in the response headers is not consulted.
-                reader = new StreamReader(response.Content.ReadAsStream(), Encoding.UTF8);
+                reader = new StreamReader(response.Content.ReadAsStreamAsync().Result, Encoding.UTF8);
                 XmlSerializer serializer = new XmlSerializer(typeof(GeoInfoResultSet));
                 result = (GeoInfoResultSet)serializer.Deserialize(reader);
             }

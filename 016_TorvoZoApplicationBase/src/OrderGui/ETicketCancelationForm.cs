@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TorvoZo.ApplicationBase.SdStyleGuideControls;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.Common;
-using TorvoZo.ApplicationBase.Resources;
 using TorvoZo.Oss.TicketProduction;
 
 #endregion

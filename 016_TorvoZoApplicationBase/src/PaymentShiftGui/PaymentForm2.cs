@@ -71,23 +71,23 @@ namespace TorvoZo.ApplicationBase.PaymentShiftGui
             foreach (PaymentType paymentType in paymentTypes)
             {
                 // One item is built per payment type, and each item is for the full amount.
-                if (paymentType.Type == PaymentTypeEnum.ElectronicPayment)
+                if (paymentType.Type == PaymentTypeEnum.Electronic)
                 {
                     ElectronicPaymentItem electronicPaymentItem;
-                    electronicPaymentItem = new ElectronicPaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Normal, timestamp, false);
+                    electronicPaymentItem = new ElectronicPaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Payment, timestamp, false);
                     electronicPaymentItem.TransactionNumber = transactionNumber;
                     //We are a dummy for OPOS and we take some valid generated value
                     electronicPaymentItem.AuthorizationNumber = string.Format("OPOS_AUTHNO_{0}", DateTime.Now.Ticks.ToString());
                     _paymentItems.Add(electronicPaymentItem);
                 }
-                else if (paymentType.Type == PaymentTypeEnum.InvoicePayment)
+                else if (paymentType.Type == PaymentTypeEnum.Invoice)
                 {
-                    PaymentItem p = new PaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Normal);
+                    PaymentItem p = new PaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Payment);
                     p.ContactId = Guid.NewGuid();
                     _paymentItems.Add(p);
                 }
                 else
-                    _paymentItems.Add(new PaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Normal));
+                    _paymentItems.Add(new PaymentItem(paymentType, amount, TorvoZo.Oss.PaymentShifts.PaymentItemUsage.Payment));
                 // Uses the item just added, so the list box line always matches the list position.
                 // The line reads "ShortName, LongName".
                 listBoxPaymentItems.Items.Add(_paymentItems[_paymentItems.Count - 1].PaymentType.ShortName + ", " + _paymentItems[_paymentItems.Count - 1].PaymentType.LongName);

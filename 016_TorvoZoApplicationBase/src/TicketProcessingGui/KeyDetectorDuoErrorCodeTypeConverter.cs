@@ -20,8 +20,8 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 				// from the base member's.
 				AddEnumItem(KeyDetectorDuoErrorCode.NoError, Properties.Resources.OposErrorCodeNoError);
 				AddEnumItem(KeyDetectorDuoErrorCode.WriteError, Properties.Resources.OposErrorCodeWriteError);
-				AddEnumItem(KeyDetectorDuoErrorCode.InvalidApplicationNr, Properties.Resources.OposErrorCodeInvalidApplicationNr);
-				AddEnumItem(KeyDetectorDuoErrorCode.InvalidCompanyNr, Properties.Resources.OposErrorCodeInvalidCompanyNr);
+				AddEnumItem(KeyDetectorDuoErrorCode.InvalidApplicationNumber, Properties.Resources.OposErrorCodeInvalidApplicationNr);
+				AddEnumItem(KeyDetectorDuoErrorCode.InvalidCompanyNumber, Properties.Resources.OposErrorCodeInvalidCompanyNr);
 				AddEnumItem(KeyDetectorDuoErrorCode.ReadWriteTimeout, Properties.Resources.OposErrorCodeReadWriteTimeout);
 				AddEnumItem(KeyDetectorDuoErrorCode.OutOfMemory, Properties.Resources.OposErrorCodeOutOfMemory);
 				AddEnumItem(KeyDetectorDuoErrorCode.InvalidWriteData, Properties.Resources.OposErrorCodeInvalidWriteData);

@@ -127,7 +127,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 			// Wait, WaitForTicketPlaced and WaitForTicketRemoved are shown non-modally with Show.
 			// They are kept in _form, and the method returns at once so the device thread can go
 			// on. The next event closes them.
-			if (args.Reason == TicketProcessingEventReason.Wait)
+			if (args.Reason == TicketProcessingEventReason.AsyncMessageBegin)
 			{
                 _form = CreateStandardMessageDlg(args, ParentForm, DialogCaption);
                 _form.Show(ParentForm);
@@ -136,12 +136,12 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 				return;
 			}
 
-			if (args.Reason == TicketProcessingEventReason.WaitForUserResponse)
+			if (args.Reason == TicketProcessingEventReason.AsyncMessageEnd)
 			{
 				return;
 			}
 
-			if (args.Reason == TicketProcessingEventReason.WaitForTicketPlaced)
+			if (args.Reason == TicketProcessingEventReason.WaitForTicketPlacedBegin)
 			{
                 _form = CreateStandardMessageDlg(args, ParentForm, DialogCaption);                
                 _form.Show(ParentForm);
@@ -150,12 +150,12 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
                 return;
 			}
 
-			if (args.Reason == TicketProcessingEventReason.WaitForTicketPlacedDisabled)
+			if (args.Reason == TicketProcessingEventReason.WaitForTicketPlacedEnd)
 			{
 				return;
 			}
 
-			if (args.Reason == TicketProcessingEventReason.WaitForTicketRemoved)
+			if (args.Reason == TicketProcessingEventReason.WaitForTicketRemovedBegin)
 			{
                 _form = CreateStandardMessageDlg(args, ParentForm, DialogCaption);
                 _form.Show(ParentForm);
@@ -163,7 +163,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 				
                 return;
 			}
-			if (args.Reason == TicketProcessingEventReason.WaitForTicketRemovedDisabled)
+			if (args.Reason == TicketProcessingEventReason.WaitForTicketRemovedEnd)
 			{
                 return;
 			}
@@ -180,7 +180,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 			}
 			// Only the TicketNotSecure detail gets this fixed OK warning. Other warnings go to the
 			// standard dialog further down.
-			if (args.Reason == TicketProcessingEventReason.Warning && args.ReasonDetail == TicketProcessingEventReasonDetail.TicketNotSecure)
+			if (args.Reason == TicketProcessingEventReason.Warning && args.ReasonDetail == TicketProcessingEventReasonDetail.WarningUsageOfUnsecureTicket)
 			{
 				string deviceName = "";
 				if (args.Device != null && !string.IsNullOrEmpty(args.Device.Name))
@@ -196,7 +196,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
                 return;
 			}
 
-            if (args.Reason == TicketProcessingEventReason.Info  && args.ReasonDetail == TicketProcessingEventReasonDetail.TicketNotSecureUserInformation)
+            if (args.Reason == TicketProcessingEventReason.Information  && args.ReasonDetail == TicketProcessingEventReasonDetail.InformationUsageOfUnsecureTicket)
             {
                 string message = Resources.TicketProcessingUiProvider_InformationUsageOfUnsecureTicket;
                 SendInfoMessage(message);
@@ -346,7 +346,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 
             switch (reason)
 			{
-				case (TicketProcessingEventReason.Info):
+				case (TicketProcessingEventReason.Information):
 					completeMessage = CreateInformationMessageText(completeMessage, args.ReasonDetail);
 					icon = MessageBoxIcon.Information;
 					break;
@@ -367,7 +367,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 					icon = MessageBoxIcon.Error;
 					break;
 
-				case (TicketProcessingEventReason.WaitForTicketPlaced):
+				case (TicketProcessingEventReason.WaitForTicketPlacedBegin):
 				{
                     if (args.Context != null && args.Context.AsyncOperation != null)
                     {
@@ -384,26 +384,26 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 					break;
 				}
 
-				case (TicketProcessingEventReason.WaitForTicketPlacedDisabled):
+				case (TicketProcessingEventReason.WaitForTicketPlacedEnd):
 					buttons = StandardMessageDlgButtons.None;
 					break;
 
-				case (TicketProcessingEventReason.WaitForTicketRemoved):
+				case (TicketProcessingEventReason.WaitForTicketRemovedBegin):
 				{
 					completeMessage = CreateWaitForTicketRemovedBeginText(args.Device, args.TicketMedia.TicketMediaType);
 					buttons = StandardMessageDlgButtons.None;
 					break;
 				}
 
-				case (TicketProcessingEventReason.WaitForTicketRemovedDisabled):
+				case (TicketProcessingEventReason.WaitForTicketRemovedEnd):
 					buttons = StandardMessageDlgButtons.None;
 					break;
 
-				case (TicketProcessingEventReason.WaitForUserResponse):
+				case (TicketProcessingEventReason.AsyncMessageEnd):
 					buttons = StandardMessageDlgButtons.None;
 					break;
                 
-                case (TicketProcessingEventReason.Wait):
+                case (TicketProcessingEventReason.AsyncMessageBegin):
 					buttons = StandardMessageDlgButtons.None;
 					break;
 
@@ -411,7 +411,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 					// Unknown reasons show the enum name with Abort, Retry and Ignore, so the
 					// operator can still make a choice.
 					completeMessage = args.Reason.ToString();
-					buttons = StandardMessageDlgButtons.AbortRetryIgnore;
+					buttons = (StandardMessageDlgButtons.Abort | StandardMessageDlgButtons.Retry | StandardMessageDlgButtons.Ignore);
 					break;
 			}
             
@@ -486,7 +486,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             message.Append("\r\n");
 			message.Append(Resources.TicketProcessingUiProvider_ConfirmCancelation2);
             
-            Form standardMessageDlg = new StandardMessageBoxForm(owner, message.ToString(), caption, StandardMessageDlgButtons.YesNo, MessageBoxIcon.Warning, deviceName);
+            Form standardMessageDlg = new StandardMessageBoxForm(owner, message.ToString(), caption, StandardMessageDlgButtons.Yes | StandardMessageDlgButtons.No, MessageBoxIcon.Warning, deviceName);
             if (owner != null)
 			{
                 standardMessageDlg.StartPosition = FormStartPosition.Manual;
@@ -506,16 +506,12 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 		{
             String txt = TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_TicketPlacedBegin0;
 
-			if (ticketMediaType == TicketMediaType.BarcodeTicket ||
-				ticketMediaType == TicketMediaType.KeyedBarcodeTicket ||
-                ticketMediaType == TicketMediaType.UnknownBarcodeTicket ||
-                ticketMediaType == TicketMediaType.CashlessBarcodeTicket ||
-                ticketMediaType == TicketMediaType.MobileBarcodeTicket)
+			if (ticketMediaType == TicketMediaType.Barcode)
 			{
 				String ticketMedia = TicketMediaTypeConverter.Instance.ConvertToString(ticketMediaType);
 				txt = String.Format(CultureInfo.InvariantCulture, TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_TicketPlacedBegin1, ticketMedia, device.Name);
 			}
-			else if (ticketMediaType == TicketMediaType.Chipcard)
+			else if (ticketMediaType == TicketMediaType.Keycard)
 			{
 				String ticketMedia = TicketMediaTypeConverter.Instance.ConvertToString(ticketMediaType);
 				txt = String.Format(CultureInfo.InvariantCulture, TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_TicketPlacedBegin2, ticketMedia, device.Name);
@@ -585,19 +581,19 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             // Falls back to the enum name. The caller's message is used only when the detail is
             // Undefined and the message is not empty.
             String txt = reasonDetail.ToString();
-            if ( reasonDetail == TicketProcessingEventReasonDetail.TicketNotAllowedForTariff )
+            if ( reasonDetail == TicketProcessingEventReasonDetail.InformationTicketNotAllowed )
             {
                 txt = TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_InformationTicketNotAllowed;
             }
-			else if (reasonDetail == TicketProcessingEventReasonDetail.TicketSurfaceNotErasable)
+			else if (reasonDetail == TicketProcessingEventReasonDetail.InformationTicketSurfaceNotErasable)
 			{
 				txt = TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_InformationTicketSurfaceNotErasable;
 			}
-			else if (reasonDetail == TicketProcessingEventReasonDetail.TicketLayerNotDeletable)
+			else if (reasonDetail == TicketProcessingEventReasonDetail.InformationTicketLayerNotDeleteable)
 			{
 				txt = TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_InformationTicketLayerNotDeleteable;
 			}
-			else if (reasonDetail == TicketProcessingEventReasonDetail.Undefined && !string.IsNullOrEmpty(message))
+			else if (reasonDetail == TicketProcessingEventReasonDetail.NoDetail && !string.IsNullOrEmpty(message))
 			{
 				txt = message;
 			}
@@ -609,11 +605,11 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             // The same fallback rule as CreateInformationMessageText: enum name, known details
             // from resources, or the message only for Undefined.
             String txt = reasonDetail.ToString();
-            if ( reasonDetail == TicketProcessingEventReasonDetail.ConfirmTicketSurfaceDeletion)
+            if ( reasonDetail == TicketProcessingEventReasonDetail.QuestionConfirmActiveLayerDeletion)
             {
                 txt = TorvoZo.ApplicationBase.Properties.Resources.TicketProcessingUiProvider_QuestionConfirmActiveLayerDeletion;
             }
-			else if (reasonDetail == TicketProcessingEventReasonDetail.Undefined && !string.IsNullOrEmpty(message))
+			else if (reasonDetail == TicketProcessingEventReasonDetail.NoDetail && !string.IsNullOrEmpty(message))
 			{
 				txt = message;
 			}
@@ -690,7 +686,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 
                 // During ticket issuing, the operator is also told that no ticket was handed out
                 // and that retrying is possible.
-                if (context != null && context.Activity == TicketProcessingActivity.TicketIssuing)
+                if (context != null && context.Activity == TicketProcessingActivity.ProduceTicket)
                 {
                     sb.Append(Environment.NewLine);
                     sb.Append(Environment.NewLine);
@@ -730,7 +726,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             sb.Append(exceptionMsg);
             sb.Append(')');
 
-            if (context != null && context.Activity == TicketProcessingActivity.TicketIssuing)
+            if (context != null && context.Activity == TicketProcessingActivity.ProduceTicket)
             {
                 sb.Append(Environment.NewLine);
                 sb.Append(Environment.NewLine);
