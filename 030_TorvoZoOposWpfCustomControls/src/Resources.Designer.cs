@@ -1,4 +1,4 @@
-namespace TorvoZo.OposWpfCustomControls {
+namespace TorvoZo.OposWpfCustomControls.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
