@@ -748,6 +748,12 @@ namespace TorvoZo.ApplicationBase.Properties {
             }
         }
 
+        public static string ContactSelectForm_AgeLimitsMismatch {
+            get {
+                return ResourceManager.GetString("ContactSelectForm_AgeLimitsMismatch", resourceCulture);
+            }
+        }
+
         public static string CountryCode_AD {
             get {
                 return ResourceManager.GetString("CountryCode_AD", resourceCulture);
@@ -3163,6 +3169,12 @@ namespace TorvoZo.ApplicationBase.Properties {
             }
         }
 
+        public static string PackageCancelationForm_Text {
+            get {
+                return ResourceManager.GetString("PackageCancelationForm_Text", resourceCulture);
+            }
+        }
+
         public static string PackageCanNotBeCancelled {
             get {
                 return ResourceManager.GetString("PackageCanNotBeCancelled", resourceCulture);
@@ -3397,6 +3409,12 @@ namespace TorvoZo.ApplicationBase.Properties {
             }
         }
 
+        public static string ProductCancelationForm_Text {
+            get {
+                return ResourceManager.GetString("ProductCancelationForm_Text", resourceCulture);
+            }
+        }
+
         public static string ProductVersion {
             get {
                 return ResourceManager.GetString("ProductVersion", resourceCulture);
@@ -3462,6 +3480,12 @@ namespace TorvoZo.ApplicationBase.Properties {
         public static string ReservationCancelationForm_Caption {
             get {
                 return ResourceManager.GetString("ReservationCancelationForm_Caption", resourceCulture);
+            }
+        }
+
+        public static string ReservationCancelationForm_Text {
+            get {
+                return ResourceManager.GetString("ReservationCancelationForm_Text", resourceCulture);
             }
         }
 

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using TorvoZo.ApplicationBase.Properties;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Attributes;
+using TorvoZo.Oss.Common.Identifications;
+using TorvoZo.Oss.Contacts;
+using TorvoZo.Oss.Inventory;
+using TorvoZo.Oss.SalesServices;
+
+namespace TorvoZo.ApplicationBase.ContactGui
+{
+    /// <summary>
+    /// Selects the contact of a ticket in production. With age limits of the consumer category, a
+    /// contact whose birth date does not fit them on the validity's first day is refused.
+    /// </summary>
+    public class ContactSelectForm : ContactManagementBaseForm
+    {
+        private readonly IAgeLimits _ageLimits;
+        private readonly DateTime _validFrom;
+
+        public ContactSelectForm(ContactFormHeader contactFormHeader, SalesServiceManager manager, ClientSettings clientSettings,
+            PhotoRequiredType photoRequired, List<ETicketDefinitionFieldType> eTicketDefinitions, bool isMobileFlowTicket,
+            bool showRecentlyRetrievedContacts, IAgeLimits ageLimits, Product product, Category consumerCategory, DateTime validFrom,
+            ContactTypeData b2CContactTypeData, List<ContactTypeData> b2CContactTypesData)
+            : base(contactFormHeader, manager, clientSettings, photoRequired, eTicketDefinitions, isMobileFlowTicket, showRecentlyRetrievedContacts,
+                   product, consumerCategory, true, b2CContactTypeData, b2CContactTypesData)
+        {
+            _ageLimits = ageLimits;
+            _validFrom = validFrom;
+        }
+
+        public Contact SelectedContact
+        {
+            get { return b2CContactListBindingSource.Current as Contact; }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            Contact contact = SelectedContact;
+            if (DialogResult == DialogResult.OK && _ageLimits != null && contact != null && contact.BirthDate != null)
+            {
+                AgeLimitsMatchResult match = _ageLimits.Matches(contact.Gender ?? GenderType.None, contact.BirthDate.Value, new Date(_validFrom));
+                if (!match.Matches)
+                {
+                    StandardMessageBox.Show(this, Resources.ContactSelectForm_AgeLimitsMismatch, ContactFormHeaderX.FormCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning, "");
+                    e.Cancel = true;
+                }
+            }
+            base.OnFormClosing(e);
+        }
+    }
+}
