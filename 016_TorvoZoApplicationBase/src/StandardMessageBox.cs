@@ -38,6 +38,16 @@ namespace TorvoZo.ApplicationBase
 
             return MessageBox.Show(message, caption, messageBoxButtons, messageBoxIcon);
         }
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons messageBoxButtons, MessageBoxIcon messageBoxIcon)
+        {
+            return Show(owner, text, caption, messageBoxButtons, messageBoxIcon, "");
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons messageBoxButtons, MessageBoxIcon messageBoxIcon)
+        {
+            return Show(text, caption, messageBoxButtons, messageBoxIcon, "");
+        }
+
         public static void Show(string text)
         {
             MessageBox.Show(text);

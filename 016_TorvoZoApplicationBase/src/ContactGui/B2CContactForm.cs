@@ -52,9 +52,9 @@ namespace TorvoZo.ApplicationBase.ContactGui
             _caption = contactFormHeader.FormCaption;
             _contactFormHeader = contactFormHeader;
             _contact = contact;
-            // Only Required enforces a photo on save. Every other PhotoRequiredType value leaves
+            // Only Mandatory enforces a photo on save. Every other PhotoRequiredType value leaves
             // it optional.
-            _photoRequired = photoRequired == PhotoRequiredType.Required;
+            _photoRequired = photoRequired == PhotoRequiredType.Mandatory;
 
             InitializeComponent();
 
@@ -358,10 +358,10 @@ namespace TorvoZo.ApplicationBase.ContactGui
             try
             {
                 UpdateContact(Contact);
-                Address.EndEdit();
+                (Address as IEditableObject)?.EndEdit();
                 // EndEdit is reached only after UpdateContact succeeded. On an exception both
                 // objects stay in edit.
-                Contact.EndEdit();
+                (Contact as IEditableObject)?.EndEdit();
                 DialogResult = DialogResult.OK;
                 Close();
             }
@@ -380,8 +380,8 @@ namespace TorvoZo.ApplicationBase.ContactGui
         {
             // This path never calls UpdateContact, so nothing is saved. Both objects get
             // CancelEdit before closing.
-            Address.CancelEdit();
-            Contact.CancelEdit();
+            (Address as IEditableObject)?.CancelEdit();
+            (Contact as IEditableObject)?.CancelEdit();
             DialogResult = DialogResult.Cancel;
             Close();
         }

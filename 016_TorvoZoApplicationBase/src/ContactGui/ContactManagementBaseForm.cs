@@ -644,7 +644,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
             catch (SalesServiceManagerException exc)
             {
                 StringBuilder mb = new StringBuilder();
-                if (exc.ErrorCode == ErrorCodes.Sales_MaximumNumberOfContactsExceeded)
+                if (exc.ErrorCode == SalesServiceErrorCode.DTA_TooManyRowsFound)
                 {
                     mb.Append(Resources.ContactManagementForm_MaximumContactsExceeded);
 

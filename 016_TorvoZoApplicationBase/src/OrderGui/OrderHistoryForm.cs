@@ -227,10 +227,9 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 var hasPendingItems = false;
                 foreach (var orderItem in order.OrderItems)
                 {
-                    // Any item that is in delivery, delivered or paid blocks both reservation
-                    // cancellation and the pickup receipt.
-                    if (orderItem.SalesStatus == SalesStatus.InDelivery || orderItem.SalesStatus == SalesStatus.Delivered ||
-                        orderItem.SalesStatus == SalesStatus.Paid)
+                    // Any item that is paid blocks both reservation cancellation and the pickup
+                    // receipt (the sales states know no delivery).
+                    if (orderItem.SalesStatus == SalesStatus.Paid)
                     {
                         hasPendingItems = true;
                         break;
@@ -346,7 +345,7 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 buttonGreenPassCheckIn.Enabled = false;
 
             //Show ETicket Cancelation Button ?
-            if (ticketItem != null && ticketItem.Identification != null && ticketItem.Identification.ETicketData != null && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Used)
+            if (ticketItem != null && ticketItem.Identification != null && ticketItem.Identification.ETicketData != null && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Consumed)
                 buttonCancelETicket.Enabled = true;
             else
                 buttonCancelETicket.Enabled = false;
@@ -591,7 +590,7 @@ namespace TorvoZo.ApplicationBase.OrderGui
         {
             // Create the order search criteria
             var orderSearchCriteria =
-                new OrderSearchCriteria(new OrderPagingRequestData(50, 0, new OrderSortOrder()));
+                new OrderSearchCriteria(new OrderPagingRequestData(50, 0, new OrderSortOrder(OrderSortOrderAttribute.Date)));
             // The lookup uses the first source that is set: the parameter, then the text box, then
             // the date range. Dates are never combined with a confirmation number. After a
             // cancellation this reloads only the affected order.
@@ -640,7 +639,7 @@ namespace TorvoZo.ApplicationBase.OrderGui
         {
             // Reserved orders search criteria
             var reservedOrderSearchCriteria =
-                new ReservedOrderSearchCriteria(new OrderPagingRequestData(50, 0, new OrderSortOrder()));
+                new ReservedOrderSearchCriteria(new OrderPagingRequestData(50, 0, new OrderSortOrder(OrderSortOrderAttribute.Date)));
             if (!string.IsNullOrEmpty(confirmationNumber))
             {
                 reservedOrderSearchCriteria.ConfirmationNumber = confirmationNumber;
@@ -905,10 +904,10 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 {
                     // The enum name is the fallback text when no configured text exists for the
                     // reason. Every rejection branch below follows the same pattern.
-                    var reasonId = ReadTicketItem.NotCancelableReasons.SalesLocationNotAllowed.ToString();
+                    var reasonId = ReadTicketItem.NotCancelableReasons.TicketSoldAtAnotherSalesChannel.ToString();
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.SalesLocationNotAllowed))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.SalesLocationNotAllowed];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketSoldAtAnotherSalesChannel))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketSoldAtAnotherSalesChannel];
 
                     StandardMessageBox.Show(reasonId,
                         Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.OrderHistory_ETicketCancelationError);
@@ -922,10 +921,10 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 // never one by one.
                 if (parentOrderItem.PackageOrderItem is PackageOrderItem)
                 {
-                    var reasonId = ReadTicketItem.NotCancelableReasons.IsIncludedInPackage.ToString();
+                    var reasonId = ReadTicketItem.NotCancelableReasons.TicketIsPackageItem.ToString();
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.IsIncludedInPackage))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.IsIncludedInPackage];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketIsPackageItem))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketIsPackageItem];
 
                     StandardMessageBox.Show(reasonId,
                         Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.OrderHistory_ETicketCancelationError);
@@ -934,13 +933,13 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 }
 
                 // Any other non-null PackageOrderItem also blocks single-ticket cancellation,
-                // under the IncludesPackageTicket reason.
+                // under the TicketIsSubItem reason.
                 if (orderItem != null)
                 {
-                    var reasonId = ReadTicketItem.NotCancelableReasons.IncludesPackageTicket.ToString();
+                    var reasonId = ReadTicketItem.NotCancelableReasons.TicketIsSubItem.ToString();
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.IncludesPackageTicket))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.IncludesPackageTicket];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketIsSubItem))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketIsSubItem];
 
                     StandardMessageBox.Show(reasonId,
                         Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.OrderHistory_ETicketCancelationError);
@@ -951,10 +950,10 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 if (ticketItem.Canceled)
                 {
                     //Ticket itself canceled
-                    var reasonId = ReadTicketItem.NotCancelableReasons.AlreadyCanceled.ToString();
+                    var reasonId = ReadTicketItem.NotCancelableReasons.TicketCanceled.ToString();
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.AlreadyCanceled))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.AlreadyCanceled];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketCanceled))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketCanceled];
 
                     StandardMessageBox.Show(reasonId,
                         Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.OrderHistory_ETicketCancelationError);
@@ -963,7 +962,7 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 }
 
                 //Can be displayed but not cancelled anymore in web portal
-                if (ticketItem.PermissionStatus == PermissionStatus.Used)
+                if (ticketItem.PermissionStatus == PermissionStatus.Consumed)
                 {
                     var reasonId = ReadTicketItem.NotCancelableReasons.TicketConsumed.ToString();
 
@@ -1087,16 +1086,16 @@ namespace TorvoZo.ApplicationBase.OrderGui
                     // from the enum-name fallbacks used in ButtonCancelETicket_Click.
                     string reasonId = "Ticket Canceled";
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.AlreadyCanceled))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.AlreadyCanceled];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketCanceled))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketCanceled];
 
                     StandardMessageBox.Show(reasonId, Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Information, Resources.PackageCanNotBeCancelled);
                     return;
                 }
 
-                // PermissionStatus.Used is checked only here, at click time. The selection handler
+                // PermissionStatus.Consumed is checked only here, at click time. The selection handler
                 // does not check it before enabling the button.
-                if (ticketItem.PermissionStatus == PermissionStatus.Used) //Can be displayed but not cancelled anymore in web portal
+                if (ticketItem.PermissionStatus == PermissionStatus.Consumed) //Can be displayed but not cancelled anymore in web portal
                 {
                     string reasonId = "Ticket Consumed";
 
@@ -1141,8 +1140,8 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 {
                     string reasonId = "Ticket Canceled";
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.AlreadyCanceled))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.AlreadyCanceled];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketCanceled))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketCanceled];
 
                     StandardMessageBox.Show(reasonId, Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Information, Resources.PackageCanNotBeCancelled);
                     return;
@@ -1156,8 +1155,8 @@ namespace TorvoZo.ApplicationBase.OrderGui
                 {
                     string reasonId = "Ticket Used";
 
-                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketAlreadyUsed))
-                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketAlreadyUsed];
+                    if (_notCancelableReasonsTexts.ContainsKey(ReadTicketItem.NotCancelableReasons.TicketUsed))
+                        reasonId = _notCancelableReasonsTexts[ReadTicketItem.NotCancelableReasons.TicketUsed];
 
                     StandardMessageBox.Show(reasonId, Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Information, Resources.PackageCanNotBeCancelled);
                     return;
