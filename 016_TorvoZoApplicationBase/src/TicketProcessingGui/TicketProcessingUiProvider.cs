@@ -124,7 +124,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 
 		private void HandleTicketProcessingEventArgs(TicketProcessingEventArgs args)
 		{
-			// Wait, WaitForTicketPlaced and WaitForTicketRemoved are shown non-modally with Show.
+			// AsyncMessageBegin, WaitForTicketPlacedBegin and WaitForTicketRemovedBegin are shown non-modally with Show.
 			// They are kept in _form, and the method returns at once so the device thread can go
 			// on. The next event closes them.
 			if (args.Reason == TicketProcessingEventReason.AsyncMessageBegin)
@@ -178,7 +178,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 
                 return;
 			}
-			// Only the TicketNotSecure detail gets this fixed OK warning. Other warnings go to the
+			// Only the WarningUsageOfUnsecureTicket detail gets this fixed OK warning. Other warnings go to the
 			// standard dialog further down.
 			if (args.Reason == TicketProcessingEventReason.Warning && args.ReasonDetail == TicketProcessingEventReasonDetail.WarningUsageOfUnsecureTicket)
 			{
@@ -579,7 +579,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 		private static string CreateInformationMessageText(string message, TicketProcessingEventReasonDetail reasonDetail)
 		{
             // Falls back to the enum name. The caller's message is used only when the detail is
-            // Undefined and the message is not empty.
+            // NoDetail and the message is not empty.
             String txt = reasonDetail.ToString();
             if ( reasonDetail == TicketProcessingEventReasonDetail.InformationTicketNotAllowed )
             {
@@ -603,7 +603,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 		private static string CreateQuestionMessageText(string message, TicketProcessingEventReasonDetail reasonDetail)
 		{
             // The same fallback rule as CreateInformationMessageText: enum name, known details
-            // from resources, or the message only for Undefined.
+            // from resources, or the message only for NoDetail.
             String txt = reasonDetail.ToString();
             if ( reasonDetail == TicketProcessingEventReasonDetail.QuestionConfirmActiveLayerDeletion)
             {
