@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -162,7 +163,11 @@ namespace TorvoZo.Communications.Native
             int options = Props.Get<int>("SocketOptions");
             NativeTrace.Write("tcp connect {0}:{1}", server, port);
             TcpClient client = new TcpClient();
-            IAsyncResult pending = client.BeginConnect(server, port, null, null);
+            // A literal address is connected directly: Mono's name lookup of it can stall the connect.
+            IPAddress address;
+            IAsyncResult pending = IPAddress.TryParse(server, out address)
+                ? client.BeginConnect(address, port, null, null)
+                : client.BeginConnect(server, port, null, null);
             if (!pending.AsyncWaitHandle.WaitOne(timeout > 0 ? timeout : Timeout.Infinite))
             {
                 client.Close();
