@@ -1063,6 +1063,7 @@ namespace TorvoZo.Oss.Common.Ticketing {
         Undefined = 0,
         B2BImage = 1,
         B2CImage = 2,
+        ContactImageBitmap = 3,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {
@@ -1077,11 +1078,13 @@ namespace TorvoZo.Oss.Common.Ticketing {
         Predating = 1,
         Depot = 2,
         NonDepot = 3,
+        TicketValidatedToday = 4,
+        TicketValidatedTomorrow = 5,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {
     /// <summary>
-    /// Numbers run without gaps from 0 to 92. Append new placeholders at the end so existing
+    /// Numbers run without gaps from 0 to 124. Append new placeholders at the end so existing
     /// numbers keep their meaning wherever they were saved.
     /// </summary>
     [global::System.Serializable]
@@ -1179,6 +1182,38 @@ namespace TorvoZo.Oss.Common.Ticketing {
         ValidatedPriceAmountNet = 90,
         ValidatedTaxRate = 91,
         ValidatedTaxAmount = 92,
+        AdditionalProductsPrice = 93,
+        AdditionalProductsPriceInForeignCurrency1 = 94,
+        AdditionalProductsPriceInForeignCurrency2 = 95,
+        AdditionalProductsVat = 96,
+        AdditionalProductsVatPercentage = 97,
+        AdditionalProductsVatShortName = 98,
+        AmountMoneyBackPrice = 99,
+        ArticleGroup1ProductPrice = 100,
+        ArticleGroup2ProductPrice = 101,
+        ArticleGroupPricesPrice = 102,
+        ArticleGroupProducts = 103,
+        FiscalizationTransactionNumber = 104,
+        IdentificationChecksumString = 105,
+        IdentificationChipId = 106,
+        IdentificationChipId2SerialNumber = 107,
+        IdentificationChipId2SerialNumber2ChecksumString = 108,
+        IdentificationETicketDataElectronicTicketProductRecipientEmailTo = 109,
+        IdentificationSerialNumberChecksumString = 110,
+        NoText = 111,
+        OrderConfirmationNumber = 112,
+        OrderPaymentTransactionCode = 113,
+        PermissionActiveTo = 114,
+        PermissionActiveToPreviousYear = 115,
+        ProductVatAmount = 116,
+        ProductVatShortName = 117,
+        ProductionDate = 118,
+        SalesChannelId = 119,
+        SalesChannelName = 120,
+        SalesChannelShortName = 121,
+        UserName = 122,
+        ValidatedOrderPriceVatShortName = 123,
+        VatAmount = 124,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {

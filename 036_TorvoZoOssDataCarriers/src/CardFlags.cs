@@ -206,6 +206,13 @@ namespace TorvoZo.Oss.DataCarriers
             RFU4 = 13,
             RFU5 = 14,
             RFU6 = 15,
+            Standard = 16,
+            StandardWithReusableBackSide = 17,
+            WideFormatWithReusableBackSide = 18,
+            TopDomeWithReusableBackSide = 19,
+            BackDomeWithReusableBackSide = 20,
+            WideFormatPagedAdsWithReusableBackSide = 21,
+            NarrowFormatPagedAdsWithReusableBackSide = 22,
         }
 
         /// <summary>

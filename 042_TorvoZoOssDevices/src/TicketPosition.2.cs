@@ -61,5 +61,8 @@ namespace TorvoZo.Oss.Devices
         Insert2 = 22,
         Reading = 23,
         EncodePosition = 24,
+        Top = 25,
+        FrontSide = 26,
+        FrontOfPrintZone = 27,
     }
 }

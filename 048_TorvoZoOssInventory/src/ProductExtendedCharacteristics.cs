@@ -16,6 +16,8 @@ namespace TorvoZo.Oss.Inventory
         CarReservationParking,
         CarContractParking,
         PCDC,
-        RCDC
+        RCDC,
+        Access,
+        AccessOrRental,
     }
 }

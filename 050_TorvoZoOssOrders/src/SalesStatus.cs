@@ -20,5 +20,16 @@ namespace TorvoZo.Oss.Orders
         Refunded,
         RefundedAndTransferred,
         RefundedAndRejected,
+        Printed,
+        PendingProduction,
+        PartiallyCanceled,
+        Incomplete,
+        Invalidated,
+        Available,
+        BookedAndIssued,
+        BookedWithoutMediumSelling,
+        CancelledAfterBookingWithSales,
+        CancelledAfterBookingWithoutSales,
+        Ordered,
     }
 }

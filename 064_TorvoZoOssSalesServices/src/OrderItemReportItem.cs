@@ -681,7 +681,7 @@ namespace TorvoZo.Oss.SalesServices
 
         /// <summary>
         /// A cancelled line reports its quantity as negative so report sums net bookings against
-        /// cancellations, e.g. 3 cancelled gives -3. Only SalesStatus.Cancelled is negated;
+        /// cancellations, e.g. 3 cancelled gives -3. Only SalesStatus.Canceled is negated;
         /// Invalidated and PartiallyCanceled keep their positive value.
         /// </summary>
         public decimal OrderItem_SignedQuantityNumber
@@ -689,7 +689,7 @@ namespace TorvoZo.Oss.SalesServices
             get
             {
                 decimal number = _itemQuantity.Number;
-                if (_orderItem.SalesStatus == SalesStatus.Cancelled)
+                if (_orderItem.SalesStatus == SalesStatus.Canceled)
                 {
                     number = - number;
                 }
@@ -706,7 +706,7 @@ namespace TorvoZo.Oss.SalesServices
         {
             get
             {
-                if (_orderItem.SalesStatus == SalesStatus.Cancelled)
+                if (_orderItem.SalesStatus == SalesStatus.Canceled)
                 {
                     decimal number = _orderItem.Quantity.Number;
                     QuantityUnit quantityUnit = _orderItem.Quantity.QuantityUnit;
@@ -882,7 +882,7 @@ namespace TorvoZo.Oss.SalesServices
                     return _localizedTextData.SalesStatusBooked;
                 }
                 else
-                if (_orderItem.SalesStatus == SalesStatus.Cancelled
+                if (_orderItem.SalesStatus == SalesStatus.Canceled
                     || _orderItem.SalesStatus == SalesStatus.Invalidated
                     || _orderItem.SalesStatus == SalesStatus.PartiallyCanceled
                 )
@@ -934,7 +934,7 @@ namespace TorvoZo.Oss.SalesServices
                     return "1";
                 }
                 else
-                if (_orderItem.SalesStatus == SalesStatus.Cancelled
+                if (_orderItem.SalesStatus == SalesStatus.Canceled
                     || _orderItem.SalesStatus == SalesStatus.Invalidated
                     || _orderItem.SalesStatus == SalesStatus.PartiallyCanceled
                 )

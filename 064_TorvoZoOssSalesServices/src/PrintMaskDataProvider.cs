@@ -47,7 +47,7 @@ namespace TorvoZo.Oss.SalesServices
         private Price _moneyBack = Price.Zero;
         private Money _creditNoteAmount = Money.Zero;
         private string _keyLogonUserName;
-        private PrintMaskUsage _printMaskUsage = PrintMaskUsage.Unknown;
+        private PrintMaskUsage _printMaskUsage = PrintMaskUsage.Undefined;
         private CountryCode? _taxRateCountry = null;
         private DateTime _productionDate = DateTime.Now;
         private List<TorvoZo.Oss.Indicators.Indicator> _indicators = new List<TorvoZo.Oss.Indicators.Indicator>();
@@ -347,7 +347,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = _product.Name;
                     }
                     break;
-                case PrintItemTextPlaceHolders.PackageProductName:
+                case PrintItemTextPlaceHolders.PackageName:
                     if (OrderItem != null && OrderItem.PackageOrderItem != null)
                     {
                         if (OrderItem.PackageOrderItem.Product != null)
@@ -379,7 +379,7 @@ namespace TorvoZo.Oss.SalesServices
                         }
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductCategoryName:
+                case PrintItemTextPlaceHolders.ProductCategory:
                     if (_productCategory != null)
                     {
                         result = _productCategory.DisplayName;
@@ -389,7 +389,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.ProductCategoryName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ValidityCategoryName:
+                case PrintItemTextPlaceHolders.ValidityCategory:
                     if (_validityCategory != null)
                     {
                         result = _validityCategory.DisplayName;
@@ -399,28 +399,28 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.ValidityCategoryName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceGross:
+                case PrintItemTextPlaceHolders.OrderItemPriceAmountGross:
                     if (_orderItem != null)
                     {
                         if (_orderItem.Price != null)
                             result = _orderItem.Price.GrossPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceNet:
+                case PrintItemTextPlaceHolders.OrderItemPriceAmountNet:
                     if (_orderItem != null)
                     {
                         if (_orderItem.Price != null)
                             result = _orderItem.Price.NetPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceVat:
+                case PrintItemTextPlaceHolders.OrderItemPriceAmountTax:
                     if (_orderItem != null)
                     {
                         if (_orderItem.Price != null)
                             result = _orderItem.Price.TaxAmount.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceVatPercentage:
+                case PrintItemTextPlaceHolders.OrderItemPricePercentageTax:
                     if (_orderItem != null)
                     {
                         // Prints "-" when the price has no tax percentage.
@@ -428,7 +428,7 @@ namespace TorvoZo.Oss.SalesServices
                             result = (_orderItem.Price != null && _orderItem.Price.TaxPercentage == null) ? "-" : _orderItem.Price.TaxPercentage.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceUnitPriceGross:
+                case PrintItemTextPlaceHolders.OrderItemUnitPriceAmountGross:
                     if (_orderItem != null)
                     {
                         if (_orderItem.UnitPrice != null)
@@ -439,7 +439,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.UnitPrice.GrossPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceUnitPriceNet:
+                case PrintItemTextPlaceHolders.OrderItemUnitPriceAmountNet:
                     if (_orderItem != null)
                     {
                         if (_orderItem.UnitPrice != null)
@@ -450,7 +450,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.UnitPrice.NetPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceUnitPriceVat:
+                case PrintItemTextPlaceHolders.OrderItemUnitPriceAmountTax:
                     if (_orderItem != null)
                     {
                         if (_orderItem.UnitPrice != null)
@@ -461,7 +461,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.UnitPrice.TaxAmount.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceUnitPriceVatPercentage:
+                case PrintItemTextPlaceHolders.OrderItemUnitPricePercentageTax:
                     if (_orderItem != null)
                     {
                         if (_orderItem.UnitPrice != null)
@@ -507,13 +507,13 @@ namespace TorvoZo.Oss.SalesServices
                         }
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductDiscount:
+                case PrintItemTextPlaceHolders.OrderLineDiscount:
                     if (_orderItem != null)
                     {
                         result = _orderItem.Discount.ToString(CultureInfo.CurrentCulture);
                     }
                     break;
-                case PrintItemTextPlaceHolders.ConsumerCategoryName:
+                case PrintItemTextPlaceHolders.OrderConsumerCategory:
                     if (_consumerCategory != null)
                     {
                         result = _consumerCategory.DisplayName;
@@ -523,7 +523,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.ConsumerCategoryName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.PriceCategoryName:
+                case PrintItemTextPlaceHolders.OrderPriceCategory:
                     if (_priceCategory != null)
                     {
                         result = _priceCategory.DisplayName;
@@ -539,28 +539,28 @@ namespace TorvoZo.Oss.SalesServices
                         result = _order.PaymentTransactionCode;
                     }
                     break;
-                case PrintItemTextPlaceHolders.OrderPriceGross:
+                case PrintItemTextPlaceHolders.OrderTotalPriceAmountGross:
                     if (_order != null)
                     {
                         if (_order.Price != null)
                             result = _order.Price.GrossPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.OrderPriceNet:
+                case PrintItemTextPlaceHolders.OrderTotalPriceAmountNet:
                     if (_order != null)
                     {
                         if (_order.Price != null)
                             result = _order.Price.NetPrice.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.OrderPriceVat:
+                case PrintItemTextPlaceHolders.OrderTotalPriceAmountTax:
                     if (_order != null)
                     {
                         if (_order.Price != null)
                             result = _order.Price.TaxAmount.AmountString;
                     }
                     break;
-                case PrintItemTextPlaceHolders.OrderPriceVatPercentage:
+                case PrintItemTextPlaceHolders.OrderTotalPricePercentageTax:
                     if (_order != null)
                     {
                         if (_order.Price != null)
@@ -573,14 +573,14 @@ namespace TorvoZo.Oss.SalesServices
                         result = _order.ConfirmationNumber;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ValidatedOrderPriceGross:
+                case PrintItemTextPlaceHolders.ValidatedPriceAmountGross:
                     {
                         Price price = GetValidatedPrice(_order);
                         if (price != Price.Zero)
                             result = price.GrossPrice.AmountString;
                         break;
                     }
-                case PrintItemTextPlaceHolders.ValidatedOrderPriceNet:
+                case PrintItemTextPlaceHolders.ValidatedPriceAmountNet:
                     {
                         Price price = GetValidatedPrice(_order);
                         if (price != Price.Zero)
@@ -589,7 +589,7 @@ namespace TorvoZo.Oss.SalesServices
                     }
                 // This uses the product's tax rate for the production date and tax country, not
                 // the validated price.
-                case PrintItemTextPlaceHolders.ValidatedOrderPriceVatPercentage:
+                case PrintItemTextPlaceHolders.ValidatedTaxRate:
                     if (_product != null && _product.TaxModel != null)
                     {
                         TaxRate matchingTaxRate = _product.TaxModel.GetFirstBestMatchingTaxRate(_productionDate, _taxRateCountry);
@@ -597,7 +597,7 @@ namespace TorvoZo.Oss.SalesServices
                             result = string.Format("{0} %", matchingTaxRate.Amount.ToString(CultureInfo.CurrentCulture));
                     }
                     break;
-                case PrintItemTextPlaceHolders.ValidatedOrderPriceVat:
+                case PrintItemTextPlaceHolders.ValidatedTaxAmount:
                     {
                         Price price = GetValidatedPrice(_order);
                         if (price != Price.Zero)
@@ -617,7 +617,7 @@ namespace TorvoZo.Oss.SalesServices
                         }
                         break;
                     }
-                case PrintItemTextPlaceHolders.ProductPriceCurrency:
+                case PrintItemTextPlaceHolders.CurrencyCode:
                     if (_order != null)
                     {
                         if (_order.Price != null && _order.Price.Currency != null)
@@ -634,7 +634,7 @@ namespace TorvoZo.Oss.SalesServices
                             result = TicketItemDetails.UnitPrice.Currency.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ProductPriceCurrencySymbol:
+                case PrintItemTextPlaceHolders.CurrencySymbol:
                     // The order takes precedence over the order item, and the order item over the
                     // ticket details.
                     if (_order != null)
@@ -705,7 +705,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = PointOfSaleSalesConfig.SalesChannelShortName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactId:
+                case PrintItemTextPlaceHolders.B2BIdentifier:
                     if (_contact != null && _contact.Id != null && !_contact.Id.Equals(Guid.Empty))
                     {
                         result = _contact.Id.ToString();
@@ -715,13 +715,13 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.OrderContactInfo.ContactId.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactSalutation:
+                case PrintItemTextPlaceHolders.B2BSalutation:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Salutation))
                     {
                         result = _contact.Salutation;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactFamilyName:
+                case PrintItemTextPlaceHolders.B2BName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Name))
                     {
                         result = _contact.Name;
@@ -731,67 +731,67 @@ namespace TorvoZo.Oss.SalesServices
                         result = TicketItemDetails.OrderContactInfo.LastName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactAdditionalFamilyName:
+                case PrintItemTextPlaceHolders.B2BAdditionalName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.AdditionalName))
                     {
                         result = _contact.AdditionalName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactAbbreviation:
+                case PrintItemTextPlaceHolders.B2BAbbreviation:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Abbreviation))
                     {
                         result = _contact.Abbreviation;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactStreetFirstLine:
+                case PrintItemTextPlaceHolders.B2BAddress1stLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address1stLine))
                     {
                         result = _contact.Addresses[0].Address1stLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactStreetSecondLine:
+                case PrintItemTextPlaceHolders.B2BAddress2ndLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address2ndLine))
                     {
                         result = _contact.Addresses[0].Address2ndLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactStreetThirdLine:
+                case PrintItemTextPlaceHolders.B2BAddress3rdLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address3rdLine))
                     {
                         result = _contact.Addresses[0].Address3rdLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactStreetFourthLine:
+                case PrintItemTextPlaceHolders.B2BAddress4thLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address4thLine))
                     {
                         result = _contact.Addresses[0].Address4thLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactCity:
+                case PrintItemTextPlaceHolders.B2BCity:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].City))
                     {
                         result = _contact.Addresses[0].City;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactZipCode:
+                case PrintItemTextPlaceHolders.B2BZipCode:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].ZipCode))
                     {
                         result = _contact.Addresses[0].ZipCode;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactCountry:
+                case PrintItemTextPlaceHolders.B2BCountryCode:
                     if (_contact != null && _contact.Addresses.Count > 0 && _contact.Addresses[0].CountryCode != null)
                     {
                         result = _contact.Addresses[0].CountryCode.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactRegion:
+                case PrintItemTextPlaceHolders.B2BRegionName:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].RegionName))
                     {
                         result = _contact.Addresses[0].RegionName.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactUid:
+                case PrintItemTextPlaceHolders.B2BUid:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Uid))
                     {
                         result = _contact.Uid.ToString();
@@ -801,7 +801,7 @@ namespace TorvoZo.Oss.SalesServices
 
                 // The Id check treats an empty Guid as absent, so the ticket details contact is
                 // used instead.
-                case PrintItemTextPlaceHolders.ContactB2CId:
+                case PrintItemTextPlaceHolders.B2CIdentifier:
                     if (_contact != null && _contact.Id != null && !_contact.Id.Equals(Guid.Empty))
                     {
                         result = _contact.Id.ToString();
@@ -811,19 +811,19 @@ namespace TorvoZo.Oss.SalesServices
                         result = GetBestMatchingB2CContactInfo(TicketItemDetails).ContactId.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CSalutation:
+                case PrintItemTextPlaceHolders.B2CSalutation:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Salutation))
                     {
                         result = _contact.Salutation;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CTitle:
+                case PrintItemTextPlaceHolders.B2CTitle:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Title))
                     {
                         result = _contact.Title;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CFirstName:
+                case PrintItemTextPlaceHolders.B2CFirstName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.FirstName))
                     {
                         result = _contact.FirstName;
@@ -833,13 +833,13 @@ namespace TorvoZo.Oss.SalesServices
                         result = GetBestMatchingB2CContactInfo(TicketItemDetails).FirstName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CAdditionalFirstName:
+                case PrintItemTextPlaceHolders.B2CAdditionalFirstName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.AdditionalFirstName))
                     {
                         result = _contact.AdditionalFirstName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CLastName:
+                case PrintItemTextPlaceHolders.B2CLastName:
                     // With a contact set, LastName falls back to Name. The ticket details are
                     // consulted only when there is no contact at all.
                     if (_contact != null)
@@ -858,31 +858,31 @@ namespace TorvoZo.Oss.SalesServices
                         result = GetBestMatchingB2CContactInfo(TicketItemDetails).LastName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CAdditionalLastName:
+                case PrintItemTextPlaceHolders.B2CAdditionalLastName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.AdditionalLastName))
                     {
                         result = _contact.AdditionalLastName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CMiddleName:
+                case PrintItemTextPlaceHolders.B2CMiddleName:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.MiddleName))
                     {
                         result = _contact.MiddleName;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CAbbreviation:
+                case PrintItemTextPlaceHolders.B2CAbbreviation:
                     if (_contact != null && !String.IsNullOrEmpty(_contact.Abbreviation))
                     {
                         result = _contact.Abbreviation;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CGender:
+                case PrintItemTextPlaceHolders.B2CGender:
                     if (_contact != null && _contact.Gender != null)
                     {
                         result = _contact.Gender.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CBirthdate:
+                case PrintItemTextPlaceHolders.B2CBirthDate:
                     if (_contact != null && _contact.BirthDate != null)
                     {
                         if (PrintMaskDataProvider.IsNativFormat(format))
@@ -891,55 +891,55 @@ namespace TorvoZo.Oss.SalesServices
                             result = _contact.BirthDate.Value.DateTime.ToShortDateString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CNationality:
+                case PrintItemTextPlaceHolders.B2CNationality:
                     if (_contact != null && _contact.Nationality != null)
                     {
                         result = _contact.Nationality.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CStreetFirstLine:
+                case PrintItemTextPlaceHolders.B2CAddress1stLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address1stLine))
                     {
                         result = _contact.Addresses[0].Address1stLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CStreetSecondLine:
+                case PrintItemTextPlaceHolders.B2CAddress2ndLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address2ndLine))
                     {
                         result = _contact.Addresses[0].Address2ndLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CStreetThirdLine:
+                case PrintItemTextPlaceHolders.B2CAddress3rdLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address3rdLine))
                     {
                         result = _contact.Addresses[0].Address3rdLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CStreetFourthLine:
+                case PrintItemTextPlaceHolders.B2CAddress4thLine:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].Address4thLine))
                     {
                         result = _contact.Addresses[0].Address4thLine;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CCity:
+                case PrintItemTextPlaceHolders.B2CCity:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].City))
                     {
                         result = _contact.Addresses[0].City;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CZipCode:
+                case PrintItemTextPlaceHolders.B2CZipCode:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].ZipCode))
                     {
                         result = _contact.Addresses[0].ZipCode;
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CCountry:
+                case PrintItemTextPlaceHolders.B2CCountryCode:
                     if (_contact != null && _contact.Addresses.Count > 0 && _contact.Addresses[0].CountryCode != null)
                     {
                         result = _contact.Addresses[0].CountryCode.Value.ToString();
                     }
                     break;
-                case PrintItemTextPlaceHolders.ContactB2CRegion:
+                case PrintItemTextPlaceHolders.B2CRegionName:
                     if (_contact != null && _contact.Addresses.Count > 0 && !String.IsNullOrEmpty(_contact.Addresses[0].RegionName))
                     {
                         result = _contact.Addresses[0].RegionName;
@@ -951,7 +951,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = _permission.SerialNumber;
                     }
                     break;
-                case PrintItemTextPlaceHolders.PermissionValidInLocation:
+                case PrintItemTextPlaceHolders.PermissionLocation:
                     if (_permission != null && _permission.ValidInLocation != null && _permission.ValidInLocation.Name != null)
                     {
                         result = _permission.ValidInLocation.Name;
@@ -1065,7 +1065,7 @@ namespace TorvoZo.Oss.SalesServices
                         result = _identification.ETicketData.RecipientEmail;
 
                     break;
-                case PrintItemTextPlaceHolders.AddedUserText:
+                case PrintItemTextPlaceHolders.UserDefinedText:
                     if (!String.IsNullOrEmpty(_userText))
                     {
                         result = _userText;
@@ -1075,7 +1075,7 @@ namespace TorvoZo.Oss.SalesServices
                 // the validity date and their depot flag, other items use the order date with no
                 // depot. Any failure, such as a missing order item, order or product, prints
                 // "-,--" and logs a warning.
-                case PrintItemTextPlaceHolders.ForeignCurrency1PriceInForeignCurrency:
+                case PrintItemTextPlaceHolders.ForeignCurrency1:
                     try
                     {
                         Guid parentProductId = _orderItem.ParentProductId; 
@@ -1136,7 +1136,7 @@ namespace TorvoZo.Oss.SalesServices
 
                     break;
                 // Same as foreign currency 1, but with currency index 2 and its own warning text.
-                case PrintItemTextPlaceHolders.ForeignCurrency2PriceInForeignCurrency:
+                case PrintItemTextPlaceHolders.ForeignCurrency2:
                     try
                     {
                         Guid parentProductId = _orderItem.ParentProductId;
@@ -1194,7 +1194,7 @@ namespace TorvoZo.Oss.SalesServices
                         Trace.Trace.Write("PrintMaskDataProvider: Foreign currency 2 could not be calculated " + exc.Message, TraceLevel.Warning, "SSM", "OSS");
                     }
                     break;
-                case PrintItemTextPlaceHolders.CashDeskDisplayCardText:
+                case PrintItemTextPlaceHolders.CashDeskCardText:
                     // The point-of-sale card text takes precedence over the sales channel card
                     // text.
                     if (PointOfSaleSalesConfig != null && !String.IsNullOrEmpty(PointOfSaleSalesConfig.PointOfSale.CashDeskCardText))
@@ -1256,7 +1256,7 @@ namespace TorvoZo.Oss.SalesServices
                         }
                         break;
                     }
-                case PrintItemTextPlaceHolders.AmountCreditNote:
+                case PrintItemTextPlaceHolders.CreditNoteAmount:
                     if (_creditNoteAmount != Money.Zero)
                     {
                         result = _creditNoteAmount.AmountString;
@@ -1773,7 +1773,7 @@ namespace TorvoZo.Oss.SalesServices
         /// </summary>
         private bool CheckPrintMaskUsageMatch(PrintMaskUsage usage)
         {
-            if (PrintMaskUsage == PrintMaskUsage.Unknown || usage == PrintMaskUsage.Unknown)
+            if (PrintMaskUsage == PrintMaskUsage.Undefined || usage == PrintMaskUsage.Undefined)
                 return true;
 
             return (PrintMaskUsage == usage);
@@ -1818,13 +1818,13 @@ namespace TorvoZo.Oss.SalesServices
                     // suppress output.
                     switch (condition.Value)
                     {
-                        case PrintItemCondition.OrderPackageIsTicketOnDepot:
+                        case PrintItemCondition.Depot:
                             if (_ticketOrderItem != null && _ticketOrderItem.IsDepotTicket == false)
                             {
                                 result = false;
                             }
                             break;
-                        case PrintItemCondition.OrderPackageIsTicketNotOnDepot:
+                        case PrintItemCondition.NonDepot:
                             if (_ticketOrderItem != null && _ticketOrderItem.IsDepotTicket == true)
                             {
                                 result = false;
@@ -2095,7 +2095,7 @@ namespace TorvoZo.Oss.SalesServices
 
             switch (placeHolder)
             {                    
-                case PrintItemBitmapPlaceHolders.NoBitmap:
+                case PrintItemBitmapPlaceHolders.Undefined:
                     break;
                 // With a contact set, only ContactImage is used, and the ticket-item photo is not
                 // consulted even when ContactImage is empty.

@@ -129,7 +129,7 @@ namespace TorvoZo.Oss.SalesServices
 
         private bool _checkAddOnProductsOnSameTicketForIdenticalDataCarrier;
 
-        private BarcodeSymbology _barcodeSymbology = BarcodeSymbology.Code128;
+        private BarcodeSymbology _barcodeSymbology = BarcodeSymbology.Code_128;
 
         /// <summary>
         /// The ticket feedt position through all steps the ticket has to be fed started with the first step.
@@ -603,7 +603,7 @@ namespace TorvoZo.Oss.SalesServices
 
         /// <summary>
         /// Gets or sets the ticket <see cref="Common.Identifications.BarcodeSymbology" />.
-        /// The default value is <see cref="Common.Identifications.BarcodeSymbology.Code128" />.
+        /// The default value is <see cref="Common.Identifications.BarcodeSymbology.Code_128" />.
         /// </summary>
         public BarcodeSymbology BarcodeSymbology
         {

@@ -18,7 +18,7 @@ namespace TorvoZo.Oss.SalesServices
         /// <summary>
         /// Standard is the default technology. OCC is held as a flag inside this same value.
         /// </summary>
-        private DataCarrierTechnology _technology = DataCarrierTechnology.Standard;
+        private DataCarrierTechnology _technology = DataCarrierTechnology.TorvoZo;
         /// <summary>
         /// Unlike ProduceTicketSettings, reading does not eject by default.
         /// </summary>
@@ -97,19 +97,19 @@ namespace TorvoZo.Oss.SalesServices
         {
             // OCC is a flag bit within Technology, not a separate field. Setting Technology also
             // changes this value.
-            get { return (this._technology & DataCarrierTechnology.OCC) != 0; }
+            get { return (this._technology & DataCarrierTechnology.OnCardCompatibility) != 0; }
             set
             {
                 if (value)
                 {
                     // Sets only the OCC bit and leaves the other technology flags as they are.
-                    this._technology |= DataCarrierTechnology.OCC;
+                    this._technology |= DataCarrierTechnology.OnCardCompatibility;
                 }
                 else
                 {
                     // Clears only the OCC bit. This path does not go through the Null check in the
                     // Technology setter.
-                    this._technology &= ~DataCarrierTechnology.OCC;
+                    this._technology &= ~DataCarrierTechnology.OnCardCompatibility;
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace TorvoZo.Oss.SalesServices
             {
                 // Only the Null value is rejected. Any other combination of flags is stored as
                 // given.
-                if (value == DataCarrierTechnology.Null)
+                if (value == DataCarrierTechnology.None)
                     throw new ArgumentException("specified value must not be null", "value");
                 this._technology = value;
             }

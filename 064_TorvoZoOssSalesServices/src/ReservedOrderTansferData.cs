@@ -16,13 +16,13 @@ namespace TorvoZo.Oss.SalesServices
         public Guid ID { get; set; } = Guid.Empty;
 
         public OrderType OrderType { get; set; } = OrderType.None;
-        public SalesStatus SalesStatus { get; set; } = SalesStatus.Undefined;
+        public SalesStatus SalesStatus { get; set; } = SalesStatus.NoStatus;
         public List<OrderStateHistory> OrderStateHistories { get; set; } = new List<OrderStateHistory>();
 
         /// <summary>
         /// Ticket items fill these two fields; order items keep them at their defaults.
         /// </summary>
-        public PermissionStatus PermissionStatus { get; set; } = PermissionStatus.Undefined;
+        public PermissionStatus PermissionStatus { get; set; } = PermissionStatus.NoStatus;
         public IdentificationStatus? IdentificationStatus { get; set; }
     }
 }

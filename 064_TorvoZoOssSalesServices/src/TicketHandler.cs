@@ -135,10 +135,10 @@ namespace TorvoZo.Oss.SalesServices
                 {
                     if (IdentificationHelper.IsEmptyBarcodeTicketIdentification(dataCarrierClone.Identification))
                     {
-                        var symbology = BarcodeSymbology.Code128;
-                        if (productionData.BarcodeSymbology == BarcodeSymbology.Code39)
+                        var symbology = BarcodeSymbology.Code_128;
+                        if (productionData.BarcodeSymbology == BarcodeSymbology.Code_39)
                         {
-                            symbology = BarcodeSymbology.Code39;
+                            symbology = BarcodeSymbology.Code_39;
                         }
 
                         dataCarrierClone.Identification = IdentificationHelper.CreateEmptyBarcodeTicketIdentification(symbology);
@@ -303,7 +303,7 @@ namespace TorvoZo.Oss.SalesServices
                     // encoded as ASCII. In offline mode the offline value is used.
                     if (!string.IsNullOrEmpty(onlinePaymentBarcode) && onlinePaymentBarcodePosition != null)
                     {
-                        dataCarrierResult.AddNewBarcodeLayer(LayerAction.Create, BarcodeSymbology.Code128, System.Text.Encoding.ASCII.GetBytes(onlinePaymentBarcode), onlinePaymentBarcodePosition);
+                        dataCarrierResult.AddNewBarcodeLayer(LayerAction.Create, BarcodeSymbology.Code_128, System.Text.Encoding.ASCII.GetBytes(onlinePaymentBarcode), onlinePaymentBarcodePosition);
                     }
                 }
 

@@ -19,7 +19,7 @@ namespace TorvoZo.Oss.SalesServices
         /// <summary>
         /// Code128 is used unless the production sets another symbology.
         /// </summary>
-        private BarcodeSymbology _barcodeSymbology = BarcodeSymbology.Code128;
+        private BarcodeSymbology _barcodeSymbology = BarcodeSymbology.Code_128;
         private List<Indicator> _indicators = new();
 
         /// <summary>

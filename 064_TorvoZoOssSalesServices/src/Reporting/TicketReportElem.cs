@@ -187,7 +187,7 @@ namespace TorvoZo.Oss.SalesServices.Reporting
                 {
                     return "1";
                 }
-                else if (this._orderItem_SalesStatus == SalesStatus.Cancelled ||
+                else if (this._orderItem_SalesStatus == SalesStatus.Canceled ||
                          this._orderItem_SalesStatus == SalesStatus.CancelledAfterBookingWithoutSales ||
                          this._orderItem_SalesStatus == SalesStatus.CancelledAfterBookingWithSales)
                 {
@@ -224,7 +224,7 @@ namespace TorvoZo.Oss.SalesServices.Reporting
                     // as-is.
                     return _localizedTextData_SalesStatusBooked;
                 }
-                else if (this._orderItem_SalesStatus == SalesStatus.Cancelled ||
+                else if (this._orderItem_SalesStatus == SalesStatus.Canceled ||
                          this._orderItem_SalesStatus == SalesStatus.CancelledAfterBookingWithoutSales ||
                          this._orderItem_SalesStatus == SalesStatus.CancelledAfterBookingWithSales)
                 {
