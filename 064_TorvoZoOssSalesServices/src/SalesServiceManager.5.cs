@@ -10,6 +10,7 @@ using TorvoZo.Oss.DeviceConfigurationServices;
 using TorvoZo.Oss.IndicatorServices;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.OrderServices.Proxy;
+using TicketOrderItem = TorvoZo.Oss.Orders.TicketOrderItem;
 using TorvoZo.Oss.PaymentShifts;
 using TorvoZo.Oss.PaymentShiftServices;
 using TorvoZo.Oss.PermissionServices;

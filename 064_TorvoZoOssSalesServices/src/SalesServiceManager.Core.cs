@@ -428,7 +428,7 @@ namespace TorvoZo.Oss.SalesServices
 
         #region Contacts cache
 
-        private Contact GetBufferedContact(Guid contactId)
+        public Contact GetBufferedContact(Guid contactId)
         {
             lock (_contactDictionary)
             {

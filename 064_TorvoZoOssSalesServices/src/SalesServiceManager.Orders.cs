@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.OrderServices;
+using OrderService = TorvoZo.Oss.OrderServices.Proxy.OrderService;
 using CheckedIdentification = TorvoZo.Oss.Orders.CheckedIdentification;
 using Identification = TorvoZo.Oss.Common.Identifications.Identification;
 
