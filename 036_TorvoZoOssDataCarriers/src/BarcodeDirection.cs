@@ -30,8 +30,13 @@ namespace TorvoZo.Oss.DataCarriers {
     /// barcode is oriented from bottom tu top
     /// </summary>
     BottomToTop,
-    Up,
-    Down
+    FromLeftToRight = LeftToRight,
+    Rotate0 = LeftToRight,
+    Rotate90 = TopToBottom,
+    Rotate180 = RightToLeft,
+    Rotate270 = BottomToTop,
+    Up = 5,
+    Down = 6
   }
     
 }

@@ -22,8 +22,12 @@ namespace TorvoZo.Oss.Devices
         /// Fast cleanup, takes between 11 s and 15 s
         /// </summary>
         Fast = 2,
+
+        OutOfPrintedArea = 3,
+
+        Vertical = 4,
         // Surface clearing of the Ski370 plug-in (043): the whole image, or above a threshold.
-        FullImage = 3,
-        Threshold = 4,
+        FullImage = 5,
+        Threshold = 6,
     }
 }

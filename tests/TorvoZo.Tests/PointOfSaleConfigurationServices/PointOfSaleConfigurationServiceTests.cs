@@ -11,6 +11,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.PointOfSaleConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class PointOfSaleConfigurationServiceTests : IDisposable
     {
         private static readonly Guid PointOfSaleId = new Guid("f1000000-0000-4000-8000-000000000001");

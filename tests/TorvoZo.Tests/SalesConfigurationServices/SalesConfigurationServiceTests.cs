@@ -11,6 +11,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.SalesConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class SalesConfigurationServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
