@@ -81,5 +81,8 @@ namespace TorvoZo.Oss.Devices
         Insert2 = 41,
         Reading = 42,
         EncodePosition = 43,
+        Top = 44,
+        FrontSide = 45,
+        FrontOfPrintZone = 46,
     }
 }
