@@ -6,7 +6,7 @@ namespace TestHandshake
     ///    Classe GGlobal
     /// </summary>
     [Microsoft.VisualBasic.CompilerServices.StandardModule]
-    internal static class GGlobal
+    internal class GGlobal : GHandShake.GGlobal
     {
         #region Objets globaux
 

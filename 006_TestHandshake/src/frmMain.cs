@@ -884,7 +884,7 @@ namespace TestHandshake
 			bool RetVal;
 
 			// HS2 server
-			GConfig hs2Cfg = GetHs2Config();
+			GHandShake.GConfig hs2Cfg = GetHs2Config();
 
 			GResponseView ResView = XMLRequest.Send(hs2Cfg);
 

@@ -25,6 +25,7 @@ namespace GBasic
         private static string _method = string.Empty;
         private static string _info = string.Empty;
         private static EErrorLevel _level;
+        private static string _system = string.Empty;
 
         public GErrorMessage message
         {
@@ -47,6 +48,15 @@ namespace GBasic
         {
             get { return _info; }
             set { _info = value; }
+        }
+
+        /// <summary>
+        /// The system's own error behind the last error (an exception's type, a server's code).
+        /// </summary>
+        public string System
+        {
+            get { return _system; }
+            set { _system = value; }
         }
 
         public EErrorLevel Level

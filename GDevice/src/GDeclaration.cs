@@ -33,6 +33,19 @@ namespace GDevice
         }
 
         /// <summary>
+        /// The chip types of keycards (the key detectors' chip numbers).
+        /// </summary>
+        public enum EChipType
+        {
+            NoChip = 0,
+            Mifare = 1,
+            MifareDesfire = 2,
+            Legic = 3,
+            HitagProxy = 4,
+            ICode = 5,
+        }
+
+        /// <summary>
         /// The printers and coders the drivers know.
         /// </summary>
         public enum EPrinterType

@@ -28,5 +28,16 @@ namespace GDevice
                 return gb.Init(false);
             return true;
         }
+
+        /// <summary>
+        /// A keycard's serial number in check-digit form: "chip-serial-check", the check being
+        /// the Luhn digit of the chip number and serial number together.
+        /// </summary>
+        public static string MakeSerialNumberWithCheckDigit(GDeclaration.EChipType chipType, string serialNumber)
+        {
+            string chip = ((int)chipType).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            string withKey = GGBasic.FormatSerialNumberWithLuhnKey(chip + serialNumber, false);
+            return chip + "-" + serialNumber + "-" + withKey.Substring(withKey.Length - 1);
+        }
     }
 }

@@ -120,6 +120,24 @@ namespace GKDLibCS
             Command('C', string.Join(",", list.ToArray()));
         }
 
+        /// <summary>
+        /// Tells the device to read every chip type it knows.
+        /// </summary>
+        public void EnableChips()
+        {
+            EnableChips((ChipType[])Enum.GetValues(typeof(ChipType)));
+        }
+
+        /// <summary>
+        /// Reads the keycard on the antenna: its identity and levels (a KDException with
+        /// NoKeycard when there is none).
+        /// </summary>
+        public RFDataCarrier ReadDataCarrier(ReadingUnit unit)
+        {
+            Directory directory = ReadDirectory(unit, ReadFlags.None);
+            return new RFDataCarrier(new RFDataCarrierDescriptor(directory.Descriptor.ChipId, directory.Descriptor.SerialNumber), directory.Entries);
+        }
+
         public void SendAllAuthorizations()
         {
             List<string> list = new List<string>();
@@ -257,6 +275,34 @@ namespace GKDLibCS
         protected override Communication Communication
         {
             get { return _comm; }
+        }
+
+        public override void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// The reader of a Co460 coder, spoken to by the same telegrams over the coder's own line;
+    /// the caller disconnects and disposes that line (Co460) itself.
+    /// </summary>
+    public class BLLCo460 : BLLDevice
+    {
+        private readonly Communication _co460;
+
+        public BLLCo460(Communication co460)
+        {
+            _co460 = co460;
+        }
+
+        public Communication Co460
+        {
+            get { return _co460; }
+        }
+
+        protected override Communication Communication
+        {
+            get { return _co460; }
         }
 
         public override void Dispose()
