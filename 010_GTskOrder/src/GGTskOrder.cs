@@ -91,7 +91,7 @@ namespace GTskOrder
     				tmpInit = false;
     			else
     			{
-					GGlobal.Config.Init(GGlobal.MyGbasic.GB.GPath + @"\ini\GTSKOrder.ini");
+					GGlobal.Config.Init(GGlobal.MyGbasic.GB.GPath + @"\Ini\GTSKOrder.ini");
 					// Timer interval in milliseconds, 20000 when the key is absent.
 					GGlobal.Config.ReadLong("Config", "Timer", 20000, ref TimerInterval);
 					string Value = string.Empty;
