@@ -75,7 +75,7 @@ namespace GHandShake
 
         public override string ToString()
         {
-            return new XDocument(new XDeclaration("1.0", "utf-8", null), _data).Declaration + "\r\n" + _data;
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n" + _data;
         }
 
         /// <summary>
