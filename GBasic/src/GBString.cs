@@ -78,7 +78,12 @@ namespace GBasic
 
         public void SQLToVB(object value)
         {
-            Value = value != null && !(value is DBNull) && Convert.ToBoolean(value);
+            Value = ConvertFromSQL(value);
+        }
+
+        public static bool ConvertFromSQL(object value)
+        {
+            return value != null && !(value is DBNull) && Convert.ToBoolean(value);
         }
     }
 

@@ -57,6 +57,10 @@ namespace GDevice
             KD_GATE,
             KeyDetectorGate,
             MobileReader,
+            KeyDetector,
+            TicketReader,
+            TicketReader010,
+            TicketReaderStar,
         }
 
         /// <summary>

@@ -61,9 +61,41 @@ namespace GDevice
         public double dx;
         public double dy;
 
+        public bool IsLocal = true;
+
         public EPrinterType PrinterTypeCode
         {
             get { return PrinterType.Code; }
+        }
+
+        /// <summary>
+        /// The printers and readers of the installation, from Ini\GDevice.ini: sections
+        /// [Printer1], [Printer2]... with Type (an EPrinterType name), Name, Param (the port...) and
+        /// Local (0 when the device belongs to another workstation).
+        /// </summary>
+        public static System.Collections.Generic.List<GPrinter> GetAllPrinters()
+        {
+            System.Collections.Generic.List<GPrinter> printers = new System.Collections.Generic.List<GPrinter>();
+            GBasic.GConfig config = new GBasic.GConfig();
+            if (!config.Init(System.IO.Path.Combine(new GBasic.GBGlobal().GB.GLocalPath, "Ini", "GDevice.ini")))
+                return printers;
+            bool showError = false;
+            for (int i = 1; ; i++)
+            {
+                string section = "Printer" + i;
+                string type = null;
+                if (!config.ReadString(section, "Type", string.Empty, ref type, ref showError))
+                    break;
+                EPrinterType code;
+                if (!Enum.TryParse(type.Trim(), true, out code))
+                    continue;
+                GPrinter printer = new GPrinter { PrinterType = GPrinterType.GetKnownPrinterType(code) };
+                config.ReadString(section, "Name", string.Empty, ref printer.PrinterName, ref showError);
+                config.ReadString(section, "Param", string.Empty, ref printer.Param, ref showError);
+                config.ReadBoolean(section, "Local", true, ref printer.IsLocal);
+                printers.Add(printer);
+            }
+            return printers;
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using GBasic;
 using GDevice;
@@ -54,6 +55,17 @@ namespace GSDControl
     {
         public static GAccessControl CurrentAccessControl;
 
+        /// <summary>
+        /// The kinds of access control (Ini\GSDControl.ini [Param] Type).
+        /// </summary>
+        public enum AccessControlTypeEnum
+        {
+            Type370KSi,
+            TypeOcc,
+        }
+
+        public static AccessControlTypeEnum CurrentAccessControlType;
+
         public int CompanyNumber { get; private set; }
         private readonly int _barcodeX;
         private readonly int _barcodeY;
@@ -105,6 +117,66 @@ namespace GSDControl
                 YDim = _barcodeHeight,
             };
             return result;
+        }
+
+        /// <summary>
+        /// The permissions the access control database holds for the keycard (370 ones; another
+        /// access control's are OCC permissions); null when the database cannot be read.
+        /// </summary>
+        public PermissionResponseView GetKeycardPermissions(string companyCode, RFDataCarrier dc)
+        {
+            GMDBResultSet rs;
+            try
+            {
+                rs = new GSDGlobal().GGSD370.Query("SELECT * FROM KCPermission WHERE KCNr = @p0 AND ChipId = @p1 ORDER BY StartValidityDate, UPId",
+                    (long)dc.Descriptor.SerialNumber, dc.Descriptor.ChipId);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            if (rs == null)
+                return null;
+            PermissionResponseView response = new PermissionResponseView();
+            while (!rs.EOF)
+            {
+                PermissionView p;
+                if (CurrentAccessControlType == AccessControlTypeEnum.Type370KSi)
+                {
+                    GPermissionSkiKC p370 = new GPermissionSkiKC();
+                    p370.ACSkiCustomerType_SDInternalRef = Convert.ToInt32(rs.get_rdoColumns("CustomerType_SDRef").Value);
+                    p370.ACSkiValidity_SDInternalRef = Convert.ToInt32(rs.get_rdoColumns("Validity_SDRef").Value);
+                    p = p370;
+                }
+                else
+                    p = new GPermissionOcc();
+                p.Id = GBString.ConvertFromSQL(rs.get_rdoColumns("UPId").Value);
+                p.AccessControlPermId = p.Id;
+                p.Label = GBString.ConvertFromSQL(rs.get_rdoColumns("Label").Value);
+                p.TicketCode = GBString.ConvertFromSQL(rs.get_rdoColumns("TicketCode").Value);
+                p.IssuerG7CompanyCode = GBString.ConvertFromSQL(rs.get_rdoColumns("IssuerCompanyCode").Value);
+                p.IssuerControlId = Convert.ToInt32(rs.get_rdoColumns("IssuerControlId").Value);
+                p.DomainNumber = Convert.ToInt32(rs.get_rdoColumns("DomainNumber").Value);
+                p.StatusCode = (PermissionView.StatusCodeEnum)Convert.ToInt32(rs.get_rdoColumns("Status").Value);
+                p.IsDeposit = Convert.ToInt32(rs.get_rdoColumns("Deposit").Value) != 0;
+                p.StartValididityDate = GBDate.ConvertDateFromSQL(rs.get_rdoColumns("StartValidityDate").Value);
+                p.IsKnownStartValididityDate = p.StartValididityDate.Year > 1900;
+                p.EndValidityDate = GBDate.ConvertDateFromSQL(rs.get_rdoColumns("EndValidityDate").Value);
+                response.Permissions.Add(p);
+                rs.MoveNext();
+            }
+            rs.Close();
+            return response;
+        }
+
+        public bool ConnectDB()
+        {
+            return new GSDGlobal().GGSD370.ConnectSD370();
+        }
+
+        public void DisconnectDB()
+        {
+            new GSDGlobal().GGSD370.DisconnectSD370();
         }
 
         private static bool IsDigits(string s)

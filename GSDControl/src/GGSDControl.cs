@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using GBasic;
@@ -13,6 +14,12 @@ namespace GSDControl
     {
         private static readonly GGSDControl _ggsdc = new GGSDControl();
         private static readonly GGSDHS2 _ggsdhs2 = new GGSDHS2();
+        private static readonly GGSD370 _ggsd370 = new GGSD370();
+
+        public GGSD370 GGSD370
+        {
+            get { return _ggsd370; }
+        }
 
         public GGSDControl GGSDC
         {
@@ -65,7 +72,25 @@ namespace GSDControl
                 authorizations.Add(new Authorization(companyNumber, key));
             }
             GAccessControl.CurrentAccessControl = new GAccessControl(companyNumber, x, y, height);
+            string type = string.Empty;
+            config.ReadString("Param", "Type", GAccessControl.AccessControlTypeEnum.Type370KSi.ToString(), ref type, ref showError);
+            GAccessControl.AccessControlTypeEnum accessControlType;
+            Enum.TryParse(type.Trim(), true, out accessControlType);
+            GAccessControl.CurrentAccessControlType = accessControlType;
             return true;
+        }
+
+        /// <summary>
+        /// The access control's configuration has no connection of its own (its ini file is read
+        /// at Init); kept for the programs that release and retake their databases.
+        /// </summary>
+        public bool ConnectDB()
+        {
+            return GAccessControl.CurrentAccessControl != null;
+        }
+
+        public void DisconnectDB()
+        {
         }
     }
 
