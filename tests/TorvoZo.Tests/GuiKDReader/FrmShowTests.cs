@@ -11,14 +11,39 @@ using Xunit;
 
 namespace TorvoZo.Tests.GuiKDReader
 {
+    /// <summary>
+    /// The key detector of the kiosk, on COMn (a pty pair in the current folder), for the tests
+    /// of the class (the line of a port is opened once for the process).
+    /// </summary>
+    public sealed class ReaderBench : IDisposable
+    {
+        public readonly int Port = new Random().Next(150, 199);
+        public readonly PtyPair Pty;
+        public readonly KeyDetectorStandIn Kd;
+
+        public ReaderBench()
+        {
+            Pty = new PtyPair(Environment.CurrentDirectory, "COM" + Port);
+            Kd = new KeyDetectorStandIn(Pty.B, 1234567890UL);
+        }
+
+        public void Dispose()
+        {
+            Kd.Dispose();
+            Pty.Dispose();
+        }
+    }
+
     [Collection("G7")]
-    public class FrmShowTests
+    public class FrmShowTests : IClassFixture<ReaderBench>
     {
         private readonly G7Install _g7;
+        private readonly ReaderBench _bench;
 
-        public FrmShowTests(G7Install g7)
+        public FrmShowTests(G7Install g7, ReaderBench bench)
         {
             _g7 = g7;
+            _bench = bench;
         }
 
         private static readonly Type Global = typeof(frmShow).Assembly.GetType("GuiKDReader.GGlobal");
@@ -79,12 +104,11 @@ namespace TorvoZo.Tests.GuiKDReader
         [Fact]
         public void AKeycardShowsItsPermissionsAndAnUnknownOneIsReported()
         {
-            int port = new Random().Next(150, 199);
-            using (PtyPair pty = new PtyPair(Environment.CurrentDirectory, "COM" + port))
-            using (KeyDetectorStandIn standIn = new KeyDetectorStandIn(pty.B, 1234567890UL))
+            KeyDetectorStandIn standIn = _bench.Kd;
+            standIn.SerialNumber = 1234567890UL;
             using (frmShow form = new frmShow())
             {
-                Install(port);
+                Install(_bench.Port);
                 standIn.KeycardPresent = true;
                 BLLDevice kd = (BLLDevice)GetGlobal("bllkd");
 
@@ -100,7 +124,56 @@ namespace TorvoZo.Tests.GuiKDReader
                 standIn.SerialNumber = 999UL;
                 form.ShowPermissions(kd.ReadDataCarrier(ReadingUnit.Card));
                 Assert.Equal(((GMMessage)GetGlobal("MMessage")).FindMessage(0, 1), form.ShownText);
-                kd.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AnInternetReservationNotYetEncodedIsShownWithItsValidity()
+        {
+            KeyDetectorStandIn standIn = _bench.Kd;
+            standIn.SerialNumber = 2222222222UL;
+            using (frmShow form = new frmShow())
+            {
+                Install(_bench.Port);
+                string identification = new Descriptor(1, 2222222222UL).ToStringWithLuhnNumber();
+                // the 370 reference rows of the published ticket: adult, a time credit of 3 days
+                GMDB sd = _g7.Connect("gsd370");
+                sd.Execute("DELETE FROM ACSkiCustomerType WHERE SDInternalRef = 21");
+                sd.Execute("INSERT INTO ACSkiCustomerType (SDInternalRef, SDLabel) VALUES (21, 'Adult')");
+                sd.Execute("DELETE FROM ACSkiValidity WHERE SDInternalRef = 22");
+                sd.Execute("INSERT INTO ACSkiValidity (SDInternalRef, SDLabel, SDDomainCode, SDLawControl) VALUES (22, '3 days', 4, 2)");
+                sd.Execute("DELETE FROM ACSkiTimeCredit WHERE SDInternalRef = 22");
+                sd.Execute("INSERT INTO ACSkiTimeCredit (SDInternalRef, SDRefUnit, SDNumberOfUnit) VALUES (22, 1, 3)");
+                sd.Execute("DELETE FROM WDL WHERE KCNr = 2222222222");
+                sd.Disconnect();
+                // a partner's web order: one ticket on this keycard, starting in two days, and one
+                // of another ski area already encoded yesterday (WDL)
+                GMDB gdta = _g7.Connect("gdta");
+                foreach (string table in new[] { "TicketItem", "OrderItem" })
+                    gdta.Execute("DELETE FROM " + table + " WHERE Order_InternalRef = 'T21-R'");
+                gdta.Execute("DELETE FROM \"order\" WHERE InternalRef = 'T21-R'");
+                gdta.Execute("INSERT INTO \"order\" (InternalRef, Partner_CompanyCode, Partner_Code, Contract_CompanyCode, Contract_Code) VALUES ('T21-R', 'P99', 'TOUR', 'P99', 'CT')");
+                gdta.Execute("INSERT INTO OrderItem (Order_InternalRef, OrderItemID, ProductID, PriceCategoryID, ValidityStartDate) VALUES ('T21-R', '7', 'P99-SKI3', 'P99-ADULT', @p0), ('T21-R', '8', 'P99-SKI3', 'P99-ADULT', @p1)",
+                    DateTime.Today.AddDays(2), DateTime.Today.AddDays(-1));
+                gdta.Execute("INSERT INTO TicketItem (Order_InternalRef, OrderItemID, TicketItemID, Identification, IdentificationType, ACPermissionSerialNumber) VALUES ('T21-R', '7', '1', @p0, 1, '1-12-701-1'), ('T21-R', '8', '2', @p0, 1, '1-12-702-1')", identification);
+                gdta.Execute("DELETE FROM PublishedProperty WHERE PublishedTicket_InternalRef = 'PT21R'");
+                gdta.Execute("DELETE FROM PublishedTicket WHERE InternalRef = 'PT21R'");
+                gdta.Execute("INSERT INTO PublishedTicket (CompanyCode, InternalRef, Partner_CompanyCode, Partner_Code, Contract_CompanyCode, Contract_Code, ProductID, PriceCategoryID) VALUES ('T19', 'PT21R', 'P99', 'TOUR', 'P99', 'CT', 'P99-SKI3', 'P99-ADULT')");
+                gdta.Execute("INSERT INTO PublishedProperty (PublishedTicket_CompanyCode, PublishedTicket_InternalRef, PKey, PValue) VALUES ('T19', 'PT21R', '370-Consumer', '21'), ('T19', 'PT21R', '370-Validity', '22'), ('T19', 'PT21R', '370-Domain', '12')");
+                gdta.Disconnect();
+                GMDB wdl = _g7.Connect("gsd370");
+                wdl.Execute("INSERT INTO WDL (KCNr, PSNr, KTJa, PrDt) VALUES (2222222222, '1-12-702-1', 2026, @p0)", DateTime.Today.AddDays(-1));
+                wdl.Disconnect();
+                Assert.True(global::GDta.GGDta.Init(), new GBGlobal().GB.Error.ToString());
+                SetGlobal("InitGDtaAnd370Ok", true);
+                standIn.KeycardPresent = true;
+
+                form.ShowPermissions(((BLLDevice)GetGlobal("bllkd")).ReadDataCarrier(ReadingUnit.Card));
+                string shown = form.ShownText;
+                SetGlobal("InitGDtaAnd370Ok", false);
+                Assert.Contains("Adult 3 days\r\n  Reservation valid from " + DateTime.Today.AddDays(2).ToString("dd/MM/yyyy") + "\r\n  Ski Area 21 (12)", shown);
+                // the encoded one is not offered again
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, "Adult 3 days"));
             }
         }
     }
