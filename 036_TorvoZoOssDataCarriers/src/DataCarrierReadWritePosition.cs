@@ -37,7 +37,12 @@ namespace TorvoZo.Oss.DataCarriers {
     Magnet = MagnetReader,
     Track1Barcode1 = BarcodeScanner,
     TrackWrite = 16,
-    UpsideDown180 = 32
+    UpsideDown180 = 32,
+    QRPosition = 64,
+    CardSlot = 128,
+    RFID = 256,
+    CardReaderThreeTrack = 512,
+    BarcodeReaderPESR = 1024
   }
 
 }

@@ -52,9 +52,9 @@ namespace TorvoZo.ApplicationBase.ContactGui
             _caption = contactFormHeader.FormCaption;
             _contactFormHeader = contactFormHeader;
             _contact = contact;
-            // Only Required enforces a photo on save. Every other PhotoRequiredType value leaves
+            // Only Mandatory enforces a photo on save. Every other PhotoRequiredType value leaves
             // it optional.
-            _photoRequired = photoRequired == PhotoRequiredType.Required;
+            _photoRequired = photoRequired == PhotoRequiredType.Mandatory;
 
             InitializeComponent();
 
@@ -140,23 +140,23 @@ namespace TorvoZo.ApplicationBase.ContactGui
             // Translates the combined field types into the separate enums of the address and
             // contact controls. Country maps to Nation. Types not checked here add nothing to
             // these lists.
-            if (mandatoryFields.Contains(ContactFieldType.Address))
+            if (mandatoryFields.Contains(ContactFieldType.Address1stLine))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Address);
 
             if (mandatoryFields.Contains(ContactFieldType.City))
                 _addressMandatoryFields.Add(AddressMandatoryFields.City);
 
-            if (mandatoryFields.Contains(ContactFieldType.Country))
+            if (mandatoryFields.Contains(ContactFieldType.CountryCode))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Nation);
 
-            if (mandatoryFields.Contains(ContactFieldType.Region))
+            if (mandatoryFields.Contains(ContactFieldType.RegionName))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Region);
 
             if (mandatoryFields.Contains(ContactFieldType.ZipCode))
                 _addressMandatoryFields.Add(AddressMandatoryFields.Zip);
 
 
-            if (mandatoryFields.Contains(ContactFieldType.Birthdate))
+            if (mandatoryFields.Contains(ContactFieldType.BirthDate))
                 _contactMandatoryFields.Add(ContactMandatoryFields.Birthdate);
 
             if (mandatoryFields.Contains(ContactFieldType.Email))
@@ -358,10 +358,10 @@ namespace TorvoZo.ApplicationBase.ContactGui
             try
             {
                 UpdateContact(Contact);
-                Address.EndEdit();
+                (Address as IEditableObject)?.EndEdit();
                 // EndEdit is reached only after UpdateContact succeeded. On an exception both
                 // objects stay in edit.
-                Contact.EndEdit();
+                (Contact as IEditableObject)?.EndEdit();
                 DialogResult = DialogResult.OK;
                 Close();
             }
@@ -380,8 +380,8 @@ namespace TorvoZo.ApplicationBase.ContactGui
         {
             // This path never calls UpdateContact, so nothing is saved. Both objects get
             // CancelEdit before closing.
-            Address.CancelEdit();
-            Contact.CancelEdit();
+            (Address as IEditableObject)?.CancelEdit();
+            (Contact as IEditableObject)?.CancelEdit();
             DialogResult = DialogResult.Cancel;
             Close();
         }

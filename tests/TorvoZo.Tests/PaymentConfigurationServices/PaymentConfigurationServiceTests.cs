@@ -12,6 +12,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.PaymentConfigurationServices
 {
+    [Collection("Back-office proxy services")]
     public class PaymentConfigurationServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;

@@ -11,6 +11,7 @@ using Xunit;
 
 namespace TorvoZo.Tests.SalesMessageServices
 {
+    [Collection("Back-office proxy services")]
     public class SalesMessageServiceTests : IDisposable
     {
         private readonly Stubs.BackOffice.BackOfficeHost _backOffice;
