@@ -18,7 +18,7 @@ using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Devices;
-using TorvoZo.Oss.DataCarriers.CardFlags;
+using static TorvoZo.Oss.DataCarriers.CardFlags;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.SalesServices.FiscalDevices;

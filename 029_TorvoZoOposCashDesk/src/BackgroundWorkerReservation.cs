@@ -10,7 +10,7 @@ using TorvoZo.Oss.SalesServices.FiscalDevices;
 
 using TorvoZo.OposCashDesk.Properties;
 
-using TorvoZo.Opos.ContingentServiceClient;
+using TorvoZo.Opos.ContingentService;
 
 using TorvoZo.Common.Trace;
 using System.Threading;

@@ -6,14 +6,12 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.DataTypes;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.TicketProduction;
-using TorvoZo.Oss.TicketProduction.State;
 using TorvoZo.OposCashDesk.ReportGui2;
 
 

@@ -1,5 +1,4 @@
 using TorvoZo.ApplicationBase;
-using TorvoZo.ApplicationBase.Logon;
 using TorvoZo.ApplicationBase.PaymentShiftGui;
 using TorvoZo.ApplicationBase.SdStyleGuideControls;
 using TorvoZo.Oss.Common.Identifications;

@@ -1,6 +1,5 @@
 using System;
 using TorvoZo.Oss.Orders;
-using TorvoZo.TicketingInterface.Opos;
 using TorvoZo.TicketingInterface;
 
 namespace TorvoZo.OposCashDesk

@@ -29,7 +29,7 @@ using TorvoZo.ApplicationBase.ContactGui;
 using TorvoZo.ApplicationBase.ErrorDialog2;
 using TorvoZo.ApplicationBase.PaymentShiftGui;
 using TorvoZo.FiscalDevices;
-using TorvoZo.Opos.ContingentServiceClient;
+using TorvoZo.Opos.ContingentService;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Identifications;
@@ -53,7 +53,6 @@ using TorvoZo.OposWpfCustomControls;
 using TorvoZo.SoftwareUpdate;
 using TorvoZo.Common.Financial;
 using TorvoZo.Common.Trace;
-using TorvoZo.TicketingInterface.WsApi2;
 
 namespace TorvoZo.OposCashDesk
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Orders;
 

@@ -16,7 +16,6 @@ using TorvoZo.Oss.InventoryServices;
 using TorvoZo.ApplicationBase;
 
 using TorvoZo.OposCashDesk.Properties;
-using TorvoZo.Oss.Common.Configuration;
 
 namespace TorvoZo.OposCashDesk
 {

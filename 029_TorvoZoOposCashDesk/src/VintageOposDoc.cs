@@ -1,4 +1,4 @@
-using ConfiguratorCtrl;
+using static TorvoZo.OposCashDesk.ConfiguratorCtrl;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;

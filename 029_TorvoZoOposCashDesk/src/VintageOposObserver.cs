@@ -1,3 +1,4 @@
+using System;
 using TorvoZo.ApplicationBase;
 
 namespace TorvoZo.OposCashDesk

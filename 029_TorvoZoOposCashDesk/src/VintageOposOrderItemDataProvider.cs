@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;

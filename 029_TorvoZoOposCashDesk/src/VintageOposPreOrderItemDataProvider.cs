@@ -1,3 +1,4 @@
+using System;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;

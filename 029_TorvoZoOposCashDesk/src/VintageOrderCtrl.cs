@@ -14,7 +14,6 @@ using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss;
-using TorvoZo.Oss.Common.Pricing.Calculator;
 
 namespace TorvoZo.OposCashDesk
 {

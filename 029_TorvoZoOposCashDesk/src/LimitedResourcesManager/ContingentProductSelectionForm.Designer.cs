@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 namespace TorvoZo.OposCashDesk.LimitedResourcesManager;
 
 partial class ContingentProductSelectionForm

@@ -1,5 +1,4 @@
 using System;
-using TorvoZo.OposCashDesk.BinFormat;
 
 using System.Xml.Serialization;
 

@@ -1,5 +1,4 @@
 using Microsoft.Reporting.WinForms;
-using TorvoZo.OposCashDesk.BinFormat;
 using TorvoZo.OposCashDesk.Receipt;
 using System;
 

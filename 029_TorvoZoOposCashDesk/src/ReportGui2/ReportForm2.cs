@@ -19,7 +19,7 @@ using System.Globalization;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.SalesServices.Reporting;
-using TorvoZo.Oss.SalesServices.ReportItem;
+using static TorvoZo.Oss.SalesServices.ReportItem;
 
 #endregion Using
 

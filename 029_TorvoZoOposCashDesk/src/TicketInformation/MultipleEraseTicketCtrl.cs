@@ -6,7 +6,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using CashDeskEngine;
+using static TorvoZo.OposCashDesk.CashDeskEngine;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.DataCarriers;

@@ -6,16 +6,11 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using TorvoZo.Common.Trace;
-using TorvoZo.Oss.Common.Geometry;
 using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Resources;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Orders;
-using TorvoZo.Oss.Products;
-using TorvoZo.Oss.Products.Attributes;
 using TorvoZo.Oss.SalesServices;
-using TorvoZo.Oss.Securities;
 using TorvoZo.ShoppingBasketControl;
 using TorvoZo.OposCashDesk.Properties;
 using TorvoZo.ApplicationBase;

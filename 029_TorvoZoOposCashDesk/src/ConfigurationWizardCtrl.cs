@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace TorvoZo.OposCashDesk
+{
+    /// <summary>
+    /// Base of the configuration wizard's pages: each page is initialized with the client settings
+    /// it shows and writes its choices straight back into them.
+    /// </summary>
+    public class ConfigurationWizardCtrl : UserControl
+    {
+        protected OposClientSettings _clientSettings;
+
+        public virtual void Init(OposClientSettings clientSettings)
+        {
+            _clientSettings = clientSettings;
+        }
+    }
+}
