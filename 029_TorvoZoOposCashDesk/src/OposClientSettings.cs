@@ -11,6 +11,36 @@ namespace TorvoZo.OposCashDesk
     /// </summary>
     public class OposClientSettings : ClientSettings
     {
+        private Dictionary<string, object> _valuesBeforeEdit;
+
+        /// <summary>
+        /// Remembers the current values; CancelEdit puts them back, EndEdit keeps the changes.
+        /// </summary>
+        public void BeginEdit()
+        {
+            _valuesBeforeEdit = new Dictionary<string, object>();
+            foreach (SettingsProperty property in Properties)
+            {
+                _valuesBeforeEdit[property.Name] = this[property.Name];
+            }
+        }
+
+        public void EndEdit()
+        {
+            _valuesBeforeEdit = null;
+        }
+
+        public void CancelEdit()
+        {
+            if (_valuesBeforeEdit == null)
+                return;
+            foreach (KeyValuePair<string, object> value in _valuesBeforeEdit)
+            {
+                this[value.Key] = value.Value;
+            }
+            _valuesBeforeEdit = null;
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool AllowPostReceiptFromBasketTransactionlist
