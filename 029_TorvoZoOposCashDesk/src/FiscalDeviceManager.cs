@@ -14,6 +14,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.XPath;
+using FiscalDeviceServiceLevel = TorvoZo.Oss.SalesServices.FiscalDevices.FiscalDeviceServiceLevel;
 
 /// <summary>
 /// Wraps one fiscal device adapter and keeps the cash desk's transaction-number callbacks attached

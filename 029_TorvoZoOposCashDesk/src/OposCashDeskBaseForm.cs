@@ -53,6 +53,8 @@ using TorvoZo.OposWpfCustomControls;
 using TorvoZo.SoftwareUpdate;
 using TorvoZo.Common.Financial;
 using TorvoZo.Common.Trace;
+using Contact = TorvoZo.Oss.Contacts.Contact;
+using PaymentType = TorvoZo.Oss.PaymentConfiguration.PaymentType;
 
 namespace TorvoZo.OposCashDesk
 {

@@ -38,6 +38,7 @@ using TorvoZo.ApplicationBase.TicketProcessingGui;
 using TorvoZo.SoftwareUpdate;
 
 using TorvoZo.OposCashDesk.Properties;
+using VersionInfo = TorvoZo.Oss.SalesServices.VersionInfo;
 
 using OposTrace = TorvoZo.Common.Trace.Trace;
 

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.Common;

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 namespace TorvoZo.OposCashDesk.LimitedResourcesManager;
 

@@ -15,6 +15,7 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
+using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {

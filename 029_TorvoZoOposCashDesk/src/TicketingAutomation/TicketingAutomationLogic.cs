@@ -24,6 +24,8 @@ using TorvoZo.Oss.TicketProduction;
 using TorvoZo.Oss.Indicators;
 using TorvoZo.TicketingInterface;
 using TorvoZo.Common.Trace;
+using PriceList = TorvoZo.TicketingInterface.PriceList;
+using TicketCancelationOrder = TorvoZo.TicketingInterface.TicketCancelationOrder;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.OposCashDesk.TicketingAutomation
