@@ -14,5 +14,13 @@ namespace TorvoZo.OposCashDesk
         {
             _clientSettings = clientSettings;
         }
+
+        /// <summary>
+        /// The device type as the pages show it (the configurator's mapping).
+        /// </summary>
+        protected static string ConvertPrinterTypeToUI(string internalPrinterType)
+        {
+            return ConfiguratorCtrl.ConvertPrinterTypeToUI(internalPrinterType);
+        }
     }
 }

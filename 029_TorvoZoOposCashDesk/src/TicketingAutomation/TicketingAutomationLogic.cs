@@ -14,6 +14,8 @@ using TorvoZo.ApplicationBase.ContactGui;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Oss.Common.Identifications;
+using TorvoZo.Oss.InventoryServices;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
