@@ -389,7 +389,7 @@ namespace TorvoZo.OposCashDesk
                 // create receipt
                 if (_clientSettings.PrintReceiptHeader)
                 {
-                    SalesServiceConfig config = SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig;
+                    TorvoZo.Oss.SalesChannelConfiguration.PointOfSaleSalesConfiguration config = SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig;
                     CashDeskEngine.Instance.CreateReceipt(CashDeskEngine.Instance.Order, config, CashDeskEngine.GetContractorsInUse(CashDeskEngine.Instance.Order), fiscalResultData);
                 }
                 else

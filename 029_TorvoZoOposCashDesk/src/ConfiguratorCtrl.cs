@@ -2111,7 +2111,7 @@ namespace TorvoZo.OposCashDesk
                 }
             }
 
-            ShiftDataTrx trx = SalesServiceManagerController.SalesServiceManager.GetShifts(shiftSearchCriteria2, true);
+            List<Shift> trx = SalesServiceManagerController.SalesServiceManager.GetShifts(shiftSearchCriteria2, true);
 
 
             ShiftReportForm2 dialog = new ShiftReportForm2(trx, shiftSearchCriteria2);
