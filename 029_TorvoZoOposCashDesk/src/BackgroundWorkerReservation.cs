@@ -10,7 +10,7 @@ using TorvoZo.Oss.SalesServices.FiscalDevices;
 
 using TorvoZo.OposCashDesk.Properties;
 
-using TorvoZo.Opos.ContingentServiceClient;
+using TorvoZo.Opos.ContingentService;
 
 using TorvoZo.Common.Trace;
 using System.Threading;
@@ -389,7 +389,7 @@ namespace TorvoZo.OposCashDesk
                 // create receipt
                 if (_clientSettings.PrintReceiptHeader)
                 {
-                    SalesServiceConfig config = SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig;
+                    TorvoZo.Oss.SalesChannelConfiguration.PointOfSaleSalesConfiguration config = SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig;
                     CashDeskEngine.Instance.CreateReceipt(CashDeskEngine.Instance.Order, config, CashDeskEngine.GetContractorsInUse(CashDeskEngine.Instance.Order), fiscalResultData);
                 }
                 else

@@ -1,3 +1,7 @@
+using System.Threading;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Resources;
 

@@ -1,3 +1,7 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+using System.Collections.Generic;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Common.Trace;
 using TorvoZo.Oss.Common;

@@ -1,3 +1,5 @@
+using System.Drawing;
+using System;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;

@@ -6,7 +6,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using CashDeskEngine;
+using static TorvoZo.OposCashDesk.CashDeskEngine;
 using TorvoZo.ApplicationBase;
 using TorvoZo.Oss.SalesServices;
 using TorvoZo.Oss.DataCarriers;
@@ -15,6 +15,7 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
+using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {

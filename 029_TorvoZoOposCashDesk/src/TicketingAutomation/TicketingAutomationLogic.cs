@@ -14,6 +14,8 @@ using TorvoZo.ApplicationBase.ContactGui;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Oss.Common.Identifications;
+using TorvoZo.Oss.InventoryServices;
 using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
@@ -24,6 +26,8 @@ using TorvoZo.Oss.TicketProduction;
 using TorvoZo.Oss.Indicators;
 using TorvoZo.TicketingInterface;
 using TorvoZo.Common.Trace;
+using PriceList = TorvoZo.TicketingInterface.PriceList;
+using TicketCancelationOrder = TorvoZo.TicketingInterface.TicketCancelationOrder;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.OposCashDesk.TicketingAutomation
