@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TorvoZo.Oss.Common;
 using TorvoZo.Oss.DeviceConfiguration;
 using TorvoZo.Oss.DeviceConfigurationServices.Proxy;
 using TorvoZo.Oss.ServiceCommon;
@@ -97,6 +98,80 @@ namespace TorvoZo.Oss.DeviceConfigurationServices
                 if (OnWebServiceResponse != null)
                 {
                     OnWebServiceResponse("SaveDeploymentMessage");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the configuration of the tenant the device belongs to.
+        /// </summary>
+        /// <param name="deviceConfigurationService">The reference to the DeviceConfigurationServices proxy</param>
+        public static TenantConfiguration GetTenantConfiguration(TorvozoDeviceConfigurationServiceInterfaceClient deviceConfigurationService)
+        {
+            // Parameterchecks
+            if (deviceConfigurationService == null)
+                throw new ArgumentNullException("deviceConfigurationService");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetTenantConfiguration");
+            }
+
+            try
+            {
+                GetTenantConfigurationResponse response = deviceConfigurationService.GetTenantConfiguration(deviceConfigurationService.AuthenticationHeader, new GetTenantConfigurationRequest());
+                LanguageCode defaultLanguage = LanguageCode.Undefined;
+                if (!String.IsNullOrEmpty(response.DefaultLanguage))
+                    defaultLanguage = (LanguageCode)Enum.Parse(typeof(LanguageCode), response.DefaultLanguage, true);
+                TenantConfiguration result = new TenantConfiguration(response.ShortName, defaultLanguage, response.MainCurrencyCode);
+                result.Name = response.Name;
+                if (!String.IsNullOrEmpty(response.TenantId))
+                    result.TenantId = new Guid(response.TenantId);
+                if (response.SupportedCurrencies != null)
+                    foreach (string currency in response.SupportedCurrencies)
+                        result.SupportedCurrencies.Add(currency);
+                return result;
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetTenantConfiguration");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets an authorization of the device for the media service (trace file upload, pictures).
+        /// </summary>
+        /// <param name="deviceConfigurationService">The reference to the DeviceConfigurationServices proxy</param>
+        /// <param name="deviceId">The id of the device</param>
+        public static MediaServiceAuthorization GenerateMediaServiceAuthorization(TorvozoDeviceConfigurationServiceInterfaceClient deviceConfigurationService, string deviceId)
+        {
+            // Parameterchecks
+            if (deviceConfigurationService == null)
+                throw new ArgumentNullException("deviceConfigurationService");
+            if (String.IsNullOrEmpty(deviceId))
+                throw new ArgumentOutOfRangeException("deviceId");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GenerateMediaServiceAuthorization");
+            }
+
+            try
+            {
+                GenerateMediaServiceAuthorizationRequest request = new GenerateMediaServiceAuthorizationRequest();
+                request.DeviceId = deviceId;
+
+                GenerateMediaServiceAuthorizationResponse response = deviceConfigurationService.GenerateMediaServiceAuthorization(deviceConfigurationService.AuthenticationHeader, request);
+                return new MediaServiceAuthorization(response.Token, response.Path, String.IsNullOrEmpty(response.BaseUri) ? null : new Uri(response.BaseUri));
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GenerateMediaServiceAuthorization");
                 }
             }
         }

@@ -1,5 +1,5 @@
 // Written new: the facade of the payment configuration service was missing; written from the calls the
-// sales services make (ISalesServiceManager.GetPaymentTypes, GetBankCardIssuers, GetExchangeRates and the
+// sales services make (ISalesServiceManager.GetPaymentTypes, GetBankCardIssuers, GetExchangeRates, GetDenominations and the
 // service versions), in the style of the other facades (SalesConfigurationService, SalesMessageService).
 using System;
 using System.Collections.Generic;
@@ -182,6 +182,47 @@ namespace TorvoZo.Oss.PaymentConfigurationServices
                 ver.SystemBuildNumber = response.SystemBuildNumber;
             }
             return ver;
+        }
+
+        /// <summary>
+        /// Gets the denominations (notes and coins) of a currency
+        /// </summary>
+        /// <param name="paymentConfigurationService">The reference to the PaymentConfigurationServices proxy</param>
+        /// <param name="currencyCode">ISO code of the currency</param>
+        /// <returns>list of denominations; never null</returns>
+        public static List<TorvoZo.Common.Financial.Denomination> GetDenominations(TorvozoPaymentConfigurationServiceInterfaceClient paymentConfigurationService, string currencyCode)
+        {
+            if (paymentConfigurationService == null)
+                throw new ArgumentNullException("paymentConfigurationService");
+            if (String.IsNullOrEmpty(currencyCode))
+                throw new ArgumentNullException("currencyCode");
+
+            var denominations = new List<TorvoZo.Common.Financial.Denomination>();
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetCurrency");
+            }
+            try
+            {
+                GetCurrencyRequest request = new GetCurrencyRequest();
+                request.CurrencyCode = CurrencyCodeConverter.Convert(currencyCode);
+                Proxy.Currency currency = paymentConfigurationService.GetCurrency(paymentConfigurationService.AuthenticationHeader, request).Currency;
+                if (currency != null && currency.Denominations != null)
+                {
+                    foreach (string code in currency.Denominations)
+                    {
+                        denominations.Add(TorvoZo.Common.Financial.Denomination.Parse(code));
+                    }
+                }
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetCurrency");
+                }
+            }
+            return denominations;
         }
     }
 }

@@ -123,6 +123,42 @@ namespace TorvoZo.Oss.PermissionServices
             }
         }
 
+        /// <summary>
+        /// Creates a permission of a product for a data carrier; the service hands back the
+        /// permission (with its id) and the data carrier to write. Texts are taken in the given language.
+        /// </summary>
+        public static CreatePermissionResult CreatePermission(TorvozoPermissionServiceInterfaceClient client, CreatePermissionInput input, string languageCode)
+        {
+            if (client == null)
+                throw new ArgumentNullException("client");
+            if (input == null)
+                throw new ArgumentNullException("input");
+
+            var request = new CreatePermissionRequest
+            {
+                ContractorId = input.ContractorId.ToString(),
+                ProductId = input.ProductId.ToString(),
+                ConsumerCategoryId = input.ConsumerCategoryId == Guid.Empty ? null : input.ConsumerCategoryId.ToString(),
+                PriceCategoryId = input.PriceCategoryId == Guid.Empty ? null : input.PriceCategoryId.ToString(),
+                PermissionStartDate = TorvoZo.Oss.ServiceCommon.ServiceTimeConverter.ConvertTimeToService(input.PermissionStartDate),
+                DepotTicket = input.DepotTicket,
+                DataCarrier = input.DataCarrier == null ? null : new Proxy.DataCarrier(input.DataCarrier),
+                LanguageCode = languageCode
+            };
+            CreatePermissionResponse response = client.CreatePermission(client.AuthenticationHeader, request);
+
+            PermissionData converted = response.Permission?.Convert(languageCode);
+            PermissionData permission = null;
+            if (converted != null)
+            {
+                // The details carry no id; the permission gets the one the service created.
+                permission = new PermissionData(new Guid(response.PermissionId), converted.SerialNumber, converted.ActiveFrom, converted.ActiveTo,
+                    converted.ValidFrom, converted.ValidTo, converted.ValidInLocation, converted.ValidityCategoryId, converted.Issued, converted.LastUsage, converted.Attributes);
+                permission.LayerNumber = converted.LayerNumber;
+            }
+            return new CreatePermissionResult(response.DataCarrier?.Convert() ?? input.DataCarrier, permission);
+        }
+
         private static void Wait(AutoResetEvent done, int? timeOut, string operation)
         {
             if (!done.WaitOne(timeOut ?? Timeout.Infinite))

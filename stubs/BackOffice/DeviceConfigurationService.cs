@@ -1,6 +1,6 @@
 // Stand-in for the back office's device configuration service (part 038's contract): takes the software
 // files and deployment messages that the devices listed in Data/DeviceConfiguration.xml report, and keeps
-// them for as long as the stand-in runs. Operations no part calls through a facade are not provided.
+// them for as long as the stand-in runs; gives the tenant's configuration and media service authorizations. Operations no part calls through a facade are not provided.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -118,16 +118,40 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetDeviceSoftwareResponse1> GetDeviceSoftwareAsync(GetDeviceSoftwareRequest1 request) => throw NotProvided();
 
-        public GetTenantConfigurationResponse1 GetTenantConfiguration(GetTenantConfigurationRequest1 request) => throw NotProvided();
+        public GetTenantConfigurationResponse1 GetTenantConfiguration(GetTenantConfigurationRequest1 request)
+        {
+            XElement tenant = _data.Root.Element("Tenant");
+            if (tenant == null)
+                throw Fault("3", "No tenant configured");
+            return new GetTenantConfigurationResponse1(new GetTenantConfigurationResponse
+            {
+                Name = (string)tenant.Attribute("Name"),
+                ShortName = (string)tenant.Attribute("ShortName"),
+                TenantId = (string)tenant.Attribute("TenantId"),
+                DefaultLanguage = (string)tenant.Attribute("DefaultLanguage"),
+                MainCurrencyCode = (string)tenant.Attribute("MainCurrencyCode"),
+                SupportedCurrencies = tenant.Elements("Currency").Select(c => (string)c.Attribute("Code")).ToArray()
+            });
+        }
 
-        public Task<GetTenantConfigurationResponse1> GetTenantConfigurationAsync(GetTenantConfigurationRequest1 request) => throw NotProvided();
+        public Task<GetTenantConfigurationResponse1> GetTenantConfigurationAsync(GetTenantConfigurationRequest1 request) => Task.FromResult(GetTenantConfiguration(request));
 
         public GetTraceConfigResponse1 GetTraceConfig(GetTraceConfigRequest1 request) => throw NotProvided();
 
         public Task<GetTraceConfigResponse1> GetTraceConfigAsync(GetTraceConfigRequest1 request) => throw NotProvided();
 
-        public GenerateMediaServiceAuthorizationResponse1 GenerateMediaServiceAuthorization(GenerateMediaServiceAuthorizationRequest1 request) => throw NotProvided();
+        /// <summary>A new token for each call; the device's media folder under the media service's base URI from the data file.</summary>
+        public GenerateMediaServiceAuthorizationResponse1 GenerateMediaServiceAuthorization(GenerateMediaServiceAuthorizationRequest1 request)
+        {
+            string deviceId = KnownDevice(request.GenerateMediaServiceAuthorizationRequest.DeviceId);
+            return new GenerateMediaServiceAuthorizationResponse1(new GenerateMediaServiceAuthorizationResponse
+            {
+                Token = Guid.NewGuid().ToString("N"),
+                Path = "devices/" + deviceId,
+                BaseUri = (string)_data.Root.Attribute("MediaServiceUri")
+            });
+        }
 
-        public Task<GenerateMediaServiceAuthorizationResponse1> GenerateMediaServiceAuthorizationAsync(GenerateMediaServiceAuthorizationRequest1 request) => throw NotProvided();
+        public Task<GenerateMediaServiceAuthorizationResponse1> GenerateMediaServiceAuthorizationAsync(GenerateMediaServiceAuthorizationRequest1 request) => Task.FromResult(GenerateMediaServiceAuthorization(request));
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the back office's payment configuration service (part 053's contract): answers the
-// payment types, bank card issuers and exchange rates listed in Data/PaymentConfiguration.xml, filtered
+// payment types, bank card issuers, exchange rates and currency denominations listed in Data/PaymentConfiguration.xml, filtered
 // by the active filter of the search criteria. Operations no test or caller needs are not provided.
 using System;
 using System.Collections.Generic;
@@ -128,9 +128,24 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetCurrencyRoundingsResponse1> GetCurrencyRoundingsAsync(GetCurrencyRoundingsRequest1 request) => throw NotProvided();
 
-        public GetCurrencyResponse1 GetCurrency(GetCurrencyRequest1 request) => throw NotProvided();
+        /// <summary>The currency with the denominations listed for it in the data file.</summary>
+        public GetCurrencyResponse1 GetCurrency(GetCurrencyRequest1 request)
+        {
+            string code = request.GetCurrencyRequest.CurrencyCode.ToString();
+            XElement currency = _data.Root.Elements("Currency").FirstOrDefault(c => (string)c.Attribute("code") == code);
+            if (currency == null)
+                return new GetCurrencyResponse1(new GetCurrencyResponse());
+            return new GetCurrencyResponse1(new GetCurrencyResponse
+            {
+                Currency = new Currency
+                {
+                    CurrencyCode = request.GetCurrencyRequest.CurrencyCode,
+                    Denominations = currency.Elements("Denomination").Select(d => (string)d.Attribute("code")).ToArray()
+                }
+            });
+        }
 
-        public Task<GetCurrencyResponse1> GetCurrencyAsync(GetCurrencyRequest1 request) => throw NotProvided();
+        public Task<GetCurrencyResponse1> GetCurrencyAsync(GetCurrencyRequest1 request) => Task.FromResult(GetCurrency(request));
 
         public GetCurrenciesResponse GetCurrencies(GetCurrenciesRequest1 request) => throw NotProvided();
 

@@ -1,6 +1,6 @@
 // Stand-in for the back office's permission service (part 057's client): reads permissions, their
 // identifications, properties and history from Data/Permissions.xml and keeps the ticket productions
-// that are committed on them for as long as the host runs.
+// that are committed on them, and the permissions it creates, for as long as the host runs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -230,9 +230,34 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(SaveGenericIdentification(request));
         }
 
+        /// <summary>
+        /// A new permission with the next serial number and a new id for the product and contractor,
+        /// active from the requested start date; the data carrier goes back as it came.
+        /// </summary>
         public CreatePermissionResponse1 CreatePermission(CreatePermissionRequest1 request)
         {
-            throw NotOffered();
+            CreatePermissionRequest creation = request.CreatePermissionRequest;
+            int serialNumber = (int)_data.Root.Attribute("nextSerialNumber");
+            _data.Root.SetAttributeValue("nextSerialNumber", serialNumber + 1);
+            DateTime issued = DateTime.UtcNow;
+            var id = Guid.NewGuid();
+            _data.Root.Add(new XElement("Permission", new XAttribute("serialNumber", serialNumber), new XAttribute("id", id),
+                new XAttribute("contractorId", creation.ContractorId), new XAttribute("productId", creation.ProductId),
+                new XAttribute("issued", issued), new XAttribute("activeFrom", creation.PermissionStartDate)));
+            return new CreatePermissionResponse1(new CreatePermissionResponse
+            {
+                PermissionId = id.ToString(),
+                Permission = new PermissionDetails
+                {
+                    SerialNumber = serialNumber.ToString(),
+                    Issued = issued,
+                    IssuedSpecified = true,
+                    ActiveFrom = creation.PermissionStartDate,
+                    ActiveFromSpecified = true,
+                    Property = new Attribute[0]
+                },
+                DataCarrier = creation.DataCarrier
+            });
         }
 
         public Task<CreatePermissionResponse1> CreatePermissionAsync(CreatePermissionRequest1 request)

@@ -344,12 +344,45 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ProductId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string ConsumerCategoryId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string PriceCategoryId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime PermissionStartDate { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public bool DepotTicket { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public DataCarrier DataCarrier { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string LanguageCode { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PermissionDetails Permission { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public DataCarrier DataCarrier { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
