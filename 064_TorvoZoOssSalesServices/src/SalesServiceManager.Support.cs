@@ -50,8 +50,9 @@ namespace TorvoZo.Oss.SalesServices
             }
             // Read into memory, so the file is not held open by the image.
             using (var memory = new MemoryStream(File.ReadAllBytes(fileName)))
+            using (var image = Image.FromStream(memory))
             {
-                return new Bitmap(Image.FromStream(memory));
+                return new Bitmap(image);
             }
         }
 
