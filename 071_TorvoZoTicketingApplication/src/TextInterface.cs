@@ -10,6 +10,7 @@ using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
 using BinaryFormatting;
 using Trace = TorvoZo.Common.Trace.Trace;
+using PhotoType = TorvoZo.TicketingInterface.PhotoType;
 
 namespace TorvoZo.TicketingApplication
 {
@@ -414,7 +415,7 @@ namespace TorvoZo.TicketingApplication
                 while (!string.IsNullOrEmpty(inputLine = reader.ReadLine()))
                 {
                     Trace.Write(inputLine, TraceLevel.Verbose, "CashDesk");
-                    string[] tokenList = inputLine.Split(tokenDelimiter);
+                    string[] tokenList = inputLine.Split(new[] { tokenDelimiter }, StringSplitOptions.None);
                     if (tokenList.Length == 0)
                     {
                         textInterfaceReturnCode = TextInterfaceReturnCode.ErrorInInputFile;
@@ -534,7 +535,7 @@ namespace TorvoZo.TicketingApplication
                                             if (!string.IsNullOrEmpty(dictionary))
                                                 photoFile = Path.Combine(dictionary, photoFile);
                                             Photo photo = new Photo(SizeImage(System.Drawing.Image.FromFile(photoFile)));
-                                            contactDefinition.PhotoDefinition = new PhotoDefinition((PhotoType)Enum.Parse(typeof(PhotoType), photo.ImageType.ToString()), photo.Height, photo.Width, photo.DataLength, photo.Data);
+                                            contactDefinition.PhotoDefinition = new PhotoDefinition((PhotoType)Enum.Parse(typeof(PhotoType), photo.ImageType.ToString()), photo.Height, photo.Width, photo.DataLength, photo.GetData());
                                         }
                                         catch
                                         {
@@ -612,7 +613,7 @@ namespace TorvoZo.TicketingApplication
                         List<string> linkedContacts = new List<string>();
                         if ((tokenList.Length > 10) && !string.IsNullOrEmpty(tokenList[10]))
                         {
-                            string[] contactIdList = tokenList[10].Split(seperator);
+                            string[] contactIdList = tokenList[10].Split(new[] { seperator }, StringSplitOptions.None);
                             for (int productionContactIdx = 0; productionContactIdx < contactIdList.Length; productionContactIdx++)
                             {
                                 linkedContacts.Add(contactIdList[productionContactIdx]);
@@ -622,7 +623,7 @@ namespace TorvoZo.TicketingApplication
                         List<Guid?> contactIds = new List<Guid?>();
                         if ((tokenList.Length > 11) && !string.IsNullOrEmpty(tokenList[11]))
                         {
-                            string[] contactIdList = tokenList[11].Split(seperator);
+                            string[] contactIdList = tokenList[11].Split(new[] { seperator }, StringSplitOptions.None);
                             for (int productionContactIdx = 0; productionContactIdx < contactIdList.Length; productionContactIdx++)
                             {
                                 if (string.IsNullOrEmpty(contactIdList[productionContactIdx]))

@@ -1335,13 +1335,13 @@ namespace TorvoZo.TicketingApplication
             string symbolicValue = "Other";
             switch (bcSymbology)
             {
-                case BarcodeSymbology.Other:
+                case BarcodeSymbology.Unknown:
                     symbolicValue = "Other";
                     break;
-                case BarcodeSymbology.Standard2Of5:
+                case BarcodeSymbology.Standard_2Of5:
                     symbolicValue = "Standard2Of5";
                     break;
-                case BarcodeSymbology.Interleaved2Of5:
+                case BarcodeSymbology.Interleaved_2Of5:
                     symbolicValue = "Interleaved2Of5";
                     break;
                 case BarcodeSymbology.EAN:
@@ -1350,16 +1350,16 @@ namespace TorvoZo.TicketingApplication
                 case BarcodeSymbology.UPC:
                     symbolicValue = "UPC";
                     break;
-                case BarcodeSymbology.Code39:
+                case BarcodeSymbology.Code_39:
                     symbolicValue = "Code39";
                     break;
-                case BarcodeSymbology.Code93:
+                case BarcodeSymbology.Code_93:
                     symbolicValue = "Code93";
                     break;
-                case BarcodeSymbology.Code128:
+                case BarcodeSymbology.Code_128:
                     symbolicValue = "Code128";
                     break;
-                case BarcodeSymbology.DataMatrix2D:
+                case BarcodeSymbology.DataMatrix_2D:
                     symbolicValue = "DataMatrix2D";
                     break;
                 case BarcodeSymbology.MSI:
