@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using TorvoZo.Common.Financial;
+using TorvoZo.Oss.Common;
+using TorvoZo.TicketingApplication;
+using TorvoZo.TicketingInterface;
+using Xunit;
+
+namespace TorvoZo.Tests.TicketingApplication
+{
+    // The cash desk's pipe server (029 OposNamedPipeServer with TicketingAutomationLogic) is not in the build yet:
+    // these tests follow the interfaces' jobs up to the pipe, from the price lists the cash desk would send.
+    public class TicketingApplicationTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "i17-" + Guid.NewGuid().ToString("N"));
+
+        public TicketingApplicationTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private static object Call(Type type, string name, params object[] args)
+        {
+            return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+        }
+
+        private static IList<PriceList> PriceLists()
+        {
+            PriceList priceList = new PriceList(new DateTime(2026, 12, 14, 8, 0, 0), "Pool A", new CatalogIdentifier(Guid.NewGuid(), 3, "de"));
+            PriceListEntry entry = new PriceListEntry("Pool A", "Day ticket", false, true, false, 1, new List<string> { "Keycard" });
+            entry.Details.Add(new PriceListEntryDetails("Adult", new Price(new Money(40.00m, "EUR"), new Money(44.00m, "EUR"), new List<TaxDetail>(), false)));
+            entry.Details.Add(new PriceListEntryDetails("Child", new Price(new Money(20.00m, "EUR"), new Money(22.00m, "EUR"), new List<TaxDetail>(), false)));
+            priceList.Products.Add(entry);
+            return new List<PriceList> { priceList };
+        }
+
+        [Fact]
+        public void TextInterface_ProductListAndOrderFile()
+        {
+            string productListFile = Path.Combine(_dir, "products.txt");
+            var products = (Dictionary<uint, ProductDefinition>)Call(typeof(TextInterface), "CreateProductList", new ApplicationTag(), PriceLists(), true, productListFile);
+
+            string[] lines = File.ReadAllLines(productListFile);
+            Assert.Equal("Pool;Pool A", lines[1]);
+            Assert.StartsWith("Ticket;10000001;Day ticket,Child;EUR;22", lines[3]);
+            Assert.Equal(2, products.Count);
+
+            // A later run reads the products back from the catalog file and takes the order file's product numbers from it.
+            var applicationData = (ApplicationData)Call(typeof(TextInterface), "ImportApplicationData", Call(typeof(TextInterface), "CreateApplicationDataPath"));
+            typeof(TextInterface).GetField("_productDictionary", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, applicationData.ProductDefinitions);
+            string orderFile = Path.Combine(_dir, "order.txt");
+            File.WriteAllText(orderFile, "1\tT-17\t1\t10000001\t2026-12-14 09:00\t1\t\t\t1\n");
+            object[] args = { orderFile, null };
+            Assert.Equal(TextInterfaceReturnCode.OK, Call(typeof(TextInterface), "CreateTicketOrderFromFile", args));
+            TicketProductionOrderEntry entry = (TicketProductionOrderEntry)System.Linq.Enumerable.First(((TicketHandlingOrder)args[1]).OrderEntries);
+            Assert.Equal("Child", entry.ConsumerCategory);
+            Assert.Equal("Keycard", entry.TicketMediaName);
+
+            // A production and a cancelation line in one file are refused.
+            File.WriteAllText(orderFile, "1\tT-17\t1\t10000001\t2026-12-14 09:00\t1\t\t\t1\n1\tT-18\t1\t10000000\t2026-12-14 09:00\t1\t\t\t0\n");
+            Assert.Equal(TextInterfaceReturnCode.ErrorInInputFile, Call(typeof(TextInterface), "CreateTicketOrderFromFile", args));
+        }
+
+        [Fact]
+        public void Main_WithoutCashDesk_ReportsThroughDisplayError()
+        {
+            TextWriter error = Console.Error;
+            StringWriter displayed = new StringWriter();
+            Console.SetError(displayed);
+            try
+            {
+                int returnCode = TicketingMain.Main(new[] { "-input", Path.Combine(_dir, "order.xml"), "-output", Path.Combine(_dir, "result.xml"), "-displayerror" });
+                Assert.Equal((int)XmlInterfaceReturnCode.ErrorCreatingRemoteObject, returnCode);
+                Assert.Contains("Error while creating remote object", displayed.ToString());
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+        }
+    }
+}
