@@ -69,6 +69,32 @@ namespace TorvoZo.Tests.TicketingApplication
         }
 
         [Fact]
+        public void XmlInterface_PriceListOrderFileAndHistory()
+        {
+            string priceListFile = Path.Combine(_dir, "prices.xml");
+            Call(typeof(XmlInterface), "CreateProductList", new ApplicationTag(), PriceLists(), true, priceListFile);
+            string priceList = File.ReadAllText(priceListFile);
+            Assert.Contains("Day ticket", priceList);
+            Assert.Contains("10000001", priceList);
+
+            var applicationData = (ApplicationData)Call(typeof(XmlInterface), "ImportApplicationData", Call(typeof(XmlInterface), "CreateApplicationDataPath"));
+            typeof(XmlInterface).GetField("_productDictionary", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, applicationData.ProductDefinitions);
+            string orderFile = Path.Combine(_dir, "order.xml");
+            File.WriteAllText(orderFile, "<ProductionOrder><ProductionOrderEntry Uid=\"10000001\" Quantity=\"2\" TransactionNumber=\"X-17\"/></ProductionOrder>");
+            object[] args = { orderFile, null };
+            Assert.Equal(XmlInterfaceReturnCode.OK, Call(typeof(XmlInterface), "CreateTicketOrderFromFile", args));
+            TicketProductionOrderEntry entry = (TicketProductionOrderEntry)System.Linq.Enumerable.First(((TicketHandlingOrder)args[1]).OrderEntries);
+            Assert.Equal("Child", entry.ConsumerCategory);
+            Assert.Equal(2, entry.ProductQuantity);
+
+            // The history file keeps each run's order.
+            string historyFile = Path.Combine(_dir, "history.xml");
+            Call(typeof(XmlInterface), "PerformHistoryFileHandling", historyFile, XmlFormatHelper.GetXmlContent(orderFile), null);
+            Call(typeof(XmlInterface), "PerformHistoryFileHandling", historyFile, XmlFormatHelper.GetXmlContent(orderFile), null);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(historyFile), "X-17").Count);
+        }
+
+        [Fact]
         public void Main_WithoutCashDesk_ReportsThroughDisplayError()
         {
             TextWriter error = Console.Error;
