@@ -26,5 +26,8 @@ namespace TorvoZo.Oss.Devices
         OutOfPrintedArea = 3,
 
         Vertical = 4,
+        // Surface clearing of the Ski370 plug-in (043): the whole image, or above a threshold.
+        FullImage = 5,
+        Threshold = 6,
     }
 }
