@@ -1273,5 +1273,10 @@ namespace TorvoZo.Oss.Common.Ticketing {
         RFID = 10,
         RFID_Barcode = 11,
         RFID_BarcodeBox = 12,
+        SkiPass = 13,
+        Turnstile = 14,
+        SK1Primer = 15,
+        SK1Chip = 16,
+        SK1ExChipType = 17,
     }
 }

@@ -192,5 +192,8 @@ namespace TorvoZo.Oss.Devices
         NotSpecified = 8,
         NoTechnology = 16,
         Mifare = 32,
+        ReadMagnetic = 64,
+        ReadContactless = 128,
+        ReadMagneticIfChip = 256,
     }
 }

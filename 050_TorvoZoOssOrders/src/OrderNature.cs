@@ -7,6 +7,7 @@ namespace TorvoZo.Oss.Orders
     {
         Classic,
         Reserved,
-        Pending
+        Pending,
+        TicketReader
     }
 }

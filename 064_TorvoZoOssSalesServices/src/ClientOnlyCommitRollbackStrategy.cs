@@ -65,10 +65,10 @@ namespace TorvoZo.Oss.SalesServices {
 		#region SalesServiceManagerCommitRollbackStrategy implementation
 
 		public override ServerCallMeasurement ExecuteCommit() {
-			bool isStandardOrder = _order.Nature == OrderNature.StandardOrder;
+			bool isStandardOrder = _order.Nature == OrderNature.Classic;
 
 			// Standard orders need no commit step here; only ticket reader orders start the task.
-			if(_order.Nature == OrderNature.StandardOrder) {
+			if(_order.Nature == OrderNature.Classic) {
 				// NOP
 			} else if(_order.Nature == OrderNature.TicketReader) {
 				// Runs detached from the caller; any exception is only traced and the task still
@@ -122,7 +122,7 @@ namespace TorvoZo.Oss.SalesServices {
 		/// reader orders revoke the permission on the server.
 		/// </summary>
 		public override void ExecuteRollback(Exception cause) {
-			if(_order.Nature == OrderNature.StandardOrder) {
+			if(_order.Nature == OrderNature.Classic) {
 				_ticketItem.Permission = null;
 				_ticketItem.PermissionId = Guid.Empty;
 				_ticketItem.PermissionSerialNumber = null;

@@ -226,7 +226,7 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         foreach (var totalTicketItem in orderItem.TotalTicketItems)
                         {
-                            foreach (var ticketItem in totalTicketItem.AssignedTicketItems)
+                            foreach (TicketItem ticketItem in totalTicketItem.AssignedTicketItems)
                             {
                                 // match identification
                                 foreach (var identification in ticketItem.Identifications)
@@ -547,7 +547,7 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         foreach (var totalTicketItem in orderItem.TotalTicketItems)
                         {
-                            foreach (var ticketItem in totalTicketItem.AssignedTicketItems)
+                            foreach (TicketItem ticketItem in totalTicketItem.AssignedTicketItems)
                             {
                                 // match identification
                                 foreach (var identification in ticketItem.Identifications)

@@ -33,7 +33,7 @@ namespace TorvoZo.Oss.SalesServices {
 			ServerCallMeasurement serverCallMeasurement = null;
 
 			if(_ticketCodingMode == TicketCodingMode.ClientOnly) {
-				bool isStandardOrder = _order.Nature == OrderNature.StandardOrder;
+				bool isStandardOrder = _order.Nature == OrderNature.Classic;
 				//always assume that a writable data carrier has been produced (due to the fact that _exception != null is not a sufficient criteria to generate the id)
 
 				// add identification in case it is missing
@@ -49,7 +49,7 @@ namespace TorvoZo.Oss.SalesServices {
 					_salesServiceManager.ProduceIdBasedTicket(_ticketItem.Id, new List<Identification>() { _identification }, _permission.SerialNumber);
 				}
 			} else if(_ticketCodingMode == TicketCodingMode.ConfigMeOrLayer) {
-				bool isStandardOrder = _order.Nature == OrderNature.StandardOrder;
+				bool isStandardOrder = _order.Nature == OrderNature.Classic;
 				// With no exception the layer is on the carrier, so the ticket is coded as a layer
 				// ticket.
 				if(_exception == null) {
@@ -83,7 +83,7 @@ namespace TorvoZo.Oss.SalesServices {
 					}
 				}
 			} else if(_ticketCodingMode == TicketCodingMode.LayerOrDataBase) {
-				bool isStandardOrder = _order.Nature == OrderNature.StandardOrder;
+				bool isStandardOrder = _order.Nature == OrderNature.Classic;
 				// Same layer handling as in ConfigMeOrLayer, with one extra fallback for an
 				// occupied layer.
 				if(_exception == null) {

@@ -485,7 +485,7 @@ namespace TorvoZo.Oss.SalesServices
 
       // step 2: feed ticket
       TicketFeedParams ticketFeedParams = null;
-      if (productionSettings.TicketFeedPosition != TicketPosition.NoPosition)
+      if (productionSettings.TicketFeedPosition != TicketPosition.Unknown)
       {
         ticketFeedParams = new TicketFeedParams();
         ticketFeedParams.FeedPosition = productionSettings.TicketFeedPosition;
@@ -842,7 +842,7 @@ namespace TorvoZo.Oss.SalesServices
         TicketPosition feedPosition = DetermineTicketFeedPosition(feedPositions, ticketItems[ii]);
 
         // determine feed position of next ticket (for support in finally using 'prepare next card')
-        TicketPosition nextFeedPosition = TicketPosition.NoPosition;
+        TicketPosition nextFeedPosition = TicketPosition.Unknown;
         if (ii < (ticketItems.Count - 1))
         {
           nextFeedPosition = DetermineTicketFeedPosition(feedPositions, ticketItems[ii + 1]);
@@ -875,7 +875,7 @@ namespace TorvoZo.Oss.SalesServices
       Dictionary<TicketMediaType, TicketPosition> feedPositions,
       TicketItemBase ticketItemBase)
     {
-      TicketPosition result = TicketPosition.NoPosition;
+      TicketPosition result = TicketPosition.Unknown;
 
       TicketOrderItem orderItem = null;
       if (ticketItemBase is TicketItem)
@@ -904,7 +904,7 @@ namespace TorvoZo.Oss.SalesServices
       }
 
       // sanity check
-      if (result == TicketPosition.NoPosition)
+      if (result == TicketPosition.Unknown)
       {
         throw new SalesServiceManagerException(
           "Ticket feed position is not defined for 'ticket media type' " + ticketMediaType.ToString());

@@ -93,7 +93,7 @@ namespace TorvoZo.Oss.SalesServices
 					asyncOp.Dispose();
 
 				const string CAPTION = "TicketHandler.BeginMultipleEraseTicket() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -274,7 +274,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.FeedTicket() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -443,7 +443,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsTicketInInternalPosition() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -478,7 +478,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsTicketInPosition() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -521,7 +521,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -564,7 +564,7 @@ namespace TorvoZo.Oss.SalesServices
       catch (Exception ex)
       {
         const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-        SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+        SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
         Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
         if (newEx != null)
           throw newEx;
@@ -625,7 +625,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -670,7 +670,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.TicketNeedsManualRemoval() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;

@@ -13,6 +13,7 @@ using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Common.Trace;
+using Trace = TorvoZo.Common.Trace;
 using TorvoZo.Oss.PropertySettings;
 using TorvoZo.Oss.TicketProduction;
 using TorvoZo.Common.Financial;
@@ -74,7 +75,7 @@ namespace TorvoZo.Oss.SalesServices
 				// A media whose type is None cannot be produced and always throws. This also
 				// applies to the standard fallback built above when the order item's own media
 				// type is None.
-				if (ticketMedia != null && ticketMedia.TicketMediaType == TicketMediaType.None) 
+				if (ticketMedia != null && ticketMedia.TicketMediaType == TicketMediaType.Undefined) 
 				{
 					Trace.Trace.Write("No 'ticket media type' defined for ticket media '" + ticketMedia.Name + "'!",
 						System.Diagnostics.TraceLevel.Error, "TH", "OSS");
@@ -125,7 +126,7 @@ namespace TorvoZo.Oss.SalesServices
                             string descr = "Standard " + parentTicketOrderItem.TicketMediaType.ToString();
                             ticketMedia = new TicketMedia(descr, descr, parentTicketOrderItem.TicketMediaType);
 						}
-						if (ticketMedia != null && ticketMedia.TicketMediaType == TicketMediaType.None) 
+						if (ticketMedia != null && ticketMedia.TicketMediaType == TicketMediaType.Undefined) 
 						{
 							Trace.Trace.Write("No 'ticket media type' defined for ticket media '" + ticketMedia.Name + "'!",
 								System.Diagnostics.TraceLevel.Error, "TH", "OSS");

@@ -134,7 +134,7 @@ namespace TorvoZo.Oss.SalesServices
 									barcodePosition = BarcodePositionHelper.CreateMainBarcodeDefaultPosition();
 								// ASCII encoding replaces any non-ASCII character in the ticket ID
 								// with '?', so IDs must stay within ASCII to scan back correctly.
-								barcodeLayer = new BarcodeLayer(LayerAction.Print, BarcodeSymbology.Code_128,
+								barcodeLayer = new BarcodeLayer(LayerAction.Write, BarcodeSymbology.Code_128,
 									System.Text.ASCIIEncoding.ASCII.GetBytes(barcodeTicketId.TicketId), barcodePosition);
 							}
 						}
@@ -165,7 +165,7 @@ namespace TorvoZo.Oss.SalesServices
 						BarcodePosition barcodePosition = ExtractFirstPaymentBarcodePositionFromPrintMaskTemplate(printMask);
 						if (barcodeText != null && barcodePosition != null)
 						{
-							paymentBarcodeLayer = new BarcodeLayer(LayerAction.Print, BarcodeSymbology.Code_128,
+							paymentBarcodeLayer = new BarcodeLayer(LayerAction.Write, BarcodeSymbology.Code_128,
 								System.Text.ASCIIEncoding.ASCII.GetBytes(barcodeText), barcodePosition);
 						}
 					}
@@ -281,7 +281,7 @@ namespace TorvoZo.Oss.SalesServices
                                 BarcodePosition barcodePosition = ExtractFirstMainBarcodePositionFromPrintMaskTemplate(printMask);
                                 if (barcodePosition == null)
                                     barcodePosition = BarcodePositionHelper.CreateMainBarcodeDefaultPosition();
-                                barcodeLayer = new BarcodeLayer(LayerAction.Print, BarcodeSymbology.Code_128,
+                                barcodeLayer = new BarcodeLayer(LayerAction.Write, BarcodeSymbology.Code_128,
                                     System.Text.ASCIIEncoding.ASCII.GetBytes(barcodeTicketId.TicketId), barcodePosition);
                             }
                         }
@@ -307,7 +307,7 @@ namespace TorvoZo.Oss.SalesServices
                         BarcodePosition barcodePosition = ExtractFirstPaymentBarcodePositionFromPrintMaskTemplate(printMask);
                         if (barcodeText != null && barcodePosition != null)
                         {
-                            paymentBarcodeLayer = new BarcodeLayer(LayerAction.Print, BarcodeSymbology.Code_128,
+                            paymentBarcodeLayer = new BarcodeLayer(LayerAction.Write, BarcodeSymbology.Code_128,
                                 System.Text.ASCIIEncoding.ASCII.GetBytes(barcodeText), barcodePosition);
                         }
                     }

@@ -25,6 +25,7 @@ namespace TorvoZo.Oss.TicketProduction
         private const string ExceptionDataTicketFeedPosition = "TicketProducer.TicketFeedPosition";
         private const string ExceptionDataDataCarrier = "TicketProducer.DataCarrier";
         private const string ExceptionDataContext = "TicketProducer.TicketProcessingContext";
+        private const string ExceptionDataHandledByUser = "TicketProducer.HandledByUser";
 
         /// <summary>The producer owns the device and disposes it.</summary>
         public TicketProducer(Device device, TicketProducerConfig config)
@@ -65,6 +66,35 @@ namespace TorvoZo.Oss.TicketProduction
             TicketProcessingEventArgs args = new TicketProcessingEventArgs(
                 TicketProcessingEventReason.Error, _device, ExtractDataCarrierFromException(exc), exc, MessageBoxButtons.RetryCancel);
             args.Context = ExtractContext(paramsList);
+            args.DialogResult = DialogResult.Cancel;
+
+            OnTicketProcessing(args);
+
+            return args.DialogResult;
+        }
+
+        public DialogResult DispatchError(Exception exc)
+        {
+            return DispatchError(exc, MessageBoxButtons.RetryCancel, false);
+        }
+
+        /// <summary>As above; a cancel answer is to be confirmed by the user when asked for.</summary>
+        public DialogResult DispatchError(Exception exc, bool confirmCancelation)
+        {
+            return DispatchError(exc, MessageBoxButtons.RetryCancel, confirmCancelation);
+        }
+
+        public DialogResult DispatchError(Exception exc, MessageBoxButtons buttons, bool confirmCancelation)
+        {
+            if (exc == null)
+            {
+                throw new ArgumentNullException("exc");
+            }
+
+            TicketProcessingEventArgs args = new TicketProcessingEventArgs(
+                TicketProcessingEventReason.Error, _device, ExtractDataCarrierFromException(exc), exc, buttons);
+            args.Context = ExtractFromException(exc, ExceptionDataContext) as TicketProcessingContext;
+            args.ConfirmCancelation = confirmCancelation;
             args.DialogResult = DialogResult.Cancel;
 
             OnTicketProcessing(args);
@@ -488,6 +518,137 @@ namespace TorvoZo.Oss.TicketProduction
             }
         }
 
+
+        /// <summary>Whether a data carrier lies at the antenna.</summary>
+        public bool IsDataCarrierPresent(DataCarrierReadWritePosition antenna)
+        {
+            return RequireDevice<IDataCarrierReader>().IsDataCarrierPresent(antenna);
+        }
+
+        /// <summary>Whether a data carrier lies at the antenna the given one was read at.</summary>
+        public bool IsDataCarrierPresent(DataCarrier dataCarrier)
+        {
+            return IsDataCarrierPresent(dataCarrier.ReadPosition);
+        }
+
+        /// <summary>Whether the given data carrier (the same identification) is still there, read with the given parameters.</summary>
+        public bool IsDataCarrierPresent(DataCarrier dataCarrier, DataCarrierReadParams readParams)
+        {
+            DataCarrierReadResult result = RequireDevice<IDataCarrierReader>().ReadDataCarrier(readParams, 0);
+            return result.Error == null && result.DataCarrier != null &&
+                Equals(result.DataCarrier.Identification, dataCarrier.Identification);
+        }
+
+        public TicketProcessingResult DiscardTicket()
+        {
+            return Discard(coder => coder.DiscardTicket());
+        }
+
+        public TicketProcessingResult DiscardTicket(TicketPosition destination, bool suppressExc)
+        {
+            return Discard(coder => coder.DiscardTicket(destination, suppressExc));
+        }
+
+        public TicketProcessingResult DiscardAllTickets()
+        {
+            return Discard(coder => coder.DiscardAllTickets());
+        }
+
+        public TicketProcessingResult DiscardAllTickets(TicketPosition destination, bool suppressExc)
+        {
+            return Discard(coder => coder.DiscardAllTickets(destination, suppressExc));
+        }
+
+        /// <summary>A device error is shown to the user; the answer comes back in the result.</summary>
+        private TicketProcessingResult Discard(Action<ICo460Device> discard)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                discard(RequireDevice<ICo460Device>());
+                result.Ejected = true;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (DeviceException exc)
+            {
+                result.Exception = exc;
+                result.DialogResult = DispatchError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Discards the ticket (a coder throws it into its discard box) or, where the device
+        /// can't, hands it out for the user to take; errors are traced, never shown.
+        /// </summary>
+        public TicketProcessingResult DiscardOrRemoveTicketSilent(DataCarrier dataCarrier, int manualRemoveTimeout)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            result.DataCarrier = dataCarrier;
+            try
+            {
+                ICo460Device coder = _device as ICo460Device;
+                if (coder != null)
+                {
+                    coder.DiscardTicket(true);
+                }
+                else
+                {
+                    RequestManualTicketRemovalDirect(TicketMediaType.Undefined, dataCarrier, null, manualRemoveTimeout);
+                }
+                result.Ejected = true;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (Exception exc)
+            {
+                TraceError("TicketProducer.DiscardOrRemoveTicketSilent()", exc);
+                result.Exception = exc;
+            }
+            return result;
+        }
+
+        /// <summary>A transaction on this producer, to commit or roll back the encoding.</summary>
+        public TicketProcessingTransaction CreateTransaction()
+        {
+            return new TicketProcessingTransaction(this);
+        }
+
+        /// <summary>
+        /// The antennas the device reads a ticket of this media type at (the device's own
+        /// answer where it gives one); otherwise None, the read parameters' default.
+        /// </summary>
+        public DataCarrierReadWritePosition[] DetermineSingleReadPosition(TicketMediaType ticketMediaType)
+        {
+            System.Reflection.MethodInfo method = _device.GetType().GetMethod("DetermineSingleReadPosition", new Type[] { typeof(TicketMediaType) });
+            if (method != null)
+            {
+                return (DataCarrierReadWritePosition[])method.Invoke(_device, new object[] { ticketMediaType });
+            }
+            return new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.None };
+        }
+
+        /// <summary>The read positions of all the given media, each once.</summary>
+        public DataCarrierReadWritePosition[] DetermineAllReadPositions(TicketMedia[] ticketMedias)
+        {
+            List<DataCarrierReadWritePosition> positions = new List<DataCarrierReadWritePosition>();
+            foreach (TicketMedia ticketMedia in ticketMedias)
+            {
+                foreach (DataCarrierReadWritePosition position in DetermineSingleReadPosition(ticketMedia.TicketMediaType))
+                {
+                    if (!positions.Contains(position))
+                    {
+                        positions.Add(position);
+                    }
+                }
+            }
+            return positions.ToArray();
+        }
+
+        public DataCarrierReadWritePosition[] DetermineAllReadPositions(TicketMediaType ticketMediaType)
+        {
+            return DetermineAllReadPositions(new TicketMedia[] { new TicketMedia(ticketMediaType) });
+        }
+
         #endregion
 
         #region helpers for the workflows
@@ -554,6 +715,19 @@ namespace TorvoZo.Oss.TicketProduction
         public static void AttachTicketProcessingContextToException(Exception exc, TicketProcessingContext context)
         {
             AttachToException(exc, ExceptionDataContext, context);
+        }
+
+        /// <summary>Marks whether the user has already been shown (and answered) the error.</summary>
+        public static void AttachHandledByUserMarkerToException(Exception exc, bool handledByUser)
+        {
+            AttachToException(exc, ExceptionDataHandledByUser, handledByUser);
+        }
+
+        /// <summary>False when nothing was attached.</summary>
+        public static bool ExtractHandledByUserFromException(Exception exc)
+        {
+            object value = ExtractFromException(exc, ExceptionDataHandledByUser);
+            return value is bool && (bool)value;
         }
 
         /// <summary>Unknown when nothing was attached.</summary>
