@@ -20,5 +20,8 @@ namespace TorvoZo.Oss.DataCarriers {
     Delete,
     ConditionalCreate,
     Write,
+    NoChange,
+    ConditionalUpdate,
+    Activate,
   }
 }

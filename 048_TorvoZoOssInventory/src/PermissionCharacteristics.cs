@@ -6,6 +6,7 @@ namespace TorvoZo.Oss.Inventory
     public enum PermissionCharacteristics
     {
         Standard,
-        ValueRelated
+        ValueRelated,
+        Global,
     }
 }

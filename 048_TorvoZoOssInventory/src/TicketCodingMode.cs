@@ -7,6 +7,10 @@ namespace TorvoZo.Oss.Inventory
     {
 		EncodeAlways,
 		EncodeFirst,
-		NoEncoding
+		NoEncoding,
+		ClientOnly,
+		ConfigMeOrLayer,
+		LayerOrDataBase,
+		TicketNumberFromSspDatabase,
 	}
 }

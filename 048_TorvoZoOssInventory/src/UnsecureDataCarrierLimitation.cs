@@ -12,6 +12,10 @@ namespace TorvoZo.Oss.Inventory
         /// <summary>
         /// Default is an alias with the same value as DisallowAllPermission.
         /// </summary>
-        Default = DisallowAllPermission
+        Default = DisallowAllPermission,
+        Invalidate = 4,
+        InvalidateBeforeFirstUse = 5,
+        OpenMajor = 6,
+        OpenRecordless = 7,
     }
 }

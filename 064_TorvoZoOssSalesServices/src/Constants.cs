@@ -11,7 +11,8 @@ namespace TorvoZo.Oss.SalesServices
         ClientOnly = 0,
         ServerOnly,
         ServerWithOfflineCapability,
-        TicketCodingMode
+        TicketCodingMode,
+        EmergencyReplication,
     }
 
     /// <summary>
@@ -32,6 +33,8 @@ namespace TorvoZo.Oss.SalesServices
     {
         CMS = 0,
         NMS,
-        NLS
+        NLS,
+        SSS,
+        Unknown,
     }
 }

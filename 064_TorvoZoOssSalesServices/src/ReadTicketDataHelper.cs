@@ -277,7 +277,7 @@ namespace TorvoZo.Oss.SalesServices
                                         {
                                             getPermissionHistory = false;
                                         }
-                                        else if (ticketItem.PermissionStatus == PermissionStatus.Canceled)
+                                        else if (ticketItem.PermissionStatus == PermissionStatus.Revoked)
                                         {
                                             getPermissionHistory = false;
                                         }
@@ -311,7 +311,7 @@ namespace TorvoZo.Oss.SalesServices
                                         // Items with an external contingent product that are not
                                         // cancelled always fetch history, overriding every rule
                                         // above.
-                                        if(orderItem.HasExternalContingentSystemProduct && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Canceled)
+                                        if(orderItem.HasExternalContingentSystemProduct && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Revoked)
                                         {
                                             getPermissionHistory = true;
                                         }
@@ -586,7 +586,7 @@ namespace TorvoZo.Oss.SalesServices
                                         {
                                             getPermissionHistory = false;
                                         }
-                                        else if (ticketItem.PermissionStatus == PermissionStatus.Canceled)
+                                        else if (ticketItem.PermissionStatus == PermissionStatus.Revoked)
                                         {
                                             getPermissionHistory = false;
                                         }
@@ -615,7 +615,7 @@ namespace TorvoZo.Oss.SalesServices
 
                                         var resultStatusOk = result.Status == GetTicketDataResultStatus.Ok;
 
-                                        if (orderItem.HasExternalContingentSystemProduct && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Canceled)
+                                        if (orderItem.HasExternalContingentSystemProduct && !ticketItem.Canceled && ticketItem.PermissionStatus != PermissionStatus.Revoked)
                                         {
                                             getPermissionHistory = true;
                                         }

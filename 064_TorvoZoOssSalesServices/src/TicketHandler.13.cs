@@ -85,7 +85,7 @@ namespace TorvoZo.Oss.SalesServices
                 // two or more medias, or any other antenna usage, the full list stays. For
                 // example, one Turnstile media with AntennaUsage.All still reads at every position
                 // DetermineAllReadPositions returns.
-                if (readSettings.ReadAntennaUsage == AntennaUsage.Default &&
+                if (readSettings.ReadAntennaUsage == AntennaUsage.Single &&
                     ticketMedias.Length == 1)
                 {
                     // backward compatibility
@@ -388,7 +388,7 @@ namespace TorvoZo.Oss.SalesServices
                 // built above is replaced by the single position for that media type. With zero or
                 // two or more medias, or any other antenna usage, the full list stays. This must
                 // come after the all-positions assignment, or it would be overwritten.
-                if (readSettings.ReadAntennaUsage == AntennaUsage.Default &&
+                if (readSettings.ReadAntennaUsage == AntennaUsage.Single &&
                     ticketMedias.Length == 1)
                 {
                     // backward compatibility

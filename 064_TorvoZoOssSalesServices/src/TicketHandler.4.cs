@@ -714,7 +714,7 @@ namespace TorvoZo.Oss.SalesServices
                             catch (Exception exc)
                             {
                                 // server not available => pass order manually to offline handling
-                                if (SalesServiceManager.AnalyzeException(exc).Type == ExceptionSummaryType.CommunicationException)
+                                if (SalesServiceManager.AnalyzeException(exc).Type == ExceptionSummaryType.OfflineException)
                                 {
                                     result = HandleOfflinePermissionCreation(input, productionInput, true, null);
                                     Trace.Trace.Write("TicketHandler.HandleOfflinePermissionCreation() finished - PermissionSerialNumber=" + result.Permission.SerialNumber, TraceLevel.Verbose, "SSM", "OSS");

@@ -405,7 +405,7 @@ namespace TorvoZo.Oss.SalesServices
         /// </summary>
         public static void DeleteEmergencyModeLayer(DataCarrier dataCarrier, uint companyNumber)
         {
-            TorvoZo.Common.Trace.Trace.Write("TicketHandler.Helper.DeleteEmergencyModeLayer() - mark rfid layer with ApplNr=" + RfidLayerApplNumber.EmergencyMode + " and CompanyNr=" + companyNumber + " with delete-action", TraceLevel.Info, "TH", "OSS");
+            TorvoZo.Common.Trace.Trace.Write("TicketHandler.Helper.DeleteEmergencyModeLayer() - mark rfid layer with ApplNr=" + RfidLayerApplNumber.SkiEmergencyMode + " and CompanyNr=" + companyNumber + " with delete-action", TraceLevel.Info, "TH", "OSS");
 
             // Only layers whose action is DeleteLayer are visited. Each is handed to
             // DataCarrierModifier.DeleteLayer only when both the application number equals
@@ -416,7 +416,7 @@ namespace TorvoZo.Oss.SalesServices
                 // companyNumber is cast from uint to int before comparing. Values above
                 // int.MaxValue become negative and then match only a layer whose CompanyNumber
                 // holds that same negative value.
-                if (rfLayer.ApplicationNumber == (int)RfidLayerApplNumber.EmergencyMode && rfLayer.CompanyNumber == (int)companyNumber)
+                if (rfLayer.ApplicationNumber == (int)RfidLayerApplNumber.SkiEmergencyMode && rfLayer.CompanyNumber == (int)companyNumber)
                 {
                     DataCarrierModifier.DeleteLayer(dataCarrier, rfLayer);
                 }

@@ -69,7 +69,9 @@ namespace TorvoZo.Oss.TicketProduction
         AsyncMessageBegin,
 
         /// <summary>The ticket processing announces hiding of a previously announced asynchronous message.</summary>
-        AsyncMessageEnd
+        AsyncMessageEnd,
+        RequestNote,
+        RequestShouldBeExtended,
     }
 
     /// <summary>This enumeration defines ticket processing event reason details which are used in the 'TicketProcessing' event to specify event reasons more detailed.</summary>
@@ -97,7 +99,9 @@ namespace TorvoZo.Oss.TicketProduction
         InformationTicketSurfaceNotErasable,
 
         /// <summary>The ticket processing event yields an information to inform the user that a ticket's layer is not deleteable.</summary>
-        InformationTicketLayerNotDeleteable
+        InformationTicketLayerNotDeleteable,
+        UnsecureDataCarrierOpenMajor,
+        UnsecureDataCarrierOpenRecordless,
     }
 
     /// <summary>This event callback is used with the ticket production class to handle ticket production events.</summary>

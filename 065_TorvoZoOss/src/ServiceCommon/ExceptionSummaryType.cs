@@ -12,6 +12,7 @@ namespace TorvoZo.Oss.ServiceCommon
     /// <summary>
     /// Exception occurred during offline mode.
     /// </summary>
-    OfflineException = 1
+    OfflineException = 1,
+    LogicHard = 2,
   }
 }
