@@ -502,8 +502,8 @@ namespace TorvoZo.Oss.SalesServices
 
         public TicketProcessingResult ProduceTicketItem(Order order, TicketItemBase ticketItemBase, ProduceTicketSettings productionSettings, DateTime productionTime, string userText, TicketProcessingContext processingContext)
         {
-            // Without a mask usage, production runs with PrintMaskUsage.NotUsed.
-            return ProduceTicketItem(order, ticketItemBase, PrintMaskUsage.NotUsed, productionSettings, productionTime, userText, processingContext);
+            // Without a mask usage, production runs with PrintMaskUsage.Undefined.
+            return ProduceTicketItem(order, ticketItemBase, PrintMaskUsage.Undefined, productionSettings, productionTime, userText, processingContext);
         }
 
         public TicketProcessingResult ProduceTicketItem(Order order, TicketItemBase ticketItemBase, PrintMaskUsage printMaskUsage, ProduceTicketSettings productionSettings, DateTime productionTime, string userText, TicketProcessingContext processingContext)

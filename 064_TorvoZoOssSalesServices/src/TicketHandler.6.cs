@@ -173,6 +173,17 @@ namespace TorvoZo.Oss.SalesServices
 			OnNotifySent(args);
 		}
 
+        /// <summary>
+        /// Hands the ticket producer's questions, messages and wait states to the UI provider.
+        /// </summary>
+        private void TicketProducer_TicketProcessing(Object sender, TicketProcessingEventArgsBase args)
+		{
+			if (_ticketProcessingUIProvider != null)
+			{
+				_ticketProcessingUIProvider.HandleTicketProcessingEvent(sender, args);
+			}
+		}
+
 		#endregion
 
 		/// <summary>

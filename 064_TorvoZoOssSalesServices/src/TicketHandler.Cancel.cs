@@ -68,7 +68,7 @@ namespace TorvoZo.Oss.SalesServices
 			TicketOrderItem temp = orderItem as TicketOrderItem;
 			if ( orderItem is TicketOrderItem == false )
 				throw new ArgumentException( "orderItem" );
-			else if ( temp.TicketMediaType == Guid.Empty )
+			else if ( temp.TicketMediaType == TicketMediaType.Undefined )
 				throw new ArgumentException( "orderItem" );
 
 			Trace.Write( "TicketHandler.CancelTicketOrderItem() entered", TraceLevel.Verbose, "TH", "OSS" );
@@ -158,7 +158,7 @@ namespace TorvoZo.Oss.SalesServices
 			TicketOrderItem ticketOrderItem = orderItem as TicketOrderItem;
 			if ( ticketOrderItem == null )
 				throw new ArgumentException( "orderItem" );
-			else if ( ticketOrderItem.TicketMediaType == Guid.Empty )
+			else if ( ticketOrderItem.TicketMediaType == TicketMediaType.Undefined )
 				throw new ArgumentException( "orderItem" );
 
 			TicketItem ticketItem = ticketItemBase as TicketItem;
