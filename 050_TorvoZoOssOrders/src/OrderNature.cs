@@ -8,6 +8,7 @@ namespace TorvoZo.Oss.Orders
         Classic,
         Reserved,
         Pending,
-        TicketReader
+        TicketReader,
+        PreviewBeforeBooking
     }
 }

@@ -269,7 +269,7 @@ namespace TorvoZo.Oss.SalesServices
             TicketOrderItem ticketOrderItem = ticketItem.ParentTicketOrderItem;
             if (ticketOrderItem == null)
                 throw new InvalidOperationException("No 'ticket order item' defined.");
-            if (ticketOrderItem.TicketMediaType == TicketMediaType.Unknown)
+            if (ticketOrderItem.TicketMediaType == TicketMediaType.Undefined)
                 throw new InvalidOperationException("No 'ticket media type' defined.");
             // DateTime.MinValue is treated as "valid from not set".
             if (ticketOrderItem.ValidFrom == DateTime.MinValue)

@@ -705,7 +705,7 @@ namespace TorvoZo.Oss.SalesServices
                 throw new ArgumentNullException("productionSettings");
             // An undefined feed position is rejected before the device is claimed, so a bad
             // setting never occupies the producer.
-            if (productionSettings.TicketFeedPosition == TicketPosition.Undefined)
+            if (productionSettings.TicketFeedPosition == TicketPosition.Unknown)
                 throw new ArgumentException("ticket feed position must not be 'unknown'!", "productionSettings");
             if (this.TicketProducer == null)
                 throw new InvalidOperationException("TicketProducer must be defined.");
