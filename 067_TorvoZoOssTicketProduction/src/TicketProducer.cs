@@ -541,31 +541,63 @@ namespace TorvoZo.Oss.TicketProduction
 
         public TicketProcessingResult DiscardTicket()
         {
-            return Discard(coder => coder.DiscardTicket());
+            return RunAndDispatch(() => RequireDevice<ICo460Device>().DiscardTicket());
         }
 
         public TicketProcessingResult DiscardTicket(TicketPosition destination, bool suppressExc)
         {
-            return Discard(coder => coder.DiscardTicket(destination, suppressExc));
+            return RunAndDispatch(() => RequireDevice<ICo460Device>().DiscardTicket(destination, suppressExc));
         }
 
         public TicketProcessingResult DiscardAllTickets()
         {
-            return Discard(coder => coder.DiscardAllTickets());
+            return RunAndDispatch(() => RequireDevice<ICo460Device>().DiscardAllTickets());
         }
 
         public TicketProcessingResult DiscardAllTickets(TicketPosition destination, bool suppressExc)
         {
-            return Discard(coder => coder.DiscardAllTickets(destination, suppressExc));
+            return RunAndDispatch(() => RequireDevice<ICo460Device>().DiscardAllTickets(destination, suppressExc));
+        }
+
+        public TicketProcessingResult EjectTicket()
+        {
+            return RunAndDispatch(() => RequireDevice<ITicketPositioner>().Eject());
+        }
+
+        /// <summary>Takes the ticket in from the source and puts it out at the destination.</summary>
+        public TicketProcessingResult TransportTicket(TicketPosition source, TicketPosition destination)
+        {
+            return RunAndDispatch(() =>
+            {
+                ITicketPositioner positioner = RequireDevice<ITicketPositioner>();
+                positioner.Feed(source);
+                positioner.Eject(destination);
+            });
+        }
+
+        public bool IsTicketInPosition(TicketPosition position)
+        {
+            return RequireDevice<ITicketPositioner>().IsTicketInPosition(position);
+        }
+
+        public bool IsTicketInInternalPosition()
+        {
+            return IsTicketInPosition(TicketPosition.Internal);
+        }
+
+        /// <summary>A device that can't eject leaves the ticket to be taken out by hand.</summary>
+        public bool TicketNeedsManualRemoval(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            return !(_device is ITicketPositioner);
         }
 
         /// <summary>A device error is shown to the user; the answer comes back in the result.</summary>
-        private TicketProcessingResult Discard(Action<ICo460Device> discard)
+        private TicketProcessingResult RunAndDispatch(Action step)
         {
             TicketProcessingResult result = new TicketProcessingResult();
             try
             {
-                discard(RequireDevice<ICo460Device>());
+                step();
                 result.Ejected = true;
                 result.DialogResult = DialogResult.OK;
             }
