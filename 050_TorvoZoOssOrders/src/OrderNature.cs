@@ -7,6 +7,8 @@ namespace TorvoZo.Oss.Orders
     {
         Classic,
         Reserved,
-        Pending
+        Pending,
+        TicketReader,
+        PreviewBeforeBooking
     }
 }

@@ -93,7 +93,7 @@ namespace TorvoZo.Oss.SalesServices
 					asyncOp.Dispose();
 
 				const string CAPTION = "TicketHandler.BeginMultipleEraseTicket() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -171,6 +171,17 @@ namespace TorvoZo.Oss.SalesServices
         private void TicketProducer_DeviceNotificationEvent(Object sender, NotifySentEventArgs args)
 		{
 			OnNotifySent(args);
+		}
+
+        /// <summary>
+        /// Hands the ticket producer's questions, messages and wait states to the UI provider.
+        /// </summary>
+        private void TicketProducer_TicketProcessing(Object sender, TicketProcessingEventArgsBase args)
+		{
+			if (_ticketProcessingUIProvider != null)
+			{
+				_ticketProcessingUIProvider.HandleTicketProcessingEvent(sender, args);
+			}
 		}
 
 		#endregion
@@ -274,7 +285,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.FeedTicket() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -443,7 +454,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsTicketInInternalPosition() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -478,7 +489,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsTicketInPosition() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -521,7 +532,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -564,7 +575,7 @@ namespace TorvoZo.Oss.SalesServices
       catch (Exception ex)
       {
         const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-        SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+        SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
         Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
         if (newEx != null)
           throw newEx;
@@ -625,7 +636,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.IsDataCarrierPresent() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
@@ -670,7 +681,7 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				const string CAPTION = "TicketHandler.TicketNeedsManualRemoval() failed";
-				SeverityLevel severity = SalesServiceManager.AnalyzeException(ex);
+				SalesServicesExceptionSummary severity = SalesServiceManager.AnalyzeException(ex);
 				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, severity, CAPTION, null);
 				if (newEx != null)
 					throw newEx;
