@@ -1852,6 +1852,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetLastOfflineTransactionNumberRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PointOfSaleId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1859,6 +1861,14 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetLastOfflineTransactionNumberResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftTransactionNumber { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string MoneyMovementTransactionNumber { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string IdentificationReplacementTransactionNumber { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2088,6 +2098,11 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class ChangeAccountingDateRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="date", Order=1)]
+        public System.DateTime AccountingDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -1,6 +1,7 @@
 // Stand-in for the back office's payment and shift service (part 055's client): opens, pauses, closes and
 // validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
-// transactions, money levels, money movements, identification replacements and receipts, and numbers them.
+// transactions, money levels, money movements, identification replacements and receipts, and numbers them;
+// changes a shift's accounting date and tells a point of sale the last numbers it gave offline.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,6 +26,8 @@ namespace TorvoZo.Stubs.BackOffice
         private readonly Dictionary<string, MoneyLevel> _moneyLevels = new Dictionary<string, MoneyLevel>();
         private int _shiftNumber;
         private int _transactionNumber;
+        // Per point of sale: the last shift transaction, money movement and identification replacement numbers given offline.
+        private readonly Dictionary<string, string[]> _lastOfflineNumbers = new Dictionary<string, string[]>();
 
         private sealed class StartedTransaction
         {
@@ -75,7 +78,7 @@ namespace TorvoZo.Stubs.BackOffice
             shift.Status = ShiftStatusEnum.Closed;
             shift.CloseDateTime = close.CloseDateTime;
             shift.CloseDateTimeSpecified = true;
-            shift.AccountingDate = close.AccountingDateSpecified ? close.AccountingDate : close.CloseDateTime.Date;
+            shift.AccountingDate = close.AccountingDateSpecified ? close.AccountingDate : shift.AccountingDateSpecified ? shift.AccountingDate : close.CloseDateTime.Date;
             shift.AccountingDateSpecified = true;
             return new CloseShiftResponse1(new CloseShiftResponse());
         }
@@ -127,6 +130,8 @@ namespace TorvoZo.Stubs.BackOffice
                 // A transaction begun offline keeps the number the point of sale gave it.
                 TransactionNumber = String.IsNullOrEmpty(begin.OfflineTransactionNumber) ? NextTransactionNumber(begin.PointOfSaleId) : begin.OfflineTransactionNumber
             };
+            if (!String.IsNullOrEmpty(begin.OfflineTransactionNumber))
+                RecordOfflineNumber(begin.PointOfSaleId, 0, begin.OfflineTransactionNumber);
             string id = Guid.NewGuid().ToString();
             _startedTransactions.Add(id, started);
             return new BeginShiftTransactionResponse1(new BeginShiftTransactionResponse { ShiftTransactionId = id, TransactionNumber = started.TransactionNumber });
@@ -196,6 +201,8 @@ namespace TorvoZo.Stubs.BackOffice
             IdentificationReplacement replacement = save.IdentificationReplacement;
             if (replacement.OldIdentification == null || replacement.NewIdentification == null)
                 throw Business("IdentificationMissing", "A replacement needs the old and the new identification");
+            if (!String.IsNullOrEmpty(replacement.TransactionNumber))
+                RecordOfflineNumber(replacement.PointOfSaleId, 2, replacement.TransactionNumber);
             return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = StoreItem(replacement) });
         }
 
@@ -281,7 +288,19 @@ namespace TorvoZo.Stubs.BackOffice
             Shift shift = ShiftIn(shiftId, ShiftStatusEnum.Open);
             if (String.IsNullOrEmpty(movement.TransactionNumber))
                 movement.TransactionNumber = NextTransactionNumber(movement.PointOfSaleId ?? shift.PointOfSaleId);
+            else
+                RecordOfflineNumber(movement.PointOfSaleId ?? shift.PointOfSaleId, 1, movement.TransactionNumber);
             return StoreItem(movement);
+        }
+
+        private void RecordOfflineNumber(string pointOfSaleId, int kind, string number)
+        {
+            if (pointOfSaleId == null)
+                return;
+            string[] numbers;
+            if (!_lastOfflineNumbers.TryGetValue(pointOfSaleId.ToLowerInvariant(), out numbers))
+                _lastOfflineNumbers.Add(pointOfSaleId.ToLowerInvariant(), numbers = new string[3]);
+            numbers[kind] = number;
         }
 
         private string StoreItem(ShiftItem item)
@@ -610,7 +629,18 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetLastOfflineTransactionNumberResponse1 GetLastOfflineTransactionNumber(GetLastOfflineTransactionNumberRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            string pointOfSaleId = request.GetLastOfflineTransactionNumberRequest.PointOfSaleId;
+            Known("PointOfSale", pointOfSaleId);
+            string[] numbers;
+            _lastOfflineNumbers.TryGetValue(pointOfSaleId.ToLowerInvariant(), out numbers);
+            numbers = numbers ?? new string[3];
+            return new GetLastOfflineTransactionNumberResponse1(new GetLastOfflineTransactionNumberResponse
+            {
+                ShiftTransactionNumber = numbers[0],
+                MoneyMovementTransactionNumber = numbers[1],
+                IdentificationReplacementTransactionNumber = numbers[2]
+            });
         }
 
         public Task<GetLastOfflineTransactionNumberResponse1> GetLastOfflineTransactionNumberAsync(GetLastOfflineTransactionNumberRequest1 request)
@@ -645,7 +675,12 @@ namespace TorvoZo.Stubs.BackOffice
 
         public ChangeAccountingDateResponse1 ChangeAccountingDate(ChangeAccountingDateRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            ChangeAccountingDateRequest change = request.ChangeAccountingDateRequest;
+            Shift shift = ShiftIn(change.ShiftId, ShiftStatusEnum.Open, ShiftStatusEnum.Paused);
+            shift.AccountingDate = change.AccountingDate.Date;
+            shift.AccountingDateSpecified = true;
+            return new ChangeAccountingDateResponse1(new ChangeAccountingDateResponse());
         }
 
         public Task<ChangeAccountingDateResponse1> ChangeAccountingDateAsync(ChangeAccountingDateRequest1 request)

@@ -125,5 +125,28 @@ namespace TorvoZo.Tests.PaymentShiftServices
             Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
                 () => PaymentShiftService.SaveReceipt(_client, new ReceiptData(Guid.NewGuid(), null, Morning)));
         }
+
+        [Fact]
+        public void ReadsBackAShiftsStatusReceiptAccountingDateAndOfflineNumbers()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            Tuple<Guid, string> begun = PaymentShiftService.BeginShiftTransaction(_client, shift, Guid.NewGuid(), "POS1-OFF-000007", PointOfSale, SalesChannel);
+            PaymentShiftService.CommitShiftTransaction(_client, Sale(9m), begun.Item1, shift, null, "de");
+            Guid receiptId = PaymentShiftService.SaveReceipt(_client, new ReceiptData(begun.Item1, begun.Item2, Morning.AddHours(1)) { CustomerName = "Anna Muster" });
+
+            ReceiptData receipt = PaymentShiftService.GetReceipt(_client, receiptId);
+            Assert.Equal(begun.Item1, receipt.ShiftItemId);
+            Assert.Equal("Anna Muster", receipt.CustomerName);
+            LastOfflineTransactionNumbers numbers = PaymentShiftService.GetLastOfflineTransactionNumber(_client, PointOfSale);
+            Assert.Equal("POS1-OFF-000007", numbers.ShiftTransactionNumber);
+            Assert.Null(numbers.MoneyMovementTransactionNumber);
+
+            PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 15), shift);
+            PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), null);
+            Assert.Equal(ShiftStatusEnum.Closed, PaymentShiftService.GetShiftStatus(_client, shift));
+            // A closed shift keeps its accounting date.
+            Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
+                () => PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 16), shift));
+        }
     }
 }

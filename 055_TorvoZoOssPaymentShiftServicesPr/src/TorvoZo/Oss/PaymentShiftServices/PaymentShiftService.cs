@@ -193,6 +193,38 @@ namespace TorvoZo.Oss.PaymentShiftServices
             return new Guid(client.SaveDuplicateReceipt(client.AuthenticationHeader, request).ReceiptId);
         }
 
+        /// <summary>The status the server holds for a shift.</summary>
+        public static PaymentShifts.ShiftStatusEnum GetShiftStatus(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            var response = client.GetShiftStatus(client.AuthenticationHeader, new GetShiftStatusRequest { ShiftId = ConvertGuid(shiftId) });
+            return ShiftStatusEnumHelper.Convert(response.ShiftStatus);
+        }
+
+        /// <summary>Reads a saved receipt.</summary>
+        public static ReceiptData GetReceipt(TorvozoPaymentShiftServiceInterfaceClient client, Guid receiptId)
+        {
+            return client.GetReceipt(client.AuthenticationHeader, new GetReceiptRequest { ReceiptId = ConvertGuid(receiptId) }).Receipt.Convert();
+        }
+
+        /// <summary>Gives a shift a new accounting date.</summary>
+        public static void ChangeAccountingDate(TorvozoPaymentShiftServiceInterfaceClient client, Date newAccountingDate, Guid shiftId)
+        {
+            client.ChangeAccountingDate(client.AuthenticationHeader, new ChangeAccountingDateRequest
+            {
+                ShiftId = ConvertGuid(shiftId),
+                AccountingDate = newAccountingDate.DateTime
+            });
+        }
+
+        /// <summary>The last transaction numbers a point of sale gave while it was offline.</summary>
+        public static LastOfflineTransactionNumbers GetLastOfflineTransactionNumber(TorvozoPaymentShiftServiceInterfaceClient client, Guid pointOfSaleId)
+        {
+            var response = client.GetLastOfflineTransactionNumber(client.AuthenticationHeader,
+                new GetLastOfflineTransactionNumberRequest { PointOfSaleId = ConvertGuid(pointOfSaleId) });
+            return new LastOfflineTransactionNumbers(response.ShiftTransactionNumber, response.MoneyMovementTransactionNumber,
+                response.IdentificationReplacementTransactionNumber);
+        }
+
         private static Proxy.MoneyMovement ConvertMoneyMovement(PaymentShifts.MoneyMovement moneyMovement, string languageCode)
         {
             var apm = moneyMovement as PaymentShifts.MoneyMovementApm;
