@@ -8,7 +8,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetPaymentsPagingRequest {
         
         private PaymentSearchCriteria paymentSearchCriteriaField;
@@ -38,7 +38,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class PaymentSearchCriteria : BaseSearchCriteria {
         
         private string transactionNumberField;
@@ -323,7 +323,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/common")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/common")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(CreditNoteSearchCriteria))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(MoneyLevelSearchCriteria))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(LastMoneyLevelSearchCriteria))]
@@ -395,7 +395,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class CreditNoteSearchCriteria : BaseSearchCriteria {
         
         private string ticketIdField;
@@ -532,7 +532,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class MoneyLevelSearchCriteria : BaseSearchCriteria {
         
         private string shiftIdField;
@@ -685,7 +685,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class LastMoneyLevelSearchCriteria : BaseSearchCriteria {
         
         private string shiftIdField;
@@ -780,7 +780,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/dta/payment/v2/common")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/common")]
     public class MoneyRange {
         
         private decimal amountFromField;
@@ -822,7 +822,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetPaymentResponse {
         
         private Payment paymentField;
@@ -844,10 +844,10 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetPaymentRequest1 {
         
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://www.vendor.example/dta/payment/v2/soapheader")]
+        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/soapheader")]
         public TorvoZo.Oss.PaymentShiftServices.Proxy.AuthenticationHeader AuthenticationHeader;
         
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg", Order=0)]
         public TorvoZo.Oss.PaymentShiftServices.Proxy.GetPaymentRequest GetPaymentRequest;
         
         public GetPaymentRequest1() {
@@ -865,7 +865,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public class GetPaymentResponse1 {
         
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.vendor.example/dta/payment/v2/paymentshiftmsg", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg", Order=0)]
         public TorvoZo.Oss.PaymentShiftServices.Proxy.GetPaymentResponse GetPaymentResponse;
         
         public GetPaymentResponse1() {

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.PaymentConfiguration;
 using TorvoZo.Oss.PaymentShifts;
 using TorvoZo.Oss.PaymentShiftServices;
 
@@ -8,8 +10,8 @@ namespace TorvoZo.Oss.SalesServices
 {
     /// <summary>
     /// Shift transactions and payment items put together on the client, a transaction booked with its
-    /// temporary ids resolved, and what the payment shift service reads back: a shift's status, a receipt,
-    /// the last numbers given offline; a shift's accounting date changed.
+    /// temporary ids resolved, and what the payment shift service reads back: a shift's status, a receipt, a
+    /// payment, the last numbers given offline; a shift's accounting date changed.
     /// </summary>
     public partial class SalesServiceManager
     {
@@ -68,6 +70,14 @@ namespace TorvoZo.Oss.SalesServices
         {
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetReceipt() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => PaymentShiftService.GetReceipt(_paymentShiftWebService, receiptId));
+        }
+
+        public Payment GetPayment(string paymentTransactionNumber)
+        {
+            var paymentTypes = GetPaymentTypes(new PaymentTypeSearchCriteria()).ToDictionary(paymentType => paymentType.Id);
+            var bankCardIssuers = GetBankCardIssuers(new BankCardIssuerSearchCriteria()).ToDictionary(issuer => issuer.Id);
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetPayment() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PaymentShiftService.GetPayment(_paymentShiftWebService, paymentTransactionNumber, paymentTypes, bankCardIssuers));
         }
 
         public LastOfflineTransactionNumbers GetLastOfflineTransactionNumber(Guid pointOfSaleId)

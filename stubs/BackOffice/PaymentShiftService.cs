@@ -1,7 +1,8 @@
 // Stand-in for the back office's payment and shift service (part 055's client): opens, pauses, closes and
 // validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
 // transactions, money levels, money movements, identification replacements and receipts, and numbers them;
-// changes a shift's accounting date and tells a point of sale the last numbers it gave offline.
+// changes a shift's accounting date, tells a point of sale the last numbers it gave offline and reads back
+// a booked payment by its transaction number.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -359,7 +360,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetPaymentResponse1 GetPayment(GetPaymentRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetPaymentRequest get = request.GetPaymentRequest;
+            ShiftTransaction transaction = _shiftItems.Values.OfType<ShiftTransaction>().FirstOrDefault(t => t.Payment != null
+                && (get.PaymentId != null ? t.Payment.Id == get.PaymentId : t.TransactionNumber == get.TransactionNumber));
+            if (transaction == null)
+                throw Business("UnknownPayment", "No payment " + (get.PaymentId ?? get.TransactionNumber));
+            return new GetPaymentResponse1(new GetPaymentResponse { Payment = transaction.Payment });
         }
 
         public Task<GetPaymentResponse1> GetPaymentAsync(GetPaymentRequest1 request)

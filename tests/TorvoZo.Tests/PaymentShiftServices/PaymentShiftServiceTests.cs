@@ -137,6 +137,9 @@ namespace TorvoZo.Tests.PaymentShiftServices
             ReceiptData receipt = PaymentShiftService.GetReceipt(_client, receiptId);
             Assert.Equal(begun.Item1, receipt.ShiftItemId);
             Assert.Equal("Anna Muster", receipt.CustomerName);
+            Payment payment = PaymentShiftService.GetPayment(_client, begun.Item2, new Dictionary<Guid, PaymentType> { { Cash.Id, Cash } }, null);
+            Assert.Equal(9m, payment.PaymentItems[0].Amount.Amount);
+            Assert.Same(Cash, payment.PaymentItems[0].PaymentType);
             LastOfflineTransactionNumbers numbers = PaymentShiftService.GetLastOfflineTransactionNumber(_client, PointOfSale);
             Assert.Equal("POS1-OFF-000007", numbers.ShiftTransactionNumber);
             Assert.Null(numbers.MoneyMovementTransactionNumber);

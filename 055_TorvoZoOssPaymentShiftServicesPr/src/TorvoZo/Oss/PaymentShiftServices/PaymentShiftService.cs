@@ -225,6 +225,17 @@ namespace TorvoZo.Oss.PaymentShiftServices
                 response.IdentificationReplacementTransactionNumber);
         }
 
+        /// <summary>
+        /// Reads a booked payment by its transaction number; its items get their payment types and bank card
+        /// issuers from the dictionaries.
+        /// </summary>
+        public static PaymentShifts.Payment GetPayment(TorvozoPaymentShiftServiceInterfaceClient client, string paymentTransactionNumber,
+            IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary, IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary)
+        {
+            var response = client.GetPayment(client.AuthenticationHeader, new GetPaymentRequest { TransactionNumber = paymentTransactionNumber });
+            return response.Payment.Convert(paymentTypeDictionary, bankCardIssuerDictionary);
+        }
+
         private static Proxy.MoneyMovement ConvertMoneyMovement(PaymentShifts.MoneyMovement moneyMovement, string languageCode)
         {
             var apm = moneyMovement as PaymentShifts.MoneyMovementApm;
