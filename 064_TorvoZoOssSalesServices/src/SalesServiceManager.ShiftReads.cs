@@ -44,6 +44,20 @@ namespace TorvoZo.Oss.SalesServices
             payment.PaymentItems.Add(paymentItem);
         }
 
+        /// <summary>
+        /// The change (paid less price, negative where the price exceeds what was paid), rounded by the
+        /// tenant's payment rounding; without one it stays as it is.
+        /// </summary>
+        public MoneyRounded CalculateChangeRounded(Money price, Money paid)
+        {
+            lock (_synchronizer)
+            {
+                VerifyCreatePaymentSettings();
+                var paymentRounding = _paymentSettings.PaymentRounding ?? new Rounding(decimal.Zero, default(RoundingRule));
+                return MoneyRounding.Round(paid - price, paymentRounding);
+            }
+        }
+
         public BookShiftTransactionResultData BookShiftTransactionAndUpdateIds(Shift shift, ShiftTransaction shiftTransaction)
         {
             if (shift == null) { throw new ArgumentNullException("shift"); }
