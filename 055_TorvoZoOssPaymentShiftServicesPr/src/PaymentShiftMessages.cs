@@ -918,6 +918,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -925,6 +927,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Shift Shift { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

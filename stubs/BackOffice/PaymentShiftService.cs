@@ -2,7 +2,7 @@
 // validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
 // transactions, money levels, money movements, identification replacements and receipts, and numbers them;
 // changes a shift's accounting date, tells a point of sale the last numbers it gave offline and reads back
-// a booked payment by its transaction number.
+// a shift and a booked payment by its transaction number.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -491,7 +491,9 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftResponse1 GetShift(GetShiftRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            Shift shift = ShiftIn(request.GetShiftRequest.ShiftId, ShiftStatusEnum.Open, ShiftStatusEnum.Paused, ShiftStatusEnum.Closed, ShiftStatusEnum.Validated);
+            return new GetShiftResponse1(new GetShiftResponse { Shift = shift });
         }
 
         public Task<GetShiftResponse1> GetShiftAsync(GetShiftRequest1 request)

@@ -147,6 +147,9 @@ namespace TorvoZo.Tests.PaymentShiftServices
             PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 15), shift);
             PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), null);
             Assert.Equal(ShiftStatusEnum.Closed, PaymentShiftService.GetShiftStatus(_client, shift));
+            var closed = Assert.IsType<PointOfSaleShift>(PaymentShiftService.GetShift(_client, shift));
+            Assert.Equal(new TorvoZo.Oss.Common.Date(2026, 12, 15), closed.AccountingDate);
+            Assert.Equal(ShiftStatusEnum.Closed, closed.Status);
             // A closed shift keeps its accounting date.
             Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
                 () => PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 16), shift));

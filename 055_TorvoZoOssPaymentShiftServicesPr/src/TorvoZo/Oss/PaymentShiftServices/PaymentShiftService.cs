@@ -200,6 +200,32 @@ namespace TorvoZo.Oss.PaymentShiftServices
             return ShiftStatusEnumHelper.Convert(response.ShiftStatus);
         }
 
+        /// <summary>Reads a shift: a user shift or a point of sale shift, with its number, times and status.</summary>
+        public static PaymentShifts.Shift GetShift(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            Proxy.Shift read = client.GetShift(client.AuthenticationHeader, new GetShiftRequest { ShiftId = ConvertGuid(shiftId) }).Shift;
+            DateTime openTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime);
+            PaymentShifts.ShiftStatusEnum status = ShiftStatusEnumHelper.Convert(read.Status);
+            PaymentShifts.Shift shift = String.IsNullOrEmpty(read.UserId)
+                ? (PaymentShifts.Shift)new PointOfSaleShift(new Guid(read.PointOfSaleId), openTimestamp, status)
+                : new UserShift(new Guid(read.UserId), openTimestamp, status);
+            shift.Id = new Guid(read.Id);
+            shift.ShiftNumber = read.ShiftNumber;
+            if (read.CloseDateTimeSpecified)
+            {
+                shift.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                shift.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                shift.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return shift;
+        }
+
         /// <summary>Reads a saved receipt.</summary>
         public static ReceiptData GetReceipt(TorvozoPaymentShiftServiceInterfaceClient client, Guid receiptId)
         {
