@@ -512,7 +512,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshift")]
-    public class ShiftHeader {
+    public class ShiftHeader : Shift {
         
     }
     

@@ -1020,6 +1020,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftHeaderRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1027,6 +1029,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftHeaderResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ShiftHeader ShiftHeader { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -10,7 +10,7 @@ namespace TorvoZo.Oss.SalesServices
 {
     /// <summary>
     /// Shift transactions and payment items put together on the client, a transaction booked with its
-    /// temporary ids resolved, and what the payment shift service reads back: a shift and its status, a receipt, a
+    /// temporary ids resolved, and what the payment shift service reads back: a shift, its header and status, a receipt, a
     /// payment, the last numbers given offline; a shift's accounting date changed.
     /// </summary>
     public partial class SalesServiceManager
@@ -84,6 +84,12 @@ namespace TorvoZo.Oss.SalesServices
         {
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetShift() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => PaymentShiftService.GetShift(_paymentShiftWebService, shiftId));
+        }
+
+        public ShiftHeader GetShiftHeader(Guid shiftId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetShiftHeader() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PaymentShiftService.GetShiftHeader(_paymentShiftWebService, shiftId));
         }
 
         public ReceiptData GetReceipt(Guid receiptId)

@@ -2,7 +2,7 @@
 // validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
 // transactions, money levels, money movements, identification replacements and receipts, and numbers them;
 // changes a shift's accounting date, tells a point of sale the last numbers it gave offline and reads back
-// a shift and a booked payment by its transaction number.
+// a shift, its header and a booked payment by its transaction number.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -513,7 +513,16 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftHeaderResponse1 GetShiftHeader(GetShiftHeaderRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            Shift shift = ShiftIn(request.GetShiftHeaderRequest.ShiftId, ShiftStatusEnum.Open, ShiftStatusEnum.Paused, ShiftStatusEnum.Closed, ShiftStatusEnum.Validated);
+            var header = new ShiftHeader
+            {
+                Id = shift.Id, ShiftNumber = shift.ShiftNumber, UserId = shift.UserId, PointOfSaleId = shift.PointOfSaleId, Status = shift.Status,
+                OpenDateTime = shift.OpenDateTime, CloseDateTime = shift.CloseDateTime, CloseDateTimeSpecified = shift.CloseDateTimeSpecified,
+                AccountingDate = shift.AccountingDate, AccountingDateSpecified = shift.AccountingDateSpecified,
+                ValidatedDateTime = shift.ValidatedDateTime, ValidatedDateTimeSpecified = shift.ValidatedDateTimeSpecified
+            };
+            return new GetShiftHeaderResponse1(new GetShiftHeaderResponse { ShiftHeader = header });
         }
 
         public Task<GetShiftHeaderResponse1> GetShiftHeaderAsync(GetShiftHeaderRequest1 request)

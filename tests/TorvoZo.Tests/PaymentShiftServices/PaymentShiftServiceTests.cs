@@ -150,6 +150,11 @@ namespace TorvoZo.Tests.PaymentShiftServices
             var closed = Assert.IsType<PointOfSaleShift>(PaymentShiftService.GetShift(_client, shift));
             Assert.Equal(new TorvoZo.Oss.Common.Date(2026, 12, 15), closed.AccountingDate);
             Assert.Equal(ShiftStatusEnum.Closed, closed.Status);
+            ShiftHeader header = PaymentShiftService.GetShiftHeader(_client, shift);
+            Assert.Equal(closed.ShiftNumber, header.ShiftNumber);
+            Assert.Equal(PointOfSale, header.PointOfSaleId);
+            Assert.Null(header.UserId);
+            Assert.Equal(closed.CloseTimestamp, header.CloseTimestamp);
             // A closed shift keeps its accounting date.
             Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
                 () => PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 16), shift));

@@ -226,6 +226,29 @@ namespace TorvoZo.Oss.PaymentShiftServices
             return shift;
         }
 
+        /// <summary>Reads the header of a shift: its number, owner, times and status.</summary>
+        public static PaymentShifts.ShiftHeader GetShiftHeader(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            Proxy.ShiftHeader read = client.GetShiftHeader(client.AuthenticationHeader, new GetShiftHeaderRequest { ShiftId = ConvertGuid(shiftId) }).ShiftHeader;
+            var header = new PaymentShifts.ShiftHeader(new Guid(read.Id), ShiftStatusEnumHelper.Convert(read.Status), ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime));
+            header.ShiftNumber = read.ShiftNumber;
+            header.PointOfSaleId = String.IsNullOrEmpty(read.PointOfSaleId) ? (Guid?)null : new Guid(read.PointOfSaleId);
+            header.UserId = String.IsNullOrEmpty(read.UserId) ? (Guid?)null : new Guid(read.UserId);
+            if (read.CloseDateTimeSpecified)
+            {
+                header.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                header.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                header.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return header;
+        }
+
         /// <summary>Reads a saved receipt.</summary>
         public static ReceiptData GetReceipt(TorvozoPaymentShiftServiceInterfaceClient client, Guid receiptId)
         {
