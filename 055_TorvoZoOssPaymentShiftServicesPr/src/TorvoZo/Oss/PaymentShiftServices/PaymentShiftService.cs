@@ -193,6 +193,98 @@ namespace TorvoZo.Oss.PaymentShiftServices
             return new Guid(client.SaveDuplicateReceipt(client.AuthenticationHeader, request).ReceiptId);
         }
 
+        /// <summary>The status the server holds for a shift.</summary>
+        public static PaymentShifts.ShiftStatusEnum GetShiftStatus(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            var response = client.GetShiftStatus(client.AuthenticationHeader, new GetShiftStatusRequest { ShiftId = ConvertGuid(shiftId) });
+            return ShiftStatusEnumHelper.Convert(response.ShiftStatus);
+        }
+
+        /// <summary>Reads a shift: a user shift or a point of sale shift, with its number, times and status.</summary>
+        public static PaymentShifts.Shift GetShift(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            Proxy.Shift read = client.GetShift(client.AuthenticationHeader, new GetShiftRequest { ShiftId = ConvertGuid(shiftId) }).Shift;
+            DateTime openTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime);
+            PaymentShifts.ShiftStatusEnum status = ShiftStatusEnumHelper.Convert(read.Status);
+            PaymentShifts.Shift shift = String.IsNullOrEmpty(read.UserId)
+                ? (PaymentShifts.Shift)new PointOfSaleShift(new Guid(read.PointOfSaleId), openTimestamp, status)
+                : new UserShift(new Guid(read.UserId), openTimestamp, status);
+            shift.Id = new Guid(read.Id);
+            shift.ShiftNumber = read.ShiftNumber;
+            if (read.CloseDateTimeSpecified)
+            {
+                shift.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                shift.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                shift.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return shift;
+        }
+
+        /// <summary>Reads the header of a shift: its number, owner, times and status.</summary>
+        public static PaymentShifts.ShiftHeader GetShiftHeader(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
+        {
+            Proxy.ShiftHeader read = client.GetShiftHeader(client.AuthenticationHeader, new GetShiftHeaderRequest { ShiftId = ConvertGuid(shiftId) }).ShiftHeader;
+            var header = new PaymentShifts.ShiftHeader(new Guid(read.Id), ShiftStatusEnumHelper.Convert(read.Status), ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime));
+            header.ShiftNumber = read.ShiftNumber;
+            header.PointOfSaleId = String.IsNullOrEmpty(read.PointOfSaleId) ? (Guid?)null : new Guid(read.PointOfSaleId);
+            header.UserId = String.IsNullOrEmpty(read.UserId) ? (Guid?)null : new Guid(read.UserId);
+            if (read.CloseDateTimeSpecified)
+            {
+                header.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                header.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                header.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return header;
+        }
+
+        /// <summary>Reads a saved receipt.</summary>
+        public static ReceiptData GetReceipt(TorvozoPaymentShiftServiceInterfaceClient client, Guid receiptId)
+        {
+            return client.GetReceipt(client.AuthenticationHeader, new GetReceiptRequest { ReceiptId = ConvertGuid(receiptId) }).Receipt.Convert();
+        }
+
+        /// <summary>Gives a shift a new accounting date.</summary>
+        public static void ChangeAccountingDate(TorvozoPaymentShiftServiceInterfaceClient client, Date newAccountingDate, Guid shiftId)
+        {
+            client.ChangeAccountingDate(client.AuthenticationHeader, new ChangeAccountingDateRequest
+            {
+                ShiftId = ConvertGuid(shiftId),
+                AccountingDate = newAccountingDate.DateTime
+            });
+        }
+
+        /// <summary>The last transaction numbers a point of sale gave while it was offline.</summary>
+        public static LastOfflineTransactionNumbers GetLastOfflineTransactionNumber(TorvozoPaymentShiftServiceInterfaceClient client, Guid pointOfSaleId)
+        {
+            var response = client.GetLastOfflineTransactionNumber(client.AuthenticationHeader,
+                new GetLastOfflineTransactionNumberRequest { PointOfSaleId = ConvertGuid(pointOfSaleId) });
+            return new LastOfflineTransactionNumbers(response.ShiftTransactionNumber, response.MoneyMovementTransactionNumber,
+                response.IdentificationReplacementTransactionNumber);
+        }
+
+        /// <summary>
+        /// Reads a booked payment by its transaction number; its items get their payment types and bank card
+        /// issuers from the dictionaries.
+        /// </summary>
+        public static PaymentShifts.Payment GetPayment(TorvozoPaymentShiftServiceInterfaceClient client, string paymentTransactionNumber,
+            IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary, IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary)
+        {
+            var response = client.GetPayment(client.AuthenticationHeader, new GetPaymentRequest { TransactionNumber = paymentTransactionNumber });
+            return response.Payment.Convert(paymentTypeDictionary, bankCardIssuerDictionary);
+        }
+
         private static Proxy.MoneyMovement ConvertMoneyMovement(PaymentShifts.MoneyMovement moneyMovement, string languageCode)
         {
             var apm = moneyMovement as PaymentShifts.MoneyMovementApm;
