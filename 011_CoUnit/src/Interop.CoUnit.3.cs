@@ -46,10 +46,10 @@ namespace CoUnit
         /// they do not affect which slot a call goes to.
         /// </summary>
         [DispId(4)]
-        uint KLI_ktnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_ktnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(5)]
-        ushort KLI_ponr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_ponr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Getters marked as BStr are copied into managed strings, and the marshaler frees the
@@ -63,7 +63,7 @@ namespace CoUnit
             get; }
 
         [DispId(7)]
-        byte KLI_wety { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_wety { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(8)]
         string KLI_lika
@@ -78,7 +78,7 @@ namespace CoUnit
             get; }
 
         [DispId(10)]
-        ushort KLI_likn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_likn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(11)]
         string KLI_ktvr
@@ -111,287 +111,287 @@ namespace CoUnit
             get; }
 
         [DispId(16)]
-        byte KLI_kxle { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_kxle { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(17)]
-        byte KLI_kyle { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_kyle { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(18)]
-        byte KLI_ksle { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_ksle { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Doubles are returned as 8-byte floating-point values. Keep the type as double, because
         /// changing it to float or decimal breaks the return-value layout.
         /// </summary>
         [DispId(19)]
-        double KLI_ktra { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KLI_ktra { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(20)]
-        byte KLI_ztwe { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_ztwe { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(21)]
-        byte KLI_ztty { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_ztty { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(22)]
-        uint KLI_venr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_venr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(23)]
-        uint KLI_vgnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_vgnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(24)]
-        ushort KLI_gust { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_gust { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(25)]
-        byte KLI_gsst { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_gsst { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(26)]
-        ushort KLI_gtbn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_gtbn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(27)]
-        ushort KLI_varw { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_varw { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(28)]
-        uint KLI_pnkt { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_pnkt { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(29)]
-        ushort KLI_gtpu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_gtpu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(30)]
-        ushort KLI_dvzt { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_dvzt { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(31)]
-        ushort KLI_gutg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_gutg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(32)]
-        ushort KLI_guat { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_guat { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(33)]
-        byte KLI_gubi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_gubi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(34)]
-        ushort KLI_guja { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_guja { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(35)]
-        uint KLI_auvn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_auvn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(36)]
-        uint KLI_aubs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_aubs { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(37)]
-        byte KLI_s1bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s1bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(38)]
-        ushort KLI_s1pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s1pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(39)]
-        uint KLI_s1nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s1nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(40)]
-        byte KLI_s2bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s2bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(41)]
-        ushort KLI_s2pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s2pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(42)]
-        uint KLI_s2nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s2nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(43)]
-        byte KLI_s3bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s3bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(44)]
-        ushort KLI_s3pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s3pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(45)]
-        uint KLI_s3nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s3nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(46)]
-        byte KLI_s4bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s4bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(47)]
-        ushort KLI_s4pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s4pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(48)]
-        uint KLI_s4nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s4nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(49)]
-        byte KLI_s5bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s5bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(50)]
-        ushort KLI_s5pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s5pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(51)]
-        uint KLI_s5nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s5nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(52)]
-        byte KLI_s6bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s6bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(53)]
-        ushort KLI_s6pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s6pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(54)]
-        uint KLI_s6nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s6nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(55)]
-        byte KLI_s7bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s7bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(56)]
-        ushort KLI_s7pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s7pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(57)]
-        uint KLI_s7nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s7nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(58)]
-        byte KLI_s8bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s8bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(59)]
-        ushort KLI_s8pu { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_s8pu { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(60)]
-        uint KLI_s8nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s8nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(61)]
-        uint KLI_zsnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_zsnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(62)]
-        byte KLI_flvo { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flvo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(63)]
-        byte KLI_flna { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flna { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(64)]
-        byte KLI_flab { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flab { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(65)]
-        byte KLI_flhs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flhs { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(66)]
-        byte KLI_flns { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flns { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(67)]
-        ushort KLI_bbit { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_bbit { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(68)]
-        ushort KLI_bnbi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_bnbi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(69)]
-        byte KLI_fllo { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_fllo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(70)]
-        byte KLI_stat { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_stat { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(71)]
-        ushort KLI_ktko { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_ktko { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(72)]
-        ushort KLI_oatr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_oatr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(73)]
-        byte KLI_flsd { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flsd { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(74)]
-        byte KLI_fld1 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_fld1 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(75)]
-        byte KLI_rasx { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_rasx { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(76)]
-        byte KLI_rasy { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_rasy { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(77)]
-        byte KLI_raax { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_raax { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(78)]
-        byte KLI_raay { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_raay { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(79)]
-        byte KLI_raxp { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_raxp { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(80)]
-        byte KLI_rayp { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_rayp { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(81)]
-        uint KLI_zinr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_zinr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(82)]
-        ushort KLI_rale { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_rale { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(83)]
-        byte KLI_fldp { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_fldp { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(84)]
-        byte KLI_flvd { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flvd { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(85)]
-        ushort KLI_gimo { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_gimo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(86)]
-        double KLI_pzli { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KLI_pzli { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(87)]
-        uint KLI_fdtl { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_fdtl { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(88)]
-        byte KLI_flpc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flpc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(89)]
-        uint KLI_kfnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_kfnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(90)]
-        byte KLI_flsn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flsn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(91)]
-        byte KLI_g1bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g1bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(92)]
-        byte KLI_g1tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g1tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(93)]
-        ushort KLI_g1nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g1nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(94)]
-        byte KLI_g2bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g2bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(95)]
-        byte KLI_g2tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g2tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(96)]
-        ushort KLI_g2nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g2nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(97)]
-        byte KLI_g3bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g3bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(98)]
-        byte KLI_g3tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g3tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(99)]
-        ushort KLI_g3nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g3nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(100)]
-        byte KLI_g4bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g4bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(101)]
-        byte KLI_g4tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g4tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(102)]
-        ushort KLI_g4nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g4nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(103)]
-        byte KLI_g5bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g5bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(104)]
-        byte KLI_g5tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g5tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(105)]
-        ushort KLI_g5nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g5nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(106)]
-        byte KLI_g6bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g6bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(107)]
-        byte KLI_g6tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g6tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(108)]
-        ushort KLI_g6nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g6nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// These three groups carry DispIds 227 to 235, yet they sit between 108 and 109. Their
@@ -399,59 +399,59 @@ namespace CoUnit
         /// by DispId would shift every member after them.
         /// </summary>
         [DispId(227)]
-        byte KLI_g7bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g7bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(228)]
-        byte KLI_g7tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g7tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(229)]
-        ushort KLI_g7nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g7nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(230)]
-        byte KLI_g8bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g8bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(231)]
-        byte KLI_g8tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g8tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(232)]
-        ushort KLI_g8nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g8nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(233)]
-        byte KLI_g9bi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g9bi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(234)]
-        byte KLI_g9tg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_g9tg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(235)]
-        ushort KLI_g9nr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_g9nr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// From here the DispIds continue at 109, while the vtable position continues right after
         /// the g9 group.
         /// </summary>
         [DispId(109)]
-        byte KLI_opma { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_opma { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(110)]
-        uint KLI_linr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_linr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(111)]
-        double KLI_wert { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KLI_wert { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(112)]
-        double KLI_ssfa { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KLI_ssfa { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(113)]
-        ushort KLI_dvzi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_dvzi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(114)]
-        byte KLI_flpe { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flpe { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(115)]
-        byte KLI_fwdl { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_fwdl { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(116)]
-        byte KLI_flpk { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_flpk { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// The s09 to s15 groups use uint for the middle value, whereas the s1 to s8 groups use
@@ -459,83 +459,83 @@ namespace CoUnit
         /// getters return values of different sizes.
         /// </summary>
         [DispId(206)]
-        byte KLI_s09b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s09b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(207)]
-        uint KLI_s09p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s09p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(208)]
-        uint KLI_s09n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s09n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(209)]
-        byte KLI_s10b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s10b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(210)]
-        uint KLI_s10p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s10p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(211)]
-        uint KLI_s10n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s10n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(212)]
-        byte KLI_s11b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s11b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(213)]
-        uint KLI_s11p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s11p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(214)]
-        uint KLI_s11n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s11n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(215)]
-        byte KLI_s12b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s12b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(216)]
-        uint KLI_s12p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s12p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(217)]
-        uint KLI_s12n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s12n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(218)]
-        byte KLI_s13b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s13b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(219)]
-        uint KLI_s13p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s13p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(220)]
-        uint KLI_s13n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s13n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(221)]
-        byte KLI_s14b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s14b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(222)]
-        uint KLI_s14p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s14p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(223)]
-        uint KLI_s14n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s14n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(224)]
-        byte KLI_s15b { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_s15b { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(225)]
-        uint KLI_s15p { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s15p { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(226)]
-        uint KLI_s15n { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KLI_s15n { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Values in this group (KRE) and the next (KGU) come from the same record as the KLI
         /// values. Their slots continue the same vtable after the s15 group.
         /// </summary>
         [DispId(117)]
-        uint KRE_kpnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KRE_kpnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(118)]
-        ushort KRE_ponr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KRE_ponr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(119)]
-        uint KRE_auvn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KRE_auvn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(120)]
-        uint KRE_aubs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KRE_aubs { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(121)]
         string KRE_reka
@@ -550,7 +550,7 @@ namespace CoUnit
             get; }
 
         [DispId(123)]
-        ushort KRE_rekn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KRE_rekn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(124)]
         string KRE_kpbz
@@ -583,58 +583,58 @@ namespace CoUnit
             get; }
 
         [DispId(129)]
-        double KRE_kpra { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KRE_kpra { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(130)]
-        uint KRE_gbkn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KRE_gbkn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(131)]
-        byte KRE_fllo { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KRE_fllo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(132)]
-        double KRE_pzre { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KRE_pzre { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(133)]
-        byte KRE_stat { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KRE_stat { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(134)]
-        ushort KRE_kpko { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KRE_kpko { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(135)]
-        ushort KRE_oatr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KRE_oatr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(136)]
-        uint KRE_kpvl { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KRE_kpvl { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(137)]
-        uint KGU_gknr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_gknr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(138)]
-        ushort KGU_ponr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_ponr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(139)]
-        uint KGU_grnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_grnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(140)]
-        uint KGU_ggnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_ggnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(141)]
-        uint KGU_rrnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_rrnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(142)]
-        uint KGU_ktnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_ktnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(143)]
-        uint KGU_kpnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_kpnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(144)]
-        ushort KGU_apnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_apnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(145)]
-        uint KGU_tgnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_tgnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(146)]
-        uint KGU_agtg { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_agtg { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(147)]
         string KGU_lrka
@@ -649,7 +649,7 @@ namespace CoUnit
             get; }
 
         [DispId(149)]
-        ushort KGU_bbit { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_bbit { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(150)]
         string KGU_ktvr
@@ -658,16 +658,16 @@ namespace CoUnit
             get; }
 
         [DispId(151)]
-        uint KGU_sonr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_sonr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(152)]
-        byte KGU_flre { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flre { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(153)]
-        ushort KGU_anre { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_anre { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(154)]
-        uint KGU_mdn1 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mdn1 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Indexed getter exposed to other .NET languages under the name KGU_lela instead of Item.
@@ -677,133 +677,133 @@ namespace CoUnit
         /// </summary>
         [IndexerName("KGU_lela")]
         [DispId(155)]
-        byte this[[In] uint dwSizeIn] { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte this[[In] uint dwSizeIn] { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(156)]
-        uint KGU_mdnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mdnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(157)]
-        uint KGU_kton { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_kton { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(158)]
-        uint KGU_agnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_agnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(159)]
-        uint KGU_kdph { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_kdph { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(160)]
-        uint KGU_siau { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_siau { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(161)]
-        uint KGU_mati { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mati { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(162)]
-        uint KGU_masi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_masi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(163)]
-        uint KGU_mak1 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mak1 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(164)]
-        uint KGU_mak2 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mak2 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(165)]
-        uint KGU_krti { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krti { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(166)]
-        uint KGU_krkw { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krkw { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(167)]
-        uint KGU_krkz { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krkz { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(168)]
-        uint KGU_krkc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krkc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(169)]
-        uint KGU_krtp { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krtp { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(170)]
-        byte KGU_wanr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_wanr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(171)]
-        ushort KGU_fwr1 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_fwr1 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(172)]
-        byte KGU_fwr2 { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_fwr2 { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(173)]
-        byte KGU_fltm { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_fltm { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(174)]
-        ushort KGU_flto { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KGU_flto { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(175)]
-        uint KGU_flku { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_flku { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(176)]
-        byte KGU_flri { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flri { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(177)]
-        byte KGU_flrs { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flrs { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(178)]
-        byte KGU_flrn { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flrn { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(179)]
-        byte KGU_flra { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flra { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(180)]
-        byte KGU_flrc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flrc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(181)]
-        byte KGU_flid { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flid { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(182)]
-        byte KGU_flph { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flph { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(183)]
-        byte KGU_flsr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flsr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(184)]
-        byte KGU_flmk { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flmk { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(185)]
-        byte KGU_flap { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flap { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(186)]
-        byte KGU_flvt { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flvt { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(187)]
-        byte KGU_flfr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flfr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(188)]
-        byte KGU_flpk { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flpk { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(189)]
-        byte KGU_flpv { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flpv { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(190)]
-        byte KGU_prwt { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_prwt { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(191)]
-        byte KGU_flsb { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flsb { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(192)]
-        byte KGU_fllo { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_fllo { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(193)]
-        double KGU_pzgk { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        double KGU_pzgk { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(194)]
-        uint KGU_bvza { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_bvza { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(195)]
-        uint KGU_blnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_blnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(196)]
-        uint KGU_flsc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_flsc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(197)]
-        uint KGU_akgr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_akgr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Sits between the getters with DispIds 197 and 199, so it takes the slot after KGU_akgr.
@@ -815,7 +815,7 @@ namespace CoUnit
         void GetValidityTimespan(out uint pFrom, out uint pUntil, [In] uint dwFromMax);
 
         [DispId(199)]
-        byte KGU_flzb { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flzb { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// Compares this record with another object implementing this interface. The other object
@@ -828,19 +828,19 @@ namespace CoUnit
         void GetOverlapResult([In, MarshalAs(UnmanagedType.Interface)] IValidity pValidity, out int pOverlap);
 
         [DispId(201)]
-        uint KGU_mabc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_mabc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(202)]
-        uint KGU_krbc { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krbc { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(203)]
-        uint KGU_psnr { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_psnr { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(204)]
-        byte KGU_fsec { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_fsec { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(205)]
-        uint KGU_krsi { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        uint KGU_krsi { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
         /// The last three members carry DispIds 237 to 239 and occupy the final vtable slots. New
@@ -848,12 +848,12 @@ namespace CoUnit
         /// slots.
         /// </summary>
         [DispId(237)]
-        byte KGU_flnk { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KGU_flnk { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(238)]
-        ushort KLI_apid { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        ushort KLI_apid { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(239)]
-        byte KLI_idbd { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        byte KLI_idbd { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 }
