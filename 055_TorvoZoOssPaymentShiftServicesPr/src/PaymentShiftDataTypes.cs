@@ -477,6 +477,23 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                 }
             }
         }
+
+        internal TorvoZo.Oss.PaymentShifts.MoneyLevel Convert() {
+            var details = new System.Collections.Generic.List<TorvoZo.Oss.PaymentShifts.MoneyDetail>();
+            if (this.MoneyDetails != null) {
+                foreach (MoneyDetail detail in this.MoneyDetails) {
+                    details.Add(detail.Convert());
+                }
+            }
+            var moneyLevel = new TorvoZo.Oss.PaymentShifts.MoneyLevel(
+                String.IsNullOrEmpty(this.PointOfSaleId) ? (Guid?)null : new Guid(this.PointOfSaleId),
+                String.IsNullOrEmpty(this.UserId) ? (Guid?)null : new Guid(this.UserId),
+                ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(this.DateTime),
+                MoneyConverter.Convert(this.Amount), MoneyLevelSourceEnumHelper.Convert(this.Source), details);
+            moneyLevel.Id = String.IsNullOrEmpty(this.Id) ? (Guid?)null : new Guid(this.Id);
+            moneyLevel.ShiftId = String.IsNullOrEmpty(this.ShiftId) ? (Guid?)null : new Guid(this.ShiftId);
+            return moneyLevel;
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -507,6 +524,19 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
                 this.shiftIdField = value;
             }
         }
+
+        internal override TorvoZo.Oss.PaymentShifts.ShiftItem Convert(System.Collections.Generic.IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary, System.Collections.Generic.IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary, TorvoZo.Oss.PaymentShifts.ReceiptData lastReceipt) {
+            var read = (TorvoZo.Oss.PaymentShifts.ShiftTransaction)base.Convert(paymentTypeDictionary, bankCardIssuerDictionary, lastReceipt);
+            var transaction = new TorvoZo.Oss.PaymentShifts.ExtendedShiftTransaction(read.TransactionTimestamp, read.PointOfSaleId, read.UserId,
+                read.SalesChannelId, read.OrderTotalPrice, read.Payment, read.OrderId, read.CancelationInfos, this.ShiftNumber, new Guid(this.ShiftId));
+            transaction.Id = read.Id;
+            transaction.TransactionNumber = read.TransactionNumber;
+            transaction.SortOrder = read.SortOrder;
+            transaction.LastReceipt = read.LastReceipt;
+            transaction.FiscalTransactionId = read.FiscalTransactionId;
+            SetOfflineTransactionFlag(transaction, this.OfflineTransaction);
+            return transaction;
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -520,14 +550,52 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshift")]
     public class Denomination {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public CurrencyCodeEnum CurrencyCode { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public decimal NominalValue { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public DenominationTypeEnum Type { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public bool IsOldVariant { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime LastModified { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LastModifiedSpecified { get; set; }
+
+        internal TorvoZo.Oss.PaymentShifts.DenominationInfo Convert() {
+            var denomination = new TorvoZo.Common.Financial.Denomination(MoneyConverter.GetCurrencyCode(this.CurrencyCode), this.NominalValue,
+                DenominationTypeEnumHelper.Convert(this.Type), this.IsOldVariant);
+            return new TorvoZo.Oss.PaymentShifts.DenominationInfo(denomination, this.LastModifiedSpecified ? ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(this.LastModified) : (System.DateTime?)null);
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshift")]
     public class CreditNote {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string Id { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string TicketId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string PaymentId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string PointOfSaleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime IssuedDateTime { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public Money IssuedAmount { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Money OpenAmount { get; set; }
+
+        internal TorvoZo.Oss.PaymentShifts.CreditNote Convert() {
+            var creditNote = new TorvoZo.Oss.PaymentShifts.CreditNote(new Guid(this.PointOfSaleId), new Guid(this.PaymentId),
+                ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(this.IssuedDateTime), MoneyConverter.Convert(this.IssuedAmount), MoneyConverter.Convert(this.OpenAmount));
+            creditNote.Id = new Guid(this.Id);
+            creditNote.TicketId = this.TicketId;
+            return creditNote;
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -548,27 +616,60 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class PaymentItemPagingRequest : PagingRequest {
-        
+        public PaymentItemPagingRequest() {
+        }
+
+        internal PaymentItemPagingRequest(Common.PagingRequestData pagingRequest) : base(pagingRequest) {
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class MoneyLevelPagingRequest : PagingRequest {
-        
+        public MoneyLevelPagingRequest() {
+        }
+
+        internal MoneyLevelPagingRequest(Common.PagingRequestData pagingRequest) : base(pagingRequest) {
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class ShiftItemPagingRequest : PagingRequest {
-        
+        public ShiftItemPagingRequest() {
+        }
+
+        internal ShiftItemPagingRequest(Common.PagingRequestData pagingRequest) : base(pagingRequest) {
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class ShiftTransactionPagingRequest : PagingRequest {
-        
+        public ShiftTransactionPagingRequest() {
+        }
+
+        internal ShiftTransactionPagingRequest(Common.PagingRequestData pagingRequest) : base(pagingRequest) {
+        }
+    }
+
+    /// <summary>Where a block of a paged search stands in the whole result.</summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/payment/v2/common")]
+    public class PagingResponse {
+        [System.Xml.Serialization.XmlElementAttribute(DataType="integer", Order=0)]
+        public string TotalNumberOfEntries { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(DataType="integer", Order=1)]
+        public string BlockSize { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(DataType="integer", Order=2)]
+        public string FirstRow { get; set; }
+
+        internal Common.PagingResponseData Convert() {
+            return new Common.PagingResponseData(int.Parse(this.TotalNumberOfEntries),
+                String.IsNullOrEmpty(this.BlockSize) ? (int?)null : int.Parse(this.BlockSize),
+                String.IsNullOrEmpty(this.FirstRow) ? (int?)null : int.Parse(this.FirstRow));
+        }
     }
 }

@@ -44,7 +44,10 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetPaymentsPagingResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute("Payments", Order=0)]
+        public Payment[] Payments { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagingResponse PagingResponse { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -813,14 +816,16 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftTransactionRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftTransactionId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftTransactionResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ExtendedShiftTransaction ShiftTransaction { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -865,14 +870,20 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftItemsPagingRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ShiftItemSearchCriteria ShiftItemSearchCriteria { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ShiftItemPagingRequest PagingRequest { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftItemsPagingResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute("ShiftItems", Order=0)]
+        public ExtendedShiftItem[] ShiftItems { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagingResponse PagingResponse { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -974,7 +985,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ShiftSearchCriteria ShiftSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1076,7 +1088,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftHeadersRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ShiftSearchCriteria ShiftSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1121,14 +1134,20 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftTransactionsPagingRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ShiftTransactionSearchCriteria ShiftTransactionSearchCriteria { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ShiftTransactionPagingRequest PagingRequest { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetShiftTransactionsPagingResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute("ShiftTransactions", Order=0)]
+        public ExtendedShiftTransaction[] ShiftTransactions { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagingResponse PagingResponse { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1174,7 +1193,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetDenominationsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string CurrencyCode { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1345,14 +1365,20 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetMoneyLevelsPagingRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public MoneyLevelSearchCriteria MoneyLevelSearchCriteria { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public MoneyLevelPagingRequest PagingRequest { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetMoneyLevelsPagingResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute("MoneyLevels", Order=0)]
+        public MoneyLevel[] MoneyLevels { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagingResponse PagingResponse { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1397,14 +1423,16 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetLastMoneyLevelRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public LastMoneyLevelSearchCriteria LastMoneyLevelSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetLastMoneyLevelResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public MoneyLevel MoneyLevel { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1587,14 +1615,20 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetMoneyMovementsPagingRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public MoneyMovementSearchCriteria MoneyMovementSearchCriteria { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public MoneyMovementPagingRequest PagingRequest { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetMoneyMovementsPagingResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute("MoneyMovements", Order=0)]
+        public MoneyMovement[] MoneyMovements { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagingResponse PagingResponse { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1762,7 +1796,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetCreditNotesRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public CreditNoteSearchCriteria CreditNoteSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2508,14 +2543,18 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetNextPossibleClosureRangeRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PointOfSaleId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetNextPossibleClosureRangeResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public System.DateTime FromDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime ToDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

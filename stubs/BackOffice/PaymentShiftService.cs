@@ -25,6 +25,10 @@ namespace TorvoZo.Stubs.BackOffice
         private readonly Dictionary<string, ShiftItem> _shiftItems = new Dictionary<string, ShiftItem>();
         private readonly Dictionary<string, Receipt> _receipts = new Dictionary<string, Receipt>();
         private readonly Dictionary<string, MoneyLevel> _moneyLevels = new Dictionary<string, MoneyLevel>();
+        // The shift each booked item belongs to.
+        private readonly Dictionary<string, string> _itemShifts = new Dictionary<string, string>();
+        // The currencies and their denominations, as the payment configuration stand-in knows them.
+        private readonly XDocument _currencies = BackOfficeHost.LoadData("PaymentConfiguration.xml");
         private int _shiftNumber;
         private int _transactionNumber;
         // Per point of sale: the last shift transaction, money movement and identification replacement numbers given offline.
@@ -151,7 +155,7 @@ namespace TorvoZo.Stubs.BackOffice
                 throw Business("PointOfSaleMismatch", "The transaction was begun at point of sale " + started.PointOfSaleId);
             _startedTransactions.Remove(commit.ShiftTransactionId);
             transaction.TransactionNumber = started.TransactionNumber;
-            Book(transaction, commit.ShiftTransactionId);
+            Book(transaction, commit.ShiftTransactionId, commit.ShiftId);
             return new CommitShiftTransactionResponse1(new CommitShiftTransactionResponse { ShiftTransaction = transaction });
         }
 
@@ -164,7 +168,7 @@ namespace TorvoZo.Stubs.BackOffice
             Known("PointOfSale", transaction.PointOfSaleId);
             if (String.IsNullOrEmpty(transaction.TransactionNumber))
                 transaction.TransactionNumber = NextTransactionNumber(transaction.PointOfSaleId);
-            Book(transaction, Guid.NewGuid().ToString());
+            Book(transaction, Guid.NewGuid().ToString(), save.ShiftId);
             return new SaveShiftTransactionResponse1(new SaveShiftTransactionResponse { ShiftTransaction = transaction });
         }
 
@@ -204,7 +208,7 @@ namespace TorvoZo.Stubs.BackOffice
                 throw Business("IdentificationMissing", "A replacement needs the old and the new identification");
             if (!String.IsNullOrEmpty(replacement.TransactionNumber))
                 RecordOfflineNumber(replacement.PointOfSaleId, 2, replacement.TransactionNumber);
-            return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = StoreItem(replacement) });
+            return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = StoreItem(replacement, save.ShiftId) });
         }
 
         public SaveReceiptResponse1 SaveReceipt(SaveReceiptRequest1 request)
@@ -268,7 +272,7 @@ namespace TorvoZo.Stubs.BackOffice
         }
 
         /// <summary>Books a transaction: it, its payment and its payment items get server IDs.</summary>
-        private void Book(ShiftTransaction transaction, string id)
+        private void Book(ShiftTransaction transaction, string id, string shiftId)
         {
             Known("SalesChannel", transaction.SalesChannelId);
             if (transaction.Payment != null)
@@ -282,6 +286,7 @@ namespace TorvoZo.Stubs.BackOffice
             }
             transaction.Id = id;
             _shiftItems[id] = transaction;
+            _itemShifts[id] = shiftId;
         }
 
         private string Store(string shiftId, MoneyMovement movement)
@@ -291,7 +296,7 @@ namespace TorvoZo.Stubs.BackOffice
                 movement.TransactionNumber = NextTransactionNumber(movement.PointOfSaleId ?? shift.PointOfSaleId);
             else
                 RecordOfflineNumber(movement.PointOfSaleId ?? shift.PointOfSaleId, 1, movement.TransactionNumber);
-            return StoreItem(movement);
+            return StoreItem(movement, shiftId);
         }
 
         private void RecordOfflineNumber(string pointOfSaleId, int kind, string number)
@@ -304,10 +309,11 @@ namespace TorvoZo.Stubs.BackOffice
             numbers[kind] = number;
         }
 
-        private string StoreItem(ShiftItem item)
+        private string StoreItem(ShiftItem item, string shiftId)
         {
             item.Id = Guid.NewGuid().ToString();
             _shiftItems.Add(item.Id, item);
+            _itemShifts.Add(item.Id, shiftId);
             return item.Id;
         }
 
@@ -338,6 +344,122 @@ namespace TorvoZo.Stubs.BackOffice
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace) ?? typedHeader;
             if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
                 throw Business("401", "Unknown user " + header?.UserName);
+        }
+
+        private static bool Same(string a, string b)
+        {
+            return String.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private bool Matches(Shift shift, ShiftSearchCriteria criteria)
+        {
+            criteria = criteria ?? new ShiftSearchCriteria();
+            return (criteria.ShiftNumber == null || shift.ShiftNumber == criteria.ShiftNumber)
+                && (!criteria.ShiftStatusSpecified || shift.Status == criteria.ShiftStatus)
+                && (criteria.UserId == null || Same(shift.UserId, criteria.UserId))
+                && (criteria.PointOfSaleId == null || Same(shift.PointOfSaleId, criteria.PointOfSaleId))
+                && (criteria.ShiftItemId == null || (_itemShifts.ContainsKey(criteria.ShiftItemId) && _itemShifts[criteria.ShiftItemId] == shift.Id))
+                && (criteria.TransactionNumber == null || _shiftItems.Values.Any(i => i.TransactionNumber == criteria.TransactionNumber && _itemShifts[i.Id] == shift.Id))
+                && (!criteria.FromOpenDateTimeSpecified || shift.OpenDateTime >= criteria.FromOpenDateTime)
+                && (!criteria.ToOpenDateTimeSpecified || shift.OpenDateTime <= criteria.ToOpenDateTime)
+                && (!criteria.FromCloseDateTimeSpecified || (shift.CloseDateTimeSpecified && shift.CloseDateTime >= criteria.FromCloseDateTime))
+                && (!criteria.ToCloseDateTimeSpecified || (shift.CloseDateTimeSpecified && shift.CloseDateTime <= criteria.ToCloseDateTime))
+                && (!criteria.FromAccountDateSpecified || (shift.AccountingDateSpecified && shift.AccountingDate >= criteria.FromAccountDate))
+                && (!criteria.ToAccountDateSpecified || (shift.AccountingDateSpecified && shift.AccountingDate <= criteria.ToAccountDate));
+        }
+
+        private static ShiftHeader Header(Shift shift)
+        {
+            return new ShiftHeader
+            {
+                Id = shift.Id, ShiftNumber = shift.ShiftNumber, UserId = shift.UserId, PointOfSaleId = shift.PointOfSaleId, Status = shift.Status,
+                OpenDateTime = shift.OpenDateTime, CloseDateTime = shift.CloseDateTime, CloseDateTimeSpecified = shift.CloseDateTimeSpecified,
+                AccountingDate = shift.AccountingDate, AccountingDateSpecified = shift.AccountingDateSpecified,
+                ValidatedDateTime = shift.ValidatedDateTime, ValidatedDateTimeSpecified = shift.ValidatedDateTimeSpecified
+            };
+        }
+
+        /// <summary>The booked items of a kind in the order they were booked, filtered by the shift item criteria.</summary>
+        private IEnumerable<T> ItemsMatching<T>(ShiftItemSearchCriteria criteria) where T : ShiftItem
+        {
+            return _shiftItems.Values.OfType<T>()
+                .Where(i => criteria.ShiftId == null || Same(_itemShifts[i.Id], criteria.ShiftId))
+                .Where(i => criteria.ShiftNumber == null || _shifts[_itemShifts[i.Id]].ShiftNumber == criteria.ShiftNumber)
+                .Where(i => criteria.UserId == null || Same(i.UserId, criteria.UserId))
+                .Where(i => criteria.ShiftUserId == null || Same(_shifts[_itemShifts[i.Id]].UserId, criteria.ShiftUserId))
+                .Where(i => criteria.PointOfSaleId == null || Same(i.PointOfSaleId, criteria.PointOfSaleId))
+                .Where(i => !criteria.FromDateTimeSpecified || i.TransactionDateTime >= criteria.FromDateTime)
+                .Where(i => !criteria.ToDateTimeSpecified || i.TransactionDateTime <= criteria.ToDateTime)
+                .OrderBy(i => i.TransactionDateTime);
+        }
+
+        private static IEnumerable<string> OfKind(ShiftTransactionSearchCriteria criteria, ItemsChoiceType kind)
+        {
+            return criteria.Items == null ? Enumerable.Empty<string>() : criteria.Items.Where((item, i) => criteria.ItemsElementName[i] == kind);
+        }
+
+        private ExtendedShiftTransaction Extended(ShiftTransaction transaction)
+        {
+            Shift shift = _shifts[_itemShifts[transaction.Id]];
+            return new ExtendedShiftTransaction
+            {
+                Id = transaction.Id, TransactionDateTime = transaction.TransactionDateTime, TransactionNumber = transaction.TransactionNumber,
+                OfflineTransaction = transaction.OfflineTransaction, PointOfSaleId = transaction.PointOfSaleId, UserId = transaction.UserId,
+                SortOrder = transaction.SortOrder, LastReceiptId = LastReceiptId(transaction.Id), SalesChannelId = transaction.SalesChannelId,
+                Payment = transaction.Payment, OrderId = transaction.OrderId, OrderTotalPrice = transaction.OrderTotalPrice,
+                Cancelations = transaction.Cancelations, FiscalTransactionId = transaction.FiscalTransactionId,
+                ShiftId = shift.Id, ShiftNumber = shift.ShiftNumber
+            };
+        }
+
+        private string LastReceiptId(string shiftItemId)
+        {
+            return _receipts.Values.Where(r => r.ShiftItemId == shiftItemId).Select(r => r.Id).LastOrDefault();
+        }
+
+        /// <summary>A block of the found entries after the paging request, and where it stands in the whole result.</summary>
+        private static T[] Page<T>(IEnumerable<T> found, PagingRequest pagingRequest, out PagingResponse paging)
+        {
+            List<T> all = found.ToList();
+            if (pagingRequest != null && pagingRequest.AscendingSpecified && !pagingRequest.Ascending)
+                all.Reverse();
+            int first = pagingRequest != null && !String.IsNullOrEmpty(pagingRequest.FirstRow) ? Int32.Parse(pagingRequest.FirstRow) : 0;
+            int size = pagingRequest != null && !String.IsNullOrEmpty(pagingRequest.BlockSize) ? Int32.Parse(pagingRequest.BlockSize) : all.Count;
+            paging = new PagingResponse { TotalNumberOfEntries = all.Count.ToString(), BlockSize = size.ToString(), FirstRow = first.ToString() };
+            return all.Skip(first).Take(size).ToArray();
+        }
+
+        private IEnumerable<MoneyLevel> MoneyLevelsOf(string shiftId, string pointOfSaleId, string userId, MoneyLevelSourceEnum? source)
+        {
+            return _moneyLevels.Values
+                .Where(l => shiftId == null || Same(l.ShiftId, shiftId))
+                .Where(l => pointOfSaleId == null || Same(l.PointOfSaleId, pointOfSaleId))
+                .Where(l => userId == null || Same(l.UserId, userId))
+                .Where(l => source == null || l.Source == source.Value)
+                .OrderBy(l => l.DateTime);
+        }
+
+        /// <summary>
+        /// The credit notes issued in booked payments, each with what is still open after the payments that
+        /// redeemed it.
+        /// </summary>
+        private IEnumerable<CreditNote> CreditNotes()
+        {
+            List<Tuple<ShiftTransaction, CreditNotePaymentItem>> items = _shiftItems.Values.OfType<ShiftTransaction>().Where(t => t.Payment != null)
+                .SelectMany(t => (t.Payment.PaymentItems ?? new PaymentItem[0]).OfType<CreditNotePaymentItem>().Select(i => Tuple.Create(t, i))).ToList();
+            foreach (Tuple<ShiftTransaction, CreditNotePaymentItem> issued in items.Where(i => i.Item2.CreditNoteType == CreditNoteTypeEnum.CreditIssued))
+            {
+                decimal amount = Math.Abs(issued.Item2.Amount.Amount);
+                decimal redeemed = items.Where(i => i.Item2.CreditNoteType == CreditNoteTypeEnum.CreditRedeemed && i.Item2.RedeemedCreditNoteId == issued.Item2.Id)
+                    .Sum(i => Math.Abs(i.Item2.Amount.Amount));
+                yield return new CreditNote
+                {
+                    Id = issued.Item2.Id, TicketId = issued.Item2.TicketId, PaymentId = issued.Item1.Payment.Id, PointOfSaleId = issued.Item1.PointOfSaleId,
+                    IssuedDateTime = issued.Item1.Payment.PaymentDateTime,
+                    IssuedAmount = new Money { Amount = amount, CurrencyCode = issued.Item2.Amount.CurrencyCode },
+                    OpenAmount = new Money { Amount = amount - redeemed, CurrencyCode = issued.Item2.Amount.CurrencyCode }
+                };
+            }
         }
 
         private static FaultException<BusinessExceptionInfo> Business(string number, string message)
@@ -376,7 +498,22 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetPaymentsPagingResponse1 GetPaymentsPaging(GetPaymentsPagingRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetPaymentsPagingRequest get = request.GetPaymentsPagingRequest;
+            PaymentSearchCriteria criteria = get.PaymentSearchCriteria ?? new PaymentSearchCriteria();
+            IEnumerable<ShiftTransaction> found = _shiftItems.Values.OfType<ShiftTransaction>().Where(t => t.Payment != null)
+                .Where(t => criteria.TransactionNumber == null || t.TransactionNumber == criteria.TransactionNumber)
+                .Where(t => criteria.OrderId == null || Same(t.OrderId, criteria.OrderId))
+                .Where(t => criteria.ContactId == null || Same(t.Payment.ContactId, criteria.ContactId))
+                .Where(t => criteria.UserId == null || Same(t.UserId, criteria.UserId))
+                .Where(t => criteria.PointOfSaleId == null || Same(t.PointOfSaleId, criteria.PointOfSaleId))
+                .Where(t => criteria.ShiftNumber == null || _shifts[_itemShifts[t.Id]].ShiftNumber == criteria.ShiftNumber)
+                .Where(t => !criteria.FromDateTimeSpecified || t.Payment.PaymentDateTime >= criteria.FromDateTime)
+                .Where(t => !criteria.ToDateTimeSpecified || t.Payment.PaymentDateTime <= criteria.ToDateTime)
+                .OrderBy(t => t.Payment.PaymentDateTime);
+            PagingResponse paging;
+            ShiftTransaction[] block = Page(found, get.PagingRequest, out paging);
+            return new GetPaymentsPagingResponse1(new GetPaymentsPagingResponse { Payments = block.Select(t => t.Payment).ToArray(), PagingResponse = paging });
         }
 
         public Task<GetPaymentsPagingResponse1> GetPaymentsPagingAsync(GetPaymentsPagingRequest1 request)
@@ -456,7 +593,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetReceiptsResponse GetReceipts(GetReceiptsRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            ReceiptSearchCriteria criteria = request.GetReceiptsRequest.ReceiptSearchCriteria ?? new ReceiptSearchCriteria();
+            return new GetReceiptsResponse(_receipts.Values
+                .Where(r => criteria.receiptIds == null || criteria.receiptIds.Any(id => Same(id, r.Id)))
+                .Where(r => criteria.shiftItemIds == null || criteria.shiftItemIds.Any(id => Same(id, r.ShiftItemId)))
+                .Where(r => criteria.transactionNumbers == null || criteria.transactionNumbers.Contains(_shiftItems[r.ShiftItemId].TransactionNumber))
+                .ToArray());
         }
 
         public Task<GetReceiptsResponse> GetReceiptsAsync(GetReceiptsRequest1 request)
@@ -471,7 +614,12 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftTransactionResponse1 GetShiftTransaction(GetShiftTransactionRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            ShiftItem item;
+            string id = request.GetShiftTransactionRequest.ShiftTransactionId;
+            if (id == null || !_shiftItems.TryGetValue(id, out item) || !(item is ShiftTransaction))
+                throw Business("UnknownShiftTransaction", "No shift transaction " + id);
+            return new GetShiftTransactionResponse1(new GetShiftTransactionResponse { ShiftTransaction = Extended((ShiftTransaction)item) });
         }
 
         public Task<GetShiftTransactionResponse1> GetShiftTransactionAsync(GetShiftTransactionRequest1 request)
@@ -481,7 +629,20 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftItemsPagingResponse1 GetShiftItemsPaging(GetShiftItemsPagingRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetShiftItemsPagingRequest get = request.GetShiftItemsPagingRequest;
+            PagingResponse paging;
+            ShiftItem[] block = Page(ItemsMatching<ShiftItem>(get.ShiftItemSearchCriteria ?? new ShiftItemSearchCriteria()), get.PagingRequest, out paging);
+            return new GetShiftItemsPagingResponse1(new GetShiftItemsPagingResponse
+            {
+                ShiftItems = block.Select(i => new ExtendedShiftItem
+                {
+                    Id = i.Id, TransactionDateTime = i.TransactionDateTime, TransactionNumber = i.TransactionNumber, OfflineTransaction = i.OfflineTransaction,
+                    PointOfSaleId = i.PointOfSaleId, UserId = i.UserId, SortOrder = i.SortOrder, LastReceiptId = LastReceiptId(i.Id),
+                    ShiftId = _itemShifts[i.Id], ShiftNumber = _shifts[_itemShifts[i.Id]].ShiftNumber
+                }).ToArray(),
+                PagingResponse = paging
+            });
         }
 
         public Task<GetShiftItemsPagingResponse1> GetShiftItemsPagingAsync(GetShiftItemsPagingRequest1 request)
@@ -503,7 +664,8 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftsResponse GetShifts(GetShiftsRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            return new GetShiftsResponse(_shifts.Values.Where(s => Matches(s, request.GetShiftsRequest.ShiftSearchCriteria)).OrderBy(s => s.OpenDateTime).ToArray());
         }
 
         public Task<GetShiftsResponse> GetShiftsAsync(GetShiftsRequest1 request)
@@ -532,7 +694,8 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftHeadersResponse GetShiftHeaders(GetShiftHeadersRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            return new GetShiftHeadersResponse(_shifts.Values.Where(s => Matches(s, request.GetShiftHeadersRequest.ShiftSearchCriteria)).OrderBy(s => s.OpenDateTime).Select(Header).ToArray());
         }
 
         public Task<GetShiftHeadersResponse> GetShiftHeadersAsync(GetShiftHeadersRequest1 request)
@@ -542,7 +705,16 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetShiftTransactionsPagingResponse1 GetShiftTransactionsPaging(GetShiftTransactionsPagingRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetShiftTransactionsPagingRequest get = request.GetShiftTransactionsPagingRequest;
+            ShiftTransactionSearchCriteria criteria = get.ShiftTransactionSearchCriteria ?? new ShiftTransactionSearchCriteria();
+            IEnumerable<ShiftTransaction> found = ItemsMatching<ShiftTransaction>(criteria)
+                .Where(t => criteria.TransactionNumber == null || t.TransactionNumber == criteria.TransactionNumber)
+                .Where(t => criteria.SalesChannelId == null || Same(t.SalesChannelId, criteria.SalesChannelId))
+                .Where(t => !OfKind(criteria, ItemsChoiceType.OrderIds).Any() || OfKind(criteria, ItemsChoiceType.OrderIds).Any(o => Same(o, t.OrderId)));
+            PagingResponse paging;
+            ShiftTransaction[] block = Page(found, get.PagingRequest, out paging);
+            return new GetShiftTransactionsPagingResponse1(new GetShiftTransactionsPagingResponse { ShiftTransactions = block.Select(Extended).ToArray(), PagingResponse = paging });
         }
 
         public Task<GetShiftTransactionsPagingResponse1> GetShiftTransactionsPagingAsync(GetShiftTransactionsPagingRequest1 request)
@@ -552,7 +724,28 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetDenominationsResponse GetDenominations(GetDenominationsRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            string currencyCode = request.GetDenominationsRequest.CurrencyCode;
+            XElement currency = _currencies.Root.Elements("Currency").FirstOrDefault(c => (string)c.Attribute("code") == currencyCode);
+            if (currency == null)
+                throw Business("UnknownCurrency", "Unknown currency " + currencyCode);
+            return new GetDenominationsResponse(currency.Elements("Denomination").Select(d =>
+            {
+                // A code reads type-currency-value: "B-EUR-50" is the 50 EUR banknote, "C-EUR-2" the 2 EUR coin.
+                string[] parts = ((string)d.Attribute("code")).Split('-');
+                var denomination = new Denomination
+                {
+                    CurrencyCode = (CurrencyCodeEnum)Enum.Parse(typeof(CurrencyCodeEnum), parts[1]),
+                    NominalValue = Decimal.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture),
+                    Type = parts[0] == "B" ? DenominationTypeEnum.Banknote : parts[0] == "C" ? DenominationTypeEnum.Coin : DenominationTypeEnum.Token
+                };
+                if (d.Attribute("pictureModified") != null)
+                {
+                    denomination.LastModified = (DateTime)d.Attribute("pictureModified");
+                    denomination.LastModifiedSpecified = true;
+                }
+                return denomination;
+            }).ToArray());
         }
 
         public Task<GetDenominationsResponse> GetDenominationsAsync(GetDenominationsRequest1 request)
@@ -577,7 +770,15 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetMoneyLevelsPagingResponse1 GetMoneyLevelsPaging(GetMoneyLevelsPagingRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetMoneyLevelsPagingRequest get = request.GetMoneyLevelsPagingRequest;
+            MoneyLevelSearchCriteria criteria = get.MoneyLevelSearchCriteria ?? new MoneyLevelSearchCriteria();
+            IEnumerable<MoneyLevel> found = MoneyLevelsOf(criteria.ShiftId, criteria.PointOfSaleId, criteria.UserId, criteria.SourceSpecified ? criteria.Source : (MoneyLevelSourceEnum?)null)
+                .Where(l => !criteria.FromDateTimeSpecified || l.DateTime >= criteria.FromDateTime)
+                .Where(l => !criteria.ToDateTimeSpecified || l.DateTime <= criteria.ToDateTime);
+            PagingResponse paging;
+            MoneyLevel[] block = Page(found, get.PagingRequest, out paging);
+            return new GetMoneyLevelsPagingResponse1(new GetMoneyLevelsPagingResponse { MoneyLevels = block, PagingResponse = paging });
         }
 
         public Task<GetMoneyLevelsPagingResponse1> GetMoneyLevelsPagingAsync(GetMoneyLevelsPagingRequest1 request)
@@ -587,7 +788,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetLastMoneyLevelResponse1 GetLastMoneyLevel(GetLastMoneyLevelRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            LastMoneyLevelSearchCriteria criteria = request.GetLastMoneyLevelRequest.LastMoneyLevelSearchCriteria ?? new LastMoneyLevelSearchCriteria();
+            MoneyLevel last = MoneyLevelsOf(criteria.ShiftId, criteria.PointOfSaleId, criteria.UserId, criteria.SourceSpecified ? criteria.Source : (MoneyLevelSourceEnum?)null).LastOrDefault();
+            return new GetLastMoneyLevelResponse1(new GetLastMoneyLevelResponse { MoneyLevel = last });
         }
 
         public Task<GetLastMoneyLevelResponse1> GetLastMoneyLevelAsync(GetLastMoneyLevelRequest1 request)
@@ -612,7 +816,16 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetMoneyMovementsPagingResponse1 GetMoneyMovementsPaging(GetMoneyMovementsPagingRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            GetMoneyMovementsPagingRequest get = request.GetMoneyMovementsPagingRequest;
+            MoneyMovementSearchCriteria criteria = get.MoneyMovementSearchCriteria ?? new MoneyMovementSearchCriteria();
+            IEnumerable<MoneyMovement> found = ItemsMatching<MoneyMovement>(criteria)
+                .Where(m => !criteria.MoneyMovementTypeSpecified || m.MoneyMovementType == criteria.MoneyMovementType);
+            PagingResponse paging;
+            MoneyMovement[] block = Page(found, get.PagingRequest, out paging);
+            foreach (MoneyMovement movement in block)
+                movement.LastReceiptId = LastReceiptId(movement.Id);
+            return new GetMoneyMovementsPagingResponse1(new GetMoneyMovementsPagingResponse { MoneyMovements = block, PagingResponse = paging });
         }
 
         public Task<GetMoneyMovementsPagingResponse1> GetMoneyMovementsPagingAsync(GetMoneyMovementsPagingRequest1 request)
@@ -627,7 +840,15 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCreditNotesResponse GetCreditNotes(GetCreditNotesRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            CreditNoteSearchCriteria criteria = request.GetCreditNotesRequest.CreditNoteSearchCriteria ?? new CreditNoteSearchCriteria();
+            return new GetCreditNotesResponse(CreditNotes()
+                .Where(c => criteria.TicketId == null || c.TicketId == criteria.TicketId)
+                .Where(c => criteria.PointOfSaleId == null || Same(c.PointOfSaleId, criteria.PointOfSaleId))
+                .Where(c => !criteria.OnlyWithOpenAmountSpecified || !criteria.OnlyWithOpenAmount || c.OpenAmount.Amount > 0m)
+                .Where(c => !criteria.FromDateTimeSpecified || c.IssuedDateTime >= criteria.FromDateTime)
+                .Where(c => !criteria.ToDateTimeSpecified || c.IssuedDateTime <= criteria.ToDateTime)
+                .ToArray());
         }
 
         public Task<GetCreditNotesResponse> GetCreditNotesAsync(GetCreditNotesRequest1 request)
@@ -778,7 +999,21 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetNextPossibleClosureRangeResponse1 GetNextPossibleClosureRange(GetNextPossibleClosureRangeRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            string pointOfSaleId = request.GetNextPossibleClosureRangeRequest.PointOfSaleId;
+            Known("PointOfSale", pointOfSaleId);
+            // The next closure falls between the day after the last closed accounting date (or the day the
+            // open shift began) and today.
+            List<Shift> shifts = _shifts.Values.Where(s => Same(s.PointOfSaleId, pointOfSaleId)).ToList();
+            DateTime today = DateTime.Today;
+            DateTime from = today;
+            Shift open = shifts.FirstOrDefault(s => s.Status == ShiftStatusEnum.Open || s.Status == ShiftStatusEnum.Paused);
+            if (open != null && open.OpenDateTime.Date < from)
+                from = open.OpenDateTime.Date;
+            DateTime[] closed = shifts.Where(s => s.AccountingDateSpecified && (s.Status == ShiftStatusEnum.Closed || s.Status == ShiftStatusEnum.Validated)).Select(s => s.AccountingDate.Date).ToArray();
+            if (closed.Length > 0 && closed.Max().AddDays(1) > from)
+                from = closed.Max().AddDays(1);
+            return new GetNextPossibleClosureRangeResponse1(new GetNextPossibleClosureRangeResponse { FromDate = from, ToDate = from > today ? from : today });
         }
 
         public Task<GetNextPossibleClosureRangeResponse1> GetNextPossibleClosureRangeAsync(GetNextPossibleClosureRangeRequest1 request)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Time;
 using TorvoZo.Oss.PaymentShifts;
 using TorvoZo.Oss.PaymentShiftServices.Proxy;
 using TorvoZo.Oss.ServiceCommon;
@@ -203,50 +204,13 @@ namespace TorvoZo.Oss.PaymentShiftServices
         /// <summary>Reads a shift: a user shift or a point of sale shift, with its number, times and status.</summary>
         public static PaymentShifts.Shift GetShift(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
         {
-            Proxy.Shift read = client.GetShift(client.AuthenticationHeader, new GetShiftRequest { ShiftId = ConvertGuid(shiftId) }).Shift;
-            DateTime openTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime);
-            PaymentShifts.ShiftStatusEnum status = ShiftStatusEnumHelper.Convert(read.Status);
-            PaymentShifts.Shift shift = String.IsNullOrEmpty(read.UserId)
-                ? (PaymentShifts.Shift)new PointOfSaleShift(new Guid(read.PointOfSaleId), openTimestamp, status)
-                : new UserShift(new Guid(read.UserId), openTimestamp, status);
-            shift.Id = new Guid(read.Id);
-            shift.ShiftNumber = read.ShiftNumber;
-            if (read.CloseDateTimeSpecified)
-            {
-                shift.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
-            }
-            if (read.AccountingDateSpecified)
-            {
-                shift.AccountingDate = new Date(read.AccountingDate);
-            }
-            if (read.ValidatedDateTimeSpecified)
-            {
-                shift.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
-            }
-            return shift;
+            return ConvertShift(client.GetShift(client.AuthenticationHeader, new GetShiftRequest { ShiftId = ConvertGuid(shiftId) }).Shift);
         }
 
         /// <summary>Reads the header of a shift: its number, owner, times and status.</summary>
         public static PaymentShifts.ShiftHeader GetShiftHeader(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftId)
         {
-            Proxy.ShiftHeader read = client.GetShiftHeader(client.AuthenticationHeader, new GetShiftHeaderRequest { ShiftId = ConvertGuid(shiftId) }).ShiftHeader;
-            var header = new PaymentShifts.ShiftHeader(new Guid(read.Id), ShiftStatusEnumHelper.Convert(read.Status), ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime));
-            header.ShiftNumber = read.ShiftNumber;
-            header.PointOfSaleId = String.IsNullOrEmpty(read.PointOfSaleId) ? (Guid?)null : new Guid(read.PointOfSaleId);
-            header.UserId = String.IsNullOrEmpty(read.UserId) ? (Guid?)null : new Guid(read.UserId);
-            if (read.CloseDateTimeSpecified)
-            {
-                header.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
-            }
-            if (read.AccountingDateSpecified)
-            {
-                header.AccountingDate = new Date(read.AccountingDate);
-            }
-            if (read.ValidatedDateTimeSpecified)
-            {
-                header.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
-            }
-            return header;
+            return ConvertShiftHeader(client.GetShiftHeader(client.AuthenticationHeader, new GetShiftHeaderRequest { ShiftId = ConvertGuid(shiftId) }).ShiftHeader);
         }
 
         /// <summary>Reads a saved receipt.</summary>
@@ -283,6 +247,222 @@ namespace TorvoZo.Oss.PaymentShiftServices
         {
             var response = client.GetPayment(client.AuthenticationHeader, new GetPaymentRequest { TransactionNumber = paymentTransactionNumber });
             return response.Payment.Convert(paymentTypeDictionary, bankCardIssuerDictionary);
+        }
+
+        /// <summary>The shifts that match the criteria, converted like <see cref="GetShift"/>.</summary>
+        public static List<PaymentShifts.Shift> GetShifts(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.ShiftSearchCriteria searchCriteria)
+        {
+            var result = new List<PaymentShifts.Shift>();
+            foreach (Proxy.Shift read in client.GetShifts(client.AuthenticationHeader, new GetShiftsRequest { ShiftSearchCriteria = new Proxy.ShiftSearchCriteria(searchCriteria) }) ?? new Proxy.Shift[0])
+            {
+                result.Add(ConvertShift(read));
+            }
+            return result;
+        }
+
+        /// <summary>The headers of the shifts that match the criteria.</summary>
+        public static List<PaymentShifts.ShiftHeader> GetShiftHeaders(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.ShiftSearchCriteria searchCriteria)
+        {
+            var result = new List<PaymentShifts.ShiftHeader>();
+            foreach (Proxy.ShiftHeader read in client.GetShiftHeaders(client.AuthenticationHeader, new GetShiftHeadersRequest { ShiftSearchCriteria = new Proxy.ShiftSearchCriteria(searchCriteria) }) ?? new Proxy.ShiftHeader[0])
+            {
+                result.Add(ConvertShiftHeader(read));
+            }
+            return result;
+        }
+
+        /// <summary>Reads a booked shift transaction with the number and ID of its shift.</summary>
+        public static PaymentShifts.ExtendedShiftTransaction GetShiftTransaction(TorvozoPaymentShiftServiceInterfaceClient client, Guid shiftTransactionId,
+            IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary, IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary)
+        {
+            Proxy.ExtendedShiftTransaction read = client.GetShiftTransaction(client.AuthenticationHeader,
+                new GetShiftTransactionRequest { ShiftTransactionId = ConvertGuid(shiftTransactionId) }).ShiftTransaction;
+            return (PaymentShifts.ExtendedShiftTransaction)read.Convert(paymentTypeDictionary, bankCardIssuerDictionary, LastReceipt(client, read, false));
+        }
+
+        /// <summary>A block of the shift transactions that match the criteria; each with its last receipt unless skipped.</summary>
+        public static GetShiftTransactionsResultData GetShiftTransactions(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.ShiftTransactionSearchCriteria searchCriteria,
+            PaymentShifts.ShiftTransactionPagingRequestData pagingRequestData, IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary,
+            IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary, bool skipReceiptHandling)
+        {
+            var response = client.GetShiftTransactionsPaging(client.AuthenticationHeader, new GetShiftTransactionsPagingRequest
+            {
+                ShiftTransactionSearchCriteria = new Proxy.ShiftTransactionSearchCriteria(searchCriteria),
+                PagingRequest = pagingRequestData != null ? new ShiftTransactionPagingRequest(pagingRequestData) : null
+            });
+            var transactions = new List<PaymentShifts.ExtendedShiftTransaction>();
+            foreach (Proxy.ExtendedShiftTransaction read in response.ShiftTransactions ?? new Proxy.ExtendedShiftTransaction[0])
+            {
+                transactions.Add((PaymentShifts.ExtendedShiftTransaction)read.Convert(paymentTypeDictionary, bankCardIssuerDictionary, LastReceipt(client, read, skipReceiptHandling)));
+            }
+            return new GetShiftTransactionsResultData(transactions, response.PagingResponse?.Convert());
+        }
+
+        /// <summary>A block of the shift items that match the criteria; each with its last receipt unless skipped.</summary>
+        public static GetShiftItemsResultData GetShiftItems(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.ShiftItemSearchCriteria searchCriteria,
+            PaymentShifts.ShiftItemPagingRequestData pagingRequestData, bool skipReceiptHandling)
+        {
+            var response = client.GetShiftItemsPaging(client.AuthenticationHeader, new GetShiftItemsPagingRequest
+            {
+                ShiftItemSearchCriteria = new Proxy.ShiftItemSearchCriteria(searchCriteria),
+                PagingRequest = pagingRequestData != null ? new ShiftItemPagingRequest(pagingRequestData) : null
+            });
+            var items = new List<PaymentShifts.ExtendedShiftItem>();
+            foreach (Proxy.ExtendedShiftItem read in response.ShiftItems ?? new Proxy.ExtendedShiftItem[0])
+            {
+                items.Add((PaymentShifts.ExtendedShiftItem)read.Convert(null, null, LastReceipt(client, read, skipReceiptHandling)));
+            }
+            return new GetShiftItemsResultData(items, response.PagingResponse?.Convert());
+        }
+
+        /// <summary>A block of the payments that match the criteria.</summary>
+        public static GetPaymentsResultData GetPayments(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.PaymentSearchCriteria searchCriteria,
+            PaymentShifts.PaymentPagingRequestData pagingRequestData, IDictionary<Guid, PaymentConfiguration.PaymentType> paymentTypeDictionary,
+            IDictionary<Guid, PaymentConfiguration.BankCardIssuer> bankCardIssuerDictionary)
+        {
+            var response = client.GetPaymentsPaging(client.AuthenticationHeader, new GetPaymentsPagingRequest
+            {
+                PaymentSearchCriteria = new Proxy.PaymentSearchCriteria(searchCriteria),
+                PagingRequest = pagingRequestData != null ? new PaymentPagingRequest(pagingRequestData) : null
+            });
+            var payments = new List<PaymentShifts.Payment>();
+            foreach (Proxy.Payment read in response.Payments ?? new Proxy.Payment[0])
+            {
+                payments.Add(read.Convert(paymentTypeDictionary, bankCardIssuerDictionary));
+            }
+            return new GetPaymentsResultData(payments, response.PagingResponse?.Convert());
+        }
+
+        /// <summary>A block of the money levels that match the criteria.</summary>
+        public static GetMoneyLevelsResultData GetMoneyLevels(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.MoneyLevelSearchCriteria searchCriteria,
+            PaymentShifts.MoneyLevelPagingRequestData pagingRequestData)
+        {
+            var response = client.GetMoneyLevelsPaging(client.AuthenticationHeader, new GetMoneyLevelsPagingRequest
+            {
+                MoneyLevelSearchCriteria = new Proxy.MoneyLevelSearchCriteria(searchCriteria),
+                PagingRequest = pagingRequestData != null ? new MoneyLevelPagingRequest(pagingRequestData) : null
+            });
+            var moneyLevels = new List<PaymentShifts.MoneyLevel>();
+            foreach (Proxy.MoneyLevel read in response.MoneyLevels ?? new Proxy.MoneyLevel[0])
+            {
+                moneyLevels.Add(read.Convert());
+            }
+            return new GetMoneyLevelsResultData(moneyLevels, response.PagingResponse?.Convert());
+        }
+
+        /// <summary>The latest money level that matches the criteria; null when there is none.</summary>
+        public static PaymentShifts.MoneyLevel GetLastMoneyLevel(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.LastMoneyLevelSearchCriteria searchCriteria)
+        {
+            Proxy.MoneyLevel read = client.GetLastMoneyLevel(client.AuthenticationHeader,
+                new GetLastMoneyLevelRequest { LastMoneyLevelSearchCriteria = new Proxy.LastMoneyLevelSearchCriteria(searchCriteria) }).MoneyLevel;
+            return read != null ? read.Convert() : null;
+        }
+
+        /// <summary>A block of the money movements that match the criteria; each with its last receipt unless skipped.</summary>
+        public static GetMoneyMovementsResultData GetMoneyMovements(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.MoneyMovementSearchCriteria searchCriteria,
+            PaymentShifts.MoneyMovementPagingRequestData pagingRequestData, bool skipReceiptHandling)
+        {
+            var response = client.GetMoneyMovementsPaging(client.AuthenticationHeader, new GetMoneyMovementsPagingRequest
+            {
+                MoneyMovementSearchCriteria = new Proxy.MoneyMovementSearchCriteria(searchCriteria),
+                PagingRequest = pagingRequestData != null ? new MoneyMovementPagingRequest(pagingRequestData) : null
+            });
+            var moneyMovements = new List<PaymentShifts.MoneyMovement>();
+            foreach (Proxy.MoneyMovement read in response.MoneyMovements ?? new Proxy.MoneyMovement[0])
+            {
+                moneyMovements.Add((PaymentShifts.MoneyMovement)read.Convert(null, null, LastReceipt(client, read, skipReceiptHandling)));
+            }
+            return new GetMoneyMovementsResultData(moneyMovements, response.PagingResponse?.Convert());
+        }
+
+        /// <summary>The receipts with the IDs, of the shift items or of the transaction numbers the criteria list.</summary>
+        public static List<ReceiptData> GetReceipts(TorvozoPaymentShiftServiceInterfaceClient client, ReceiptDataSearchCriteria searchCriteria)
+        {
+            var result = new List<ReceiptData>();
+            foreach (Receipt read in client.GetReceipts(client.AuthenticationHeader, new GetReceiptsRequest { ReceiptSearchCriteria = new ReceiptSearchCriteria(searchCriteria) }) ?? new Receipt[0])
+            {
+                result.Add(read.Convert());
+            }
+            return result;
+        }
+
+        /// <summary>The credit notes that match the criteria.</summary>
+        public static List<PaymentShifts.CreditNote> GetCreditNotes(TorvozoPaymentShiftServiceInterfaceClient client, PaymentShifts.CreditNoteSearchCriteria searchCriteria)
+        {
+            var result = new List<PaymentShifts.CreditNote>();
+            foreach (Proxy.CreditNote read in client.GetCreditNotes(client.AuthenticationHeader, new GetCreditNotesRequest { CreditNoteSearchCriteria = new Proxy.CreditNoteSearchCriteria(searchCriteria) }) ?? new Proxy.CreditNote[0])
+            {
+                result.Add(read.Convert());
+            }
+            return result;
+        }
+
+        /// <summary>The denominations of a currency with the time their picture was last changed.</summary>
+        public static List<DenominationInfo> GetDenominations(TorvozoPaymentShiftServiceInterfaceClient client, string currencyCode)
+        {
+            var result = new List<DenominationInfo>();
+            foreach (Proxy.Denomination read in client.GetDenominations(client.AuthenticationHeader, new GetDenominationsRequest { CurrencyCode = currencyCode }) ?? new Proxy.Denomination[0])
+            {
+                result.Add(read.Convert());
+            }
+            return result;
+        }
+
+        /// <summary>The dates between which the next closure of the point of sale's shift may fall.</summary>
+        public static DateRange GetNextPossibleClosureRange(TorvozoPaymentShiftServiceInterfaceClient client, Guid pointOfSaleId)
+        {
+            var response = client.GetNextPossibleClosureRange(client.AuthenticationHeader, new GetNextPossibleClosureRangeRequest { PointOfSaleId = ConvertGuid(pointOfSaleId) });
+            return new DateRange(new Date(response.FromDate), new Date(response.ToDate));
+        }
+
+        private static ReceiptData LastReceipt(TorvozoPaymentShiftServiceInterfaceClient client, Proxy.ShiftItem item, bool skipReceiptHandling)
+        {
+            return skipReceiptHandling || String.IsNullOrEmpty(item.LastReceiptId) ? null : GetReceipt(client, new Guid(item.LastReceiptId));
+        }
+
+        private static PaymentShifts.Shift ConvertShift(Proxy.Shift read)
+        {
+            DateTime openTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime);
+            PaymentShifts.ShiftStatusEnum status = ShiftStatusEnumHelper.Convert(read.Status);
+            PaymentShifts.Shift shift = String.IsNullOrEmpty(read.UserId)
+                ? (PaymentShifts.Shift)new PointOfSaleShift(new Guid(read.PointOfSaleId), openTimestamp, status)
+                : new UserShift(new Guid(read.UserId), openTimestamp, status);
+            shift.Id = new Guid(read.Id);
+            shift.ShiftNumber = read.ShiftNumber;
+            if (read.CloseDateTimeSpecified)
+            {
+                shift.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                shift.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                shift.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return shift;
+        }
+
+        private static PaymentShifts.ShiftHeader ConvertShiftHeader(Proxy.ShiftHeader read)
+        {
+            var header = new PaymentShifts.ShiftHeader(new Guid(read.Id), ShiftStatusEnumHelper.Convert(read.Status), ServiceTimeConverter.ConvertTimeFromService(read.OpenDateTime));
+            header.ShiftNumber = read.ShiftNumber;
+            header.PointOfSaleId = String.IsNullOrEmpty(read.PointOfSaleId) ? (Guid?)null : new Guid(read.PointOfSaleId);
+            header.UserId = String.IsNullOrEmpty(read.UserId) ? (Guid?)null : new Guid(read.UserId);
+            if (read.CloseDateTimeSpecified)
+            {
+                header.CloseTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.CloseDateTime);
+            }
+            if (read.AccountingDateSpecified)
+            {
+                header.AccountingDate = new Date(read.AccountingDate);
+            }
+            if (read.ValidatedDateTimeSpecified)
+            {
+                header.ValidatedTimestamp = ServiceTimeConverter.ConvertTimeFromService(read.ValidatedDateTime);
+            }
+            return header;
         }
 
         private static Proxy.MoneyMovement ConvertMoneyMovement(PaymentShifts.MoneyMovement moneyMovement, string languageCode)
