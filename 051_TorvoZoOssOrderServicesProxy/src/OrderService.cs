@@ -40,6 +40,58 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, true);
         }
 
+        /// <summary>Reads an order by its ID.</summary>
+        public static Orders.Order GetOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId, ConversionContext context)
+        {
+            GetOrderResponse response = client.GetOrder(client.AuthenticationHeader, new GetOrderRequest { OrderId = orderId.ToString() });
+            return response.Order.Convert(context);
+        }
+
+        /// <summary>
+        /// Books an order as a reservation, to be picked up later under the confirmation number the server gives it
+        /// (set on the order). With <paramref name="resolveIds"/> the result maps the temporary IDs to the server's.
+        /// </summary>
+        public static BookOrderResultData CreateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode, bool resolveIds)
+        {
+            order.IsCreatedAsReservation = true;
+            CreateReservedOrderResponse response = client.CreateReservedOrder(client.AuthenticationHeader, new CreateReservedOrderRequest { Order = new Order(order, languageCode) });
+            order.ConfirmationNumber = response.ConfirmationNumber;
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
+        }
+
+        /// <summary>The orders matching the criteria, one page of them as the criteria's paging asks.</summary>
+        public static GetOrdersResultData GetOrders(TorvozoSalesServiceInterfaceClient client, Orders.OrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetOrdersResponse response = client.GetOrders(client.AuthenticationHeader, new GetOrdersRequest(criteria));
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, false);
+        }
+
+        /// <summary>The orders matching the criteria without their ticket items and attributes (compressed).</summary>
+        public static GetOrdersResultData GetOrdersCompressed(TorvozoSalesServiceInterfaceClient client, Orders.OrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetOrdersCompressedResponse response = client.GetOrdersCompressed(client.AuthenticationHeader,
+                new GetOrdersCompressedRequest { OrderSearchCriteria = new OrderSearchCriteriaExt(criteria) });
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, true);
+        }
+
+        /// <summary>The reserved orders (not picked up yet) matching the criteria, one page of them.</summary>
+        public static GetOrdersResultData GetReservedOrders(TorvozoSalesServiceInterfaceClient client, Orders.ReservedOrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetReservedOrdersResponse response = client.GetReservedOrders(client.AuthenticationHeader,
+                new GetReservedOrdersRequest { OrderSearchCriteria = new OrderSearchCriteria(criteria) });
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, false);
+        }
+
+        public static void UpdateContactOfOrderItem(TorvozoSalesServiceInterfaceClient client, Guid orderItemId, Guid contactId)
+        {
+            client.UpdateContactOfOrderItem(client.AuthenticationHeader, new UpdateContactOfOrderItemRequest { OrderItemId = orderItemId.ToString(), ContactId = contactId.ToString() });
+        }
+
+        public static void UpdateContactOfTicketItem(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, Guid contactId)
+        {
+            client.UpdateContactOfTicketItem(client.AuthenticationHeader, new UpdateContactOfTicketItemRequest { TicketItemId = ticketItemId.ToString(), ContactId = contactId.ToString() });
+        }
+
         public static void UpdateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode)
         {
             client.UpdateReservedOrder(client.AuthenticationHeader, new UpdateReservedOrderRequest { Order = new Order(order, languageCode) });
@@ -184,6 +236,19 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         private static Guid? ExecutionId(AsynchronousExecutionToken token)
         {
             return token == null || String.IsNullOrEmpty(token.ExecutionId) ? (Guid?)null : new Guid(token.ExecutionId);
+        }
+
+        private static GetOrdersResultData CreateOrdersResult(Order[] orders, int totalNumberOfEntries, TorvoZo.Oss.Common.PagingRequestData paging,
+            ConversionContext context, bool compressed)
+        {
+            var collection = new Orders.OrderCollection();
+            foreach (Order order in orders ?? new Order[0])
+            {
+                Orders.Order converted = order.Convert(context);
+                converted.Compressed = compressed;
+                collection.Add(converted);
+            }
+            return new GetOrdersResultData(collection, new TorvoZo.Oss.Common.PagingResponseData(totalNumberOfEntries, paging?.BlockSize, paging?.StartIndex));
         }
 
         private static BookOrderResultData CreateBookResult(Orders.Order order, string orderId, AsynchronousExecutionToken token, OrderElement[] elements, bool resolveIds)

@@ -45,6 +45,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfOrderItemRequest {
         
+        private string orderItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderItemId {
+            get {
+                return this.orderItemIdField;
+            }
+            set {
+                this.orderItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -149,6 +172,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfTicketItemRequest {
         
+        private string ticketItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -208,6 +254,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -253,6 +322,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersRequest {
         
+        private OrderSearchCriteria orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteria OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -260,6 +340,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -305,6 +408,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedRequest {
         
+        private OrderSearchCriteriaExt orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteriaExt OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -312,6 +426,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1289,6 +1426,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1296,6 +1444,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.OrderServices;
 using OrderService = TorvoZo.Oss.OrderServices.Proxy.OrderService;
 using CheckedIdentification = TorvoZo.Oss.Orders.CheckedIdentification;
 using Identification = TorvoZo.Oss.Common.Identifications.Identification;
+using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.SalesServices
 {
@@ -15,6 +19,78 @@ namespace TorvoZo.Oss.SalesServices
     /// </summary>
     public partial class SalesServiceManager
     {
+        /// <summary>
+        /// A new, empty order of the given time, in the point of sale's country, priced by the manager's price calculator.
+        /// </summary>
+        public Order CreateOrder(DateTime orderDate, bool considerServerTimeCorrection)
+        {
+            var order = new Order(CorrectTimestamp(orderDate, considerServerTimeCorrection),
+                CurrentPointOfSaleSalesConfig == null ? null : CurrentPointOfSaleSalesConfig.PointOfSaleCountryCode, this.OrderItemPriceCalculator);
+            Trace.Write($"SalesServiceManager.CreateOrder() - OrderDate='{order.Date}'", TraceLevel.Verbose, TraceCategory, TorvoZoAreaId);
+            return order;
+        }
+
+        public OrderItem AddOrderItem(Order order, Product product, Quantity quantity, DateTime validFrom, bool considerServerTimeCorrection, bool isDepotTicket, bool setCustomerData)
+        {
+            return AddOrderItem(order, product, quantity, validFrom, considerServerTimeCorrection, isDepotTicket, setCustomerData, true);
+        }
+
+        /// <summary>
+        /// Adds an item of the product (from the loaded catalog holding it) to the order; the order prices it. An item
+        /// the order refuses (not well defined, not valid, no price) raises the order's error.
+        /// </summary>
+        public OrderItem AddOrderItem(Order order, Product product, Quantity quantity, DateTime validFrom, bool considerServerTimeCorrection, bool isDepotTicket, bool setCustomerData, bool checkConsistency)
+        {
+            var orderItem = CreateOrderItem(order, product, quantity, validFrom, considerServerTimeCorrection, isDepotTicket, setCustomerData);
+            order.AddOrderItem(orderItem, checkConsistency);
+            return orderItem;
+        }
+
+        /// <summary>
+        /// As <see cref="AddOrderItem(Order, Product, Quantity, DateTime, bool, bool, bool, bool)"/>, but an item the order
+        /// refuses is not added: null is returned and the reason handed out in <paramref name="exception"/>.
+        /// </summary>
+        public OrderItem TryAddOrderItem(Order order, Product product, Quantity quantity, DateTime validFrom, bool considerServerTimeCorrection, bool isDepotTicket, bool setCustomerData, bool checkConsistency, out Exception exception, bool suppressTracing = false)
+        {
+            exception = null;
+            try
+            {
+                var orderItem = CreateOrderItem(order, product, quantity, validFrom, considerServerTimeCorrection, isDepotTicket, setCustomerData);
+                order.AddOrderItem(orderItem, checkConsistency, ref exception, true);
+                if (exception == null)
+                {
+                    return orderItem;
+                }
+            }
+            catch (Exception exc)
+            {
+                exception = exc;
+            }
+            if (!suppressTracing)
+            {
+                TraceExceptionHelper(exception, $"SalesServiceManager.TryAddOrderItem() - ProductId='{(product == null ? Guid.Empty : product.Id)}' not added");
+            }
+            return null;
+        }
+
+        private OrderItem CreateOrderItem(Order order, Product product, Quantity quantity, DateTime validFrom, bool considerServerTimeCorrection, bool isDepotTicket, bool setCustomerData)
+        {
+            if (order == null) { throw new ArgumentNullException("order"); }
+            if (product == null) { throw new ArgumentNullException("product"); }
+            var catalogContext = GetCatalogContexts.FirstOrDefault(c => c.Catalog != null && c.Catalog.GetProduct(product.Id) != null);
+            if (catalogContext == null)
+            {
+                throw new ArgumentException($"Product '{product.Id}' is in no loaded catalog", "product");
+            }
+            var orderItem = Order.CreateOrderItem(product, quantity, CorrectTimestamp(validFrom, considerServerTimeCorrection), isDepotTicket, catalogContext.Catalog,
+                setCustomerData, OrderItemDataProvider, catalogContext.Contractor.NetPrices);
+            if (orderItem == null)
+            {
+                throw new ArgumentException($"Product '{product.Id}' can't be ordered", "product");
+            }
+            return orderItem;
+        }
+
         public BookOrderResultData BookOrder(Order order)
         {
             return BookOrder(order, false);
@@ -39,6 +115,44 @@ namespace TorvoZo.Oss.SalesServices
                     AddOfflineDataEntry(new BookOrderOfflineDataEntry(order, null, resolveIds), reason);
                     return new BookOrderResultData(order.Id, null);
                 });
+        }
+
+        /// <summary>
+        /// Books the order with other credentials (a correction produced for another user or point of sale); online only,
+        /// the offline queue replays with the manager's own credentials.
+        /// </summary>
+        public BookOrderResultData BookOrder(Order order, string client, string user, string password, string organization = null, string pointOfSale = null)
+        {
+            if (order == null) { throw new ArgumentNullException("order"); }
+            var own = _config.SalesServiceDescriptor;
+            var salesContext = organization == null ? own.Authentication.SalesContext : new SalesContext(organization, pointOfSale);
+            var descriptor = new ServiceDescriptor(own.Url, new AuthenticationContext(client, client, user, password, salesContext), own.Timeout);
+            var salesWebService = CreateClient(descriptor, (b, a) => new OrderServices.Proxy.TorvozoSalesServiceInterfaceClient(b, a));
+            SetHeader(salesWebService, descriptor, c => new OrderServices.Proxy.AuthenticationHeader { ClientName = c.ClientName, WorkingClientName = c.WorkingClientName, UserName = c.UserName, Password = c.Password, CorrelationId = _correlationId }, (s, h) => s.AuthenticationHeader = h);
+            try
+            {
+                return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.BookOrder() with authentication failed", UpdateCorrelationIdForServiceAuthentication,
+                    () => OrderService.CreateOrder(salesWebService, order, null, _defaultLanguage, false));
+            }
+            finally
+            {
+                salesWebService.Abort();
+            }
+        }
+
+        /// <summary>
+        /// Books the order as a reservation (picked up later by its confirmation number, which the order gets, and
+        /// <see cref="CommitReservedOrder"/>); the order and its items get the server's ids. Online only: the
+        /// reservation must be known to the back office to be picked up anywhere.
+        /// </summary>
+        public Guid BookReservedOrder(Order order)
+        {
+            if (order == null) { throw new ArgumentNullException("order"); }
+            var result = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.BookReservedOrder() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => OrderService.CreateReservedOrder(_salesWebService, order, _defaultLanguage, true));
+            UpdateOrderIds(order, result);
+            Trace.Write($"SalesServiceManager.BookReservedOrder() - OrderId='{order.Id}' ConfirmationNumber='{order.ConfirmationNumber}'", TraceLevel.Info, TraceCategory, TorvoZoAreaId);
+            return order.Id;
         }
 
         public BookOrderResultData PersistOrder(Order order, Guid shiftId, Guid temporaryShiftTransactionId, Guid? commitId = null)

@@ -1,12 +1,15 @@
 // Stand-in for the back office's sales service (part 051's client): books the orders whose products
 // Data/Sales.xml lists (the order, its items, package items and ticket items get server IDs and the order a
-// confirmation number), answers them by ID, rolls them back and keeps their attributes and receipt images.
+// confirmation number), answers them by ID, rolls them back and keeps their attributes and receipt images; books
+// reservations (picked up by committing them, or canceled), searches orders and reservations, sets contacts of items.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using TorvoZo.Oss.OrderServices.Proxy;
 
 namespace TorvoZo.Stubs.BackOffice
@@ -75,6 +78,176 @@ namespace TorvoZo.Stubs.BackOffice
             Order order = Find(request.SaveReceiptImageToOrderRequest.OrderId);
             _receiptImages[order.Id] = request.SaveReceiptImageToOrderRequest.ReceiptImage;
             return new SaveReceiptImageToOrderResponse1(new SaveReceiptImageToOrderResponse());
+        }
+
+        /// <summary>Books an order as a reservation: its items stay reserved until it is picked up (committed) or canceled.</summary>
+        public CreateReservedOrderResponse1 CreateReservedOrder(CreateReservedOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = request.CreateReservedOrderRequest.Order;
+            CreateOrderResponse booked = Book(order);
+            order.IsCreatedAsReservation = true;
+            order.IsCreatedAsReservationSpecified = true;
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Reserved);
+            return new CreateReservedOrderResponse1(new CreateReservedOrderResponse
+            {
+                OrderId = booked.OrderId,
+                ConfirmationNumber = booked.ConfirmationNumber,
+                AsynchronousExecutionToken = booked.AsynchronousExecutionToken,
+                OrderElements = booked.OrderElements
+            });
+        }
+
+        /// <summary>Picks a reservation up: its reserved items become booked.</summary>
+        public CommitReservedOrderResponse1 CommitReservedOrder(CommitReservedOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = FindReserved(request.CommitReservedOrderRequest.OrderId);
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Booked);
+            return new CommitReservedOrderResponse1(new CommitReservedOrderResponse { OrderId = order.Id });
+        }
+
+        /// <summary>Cancels a reservation not picked up: its items become canceled; answers the cancelation's ID.</summary>
+        public CancelReservedOrderResponse1 CancelReservedOrder(CancelReservedOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = FindReserved(request.CancelReservedOrderRequest.OrderId);
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Canceled);
+            return new CancelReservedOrderResponse1(new CancelReservedOrderResponse { OrderId = Guid.NewGuid().ToString() });
+        }
+
+        public GetOrdersResponse1 GetOrders(GetOrdersRequest1 request)
+        {
+            Authenticate();
+            OrderSearchCriteriaExt criteria = request.GetOrdersRequest.OrderSearchCriteria;
+            int total;
+            Order[] page = Search(_orders.Values.Where(o => criteria == null
+                || (!criteria.RestrictToReservations || o.IsCreatedAsReservation) && (!criteria.RestrictToNormalOrders || !o.IsCreatedAsReservation)), criteria, out total);
+            return new GetOrdersResponse1(new GetOrdersResponse { Orders = page, TotalNumberOfEntries = total });
+        }
+
+        /// <summary>The matching orders without their attributes and ticket items.</summary>
+        public GetOrdersCompressedResponse1 GetOrdersCompressed(GetOrdersCompressedRequest1 request)
+        {
+            Authenticate();
+            int total;
+            Order[] page = Search(_orders.Values, request.GetOrdersCompressedRequest.OrderSearchCriteria, out total);
+            var serializer = new XmlSerializer(typeof(Order));
+            var compressed = new List<Order>();
+            foreach (Order order in page)
+            {
+                var xml = new StringWriter();
+                serializer.Serialize(xml, order);
+                var copy = (Order)serializer.Deserialize(new StringReader(xml.ToString()));
+                copy.Attributes = null;
+                foreach (TicketOrderItem item in AllItems(copy.OrderItems).OfType<TicketOrderItem>())
+                    item.TicketItems = null;
+                compressed.Add(copy);
+            }
+            return new GetOrdersCompressedResponse1(new GetOrdersCompressedResponse { Orders = compressed.ToArray(), TotalNumberOfEntries = total });
+        }
+
+        /// <summary>The reservations not picked up or canceled yet that match the criteria.</summary>
+        public GetReservedOrdersResponse1 GetReservedOrders(GetReservedOrdersRequest1 request)
+        {
+            Authenticate();
+            int total;
+            Order[] page = Search(_orders.Values.Where(o => o.IsCreatedAsReservation && AllItems(o.OrderItems).Any(i => i.SalesStatus == SalesStatusEnum.Reserved)),
+                request.GetReservedOrdersRequest.OrderSearchCriteria, out total);
+            return new GetReservedOrdersResponse1(new GetReservedOrdersResponse { Orders = page, TotalNumberOfEntries = total });
+        }
+
+        public UpdateContactOfOrderItemResponse1 UpdateContactOfOrderItem(UpdateContactOfOrderItemRequest1 request)
+        {
+            Authenticate();
+            UpdateContactOfOrderItemRequest update = request.UpdateContactOfOrderItemRequest;
+            OrderItem item = _orders.Values.SelectMany(o => AllItems(o.OrderItems)).FirstOrDefault(i => i.Id == update.OrderItemId);
+            if (item == null)
+                throw InvalidId("Unknown order item " + update.OrderItemId);
+            item.ContactId = update.ContactId;
+            return new UpdateContactOfOrderItemResponse1(new UpdateContactOfOrderItemResponse());
+        }
+
+        public UpdateContactOfTicketItemResponse1 UpdateContactOfTicketItem(UpdateContactOfTicketItemRequest1 request)
+        {
+            Authenticate();
+            UpdateContactOfTicketItemRequest update = request.UpdateContactOfTicketItemRequest;
+            TicketItem ticketItem = FindTicketItem(update.TicketItemId);
+            ticketItem.ContactId = update.ContactId;
+            return new UpdateContactOfTicketItemResponse1(new UpdateContactOfTicketItemResponse());
+        }
+
+        /// <summary>The orders matching the criteria (confirmation number, contact, order IDs, products, sales status,
+        /// date range), ordered by date, one page as the paging asks; <paramref name="total"/> counts all matches.</summary>
+        private static Order[] Search(IEnumerable<Order> orders, OrderSearchCriteria criteria, out int total)
+        {
+            List<Order> found = orders.Where(o => Matches(o, criteria)).OrderBy(o => o.Date).ToList();
+            total = found.Count;
+            OrderPagingRequest paging = criteria?.PagingRequest;
+            if (paging == null || paging.BlockSize <= 0)
+                return found.ToArray();
+            return found.Skip(paging.FirstRow).Take(paging.BlockSize).ToArray();
+        }
+
+        private static bool Matches(Order order, OrderSearchCriteria criteria)
+        {
+            if (criteria == null)
+                return true;
+            List<OrderItem> items = AllItems(order.OrderItems).ToList();
+            if (!String.IsNullOrEmpty(criteria.ConfirmationNumber) && criteria.ConfirmationNumber != order.ConfirmationNumber)
+                return false;
+            if (!String.IsNullOrEmpty(criteria.ContactId) && criteria.ContactId != order.ContactId && items.All(i => i.ContactId != criteria.ContactId))
+                return false;
+            if (criteria.OrderIds != null && criteria.OrderIds.Length > 0 && !criteria.OrderIds.Contains(order.Id))
+                return false;
+            if (criteria.ProductId != null && criteria.ProductId.Length > 0 && !items.Any(i => criteria.ProductId.Contains(i.ProductId)))
+                return false;
+            if (criteria.SalesStatus != null && criteria.SalesStatus.Length > 0 && !items.Any(i => criteria.SalesStatus.Contains(i.SalesStatus)))
+                return false;
+            if (criteria.StartDateSpecified && order.Date < criteria.StartDate || criteria.EndDateSpecified && order.Date > criteria.EndDate)
+                return false;
+            return true;
+        }
+
+        private static IEnumerable<OrderItem> AllItems(IEnumerable<OrderItem> orderItems)
+        {
+            foreach (OrderItem item in orderItems ?? new OrderItem[0])
+            {
+                yield return item;
+                foreach (OrderItem sub in AllItems(item.OrderItems).Concat(AllItems((item as PackageOrderItem)?.PackageOrderSubItems)))
+                    yield return sub;
+            }
+        }
+
+        private static void SetSalesStatus(IEnumerable<OrderItem> orderItems, SalesStatusEnum status)
+        {
+            foreach (OrderItem item in AllItems(orderItems))
+            {
+                item.SalesStatus = status;
+                item.SalesStatusSpecified = true;
+            }
+        }
+
+        private Order FindReserved(string orderId)
+        {
+            Order order = Find(orderId);
+            if (!order.IsCreatedAsReservation || !AllItems(order.OrderItems).Any(i => i.SalesStatus == SalesStatusEnum.Reserved))
+                throw Business("NotReserved", "Order " + orderId + " is no open reservation");
+            return order;
+        }
+
+        private TicketItem FindTicketItem(string ticketItemId)
+        {
+            TicketItem ticketItem = _orders.Values.SelectMany(o => AllItems(o.OrderItems)).OfType<TicketOrderItem>()
+                .SelectMany(i => i.TicketItems ?? new TicketItem[0]).FirstOrDefault(t => t.Id == ticketItemId);
+            if (ticketItem == null)
+                throw InvalidId("Unknown ticket item " + ticketItemId);
+            return ticketItem;
+        }
+
+        private static FaultException<InvalidIdException> InvalidId(string message)
+        {
+            return new FaultException<InvalidIdException>(new InvalidIdException { errorNumber = "InvalidId", errorMessage = message }, new FaultReason(message));
         }
 
         /// <summary>Books an order: it and every element in it get server IDs, listed as order elements.</summary>
@@ -153,11 +326,6 @@ namespace TorvoZo.Stubs.BackOffice
 
     public partial class SalesService
     {
-        public UpdateContactOfOrderItemResponse1 UpdateContactOfOrderItem(UpdateContactOfOrderItemRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<UpdateContactOfOrderItemResponse1> UpdateContactOfOrderItemAsync(UpdateContactOfOrderItemRequest1 request)
         {
             return Task.FromResult(UpdateContactOfOrderItem(request));
@@ -171,11 +339,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<AddContactToShiftTransactionResponse1> AddContactToShiftTransactionAsync(AddContactToShiftTransactionRequest1 request)
         {
             return Task.FromResult(AddContactToShiftTransaction(request));
-        }
-
-        public UpdateContactOfTicketItemResponse1 UpdateContactOfTicketItem(UpdateContactOfTicketItemRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<UpdateContactOfTicketItemResponse1> UpdateContactOfTicketItemAsync(UpdateContactOfTicketItemRequest1 request)
@@ -218,29 +381,14 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CreateOrder(request));
         }
 
-        public GetOrdersResponse1 GetOrders(GetOrdersRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetOrdersResponse1> GetOrdersAsync(GetOrdersRequest1 request)
         {
             return Task.FromResult(GetOrders(request));
         }
 
-        public GetReservedOrdersResponse1 GetReservedOrders(GetReservedOrdersRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetReservedOrdersResponse1> GetReservedOrdersAsync(GetReservedOrdersRequest1 request)
         {
             return Task.FromResult(GetReservedOrders(request));
-        }
-
-        public GetOrdersCompressedResponse1 GetOrdersCompressed(GetOrdersCompressedRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetOrdersCompressedResponse1> GetOrdersCompressedAsync(GetOrdersCompressedRequest1 request)
@@ -373,19 +521,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(DeleteConsumptionItem(request));
         }
 
-        public CancelReservedOrderResponse1 CancelReservedOrder(CancelReservedOrderRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CancelReservedOrderResponse1> CancelReservedOrderAsync(CancelReservedOrderRequest1 request)
         {
             return Task.FromResult(CancelReservedOrder(request));
-        }
-
-        public CommitReservedOrderResponse1 CommitReservedOrder(CommitReservedOrderRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CommitReservedOrderResponse1> CommitReservedOrderAsync(CommitReservedOrderRequest1 request)
@@ -421,11 +559,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<CancelTicketOrderItemsResponse1> CancelTicketOrderItemsAsync(CancelTicketOrderItemsRequest1 request)
         {
             return Task.FromResult(CancelTicketOrderItems(request));
-        }
-
-        public CreateReservedOrderResponse1 CreateReservedOrder(CreateReservedOrderRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CreateReservedOrderResponse1> CreateReservedOrderAsync(CreateReservedOrderRequest1 request)
