@@ -118,6 +118,34 @@ namespace TorvoZo.Stubs.BackOffice
             });
         }
 
+        private static CatalogInfo CatalogInfo(XElement catalog)
+        {
+            return new CatalogInfo
+            {
+                Id = (string)catalog.Attribute("id"),
+                ContractorId = (string)catalog.Attribute("contractor"),
+                Name = Texts(catalog),
+                ShortName = (string)catalog.Attribute("shortName")
+            };
+        }
+
+        private static Contractor Contractor(XElement contractor)
+        {
+            var currency = (CurrencyCodeEnum)Enum.Parse(typeof(CurrencyCodeEnum), (string)contractor.Attribute("currency"));
+            var language = (LanguageCodeEnum)Enum.Parse(typeof(LanguageCodeEnum), (string)contractor.Attribute("language"));
+            return new Contractor
+            {
+                Id = (string)contractor.Attribute("id"),
+                Name = Texts(contractor),
+                DefaultLanguageCode = language,
+                SupportedLanguages = new[] { language },
+                DefaultCurrency = new Currency { CurrencyCode = currency, RoundingRule = RoundingRuleEnum.ROUND_NEAREST_PRECISION_UP, RoundingPrecision = 0.05m },
+                SupportedCurrencies = new Currency[0],
+                NetPrices = (bool)contractor.Attribute("netPrices"),
+                Implementation = ImplementationEnum.NO_SYSTEM
+            };
+        }
+
         private static Catalog Catalog(XElement catalog)
         {
             return new Catalog
@@ -264,7 +292,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogInfoForProductResponse1 GetCatalogInfoForProduct(GetCatalogInfoForProductRequest1 request)
         {
-            throw NotOffered();
+            XElement product = _data.Root.Elements("Catalog").Elements("Product").FirstOrDefault(p => SameId(p, request.GetCatalogInfoForProductRequest.ProductId));
+            if (product == null)
+                throw Unknown("product", request.GetCatalogInfoForProductRequest.ProductId);
+            return new GetCatalogInfoForProductResponse1(new GetCatalogInfoForProductResponse { CatalogInfo = CatalogInfo(product.Parent) });
         }
 
         public Task<GetCatalogInfoForProductResponse1> GetCatalogInfoForProductAsync(GetCatalogInfoForProductRequest1 request)
@@ -282,9 +313,10 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetETicketInfoForProduct(request));
         }
 
+        /// <summary>The contractors of the data (no country or region of their own to filter by).</summary>
         public GetContractorsResponse1 GetContractors(GetContractorsRequest1 request)
         {
-            throw NotOffered();
+            return new GetContractorsResponse1(new GetContractorsResponse { ContractorList = _data.Root.Elements("Contractor").Select(Contractor).ToArray() });
         }
 
         public Task<GetContractorsResponse1> GetContractorsAsync(GetContractorsRequest1 request)
@@ -294,7 +326,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetContractorResponse1 GetContractor(GetContractorRequest1 request)
         {
-            throw NotOffered();
+            XElement contractor = _data.Root.Elements("Contractor").FirstOrDefault(c => SameId(c, request.GetContractorRequest.ContractorId));
+            if (contractor == null)
+                throw Unknown("contractor", request.GetContractorRequest.ContractorId);
+            return new GetContractorResponse1(new GetContractorResponse { Contractor = Contractor(contractor) });
         }
 
         public Task<GetContractorResponse1> GetContractorAsync(GetContractorRequest1 request)
@@ -329,7 +364,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogInfosResponse1 GetCatalogInfos(GetCatalogInfosRequest1 request)
         {
-            throw NotOffered();
+            return new GetCatalogInfosResponse1(new GetCatalogInfosResponse { CatalogInfos = _data.Root.Elements("Catalog").Select(CatalogInfo).ToArray() });
         }
 
         public Task<GetCatalogInfosResponse1> GetCatalogInfosAsync(GetCatalogInfosRequest1 request)
@@ -539,7 +574,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogVersionResponse1 GetCatalogVersion(GetCatalogVersionRequest1 request)
         {
-            throw NotOffered();
+            XElement catalog = _data.Root.Elements("Catalog").FirstOrDefault(c => SameId(c, request.GetCatalogVersionRequest.CatalogId));
+            if (catalog == null)
+                throw Unknown("catalog", request.GetCatalogVersionRequest.CatalogId);
+            return new GetCatalogVersionResponse1(new GetCatalogVersionResponse { Version = (int)catalog.Attribute("version") });
         }
 
         public Task<GetCatalogVersionResponse1> GetCatalogVersionAsync(GetCatalogVersionRequest1 request)

@@ -72,8 +72,13 @@ namespace TorvoZo.Stubs.BackOffice
             return new SavePointOfSalePropertiesResponse1(new SavePointOfSalePropertiesResponse());
         }
 
+        /// <summary>The users; a caller whose header names no user of the data with its password is refused (logon).</summary>
         public GetUsersResponse GetUsers(GetUsersRequest1 request)
         {
+            AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
+            if (header == null || !_data.Root.Elements("User").Any(u => string.Equals((string)u.Attribute("userName"), header.UserName, StringComparison.OrdinalIgnoreCase)
+                    && (string)u.Attribute("password") == header.Password))
+                throw new FaultException<BusinessExceptionInfo>(new BusinessExceptionInfo { errorNumber = "2145", errorMessage = "Wrong user name or password" }, new FaultReason("Wrong user name or password"));
             return new GetUsersResponse(_data.Root.Elements("User").Select(ToUser).ToArray());
         }
 
