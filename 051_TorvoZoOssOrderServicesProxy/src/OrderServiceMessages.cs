@@ -119,7 +119,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddContactToShiftTransactionRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftTransactionId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -208,7 +211,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CheckDataCarrierReturnRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1269,14 +1275,26 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1321,14 +1339,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ulong Quantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1373,14 +1413,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("TicketItemIds", Order=2)]
+        public string[] TicketItemIds { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2215,14 +2277,16 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Price RefundAmount { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2267,14 +2331,30 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Price RefundUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Price RefundBaseUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CalculatedRefundPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string RefundRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public Value ValueQuantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public System.DateTime RefundDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -331,11 +331,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(UpdateContactOfOrderItem(request));
         }
 
-        public AddContactToShiftTransactionResponse1 AddContactToShiftTransaction(AddContactToShiftTransactionRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<AddContactToShiftTransactionResponse1> AddContactToShiftTransactionAsync(AddContactToShiftTransactionRequest1 request)
         {
             return Task.FromResult(AddContactToShiftTransaction(request));
@@ -344,11 +339,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<UpdateContactOfTicketItemResponse1> UpdateContactOfTicketItemAsync(UpdateContactOfTicketItemRequest1 request)
         {
             return Task.FromResult(UpdateContactOfTicketItem(request));
-        }
-
-        public CheckDataCarrierReturnResponse1 CheckDataCarrierReturn(CheckDataCarrierReturnRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CheckDataCarrierReturnResponse1> CheckDataCarrierReturnAsync(CheckDataCarrierReturnRequest1 request)
@@ -531,29 +521,14 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CommitReservedOrder(request));
         }
 
-        public CancelOrderItemResponse1 CancelOrderItem(CancelOrderItemRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CancelOrderItemResponse1> CancelOrderItemAsync(CancelOrderItemRequest1 request)
         {
             return Task.FromResult(CancelOrderItem(request));
         }
 
-        public CancelOrderItemsResponse1 CancelOrderItems(CancelOrderItemsRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CancelOrderItemsResponse1> CancelOrderItemsAsync(CancelOrderItemsRequest1 request)
         {
             return Task.FromResult(CancelOrderItems(request));
-        }
-
-        public CancelTicketOrderItemsResponse1 CancelTicketOrderItems(CancelTicketOrderItemsRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CancelTicketOrderItemsResponse1> CancelTicketOrderItemsAsync(CancelTicketOrderItemsRequest1 request)
@@ -746,19 +721,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CreateConsumptionItem(request));
         }
 
-        public CalculateRefundAmountResponse1 CalculateRefundAmount(CalculateRefundAmountRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CalculateRefundAmountResponse1> CalculateRefundAmountAsync(CalculateRefundAmountRequest1 request)
         {
             return Task.FromResult(CalculateRefundAmount(request));
-        }
-
-        public RefundTicketItemResponse1 RefundTicketItem(RefundTicketItemRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<RefundTicketItemResponse1> RefundTicketItemAsync(RefundTicketItemRequest1 request)
