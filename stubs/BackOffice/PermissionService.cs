@@ -14,7 +14,7 @@ namespace TorvoZo.Stubs.BackOffice
 {
     [BackOfficeService("webservice/sc/v16/services/DTAPermissionServiceInterfacePort", typeof(TorvozoPermissionServiceInterface))]
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
-    public class PermissionService : TorvozoPermissionServiceInterface
+    public partial class PermissionService : TorvozoPermissionServiceInterface
     {
         private readonly XDocument _data = BackOfficeHost.LoadData("Permissions.xml");
 
@@ -293,11 +293,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<GetPermissionsResponse1> GetPermissionsAsync(GetPermissionsRequest1 request)
         {
             return Task.FromResult(GetPermissions(request));
-        }
-
-        public GetCancelationDataResponse1 GetCancelationData(GetCancelationDataRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetCancelationDataResponse1> GetCancelationDataAsync(GetCancelationDataRequest1 request)
