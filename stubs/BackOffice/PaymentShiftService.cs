@@ -2,7 +2,10 @@
 // validates the shifts of the users and points of sale listed in Data/PaymentShift.xml, books their shift
 // transactions, money levels, money movements, identification replacements and receipts, and numbers them;
 // changes a shift's accounting date, tells a point of sale the last numbers it gave offline and reads back
-// a shift, its header and a booked payment by its transaction number.
+// a shift, its header and a booked payment by its transaction number; searches its shifts, shift headers, shift
+// items and transactions, payments, money levels (the last one too), money movements, receipts and the credit
+// notes issued in booked payments (with what their redemptions left open); lists a currency's denominations
+// from Data/PaymentConfiguration.xml and tells a point of sale between which dates its next closure may fall.
 using System;
 using System.Collections.Generic;
 using System.Linq;
