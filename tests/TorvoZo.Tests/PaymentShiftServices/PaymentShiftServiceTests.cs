@@ -159,5 +159,36 @@ namespace TorvoZo.Tests.PaymentShiftServices
             Assert.Throws<FaultException<Proxy.BusinessExceptionInfo>>(
                 () => PaymentShiftService.ChangeAccountingDate(_client, new TorvoZo.Oss.Common.Date(2026, 12, 16), shift));
         }
+
+        [Fact]
+        public void SearchesTheShiftsAndReadsBackTheirTransactionsWithTheLastReceipt()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            PaymentShiftService.SaveShiftTransaction(_client, Sale(7m), shift, Guid.Empty, "de", false);
+            Guid transaction = PaymentShiftService.SaveShiftTransaction(_client, Sale(20m, 15m), shift, Guid.Empty, "de", false).ShiftTransactionId;
+            var receipt = new ReceiptData(transaction, null, Morning.AddHours(1));
+            Guid receiptId = PaymentShiftService.SaveReceipt(_client, receipt);
+            PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), null);
+
+            var types = new Dictionary<Guid, PaymentType> { { Cash.Id, Cash } };
+            var issuers = new Dictionary<Guid, BankCardIssuer>();
+            List<Shift> closed = PaymentShiftService.GetShifts(_client, new ShiftSearchCriteria { PointOfSaleId = PointOfSale, ShiftStatus = ShiftStatusEnum.Closed });
+            Assert.Equal(shift, Assert.Single(closed).Id);
+            Assert.IsType<PointOfSaleShift>(closed[0]);
+            Assert.Empty(PaymentShiftService.GetShifts(_client, new ShiftSearchCriteria { PointOfSaleId = PointOfSale, ShiftStatus = ShiftStatusEnum.Open }));
+
+            var criteria = new ShiftTransactionSearchCriteria { ShiftId = shift };
+            GetShiftTransactionsResultData secondOn = PaymentShiftService.GetShiftTransactions(_client, criteria, new ShiftTransactionPagingRequestData(10, 1, true, ShiftItemSortOrderAttribute.DateTime), types, issuers, false);
+            Assert.Equal(2, secondOn.PagingInfo.TotalNumberOfEntries);
+            ExtendedShiftTransaction read = Assert.Single(secondOn.ShiftTransactions);
+            Assert.Equal(transaction, read.Id);
+            Assert.Equal(shift, read.ShiftId);
+            Assert.Equal(new Money(35m, "EUR"), read.OrderTotalPrice);
+            Assert.Equal(2, read.Payment.PaymentItems.Count);
+            Assert.Equal(receiptId, read.LastReceipt.Id);
+
+            Assert.Equal(transaction, PaymentShiftService.GetShiftTransaction(_client, transaction, types, issuers).Id);
+            Assert.Equal(2, PaymentShiftService.GetPayments(_client, new PaymentSearchCriteria { PointOfSaleId = PointOfSale }, null, types, issuers).Payments.Count);
+        }
     }
 }
