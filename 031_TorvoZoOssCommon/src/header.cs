@@ -1084,7 +1084,7 @@ namespace TorvoZo.Oss.Common.Ticketing {
 }
 namespace TorvoZo.Oss.Common.Ticketing {
     /// <summary>
-    /// Numbers run without gaps from 0 to 124. Append new placeholders at the end so existing
+    /// Numbers run without gaps from 0 to 126. Append new placeholders at the end so existing
     /// numbers keep their meaning wherever they were saved.
     /// </summary>
     [global::System.Serializable]
@@ -1214,6 +1214,8 @@ namespace TorvoZo.Oss.Common.Ticketing {
         UserName = 122,
         ValidatedOrderPriceVatShortName = 123,
         VatAmount = 124,
+        ISSUE_ORDER_BARCODE = 125,
+        InfoPageUrl = 126,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {
@@ -1236,6 +1238,9 @@ namespace TorvoZo.Oss.Common.Ticketing {
         AddOn = 10,
         PrintCtrlTestCard = 11,
         OptionalTestCard = 12,
+        Graphics = 13,
+        ReceiptRepeated = 14,
+        PaymentConfirmation = 15,
     }
 }
 namespace TorvoZo.Oss.Common.Ticketing {
@@ -1278,5 +1283,9 @@ namespace TorvoZo.Oss.Common.Ticketing {
         SK1Primer = 15,
         SK1Chip = 16,
         SK1ExChipType = 17,
+        OpenPrepaid = 18,
+        Chip125kHz = 19,
+        Mifare = 20,
+        ThermalHardTicket = 21,
     }
 }

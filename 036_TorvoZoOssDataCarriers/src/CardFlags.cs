@@ -147,6 +147,11 @@ namespace TorvoZo.Oss.DataCarriers
             RFU1 = 5,
             RFU2 = 6,
             NotPrintable = 7,
+            // Thermal tickets TicketHandler (064) tells apart: 1-inch and 2-inch thermal stripes
+            // and the semi-cover thermal ticket.
+            Thermal1Inch = 8,
+            Thermal2Inch = 9,
+            ThermalSemiCoverTicket = 10,
         }
 
         /// <summary>

@@ -67,6 +67,45 @@ namespace TorvoZo.Oss.DataCarriers
         }
 
         /// <summary>
+        /// Creates an RF layer from the given data (as a layer read hands it: bytes and bit
+        /// lengths) and appends it. With overwriteIfExists, the layers of the same application and
+        /// company that are to be written (any action but Read) are taken out first, so the new
+        /// layer takes their place.
+        /// </summary>
+        public static RFLayer CreateRFLayer
+        (
+            DataCarrier     dc,
+            int             applNr,
+            int             compNr,
+            Date            expDate,
+            bool            overwriteIfExists,
+            byte[]          fixedData,
+            int             bitCountFixedData,
+            byte[]          variableData,
+            int             bitCountVariableData,
+            bool            dataContainsExpiryDate
+        )
+        {
+            if (dc == null)
+            {
+                throw new ArgumentNullException("dc", "specified data carrier instance must not be a null reference!");
+            }
+
+            if (overwriteIfExists)
+            {
+                foreach (RFLayer existing in dc.RetrieveLayers<RFLayer>())
+                {
+                    if (existing.ApplicationNumber == applNr && existing.CompanyNumber == compNr && existing.LayerAction != LayerAction.Read)
+                    {
+                        dc.Remove(existing);
+                    }
+                }
+            }
+
+            return dc.AddNewRFLayer(LayerAction.Create, 0, applNr, compNr, expDate, fixedData, bitCountFixedData, variableData, bitCountVariableData, dataContainsExpiryDate);
+        }
+
+        /// <summary>
         /// Create a new RF layer with the given information about company number, application number
         /// expiration date, invalidation flag, fix data and variable data. The new layer is added to the 
         /// layers of the specified data carrier instance.

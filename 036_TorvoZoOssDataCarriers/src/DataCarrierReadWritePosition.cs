@@ -42,7 +42,13 @@ namespace TorvoZo.Oss.DataCarriers {
     CardSlot = 128,
     RFID = 256,
     CardReaderThreeTrack = 512,
-    BarcodeReaderPESR = 1024
+    BarcodeReaderPESR = 1024,
+    // Positions TicketHandler (064) names: the stop and reject positions of the transport, the
+    // contact chip and the contactless-only reader.
+    Stop = 2048,
+    Reject = 4096,
+    Chip = 8192,
+    ContactlessOnly = 16384
   }
 
 }

@@ -214,6 +214,7 @@ namespace TorvoZo.Oss.Devices
         Co460.Utilisation RetrieveDeviceEquipment();
         Co460.CardPositions RetrieveCardPositions();
         void Reconfigure();
+        void StartCalibrationCycle(int feedTimeout);
     }
 
     /// <summary>

@@ -195,5 +195,8 @@ namespace TorvoZo.Oss.Devices
         ReadMagnetic = 64,
         ReadContactless = 128,
         ReadMagneticIfChip = 256,
+        // Technologies TicketHandler (064) asks a read for.
+        Rfid = 512,
+        Barcode = 1024,
     }
 }

@@ -84,5 +84,19 @@ namespace TorvoZo.Oss.Devices
         Top = 44,
         FrontSide = 45,
         FrontOfPrintZone = 46,
+        // Positions TicketHandler (064) names: reject and RFID trays, the cover trays of a
+        // cover-feeding printer, the rear entry, and the read/print positions it feeds to.
+        Reject = 47,
+        RfidPosition = 48,
+        TopCover = 49,
+        MiddleCover = 50,
+        BottomCover = 51,
+        Rear = 52,
+        BarcodeAboveRetracted = 53,
+        Selective = 54,
+        SelectiveContactless = 55,
+        LongMediaNoPrintZone = 56,
+        PrintCover = 57,
+        PrintCoverChip = 58,
     }
 }

@@ -292,7 +292,7 @@ namespace TorvoZo.Oss.Orders
         /// <param name="key">key of the attribute.</param>
         /// <param name="metainfo">metaInfo of the attribute.</param>
         /// <returns>The first attribute instance with the given criteria or null</returns>
-        public AttributeInstance? GetFirstAttribute(string name, string? key, string? metainfo)
+        public AttributeInstance? GetFirstAttribute(string name, string? key = null, string? metainfo = null)
         {
             // Null criteria match anything, so all nulls return the first attribute.
             foreach (AttributeInstance attrib in _attributes)

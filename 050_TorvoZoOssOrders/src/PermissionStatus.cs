@@ -14,6 +14,7 @@ namespace TorvoZo.Oss.Orders
         Renewed,
         Expired,
         Revoked,
-        NoStatus
+        NoStatus,
+        Invalidated
     }
 }

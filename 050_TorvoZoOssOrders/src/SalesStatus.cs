@@ -31,5 +31,9 @@ namespace TorvoZo.Oss.Orders
         CancelledAfterBookingWithSales,
         CancelledAfterBookingWithoutSales,
         Ordered,
+        NotBought,
+        Exchanged,
+        SwitchOff,
+        Void,
     }
 }

@@ -654,7 +654,7 @@ namespace TorvoZo.Oss.Orders
     /// <remarks>All three parameters can be <see langword="null"/>. If so, they
     /// are not used for validation.
     /// </remarks>
-    public AttributeInstance GetFirstAttribute(string name, string key, string metainfo)
+    public AttributeInstance GetFirstAttribute(string name, string key = null, string metainfo = null)
     {
       // This reads the backing field, not the Attributes property, so it works on compressed items
       // too. With all three filters null, it returns the first attribute.

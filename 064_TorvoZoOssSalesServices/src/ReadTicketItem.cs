@@ -295,7 +295,7 @@ namespace TorvoZo.Oss.SalesServices
                         {
                             // A single successful access transaction in the history marks the
                             // permission as used.
-                            if (history is AccessTransaction tr && tr.AccessInfo == AccessTransaction.AccessInfos.Successful)
+                            if (history is AccessTransaction tr && tr.AccessInfo == AccessTransaction.AccessInfos.Granted)
                             {
                                 isUsed = true;
                                 break;
@@ -374,7 +374,7 @@ namespace TorvoZo.Oss.SalesServices
                                 {                                    
                                     foreach (HistoryEntry history in readPermission.History)
                                     {                                        
-                                        if (history is AccessTransaction tr && tr.AccessInfo == AccessTransaction.AccessInfos.Successful)
+                                        if (history is AccessTransaction tr && tr.AccessInfo == AccessTransaction.AccessInfos.Granted)
                                         {
                                             isUsed = true;
                                             break;

@@ -101,7 +101,7 @@ namespace TorvoZo.Oss.SalesServices
                             // The naming is inverted: tickets of non-Cancel items go into the
                             // "canceled" map and tickets of Cancel items into the "original" map.
                             // Adding the same TicketItem twice throws.
-                            if (ticketOrderItem.Type != OrderType.Cancel)
+                            if (ticketOrderItem.Type != OrderType.Cancelation)
                             {
                                 dictTicketItem2CanceledTicketOrderItem.Add(ticketItem, ticketOrderItem);
                             }
@@ -132,12 +132,12 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         // The first Cancel-type parent becomes the survivor that carries the net
                         // values. Every other parent is switched off.
-                        if (originalParentOrderItem == null && parentOrderItem.Type == OrderType.Cancel)
+                        if (originalParentOrderItem == null && parentOrderItem.Type == OrderType.Cancelation)
                             originalParentOrderItem = parentOrderItem;
                         else
                             parentOrderItem.SalesStatus = SalesStatus.SwitchOff;
 
-                        if (parentOrderItem.Type == OrderType.Cancel)
+                        if (parentOrderItem.Type == OrderType.Cancelation)
                             countTimesOrderItem += parentOrderItem.Quantity.Number;
                         else
                             countTimesOrderItem -= parentOrderItem.Quantity.Number;
@@ -210,9 +210,9 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         DateTime orderDate = _dictOrderItemGuid2Order[toi.Id].Date;
                         Quantity newQuantity = new Quantity((decimal)newTicketItemCollection.Count, QuantityUnit.ItemQuantityUnit);
-                        SalesStatus newSalesStatus = SalesStatus.Payment;
-                        if (toi.Type == OrderType.Cancel)
-                            newSalesStatus = SalesStatus.Cancel;
+                        SalesStatus newSalesStatus = SalesStatus.Paid;
+                        if (toi.Type == OrderType.Cancelation)
+                            newSalesStatus = SalesStatus.Canceled;
                         TicketOrderItem newTicketOrderItem = CloneTicketOrderItem(toi, newTicketItemCollection, newQuantity, newSalesStatus);
                         Order newOrder = new Order(orderDate);
                         newOrder.AddOrderItem(newTicketOrderItem);
@@ -239,7 +239,7 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         // Only non-ticket, non-package children that cancel another item (Cancel
                         // type with CanceledOrderItemId set) are carried into the clone.
-                        if (childOrderItem.CanceledOrderItemId != Guid.Empty && childOrderItem.Type == OrderType.Cancel)
+                        if (childOrderItem.CanceledOrderItemId != Guid.Empty && childOrderItem.Type == OrderType.Cancelation)
                         {
                             cancelOrderItemCollection.Add(childOrderItem);
                         }
@@ -368,13 +368,13 @@ namespace TorvoZo.Oss.SalesServices
                 // items switched off by an earlier run on the same objects.
                 if (orderItem.SalesStatus != SalesStatus.Void)
                 {
-                    if (orderItem.Type == OrderType.Cancel)
+                    if (orderItem.Type == OrderType.Cancelation)
                     {
-                        orderItem.SalesStatus = SalesStatus.Cancel;
+                        orderItem.SalesStatus = SalesStatus.Canceled;
                     }
                     else
                     {
-                        orderItem.SalesStatus = SalesStatus.Payment;
+                        orderItem.SalesStatus = SalesStatus.Paid;
                     }
                 }
 

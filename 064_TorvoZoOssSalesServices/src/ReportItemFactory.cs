@@ -174,7 +174,7 @@ namespace TorvoZo.Oss.SalesServices
                         SalesStatusOrderStateHistory salesStatusOrderStateHistory = orderStateHistory as SalesStatusOrderStateHistory;
                         if (salesStatusOrderStateHistory != null)
                         {
-                            if (salesStatusOrderStateHistory.SalesStatus == SalesStatus.Payment &&
+                            if (salesStatusOrderStateHistory.SalesStatus == SalesStatus.Paid &&
                                 salesStatusOrderStateHistory.ChangedByPointOfSaleName == contractorData.PointOfSaleSalesConfig.SalesChannelShortName &&
                                 salesStatusOrderStateHistory.ChangedAt >= filterCriteria.StartDate &&
                                 salesStatusOrderStateHistory.ChangedAt <= filterCriteria.EndDate)

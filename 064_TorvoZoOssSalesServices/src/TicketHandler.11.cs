@@ -53,7 +53,7 @@ namespace TorvoZo.Oss.SalesServices
         throw new InvalidOperationException(
           "No 'ticket order item' defined.");
       }
-      if (orderItem.TicketMediaType == TicketMediaType.NotDefinedByUser)
+      if (orderItem.TicketMediaType == TicketMediaType.Undefined)
       {
         throw new InvalidOperationException(
           "No 'ticket media type' defined.");
@@ -495,7 +495,7 @@ namespace TorvoZo.Oss.SalesServices
 
       // step 3: read data on ticket
       DataCarrierReadParams dataCarrierReadParams = new DataCarrierReadParams();
-      dataCarrierReadParams.Technology = DataCarrierTechnology.SmartCard;
+      dataCarrierReadParams.Technology = DataCarrierTechnology.FreeSpace;
 
       dataCarrierReadParams.ReadPositions =
         _ticketProducer.DetermineAllReadPositions(ticketMedia.TicketMediaType);

@@ -463,7 +463,8 @@ namespace TorvoZo.Oss.SalesServices
                 const string message = "TicketHandler.ReadTicket() failed";
                 // WrapException may return null. In that case the bare throw rethrows the original
                 // exception and keeps its stack trace.
-                Exception? handledCommException = SalesServiceManager.WrapException(ex, SalesServiceManager.AnalyzeException(ex), message);
+                Exception? handledCommException = ex;
+                if (!SalesServiceManager.WrapException(ref handledCommException, message)) handledCommException = null;
                 if (handledCommException != null)
                 {
                     throw handledCommException;

@@ -125,7 +125,7 @@ namespace TorvoZo.Oss.SalesServices
 				}
 				if (cancelationSettings.OnCardCompatibility)
 				{
-					dataCarrierReadParams.Technology |= DataCarrierTechnology.OnCardMagnetic;
+					dataCarrierReadParams.Technology |= DataCarrierTechnology.OnCardCompatibility;
 				}
 				dataCarrierReadParams.Iso14443AUidStandard = cancelationSettings.Iso14443AUidStandard;
 				dataCarrierReadParams.SecureReadOptions = cancelationSettings.SecureReadOptions;
@@ -225,7 +225,7 @@ namespace TorvoZo.Oss.SalesServices
 					Verify = true
 				};
 				TicketPrintParams ticketPrintParams = new TicketPrintParams();
-				ticketPrintParams.PrintAction = TicketPrintAction.ImprintFront;
+				ticketPrintParams.PrintAction = TicketPrintAction.UpdatePrintBuffer | TicketPrintAction.PrintTicket;
 				// The print step does not eject. Ejection is governed by productionParams.Eject
 				// from the settings.
 				ticketPrintParams.Eject = false;

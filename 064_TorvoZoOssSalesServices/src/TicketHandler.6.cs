@@ -359,9 +359,9 @@ namespace TorvoZo.Oss.SalesServices
 			{
 				// Only real tray, reject and RFID positions are stored; any other value, such as
 				// Unknown, is silently ignored, so Reset is the only way back to Unknown.
-				if (value == TicketPosition.Position1
-					|| value == TicketPosition.Position2
-					|| value == TicketPosition.Position3
+				if (value == TicketPosition.Tray1
+					|| value == TicketPosition.Tray2
+					|| value == TicketPosition.Tray3
 					|| value == TicketPosition.Reject
 					|| value == TicketPosition.RfidPosition)
 				{
@@ -884,7 +884,7 @@ namespace TorvoZo.Oss.SalesServices
     public static BarcodePosition ExtractFirstMainBarcodePositionFromPrintMaskTemplate(PrintMask printMaskTemplate)
     {
       BarcodePosition barCodePosition = null;
-      PrintMaskItemText barCodeItem = PrintMaskHelper.FindPrintMaskItemTextWithPlaceHolder(printMaskTemplate, PrintItemTextPlaceHolders.BarCode);
+      PrintMaskItemText barCodeItem = PrintMaskHelper.FindPrintMaskItemTextWithPlaceHolder(printMaskTemplate, PrintItemTextPlaceHolders.Barcode);
       if (barCodeItem != null)
       {
         PointF barCodeLocation = barCodeItem.Location;
@@ -922,7 +922,7 @@ namespace TorvoZo.Oss.SalesServices
         try { attributes = ticketOrderItem.GetAllAttributes(); }
         catch { }
 
-        PrintInfo printInfo = ticketProduct.GetPrintInfo(ticketOrderItem.TicketMediaType, attributes, PrintMaskUsage.TicketMarking, DetermineSki370PrinterType());
+        PrintInfo printInfo = ticketProduct.GetPrintInfo(ticketOrderItem.TicketMediaType, attributes, PrintMaskUsage.Cancelation, DetermineSki370PrinterType());
         if (printInfo != null)
 					ticketMedia = printInfo.TicketMedia;
 				// When there is no print info or it has no media, a default media named "Standard
@@ -949,7 +949,7 @@ namespace TorvoZo.Oss.SalesServices
 		private TicketMedia ExtractTicketMediaForCancelation(TicketMediaType ticketMediaType, TicketProduct product, ObjectAttributesCollection attributes)
 		{
 			TicketMedia ticketMedia = null;
-      PrintInfo printInfo = product.GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.TicketMarking, DetermineSki370PrinterType());
+      PrintInfo printInfo = product.GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.Cancelation, DetermineSki370PrinterType());
       if (printInfo != null)
 				ticketMedia = printInfo.TicketMedia;
 			// This uses the same "Standard <type>" fallback as the overload above, so both give

@@ -161,7 +161,7 @@ namespace TorvoZo.Oss.SalesServices
 
             // The cancelation mask always uses the Credited usage. It is null when the product
             // defines no print info for it.
-            PrintInfo printInfo = product.GetPrintInfo(ticketOrderItem.TicketMediaType, ticketOrderItem.GetAllAttributes(), PrintMaskUsage.Credited, DetermineSki370PrinterType());
+            PrintInfo printInfo = product.GetPrintInfo(ticketOrderItem.TicketMediaType, ticketOrderItem.GetAllAttributes(), PrintMaskUsage.Cancelation, DetermineSki370PrinterType());
             if (printInfo != null)
             {
                 printMask = printInfo.PrintMask;
@@ -182,7 +182,7 @@ namespace TorvoZo.Oss.SalesServices
 
             PrintMask printMask = null;
 
-            PrintInfo printInfo = product.GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.Credited, DetermineSki370PrinterType());
+            PrintInfo printInfo = product.GetPrintInfo(ticketMediaType, attributes, PrintMaskUsage.Cancelation, DetermineSki370PrinterType());
             if (printInfo != null)
             {
                 printMask = printInfo.PrintMask;
@@ -358,9 +358,9 @@ namespace TorvoZo.Oss.SalesServices
 
 		private ProductionParamsBase[] CreateTicketProductionParams(TicketMedia ticketMedia, ProduceTicketSettings productionSettings, CodingPrintingOptions codingPrinting, FirstLastItemOptions firstLastItem, TicketProcessingContext processingContext)
 		{
-			// The sales status defaults to Bought, so the last item may be ejected when the
+			// The sales status defaults to Booked, so the last item may be ejected when the
 			// settings ask for it.
-			return CreateTicketProductionParams(ticketMedia, productionSettings, codingPrinting, firstLastItem, SalesStatus.Bought, processingContext);
+			return CreateTicketProductionParams(ticketMedia, productionSettings, codingPrinting, firstLastItem, SalesStatus.Booked, processingContext);
 		}
         
         /// <summary>
@@ -471,7 +471,7 @@ namespace TorvoZo.Oss.SalesServices
 			}
             if (productionSettings.OnCardCompatibility == true)
             {
-                drp.Technology |= DataCarrierTechnology.MifareULC;
+                drp.Technology |= DataCarrierTechnology.OnCardCompatibility;
             }
             // A failed read is retried three times.
             drp.RetriesOnError = 3;
@@ -499,12 +499,12 @@ namespace TorvoZo.Oss.SalesServices
 				ep.EraseIntensity = productionSettings.EraseIntensityPercent != null? (float)productionSettings.EraseIntensityPercent: (float?)null;
 				// The print head erases by default; only the Fast option switches to the dedicated
 				// fast eraser.
-				ep.EraseMode = TicketEraseMode.PrintHead;
+				ep.EraseMode = TicketEraseMode.Standard;
                 if (productionSettings.EraseOption != null)
                 {
                     if (productionSettings.EraseOption == TicketEraseOption.Fast)
                     {
-                        ep.EraseMode = TicketEraseMode.EraserFast;
+                        ep.EraseMode = TicketEraseMode.Fast;
                     }
                 }
 				productionParams.Add(ep);
@@ -515,16 +515,16 @@ namespace TorvoZo.Oss.SalesServices
                 TicketPrintParams tp = new TicketPrintParams();
                 tp.PrintIntensity = productionSettings.PrintIntensityPercent != null? (float)productionSettings.PrintIntensityPercent: (float?)null;
                 tp.PrintHeadPressure = productionSettings.PrintHeadPressure;
-				tp.PrintAction = TicketPrintAction.Imprint;
+				tp.PrintAction = TicketPrintAction.UpdatePrintBuffer;
 				// Imprint is combined with Start on the first item and End on the last. A one-item
 				// ticket gets Imprint | Start | End.
 				if ((firstLastItem & FirstLastItemOptions.First) != 0) 
 				{
-					tp.PrintAction |= TicketPrintAction.Start;
+					tp.PrintAction |= TicketPrintAction.ClearPrintBuffer;
 				}
 				if ((firstLastItem & FirstLastItemOptions.Last) != 0) 
 				{
-					tp.PrintAction |= TicketPrintAction.End;
+					tp.PrintAction |= TicketPrintAction.PrintTicket;
 				}
 				productionParams.Add(tp);
 			}

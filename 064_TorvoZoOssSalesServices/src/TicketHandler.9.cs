@@ -483,7 +483,7 @@ namespace TorvoZo.Oss.SalesServices
                 throw new System.ArgumentNullException("productionSettings");
             // The feed position must be known before production starts; Unknown is rejected up
             // front.
-            if (productionSettings.TicketFeedPosition == TicketFeedPosition.Unknown)
+            if (productionSettings.TicketFeedPosition == TicketPosition.Unknown)
                 throw new System.ArgumentException("ticket feed position must not be 'unknown'!", "productionSettings");
 
             if (_ticketProducer == null)

@@ -204,7 +204,7 @@ namespace TorvoZo.Oss.SalesServices
 
 			// CardInformation is a flag set, so any card with the ForWebShopOrderOnly bit set is
 			// refused here. If CardFlags is null, the check is skipped.
-			if ( dcRead.CardFlags != null && ( dcRead.CardFlags.CardInformation & DataCarrierCardStateFlags.ForWebShopOrderOnly ) > 0 )
+			if ( dcRead.CardFlags != null && ( dcRead.CardFlags.CardInformation & CardFlags.CardInfo.WebShopUsageOnly ) > 0 )
 			{
 				Exception innerException = new DeviceException( DeviceErrorCode.InvalidDataCarrierRead, "Ticket marked with \"Webshop Usage Only\" are not allowed at this type of cashdesk!" );
 				throw new DeviceException( DeviceErrorCode.InvalidDataCarrierState, innerException );
@@ -226,7 +226,7 @@ namespace TorvoZo.Oss.SalesServices
 					secondReadParams.ReadOption = DataCarrierReadOption.SerialNumberOnly;
 
 				if ( cancelationSettings.OnCardCompatibility == true )
-					secondReadParams.Technology |= DataCarrierTechnology.Iso14443A;
+					secondReadParams.Technology |= DataCarrierTechnology.OnCardCompatibility;
 
 				secondReadParams.Iso14443AUidStandard = cancelationSettings.Iso14443AUidStandard;
 				secondReadParams.SecureReadOptions = cancelationSettings.SecureReadOptions;
@@ -350,7 +350,7 @@ namespace TorvoZo.Oss.SalesServices
 				dataCarrierWriteParams.Verify = true;
 
 				TicketPrintParams printParams = new TicketPrintParams();
-				printParams.PrintAction = TicketPrintAction.PrintOnly;
+				printParams.PrintAction = TicketPrintAction.UpdatePrintBuffer | TicketPrintAction.PrintTicket;
 				// The print step itself does not eject. Ejecting is left to
 				// productionParams.Eject.
 				printParams.Eject = false;

@@ -322,7 +322,7 @@ namespace TorvoZo.Oss.SalesServices
                 throw new SalesServiceManagerException("TicketHandler.ProduceSingleTicketItem(): instance of 'CreatePermissionResult' is missing!");
             }
 
-            Permission permission = null;
+            PermissionData permission = null;
             DataCarrier dataCarrier = null;
             if (productionData.CreatePermissionResult != null)
             {
@@ -423,7 +423,7 @@ namespace TorvoZo.Oss.SalesServices
                     else
                     {
                         // Legacy workflow with repeated object reloading
-                        if (itemTicketMedia.TicketMediaType == TicketMediaType.Swatch_MI_613)
+                        if (itemTicketMedia.TicketMediaType == TicketMediaType.Swatch)
                         {
                             ticketWorkflow = new SwatchTicketProductionWorkflow(_ticketProducer, transaction, itemTicketMedia, itemPrintMaskTemplates, TicketProducer_UpdateCallbackProduceTicket, itemProductionData, itemProdParamsList);
                         }
@@ -804,7 +804,7 @@ namespace TorvoZo.Oss.SalesServices
             DataCarrierReadParams readParams = new DataCarrierReadParams();
 
             // always scan id before writing data back to to device (at lift ticket)!
-            readParams.ReadPositions = _ticketProducer.DetermineAllReadPositions(TicketMediaType.RFIDSki);
+            readParams.ReadPositions = _ticketProducer.DetermineAllReadPositions(TicketMediaType.RFID);
 
             if (productionSettings.SerialNumberOnly == true)
             {
@@ -814,7 +814,7 @@ namespace TorvoZo.Oss.SalesServices
             // set rather than replacing them.
             if (productionSettings.OnCardCompatibility == true)
             {
-                readParams.Technology |= DataCarrierTechnology.ISO14443B;
+                readParams.Technology |= DataCarrierTechnology.OnCardCompatibility;
             }
 
             readParams.Iso14443AUidStandard = productionSettings.Iso14443AUidStandard;

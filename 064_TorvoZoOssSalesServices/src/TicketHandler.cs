@@ -290,7 +290,7 @@ namespace TorvoZo.Oss.SalesServices
                     // position; later masks are ignored.
                     foreach (var printMask in printMasksIn.Keys)
                     {
-                        var printMaskItemText = PrintMaskHelper.FindPrintMaskItemTextWithPlaceHolder(printMask, PrintItemTextPlaceHolders.OnlinePaymentBarcode);
+                        var printMaskItemText = PrintMaskHelper.FindPrintMaskItemTextWithPlaceHolder(printMask, PrintItemTextPlaceHolders.PaymentBarcode);
                         if (printMaskItemText != null)
                         {
                             onlinePaymentBarcodePosition = BarcodePositionHelper.CreateBarcodePosition(printMaskItemText.Location, printMaskItemText.Size, printMaskItemText.Angle, printMaskItemText.RotationCenter, printMaskItemText.Alignment);

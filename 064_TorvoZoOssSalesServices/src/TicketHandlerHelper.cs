@@ -407,11 +407,11 @@ namespace TorvoZo.Oss.SalesServices
         {
             TorvoZo.Common.Trace.Trace.Write("TicketHandler.Helper.DeleteEmergencyModeLayer() - mark rfid layer with ApplNr=" + RfidLayerApplNumber.SkiEmergencyMode + " and CompanyNr=" + companyNumber + " with delete-action", TraceLevel.Info, "TH", "OSS");
 
-            // Only layers whose action is DeleteLayer are visited. Each is handed to
+            // Only the layers as read are visited. Each is handed to
             // DataCarrierModifier.DeleteLayer only when both the application number equals
             // EmergencyMode and the company number equals companyNumber, so emergency layers of
             // other companies are left untouched.
-            foreach (RFLayer rfLayer in dataCarrier.RetrieveLayers<RFLayer>(LayerAction.DeleteLayer))
+            foreach (RFLayer rfLayer in dataCarrier.RetrieveLayers<RFLayer>(LayerAction.Read))
             {
                 // companyNumber is cast from uint to int before comparing. Values above
                 // int.MaxValue become negative and then match only a layer whose CompanyNumber

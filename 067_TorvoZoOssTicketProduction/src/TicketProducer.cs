@@ -7,9 +7,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
+using TorvoZo.Oss.ServiceCommon;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.TicketProduction
@@ -127,7 +130,7 @@ namespace TorvoZo.Oss.TicketProduction
         }
 
         /// <summary>Feeds the ticket from the feed position of the list.</summary>
-        public void FeedTicket2(TicketMedia ticketMedia, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult FeedTicket2(TicketMedia ticketMedia, ProductionParamsBase[] prodParamsList)
         {
             TicketFeedParams feedParams = ProductionParamExtractor.ExtractParams<TicketFeedParams>(prodParamsList);
             if (feedParams == null)
@@ -144,6 +147,10 @@ namespace TorvoZo.Oss.TicketProduction
                 AttachTicketFeedPositionToException(exc, feedParams.FeedPosition);
                 throw;
             }
+            TicketProcessingResult result = new TicketProcessingResult();
+            result.FeedPosition = feedParams.FeedPosition;
+            result.DialogResult = DialogResult.OK;
+            return result;
         }
 
         /// <summary>Puts the print masks into the device's print buffer; ProduceTicketNow2 prints them.</summary>
@@ -276,7 +283,7 @@ namespace TorvoZo.Oss.TicketProduction
         }
 
         /// <summary>Reads one ticket; a device error is thrown to the caller.</summary>
-        public TicketProcessingResult ReadDataCarrier2(TicketMedia ticketMedia, int timeout, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult ReadDataCarrier2(TicketMedia ticketMedia, int timeout, params ProductionParamsBase[] prodParamsList)
         {
             TicketProcessingResult result = new TicketProcessingResult();
             DataCarrierReadResult readResult = ReadDataCarrier3(ticketMedia, timeout, prodParamsList);
@@ -290,7 +297,7 @@ namespace TorvoZo.Oss.TicketProduction
         /// Reads one ticket of the first media that reads; a device error is shown to the user
         /// and the answer (retry or cancel) comes back in the result.
         /// </summary>
-        public TicketProcessingResult ReadDataCarrier(TicketMedia[] ticketMedias, int timeout, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult ReadDataCarrier(TicketMedia[] ticketMedias, int timeout, params ProductionParamsBase[] prodParamsList)
         {
             if (ticketMedias == null || ticketMedias.Length == 0)
             {
@@ -337,7 +344,7 @@ namespace TorvoZo.Oss.TicketProduction
         }
 
         /// <summary>Erases the ticket; an error is shown to the user.</summary>
-        public TicketProcessingResult EraseTicket(TicketMediaType ticketMediaType, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult EraseTicket(TicketMediaType ticketMediaType, params ProductionParamsBase[] prodParamsList)
         {
             TicketProcessingResult result = new TicketProcessingResult();
             try
@@ -375,7 +382,7 @@ namespace TorvoZo.Oss.TicketProduction
         }
 
         /// <summary>Recycles the ticket; an error is shown to the user.</summary>
-        public TicketProcessingResult RecycleTicket(TicketMediaType ticketMediaType, List<int> applNrToDelete, List<int> compNrToDelete, List<int> occCompNrToDelete, int timeout, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult RecycleTicket(TicketMediaType ticketMediaType, List<int> applNrToDelete, List<int> compNrToDelete, List<int> occCompNrToDelete, int timeout, params ProductionParamsBase[] prodParamsList)
         {
             TicketProcessingResult result = new TicketProcessingResult();
             try
@@ -448,7 +455,7 @@ namespace TorvoZo.Oss.TicketProduction
         /// <summary>
         /// Ejects the ticket; where the device can't, the user is asked to take it out.
         /// </summary>
-        public TicketProcessingResult EjectOrRemoveTicket(DataCarrier dataCarrier, int timeout, ProductionParamsBase[] prodParamsList)
+        public TicketProcessingResult EjectOrRemoveTicket(DataCarrier dataCarrier, int timeout, params ProductionParamsBase[] prodParamsList)
         {
             TicketProcessingResult result = new TicketProcessingResult();
             result.DataCarrier = dataCarrier;
@@ -679,6 +686,457 @@ namespace TorvoZo.Oss.TicketProduction
         public DataCarrierReadWritePosition[] DetermineAllReadPositions(TicketMediaType ticketMediaType)
         {
             return DetermineAllReadPositions(new TicketMedia[] { new TicketMedia(ticketMediaType) });
+        }
+
+        #endregion
+
+        #region production in one call, checks of the data carrier read, key logon
+
+        /// <summary>
+        /// Reads a blank ticket, lets the callback make the data carrier and imprints of it,
+        /// writes and produces it (the standard workflow) in a transaction of its own: a failure
+        /// restores the carrier as read, is handed to the error callback and thrown.
+        /// </summary>
+        public TicketProcessingResult ProduceDataCarrier2(TicketMedia ticketMedia, Dictionary<PrintMask, object> initialImprints, TicketProcessingUpdateCallback updateCallback, TicketProcessingErrorCallback errorCallback, object userData, ProductionParamsBase[] prodParamsList)
+        {
+            TicketProcessingTransaction transaction = CreateTransaction();
+            try
+            {
+                TicketProcessingResult result = new StandardTicketProductionWorkflow(this, transaction, ticketMedia, initialImprints, updateCallback, userData, prodParamsList).ProduceNow();
+                foreach (ServerCallMeasurement measurement in transaction.Commit())
+                {
+                    result.ServerCallMeasurements.Add(measurement);
+                }
+                return result;
+            }
+            catch (Exception exc)
+            {
+                transaction.Rollback(exc);
+                if (errorCallback != null)
+                {
+                    errorCallback(this, exc, userData);
+                }
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Writes the given data carrier onto the ticket in the device (fed first when the list
+        /// holds feed params) and prints the masks onto it in the same production; a failure is
+        /// handed to the error callback and thrown.
+        /// </summary>
+        public TicketProcessingResult ProduceDataCarrier3(TicketMedia ticketMedia, DataCarrier dataCarrier, Dictionary<PrintMask, object> printMasks, TicketProcessingErrorCallback errorCallback, params ProductionParamsBase[] prodParamsList)
+        {
+            if (ticketMedia == null)
+            {
+                throw new ArgumentNullException("ticketMedia");
+            }
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            ProductionParams prodParams = ProductionParamExtractor.ExtractParams<ProductionParams>(prodParamsList) ?? new ProductionParams();
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                CheckClaimed();
+                InitializeTicketProduction(prodParamsList);
+                try
+                {
+                    result.FeedPosition = FeedIfRequested(prodParamsList);
+                    WriteDataCarrier2(null, dataCarrier, printMasks, prodParamsList);
+                    ProduceTicketNow2(prodParamsList);
+                }
+                finally
+                {
+                    FinalizeTicketProduction();
+                }
+                if (prodParams.TicketStripe == null && prodParams.Eject)
+                {
+                    RequestManualTicketRemovalDirect(ticketMedia.TicketMediaType, dataCarrier, prodParamsList, prodParams.ManualRemoveTimeout);
+                }
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMedia.TicketMediaType);
+                AttachDataCarrierToException(exc, dataCarrier);
+                TraceError("TicketProducer.ProduceDataCarrier3()", exc);
+                if (errorCallback != null)
+                {
+                    errorCallback(this, exc, null);
+                }
+                throw;
+            }
+            result.DataCarrier = dataCarrier;
+            if (printMasks != null)
+            {
+                result.PrintMasks = printMasks;
+            }
+            result.Ejected = prodParams.Eject;
+            result.DialogResult = DialogResult.OK;
+            return result;
+        }
+
+        /// <summary>
+        /// Feeds the ticket (when the list holds feed params) and prints the imprint; where the
+        /// print params do not eject and the production params ask for it, the ticket is ejected.
+        /// A failure is handed to the error callback and thrown, not shown.
+        /// </summary>
+        public TicketProcessingResult ProduceDataCarrier4(TicketMedia ticketMedia, Bitmap imprint, TicketProcessingErrorCallback errorCallback, ProductionParamsBase[] prodParamsList)
+        {
+            if (ticketMedia == null)
+            {
+                throw new ArgumentNullException("ticketMedia");
+            }
+            if (imprint == null)
+            {
+                throw new ArgumentNullException("imprint");
+            }
+            TicketPrintParams printParams = ProductionParamExtractor.ExtractParams<TicketPrintParams>(prodParamsList) ?? new TicketPrintParams();
+            ProductionParams prodParams = ProductionParamExtractor.ExtractParams<ProductionParams>(prodParamsList);
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                CheckClaimed();
+                result.FeedPosition = FeedIfRequested(prodParamsList);
+                RequireDevice<ITicketPrinter>().PrintTicket(imprint, printParams);
+                result.Ejected = printParams.Eject;
+                if (!result.Ejected && prodParams != null && prodParams.Eject && _device is ITicketPositioner)
+                {
+                    EjectOrRemoveTicketDirect(prodParamsList);
+                    result.Ejected = true;
+                }
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (Exception exc)
+            {
+                AttachTicketMediaTypeToException(exc, ticketMedia.TicketMediaType);
+                AttachTicketFeedPositionToException(exc, result.FeedPosition);
+                AttachTicketProcessingContextToException(exc, ExtractContext(prodParamsList));
+                TraceError("TicketProducer.ProduceDataCarrier4()", exc);
+                if (errorCallback != null)
+                {
+                    errorCallback(this, exc, null);
+                }
+                throw;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Reads one ticket already in the device or fed by the feed params of the list; the
+        /// timeout is the feed params' one (none: 0). A device error is thrown to the caller.
+        /// </summary>
+        public TicketProcessingResult ReadDataCarrier2(TicketMedia ticketMedia, params ProductionParamsBase[] prodParamsList)
+        {
+            TicketFeedParams feedParams = prodParamsList == null ? null : ProductionParamExtractor.ExtractParams<TicketFeedParams>(prodParamsList);
+            int timeout = feedParams != null && feedParams.FeedTimeout.HasValue ? feedParams.FeedTimeout.Value : 0;
+            return ReadDataCarrier2(ticketMedia, timeout, prodParamsList);
+        }
+
+        /// <summary>
+        /// Ejects the ticket (at the given position, else the device's default) or, where the
+        /// device can't, asks the user to take it; a device error is thrown to the caller.
+        /// </summary>
+        public TicketProcessingResult EjectOrRemoveTicket3(DataCarrier dataCarrier, TicketPosition? ejectPosition, int manualRemoveTimeout)
+        {
+            ProductionParams prodParams = new ProductionParams(true);
+            prodParams.TicketEjectPosition = ejectPosition;
+            prodParams.ManualRemoveTimeout = manualRemoveTimeout;
+            ProductionParamsBase[] prodParamsList = new ProductionParamsBase[] { prodParams };
+            try
+            {
+                if (_device is ITicketPositioner)
+                {
+                    EjectOrRemoveTicketDirect(prodParamsList);
+                }
+                else
+                {
+                    RequestManualTicketRemovalDirect(TicketMediaType.Undefined, dataCarrier, prodParamsList, manualRemoveTimeout);
+                }
+            }
+            catch (Exception exc)
+            {
+                AttachDataCarrierToException(exc, dataCarrier);
+                throw;
+            }
+            TicketProcessingResult result = new TicketProcessingResult();
+            result.DataCarrier = dataCarrier;
+            result.Ejected = true;
+            result.DialogResult = DialogResult.OK;
+            return result;
+        }
+
+        /// <summary>Marks every layer read for deletion and writes the data carrier.</summary>
+        public TicketProcessingResult DeleteAllLayers(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            return WriteDeletion(dataCarrier, prodParamsList, () => DataCarrierModifier.DeleteAllLayers(dataCarrier));
+        }
+
+        /// <summary>Marks the RF layer of the given number (as read) for deletion and writes the data carrier.</summary>
+        public TicketProcessingResult DeleteLayer(DataCarrier dataCarrier, int layerNr, ProductionParamsBase[] prodParamsList)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            return WriteDeletion(dataCarrier, prodParamsList, () =>
+            {
+                RFLayer layer = DataCarrierHelper.FindRFLayer(dataCarrier, layerNr, LayerAction.Read);
+                if (layer == null)
+                {
+                    throw new DeviceException(DeviceErrorCode.InvalidDataCarrierState, "The data carrier holds no layer number " + layerNr + "!");
+                }
+                DataCarrierModifier.DeleteLayer(dataCarrier, layer);
+            });
+        }
+
+        /// <summary>
+        /// The error of a deletion comes back in the result (dialog result None), not thrown.
+        /// The ticket is ejected afterwards when the write params ask for it.
+        /// </summary>
+        private TicketProcessingResult WriteDeletion(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList, Action markLayers)
+        {
+            TicketProcessingResult result = new TicketProcessingResult();
+            try
+            {
+                CheckClaimed();
+                markLayers();
+                RequireDevice<IDataCarrierWriter>().WriteDataCarrier(dataCarrier);
+                DataCarrierWriteParams writeParams = prodParamsList == null ? null : ProductionParamExtractor.ExtractParams<DataCarrierWriteParams>(prodParamsList);
+                if (writeParams != null && writeParams.Eject && _device is ITicketPositioner)
+                {
+                    ((ITicketPositioner)_device).Eject();
+                    result.Ejected = true;
+                }
+                result.DataCarrier = dataCarrier;
+                result.DialogResult = DialogResult.OK;
+            }
+            catch (Exception exc)
+            {
+                AttachDataCarrierToException(exc, dataCarrier);
+                AttachTicketProcessingContextToException(exc, ExtractContext(prodParamsList));
+                TraceError("TicketProducer.WriteDeletion()", exc);
+                result.Exception = exc;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Where the production params ask for TorvoZo keytix cards only, a chip card whose card
+        /// flags do not name TorvoZo as its manufacturer category is refused.
+        /// </summary>
+        public void CheckDataCarrierForTorvozoKeytixOnly(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            ProductionParams prodParams = ExtractProductionParams(dataCarrier, prodParamsList);
+            if (prodParams == null || !prodParams.CheckTorvozoKeytixOnly || !IsChipCard(dataCarrier))
+            {
+                return;
+            }
+            if (dataCarrier.CardFlags == null || dataCarrier.CardFlags.ManufacturerCategoryInfo != CardFlags.ManufacturerCategory.Torvozo)
+            {
+                throw CheckFailed(DeviceErrorCode.DataCarrierNotAllowed, "only TorvoZo keytix data carriers are allowed", dataCarrier);
+            }
+        }
+
+        /// <summary>
+        /// Where the production params ask for it, a ticket whose printable surface was read
+        /// facing the other way (inserted upside down) is refused.
+        /// </summary>
+        public void CheckDataCarrierPrintableSurfaceOrientation(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            ProductionParams prodParams = ExtractProductionParams(dataCarrier, prodParamsList);
+            if (prodParams != null && prodParams.CheckDataCarrierPrintableSurfaceOrientation
+                && dataCarrier.PrintableSurfaceOrientation == PrintableSurfaceOrientation.Inverted)
+            {
+                throw CheckFailed(DeviceErrorCode.WrongTicketInserted, "the printable surface of the data carrier faces the wrong way", dataCarrier);
+            }
+        }
+
+        /// <summary>
+        /// Where the production params ask for it, a chip card whose chip id is not among the
+        /// allowed ones is refused.
+        /// </summary>
+        public void CheckDataCarrierChipId(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            ProductionParams prodParams = ExtractProductionParams(dataCarrier, prodParamsList);
+            DataCarrierDescriptor descriptor = dataCarrier.Identification as DataCarrierDescriptor;
+            if (prodParams == null || !prodParams.CheckAllowedRfidChipIds || descriptor == null)
+            {
+                return;
+            }
+            if (!prodParams.AllowedRfidChipIds.Contains((ChipId)descriptor.ChipId))
+            {
+                throw CheckFailed(DeviceErrorCode.RfidIdentificationNotAllowed, "chip id " + descriptor.ChipId + " is not allowed", dataCarrier);
+            }
+        }
+
+        /// <summary>
+        /// Checks the manufacturer in the card flags against the allowed manufacturers of the
+        /// read params: lazy checking lets a card without manufacturer pass, strict checking
+        /// does not; no allowed manufacturer given means no restriction.
+        /// </summary>
+        public void CheckDataCarrierManufacturer(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            DataCarrierReadParams readParams = prodParamsList == null ? null : ProductionParamExtractor.ExtractParams<DataCarrierReadParams>(prodParamsList);
+            if (readParams == null || readParams.AllowedRfidTicketManufacturersCheckAlgorithm == AllowedManufacturersCheckAlgorithm.NoCheck
+                || readParams.AllowedRfidTicketManufacturers.Count == 0 || !IsChipCard(dataCarrier))
+            {
+                return;
+            }
+            int? manufacturerCode = DataCarrierHelper.ExtractManufacturerCodeFromCardFlags(dataCarrier);
+            if (manufacturerCode == null)
+            {
+                if (readParams.AllowedRfidTicketManufacturersCheckAlgorithm == AllowedManufacturersCheckAlgorithm.StrictChecking)
+                {
+                    throw CheckFailed(DeviceErrorCode.RfidManufacturerNotAllowed, "the manufacturer of the data carrier is unknown", dataCarrier);
+                }
+                return;
+            }
+            foreach (RfidManufacturer manufacturer in readParams.AllowedRfidTicketManufacturers)
+            {
+                if (manufacturer.Code == manufacturerCode.Value)
+                {
+                    return;
+                }
+            }
+            throw CheckFailed(DeviceErrorCode.RfidManufacturerNotAllowed, "manufacturer " + DataCarrierHelper.ExtractManufacturerNameFromCardFlags(dataCarrier) + " is not allowed", dataCarrier);
+        }
+
+        /// <summary>
+        /// Whether the card read can take this production: a card whose flags say it is not
+        /// printable takes no imprint; a card already coded (it holds layers as read) is only
+        /// used again when its thermal type can be printed again and, for Flexspace cards, when
+        /// its structure is one of the reusable ones; each check as the production params ask.
+        /// </summary>
+        public void CheckDataCarrierCapabilitiesForProduction(DataCarrier dataCarrier, Dictionary<PrintMask, object> printMasks, ProductionParamsBase[] prodParamsList)
+        {
+            ProductionParams prodParams = ExtractProductionParams(dataCarrier, prodParamsList);
+            CardFlags cardFlags = dataCarrier.CardFlags;
+            if (prodParams == null || cardFlags == null)
+            {
+                return;
+            }
+            bool flexspace = dataCarrier.IsFlexspace();
+            bool printing = printMasks != null && printMasks.Count > 0;
+            bool notPrintable = (cardFlags.CardInformation & CardFlags.CardInfo.NotPrintable) != 0 || cardFlags.ThermalTypeInfo == CardFlags.ThermalType.NotPrintable;
+            if (printing && notPrintable && (!flexspace || prodParams.CheckFlexspaceDataCarrierPrintable))
+            {
+                throw CheckFailed(DeviceErrorCode.TicketNotPrintable, "the data carrier is not printable", dataCarrier);
+            }
+            bool used = dataCarrier.RetrieveLayers(typeof(Layer), LayerAction.Read).Count > 0;
+            if (!used || !prodParams.CheckDataCarrierReusable)
+            {
+                return;
+            }
+            bool oneTimePrintable = cardFlags.ThermalTypeInfo == CardFlags.ThermalType.OneTimePrintableFullSize || cardFlags.ThermalTypeInfo == CardFlags.ThermalType.OneTimePrintablePartialSize;
+            if (printing && oneTimePrintable && (!flexspace || prodParams.CheckFlexspaceThermalTypeReusable))
+            {
+                throw CheckFailed(DeviceErrorCode.TicketNotReUsable, "the data carrier can be printed once only", dataCarrier);
+            }
+            if (flexspace && prodParams.CheckFlexspaceStructureReusable && !prodParams.FlexspaceStructureReusableValues.Contains(cardFlags.StructureInfo))
+            {
+                throw CheckFailed(DeviceErrorCode.TicketNotReUsable, "a data carrier of structure " + cardFlags.StructureInfo + " is not reusable", dataCarrier);
+            }
+        }
+
+        /// <summary>
+        /// Asks the user interface for the PIN of the logon key read; the answer (OK with the PIN,
+        /// or cancel) comes back in the result with the client, working client and point of sale
+        /// of the authentication.
+        /// </summary>
+        public LogonProcessingResult ProcessKeyLogon(AuthenticationContext authentication, Identification identification)
+        {
+            if (authentication == null)
+            {
+                throw new ArgumentNullException("authentication");
+            }
+            LogonProcessingEventArgs args = new LogonProcessingEventArgs(_device, identification);
+            args.PINCode = authentication.Password;
+            args.DialogResult = DialogResult.Cancel;
+            OnTicketProcessing(args);
+
+            LogonProcessingResult result = CreateLogonResult(authentication, identification, args.DialogResult);
+            result.PINCode = args.PINCode;
+            return result;
+        }
+
+        /// <summary>
+        /// Asks the user interface for the client (and working client) the logon key belongs to;
+        /// the names chosen come back in the result, the PIN and point of sale as authenticated.
+        /// </summary>
+        public LogonProcessingResult ProcessKeyLogonClient(AuthenticationContext authentication, Identification identification)
+        {
+            if (authentication == null)
+            {
+                throw new ArgumentNullException("authentication");
+            }
+            LogonClientProcessingEventArgs args = new LogonClientProcessingEventArgs(_device, identification);
+            if (!string.IsNullOrEmpty(authentication.ClientName))
+            {
+                args.ClientName = authentication.ClientName;
+            }
+            if (!string.IsNullOrEmpty(authentication.WorkingClientName))
+            {
+                args.WorkingClientName = authentication.WorkingClientName;
+            }
+            args.DialogResult = DialogResult.Cancel;
+            OnTicketProcessing(args);
+
+            LogonProcessingResult result = CreateLogonResult(authentication, identification, args.DialogResult);
+            if (args.DialogResult == DialogResult.OK)
+            {
+                result.Client = args.ClientName;
+                result.WorkingClient = args.WorkingClientName;
+            }
+            return result;
+        }
+
+        private static LogonProcessingResult CreateLogonResult(AuthenticationContext authentication, Identification identification, DialogResult dialogResult)
+        {
+            LogonProcessingResult result = new LogonProcessingResult();
+            result.DialogResult = dialogResult;
+            result.Identification = identification;
+            result.PINCode = authentication.Password;
+            result.Client = authentication.ClientName;
+            result.WorkingClient = authentication.WorkingClientName;
+            result.PointOfSale = authentication.SalesContext != null ? authentication.SalesContext.PointOfSaleName : null;
+            return result;
+        }
+
+        /// <summary>The print masks as one image of this producer's printer, shifted by its imprint offset.</summary>
+        public Bitmap CreatePrintImage(Dictionary<PrintMask, object> printMasks)
+        {
+            return CreatePrintImage(_device.Capabilities.PrintingCaps, _config.ImprintOffset.X, _config.ImprintOffset.Y, printMasks);
+        }
+
+        private static ProductionParams ExtractProductionParams(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
+        {
+            if (dataCarrier == null)
+            {
+                throw new ArgumentNullException("dataCarrier");
+            }
+            return prodParamsList == null ? null : ProductionParamExtractor.ExtractParams<ProductionParams>(prodParamsList);
+        }
+
+        private static bool IsChipCard(DataCarrier dataCarrier)
+        {
+            return dataCarrier.Identification is DataCarrierDescriptor || dataCarrier.Identification is RfidTicketIdentification;
+        }
+
+        private static DeviceException CheckFailed(DeviceErrorCode error, string reason, DataCarrier dataCarrier)
+        {
+            DeviceException exc = new DeviceException(error, "The data carrier read can't be used for this production: " + reason + "!");
+            AttachDataCarrierToException(exc, dataCarrier);
+            return exc;
         }
 
         #endregion

@@ -32,6 +32,14 @@ namespace TorvoZo.Oss.Common.Attributes
 
 		public string MetaInfo { get; set; }
 
+		/// <summary>
+		/// Name and key, as traces show the attribute: "name / key".
+		/// </summary>
+		public string FullName
+		{
+			get { return Name + " / " + Key; }
+		}
+
 		public ulong? SortOrder { get; set; }
 
 		/// <summary>

@@ -22,16 +22,19 @@ namespace TorvoZo.Oss.Common.Identifications
 		public uint ChipId
 		{
 			get { return _chipId; }
+			set { _chipId = value; }
 		}
 
 		public ulong SerialNumber
 		{
 			get { return _serialNumber; }
+			set { _serialNumber = value; }
 		}
 
 		public uint LuhnNumber
 		{
 			get { return _luhnNumber; }
+			set { _luhnNumber = value; }
 		}
 
 		/// <summary>

@@ -190,6 +190,15 @@ namespace TorvoZo.Oss.Common.Identifications
         }
 
         /// <summary>
+        /// An empty barcode (ticket id "000000") in the given symbology, for a printer that prints
+        /// that one; only the Interleaved 2 of 5 form above counts as empty.
+        /// </summary>
+        public static BarcodeTicketIdentification CreateEmptyBarcodeTicketIdentification(BarcodeSymbology symbology)
+        {
+            return new BarcodeTicketIdentification("000000", symbology);
+        }
+
+        /// <summary>
         /// Creates a magnet identification.
         /// </summary>
         /// <param name="ticketId">Id of ticket</param>

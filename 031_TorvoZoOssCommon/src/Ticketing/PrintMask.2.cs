@@ -176,6 +176,31 @@ namespace TorvoZo.Oss.Common.Ticketing
       }
     }
 
+    /// <summary>
+    /// As below; for a right-to-left language every text item of the resolved mask (and of its
+    /// base mask) is drawn right to left.
+    /// </summary>
+    public static PrintMask ResolvePlaceHolders(PrintMask printMaskTemplate, IPrintMaskDataProvider dataProvider, bool isRightToLeft)
+    {
+      PrintMask completedPrintMask = ResolvePlaceHolders(printMaskTemplate, dataProvider);
+      if (isRightToLeft)
+        completedPrintMask.SetTextRightToLeft();
+      return completedPrintMask;
+    }
+
+    private void SetTextRightToLeft()
+    {
+      if (_basePrintMask != null)
+        _basePrintMask.SetTextRightToLeft();
+
+      foreach (PrintMaskItem item in _printMaskItems)
+      {
+        PrintMaskItemText textItem = item as PrintMaskItemText;
+        if (textItem != null)
+          textItem.FormatFlags |= System.Drawing.StringFormatFlags.DirectionRightToLeft;
+      }
+    }
+
     //Hard copy: Creates a new printmask and prepare it for painting -> no futher  changes allowed.
     public static PrintMask ResolvePlaceHolders(PrintMask printMaskTemplate, IPrintMaskDataProvider dataProvider)
     {

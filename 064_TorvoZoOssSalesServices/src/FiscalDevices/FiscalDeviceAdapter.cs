@@ -763,20 +763,17 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
 
             FD.PaymentType dataCarrierPaymentType = FD.PaymentType.Cash;
 
-            // Debit and any unlisted type are reported to the device as Other.
+            // Any unlisted type is reported to the device as Other.
             switch (paymentType.Type)
             {
                 case PaymentTypeEnum.Cash:
                     dataCarrierPaymentType = FD.PaymentType.Cash;
                     break;
-                case PaymentTypeEnum.CreditCard:
+                case PaymentTypeEnum.Electronic:
                     dataCarrierPaymentType = FD.PaymentType.CreditCard;
                     break;
                 case PaymentTypeEnum.Invoice:
                     dataCarrierPaymentType = FD.PaymentType.Invoice;
-                    break;
-                case PaymentTypeEnum.Debit:
-                    dataCarrierPaymentType = FD.PaymentType.Other;
                     break;
                 default:
                     dataCarrierPaymentType = FD.PaymentType.Other;
