@@ -108,7 +108,7 @@ namespace TorvoZo.Oss.SalesServices {
 								_salesServiceManager.RaiseProcessActionBeforeCommitTicketProduction(null, new List<TicketItem>() { _ticketItem });
 							}
 						}
-					} else if(TicketHandler.CheckForPermissionPluginLayerOccupiedError(_exception)) {
+					} else if(TicketHandler.CheckForPermissionPluginLayerOccupiedError(_exception, null)) {
 						// layer occupied error -> fall back to id
 						// add identification in case it is missing
 						if(!_ticketItem.Identifications.Contains(_identification)) {
