@@ -12,7 +12,7 @@ namespace TorvoZo.Oss.PermissionServices
     /// authentication header; the data of the service is converted to and from the domain types.
     /// Faults of the service reach the caller as they are.
     /// </summary>
-    public static class PermissionService
+    public static partial class PermissionService
     {
         /// <summary>
         /// Commits the ticket production of a permission; Item1 is the id of the produced ticket.

@@ -720,7 +720,7 @@ namespace TorvoZo.Oss.SalesServices
 			// All read positions for the media are taken first; a single antenna replaces them
 			// only when exactly one media type is given.
 			crpi.ReadPositions = _ticketProducer.DetermineAllReadPositions(ticketMedias);
-			if (readSettings.ReadAntennaUsage == ReadAntennaUsages.SingleAntenna && ticketMedias.Length == 1)
+			if (readSettings.ReadAntennaUsage == AntennaUsage.Single && ticketMedias.Length == 1)
 				crpi.ReadPositions = _ticketProducer.DetermineSingleReadPosition(ticketMedias[0].TicketMediaType);
 
 			if (readSettings.SerialNumberOnly)

@@ -385,7 +385,7 @@ namespace TorvoZo.Oss.SalesServices
             }
         }
 
-        public static bool CheckForPermissionPluginLayerOccupiedError(Exception exc, Services? services)
+        public static bool CheckForPermissionPluginLayerOccupiedError(Exception exc, Services? services = null)
         {
             bool retval = false;
 

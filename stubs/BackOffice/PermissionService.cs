@@ -265,9 +265,21 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CreatePermission(request));
         }
 
+        /// <summary>
+        /// The permission of a reserved ticket item: a new one with the next serial number for the ticket
+        /// item and production version, the one made before when the same version is asked again; the data
+        /// carrier goes back as it came.
+        /// </summary>
         public CreatePermissionForReservedTicketResponse1 CreatePermissionForReservedTicket(CreatePermissionForReservedTicketRequest1 request)
         {
-            throw NotOffered();
+            CreatePermissionForReservedTicketRequest creation = request.CreatePermissionForReservedTicketRequest;
+            XElement permission = TicketItemPermission(creation.TicketItemId, creation.Version);
+            return new CreatePermissionForReservedTicketResponse1(new CreatePermissionForReservedTicketResponse
+            {
+                PermissionId = (string)permission.Attribute("id"),
+                Permission = CreatedDetails(permission),
+                DataCarrier = creation.DataCarrier
+            });
         }
 
         public Task<CreatePermissionForReservedTicketResponse1> CreatePermissionForReservedTicketAsync(CreatePermissionForReservedTicketRequest1 request)
@@ -410,9 +422,50 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetVersion(request));
         }
 
+        /// <summary>
+        /// The permission of a ticket item of a pending order: a new one with the next serial number, the one
+        /// made before for the same ticket item when asked again; the data carrier goes back as it came.
+        /// </summary>
         public CreatePermissionForPendingTicketResponse1 CreatePermissionForPendingTicket(CreatePermissionForPendingTicketRequest1 request)
         {
-            throw NotOffered();
+            CreatePermissionForPendingTicketRequest creation = request.CreatePermissionForPendingTicketRequest;
+            XElement permission = TicketItemPermission(creation.TicketItemId, null);
+            return new CreatePermissionForPendingTicketResponse1(new CreatePermissionForPendingTicketResponse
+            {
+                PermissionId = (string)permission.Attribute("id"),
+                Permission = CreatedDetails(permission),
+                DataCarrier = creation.DataCarrier
+            });
+        }
+
+        private XElement TicketItemPermission(string ticketItemId, int? version)
+        {
+            XElement permission = _data.Root.Elements("Permission").FirstOrDefault(p => (string)p.Attribute("ticketItemId") == ticketItemId
+                && (int?)p.Attribute("version") == version);
+            if (permission != null)
+                return permission;
+            int serialNumber = (int)_data.Root.Attribute("nextSerialNumber");
+            _data.Root.SetAttributeValue("nextSerialNumber", serialNumber + 1);
+            DateTime issued = DateTime.UtcNow;
+            permission = new XElement("Permission", new XAttribute("serialNumber", serialNumber), new XAttribute("id", Guid.NewGuid()),
+                new XAttribute("ticketItemId", ticketItemId), new XAttribute("issued", issued), new XAttribute("activeFrom", issued));
+            if (version != null)
+                permission.SetAttributeValue("version", version.Value);
+            _data.Root.Add(permission);
+            return permission;
+        }
+
+        private static PermissionDetails CreatedDetails(XElement permission)
+        {
+            return new PermissionDetails
+            {
+                SerialNumber = (string)permission.Attribute("serialNumber"),
+                Issued = (DateTime)permission.Attribute("issued"),
+                IssuedSpecified = true,
+                ActiveFrom = (DateTime)permission.Attribute("activeFrom"),
+                ActiveFromSpecified = true,
+                Property = new Attribute[0]
+            };
         }
 
         public Task<CreatePermissionForPendingTicketResponse1> CreatePermissionForPendingTicketAsync(CreatePermissionForPendingTicketRequest1 request)

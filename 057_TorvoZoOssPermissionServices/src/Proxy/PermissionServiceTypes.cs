@@ -389,12 +389,33 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionForReservedTicketRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int Version { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public DataCarrier DataCarrier { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string LanguageCode { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionForReservedTicketResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PermissionDetails Permission { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public DataCarrier DataCarrier { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -521,12 +542,30 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionForPendingTicketRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string LanguageCode { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreatePermissionForPendingTicketResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PermissionDetails Permission { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public DataCarrier DataCarrier { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
