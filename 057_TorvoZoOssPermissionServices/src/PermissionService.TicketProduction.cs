@@ -6,7 +6,8 @@ namespace TorvoZo.Oss.PermissionServices
 {
     /// <summary>
     /// The permission creations of the ticket production for ticket items the back office already holds:
-    /// a reserved ticket (its queue id and production version) and a ticket of a pending order.
+    /// a reserved ticket (its queue id and production version) and a ticket of a pending order, and the
+    /// removal of a pending order's permission.
     /// </summary>
     public static partial class PermissionService
     {
@@ -53,6 +54,20 @@ namespace TorvoZo.Oss.PermissionServices
                     LanguageCode = languageCode
                 });
             return Convert(response.PermissionId, response.Permission, response.DataCarrier, dataCarrier, languageCode);
+        }
+
+        /// <summary>
+        /// Removes the permission of a ticket item of a pending order that was taken out of the order; true
+        /// if the service held one.
+        /// </summary>
+        public static bool RemovePermissionOfPendingTicket(TorvozoPermissionServiceInterfaceClient client, Guid ticketItemId)
+        {
+            if (client == null)
+                throw new ArgumentNullException("client");
+
+            RemovePermissionOfPendingTicketResponse response = client.RemovePermissionOfPendingTicket(client.AuthenticationHeader,
+                new RemovePermissionOfPendingTicketRequest { TicketItemId = ticketItemId.ToString() });
+            return response.Removed;
         }
 
         private static CreatePermissionResult Convert(string permissionId, PermissionDetails details, Proxy.DataCarrier dataCarrier,

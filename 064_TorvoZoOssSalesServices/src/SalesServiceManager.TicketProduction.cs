@@ -204,6 +204,47 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         /// <summary>
+        /// Commits the ticket production of the permission after telling the listeners about it and its
+        /// ticket items; Item1 is the ticket id, Item2 how long the back office took.
+        /// </summary>
+        public Tuple<Guid, ServerCallMeasurement> CommitTicketProduction(PermissionData permission, List<TicketItem> ticketItems)
+        {
+            if (permission == null) { throw new ArgumentNullException("permission"); }
+            RaiseProcessActionBeforeCommitTicketProduction(permission, ticketItems);
+            return CommitTicketProductionReturnMeasurement(permission);
+        }
+
+        /// <summary>
+        /// Commits the ticket production of the permission (queued while offline); Item1 is the ticket id,
+        /// Item2 the time span of the call.
+        /// </summary>
+        public Tuple<Guid, ServerCallMeasurement> CommitTicketProductionReturnMeasurement(PermissionData permission)
+        {
+            var startTime = DateTime.Now;
+            var ticketId = CommitTicketProduction(permission);
+            return Tuple.Create(ticketId, new ServerCallMeasurement(startTime, DateTime.Now, "CommitTicketProduction"));
+        }
+
+        /// <summary>
+        /// Removes from the back office the permission of a ticket item that was taken out of a pending order.
+        /// </summary>
+        public void RemovePermissionFromPendingOrder(Guid ticketItemId)
+        {
+            var removed = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.RemovePermissionFromPendingOrder() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PermissionService.RemovePermissionOfPendingTicket(_permissionWebService, ticketItemId));
+            Trace.Write($"SalesServiceManager.RemovePermissionFromPendingOrder() - TicketItemId='{ticketItemId}' Removed='{removed}'", TraceLevel.Verbose, TraceCategory, TorvoZoAreaId);
+        }
+
+        /// <summary>
+        /// The error of a failed operation as <see cref="SalesServiceManagerException"/> with the back
+        /// office's error code, traced; null when it is one already (then it is rethrown as it is).
+        /// </summary>
+        internal static Exception WrapException(Exception exc, SalesServicesExceptionSummary summary, string excMsg)
+        {
+            return WrapAndTraceException(exc, summary, excMsg);
+        }
+
+        /// <summary>
         /// Raised when a permission is made on the client (offline or emergency production) and needs a
         /// serial number of the device's own range.
         /// </summary>

@@ -322,7 +322,7 @@ namespace TorvoZo.Oss.SalesServices
                 throw new SalesServiceManagerException("TicketHandler.ProduceSingleTicketItem(): instance of 'CreatePermissionResult' is missing!");
             }
 
-            Permission permission = null;
+            PermissionData permission = null;
             DataCarrier dataCarrier = null;
             if (productionData.CreatePermissionResult != null)
             {

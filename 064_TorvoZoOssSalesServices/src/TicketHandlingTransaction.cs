@@ -159,11 +159,11 @@ namespace TorvoZo.Oss.SalesServices
                         if (this.EmergencyLayerInfo.ContractorType == ContractorType.NMS)
                         {
                             var ticketOrderItem = this.EmergencyLayerInfo.TicketItem.ParentTicketOrderItem;
-                            TicketHandler.AddAccessAttributeEmergencyLayer(_ticketHandler.SalesServiceManager, ticketOrderItem, writeOfflineAccessAttribute: true, writeOnlineAccessAttribute: !isPreviewBeforeBooking);
+                            TicketHandler.AddAccessAttributeEmergencyLayer(_ticketHandler.SalesServiceManager, ticketOrderItem, true, !isPreviewBeforeBooking);
                         }
                         else if (this.EmergencyLayerInfo.ContractorType == ContractorType.Unknown)
                         {
-                            TicketHandler.AddAccessAttributeEmergencyModeProduction(_ticketHandler.SalesServiceManager, this.EmergencyLayerInfo.TicketItem, writeOfflineAccessAttribute: true, writeOnlineAccessAttribute: !isPreviewBeforeBooking);
+                            TicketHandler.AddAccessAttributeEmergencyModeProduction(_ticketHandler.SalesServiceManager, this.EmergencyLayerInfo.TicketItem, true, !isPreviewBeforeBooking);
                         }
                     }
 
@@ -377,8 +377,8 @@ namespace TorvoZo.Oss.SalesServices
             try
             {
                 var printMask = PrintMaskHelper.ResolvePlaceHolders(
-                    TicketHandler.Helper.CreateBarcodeInvalidationPrintMaskTempl(message: "Invalidated!"),
-                    new PrintMaskDataProvider(DateTime.Now),
+                    TicketHandler.Helper.CreateBarcodeInvalidationPrintMaskTempl("Invalidated!"),
+                    new PrintMaskDataProvider(DateTime.Now, null),
                     removeObsoleteSymbols: false);
 
                 using (var ticketImage = _ticketHandler.CreatePrintImage(printMask))

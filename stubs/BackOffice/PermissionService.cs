@@ -473,9 +473,16 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CreatePermissionForPendingTicket(request));
         }
 
+        /// <summary>
+        /// Drops the permission made for a ticket item of a pending order; Removed tells whether there was one.
+        /// </summary>
         public RemovePermissionOfPendingTicketResponse1 RemovePermissionOfPendingTicket(RemovePermissionOfPendingTicketRequest1 request)
         {
-            throw NotOffered();
+            string ticketItemId = request.RemovePermissionOfPendingTicketRequest.TicketItemId;
+            List<XElement> permissions = _data.Root.Elements("Permission")
+                .Where(p => (string)p.Attribute("ticketItemId") == ticketItemId && p.Attribute("version") == null).ToList();
+            permissions.ForEach(p => p.Remove());
+            return new RemovePermissionOfPendingTicketResponse1(new RemovePermissionOfPendingTicketResponse { Removed = permissions.Count > 0 });
         }
 
         public Task<RemovePermissionOfPendingTicketResponse1> RemovePermissionOfPendingTicketAsync(RemovePermissionOfPendingTicketRequest1 request)

@@ -572,12 +572,18 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RemovePermissionOfPendingTicketRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RemovePermissionOfPendingTicketResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Removed { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
