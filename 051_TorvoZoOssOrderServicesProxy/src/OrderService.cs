@@ -66,7 +66,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, false);
         }
 
-        /// <summary>The orders matching the criteria without their ticket items and attributes (compressed).</summary>
+        /// <summary>The orders matching the criteria without the attributes of the orders and their items (compressed).</summary>
         public static GetOrdersResultData GetOrdersCompressed(TorvozoSalesServiceInterfaceClient client, Orders.OrderSearchCriteria criteria, ConversionContext context)
         {
             GetOrdersCompressedResponse response = client.GetOrdersCompressed(client.AuthenticationHeader,

@@ -106,6 +106,10 @@ namespace TorvoZo.Oss.SalesServices
         private BookOrderResultData BookOrder(Order order, bool resolveIds)
         {
             if (order == null) { throw new ArgumentNullException("order"); }
+            if (resolveIds)
+            {
+                EnsureTemporaryItemIds(order.OrderItems);
+            }
             return PerformWebCallWithOfflineHandling(Services.Dta_SalesService, "SalesServiceManager.BookOrder() failed",
                 UpdateCorrelationIdForServiceAuthentication,
                 () => OrderService.CreateOrder(_salesWebService, order, null, _defaultLanguage, resolveIds),
@@ -148,6 +152,7 @@ namespace TorvoZo.Oss.SalesServices
         public Guid BookReservedOrder(Order order)
         {
             if (order == null) { throw new ArgumentNullException("order"); }
+            EnsureTemporaryItemIds(order.OrderItems);
             var result = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.BookReservedOrder() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => OrderService.CreateReservedOrder(_salesWebService, order, _defaultLanguage, true));
             UpdateOrderIds(order, result);
@@ -359,6 +364,45 @@ namespace TorvoZo.Oss.SalesServices
                 if (package != null)
                 {
                     UpdateOrderItemIds(package.PackageOrderItems, temporaryAndServerIds);
+                }
+                var ticketOrderItem = orderItem as TicketOrderItem;
+                if (ticketOrderItem != null)
+                {
+                    foreach (var ticketItem in ticketOrderItem.GetTicketItems())
+                    {
+                        if (temporaryAndServerIds.TryGetValue(ticketItem.Id, out serverId))
+                        {
+                            ticketItem.Id = serverId;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Items not booked yet get temporary ids, so the ids the server gives them can be told apart.
+        /// </summary>
+        private static void EnsureTemporaryItemIds(IEnumerable<OrderItem> orderItems)
+        {
+            foreach (var orderItem in orderItems)
+            {
+                if (orderItem.Id == Guid.Empty)
+                {
+                    orderItem.Id = Guid.NewGuid();
+                }
+                EnsureTemporaryItemIds(orderItem.OrderItems);
+                var package = orderItem as PackageOrderItem;
+                if (package != null)
+                {
+                    EnsureTemporaryItemIds(package.PackageOrderItems);
+                }
+                var ticketOrderItem = orderItem as TicketOrderItem;
+                if (ticketOrderItem != null)
+                {
+                    foreach (var ticketItem in ticketOrderItem.GetTicketItems().Where(t => t.Id == Guid.Empty))
+                    {
+                        ticketItem.Id = Guid.NewGuid();
+                    }
                 }
             }
         }

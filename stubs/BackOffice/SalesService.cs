@@ -126,7 +126,7 @@ namespace TorvoZo.Stubs.BackOffice
             return new GetOrdersResponse1(new GetOrdersResponse { Orders = page, TotalNumberOfEntries = total });
         }
 
-        /// <summary>The matching orders without their attributes and ticket items.</summary>
+        /// <summary>The matching orders without the attributes of the order and its items.</summary>
         public GetOrdersCompressedResponse1 GetOrdersCompressed(GetOrdersCompressedRequest1 request)
         {
             Authenticate();
@@ -140,8 +140,8 @@ namespace TorvoZo.Stubs.BackOffice
                 serializer.Serialize(xml, order);
                 var copy = (Order)serializer.Deserialize(new StringReader(xml.ToString()));
                 copy.Attributes = null;
-                foreach (TicketOrderItem item in AllItems(copy.OrderItems).OfType<TicketOrderItem>())
-                    item.TicketItems = null;
+                foreach (OrderItem item in AllItems(copy.OrderItems))
+                    item.Attributes = null;
                 compressed.Add(copy);
             }
             return new GetOrdersCompressedResponse1(new GetOrdersCompressedResponse { Orders = compressed.ToArray(), TotalNumberOfEntries = total });

@@ -2,22 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Xml.Serialization;
 using TorvoZo.Common.Financial;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices;
+using TorvoZo.Tests.BackOffice;
 using OrderModel = TorvoZo.Oss.Orders;
 using Proxy = TorvoZo.Oss.OrderServices.Proxy;
 using Xunit;
 
 namespace TorvoZo.Tests.OrderServices
 {
-    [Collection("BackOffice stand-in serial")]
-    public class OrderServiceTests : IDisposable
+    [Collection("BackOffice")]
+    public class OrderServiceTests
     {
         private const string ServicePath = "webservice/sc/v16/services/DTASalesServiceInterfacePort";
         private static readonly DateTime Morning = new DateTime(2026, 12, 14, 9, 0, 0);
@@ -26,10 +25,11 @@ namespace TorvoZo.Tests.OrderServices
         private readonly TicketProduct _dayPass;
         private readonly Package _familyDay;
         private readonly Proxy.ConversionContext _context;
-        private Stubs.BackOffice.BackOfficeHost _backOffice;
+        private readonly BackOfficeFixture _backOffice;
 
-        public OrderServiceTests()
+        public OrderServiceTests(BackOfficeFixture backOffice)
         {
+            _backOffice = backOffice;
             var rate = new TaxRate(TaxRateType.Percentage, 19m, new Date(2020, 1, 1), TaxRateCountryCode.All);
             var tax = new Tax(new List<LocalizedText>(), "VAT", true, new List<TaxRate> { rate });
             var vat = new TaxModel("VAT19", false, true, new List<Tax> { tax }, new Dictionary<string, uint> { { "VAT", 1 } });
@@ -54,11 +54,6 @@ namespace TorvoZo.Tests.OrderServices
                 new Dictionary<ulong, Currency> { { 1, eur } }, new List<uint>(), new List<string>(), false, ContractorInterfaceImplementationType.NoSystem);
             var catalogContext = new CatalogContext(new CatalogInfo(Guid.NewGuid(), contractor, "Winter", "WIN"), _catalog, 1, Morning);
             _context = new Proxy.ConversionContext("de", new[] { catalogContext }, null, null);
-        }
-
-        public void Dispose()
-        {
-            _backOffice?.Dispose();
         }
 
         private OrderModel.Order TicketAndPackageOrder()
@@ -96,14 +91,8 @@ namespace TorvoZo.Tests.OrderServices
         [Fact]
         public void BooksAnOrderAndReadsItBack()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _backOffice = new Stubs.BackOffice.BackOfficeHost(new Uri("http://127.0.0.1:" + port + "/"));
-            _backOffice.Start();
             var client = new Proxy.TorvozoSalesServiceInterfaceClient(Proxy.TorvozoSalesServiceInterfaceClient.EndpointConfiguration.Torvozo_SalesServicePort,
-                _backOffice.UriOf(ServicePath).AbsoluteUri);
+                _backOffice.Host.UriOf(ServicePath).AbsoluteUri);
             client.AuthenticationHeader = new Proxy.AuthenticationHeader("RESORT", "RESORT", "cashier", "secret", null);
             OrderModel.Order order = TicketAndPackageOrder();
             order.SetSortOrder();
@@ -113,11 +102,11 @@ namespace TorvoZo.Tests.OrderServices
             }
 
             OrderModel.BookOrderResultData booked = Proxy.OrderService.CreateOrder(client, order, null, "de", true);
-            OrderModel.Order read = client.GetOrder(client.AuthenticationHeader, new Proxy.GetOrderRequest { OrderId = booked.OrderId.ToString() }).Order.Convert(_context);
+            OrderModel.Order read = Proxy.OrderService.GetOrder(client, booked.OrderId, _context);
 
             Assert.Equal(booked.OrderId, read.Id);
             Assert.NotNull(booked.ExecutionId);
-            Assert.Equal("C000001", read.ConfirmationNumber);
+            Assert.StartsWith("C", read.ConfirmationNumber);
             Assert.Equal(new[] { "Day pass", "Family day" }, read.OrderItems.Select(i => i.ProductName));
             // The temporary IDs of the items map to the IDs the server gave them.
             Assert.Equal(read.OrderItems.First().Id, booked.TemporaryAndServerIdDictionary[order.OrderItems.First().Id]);
