@@ -379,7 +379,7 @@ namespace TorvoZo.Oss.SalesServices
                 var printMask = PrintMaskHelper.ResolvePlaceHolders(
                     TicketHandler.Helper.CreateBarcodeInvalidationPrintMaskTempl(invalidationText: "Invalidated!"),
                     new PrintMaskDataProvider(DateTime.Now, null),
-                    removeObsoleteSymbols: false);
+                    false);
 
                 using (var ticketImage = _ticketHandler.CreatePrintImage(printMask))
                 {
