@@ -210,7 +210,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         private static Product Product(XElement product)
         {
-            return new MerchandizeProduct
+            var merchandize = new MerchandizeProduct
             {
                 Id = (string)product.Attribute("id"),
                 Name = Texts(product),
@@ -225,6 +225,25 @@ namespace TorvoZo.Stubs.BackOffice
                     PriceCategoryId = (string)p.Attribute("priceCategory"),
                     PriceListId = new[] { (string)p.Attribute("priceList") }
                 }).ToArray()
+            };
+            return product.Attribute("coding") == null ? merchandize : TicketProduct(product, merchandize);
+        }
+
+        // A product with a coding attribute is a ticket product, coded (and printed when printing="true") on a ticket medium.
+        private static TicketProduct TicketProduct(XElement product, MerchandizeProduct merchandize)
+        {
+            return new TicketProduct
+            {
+                Id = merchandize.Id,
+                Name = merchandize.Name,
+                Active = merchandize.Active,
+                ProductCategoryId = merchandize.ProductCategoryId,
+                ConsumerCategoryIds = merchandize.ConsumerCategoryIds,
+                PriceCategoryIds = merchandize.PriceCategoryIds,
+                TaxModelId = merchandize.TaxModelId,
+                PriceMaps = merchandize.PriceMaps,
+                Coding = (bool)product.Attribute("coding"),
+                Printing = (bool?)product.Attribute("printing") ?? false
             };
         }
 
