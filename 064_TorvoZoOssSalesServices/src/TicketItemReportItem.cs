@@ -10,7 +10,7 @@ namespace TorvoZo.Oss.SalesServices {
     /// Report row wrapping one sold ticket item; most values are read live from the wrapped item,
     /// so _ticketItem must be set before any getter runs.
     /// </summary>
-    public class TicketItemReportItem : ReportItem {
+    public partial class TicketItemReportItem : ReportItem {
 
         TicketItem _ticketItem;
 

@@ -752,8 +752,8 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
                     }
                 }
 
-                FD.Payment payment = new FD.Payment(amount, paymentType, shortName, longName, foreignCurrency, decimal.Zero);
-                PerformFiscalDevicePayment(payment);
+                FD.Payment fiscalPayment = new FD.Payment(amount, paymentType, shortName, longName, foreignCurrency, decimal.Zero);
+                PerformFiscalDevicePayment(fiscalPayment);
             }
         }
 
@@ -975,12 +975,12 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
                 }
                 string shortName = "";
                 string shortConsumerCategoryName = "";
-                AttributeInstance attributeValidityShortName = orderItem.GetFirstAttribute("ValidityShortName");
+                AttributeInstance attributeValidityShortName = orderItem.GetFirstAttribute("ValidityShortName", null, null);
                 if (attributeValidityShortName != null)
                 {
                     shortName = (string)attributeValidityShortName.Value;
                 }
-                AttributeInstance attributeConsumerShortName = orderItem.GetFirstAttribute("ConsumerShortName");
+                AttributeInstance attributeConsumerShortName = orderItem.GetFirstAttribute("ConsumerShortName", null, null);
                 if (attributeConsumerShortName != null)
                 {
                     shortConsumerCategoryName = (string)attributeConsumerShortName.Value;
@@ -1109,7 +1109,7 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
                         {
                             AttributeInstance attValueTransactionNumber =
                                 ticketItem.GetFirstAttribute("FDTransactionNumber",
-                                                             "FDTNR");
+                                                             "FDTNR", null);
                             // A ticket that already has an FDTransactionNumber attribute keeps its
                             // number, so booking the same ticket again reuses it. Only tickets
                             // without the attribute take a new number from the counter.
@@ -1249,7 +1249,7 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
                                 {
                                     AttributeInstance attValueTransactionNumber =
                                         ticketItem.GetFirstAttribute("FDTransactionNumber",
-                                                                     "FDTNR");
+                                                                     "FDTNR", null);
                                     if (attValueTransactionNumber == null)
                                     {
                                         // attribute was not found, so the generated transaction number has to stored
@@ -1442,7 +1442,7 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
         {
             if (ticketItem == null) throw new ArgumentNullException("ticketItem");
 
-            var att = ticketItem.GetFirstAttribute("FDTransactionNumber", "FDTNR");
+            var att = ticketItem.GetFirstAttribute("FDTransactionNumber", "FDTNR", null);
 
             int retValue ;
             if ((att != null) && int.TryParse(((string)att.Value), out retValue))
