@@ -16,7 +16,7 @@ namespace TorvoZo.Oss.SalesServices
 		/// The DLL and class names are set only when non-null; otherwise they keep their default of
 		/// null.
 		/// </summary>
-		public FiscalDeviceConfig(string implementationPath, string communicationChannel, string cultureInfoName, string currencyCode, TorvoZo.Oss.SalesServices.OperationUnitType operationUnitType, string operationUnitId, string fiscalImplementationDllName = null, string fiscalImplementationClassName = null)
+		public FiscalDeviceConfig(string implementationPath, string communicationChannel, string cultureInfoName, string currencyCode, TorvoZo.Oss.SalesServices.FiscalDevices.OperationUnitType operationUnitType, string operationUnitId, string fiscalImplementationDllName = null, string fiscalImplementationClassName = null)
 		{
 			_implementationPath = implementationPath;
 			_communicationChannel = communicationChannel;
