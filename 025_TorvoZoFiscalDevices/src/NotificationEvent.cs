@@ -1,12 +1,12 @@
 namespace TorvoZo.FiscalDevices
 {
     /// <summary>
-    /// The notification ids a fiscal device receives through IFiscalDevice.Notify.
+    /// The notification ids handed to <see cref="IFiscalDevice.Notify"/>.
     /// </summary>
     public static class NotificationEvent
     {
         /// <summary>
-        /// The monitor window of the device's service dialog was closed by the host.
+        /// The fiscal device's monitor (service) window was closed.
         /// </summary>
         public const int MonitorWindowClosed = 1;
     }
