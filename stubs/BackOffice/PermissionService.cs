@@ -1,11 +1,14 @@
 // Stand-in for the back office's permission service (part 057's client): reads permissions, their
 // identifications, properties and history from Data/Permissions.xml and keeps the ticket productions
-// that are committed on them, and the permissions it creates, for as long as the host runs.
+// that are committed on them, and the permissions it creates, for as long as the host runs. It finds the
+// permissions of a data carrier or an identification, blocks, unblocks, updates and revokes them (as
+// properties "blocked", "canceled", ...), recycles identifications and numbers new ones.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
+using System.Xml;
 using System.Xml.Linq;
 using TorvoZo.Oss.PermissionServices.Proxy;
 using Attribute = TorvoZo.Oss.PermissionServices.Proxy.Attribute;
@@ -21,34 +24,36 @@ namespace TorvoZo.Stubs.BackOffice
         public GetPermissionInfoResponse1 GetPermissionInfo(GetPermissionInfoRequest1 request)
         {
             XElement permission = FindPermission(request.GetPermissionInfoRequest.SerialNumber, request.GetPermissionInfoRequest.ContractorId);
-            return new GetPermissionInfoResponse1(new GetPermissionInfoResponse
+            return new GetPermissionInfoResponse1(new GetPermissionInfoResponse { PermissionInfo = Info(permission) });
+        }
+
+        private static PermissionInfo Info(XElement permission)
+        {
+            return new PermissionInfo
             {
-                PermissionInfo = new PermissionInfo
+                Permission = new PermissionDetails
                 {
-                    Permission = new PermissionDetails
+                    SerialNumber = (string)permission.Attribute("serialNumber"),
+                    Issued = (DateTime?)permission.Attribute("issued") ?? default(DateTime),
+                    IssuedSpecified = permission.Attribute("issued") != null,
+                    ActiveFrom = (DateTime?)permission.Attribute("activeFrom") ?? default(DateTime),
+                    ActiveFromSpecified = permission.Attribute("activeFrom") != null,
+                    ActiveTo = (DateTime?)permission.Attribute("activeTo") ?? default(DateTime),
+                    ActiveToSpecified = permission.Attribute("activeTo") != null,
+                    LastUsage = (DateTime?)permission.Attribute("lastUsage") ?? default(DateTime),
+                    LastUsageSpecified = permission.Attribute("lastUsage") != null,
+                    LayerNumber = (ulong?)permission.Attribute("layerNumber") ?? 0,
+                    LayerNumberSpecified = permission.Attribute("layerNumber") != null,
+                    Property = permission.Elements("Property").Select(p => new Attribute
                     {
-                        SerialNumber = (string)permission.Attribute("serialNumber"),
-                        Issued = (DateTime?)permission.Attribute("issued") ?? default(DateTime),
-                        IssuedSpecified = permission.Attribute("issued") != null,
-                        ActiveFrom = (DateTime?)permission.Attribute("activeFrom") ?? default(DateTime),
-                        ActiveFromSpecified = permission.Attribute("activeFrom") != null,
-                        ActiveTo = (DateTime?)permission.Attribute("activeTo") ?? default(DateTime),
-                        ActiveToSpecified = permission.Attribute("activeTo") != null,
-                        LastUsage = (DateTime?)permission.Attribute("lastUsage") ?? default(DateTime),
-                        LastUsageSpecified = permission.Attribute("lastUsage") != null,
-                        LayerNumber = (ulong?)permission.Attribute("layerNumber") ?? 0,
-                        LayerNumberSpecified = permission.Attribute("layerNumber") != null,
-                        Property = permission.Elements("Property").Select(p => new Attribute
-                        {
-                            Key = (string)p.Attribute("key"),
-                            AttributeTypeId = (string)p.Attribute("typeId"),
-                            Name = Texts((string)p.Attribute("name")),
-                            Value = Value((string)p.Attribute("type"), p.Value)
-                        }).ToArray()
-                    },
-                    Identification = Identifications(permission)
-                }
-            });
+                        Key = (string)p.Attribute("key"),
+                        AttributeTypeId = (string)p.Attribute("typeId"),
+                        Name = Texts((string)p.Attribute("name")),
+                        Value = Value((string)p.Attribute("type"), p.Value)
+                    }).ToArray()
+                },
+                Identification = Identifications(permission)
+            };
         }
 
         public GetPermissionHistoryResponse1 GetPermissionHistory(GetPermissionHistoryRequest1 request)
@@ -173,11 +178,151 @@ namespace TorvoZo.Stubs.BackOffice
 
         private static Identification[] Identifications(XElement permission)
         {
-            return permission.Elements("Barcode").Select(b => (Identification)new BarcodeIdentification
+            var identifications = new List<Identification>();
+            foreach (XElement e in permission.Elements())
             {
-                Identificator = (string)b.Attribute("identificator"),
-                Symbology = (BarcodeSymbologyEnum)Enum.Parse(typeof(BarcodeSymbologyEnum), (string)b.Attribute("symbology"))
-            }).ToArray();
+                if (e.Name == "Barcode")
+                    identifications.Add(new BarcodeIdentification
+                    {
+                        Identificator = (string)e.Attribute("identificator"),
+                        Symbology = (BarcodeSymbologyEnum)Enum.Parse(typeof(BarcodeSymbologyEnum), (string)e.Attribute("symbology"))
+                    });
+                else if (e.Name == "Generic")
+                    identifications.Add(new GenericIdentification
+                    {
+                        Identificator = (string)e.Attribute("identificator"), Type = (string)e.Attribute("type"),
+                        SubType = (string)e.Attribute("subType"), ExternalId = (string)e.Attribute("externalId")
+                    });
+                else if (e.Name == "Descriptor")
+                    identifications.Add(new DataCarrierDescriptor
+                    {
+                        ChipId = (string)e.Attribute("chipId"), SerialNumber = (string)e.Attribute("serialNumber"), LuhnNumber = (short)e.Attribute("luhnNumber")
+                    });
+            }
+            return identifications.ToArray();
+        }
+
+        /// <summary>The element a permission keeps an identification in (Barcode, Generic or Descriptor).</summary>
+        private static XElement IdentificationElement(Identification identification)
+        {
+            var barcode = identification as BarcodeIdentification;
+            var generic = identification as GenericIdentification;
+            var descriptor = identification as DataCarrierDescriptor;
+            if (barcode != null)
+                return new XElement("Barcode", new XAttribute("identificator", barcode.Identificator), new XAttribute("symbology", barcode.Symbology));
+            if (generic != null)
+                return new XElement("Generic", new XAttribute("identificator", generic.Identificator ?? ""), new XAttribute("type", generic.Type ?? ""),
+                    generic.SubType == null ? null : new XAttribute("subType", generic.SubType), generic.ExternalId == null ? null : new XAttribute("externalId", generic.ExternalId));
+            if (descriptor != null)
+                return new XElement("Descriptor", new XAttribute("chipId", descriptor.ChipId), new XAttribute("serialNumber", descriptor.SerialNumber), new XAttribute("luhnNumber", descriptor.LuhnNumber));
+            throw Fault<FieldValidationException>("400", "Identification " + identification.GetType().Name + " is not kept by the stand-in");
+        }
+
+        /// <summary>True if the element holds the given identification (same kind, same identifying values).</summary>
+        private static bool Matches(XElement element, Identification identification)
+        {
+            var barcode = identification as BarcodeIdentification;
+            var generic = identification as GenericIdentification;
+            var descriptor = identification as DataCarrierDescriptor;
+            if (barcode != null)
+                return element.Name == "Barcode" && (string)element.Attribute("identificator") == barcode.Identificator;
+            if (generic != null)
+                return element.Name == "Generic" && (string)element.Attribute("identificator") == generic.Identificator
+                    && string.Equals((string)element.Attribute("type"), generic.Type ?? "", StringComparison.OrdinalIgnoreCase);
+            if (descriptor != null)
+                return element.Name == "Descriptor" && (string)element.Attribute("chipId") == descriptor.ChipId && (string)element.Attribute("serialNumber") == descriptor.SerialNumber;
+            return false;
+        }
+
+        private static bool OfContractor(XElement permission, string contractorId)
+        {
+            return string.IsNullOrEmpty(contractorId) || permission.Attribute("contractorId") == null
+                || string.Equals((string)permission.Attribute("contractorId"), contractorId, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Not revoked, not blocked and not expired at the given time.</summary>
+        private static bool IsActive(XElement permission, DateTime now)
+        {
+            return !IsRevoked(permission) && !IsBlocked(permission) && (permission.Attribute("activeTo") == null || (DateTime)permission.Attribute("activeTo") >= now);
+        }
+
+        private static bool IsRevoked(XElement permission)
+        {
+            return PropertyIs(permission, "canceled");
+        }
+
+        private static bool IsBlocked(XElement permission)
+        {
+            return PropertyIs(permission, "blocked");
+        }
+
+        private static bool PropertyIs(XElement permission, string key)
+        {
+            XElement property = permission.Elements("Property").FirstOrDefault(p => (string)p.Attribute("key") == key);
+            return property != null && bool.Parse(property.Value);
+        }
+
+        private static void NotRevoked(XElement permission)
+        {
+            if (IsRevoked(permission))
+                throw Fault<BusinessException>("409", "Permission " + (string)permission.Attribute("serialNumber") + " is revoked");
+        }
+
+        // Type ids of the properties the stand-in sets itself.
+        private static readonly Dictionary<string, string> PropertyTypeIds = new Dictionary<string, string>
+        {
+            { "blocked", "3c2d1e0f-4a5b-4c6d-8e7f-901a2b3c4d5e" },
+            { "canceled", "4d3e2f1a-5b6c-4d7e-9f80-1a2b3c4d5e6f" },
+            { "suspended", "5e4f3a2b-6c7d-4e8f-a091-2b3c4d5e6f70" },
+            { "displayText", "6f5a4b3c-7d8e-4f90-b1a2-3c4d5e6f7081" },
+            { "expiryDate", "7a6b5c4d-8e9f-4a01-c2b3-4d5e6f708192" },
+            { "permanentNeutral", "8b7c6d5e-9fa0-4b12-d3c4-5e6f708192a3" },
+            { "neutralOnce", "9c8d7e6f-a0b1-4c23-e4d5-6f708192a3b4" }
+        };
+
+        private static void SetProperty(XElement permission, string key, string name, string type, string value)
+        {
+            XElement property = permission.Elements("Property").FirstOrDefault(p => (string)p.Attribute("key") == key);
+            if (property == null)
+            {
+                property = new XElement("Property", new XAttribute("key", key), new XAttribute("typeId", PropertyTypeIds[key]), new XAttribute("name", name), new XAttribute("type", type));
+                permission.Add(property);
+            }
+            property.Value = value;
+        }
+
+        /// <summary>Sets what an update gives; a missing suspension lifts the one there is.</summary>
+        private static void Update(XElement permission, SuspendInfo suspendInfo, string displayText, DateTime? validityEndDate, DateTime? validityExpiryDate,
+            bool? permanentNeutral, bool? neutralOnce)
+        {
+            bool suspend = suspendInfo != null && suspendInfo.Suspend;
+            SetProperty(permission, "suspended", "Suspended", "Boolean", suspend ? "true" : "false");
+            permission.SetAttributeValue("suspendBegin", suspend && suspendInfo.SuspendBeginSpecified ? (object)suspendInfo.SuspendBegin.ToUniversalTime() : null);
+            permission.SetAttributeValue("suspendEnd", suspend && suspendInfo.SuspendEndSpecified ? (object)suspendInfo.SuspendEnd.ToUniversalTime() : null);
+            if (displayText != null)
+                SetProperty(permission, "displayText", "Display text", "String", displayText);
+            if (validityEndDate.HasValue)
+                permission.SetAttributeValue("activeTo", validityEndDate.Value.ToUniversalTime());
+            if (validityExpiryDate.HasValue)
+                SetProperty(permission, "expiryDate", "Expiry date", "DateTime", XmlConvert.ToString(validityExpiryDate.Value.ToUniversalTime(), XmlDateTimeSerializationMode.Utc));
+            if (permanentNeutral.HasValue)
+                SetProperty(permission, "permanentNeutral", "Permanently neutral", "Boolean", permanentNeutral.Value ? "true" : "false");
+            if (neutralOnce.HasValue)
+                SetProperty(permission, "neutralOnce", "Neutral once", "Boolean", neutralOnce.Value ? "true" : "false");
+        }
+
+        private XElement FindPermissionById(string permissionId)
+        {
+            XElement permission = _data.Root.Elements("Permission").FirstOrDefault(p =>
+                string.Equals((string)p.Attribute("id"), permissionId, StringComparison.OrdinalIgnoreCase));
+            if (permission == null)
+                throw Fault<InvalidIdException>("404", "Unknown permission id " + permissionId);
+            return permission;
+        }
+
+        private static FaultException<T> Fault<T>(string number, string message) where T : BusinessException, new()
+        {
+            return new FaultException<T>(new T { errorNumber = number, errorMessage = message }, new FaultReason(message));
         }
 
         private static LocalizedText[] Texts(string text)
@@ -191,6 +336,8 @@ namespace TorvoZo.Stubs.BackOffice
             {
                 case "Int": return new IntAttributeValue { Value = int.Parse(value) };
                 case "String": return new StringAttributeValue { Value = value };
+                case "Boolean": return new BooleanAttributeValue { Value = bool.Parse(value) };
+                case "DateTime": return new DateTimeAttributeValue { Value = XmlConvert.ToDateTime(value, XmlDateTimeSerializationMode.Utc) };
                 default: throw new NotSupportedException("Attribute type " + type + " is not kept by the stand-in");
             }
         }
@@ -202,7 +349,19 @@ namespace TorvoZo.Stubs.BackOffice
 
         public CreateIdentificationResponse1 CreateIdentification(CreateIdentificationRequest1 request)
         {
-            throw NotOffered();
+            CreateIdentificationRequest creation = request.CreateIdentificationRequest;
+            long number = (long)_data.Root.Attribute("nextIdentificator");
+            _data.Root.SetAttributeValue("nextIdentificator", number + 1);
+            Identification identification;
+            var barcode = creation.IdentificationPattern as BarcodeIdentificationPattern;
+            var generic = creation.IdentificationPattern as GenericIdentificationPattern;
+            if (barcode != null)
+                identification = new BarcodeIdentification { Identificator = number.ToString(), Symbology = barcode.symbologySpecified ? barcode.symbology : BarcodeSymbologyEnum.Code_128 };
+            else if (generic != null)
+                identification = new GenericIdentification { Identificator = number.ToString(), Type = generic.Type, SubType = generic.SubType };
+            else
+                throw Fault<FieldValidationException>("400", "No identification pattern given");
+            return new CreateIdentificationResponse1(new CreateIdentificationResponse { Identification = identification });
         }
 
         public Task<CreateIdentificationResponse1> CreateIdentificationAsync(CreateIdentificationRequest1 request)
@@ -243,7 +402,8 @@ namespace TorvoZo.Stubs.BackOffice
             var id = Guid.NewGuid();
             _data.Root.Add(new XElement("Permission", new XAttribute("serialNumber", serialNumber), new XAttribute("id", id),
                 new XAttribute("contractorId", creation.ContractorId), new XAttribute("productId", creation.ProductId),
-                new XAttribute("issued", issued), new XAttribute("activeFrom", creation.PermissionStartDate)));
+                new XAttribute("issued", issued), new XAttribute("activeFrom", creation.PermissionStartDate),
+                creation.DataCarrier?.Identification == null ? null : IdentificationElement(creation.DataCarrier.Identification)));
             return new CreatePermissionResponse1(new CreatePermissionResponse
             {
                 PermissionId = id.ToString(),
@@ -287,7 +447,16 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetPermissionsResponse1 GetPermissions(GetPermissionsRequest1 request)
         {
-            throw NotOffered();
+            GetPermissionsRequest query = request.GetPermissionsRequest;
+            if (query.DataCarrier == null || query.DataCarrier.Identification == null)
+                throw Fault<FieldValidationException>("400", "No data carrier given");
+            DateTime now = DateTime.UtcNow;
+            var permissions = _data.Root.Elements("Permission")
+                .Where(p => OfContractor(p, query.ContractorId) && p.Elements().Any(e => Matches(e, query.DataCarrier.Identification)))
+                .Where(p => !query.OnlyValidOnes || IsActive(p, now))
+                .Where(p => !query.StartDateSpecified || p.Attribute("activeTo") == null || (DateTime)p.Attribute("activeTo") >= query.StartDate.ToUniversalTime())
+                .Where(p => !query.EndDateSpecified || p.Attribute("activeFrom") == null || (DateTime)p.Attribute("activeFrom") <= query.EndDate.ToUniversalTime());
+            return new GetPermissionsResponse1(new GetPermissionsResponse { Permissions = permissions.Select(Info).ToArray() });
         }
 
         public Task<GetPermissionsResponse1> GetPermissionsAsync(GetPermissionsRequest1 request)
@@ -327,7 +496,17 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetIdentificationInfoResponse1 GetIdentificationInfo(GetIdentificationInfoRequest1 request)
         {
-            throw NotOffered();
+            GetIdentificationInfoRequest query = request.GetIdentificationInfoRequest;
+            if (query.Identification == null)
+                throw Fault<FieldValidationException>("400", "No identification given");
+            DateTime now = DateTime.UtcNow;
+            var permissions = _data.Root.Elements("Permission")
+                .Where(p => OfContractor(p, query.ContractorId) && p.Elements().Any(e => Matches(e, query.Identification)))
+                .Where(p => !query.OnlyActivePermissions || IsActive(p, now));
+            return new GetIdentificationInfoResponse1(new GetIdentificationInfoResponse
+            {
+                IdentificationInfo = new IdentificationInfo { Identification = query.Identification, PermissionInfo = permissions.Select(Info).ToArray() }
+            });
         }
 
         public Task<GetIdentificationInfoResponse1> GetIdentificationInfoAsync(GetIdentificationInfoRequest1 request)
@@ -337,7 +516,20 @@ namespace TorvoZo.Stubs.BackOffice
 
         public BlockPermissionResponse1 BlockPermission(BlockPermissionRequest1 request)
         {
-            throw NotOffered();
+            BlockPermissionRequest blocking = request.BlockPermissionRequest;
+            XElement permission = blocking.ItemElementName == ItemChoiceType3.PermissionId
+                ? FindPermissionById(blocking.Item)
+                : FindPermission(blocking.Item, blocking.ContractorId);
+            NotRevoked(permission);
+            bool blocked = !IsBlocked(permission);
+            if (blocked)
+            {
+                DateTime start = blocking.BlockingStartDateSpecified ? blocking.BlockingStartDate.ToUniversalTime() : DateTime.UtcNow;
+                SetProperty(permission, "blocked", "Blocked", "Boolean", "true");
+                permission.SetAttributeValue("blockingStart", start);
+                permission.SetAttributeValue("blockingReason", blocking.BlockingReasonSpecified ? blocking.BlockingReason.ToString() : null);
+            }
+            return new BlockPermissionResponse1(new BlockPermissionResponse { Blocked = blocked });
         }
 
         public Task<BlockPermissionResponse1> BlockPermissionAsync(BlockPermissionRequest1 request)
@@ -347,7 +539,17 @@ namespace TorvoZo.Stubs.BackOffice
 
         public UnblockPermissionResponse1 UnblockPermission(UnblockPermissionRequest1 request)
         {
-            throw NotOffered();
+            UnblockPermissionRequest unblocking = request.UnblockPermissionRequest;
+            XElement permission = FindPermission(unblocking.PermissionSerialNumber, unblocking.ContractorId);
+            NotRevoked(permission);
+            bool unblocked = IsBlocked(permission);
+            if (unblocked)
+            {
+                SetProperty(permission, "blocked", "Blocked", "Boolean", "false");
+                permission.SetAttributeValue("blockingStart", null);
+                permission.SetAttributeValue("blockingReason", null);
+            }
+            return new UnblockPermissionResponse1(new UnblockPermissionResponse { Unblocked = unblocked });
         }
 
         public Task<UnblockPermissionResponse1> UnblockPermissionAsync(UnblockPermissionRequest1 request)
@@ -357,7 +559,18 @@ namespace TorvoZo.Stubs.BackOffice
 
         public RevokePermissionResponse1 RevokePermission(RevokePermissionRequest1 request)
         {
-            throw NotOffered();
+            RevokePermissionRequest revocation = request.RevokePermissionRequest;
+            XElement permission = !string.IsNullOrEmpty(revocation.PermissionId)
+                ? FindPermissionById(revocation.PermissionId)
+                : FindPermission(revocation.PermissionSerialNumber, null);
+            bool revoked = !IsRevoked(permission);
+            if (revoked)
+            {
+                SetProperty(permission, "canceled", "Canceled", "Boolean", "true");
+                permission.SetAttributeValue("revoked", DateTime.UtcNow);
+                permission.SetAttributeValue("revocationReason", revocation.Reason);
+            }
+            return new RevokePermissionResponse1(new RevokePermissionResponse { Revoked = revoked });
         }
 
         public Task<RevokePermissionResponse1> RevokePermissionAsync(RevokePermissionRequest1 request)
@@ -367,7 +580,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public UpdatePermissionResponse1 UpdatePermission(UpdatePermissionRequest1 request)
         {
-            throw NotOffered();
+            UpdatePermissionRequest update = request.UpdatePermissionRequest;
+            XElement permission = FindPermission(update.PermissionSerialNumber, update.ContractorId);
+            NotRevoked(permission);
+            Update(permission, update.SuspendInfo, update.DisplayText, update.ValidityEndDateSpecified ? update.ValidityEndDate : (DateTime?)null,
+                update.ValidityExpiryDateSpecified ? update.ValidityExpiryDate : (DateTime?)null,
+                update.PermanentNeutralSpecified ? update.PermanentNeutral : (bool?)null, update.NeutralOnceSpecified ? update.NeutralOnce : (bool?)null);
+            return new UpdatePermissionResponse1(new UpdatePermissionResponse { Updated = true });
         }
 
         public Task<UpdatePermissionResponse1> UpdatePermissionAsync(UpdatePermissionRequest1 request)
@@ -377,7 +596,17 @@ namespace TorvoZo.Stubs.BackOffice
 
         public BulkUpdatePermissionResponse1 BulkUpdatePermission(BulkUpdatePermissionRequest1 request)
         {
-            throw NotOffered();
+            BulkUpdatePermissionRequest update = request.BulkUpdatePermissionRequest;
+            // All permissions are looked up first: an unknown or revoked one leaves all of them unchanged.
+            List<XElement> permissions = (update.PermissionSerialNumber ?? new string[0]).Select(n => FindPermission(n, update.ContractorId)).ToList();
+            permissions.ForEach(NotRevoked);
+            foreach (XElement permission in permissions)
+            {
+                Update(permission, update.SuspendInfo, update.DisplayText, update.ValidityEndDateSpecified ? update.ValidityEndDate : (DateTime?)null,
+                    update.ValidityExpiryDateSpecified ? update.ValidityExpiryDate : (DateTime?)null,
+                    update.PermanentNeutralSpecified ? update.PermanentNeutral : (bool?)null, update.NeutralOnceSpecified ? update.NeutralOnce : (bool?)null);
+            }
+            return new BulkUpdatePermissionResponse1(new BulkUpdatePermissionResponse { Updated = permissions.Count > 0 });
         }
 
         public Task<BulkUpdatePermissionResponse1> BulkUpdatePermissionAsync(BulkUpdatePermissionRequest1 request)
@@ -387,7 +616,15 @@ namespace TorvoZo.Stubs.BackOffice
 
         public RecycleIdentificationResponse1 RecycleIdentification(RecycleIdentificationRequest1 request)
         {
-            throw NotOffered();
+            RecycleIdentificationRequest recycling = request.RecycleIdentificationRequest;
+            if (recycling.Identification == null)
+                throw Fault<FieldValidationException>("400", "No identification given");
+            List<XElement> bound = _data.Root.Elements("Permission").Where(p => OfContractor(p, recycling.ContractorId))
+                .SelectMany(p => p.Elements().Where(e => Matches(e, recycling.Identification))).ToList();
+            if (bound.Count == 0)
+                throw Fault<InvalidIdException>("404", "Unknown identification");
+            bound.ForEach(e => e.Remove());
+            return new RecycleIdentificationResponse1(new RecycleIdentificationResponse { Recycled = true });
         }
 
         public Task<RecycleIdentificationResponse1> RecycleIdentificationAsync(RecycleIdentificationRequest1 request)

@@ -308,12 +308,21 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreateIdentificationRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public IdentificationPattern IdentificationPattern { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class CreateIdentificationResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Identification Identification { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -437,60 +446,177 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class UnblockPermissionRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string PermissionSerialNumber { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class UnblockPermissionResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Unblocked { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RevokePermissionRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string PermissionSerialNumber { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string Reason { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RevokePermissionResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Revoked { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class UpdatePermissionRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string PermissionSerialNumber { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public SuspendInfo SuspendInfo { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string DisplayText { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime ValidityEndDate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ValidityEndDateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public System.DateTime ValidityExpiryDate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ValidityExpiryDateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public bool PermanentNeutral { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool PermanentNeutralSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public bool NeutralOnce { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NeutralOnceSpecified { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class UpdatePermissionResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Updated { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class BulkUpdatePermissionRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("PermissionSerialNumber", Order=1)]
+        public string[] PermissionSerialNumber { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public SuspendInfo SuspendInfo { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string DisplayText { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime ValidityEndDate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ValidityEndDateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public System.DateTime ValidityExpiryDate { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ValidityExpiryDateSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public bool PermanentNeutral { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool PermanentNeutralSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public bool NeutralOnce { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NeutralOnceSpecified { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class BulkUpdatePermissionResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Updated { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RecycleIdentificationRequest {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/permmsgs")]
     public class RecycleIdentificationResponse {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Recycled { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -602,4 +728,25 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
         }
     }
 
+    /// <summary>Suspension of a permission: suspended or not, from and to when given.</summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/permissiondata")]
+    public class SuspendInfo {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Suspend { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime SuspendBegin { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool SuspendBeginSpecified { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime SuspendEnd { get; set; }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool SuspendEndSpecified { get; set; }
+    }
 }
