@@ -265,7 +265,7 @@ namespace TorvoZo.Stubs.BackOffice
         private static void NotRevoked(XElement permission)
         {
             if (IsRevoked(permission))
-                throw Fault<BusinessException>("409", "Permission " + (string)permission.Attribute("serialNumber") + " is revoked");
+                throw Fault<InvalidIdException>("409", "Permission " + (string)permission.Attribute("serialNumber") + " is revoked");
         }
 
         // Type ids of the properties the stand-in sets itself.
