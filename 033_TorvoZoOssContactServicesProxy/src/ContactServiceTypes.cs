@@ -190,6 +190,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactCompressedRequest {
+        
+        private string contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -197,6 +210,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactCompressedResponse {
+        
+        private ContactCompressed contactField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ContactCompressed Contact {
+            get {
+                return this.contactField;
+            }
+            set {
+                this.contactField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -244,6 +270,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class DeleteContactRequest {
+        
+        private string contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -298,6 +337,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class DeleteContactGroupRequest {
+        
+        private string contactGroupIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactGroupId {
+            get {
+                return this.contactGroupIdField;
+            }
+            set {
+                this.contactGroupIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -352,6 +404,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class DeleteContactsRequest {
+        
+        private string[] contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactId", Order=0)]
+        public string[] ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -633,6 +698,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactAddressRequest {
+        
+        private string addressIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string AddressId {
+            get {
+                return this.addressIdField;
+            }
+            set {
+                this.addressIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -640,6 +718,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactAddressResponse {
+        
+        private Address addressField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Address Address {
+            get {
+                return this.addressField;
+            }
+            set {
+                this.addressField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1074,6 +1165,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactImagesRequest {
+        
+        private string[] contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactId", Order=0)]
+        public string[] ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1081,6 +1185,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactImagesResponse {
+        
+        private ContactImage[] contactImagesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactImages", Order=0)]
+        public ContactImage[] ContactImages {
+            get {
+                return this.contactImagesField;
+            }
+            set {
+                this.contactImagesField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1208,6 +1325,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class DeleteContactImageRequest {
+        
+        private string contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1316,6 +1446,32 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class AddGroupMemberRequest {
+        
+        private string contactGroupIdField;
+        
+        private string contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactGroupId {
+            get {
+                return this.contactGroupIdField;
+            }
+            set {
+                this.contactGroupIdField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1323,6 +1479,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class AddGroupMemberResponse {
+        
+        private bool addedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Added {
+            get {
+                return this.addedField;
+            }
+            set {
+                this.addedField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1370,6 +1539,32 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class RemoveGroupMemberRequest {
+        
+        private string contactGroupIdField;
+        
+        private string contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactGroupId {
+            get {
+                return this.contactGroupIdField;
+            }
+            set {
+                this.contactGroupIdField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1377,6 +1572,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class RemoveGroupMemberResponse {
+        
+        private bool removedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Removed {
+            get {
+                return this.removedField;
+            }
+            set {
+                this.removedField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1424,6 +1632,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class SaveContactGroupRequest {
+        
+        private ContactGroup contactGroupField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ContactGroup ContactGroup {
+            get {
+                return this.contactGroupField;
+            }
+            set {
+                this.contactGroupField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1431,6 +1652,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class SaveContactGroupResponse {
+        
+        private string contactGroupIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactGroupId {
+            get {
+                return this.contactGroupIdField;
+            }
+            set {
+                this.contactGroupIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1532,6 +1766,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactGroupRequest {
+        
+        private string contactGroupIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContactGroupId {
+            get {
+                return this.contactGroupIdField;
+            }
+            set {
+                this.contactGroupIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1539,6 +1786,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactGroupResponse {
+        
+        private ContactGroup contactGroupField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ContactGroup ContactGroup {
+            get {
+                return this.contactGroupField;
+            }
+            set {
+                this.contactGroupField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1640,6 +1900,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactGroupsRequest {
+        
+        private ContactGroupSearchCriteria contactGroupSearchCriteriaField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ContactGroupSearchCriteria ContactGroupSearchCriteria {
+            get {
+                return this.contactGroupSearchCriteriaField;
+            }
+            set {
+                this.contactGroupSearchCriteriaField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1647,6 +1920,32 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactGroupsResponse {
+        
+        private ContactGroup[] contactGroupsField;
+        
+        private PagedResult pagedResultField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactGroups", Order=0)]
+        public ContactGroup[] ContactGroups {
+            get {
+                return this.contactGroupsField;
+            }
+            set {
+                this.contactGroupsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public PagedResult PagedResult {
+            get {
+                return this.pagedResultField;
+            }
+            set {
+                this.pagedResultField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1831,6 +2130,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactsExpirationDatesRequest {
+        
+        private string[] contactIdField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactId", Order=0)]
+        public string[] ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1838,6 +2150,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactsExpirationDatesResponse {
+        
+        private ContactExpirationDates[] contactExpirationDatesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ContactExpirationDates", Order=0)]
+        public ContactExpirationDates[] ContactExpirationDates {
+            get {
+                return this.contactExpirationDatesField;
+            }
+            set {
+                this.contactExpirationDatesField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -1885,6 +2210,19 @@ namespace TorvoZo.Oss.ContactServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/contactmsgs")]
     public class GetContactTypesRequest {
+        
+        private ContactTypeSearchCriteria contactTypeSearchCriteriaField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ContactTypeSearchCriteria ContactTypeSearchCriteria {
+            get {
+                return this.contactTypeSearchCriteriaField;
+            }
+            set {
+                this.contactTypeSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

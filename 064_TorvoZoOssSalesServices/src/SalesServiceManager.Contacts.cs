@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.ContactServices;
 using TorvoZo.Oss.Indicators;
 using TorvoZo.Oss.IndicatorServices;
@@ -13,8 +14,8 @@ using Contact = TorvoZo.Oss.Contacts.Contact;
 namespace TorvoZo.Oss.SalesServices
 {
     /// <summary>
-    /// Contacts (kept in the contact cache), indicators and permission look-ups; contacts, images,
-    /// addresses and indicators made while offline are queued.
+    /// Contacts (kept in the contact cache), contact searches, types and groups, indicators and permission
+    /// look-ups; contacts, images, addresses and indicators made while offline are queued.
     /// </summary>
     public partial class SalesServiceManager
     {
@@ -201,6 +202,205 @@ namespace TorvoZo.Oss.SalesServices
                     UpdateContactImageDictionary(contact.Id, contact.Id, contactImage);
                     AddOfflineDataEntry(new SaveContactImageOfflineDataEntry(contact.Id, contactImage), reason);
                     return true;
+                });
+        }
+
+        /// <summary>
+        /// Deletes the contact at the back office and drops it and its image from the contact cache.
+        /// </summary>
+        public void DeleteContact(Contact contact)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DeleteContact() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.DeleteContact(_contactWebService, contact.Id);
+                    RemoveContactFromCache(contact.Id);
+                    return true;
+                });
+        }
+
+        public void DeleteContacts(List<Contact> contacts)
+        {
+            if (contacts == null) { throw new ArgumentNullException("contacts"); }
+            var contactIds = contacts.Select(c => c.Id).ToList();
+            PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DeleteContacts() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.DeleteContacts(_contactWebService, contactIds);
+                    contactIds.ForEach(RemoveContactFromCache);
+                    return true;
+                });
+        }
+
+        public void DeleteContactImage(Contact contact)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DeleteContactImage() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.DeleteContactImage(_contactWebService, contact.Id);
+                    lock (_contactImageDictionary)
+                    {
+                        _contactImageDictionary.Remove(contact.Id);
+                    }
+                    contact.ImageExists = false;
+                    return true;
+                });
+        }
+
+        private void RemoveContactFromCache(Guid contactId)
+        {
+            RemoveContactFromDictionary(contactId);
+            lock (_contactImageDictionary)
+            {
+                _contactImageDictionary.Remove(contactId);
+            }
+        }
+
+        public Address GetContactAddress(Guid contactAddressId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactAddress() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactAddress(_contactWebService, contactAddressId));
+        }
+
+        public Contact GetContactCompressed(Guid contactId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactCompressed() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactCompressed(_contactWebService, contactId));
+        }
+
+        public List<ContactPhoto> GetContactImages(List<Guid> contactIds)
+        {
+            if (contactIds == null) { throw new ArgumentNullException("contactIds"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactImages() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactImages(_contactWebService, contactIds));
+        }
+
+        public GetContactsResultData GetContacts(ContactSearchCriteria contactSearchCriteria)
+        {
+            if (contactSearchCriteria == null) { throw new ArgumentNullException("contactSearchCriteria"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContacts() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContacts(_contactWebService, contactSearchCriteria));
+        }
+
+        public GetContactsResultData GetContactsCompressed(ContactSearchCriteria contactSearchCriteria)
+        {
+            if (contactSearchCriteria == null) { throw new ArgumentNullException("contactSearchCriteria"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactsCompressed() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactsCompressed(_contactWebService, contactSearchCriteria));
+        }
+
+        public List<ContactExpirationDates> GetContactsExpirationDates(List<Guid> contactIds)
+        {
+            if (contactIds == null) { throw new ArgumentNullException("contactIds"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactsExpirationDates() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactsExpirationDates(_contactWebService, contactIds));
+        }
+
+        #endregion
+
+        #region Contact types and groups
+
+        public List<ContactTypeData> GetContactTypes(ContactTypeSearchCriteria searchCriteria)
+        {
+            if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactTypes() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactTypes(_contactWebService, searchCriteria));
+        }
+
+        public ContactTypeData GetContactType(Guid contactTypeId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactType() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactType(_contactWebService, contactTypeId));
+        }
+
+        /// <summary>
+        /// The active contact type of the kind (private customer or company); null when there is none.
+        /// </summary>
+        public ContactTypeData GetContactTypeDataForType(ContactType contactType)
+        {
+            return GetContactTypes(new ContactTypeSearchCriteria { Type = contactType, Active = true }).FirstOrDefault();
+        }
+
+        public List<ContactGroupTypeData> GetContactGroupTypes(ContactGroupTypeSearchCriteria searchCriteria)
+        {
+            if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactGroupTypes() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactGroupTypes(_contactWebService, searchCriteria));
+        }
+
+        public ContactGroupTypeData GetContactGroupType(Guid contactGroupTypeId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactGroupType() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactGroupType(_contactWebService, contactGroupTypeId));
+        }
+
+        public ContactGroup GetContactGroup(Guid contactGroupId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactGroup() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactGroup(_contactWebService, contactGroupId));
+        }
+
+        public List<ContactGroup> GetContactGroups(ContactGroupSearchCriteria searchCriteria)
+        {
+            if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContactGroups() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContactService.GetContactGroups(_contactWebService, searchCriteria));
+        }
+
+        /// <summary>
+        /// Saves the group with its members; a new group gets the id the back office gives it.
+        /// </summary>
+        public Guid SaveContactGroup(ContactGroup contactGroup)
+        {
+            if (contactGroup == null) { throw new ArgumentNullException("contactGroup"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.SaveContactGroup() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    var contactGroupId = ContactService.SaveContactGroup(_contactWebService, contactGroup);
+                    contactGroup.Id = contactGroupId;
+                    return contactGroupId;
+                });
+        }
+
+        public void DeleteContactGroup(Guid contactGroupId)
+        {
+            PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DeleteContactGroup() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    ContactService.DeleteContactGroup(_contactWebService, contactGroupId);
+                    return true;
+                });
+        }
+
+        /// <summary>
+        /// Adds the contact to the group; true when it is new in the group. A cached copy of the contact is read again at its next use.
+        /// </summary>
+        public bool AddContactToGroup(Contact contact, Guid groupId)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.AddContactToGroup() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    var added = ContactService.AddGroupMember(_contactWebService, groupId, contact.Id);
+                    RemoveContactFromDictionary(contact.Id);
+                    return added;
+                });
+        }
+
+        /// <summary>
+        /// Removes the contact from the group; false when it was no member.
+        /// </summary>
+        public bool RemoveContactFromGroup(Contact contact, Guid contactGroupId)
+        {
+            if (contact == null) { throw new ArgumentNullException("contact"); }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.RemoveContactFromGroup() failed", UpdateCorrelationIdForServiceAuthentication,
+                () =>
+                {
+                    var removed = ContactService.RemoveGroupMember(_contactWebService, contactGroupId, contact.Id);
+                    RemoveContactFromDictionary(contact.Id);
+                    return removed;
                 });
         }
 
