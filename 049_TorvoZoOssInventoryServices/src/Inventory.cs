@@ -1485,6 +1485,76 @@ namespace TorvoZo.Oss.InventoryServices
         }
 
         /// <summary>
+        /// Gets a tax model with the taxes it names.
+        /// </summary>
+        /// <param name="taxModelId">The unique identifier of the tax model.</param>
+        /// <param name="languageCode">The language code.</param>
+        /// <param name="inventoryService">The operator's inventory service.</param>
+        /// <returns>The tax model or <see langword="null"/> if the service gives none.</returns>
+        public static TorvoZo.Oss.Inventory.TaxModel GetTaxModel(System.Guid taxModelId, string languageCode, TorvozoInventoryServiceInterfaceClient inventoryService)
+        {
+            if (inventoryService is null) throw new System.ArgumentNullException(nameof(inventoryService), "Inventory service must be defined!");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetTaxModel");
+            }
+
+            GetTaxModelResponse response;
+
+            try
+            {
+                response = inventoryService.GetTaxModel(inventoryService.AuthenticationHeader, new GetTaxModelRequest { TaxModelId = taxModelId.ToString() });
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetTaxModel");
+                }
+            }
+
+            if (response == null || response.TaxModel == null)
+            {
+                return null;
+            }
+
+            return System.Linq.Enumerable.SingleOrDefault(new ConversionContext(languageCode, null).Convert(new[] { response.TaxModel }, response.Taxes));
+        }
+
+        /// <summary>
+        /// Gets the dynamic pricing rule with the specified id.
+        /// </summary>
+        /// <param name="ruleId">The unique identifier of the rule.</param>
+        /// <param name="inventoryService">The operator's inventory service.</param>
+        /// <returns>The rule or <see langword="null"/> if the service gives none.</returns>
+        public static TorvoZo.Oss.Inventory.Rule GetDynamicPricingRule(System.Guid ruleId, TorvozoInventoryServiceInterfaceClient inventoryService)
+        {
+            if (inventoryService is null) throw new System.ArgumentNullException(nameof(inventoryService), "Inventory service must be defined!");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetDynamicPricingRule");
+            }
+
+            GetDynamicPricingRuleResponse response;
+
+            try
+            {
+                response = inventoryService.GetDynamicPricingRule(inventoryService.AuthenticationHeader, new GetDynamicPricingRuleRequest { RuleId = ruleId.ToString() });
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetDynamicPricingRule");
+                }
+            }
+
+            return response == null || response.Rule == null ? null : response.Rule.Convert();
+        }
+
+        /// <summary>
         /// Gets the product descriptor information for a specified product.
         /// </summary>
         /// <param name="productId">The unique product identifier.</param>

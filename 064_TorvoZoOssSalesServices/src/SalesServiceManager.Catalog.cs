@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices;
 using InventoryFacade = TorvoZo.Oss.InventoryServices.Inventory;
@@ -134,6 +135,58 @@ namespace TorvoZo.Oss.SalesServices
         public Category GetValidityCategory(Guid validityCategoryId)
         {
             return RetrieveValidityCategory(validityCategoryId);
+        }
+
+        /// <summary>
+        /// Marks the loaded catalog available or not (deactivated) until it is reloaded; false when it is not loaded.
+        /// </summary>
+        public bool ChangeCatalogAvailability(Guid catalogId, bool available)
+        {
+            lock (_catalogContexts)
+            {
+                CatalogContext catalogContext;
+                if (!_catalogContexts.TryGetValue(catalogId, out catalogContext))
+                {
+                    return false;
+                }
+                catalogContext.Deactivated = !available;
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Reads the master catalogs (those of no contractor) among the loaded ones again from the back office.
+        /// </summary>
+        public void RecreateMasterCatalog()
+        {
+            foreach (var catalogContext in GetCatalogContexts.Where(c => c.Contractor == null))
+            {
+                ReloadCatalog(catalogContext.CatalogInfo);
+            }
+        }
+
+        /// <summary>
+        /// The tax model as a loaded catalog holds it, else as the inventory service gives it.
+        /// </summary>
+        public TaxModel GetTaxModel(Guid taxModelId)
+        {
+            var taxModel = GetCatalogContexts.Where(c => c.Catalog != null).Select(c => c.Catalog.GetTaxModel(taxModelId)).FirstOrDefault(t => t != null);
+            if (taxModel != null)
+            {
+                return taxModel;
+            }
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetTaxModel() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryFacade.GetTaxModel(taxModelId, _defaultLanguage, _inventoryWebService));
+        }
+
+        /// <summary>
+        /// The validation product of the validation code among the products of the loaded catalogs, or null.
+        /// </summary>
+        public ValidationProduct GetValidationProduct(string validationCode)
+        {
+            if (string.IsNullOrEmpty(validationCode)) { throw new ArgumentNullException("validationCode"); }
+            return GetCatalogContexts.Where(c => c.Catalog != null && !c.Deactivated).SelectMany(c => c.Catalog.Products).OfType<ValidationProduct>()
+                .FirstOrDefault(p => string.Equals(p.ValidationCode, validationCode, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Inventory;
+using TorvoZo.Oss.OrderServices;
 using TorvoZo.Oss.Orders;
 using OrderService = TorvoZo.Oss.OrderServices.Proxy.OrderService;
 
@@ -29,6 +32,35 @@ namespace TorvoZo.Oss.SalesServices
                 result.OrderItemPrices.Add(itemPrice);
             }
             return result;
+        }
+
+        /// <summary>
+        /// A calculator of dynamic order prices through the sales service, knowing the loaded catalogs.
+        /// </summary>
+        public DynamicOrderPriceCalculator CreateDynamicPriceCalculater(string promotionCode)
+        {
+            var calculator = new DynamicOrderPriceCalculator(_salesWebService, _defaultLanguage, promotionCode);
+            foreach (var catalogContext in GetCatalogContexts)
+            {
+                calculator.AddCatalogContext(catalogContext.CatalogId, catalogContext);
+            }
+            return calculator;
+        }
+
+        public Rule GetDynamicPricingRule(Guid ruleId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetDynamicPricingRule() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => InventoryServices.Inventory.GetDynamicPricingRule(ruleId, _inventoryWebService));
+        }
+
+        /// <summary>
+        /// Whether the product's prices are net prices (taxes added on top): so its contractor denotes them.
+        /// </summary>
+        public bool GetNetPricesForProduct(Guid productId)
+        {
+            var catalogContext = GetCatalogContexts.FirstOrDefault(c => c.Catalog != null && c.Contractor != null && c.Catalog.GetProduct(productId) != null);
+            var contractor = catalogContext != null ? catalogContext.Contractor : GetCatalogInfoForProduct(productId).Contractor;
+            return contractor.NetPrices;
         }
     }
 }

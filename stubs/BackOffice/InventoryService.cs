@@ -151,22 +151,8 @@ namespace TorvoZo.Stubs.BackOffice
             return new Catalog
             {
                 AttributeTypes = new AttributeType[0],
-                Taxes = catalog.Elements("Tax").Select(t => new Tax
-                {
-                    Id = (string)t.Attribute("id"),
-                    ShortName = (string)t.Attribute("shortName"),
-                    Name = Texts(t),
-                    Active = true,
-                    Percentage = (decimal)t.Attribute("percentage"),
-                    ValidFrom = (DateTime)t.Attribute("validFrom")
-                }).ToArray(),
-                TaxModels = catalog.Elements("TaxModel").Select(m => new TaxModel
-                {
-                    Id = (string)m.Attribute("id"),
-                    ShortName = (string)m.Attribute("shortName"),
-                    Active = true,
-                    TaxId = ((string)m.Attribute("taxes")).Split(' ')
-                }).ToArray(),
+                Taxes = catalog.Elements("Tax").Select(Tax).ToArray(),
+                TaxModels = catalog.Elements("TaxModel").Select(TaxModel).ToArray(),
                 TicketMedias = new TicketMedia[0],
                 PrintMasks = new PrintMask[0],
                 TimePeriods = catalog.Elements("TimePeriod").Select(TimePeriod).ToArray(),
@@ -177,6 +163,30 @@ namespace TorvoZo.Stubs.BackOffice
                 PriceLists = catalog.Elements("PriceList").Select(PriceList).ToArray(),
                 Products = catalog.Elements("Product").Select(Product).ToArray(),
                 ReferencedProducts = new Product[0]
+            };
+        }
+
+        private static Tax Tax(XElement tax)
+        {
+            return new Tax
+            {
+                Id = (string)tax.Attribute("id"),
+                ShortName = (string)tax.Attribute("shortName"),
+                Name = Texts(tax),
+                Active = true,
+                Percentage = (decimal)tax.Attribute("percentage"),
+                ValidFrom = (DateTime)tax.Attribute("validFrom")
+            };
+        }
+
+        private static TaxModel TaxModel(XElement taxModel)
+        {
+            return new TaxModel
+            {
+                Id = (string)taxModel.Attribute("id"),
+                ShortName = (string)taxModel.Attribute("shortName"),
+                Active = true,
+                TaxId = ((string)taxModel.Attribute("taxes")).Split(' ')
             };
         }
 
@@ -397,9 +407,18 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetTaxModels(request));
         }
 
+        /// <summary>The tax model of a catalogue with the taxes it names.</summary>
         public GetTaxModelResponse1 GetTaxModel(GetTaxModelRequest1 request)
         {
-            throw NotOffered();
+            XElement taxModel = _data.Root.Elements("Catalog").Elements("TaxModel").FirstOrDefault(m => SameId(m, request.GetTaxModelRequest.TaxModelId));
+            if (taxModel == null)
+                throw Unknown("tax model", request.GetTaxModelRequest.TaxModelId);
+            string[] taxIds = ((string)taxModel.Attribute("taxes")).Split(' ');
+            return new GetTaxModelResponse1(new GetTaxModelResponse
+            {
+                TaxModel = TaxModel(taxModel),
+                Taxes = taxModel.Parent.Elements("Tax").Where(t => taxIds.Any(id => SameId(t, id))).Select(Tax).ToArray()
+            });
         }
 
         public Task<GetTaxModelResponse1> GetTaxModelAsync(GetTaxModelRequest1 request)
@@ -682,7 +701,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetDynamicPricingRuleResponse1 GetDynamicPricingRule(GetDynamicPricingRuleRequest1 request)
         {
-            throw NotOffered();
+            XElement rule = _data.Root.Elements("Rule").FirstOrDefault(r => SameId(r, request.GetDynamicPricingRuleRequest.RuleId));
+            if (rule == null)
+                throw Unknown("rule", request.GetDynamicPricingRuleRequest.RuleId);
+            return new GetDynamicPricingRuleResponse1(new GetDynamicPricingRuleResponse
+            {
+                Rule = new Rule { Id = (string)rule.Attribute("id"), Name = (string)rule.Attribute("name"), Description = Texts(rule.Element("Description")) }
+            });
         }
 
         public Task<GetDynamicPricingRuleResponse1> GetDynamicPricingRuleAsync(GetDynamicPricingRuleRequest1 request)

@@ -1586,12 +1586,49 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetTaxModelRequest {
+        
+        private string taxModelIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TaxModelId {
+            get {
+                return this.taxModelIdField;
+            }
+            set {
+                this.taxModelIdField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetTaxModelResponse {
+        
+        private TaxModel taxModelField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public TaxModel TaxModel {
+            get {
+                return this.taxModelField;
+            }
+            set {
+                this.taxModelField = value;
+            }
+        }
+        
+        private Tax[] taxesField;
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Tax", IsNullable=false)]
+        public Tax[] Taxes {
+            get {
+                return this.taxesField;
+            }
+            set {
+                this.taxesField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2070,12 +2107,36 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetDynamicPricingRuleRequest {
+        
+        private string ruleIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string RuleId {
+            get {
+                return this.ruleIdField;
+            }
+            set {
+                this.ruleIdField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/inventorymsgs")]
     public class GetDynamicPricingRuleResponse {
+        
+        private Rule ruleField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Rule Rule {
+            get {
+                return this.ruleField;
+            }
+            set {
+                this.ruleField = value;
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
