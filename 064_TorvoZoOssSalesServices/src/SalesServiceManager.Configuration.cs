@@ -321,6 +321,30 @@ namespace TorvoZo.Oss.SalesServices
             get { return _currentPointOfSaleSalesConfig; }
         }
 
+        public bool ExistsPointOfSaleWithDeviceId(string deviceId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.ExistsPointOfSaleWithDeviceId() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => DeviceConfigurationService.ExistsPointOfSaleWithDeviceId(_deviceConfigurationWebService, deviceId));
+        }
+
+        public DeviceConnectionData GetDeviceConnectionData(string deviceId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetDeviceConnectionData() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => DeviceConfigurationService.GetDeviceConnectionData(_deviceConfigurationWebService, deviceId));
+        }
+
+        public List<SoftwareFileInfo> GetDeviceSoftwareInfos(string deviceId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetDeviceSoftwareInfos() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => DeviceConfigurationService.GetDeviceSoftware(_deviceConfigurationWebService, deviceId));
+        }
+
+        public TraceConfig GetTraceConfig(string deviceId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetTraceConfig() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => DeviceConfigurationService.GetTraceConfig(_deviceConfigurationWebService, deviceId));
+        }
+
         public void ReportInstalledSoftwareFiles(List<string> fileNames, string deviceId)
         {
             PerformWebCallWithOfflineHandling(Services.Dcm_DeviceConfigurationService, "SalesServiceManager.ReportInstalledSoftwareFiles() failed", UpdateCorrelationIdForServiceAuthentication,
