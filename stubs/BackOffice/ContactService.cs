@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -413,10 +414,13 @@ namespace TorvoZo.Stubs.BackOffice
             return block;
         }
 
-        /// <summary>A text criterion: none, or contained in the value, letter case aside.</summary>
+        /// <summary>A text criterion: none, or the whole value, letter case aside; '*' in it stands for any text ("Ber*").</summary>
         private static bool Like(string value, string criterion)
         {
-            return String.IsNullOrEmpty(criterion) || (value != null && value.IndexOf(criterion, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (String.IsNullOrEmpty(criterion))
+                return true;
+            string pattern = "^" + String.Join(".*", criterion.Split('*').Select(Regex.Escape)) + "$";
+            return value != null && Regex.IsMatch(value, pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
         }
 
         private static bool Same(string value, string criterion)
