@@ -1,5 +1,7 @@
-// The constructor the report factory builds ticket rows with (missing from the first commit):
-// the row reads its values live from the ticket item.
+// The constructor ReportItemFactory calls (missing from the first commit): a report row for one
+// sold ticket item, under its order item's row.
+using System;
+using TorvoZo.Oss.Common.Attributes;
 using TorvoZo.Oss.Orders;
 
 namespace TorvoZo.Oss.SalesServices
@@ -10,6 +12,12 @@ namespace TorvoZo.Oss.SalesServices
             : base(ticketItem.Id.ToString(), parentId, itemLevel)
         {
             _ticketItem = ticketItem;
+            if (ticketItem.ContactId != Guid.Empty)
+            {
+                AttributeInstance contactName = ticketItem.GetFirstAttribute("TorvoZo.Oss.SalesServices.Reporting.Contact.Name", null, null);
+                if (contactName != null && contactName.Value is string)
+                    _ticketItemContact = (string)contactName.Value;
+            }
         }
     }
 }
