@@ -45,6 +45,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfOrderItemRequest {
         
+        private string orderItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderItemId {
+            get {
+                return this.orderItemIdField;
+            }
+            set {
+                this.orderItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -96,7 +119,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddContactToShiftTransactionRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftTransactionId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -149,6 +175,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfTicketItemRequest {
         
+        private string ticketItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -162,7 +211,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CheckDataCarrierReturnRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -208,6 +260,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -253,6 +328,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersRequest {
         
+        private OrderSearchCriteria orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteria OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -260,6 +346,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -305,6 +414,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedRequest {
         
+        private OrderSearchCriteriaExt orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteriaExt OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -312,6 +432,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1132,14 +1275,26 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1184,14 +1339,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ulong Quantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1236,14 +1413,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("TicketItemIds", Order=2)]
+        public string[] TicketItemIds { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1289,6 +1488,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1296,6 +1506,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2020,14 +2277,16 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Price RefundAmount { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2072,14 +2331,30 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Price RefundUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Price RefundBaseUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CalculatedRefundPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string RefundRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public Value ValueQuantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public System.DateTime RefundDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

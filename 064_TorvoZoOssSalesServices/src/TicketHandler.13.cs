@@ -463,8 +463,7 @@ namespace TorvoZo.Oss.SalesServices
                 const string message = "TicketHandler.ReadTicket() failed";
                 // WrapException may return null. In that case the bare throw rethrows the original
                 // exception and keeps its stack trace.
-                Exception? handledCommException = ex;
-                if (!SalesServiceManager.WrapException(ref handledCommException, message)) handledCommException = null;
+                Exception? handledCommException = SalesServiceManager.WrapException(ex, SalesServiceManager.AnalyzeException(ex), message);
                 if (handledCommException != null)
                 {
                     throw handledCommException;
