@@ -92,6 +92,112 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             client.UpdateContactOfTicketItem(client.AuthenticationHeader, new UpdateContactOfTicketItemRequest { TicketItemId = ticketItemId.ToString(), ContactId = contactId.ToString() });
         }
 
+        /// <summary>Books an order as pending: its tickets are produced before it is committed (or replaced, or its production aborted).</summary>
+        public static BookOrderResultData CreatePendingOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode, bool resolveIds)
+        {
+            CreatePendingOrderResponse response = client.CreatePendingOrder(client.AuthenticationHeader, new CreatePendingOrderRequest { Order = new Order(order, languageCode) });
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
+        }
+
+        public static CommitPendingOrderResultData CommitPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            CommitPendingOrderResponse response = client.CommitPendingOrder(client.AuthenticationHeader, new CommitPendingOrderRequest { OrderId = orderId.ToString() });
+            return new CommitPendingOrderResultData(response.ConfirmationNumber, ExecutionId(response.AsynchronousExecutionToken));
+        }
+
+        /// <summary>Cancels a pending order and books the replacement as pending in its place.</summary>
+        public static BookOrderResultData ReplacePendingOrder(TorvozoSalesServiceInterfaceClient client, Guid pendingOrderId, Orders.Order replacementOrder, string languageCode)
+        {
+            ReplacePendingOrderResponse response = client.ReplacePendingOrder(client.AuthenticationHeader, new ReplacePendingOrderRequest
+            {
+                PendingOrderId = pendingOrderId.ToString(),
+                Order = new Order(replacementOrder, languageCode)
+            });
+            return CreateBookResult(replacementOrder, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, true);
+        }
+
+        /// <summary>Aborts the ticket production of a pending order; the ID of the permission already created for it, if any.</summary>
+        public static Guid? AbortProductionOfPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            AbortProductionOfPendingOrderResponse response = client.AbortProductionOfPendingOrder(client.AuthenticationHeader, new AbortProductionOfPendingOrderRequest { OrderId = orderId.ToString() });
+            return String.IsNullOrEmpty(response.PermissionId) ? (Guid?)null : new Guid(response.PermissionId);
+        }
+
+        /// <summary>Releases the permission held for a ticket item of a pending order (revoked during its production).</summary>
+        public static void RemovePermissionFromPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId)
+        {
+            client.UnreserveItem(client.AuthenticationHeader, new UnreserveItemRequest { TicketItemId = ticketItemId.ToString() });
+        }
+
+        public static Guid AddTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, TorvoZo.Oss.Common.Identifications.Identification identification)
+        {
+            AddTicketItemIdentificationResponse response = client.AddTicketItemIdentification(client.AuthenticationHeader, new AddTicketItemIdentificationRequest
+            {
+                TicketItemId = ticketItemId.ToString(),
+                Identification = Identification.Convert(identification)
+            });
+            return new Guid(response.TicketItemId);
+        }
+
+        public static Guid RemoveTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, TorvoZo.Oss.Common.Identifications.Identification identification)
+        {
+            RemoveTicketItemIdentificationResponse response = client.RemoveTicketItemIdentification(client.AuthenticationHeader, new RemoveTicketItemIdentificationRequest
+            {
+                TicketItemId = ticketItemId.ToString(),
+                Identification = Identification.Convert(identification)
+            });
+            return new Guid(response.TicketItemId);
+        }
+
+        /// <summary>Replaces the identification of a coded ticket item, found by its permission's serial number.</summary>
+        public static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Orders.CodedTicketItemReplacement replacement)
+        {
+            return ReplaceTicketItemIdentification(client, new ReplaceTicketItemIdentificationRequest
+            {
+                OldPermissionSerialNumber = replacement.OldPermissionSerialNumber,
+                OldIdentification = Identification.Convert(replacement.OldIdentification),
+                NewIdentification = Identification.Convert(replacement.NewIdentification),
+                NewPermissionSerialNumber = replacement.NewPermissionSerialNumber
+            });
+        }
+
+        /// <summary>Replaces the identification of an uncoded ticket item, found by its ID.</summary>
+        public static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Orders.UncodedTicketItemReplacement replacement)
+        {
+            return ReplaceTicketItemIdentification(client, new ReplaceTicketItemIdentificationRequest
+            {
+                TicketItemId = replacement.TicketItemId.ToString(),
+                OldIdentification = Identification.Convert(replacement.OldIdentification),
+                NewIdentification = Identification.Convert(replacement.NewIdentification)
+            });
+        }
+
+        private static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, ReplaceTicketItemIdentificationRequest request)
+        {
+            ReplaceTicketItemIdentificationResponse response = client.ReplaceTicketItemIdentification(client.AuthenticationHeader, request);
+            return new ReplaceTicketItemIdentificationResultData(new Guid(response.OrderId), ExecutionId(response.AsynchronousExecutionToken) ?? Guid.Empty);
+        }
+
+        /// <summary>The ticket items matching the search (ticket item, permission, serial number, identification, period).</summary>
+        public static List<TicketItemSearchResultData> SearchTicketItem(TorvozoSalesServiceInterfaceClient client, SearchTicketItemData searchData, ConversionContext context)
+        {
+            SearchTicketItemResponse response = client.SearchTicketItem(client.AuthenticationHeader, new SearchTicketItemRequest(searchData));
+            return (response.TicketItemSearchResultList ?? new TicketItemSearchResult[0]).Select(r => r.Convert(context)).ToList();
+        }
+
+        public static Orders.TicketItemDetails GetTicketItemDetails(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, ConversionContext context)
+        {
+            GetTicketItemDetailsResponse response = client.GetTicketItemDetails(client.AuthenticationHeader, new GetTicketItemDetailsRequest { TicketItemId = ticketItemId.ToString() });
+            return response.TicketItemDetails.Convert(context);
+        }
+
+        /// <summary>The identifications the order's e-tickets were issued on.</summary>
+        public static List<TorvoZo.Oss.Common.Identifications.Identification> GetETicketInfos(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            ETicketAbleIdentification[] identifications = client.GetETicketInfos(client.AuthenticationHeader, new GetETicketInfosRequest { OrderId = orderId.ToString() });
+            return (identifications ?? new ETicketAbleIdentification[0]).Select(i => i.Convert()).ToList();
+        }
+
         public static void UpdateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode)
         {
             client.UpdateReservedOrder(client.AuthenticationHeader, new UpdateReservedOrderRequest { Order = new Order(order, languageCode) });

@@ -1766,6 +1766,65 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private string oldPermissionSerialNumberField;
+        
+        private Identification oldIdentificationField;
+        
+        private Identification newIdentificationField;
+        
+        private string newPermissionSerialNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OldPermissionSerialNumber {
+            get {
+                return this.oldPermissionSerialNumberField;
+            }
+            set {
+                this.oldPermissionSerialNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Identification OldIdentification {
+            get {
+                return this.oldIdentificationField;
+            }
+            set {
+                this.oldIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Identification NewIdentification {
+            get {
+                return this.newIdentificationField;
+            }
+            set {
+                this.newIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string NewPermissionSerialNumber {
+            get {
+                return this.newPermissionSerialNumberField;
+            }
+            set {
+                this.newPermissionSerialNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1773,6 +1832,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationResponse {
         
+        private string orderIdField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1818,6 +1900,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1825,6 +1930,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1870,6 +1986,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1877,6 +2016,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2372,6 +2522,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemRequest {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2760,6 +2921,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2767,6 +2939,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2774,6 +2993,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2781,6 +3011,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2788,6 +3053,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderRequest {
         
+        private string pendingOrderIdField;
+        
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PendingOrderId {
+            get {
+                return this.pendingOrderIdField;
+            }
+            set {
+                this.pendingOrderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2795,6 +3083,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2802,6 +3137,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2809,6 +3155,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderResponse {
         
+        private string permissionIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId {
+            get {
+                return this.permissionIdField;
+            }
+            set {
+                this.permissionIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2816,6 +3173,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetETicketInfosRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

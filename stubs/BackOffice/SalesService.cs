@@ -1,7 +1,9 @@
 // Stand-in for the back office's sales service (part 051's client): books the orders whose products
 // Data/Sales.xml lists (the order, its items, package items and ticket items get server IDs and the order a
 // confirmation number), answers them by ID, rolls them back and keeps their attributes and receipt images; books
-// reservations (picked up by committing them, or canceled), searches orders and reservations, sets contacts of items.
+// reservations (picked up by committing them, or canceled) and pending orders (committed, replaced or aborted), searches
+// orders, reservations and ticket items, gives ticket item details and e-ticket identifications, sets contacts of items,
+// adds, removes and replaces the identifications of ticket items.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +25,8 @@ namespace TorvoZo.Stubs.BackOffice
         private readonly XDocument _data = BackOfficeHost.LoadData("Sales.xml");
         private readonly Dictionary<string, Order> _orders = new Dictionary<string, Order>();
         private readonly Dictionary<string, byte[]> _receiptImages = new Dictionary<string, byte[]>();
+        private readonly HashSet<string> _pending = new HashSet<string>();
+        private readonly HashSet<string> _replaced = new HashSet<string>();
         private int _confirmationNumber;
 
         public GetVersionResponse1 GetVersion(GetVersionRequest1 request)
@@ -177,6 +181,256 @@ namespace TorvoZo.Stubs.BackOffice
             return new UpdateContactOfTicketItemResponse1(new UpdateContactOfTicketItemResponse());
         }
 
+        /// <summary>Books an order as pending: its items stay pending until it is committed, replaced or aborted.</summary>
+        public CreatePendingOrderResponse1 CreatePendingOrder(CreatePendingOrderRequest1 request)
+        {
+            Authenticate();
+            CreateOrderResponse booked = BookPending(request.CreatePendingOrderRequest.Order);
+            return new CreatePendingOrderResponse1(new CreatePendingOrderResponse
+            {
+                OrderId = booked.OrderId,
+                ConfirmationNumber = booked.ConfirmationNumber,
+                AsynchronousExecutionToken = booked.AsynchronousExecutionToken,
+                OrderElements = booked.OrderElements
+            });
+        }
+
+        public CommitPendingOrderResponse1 CommitPendingOrder(CommitPendingOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = FindPending(request.CommitPendingOrderRequest.OrderId);
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Booked);
+            return new CommitPendingOrderResponse1(new CommitPendingOrderResponse
+            {
+                OrderId = order.Id,
+                ConfirmationNumber = order.ConfirmationNumber,
+                AsynchronousExecutionToken = new AsynchronousExecutionToken { ExecutionId = Guid.NewGuid().ToString() }
+            });
+        }
+
+        /// <summary>Cancels the pending order and books the replacement as pending.</summary>
+        public ReplacePendingOrderResponse1 ReplacePendingOrder(ReplacePendingOrderRequest1 request)
+        {
+            Authenticate();
+            Order pending = FindPending(request.ReplacePendingOrderRequest.PendingOrderId);
+            CreateOrderResponse booked = BookPending(request.ReplacePendingOrderRequest.Order);
+            SetSalesStatus(pending.OrderItems, SalesStatusEnum.Canceled);
+            return new ReplacePendingOrderResponse1(new ReplacePendingOrderResponse
+            {
+                OrderId = booked.OrderId,
+                ConfirmationNumber = booked.ConfirmationNumber,
+                AsynchronousExecutionToken = booked.AsynchronousExecutionToken,
+                OrderElements = booked.OrderElements
+            });
+        }
+
+        /// <summary>Cancels the pending order; answers the permission its production had created, if any.</summary>
+        public AbortProductionOfPendingOrderResponse1 AbortProductionOfPendingOrder(AbortProductionOfPendingOrderRequest1 request)
+        {
+            Authenticate();
+            Order order = FindPending(request.AbortProductionOfPendingOrderRequest.OrderId);
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Canceled);
+            TicketItem produced = TicketItems(order).FirstOrDefault(t => !String.IsNullOrEmpty(t.PermissionId));
+            return new AbortProductionOfPendingOrderResponse1(new AbortProductionOfPendingOrderResponse { PermissionId = produced?.PermissionId });
+        }
+
+        /// <summary>A ticket item of a pending order lets go of its permission.</summary>
+        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
+        {
+            Authenticate();
+            string ticketItemId = request.UnreserveItemRequest.TicketItemId;
+            Order order = _orders.Values.FirstOrDefault(o => TicketItems(o).Any(t => t.Id == ticketItemId));
+            if (order == null)
+                throw InvalidId("Unknown ticket item " + ticketItemId);
+            if (!_pending.Contains(order.Id))
+                throw Business("NotPending", "Order " + order.Id + " is not pending");
+            TicketItem ticketItem = FindTicketItem(ticketItemId);
+            ticketItem.PermissionId = null;
+            ticketItem.PermissionSerialNumber = null;
+            return new UnreserveItemResponse1(new UnreserveItemResponse());
+        }
+
+        public AddTicketItemIdentificationResponse1 AddTicketItemIdentification(AddTicketItemIdentificationRequest1 request)
+        {
+            Authenticate();
+            AddTicketItemIdentificationRequest add = request.AddTicketItemIdentificationRequest;
+            TicketItem ticketItem = FindTicketItem(add.TicketItemId);
+            ticketItem.Identifications = (ticketItem.Identifications ?? new Identification[0]).Concat(new[] { add.Identification }).ToArray();
+            return new AddTicketItemIdentificationResponse1(new AddTicketItemIdentificationResponse { TicketItemId = ticketItem.Id });
+        }
+
+        public RemoveTicketItemIdentificationResponse1 RemoveTicketItemIdentification(RemoveTicketItemIdentificationRequest1 request)
+        {
+            Authenticate();
+            RemoveTicketItemIdentificationRequest remove = request.RemoveTicketItemIdentificationRequest;
+            TicketItem ticketItem = FindTicketItem(remove.TicketItemId);
+            Identification held = (ticketItem.Identifications ?? new Identification[0]).FirstOrDefault(i => SameIdentification(i, remove.Identification));
+            if (held == null)
+                throw Business("IdentificationNotFound", "Ticket item " + ticketItem.Id + " does not hold the identification");
+            ticketItem.Identifications = ticketItem.Identifications.Where(i => i != held).ToArray();
+            return new RemoveTicketItemIdentificationResponse1(new RemoveTicketItemIdentificationResponse { TicketItemId = ticketItem.Id });
+        }
+
+        /// <summary>The ticket item (by ID, or coded: by its permission's serial number) gets the new identification in
+        /// place of the old one (and the new permission serial number, if given).</summary>
+        public ReplaceTicketItemIdentificationResponse1 ReplaceTicketItemIdentification(ReplaceTicketItemIdentificationRequest1 request)
+        {
+            Authenticate();
+            ReplaceTicketItemIdentificationRequest replace = request.ReplaceTicketItemIdentificationRequest;
+            Order order = _orders.Values.FirstOrDefault(o => TicketItems(o).Any(t => replace.TicketItemId != null ? t.Id == replace.TicketItemId
+                : t.PermissionSerialNumber != null && t.PermissionSerialNumber == replace.OldPermissionSerialNumber));
+            if (order == null)
+                throw InvalidId("Unknown ticket item " + (replace.TicketItemId ?? replace.OldPermissionSerialNumber));
+            TicketItem ticketItem = TicketItems(order).First(t => replace.TicketItemId != null ? t.Id == replace.TicketItemId : t.PermissionSerialNumber == replace.OldPermissionSerialNumber);
+            ticketItem.Identifications = (ticketItem.Identifications ?? new Identification[0])
+                .Where(i => replace.OldIdentification == null || !SameIdentification(i, replace.OldIdentification))
+                .Concat(new[] { replace.NewIdentification }).ToArray();
+            if (!String.IsNullOrEmpty(replace.NewPermissionSerialNumber))
+                ticketItem.PermissionSerialNumber = replace.NewPermissionSerialNumber;
+            _replaced.Add(ticketItem.Id);
+            return new ReplaceTicketItemIdentificationResponse1(new ReplaceTicketItemIdentificationResponse
+            {
+                OrderId = order.Id,
+                AsynchronousExecutionToken = new AsynchronousExecutionToken { ExecutionId = Guid.NewGuid().ToString() }
+            });
+        }
+
+        /// <summary>The ticket items matching the ticket item ID, permission ID or serial number and the order date range.</summary>
+        public SearchTicketItemResponse1 SearchTicketItem(SearchTicketItemRequest1 request)
+        {
+            Authenticate();
+            SearchTicketItemRequest search = request.SearchTicketItemRequest;
+            var found = new List<TicketItemSearchResult>();
+            foreach (Order order in _orders.Values.Where(o => (!search.FromDateSpecified || o.Date >= search.FromDate) && (!search.UntilDateSpecified || o.Date <= search.UntilDate)))
+            {
+                foreach (TicketOrderItem item in AllItems(order.OrderItems).OfType<TicketOrderItem>())
+                {
+                    foreach (TicketItem ticketItem in (item.TicketItems ?? new TicketItem[0]).Where(t =>
+                        (search.TicketItemId == null || t.Id == search.TicketItemId) && (search.PermissionId == null || t.PermissionId == search.PermissionId)
+                        && (search.PermissionSerialNumber == null || t.PermissionSerialNumber == search.PermissionSerialNumber)))
+                    {
+                        found.Add(new TicketItemSearchResult
+                        {
+                            Id = ticketItem.Id,
+                            ContractorId = ContractorId(),
+                            OrderId = order.Id,
+                            OrderStatus = item.SalesStatus,
+                            TicketItemStatus = item.SalesStatus,
+                            TicketItemStatusSpecified = true,
+                            PermissionId = ticketItem.PermissionId,
+                            PermissionSerialNumber = ticketItem.PermissionSerialNumber,
+                            PermissionStatus = ticketItem.PermissionStatus,
+                            PermissionStartDate = item.ValidFrom,
+                            PermissionStartDateSpecified = true,
+                            IdentificationStatus = IdentificationStatus(ticketItem),
+                            Identifications = ticketItem.Identifications,
+                            CancellationAllowed = item.SalesStatus == SalesStatusEnum.Booked,
+                            RenewalAllowed = false
+                        });
+                    }
+                }
+            }
+            return new SearchTicketItemResponse1(new SearchTicketItemResponse { TicketItemSearchResultList = found.ToArray() });
+        }
+
+        public GetTicketItemDetailsResponse1 GetTicketItemDetails(GetTicketItemDetailsRequest1 request)
+        {
+            AuthenticationHeader header = Authenticate();
+            string ticketItemId = request.GetTicketItemDetailsRequest.TicketItemId;
+            foreach (Order order in _orders.Values)
+            {
+                foreach (TicketOrderItem item in AllItems(order.OrderItems).OfType<TicketOrderItem>())
+                {
+                    TicketItem ticketItem = (item.TicketItems ?? new TicketItem[0]).FirstOrDefault(t => t.Id == ticketItemId);
+                    if (ticketItem == null)
+                        continue;
+                    return new GetTicketItemDetailsResponse1(new GetTicketItemDetailsResponse
+                    {
+                        TicketItemDetails = new TicketItemDetails
+                        {
+                            Id = ticketItem.Id,
+                            Seller = order.Seller ?? new Seller { UserName = header.UserName },
+                            ContractorId = ContractorId(),
+                            ProductId = item.ProductId,
+                            ProductName = ProductName(item.ProductId),
+                            OrderId = order.Id,
+                            OrderDate = order.Date,
+                            OrderIsCreatedAsReservation = order.IsCreatedAsReservation,
+                            OrderItemId = item.Id,
+                            OrderItemType = item.OrderType,
+                            OrderStatus = item.SalesStatus,
+                            TicketItemStatus = item.SalesStatus,
+                            PermissionId = ticketItem.PermissionId,
+                            PermissionSerialNumber = ticketItem.PermissionSerialNumber,
+                            PermissionStatus = ticketItem.PermissionStatus,
+                            PermissionStartDate = item.ValidFrom,
+                            IdentificationStatus = IdentificationStatus(ticketItem),
+                            Identifications = ticketItem.Identifications,
+                            UnitPrice = item.UnitPrice,
+                            CancellationAllowed = item.SalesStatus == SalesStatusEnum.Booked,
+                            RenewalAllowed = false
+                        }
+                    });
+                }
+            }
+            throw InvalidId("Unknown ticket item " + ticketItemId);
+        }
+
+        /// <summary>The e-ticket identifications the order's ticket items hold.</summary>
+        public GetETicketInfosResponse GetETicketInfos(GetETicketInfosRequest1 request)
+        {
+            Authenticate();
+            Order order = Find(request.GetETicketInfosRequest.OrderId);
+            return new GetETicketInfosResponse(TicketItems(order).SelectMany(t => t.Identifications ?? new Identification[0]).OfType<ETicketAbleIdentification>().ToArray());
+        }
+
+        private CreateOrderResponse BookPending(Order order)
+        {
+            CreateOrderResponse booked = Book(order);
+            SetSalesStatus(order.OrderItems, SalesStatusEnum.Pending);
+            _pending.Add(order.Id);
+            return booked;
+        }
+
+        private Order FindPending(string orderId)
+        {
+            Order order = Find(orderId);
+            if (!_pending.Contains(order.Id) || !AllItems(order.OrderItems).Any(i => i.SalesStatus == SalesStatusEnum.Pending))
+                throw Business("NotPending", "Order " + orderId + " is no pending order");
+            return order;
+        }
+
+        private static IEnumerable<TicketItem> TicketItems(Order order)
+        {
+            return AllItems(order.OrderItems).OfType<TicketOrderItem>().SelectMany(i => i.TicketItems ?? new TicketItem[0]);
+        }
+
+        private IdentificationStatusEnum IdentificationStatus(TicketItem ticketItem)
+        {
+            return _replaced.Contains(ticketItem.Id) ? IdentificationStatusEnum.Replaced : IdentificationStatusEnum.Original;
+        }
+
+        /// <summary>Identifications are the same when they serialize alike.</summary>
+        private static bool SameIdentification(Identification a, Identification b)
+        {
+            var serializer = new XmlSerializer(typeof(Identification));
+            var xa = new StringWriter();
+            var xb = new StringWriter();
+            serializer.Serialize(xa, a);
+            serializer.Serialize(xb, b);
+            return xa.ToString() == xb.ToString();
+        }
+
+        private string ContractorId()
+        {
+            return (string)_data.Root.Element("Contractor").Attribute("id");
+        }
+
+        private string ProductName(string productId)
+        {
+            return (string)_data.Root.Elements("Product").FirstOrDefault(p => String.Equals((string)p.Attribute("id"), productId, StringComparison.OrdinalIgnoreCase))?.Attribute("name");
+        }
+
         /// <summary>The orders matching the criteria (confirmation number, contact, order IDs, products, sales status,
         /// date range), ordered by date, one page as the paging asks; <paramref name="total"/> counts all matches.</summary>
         private static Order[] Search(IEnumerable<Order> orders, OrderSearchCriteria criteria, out int total)
@@ -305,11 +559,12 @@ namespace TorvoZo.Stubs.BackOffice
         }
 
         /// <summary>Every call must come from a user the back office knows.</summary>
-        private void Authenticate()
+        private AuthenticationHeader Authenticate()
         {
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
             if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
                 throw Business("401", "Unknown user " + header?.UserName);
+            return header;
         }
 
         private static FaultException<BusinessException> Business(string number, string message)
@@ -436,19 +691,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetTicketItemsByStatusChange(request));
         }
 
-        public SearchTicketItemResponse1 SearchTicketItem(SearchTicketItemRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<SearchTicketItemResponse1> SearchTicketItemAsync(SearchTicketItemRequest1 request)
         {
             return Task.FromResult(SearchTicketItem(request));
-        }
-
-        public GetTicketItemDetailsResponse1 GetTicketItemDetails(GetTicketItemDetailsRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetTicketItemDetailsResponse1> GetTicketItemDetailsAsync(GetTicketItemDetailsRequest1 request)
@@ -666,29 +911,14 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(DetermineAvailableContingent(request));
         }
 
-        public ReplaceTicketItemIdentificationResponse1 ReplaceTicketItemIdentification(ReplaceTicketItemIdentificationRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<ReplaceTicketItemIdentificationResponse1> ReplaceTicketItemIdentificationAsync(ReplaceTicketItemIdentificationRequest1 request)
         {
             return Task.FromResult(ReplaceTicketItemIdentification(request));
         }
 
-        public AddTicketItemIdentificationResponse1 AddTicketItemIdentification(AddTicketItemIdentificationRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<AddTicketItemIdentificationResponse1> AddTicketItemIdentificationAsync(AddTicketItemIdentificationRequest1 request)
         {
             return Task.FromResult(AddTicketItemIdentification(request));
-        }
-
-        public RemoveTicketItemIdentificationResponse1 RemoveTicketItemIdentification(RemoveTicketItemIdentificationRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<RemoveTicketItemIdentificationResponse1> RemoveTicketItemIdentificationAsync(RemoveTicketItemIdentificationRequest1 request)
@@ -774,11 +1004,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<ReserveItemResponse1> ReserveItemAsync(ReserveItemRequest1 request)
         {
             return Task.FromResult(ReserveItem(request));
-        }
-
-        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<UnreserveItemResponse1> UnreserveItemAsync(UnreserveItemRequest1 request)
@@ -891,19 +1116,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CancelTicketOrderItemsWithPayments(request));
         }
 
-        public CreatePendingOrderResponse1 CreatePendingOrder(CreatePendingOrderRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CreatePendingOrderResponse1> CreatePendingOrderAsync(CreatePendingOrderRequest1 request)
         {
             return Task.FromResult(CreatePendingOrder(request));
-        }
-
-        public CommitPendingOrderResponse1 CommitPendingOrder(CommitPendingOrderRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CommitPendingOrderResponse1> CommitPendingOrderAsync(CommitPendingOrderRequest1 request)
@@ -911,29 +1126,14 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CommitPendingOrder(request));
         }
 
-        public ReplacePendingOrderResponse1 ReplacePendingOrder(ReplacePendingOrderRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<ReplacePendingOrderResponse1> ReplacePendingOrderAsync(ReplacePendingOrderRequest1 request)
         {
             return Task.FromResult(ReplacePendingOrder(request));
         }
 
-        public AbortProductionOfPendingOrderResponse1 AbortProductionOfPendingOrder(AbortProductionOfPendingOrderRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<AbortProductionOfPendingOrderResponse1> AbortProductionOfPendingOrderAsync(AbortProductionOfPendingOrderRequest1 request)
         {
             return Task.FromResult(AbortProductionOfPendingOrder(request));
-        }
-
-        public GetETicketInfosResponse GetETicketInfos(GetETicketInfosRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetETicketInfosResponse> GetETicketInfosAsync(GetETicketInfosRequest1 request)
