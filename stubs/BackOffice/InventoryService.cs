@@ -118,27 +118,41 @@ namespace TorvoZo.Stubs.BackOffice
             });
         }
 
+        private static CatalogInfo CatalogInfo(XElement catalog)
+        {
+            return new CatalogInfo
+            {
+                Id = (string)catalog.Attribute("id"),
+                ContractorId = (string)catalog.Attribute("contractor"),
+                Name = Texts(catalog),
+                ShortName = (string)catalog.Attribute("shortName")
+            };
+        }
+
+        private static Contractor Contractor(XElement contractor)
+        {
+            var currency = (CurrencyCodeEnum)Enum.Parse(typeof(CurrencyCodeEnum), (string)contractor.Attribute("currency"));
+            var language = (LanguageCodeEnum)Enum.Parse(typeof(LanguageCodeEnum), (string)contractor.Attribute("language"));
+            return new Contractor
+            {
+                Id = (string)contractor.Attribute("id"),
+                Name = Texts(contractor),
+                DefaultLanguageCode = language,
+                SupportedLanguages = new[] { language },
+                DefaultCurrency = new Currency { CurrencyCode = currency, RoundingRule = RoundingRuleEnum.ROUND_NEAREST_PRECISION_UP, RoundingPrecision = 0.05m },
+                SupportedCurrencies = new Currency[0],
+                NetPrices = (bool)contractor.Attribute("netPrices"),
+                Implementation = ImplementationEnum.NO_SYSTEM
+            };
+        }
+
         private static Catalog Catalog(XElement catalog)
         {
             return new Catalog
             {
                 AttributeTypes = new AttributeType[0],
-                Taxes = catalog.Elements("Tax").Select(t => new Tax
-                {
-                    Id = (string)t.Attribute("id"),
-                    ShortName = (string)t.Attribute("shortName"),
-                    Name = Texts(t),
-                    Active = true,
-                    Percentage = (decimal)t.Attribute("percentage"),
-                    ValidFrom = (DateTime)t.Attribute("validFrom")
-                }).ToArray(),
-                TaxModels = catalog.Elements("TaxModel").Select(m => new TaxModel
-                {
-                    Id = (string)m.Attribute("id"),
-                    ShortName = (string)m.Attribute("shortName"),
-                    Active = true,
-                    TaxId = ((string)m.Attribute("taxes")).Split(' ')
-                }).ToArray(),
+                Taxes = catalog.Elements("Tax").Select(Tax).ToArray(),
+                TaxModels = catalog.Elements("TaxModel").Select(TaxModel).ToArray(),
                 TicketMedias = new TicketMedia[0],
                 PrintMasks = new PrintMask[0],
                 TimePeriods = catalog.Elements("TimePeriod").Select(TimePeriod).ToArray(),
@@ -149,6 +163,30 @@ namespace TorvoZo.Stubs.BackOffice
                 PriceLists = catalog.Elements("PriceList").Select(PriceList).ToArray(),
                 Products = catalog.Elements("Product").Select(Product).ToArray(),
                 ReferencedProducts = new Product[0]
+            };
+        }
+
+        private static Tax Tax(XElement tax)
+        {
+            return new Tax
+            {
+                Id = (string)tax.Attribute("id"),
+                ShortName = (string)tax.Attribute("shortName"),
+                Name = Texts(tax),
+                Active = true,
+                Percentage = (decimal)tax.Attribute("percentage"),
+                ValidFrom = (DateTime)tax.Attribute("validFrom")
+            };
+        }
+
+        private static TaxModel TaxModel(XElement taxModel)
+        {
+            return new TaxModel
+            {
+                Id = (string)taxModel.Attribute("id"),
+                ShortName = (string)taxModel.Attribute("shortName"),
+                Active = true,
+                TaxId = ((string)taxModel.Attribute("taxes")).Split(' ')
             };
         }
 
@@ -264,7 +302,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogInfoForProductResponse1 GetCatalogInfoForProduct(GetCatalogInfoForProductRequest1 request)
         {
-            throw NotOffered();
+            XElement product = _data.Root.Elements("Catalog").Elements("Product").FirstOrDefault(p => SameId(p, request.GetCatalogInfoForProductRequest.ProductId));
+            if (product == null)
+                throw Unknown("product", request.GetCatalogInfoForProductRequest.ProductId);
+            return new GetCatalogInfoForProductResponse1(new GetCatalogInfoForProductResponse { CatalogInfo = CatalogInfo(product.Parent) });
         }
 
         public Task<GetCatalogInfoForProductResponse1> GetCatalogInfoForProductAsync(GetCatalogInfoForProductRequest1 request)
@@ -282,9 +323,10 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetETicketInfoForProduct(request));
         }
 
+        /// <summary>The contractors of the data (no country or region of their own to filter by).</summary>
         public GetContractorsResponse1 GetContractors(GetContractorsRequest1 request)
         {
-            throw NotOffered();
+            return new GetContractorsResponse1(new GetContractorsResponse { ContractorList = _data.Root.Elements("Contractor").Select(Contractor).ToArray() });
         }
 
         public Task<GetContractorsResponse1> GetContractorsAsync(GetContractorsRequest1 request)
@@ -294,7 +336,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetContractorResponse1 GetContractor(GetContractorRequest1 request)
         {
-            throw NotOffered();
+            XElement contractor = _data.Root.Elements("Contractor").FirstOrDefault(c => SameId(c, request.GetContractorRequest.ContractorId));
+            if (contractor == null)
+                throw Unknown("contractor", request.GetContractorRequest.ContractorId);
+            return new GetContractorResponse1(new GetContractorResponse { Contractor = Contractor(contractor) });
         }
 
         public Task<GetContractorResponse1> GetContractorAsync(GetContractorRequest1 request)
@@ -329,7 +374,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogInfosResponse1 GetCatalogInfos(GetCatalogInfosRequest1 request)
         {
-            throw NotOffered();
+            return new GetCatalogInfosResponse1(new GetCatalogInfosResponse { CatalogInfos = _data.Root.Elements("Catalog").Select(CatalogInfo).ToArray() });
         }
 
         public Task<GetCatalogInfosResponse1> GetCatalogInfosAsync(GetCatalogInfosRequest1 request)
@@ -362,9 +407,18 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetTaxModels(request));
         }
 
+        /// <summary>The tax model of a catalogue with the taxes it names.</summary>
         public GetTaxModelResponse1 GetTaxModel(GetTaxModelRequest1 request)
         {
-            throw NotOffered();
+            XElement taxModel = _data.Root.Elements("Catalog").Elements("TaxModel").FirstOrDefault(m => SameId(m, request.GetTaxModelRequest.TaxModelId));
+            if (taxModel == null)
+                throw Unknown("tax model", request.GetTaxModelRequest.TaxModelId);
+            string[] taxIds = ((string)taxModel.Attribute("taxes")).Split(' ');
+            return new GetTaxModelResponse1(new GetTaxModelResponse
+            {
+                TaxModel = TaxModel(taxModel),
+                Taxes = taxModel.Parent.Elements("Tax").Where(t => taxIds.Any(id => SameId(t, id))).Select(Tax).ToArray()
+            });
         }
 
         public Task<GetTaxModelResponse1> GetTaxModelAsync(GetTaxModelRequest1 request)
@@ -539,7 +593,10 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetCatalogVersionResponse1 GetCatalogVersion(GetCatalogVersionRequest1 request)
         {
-            throw NotOffered();
+            XElement catalog = _data.Root.Elements("Catalog").FirstOrDefault(c => SameId(c, request.GetCatalogVersionRequest.CatalogId));
+            if (catalog == null)
+                throw Unknown("catalog", request.GetCatalogVersionRequest.CatalogId);
+            return new GetCatalogVersionResponse1(new GetCatalogVersionResponse { Version = (int)catalog.Attribute("version") });
         }
 
         public Task<GetCatalogVersionResponse1> GetCatalogVersionAsync(GetCatalogVersionRequest1 request)
@@ -644,7 +701,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetDynamicPricingRuleResponse1 GetDynamicPricingRule(GetDynamicPricingRuleRequest1 request)
         {
-            throw NotOffered();
+            XElement rule = _data.Root.Elements("Rule").FirstOrDefault(r => SameId(r, request.GetDynamicPricingRuleRequest.RuleId));
+            if (rule == null)
+                throw Unknown("rule", request.GetDynamicPricingRuleRequest.RuleId);
+            return new GetDynamicPricingRuleResponse1(new GetDynamicPricingRuleResponse
+            {
+                Rule = new Rule { Id = (string)rule.Attribute("id"), Name = (string)rule.Attribute("name"), Description = Texts(rule.Element("Description")) }
+            });
         }
 
         public Task<GetDynamicPricingRuleResponse1> GetDynamicPricingRuleAsync(GetDynamicPricingRuleRequest1 request)
