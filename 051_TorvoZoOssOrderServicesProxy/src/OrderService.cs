@@ -123,12 +123,6 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             return String.IsNullOrEmpty(response.PermissionId) ? (Guid?)null : new Guid(response.PermissionId);
         }
 
-        /// <summary>Releases the permission held for a ticket item of a pending order (revoked during its production).</summary>
-        public static void RemovePermissionFromPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId)
-        {
-            client.UnreserveItem(client.AuthenticationHeader, new UnreserveItemRequest { TicketItemId = ticketItemId.ToString() });
-        }
-
         public static Guid AddTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, TorvoZo.Oss.Common.Identifications.Identification identification)
         {
             AddTicketItemIdentificationResponse response = client.AddTicketItemIdentification(client.AuthenticationHeader, new AddTicketItemIdentificationRequest

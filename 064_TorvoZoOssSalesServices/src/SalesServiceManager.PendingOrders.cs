@@ -59,15 +59,5 @@ namespace TorvoZo.Oss.SalesServices
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.AbortProductionOfPendingOrder() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => OrderService.AbortProductionOfPendingOrder(_salesWebService, order.Id));
         }
-
-        public void RemovePermissionFromPendingOrder(Guid ticketItemId)
-        {
-            PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.RemovePermissionFromPendingOrder() failed", UpdateCorrelationIdForServiceAuthentication,
-                () =>
-                {
-                    OrderService.RemovePermissionFromPendingOrder(_salesWebService, ticketItemId);
-                    return true;
-                });
-        }
     }
 }

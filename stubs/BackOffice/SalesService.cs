@@ -234,22 +234,6 @@ namespace TorvoZo.Stubs.BackOffice
             return new AbortProductionOfPendingOrderResponse1(new AbortProductionOfPendingOrderResponse { PermissionId = produced?.PermissionId });
         }
 
-        /// <summary>A ticket item of a pending order lets go of its permission.</summary>
-        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
-        {
-            Authenticate();
-            string ticketItemId = request.UnreserveItemRequest.TicketItemId;
-            Order order = _orders.Values.FirstOrDefault(o => TicketItems(o).Any(t => t.Id == ticketItemId));
-            if (order == null)
-                throw InvalidId("Unknown ticket item " + ticketItemId);
-            if (!_pending.Contains(order.Id))
-                throw Business("NotPending", "Order " + order.Id + " is not pending");
-            TicketItem ticketItem = FindTicketItem(ticketItemId);
-            ticketItem.PermissionId = null;
-            ticketItem.PermissionSerialNumber = null;
-            return new UnreserveItemResponse1(new UnreserveItemResponse());
-        }
-
         public AddTicketItemIdentificationResponse1 AddTicketItemIdentification(AddTicketItemIdentificationRequest1 request)
         {
             Authenticate();
@@ -1004,6 +988,11 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<ReserveItemResponse1> ReserveItemAsync(ReserveItemRequest1 request)
         {
             return Task.FromResult(ReserveItem(request));
+        }
+
+        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
+        {
+            throw NotOffered();
         }
 
         public Task<UnreserveItemResponse1> UnreserveItemAsync(UnreserveItemRequest1 request)
