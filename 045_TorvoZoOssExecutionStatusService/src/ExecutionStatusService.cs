@@ -76,6 +76,38 @@ namespace TorvoZo.Oss.ExecutionStatusServices
             return result;
         }
 
+        /// <summary>
+        /// Gets the version of the execution status service.
+        /// </summary>
+        /// <param name="executionStatusService">The reference to the ExecutionStatusServices proxy</param>
+        public static Common.ServiceVersion GetVersion(TorvozoExecutionStatusServiceInterfaceClient executionStatusService)
+        {
+            // Parameterchecks
+            if (executionStatusService == null)
+                throw new ArgumentNullException("executionStatusService");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetVersion");
+            }
+
+            try
+            {
+                GetVersionResponse response = executionStatusService.GetVersion(executionStatusService.AuthenticationHeader, new GetVersionRequest());
+                Common.ServiceVersion version = new Common.ServiceVersion(response.SystemName, response.ServiceName, response.MajorVersion, response.MinorVersion, response.MicroVersion, ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(response.SystemDate));
+                version.SystemVersionNumber = response.SystemVersion;
+                version.SystemBuildNumber = response.SystemBuildNumber;
+                return version;
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetVersion");
+                }
+            }
+        }
+
         #endregion
 
         private static ExecutionStatus.ExecutionStatusEntry Convert(Proxy.ExecutionStatusEntry entry)
