@@ -118,5 +118,24 @@ namespace TorvoZo.Tests.InventoryServices
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void GetTaxModel_GivesTheModelWithTheTaxesItNames()
+        {
+            Oss.Inventory.TaxModel model = Inventory.GetTaxModel(new Guid("c4d5e6f7-0a1b-4c2d-8e3f-4a5b6c7d8e90"), "en", _client);
+
+            Assert.Equal("VAT 8.1", model.ShortName);
+            Assert.Equal(new Guid("c4d5e6f7-0a1b-4c2d-8e3f-4a5b6c7d8e90"), model.Id);
+            Assert.Equal("VAT", Assert.Single(model.Taxes).ShortName);
+        }
+
+        [Fact]
+        public void GetDynamicPricingRule_GivesItsNameAndDescription()
+        {
+            Oss.Inventory.Rule rule = Inventory.GetDynamicPricingRule(new Guid("77777777-8888-4999-8aaa-000000000001"), _client);
+
+            Assert.Equal("Family discount", rule.Name);
+            Assert.Equal(2, rule.Description.Count);
+        }
     }
 }
