@@ -1776,6 +1776,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1783,6 +1818,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentResponse {
         
+        private long availableContingentField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public long AvailableContingent {
+            get {
+                return this.availableContingentField;
+            }
+            set {
+                this.availableContingentField = value;
+            }
+        }
+        
+        private bool availableContingentSpecifiedField;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AvailableContingentSpecified {
+            get {
+                return this.availableContingentSpecifiedField;
+            }
+            set {
+                this.availableContingentSpecifiedField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2400,6 +2458,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2407,6 +2500,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemResponse {
         
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2452,6 +2556,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2459,6 +2586,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemResponse {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -631,11 +631,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetAllIdentificationConsumptionPrices(request));
         }
 
-        public DetermineAvailableContingentResponse1 DetermineAvailableContingent(DetermineAvailableContingentRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<DetermineAvailableContingentResponse1> DetermineAvailableContingentAsync(DetermineAvailableContingentRequest1 request)
         {
             return Task.FromResult(DetermineAvailableContingent(request));
@@ -731,19 +726,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(RefundTicketItem(request));
         }
 
-        public ReserveItemResponse1 ReserveItem(ReserveItemRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<ReserveItemResponse1> ReserveItemAsync(ReserveItemRequest1 request)
         {
             return Task.FromResult(ReserveItem(request));
-        }
-
-        public UnreserveItemResponse1 UnreserveItem(UnreserveItemRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<UnreserveItemResponse1> UnreserveItemAsync(UnreserveItemRequest1 request)
