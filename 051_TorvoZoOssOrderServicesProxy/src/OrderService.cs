@@ -12,7 +12,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     /// Calls of the sales service for orders: converts the orders to the proxy types, calls the service with the
     /// client's authentication header and converts the answers back.
     /// </summary>
-    public static class OrderService
+    public static partial class OrderService
     {
         /// <summary>
         /// Books an order. With <paramref name="resolveIds"/> the result maps the temporary IDs of the order items

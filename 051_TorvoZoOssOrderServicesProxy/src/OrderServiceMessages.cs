@@ -1415,6 +1415,11 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateIdentificationRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1422,6 +1427,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateIdentificationResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketDefinitionName { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1429,6 +1436,11 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateTorvozoIdentificationRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1436,6 +1448,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateTorvozoIdentificationResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketDefinitionName { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1865,6 +1879,24 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateSinglePermissionTicketRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConsumerCategoryId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string PriceCategoryId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string PermissionSerialNumber { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime OrderTimestamp { get; set; }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=5)]
+        [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/commoncatalogdata", IsNullable=false)]
+        public Identification[] Identifications { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1872,6 +1904,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateSinglePermissionTicketResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -443,19 +443,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(UpdateReservedOrder(request));
         }
 
-        public ValidateIdentificationResponse1 ValidateIdentification(ValidateIdentificationRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<ValidateIdentificationResponse1> ValidateIdentificationAsync(ValidateIdentificationRequest1 request)
         {
             return Task.FromResult(ValidateIdentification(request));
-        }
-
-        public ValidateTorvozoIdentificationResponse1 ValidateTorvozoIdentification(ValidateTorvozoIdentificationRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<ValidateTorvozoIdentificationResponse1> ValidateTorvozoIdentificationAsync(ValidateTorvozoIdentificationRequest1 request)
@@ -463,19 +453,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(ValidateTorvozoIdentification(request));
         }
 
-        public BlockIdentificationResponse1 BlockIdentification(BlockIdentificationRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<BlockIdentificationResponse1> BlockIdentificationAsync(BlockIdentificationRequest1 request)
         {
             return Task.FromResult(BlockIdentification(request));
-        }
-
-        public UnblockIdentificationResponse1 UnblockIdentification(UnblockIdentificationRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<UnblockIdentificationResponse1> UnblockIdentificationAsync(UnblockIdentificationRequest1 request)
@@ -483,29 +463,14 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(UnblockIdentification(request));
         }
 
-        public GetIdentificationResponse1 GetIdentification(GetIdentificationRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetIdentificationResponse1> GetIdentificationAsync(GetIdentificationRequest1 request)
         {
             return Task.FromResult(GetIdentification(request));
         }
 
-        public GetIdentificationsResponse1 GetIdentifications(GetIdentificationsRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetIdentificationsResponse1> GetIdentificationsAsync(GetIdentificationsRequest1 request)
         {
             return Task.FromResult(GetIdentifications(request));
-        }
-
-        public GetIdentificationStatusResponse1 GetIdentificationStatus(GetIdentificationStatusRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetIdentificationStatusResponse1> GetIdentificationStatusAsync(GetIdentificationStatusRequest1 request)
@@ -581,11 +546,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<CalculateOrderPriceResponse1> CalculateOrderPriceAsync(CalculateOrderPriceRequest1 request)
         {
             return Task.FromResult(CalculateOrderPrice(request));
-        }
-
-        public CreateSinglePermissionTicketResponse1 CreateSinglePermissionTicket(CreateSinglePermissionTicketRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CreateSinglePermissionTicketResponse1> CreateSinglePermissionTicketAsync(CreateSinglePermissionTicketRequest1 request)
