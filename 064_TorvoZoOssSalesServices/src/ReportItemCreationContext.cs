@@ -214,7 +214,7 @@ namespace TorvoZo.Oss.SalesServices
                         if (toi.Type == OrderType.Cancelation)
                             newSalesStatus = SalesStatus.Canceled;
                         TicketOrderItem newTicketOrderItem = CloneTicketOrderItem(toi, newTicketItemCollection, newQuantity, newSalesStatus);
-                        Order newOrder = new Order(orderDate);
+                        Order newOrder = new Order(orderDate, null, null);
                         newOrder.AddOrderItem(newTicketOrderItem);
                         _orders.Add(newOrder);
 
