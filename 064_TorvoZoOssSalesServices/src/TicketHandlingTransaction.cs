@@ -378,8 +378,7 @@ namespace TorvoZo.Oss.SalesServices
             {
                 var printMask = PrintMaskHelper.ResolvePlaceHolders(
                     TicketHandler.Helper.CreateBarcodeInvalidationPrintMaskTempl(invalidationText: "Invalidated!"),
-                    new PrintMaskDataProvider(DateTime.Now, null),
-                    false);
+                    new PrintMaskDataProvider(DateTime.Now, null));
 
                 using (var ticketImage = _ticketHandler.CreatePrintImage(printMask))
                 {
