@@ -1956,14 +1956,16 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string IdentificationReplacementId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacement IdentificationReplacement { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2095,7 +2097,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacementSearchCriteria IdentificationReplacementSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

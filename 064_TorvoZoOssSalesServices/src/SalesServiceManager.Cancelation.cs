@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.DataCarriers;
@@ -8,6 +9,7 @@ using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.ServiceCommon;
 using OrderService = TorvoZo.Oss.OrderServices.Proxy.OrderService;
 using PermissionService = TorvoZo.Oss.PermissionServices.PermissionService;
+using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.SalesServices
 {
@@ -104,11 +106,31 @@ namespace TorvoZo.Oss.SalesServices
             if (order == null) { throw new ArgumentNullException("order"); }
             if (orderItem == null) { throw new ArgumentNullException("orderItem"); }
             if (ticketItems == null || ticketItems.Count == 0) { throw new ArgumentNullException("ticketItems"); }
-            var ticketItemIds = TicketItemsOf(ticketItems).Select(ticketItem => GetServerIdFromOfflineData(ticketItem.Id) ?? ticketItem.Id).ToList();
-            var cancelationTime = CorrectTimestamp(DateTime.Now, considerServerTimeCorrection);
+            return CancelTicketItemsImplementation(order.Id, orderItem.Id, TicketItemsOf(ticketItems).Select(ticketItem => ticketItem.Id).ToList(), correctedOrderItemUnitPrice,
+                correctedOrderItemBaseUnitPrice, correctedOrderItemRuleId, CorrectTimestamp(DateTime.Now, considerServerTimeCorrection), considerServerTimeCorrection);
+        }
+
+        /// <summary>
+        /// Cancels one ticket item of an order item at the time given, which is the server's time already
+        /// (the ticket handler adds the offset itself when <paramref name="considerServerTimeCorrection"/> is set).
+        /// </summary>
+        internal CancelOrderItemResultData CancelTicketItemImplementation(Guid? orderId, Guid orderItemId, Guid ticketItemId, Price correctedOrderItemUnitPrice,
+            Price correctedOrderItemBaseUnitPrice, Guid? correctedOrderItemRuleId, DateTime cancelationTimestamp, bool considerServerTimeCorrection)
+        {
+            if (orderId == null) { throw new ArgumentNullException("orderId"); }
+            return CancelTicketItemsImplementation(orderId.Value, orderItemId, new List<Guid> { ticketItemId }, correctedOrderItemUnitPrice, correctedOrderItemBaseUnitPrice,
+                correctedOrderItemRuleId, cancelationTimestamp, considerServerTimeCorrection);
+        }
+
+        private CancelOrderItemResultData CancelTicketItemsImplementation(Guid orderId, Guid orderItemId, List<Guid> ticketItemIds, Price correctedOrderItemUnitPrice,
+            Price correctedOrderItemBaseUnitPrice, Guid? correctedOrderItemRuleId, DateTime cancelationTimestamp, bool considerServerTimeCorrection)
+        {
+            Trace.Write($"SalesServiceManager.CancelTicketItems() - OrderId='{orderId}' OrderItemId='{orderItemId}' TicketItemIds='{string.Join(",", ticketItemIds)}' " +
+                $"CancelationTimestamp='{cancelationTimestamp}' ConsiderServerTimeCorrection={considerServerTimeCorrection}", TraceLevel.Verbose, TraceCategory, TorvoZoAreaId);
+            var serverTicketItemIds = ticketItemIds.Select(id => GetServerIdFromOfflineData(id) ?? id).ToList();
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.CancelTicketItems() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => OrderService.CancelTicketOrderItems(_salesWebService, GetServerIdFromOfflineData(order.Id) ?? order.Id, GetServerIdFromOfflineData(orderItem.Id) ?? orderItem.Id,
-                    ticketItemIds, correctedOrderItemUnitPrice, correctedOrderItemBaseUnitPrice, correctedOrderItemRuleId, cancelationTime));
+                () => OrderService.CancelTicketOrderItems(_salesWebService, GetServerIdFromOfflineData(orderId) ?? orderId, GetServerIdFromOfflineData(orderItemId) ?? orderItemId,
+                    serverTicketItemIds, correctedOrderItemUnitPrice, correctedOrderItemBaseUnitPrice, correctedOrderItemRuleId, cancelationTimestamp));
         }
 
         /// <summary>

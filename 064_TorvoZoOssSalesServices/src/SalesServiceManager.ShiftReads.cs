@@ -192,6 +192,23 @@ namespace TorvoZo.Oss.SalesServices
                     () => PaymentShiftService.GetMoneyMovements(_paymentShiftWebService, searchCriteria, pagingRequestData, skipReceiptHandling)));
         }
 
+        public IdentificationReplacement GetIdentificationReplacement(Guid identificationReplacementId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIdentificationReplacement() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PaymentShiftService.GetIdentificationReplacement(_paymentShiftWebService, identificationReplacementId));
+        }
+
+        public List<IdentificationReplacement> GetIdentificationReplacements(IdentificationReplacementSearchCriteria searchCriteria, bool considerServerTimeCorrection,
+            bool skipReceiptHandling = false)
+        {
+            if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }
+            return WithServerTimes(considerServerTimeCorrection,
+                new TimeCriterion(() => searchCriteria.FromTimestamp, value => searchCriteria.FromTimestamp = value),
+                new TimeCriterion(() => searchCriteria.ToTimestamp, value => searchCriteria.ToTimestamp = value),
+                () => PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIdentificationReplacements() failed", UpdateCorrelationIdForServiceAuthentication,
+                    () => PaymentShiftService.GetIdentificationReplacements(_paymentShiftWebService, searchCriteria, skipReceiptHandling)));
+        }
+
         public List<ReceiptData> GetReceipts(ReceiptDataSearchCriteria searchCriteria)
         {
             if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }

@@ -88,7 +88,11 @@ namespace TorvoZo.Oss.SalesServices
                 PerformWebCallWithOfflineHandling(Services.Dta_PaymentShiftService, "SalesServiceManager.CloseShift() failed", UpdateCorrelationIdForServiceAuthentication, online, offline);
             }
             shift.CloseTimestamp = timestamp;
-            shift.AccountingDate = accountingDate;
+            // Without one given, the back office sets the accounting date; the shift can't hold "none".
+            if (accountingDate.HasValue)
+            {
+                shift.AccountingDate = accountingDate;
+            }
             shift.Status = ShiftStatusEnum.Closed;
         }
 

@@ -3,7 +3,8 @@
 // transactions, money levels, money movements, identification replacements and receipts, and numbers them;
 // changes a shift's accounting date, tells a point of sale the last numbers it gave offline and reads back
 // a shift, its header and a booked payment by its transaction number; searches its shifts, shift headers, shift
-// items and transactions, payments, money levels (the last one too), money movements, receipts and the credit
+// items and transactions, payments, money levels (the last one too), money movements, identification
+// replacements (one by ID too), receipts and the credit
 // notes issued in booked payments (with what their redemptions left open); lists a currency's denominations
 // from Data/PaymentConfiguration.xml and tells a point of sale between which dates its next closure may fall.
 using System;
@@ -347,6 +348,14 @@ namespace TorvoZo.Stubs.BackOffice
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace) ?? typedHeader;
             if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
                 throw Business("401", "Unknown user " + header?.UserName);
+        }
+
+        /// <summary>An identification compared by its serialized form: the same type with the same numbers.</summary>
+        private static string Key(Identification identification)
+        {
+            var writer = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(identification.GetType()).Serialize(writer, identification);
+            return writer.ToString();
         }
 
         private static bool Same(string a, string b)
@@ -892,7 +901,13 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetIdentificationReplacementResponse1 GetIdentificationReplacement(GetIdentificationReplacementRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            ShiftItem item;
+            string id = request.GetIdentificationReplacementRequest.IdentificationReplacementId;
+            if (id == null || !_shiftItems.TryGetValue(id, out item) || !(item is IdentificationReplacement))
+                throw Business("UnknownIdentificationReplacement", "No identification replacement " + id);
+            item.LastReceiptId = LastReceiptId(item.Id);
+            return new GetIdentificationReplacementResponse1(new GetIdentificationReplacementResponse { IdentificationReplacement = (IdentificationReplacement)item });
         }
 
         public Task<GetIdentificationReplacementResponse1> GetIdentificationReplacementAsync(GetIdentificationReplacementRequest1 request)
@@ -907,7 +922,19 @@ namespace TorvoZo.Stubs.BackOffice
 
         public GetIdentificationReplacementsResponse GetIdentificationReplacements(GetIdentificationReplacementsRequest1 request)
         {
-            throw NotOffered();
+            Authenticate();
+            IdentificationReplacementSearchCriteria criteria = request.GetIdentificationReplacementsRequest.IdentificationReplacementSearchCriteria ?? new IdentificationReplacementSearchCriteria();
+            string identification = criteria.Identification != null ? Key(criteria.Identification) : null;
+            IdentificationReplacement[] found = ItemsMatching<IdentificationReplacement>(criteria)
+                .Where(r => criteria.TransactionNumber == null || r.TransactionNumber == criteria.TransactionNumber)
+                .Where(r => !criteria.IdentificationReplacementTypeSpecified || r.IdentificationReplacementType == criteria.IdentificationReplacementType)
+                .Where(r => identification == null || Key(r.OldIdentification) == identification || Key(r.NewIdentification) == identification)
+                .Where(r => criteria.PermissionSerialNumber == null || (r.PermissionReplacements ?? new PermissionReplacement[0])
+                    .Any(p => p.OldPermissionSerialNumber == criteria.PermissionSerialNumber || p.NewPermissionSerialNumber == criteria.PermissionSerialNumber))
+                .ToArray();
+            foreach (IdentificationReplacement replacement in found)
+                replacement.LastReceiptId = LastReceiptId(replacement.Id);
+            return new GetIdentificationReplacementsResponse(found);
         }
 
         public Task<GetIdentificationReplacementsResponse> GetIdentificationReplacementsAsync(GetIdentificationReplacementsRequest1 request)

@@ -6,6 +6,7 @@ using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.PaymentConfiguration;
 using TorvoZo.Oss.PaymentShifts;
+using TorvoZo.Oss.SalesServices;
 using TorvoZo.Tests.BackOffice;
 using Xunit;
 

@@ -375,6 +375,27 @@ namespace TorvoZo.Oss.PaymentShiftServices
             return new GetMoneyMovementsResultData(moneyMovements, response.PagingResponse?.Convert());
         }
 
+        /// <summary>Reads a saved identification replacement with its last receipt.</summary>
+        public static PaymentShifts.IdentificationReplacement GetIdentificationReplacement(TorvozoPaymentShiftServiceInterfaceClient client, Guid identificationReplacementId)
+        {
+            Proxy.IdentificationReplacement read = client.GetIdentificationReplacement(client.AuthenticationHeader,
+                new GetIdentificationReplacementRequest { IdentificationReplacementId = ConvertGuid(identificationReplacementId) }).IdentificationReplacement;
+            return (PaymentShifts.IdentificationReplacement)read.Convert(null, null, LastReceipt(client, read, false));
+        }
+
+        /// <summary>The identification replacements that match the criteria; each with its last receipt unless skipped.</summary>
+        public static List<PaymentShifts.IdentificationReplacement> GetIdentificationReplacements(TorvozoPaymentShiftServiceInterfaceClient client,
+            PaymentShifts.IdentificationReplacementSearchCriteria searchCriteria, bool skipReceiptHandling)
+        {
+            var result = new List<PaymentShifts.IdentificationReplacement>();
+            foreach (Proxy.IdentificationReplacement read in client.GetIdentificationReplacements(client.AuthenticationHeader,
+                new GetIdentificationReplacementsRequest { IdentificationReplacementSearchCriteria = new Proxy.IdentificationReplacementSearchCriteria(searchCriteria) }) ?? new Proxy.IdentificationReplacement[0])
+            {
+                result.Add((PaymentShifts.IdentificationReplacement)read.Convert(null, null, LastReceipt(client, read, skipReceiptHandling)));
+            }
+            return result;
+        }
+
         /// <summary>The receipts with the IDs, of the shift items or of the transaction numbers the criteria list.</summary>
         public static List<ReceiptData> GetReceipts(TorvozoPaymentShiftServiceInterfaceClient client, ReceiptDataSearchCriteria searchCriteria)
         {
