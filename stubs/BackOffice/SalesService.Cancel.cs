@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using TorvoZo.Oss.OrderServices.Proxy;
@@ -18,136 +19,180 @@ namespace TorvoZo.Stubs.BackOffice
     {
         private readonly Dictionary<string, string> _shiftTransactionContacts = new Dictionary<string, string>();
 
+        // The faults the operations declare, each a business exception of its kind.
+        private static FaultException<T> Fault<T>(string number, string message) where T : BusinessException, new()
+        {
+            return new FaultException<T>(new T { errorNumber = number, errorMessage = message }, new FaultReason(message));
+        }
+
+        /// <summary>
+        /// Runs an operation whose refusals reach the client as the first fault its contract declares: the
+        /// Mono client reads a fault as that type only.
+        /// </summary>
+        private static TResult Refusing<TFault, TResult>(Func<TResult> operation) where TFault : BusinessException, new()
+        {
+            try
+            {
+                return operation();
+            }
+            catch (FaultException exc) when (exc.GetType().IsGenericType && !(exc is FaultException<TFault>))
+            {
+                var detail = (BusinessException)exc.GetType().GetProperty("Detail").GetValue(exc, null);
+                throw Fault<TFault>(detail.errorNumber, detail.errorMessage);
+            }
+        }
+
         public CancelOrderItemResponse1 CancelOrderItem(CancelOrderItemRequest1 request)
         {
-            Authenticate();
-            CancelOrderItemRequest cancel = request.CancelOrderItemRequest;
-            Order order = Find(cancel.OrderId);
-            OrderItem item = ItemOf(order, cancel.OrderItemId);
-            // The whole item goes: its open ticket items and the items inside it (a package's) with it.
-            List<TicketItem> ticketItems = ((item as TicketOrderItem)?.TicketItems ?? new TicketItem[0]).Where(t => !IsCanceled(t.SalesStatus)).ToList();
-            CancelOrderItemsResponse canceled = Cancel(order, item, item.Quantity - item.CancelationQuantity, ticketItems, null, null, cancel.CancelationDate);
-            foreach (OrderItem sub in AllItems(item.OrderItems).Concat(AllItems((item as PackageOrderItem)?.PackageOrderSubItems)))
+            return Refusing<InvalidIdException, CancelOrderItemResponse1>(() =>
             {
-                sub.CancelationQuantity = sub.Quantity;
-                sub.CancelationQuantitySpecified = true;
-                sub.SalesStatus = SalesStatusEnum.Canceled;
-                sub.SalesStatusSpecified = true;
-                foreach (TicketItem ticketItem in (sub as TicketOrderItem)?.TicketItems ?? new TicketItem[0])
+                Authenticate();
+                CancelOrderItemRequest cancel = request.CancelOrderItemRequest;
+                Order order = Find(cancel.OrderId);
+                OrderItem item = ItemOf(order, cancel.OrderItemId);
+                // The whole item goes: its open ticket items and the items inside it (a package's) with it.
+                List<TicketItem> ticketItems = ((item as TicketOrderItem)?.TicketItems ?? new TicketItem[0]).Where(t => !IsCanceled(t.SalesStatus)).ToList();
+                CancelOrderItemsResponse canceled = Cancel(order, item, item.Quantity - item.CancelationQuantity, ticketItems, null, null, cancel.CancelationDate);
+                foreach (OrderItem sub in AllItems(item.OrderItems).Concat(AllItems((item as PackageOrderItem)?.PackageOrderSubItems)))
                 {
-                    ticketItem.SalesStatus = SalesStatusEnum.Canceled;
-                    ticketItem.SalesStatusSpecified = true;
+                    sub.CancelationQuantity = sub.Quantity;
+                    sub.CancelationQuantitySpecified = true;
+                    sub.SalesStatus = SalesStatusEnum.Canceled;
+                    sub.SalesStatusSpecified = true;
+                    foreach (TicketItem ticketItem in (sub as TicketOrderItem)?.TicketItems ?? new TicketItem[0])
+                    {
+                        ticketItem.SalesStatus = SalesStatusEnum.Canceled;
+                        ticketItem.SalesStatusSpecified = true;
+                    }
                 }
-            }
-            return new CancelOrderItemResponse1(new CancelOrderItemResponse
-            {
-                OriginalOrderId = canceled.OriginalOrderId,
-                CancelationOrderId = canceled.CancelationOrderId,
-                CancelationSystemDate = canceled.CancelationSystemDate,
-                AsynchronousExecutionToken = canceled.AsynchronousExecutionToken
+                return new CancelOrderItemResponse1(new CancelOrderItemResponse
+                {
+                    OriginalOrderId = canceled.OriginalOrderId,
+                    CancelationOrderId = canceled.CancelationOrderId,
+                    CancelationSystemDate = canceled.CancelationSystemDate,
+                    AsynchronousExecutionToken = canceled.AsynchronousExecutionToken
+                });
             });
         }
 
         public CancelOrderItemsResponse1 CancelOrderItems(CancelOrderItemsRequest1 request)
         {
-            Authenticate();
-            CancelOrderItemsRequest cancel = request.CancelOrderItemsRequest;
-            Order order = Find(cancel.OrderId);
-            OrderItem item = ItemOf(order, cancel.OrderItemId);
-            if (item is TicketOrderItem)
-                throw Business("TicketOrderItem", "Ticket items are cancelled one by one");
-            return new CancelOrderItemsResponse1(Cancel(order, item, cancel.Quantity, null, cancel.CorrectedOrderItemUnitPrice, cancel.CorrectedOrderItemRuleId, cancel.CancelationDate));
+            return Refusing<InvalidIdException, CancelOrderItemsResponse1>(() =>
+            {
+                Authenticate();
+                CancelOrderItemsRequest cancel = request.CancelOrderItemsRequest;
+                Order order = Find(cancel.OrderId);
+                OrderItem item = ItemOf(order, cancel.OrderItemId);
+                if (item is TicketOrderItem)
+                    throw Fault<CancelationException>("TicketOrderItem", "Ticket items are cancelled one by one");
+                return new CancelOrderItemsResponse1(Cancel(order, item, cancel.Quantity, null, cancel.CorrectedOrderItemUnitPrice, cancel.CorrectedOrderItemRuleId, cancel.CancelationDate));
+            });
         }
 
         public CancelTicketOrderItemsResponse1 CancelTicketOrderItems(CancelTicketOrderItemsRequest1 request)
         {
-            Authenticate();
-            CancelTicketOrderItemsRequest cancel = request.CancelTicketOrderItemsRequest;
-            Order order = Find(cancel.OrderId);
-            var item = ItemOf(order, cancel.OrderItemId) as TicketOrderItem;
-            if (item == null)
-                throw Business("NoTicketOrderItem", "Order item " + cancel.OrderItemId + " holds no ticket items");
-            var ticketItems = new List<TicketItem>();
-            foreach (string id in cancel.TicketItemIds ?? new string[0])
+            return Refusing<InvalidIdException, CancelTicketOrderItemsResponse1>(() =>
             {
-                TicketItem ticketItem = (item.TicketItems ?? new TicketItem[0]).FirstOrDefault(t => t.Id == id);
-                if (ticketItem == null)
-                    throw Business("UnknownTicketItem", "Order item " + item.Id + " holds no ticket item " + id);
-                if (IsCanceled(ticketItem.SalesStatus))
-                    throw Business("AlreadyCanceled", "Ticket item " + id + " is cancelled already");
-                ticketItems.Add(ticketItem);
-            }
-            if (ticketItems.Count == 0)
-                throw Business("NothingToCancel", "No ticket item given");
-            CancelOrderItemsResponse canceled = Cancel(order, item, (ulong)ticketItems.Count, ticketItems, cancel.CorrectedOrderItemUnitPrice, cancel.CorrectedOrderItemRuleId, cancel.CancelationDate);
-            return new CancelTicketOrderItemsResponse1(new CancelTicketOrderItemsResponse
-            {
-                OriginalOrderId = canceled.OriginalOrderId,
-                CancelationOrderId = canceled.CancelationOrderId,
-                CorrectionOrderId = canceled.CorrectionOrderId,
-                CancelationSystemDate = canceled.CancelationSystemDate,
-                AsynchronousExecutionToken = canceled.AsynchronousExecutionToken
+                Authenticate();
+                CancelTicketOrderItemsRequest cancel = request.CancelTicketOrderItemsRequest;
+                Order order = Find(cancel.OrderId);
+                var item = ItemOf(order, cancel.OrderItemId) as TicketOrderItem;
+                if (item == null)
+                    throw Fault<InvalidIdException>("NoTicketOrderItem", "Order item " + cancel.OrderItemId + " holds no ticket items");
+                var ticketItems = new List<TicketItem>();
+                foreach (string id in cancel.TicketItemIds ?? new string[0])
+                {
+                    TicketItem ticketItem = (item.TicketItems ?? new TicketItem[0]).FirstOrDefault(t => t.Id == id);
+                    if (ticketItem == null)
+                        throw Fault<InvalidIdException>("UnknownTicketItem", "Order item " + item.Id + " holds no ticket item " + id);
+                    if (IsCanceled(ticketItem.SalesStatus))
+                        throw Fault<CancelationException>("AlreadyCanceled", "Ticket item " + id + " is cancelled already");
+                    ticketItems.Add(ticketItem);
+                }
+                if (ticketItems.Count == 0)
+                    throw Fault<CancelationException>("NothingToCancel", "No ticket item given");
+                CancelOrderItemsResponse canceled = Cancel(order, item, (ulong)ticketItems.Count, ticketItems, cancel.CorrectedOrderItemUnitPrice, cancel.CorrectedOrderItemRuleId, cancel.CancelationDate);
+                return new CancelTicketOrderItemsResponse1(new CancelTicketOrderItemsResponse
+                {
+                    OriginalOrderId = canceled.OriginalOrderId,
+                    CancelationOrderId = canceled.CancelationOrderId,
+                    CorrectionOrderId = canceled.CorrectionOrderId,
+                    CancelationSystemDate = canceled.CancelationSystemDate,
+                    AsynchronousExecutionToken = canceled.AsynchronousExecutionToken
+                });
             });
         }
 
         public CalculateRefundAmountResponse1 CalculateRefundAmount(CalculateRefundAmountRequest1 request)
         {
-            Authenticate();
-            TicketOrderItem item;
-            TicketItem ticketItem = Refundable(request.CalculateRefundAmountRequest.TicketItemId, out item);
-            return new CalculateRefundAmountResponse1(new CalculateRefundAmountResponse { RefundAmount = RefundAmount(item) });
+            return Refusing<FieldValidationException, CalculateRefundAmountResponse1>(() =>
+            {
+                Authenticate();
+                TicketOrderItem item;
+                TicketItem ticketItem = Refundable(request.CalculateRefundAmountRequest.TicketItemId, out item);
+                return new CalculateRefundAmountResponse1(new CalculateRefundAmountResponse { RefundAmount = RefundAmount(item) });
+            });
         }
 
         public RefundTicketItemResponse1 RefundTicketItem(RefundTicketItemRequest1 request)
         {
-            Authenticate();
-            RefundTicketItemRequest refund = request.RefundTicketItemRequest;
-            TicketOrderItem item;
-            TicketItem ticketItem = Refundable(refund.TicketItemId, out item);
-            Price amount = refund.CalculatedRefundPrice ?? RefundAmount(item);
-            if (Gross(amount) > Gross(item.UnitPrice))
-                throw Business("RefundTooHigh", "A refund of " + Gross(amount) + " exceeds the ticket's price " + Gross(item.UnitPrice));
-            ticketItem.SalesStatus = SalesStatusEnum.Canceled;
-            ticketItem.SalesStatusSpecified = true;
-            item.CancelationQuantity++;
-            item.CancelationQuantitySpecified = true;
-            Order refundOrder = BookTakeBack(OrderTypeEnum.REFUND, item, 1, refund.RefundUnitPrice ?? amount, Negative(amount), refund.RefundRuleId, refund.RefundDate);
-            return new RefundTicketItemResponse1(new RefundTicketItemResponse
+            return Refusing<FieldValidationException, RefundTicketItemResponse1>(() =>
             {
-                OrderId = refundOrder.Id,
-                AsynchronousExecutionToken = new AsynchronousExecutionToken { ExecutionId = Guid.NewGuid().ToString() }
+                Authenticate();
+                RefundTicketItemRequest refund = request.RefundTicketItemRequest;
+                TicketOrderItem item;
+                TicketItem ticketItem = Refundable(refund.TicketItemId, out item);
+                Price amount = refund.CalculatedRefundPrice ?? RefundAmount(item);
+                if (Gross(amount) > Gross(item.UnitPrice))
+                    throw Fault<RefundException>("RefundTooHigh", "A refund of " + Gross(amount) + " exceeds the ticket's price " + Gross(item.UnitPrice));
+                ticketItem.SalesStatus = SalesStatusEnum.Canceled;
+                ticketItem.SalesStatusSpecified = true;
+                item.CancelationQuantity++;
+                item.CancelationQuantitySpecified = true;
+                Order refundOrder = BookTakeBack(OrderTypeEnum.REFUND, item, 1, refund.RefundUnitPrice ?? amount, Negative(amount), refund.RefundRuleId, refund.RefundDate);
+                return new RefundTicketItemResponse1(new RefundTicketItemResponse
+                {
+                    OrderId = refundOrder.Id,
+                    AsynchronousExecutionToken = new AsynchronousExecutionToken { ExecutionId = Guid.NewGuid().ToString() }
+                });
             });
         }
 
         public CheckDataCarrierReturnResponse1 CheckDataCarrierReturn(CheckDataCarrierReturnRequest1 request)
         {
-            Authenticate();
-            CheckDataCarrierReturnRequest check = request.CheckDataCarrierReturnRequest;
-            if (!_data.Root.Elements("Product").Any(p => String.Equals((string)p.Attribute("id"), check.ProductId, StringComparison.OrdinalIgnoreCase)))
-                throw Business("UnknownProduct", "Unknown product " + check.ProductId);
-            Identification identification = check.DataCarrier?.Identification;
-            if (identification == null)
-                return new CheckDataCarrierReturnResponse1(new CheckDataCarrierReturnResponse { Status = CheckDataCarrierReturnStatusEnum.No, Code = CheckDataCarrierReturnCodeEnum.DataCarrierEmpty });
-            string key = Key(identification);
-            bool active = _orders.Values.SelectMany(o => AllItems(o.OrderItems)).OfType<TicketOrderItem>().SelectMany(i => i.TicketItems ?? new TicketItem[0])
-                .Any(t => !IsCanceled(t.SalesStatus) && (t.Identifications ?? new Identification[0]).Any(i => Key(i) == key));
-            return new CheckDataCarrierReturnResponse1(new CheckDataCarrierReturnResponse
+            return Refusing<FieldValidationException, CheckDataCarrierReturnResponse1>(() =>
             {
-                Status = active ? CheckDataCarrierReturnStatusEnum.No : CheckDataCarrierReturnStatusEnum.Yes,
-                Code = active ? CheckDataCarrierReturnCodeEnum.PermissionNotExpired : CheckDataCarrierReturnCodeEnum.Success,
-                DataCarrierCheckId = active ? null : Guid.NewGuid().ToString()
+                Authenticate();
+                CheckDataCarrierReturnRequest check = request.CheckDataCarrierReturnRequest;
+                if (!_data.Root.Elements("Product").Any(p => String.Equals((string)p.Attribute("id"), check.ProductId, StringComparison.OrdinalIgnoreCase)))
+                    throw Fault<InvalidIdException>("UnknownProduct", "Unknown product " + check.ProductId);
+                Identification identification = check.DataCarrier?.Identification;
+                if (identification == null)
+                    return new CheckDataCarrierReturnResponse1(new CheckDataCarrierReturnResponse { Status = CheckDataCarrierReturnStatusEnum.No, Code = CheckDataCarrierReturnCodeEnum.DataCarrierEmpty });
+                string key = Key(identification);
+                bool active = _orders.Values.SelectMany(o => AllItems(o.OrderItems)).OfType<TicketOrderItem>().SelectMany(i => i.TicketItems ?? new TicketItem[0])
+                    .Any(t => !IsCanceled(t.SalesStatus) && (t.Identifications ?? new Identification[0]).Any(i => Key(i) == key));
+                return new CheckDataCarrierReturnResponse1(new CheckDataCarrierReturnResponse
+                {
+                    Status = active ? CheckDataCarrierReturnStatusEnum.No : CheckDataCarrierReturnStatusEnum.Yes,
+                    Code = active ? CheckDataCarrierReturnCodeEnum.PermissionNotExpired : CheckDataCarrierReturnCodeEnum.Success,
+                    DataCarrierCheckId = active ? null : Guid.NewGuid().ToString()
+                });
             });
         }
 
         public AddContactToShiftTransactionResponse1 AddContactToShiftTransaction(AddContactToShiftTransactionRequest1 request)
         {
-            Authenticate();
-            AddContactToShiftTransactionRequest add = request.AddContactToShiftTransactionRequest;
-            Guid id;
-            if (!Guid.TryParse(add.ShiftTransactionId, out id) || !Guid.TryParse(add.ContactId, out id))
-                throw Business("InvalidId", "A shift transaction and a contact are named by their IDs");
-            _shiftTransactionContacts[add.ShiftTransactionId] = add.ContactId;
-            return new AddContactToShiftTransactionResponse1(new AddContactToShiftTransactionResponse());
+            return Refusing<InvalidIdException, AddContactToShiftTransactionResponse1>(() =>
+            {
+                Authenticate();
+                AddContactToShiftTransactionRequest add = request.AddContactToShiftTransactionRequest;
+                Guid id;
+                if (!Guid.TryParse(add.ShiftTransactionId, out id) || !Guid.TryParse(add.ContactId, out id))
+                    throw Fault<InvalidIdException>("InvalidId", "A shift transaction and a contact are named by their IDs");
+                _shiftTransactionContacts[add.ShiftTransactionId] = add.ContactId;
+                return new AddContactToShiftTransactionResponse1(new AddContactToShiftTransactionResponse());
+            });
         }
 
         /// <summary>
@@ -158,7 +203,7 @@ namespace TorvoZo.Stubs.BackOffice
         {
             ulong open = item.Quantity - item.CancelationQuantity;
             if (quantity == 0 || quantity > open)
-                throw Business("CancelationQuantity", "Order item " + item.Id + " has " + open + " open, " + quantity + " cannot be cancelled");
+                throw Fault<CancelationException>("CancelationQuantity", "Order item " + item.Id + " has " + open + " open, " + quantity + " cannot be cancelled");
             foreach (TicketItem ticketItem in ticketItems ?? new List<TicketItem>())
             {
                 ticketItem.SalesStatus = SalesStatusEnum.Canceled;
@@ -223,7 +268,7 @@ namespace TorvoZo.Stubs.BackOffice
         {
             OrderItem item = AllItems(order.OrderItems).FirstOrDefault(i => i.Id == orderItemId);
             if (item == null)
-                throw Business("UnknownOrderItem", "Order " + order.Id + " holds no order item " + orderItemId);
+                throw Fault<InvalidIdException>("UnknownOrderItem", "Order " + order.Id + " holds no order item " + orderItemId);
             return item;
         }
 
@@ -235,12 +280,12 @@ namespace TorvoZo.Stubs.BackOffice
                 if (ticketItem != null)
                 {
                     if (IsCanceled(ticketItem.SalesStatus))
-                        throw Business("AlreadyCanceled", "Ticket item " + ticketItemId + " is cancelled already");
+                        throw Fault<InvalidIdException>("AlreadyCanceled", "Ticket item " + ticketItemId + " is cancelled already");
                     item = ticketOrderItem;
                     return ticketItem;
                 }
             }
-            throw Business("UnknownTicketItem", "No ticket item " + ticketItemId);
+            throw Fault<InvalidIdException>("UnknownTicketItem", "No ticket item " + ticketItemId);
         }
 
         /// <summary>The ticket's unit price less the refund fee of its product, never below zero.</summary>
@@ -250,7 +295,13 @@ namespace TorvoZo.Stubs.BackOffice
                 .Select(f => Decimal.Parse((string)f.Attribute("amount"), System.Globalization.CultureInfo.InvariantCulture)).FirstOrDefault();
             decimal gross = Gross(item.UnitPrice);
             decimal refund = Math.Max(0m, gross - fee);
-            return Times(item.UnitPrice, gross == 0m ? 0m : refund / gross);
+            Price price = Times(item.UnitPrice, gross == 0m ? 0m : refund / gross);
+            // The gross amount as it is paid back; the net amount and the taxes in cents.
+            price.AmountGross = refund;
+            price.AmountNet = Math.Round(price.AmountNet, 2);
+            foreach (TaxDetail tax in price.TaxDetails ?? new TaxDetail[0])
+                tax.TaxAmount = Math.Round(tax.TaxAmount, 2);
+            return price;
         }
 
         private static bool IsCanceled(SalesStatusEnum status)
