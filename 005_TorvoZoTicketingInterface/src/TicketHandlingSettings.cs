@@ -19,6 +19,7 @@ namespace TorvoZo.TicketingInterface
 		public int? ProcessingBreak
 		{
 			get { return _processingBreak; }
+			set { _processingBreak = value; }
 		}
 
 		/// <summary>
