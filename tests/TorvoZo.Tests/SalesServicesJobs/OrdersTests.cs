@@ -14,7 +14,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
     [Collection("BackOffice")]
     public sealed class OrdersTests : IDisposable
     {
-        private static readonly Guid DayPassId = new Guid("55555555-6666-4777-8888-999999999901");
+        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
 
         private readonly SalesServiceManagerFixture _ssm;
 
@@ -33,7 +33,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
         {
             var manager = _ssm.Manager;
             Order order = manager.CreateOrder(DateTime.Now, true);
-            manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(DayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+            manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
 
             Guid reservationId = manager.BookReservedOrder(order);
 
