@@ -1922,6 +1922,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string IdentificationReplacementId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1929,6 +1931,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacement IdentificationReplacement { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2061,6 +2065,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementsRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacementSearchCriteria SearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -204,7 +204,9 @@ namespace TorvoZo.Stubs.BackOffice
                 throw Business("IdentificationMissing", "A replacement needs the old and the new identification");
             if (!String.IsNullOrEmpty(replacement.TransactionNumber))
                 RecordOfflineNumber(replacement.PointOfSaleId, 2, replacement.TransactionNumber);
-            return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = StoreItem(replacement) });
+            string replacementId = StoreItem(replacement);
+            _identificationReplacementShifts.Add(replacementId, save.ShiftId);
+            return new SaveIdentificationReplacementResponse1(new SaveIdentificationReplacementResponse { IdentificationReplacementId = replacementId });
         }
 
         public SaveReceiptResponse1 SaveReceipt(SaveReceiptRequest1 request)
@@ -666,11 +668,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetLastOfflineTransactionNumber(request));
         }
 
-        public GetIdentificationReplacementResponse1 GetIdentificationReplacement(GetIdentificationReplacementRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetIdentificationReplacementResponse1> GetIdentificationReplacementAsync(GetIdentificationReplacementRequest1 request)
         {
             return Task.FromResult(GetIdentificationReplacement(request));
@@ -679,11 +676,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<SaveIdentificationReplacementResponse1> SaveIdentificationReplacementAsync(SaveIdentificationReplacementRequest1 request)
         {
             return Task.FromResult(SaveIdentificationReplacement(request));
-        }
-
-        public GetIdentificationReplacementsResponse GetIdentificationReplacements(GetIdentificationReplacementsRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetIdentificationReplacementsResponse> GetIdentificationReplacementsAsync(GetIdentificationReplacementsRequest1 request)

@@ -11,7 +11,7 @@ namespace TorvoZo.Oss.PaymentShiftServices
     /// Calls of the payment and shift service: converts the payment shift objects to the proxy types,
     /// calls the service with the client's authentication header and converts the answers back.
     /// </summary>
-    public static class PaymentShiftService
+    public static partial class PaymentShiftService
     {
         /// <summary>Converts an ID to its service form.</summary>
         public static string ConvertGuid(Guid id)
