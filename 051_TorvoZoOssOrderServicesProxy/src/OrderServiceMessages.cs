@@ -45,6 +45,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfOrderItemRequest {
         
+        private string orderItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderItemId {
+            get {
+                return this.orderItemIdField;
+            }
+            set {
+                this.orderItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -96,7 +119,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddContactToShiftTransactionRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ShiftTransactionId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -149,6 +175,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UpdateContactOfTicketItemRequest {
         
+        private string ticketItemIdField;
+        
+        private string contactIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContactId {
+            get {
+                return this.contactIdField;
+            }
+            set {
+                this.contactIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -162,7 +211,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CheckDataCarrierReturnRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -208,6 +260,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -253,6 +328,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersRequest {
         
+        private OrderSearchCriteria orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteria OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -260,6 +346,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetReservedOrdersResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -305,6 +414,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedRequest {
         
+        private OrderSearchCriteriaExt orderSearchCriteriaField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public OrderSearchCriteriaExt OrderSearchCriteria {
+            get {
+                return this.orderSearchCriteriaField;
+            }
+            set {
+                this.orderSearchCriteriaField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -312,6 +432,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetOrdersCompressedResponse {
         
+        private Order[] ordersField;
+        
+        private int totalNumberOfEntriesField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Orders", Order=0)]
+        public Order[] Orders {
+            get {
+                return this.ordersField;
+            }
+            set {
+                this.ordersField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int TotalNumberOfEntries {
+            get {
+                return this.totalNumberOfEntriesField;
+            }
+            set {
+                this.totalNumberOfEntriesField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1132,14 +1275,26 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1184,14 +1339,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ulong Quantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1236,14 +1413,36 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OrderItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("TicketItemIds", Order=2)]
+        public string[] TicketItemIds { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CorrectedOrderItemUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime CancelationDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string CorrectedOrderItemRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public Price CorrectedOrderItemBaseUnitPrice { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CancelTicketOrderItemsResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OriginalOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string CancelationOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CorrectionOrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public System.DateTime CancelationSystemDate { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1289,6 +1488,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1296,6 +1506,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateReservedOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1533,6 +1790,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1540,6 +1832,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentResponse {
         
+        private long availableContingentField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public long AvailableContingent {
+            get {
+                return this.availableContingentField;
+            }
+            set {
+                this.availableContingentField = value;
+            }
+        }
+        
+        private bool availableContingentSpecifiedField;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AvailableContingentSpecified {
+            get {
+                return this.availableContingentSpecifiedField;
+            }
+            set {
+                this.availableContingentSpecifiedField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1585,6 +1900,65 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private string oldPermissionSerialNumberField;
+        
+        private Identification oldIdentificationField;
+        
+        private Identification newIdentificationField;
+        
+        private string newPermissionSerialNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OldPermissionSerialNumber {
+            get {
+                return this.oldPermissionSerialNumberField;
+            }
+            set {
+                this.oldPermissionSerialNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Identification OldIdentification {
+            get {
+                return this.oldIdentificationField;
+            }
+            set {
+                this.oldIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Identification NewIdentification {
+            get {
+                return this.newIdentificationField;
+            }
+            set {
+                this.newIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string NewPermissionSerialNumber {
+            get {
+                return this.newPermissionSerialNumberField;
+            }
+            set {
+                this.newPermissionSerialNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1592,6 +1966,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationResponse {
         
+        private string orderIdField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1637,6 +2034,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1644,6 +2064,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1689,6 +2120,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1696,6 +2150,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2054,14 +2519,16 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateRefundAmountResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Price RefundAmount { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2106,14 +2573,30 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemRequest {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Price RefundUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Price RefundBaseUnitPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Price CalculatedRefundPrice { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string RefundRuleId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public Value ValueQuantity { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public System.DateTime RefundDate { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RefundTicketItemResponse {
-        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2159,6 +2642,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2166,6 +2684,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemResponse {
         
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2211,6 +2740,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2218,6 +2770,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemResponse {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2599,6 +3162,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2606,6 +3180,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2613,6 +3234,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2620,6 +3252,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2627,6 +3294,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderRequest {
         
+        private string pendingOrderIdField;
+        
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PendingOrderId {
+            get {
+                return this.pendingOrderIdField;
+            }
+            set {
+                this.pendingOrderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2634,6 +3324,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2641,6 +3378,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2648,6 +3396,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderResponse {
         
+        private string permissionIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId {
+            get {
+                return this.permissionIdField;
+            }
+            set {
+                this.permissionIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2655,6 +3414,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetETicketInfosRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -9,9 +9,6 @@ namespace TorvoZo.Stubs.BackOffice
 {
     public partial class PaymentShiftService
     {
-        // The shift each saved identification replacement was booked in, by the replacement's ID.
-        private readonly Dictionary<string, string> _identificationReplacementShifts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
         public GetIdentificationReplacementResponse1 GetIdentificationReplacement(GetIdentificationReplacementRequest1 request)
         {
             Authenticate();
@@ -33,15 +30,15 @@ namespace TorvoZo.Stubs.BackOffice
         private bool Fits(IdentificationReplacement replacement, IdentificationReplacementSearchCriteria criteria)
         {
             string shiftId;
-            _identificationReplacementShifts.TryGetValue(replacement.Id, out shiftId);
+            _itemShifts.TryGetValue(replacement.Id, out shiftId);
             Shift shift = null;
             if (shiftId != null)
                 _shifts.TryGetValue(shiftId, out shift);
-            return Same(criteria.ShiftId, shiftId)
+            return Wanted(criteria.ShiftId, shiftId)
                 && (string.IsNullOrEmpty(criteria.ShiftNumber) || (shift != null && shift.ShiftNumber == criteria.ShiftNumber))
-                && (string.IsNullOrEmpty(criteria.ShiftUserId) || (shift != null && Same(criteria.ShiftUserId, shift.UserId)))
-                && Same(criteria.UserId, replacement.UserId)
-                && Same(criteria.PointOfSaleId, replacement.PointOfSaleId)
+                && (string.IsNullOrEmpty(criteria.ShiftUserId) || (shift != null && Wanted(criteria.ShiftUserId, shift.UserId)))
+                && Wanted(criteria.UserId, replacement.UserId)
+                && Wanted(criteria.PointOfSaleId, replacement.PointOfSaleId)
                 && (!criteria.FromDateTimeSpecified || replacement.TransactionDateTime >= criteria.FromDateTime)
                 && (!criteria.ToDateTimeSpecified || replacement.TransactionDateTime <= criteria.ToDateTime)
                 && (string.IsNullOrEmpty(criteria.TransactionNumber) || replacement.TransactionNumber == criteria.TransactionNumber)
@@ -52,7 +49,7 @@ namespace TorvoZo.Stubs.BackOffice
                     || Identificator(criteria.Identification) == Identificator(replacement.NewIdentification));
         }
 
-        private static bool Same(string wanted, string id)
+        private static bool Wanted(string wanted, string id)
         {
             return string.IsNullOrEmpty(wanted) || string.Equals(wanted, id, StringComparison.OrdinalIgnoreCase);
         }
