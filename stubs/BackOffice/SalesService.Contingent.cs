@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.ServiceModel;
 using System.Xml.Linq;
 using TorvoZo.Oss.OrderServices.Proxy;
 
@@ -33,9 +34,9 @@ namespace TorvoZo.Stubs.BackOffice
             ReserveItemRequest reserve = request.ReserveItemRequest;
             long? available = Available(reserve.ProductId, reserve.StartDate, reserve.EndDate);
             if (available == null)
-                throw Business("2196", "The product " + reserve.ProductId + " has no contingent to reserve from");
+                throw Fault(new FieldValidationException { errorNumber = "2196", errorMessage = "The product " + reserve.ProductId + " has no contingent to reserve from" });
             if (available.Value <= 0)
-                throw Business("7002", "The contingent of the product " + reserve.ProductId + " is exhausted");
+                throw Fault(new ContingentExceededException { errorNumber = "7002", errorMessage = "The contingent of the product " + reserve.ProductId + " is exhausted" });
             var reservation = new ContingentReservation
             {
                 Number = "R" + (++_reservationNumber).ToString("D6"),
@@ -58,6 +59,11 @@ namespace TorvoZo.Stubs.BackOffice
                 throw Business("404", "Unknown reservation " + unreserve.ReservationNumber);
             _contingentReservations.Remove(reservation);
             return new UnreserveItemResponse1(new UnreserveItemResponse { OrderId = Guid.NewGuid().ToString() });
+        }
+
+        private static FaultException<T> Fault<T>(T detail) where T : BusinessException
+        {
+            return new FaultException<T>(detail, new FaultReason(detail.errorMessage));
         }
 
         private long? Available(string productId, DateTime startDate, DateTime endDate)
