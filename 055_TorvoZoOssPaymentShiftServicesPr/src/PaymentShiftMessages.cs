@@ -1957,6 +1957,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string IdentificationReplacementId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1964,6 +1966,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacement IdentificationReplacement { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2096,6 +2100,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementsRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public IdentificationReplacementSearchCriteria SearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -890,11 +890,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetLastOfflineTransactionNumber(request));
         }
 
-        public GetIdentificationReplacementResponse1 GetIdentificationReplacement(GetIdentificationReplacementRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetIdentificationReplacementResponse1> GetIdentificationReplacementAsync(GetIdentificationReplacementRequest1 request)
         {
             return Task.FromResult(GetIdentificationReplacement(request));
@@ -903,11 +898,6 @@ namespace TorvoZo.Stubs.BackOffice
         public Task<SaveIdentificationReplacementResponse1> SaveIdentificationReplacementAsync(SaveIdentificationReplacementRequest1 request)
         {
             return Task.FromResult(SaveIdentificationReplacement(request));
-        }
-
-        public GetIdentificationReplacementsResponse GetIdentificationReplacements(GetIdentificationReplacementsRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<GetIdentificationReplacementsResponse> GetIdentificationReplacementsAsync(GetIdentificationReplacementsRequest1 request)
