@@ -1041,7 +1041,7 @@ namespace TorvoZo.Oss.ContactServices.Proxy
 
 			if (contact.Type is not null)
 			{
-				Type = (ContactTypeEnum)System.Enum.Parse(typeof(ContactTypeEnum), ((Common.ContactType)contact.Type).ToString(), true);
+				Type = (ContactTypeEnum)(int)contact.Type.Value;
 				TypeSpecified = true;
 			}
 		}

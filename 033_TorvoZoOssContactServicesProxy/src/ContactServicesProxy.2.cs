@@ -87,7 +87,7 @@ namespace TorvoZo.Oss.ContactServices.Proxy
 
          if (searchCriteria.Type != null)
          {
-            this.Type = (ContactTypeEnum)System.Enum.Parse(typeof(ContactTypeEnum), searchCriteria.Type.ToString(), true);
+            this.Type = (ContactTypeEnum)(int)searchCriteria.Type.Value;
             this.TypeSpecified = true;
          }
       }
