@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using TorvoZo.Oss.Common.Attributes;
+using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.Orders;
 using Trace = TorvoZo.Common.Trace.Trace;
@@ -78,13 +79,13 @@ namespace TorvoZo.Oss.SalesServices
                     EndDate = searchCriteria.EndDate,
                     ContactId = searchCriteria.ContactId,
                     ConfirmationNumber = searchCriteria.ConfirmationId,
+                    IdentificationSearchCriteria = IdentificationHelper.CreateIdentificationSearchCriteria(searchCriteria.Identification),
                     RestrictToReservations = reservationProductionsOnly,
                     RestrictToNormalOrders = false
                 };
-                foreach (var order in GetAllOrders(orderCriteria, considerServerTimeCorrection))
-                {
-                    reportItems.AddRange(ReportItemFactory.CreateReportItems(localizedTextData ?? new ReportItem.LocalizedTextData(), contractorData, searchCriteria, order, this));
-                }
+                // cancelations netted against what they cancel across the orders, then each order's items
+                reportItems.AddRange(new ReportItemCreationContext(localizedTextData ?? new ReportItem.LocalizedTextData(), contractorData, searchCriteria,
+                    GetAllOrders(orderCriteria, considerServerTimeCorrection), this).CreateReportItems());
             }
             return reportItems;
         }
