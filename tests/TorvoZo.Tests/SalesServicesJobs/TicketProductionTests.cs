@@ -49,7 +49,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
             SalesServiceManager manager = _ssm.Manager;
             var ticketHandlerConfig = new TicketHandlerConfig("Coder", "Coder Ticket Handler", new CoderSimulatorConfig("Coder", "simulated coder"));
             TicketHandler ticketHandler = manager.AddTicketHandler(ticketHandlerConfig, new SilentUIProvider());
-            Assert.True(ticketHandler.WaitUntilCodingDeviceIsInitialized(15000));
+            Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
 
             Order order = manager.CreateOrder(DateTime.Now, true);
             var orderItem = (TicketOrderItem)manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId),
@@ -57,7 +57,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
             orderItem.TicketMediaType = TicketMediaType.Keycard;
             TicketItem ticketItem = orderItem.GetTicketItems().Single();
 
-            var settings = new ProduceTicketSettings(TicketPosition.Tray1) { ConfirmCancelation = false, ManualRemoveTimeout = 5000 };
+            // The simulated coder's keycards are of another vendor than TorvoZo's keytix.
+            var settings = new ProduceTicketSettings(TicketPosition.Tray1) { ConfirmCancelation = false, ManualRemoveTimeout = 5000, CheckTorvozoKeytixOnly = false };
             TicketProcessingResult result = ticketHandler.ProduceTicketItem(order, ticketItem, settings, DateTime.Now, null,
                 new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
 
@@ -72,9 +73,9 @@ namespace TorvoZo.Tests.SalesServicesJobs
             Assert.Equal(permission.SerialNumber, manager.GetPermissionInfo(permission.SerialNumber, contractorId, 10000).SerialNumber);
 
             // Booked after the production, as the cash desk does: the back office keeps the ticket with its permission.
-            manager.BookOrder(order);
+            BookOrderResultData booking = manager.BookOrder(order);
 
-            Order booked = manager.GetOrder(order.Id);
+            Order booked = manager.GetOrder(booking.OrderId);
             TicketItem bookedTicketItem = ((TicketOrderItem)booked.OrderItems.Single()).GetTicketItems().Single();
             Assert.Equal(permission.SerialNumber, bookedTicketItem.PermissionSerialNumber);
         }
