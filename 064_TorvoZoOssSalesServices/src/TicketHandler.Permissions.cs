@@ -76,8 +76,7 @@ namespace TorvoZo.Oss.SalesServices
         /// <summary>
         /// Makes the permission on the client while the back office can't be reached and queues it: for a
         /// classic order the back office creates it from the data carrier and issue order when the queue is
-        /// replayed; for a ticket item it already knows it is recorded as made offline. The ticket item is
-        /// marked as produced offline.
+        /// replayed; for a ticket item it already knows it is recorded as made offline.
         /// </summary>
         private CreatePermissionResult HandleOfflinePermissionCreation(CreatePermissionInput input, TicketIssueOrder productionInput, bool isClassicOrder, string permissionSerialNumber)
         {
@@ -97,9 +96,6 @@ namespace TorvoZo.Oss.SalesServices
                 _salesServiceManager.AddOfflineCreatedPermission(permission, identification, input.DataCarrier, productionInput, null);
             else
                 _salesServiceManager.AddOfflineCreatedPermission(permission, identification, null, null, ticketItemId);
-
-            if (productionInput.TicketItem != null)
-                AddAccessAttributeOfflineProduction(_salesServiceManager, productionInput.TicketItem, true, false);
 
             CreatePermissionResult result = new CreatePermissionResult(input.DataCarrier != null ? input.DataCarrier.Clone() : null, permission);
             TraceCreatePermissionOutput("TicketHandler.HandleOfflinePermissionCreation() finished", result);

@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.Devices;
+using TorvoZo.Oss.InventoryServices;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.Permissions;
 using TorvoZo.Oss.SalesServices;
@@ -18,20 +23,15 @@ namespace TorvoZo.Tests.SalesServicesJobs
     /// <see cref="TicketHandler"/> as the cash desk sets them up, against the back-office stand-in.
     /// </summary>
     [Collection("BackOffice")]
-    public sealed class TicketProductionTests : IDisposable
+    public sealed class TicketProductionTests
     {
         private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
 
-        private readonly SalesServiceManagerFixture _ssm;
+        private readonly BackOfficeFixture _backOffice;
 
         public TicketProductionTests(BackOfficeFixture backOffice)
         {
-            _ssm = new SalesServiceManagerFixture(backOffice);
-        }
-
-        public void Dispose()
-        {
-            _ssm.Dispose();
+            _backOffice = backOffice;
         }
 
         private sealed class SilentUIProvider : ITicketProcessingUIProvider
@@ -43,41 +43,115 @@ namespace TorvoZo.Tests.SalesServicesJobs
             public void PopParent() { }
         }
 
+        /// <summary>
+        /// Sells one keycard day pass and produces it on a simulated coder the manager's ticket handler drives.
+        /// </summary>
+        private static TicketProcessingResult SellAndProduce(SalesServiceManager manager, CatalogContext catalog,
+            CreatePermissionAlgorithm algorithm, out Order order, out TicketItem ticketItem)
+        {
+            var ticketHandlerConfig = new TicketHandlerConfig("Coder", "Coder Ticket Handler", new CoderSimulatorConfig("Coder", "simulated coder"));
+            TicketHandler ticketHandler = manager.AddTicketHandler(ticketHandlerConfig, new SilentUIProvider());
+            try
+            {
+                Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
+
+                order = manager.CreateOrder(DateTime.Now, true);
+                var orderItem = (TicketOrderItem)manager.AddOrderItem(order, catalog.Catalog.GetProduct(KeycardDayPassId),
+                    new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+                orderItem.TicketMediaType = TicketMediaType.Keycard;
+                ticketItem = orderItem.GetTicketItems().Single();
+
+                // The simulated coder's keycards are of another vendor than TorvoZo's keytix.
+                var settings = new ProduceTicketSettings(TicketPosition.Tray1)
+                {
+                    ConfirmCancelation = false,
+                    ManualRemoveTimeout = 5000,
+                    CheckTorvozoKeytixOnly = false,
+                    CreatePermissionAlgorithm = algorithm
+                };
+                return ticketHandler.ProduceTicketItem(order, ticketItem, settings, DateTime.Now, null,
+                    new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
+            }
+            finally
+            {
+                manager.RemoveTicketHandler(ticketHandler);
+            }
+        }
+
         [Fact]
         public void SellsProducesAKeycardOnTheSimulatedCoderAndBooksIt()
         {
-            SalesServiceManager manager = _ssm.Manager;
-            var ticketHandlerConfig = new TicketHandlerConfig("Coder", "Coder Ticket Handler", new CoderSimulatorConfig("Coder", "simulated coder"));
-            TicketHandler ticketHandler = manager.AddTicketHandler(ticketHandlerConfig, new SilentUIProvider());
-            Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
+            using (var ssm = new SalesServiceManagerFixture(_backOffice))
+            {
+                SalesServiceManager manager = ssm.Manager;
 
-            Order order = manager.CreateOrder(DateTime.Now, true);
-            var orderItem = (TicketOrderItem)manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId),
-                new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
-            orderItem.TicketMediaType = TicketMediaType.Keycard;
-            TicketItem ticketItem = orderItem.GetTicketItems().Single();
+                TicketProcessingResult result = SellAndProduce(manager, ssm.Catalog, CreatePermissionAlgorithm.ServerOnly, out Order order, out TicketItem ticketItem);
 
-            // The simulated coder's keycards are of another vendor than TorvoZo's keytix.
-            var settings = new ProduceTicketSettings(TicketPosition.Tray1) { ConfirmCancelation = false, ManualRemoveTimeout = 5000, CheckTorvozoKeytixOnly = false };
-            TicketProcessingResult result = ticketHandler.ProduceTicketItem(order, ticketItem, settings, DateTime.Now, null,
-                new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
+                Assert.Equal(DialogResult.OK, result.DialogResult);
+                Assert.NotNull(ticketItem.Identification);
+                Assert.Equal(result.DataCarrier.Identification.ToString(), ticketItem.Identification.ToString());
+                PermissionData permission = ticketItem.Permission;
+                Assert.NotNull(permission);
+                // The permission is the one the back office created for the keycard day pass of the catalog's contractor.
+                Guid contractorId = manager.GetContractorIdForProduct(KeycardDayPassId);
+                Assert.Equal(ssm.CatalogInfo.Contractor.Id, contractorId);
+                Assert.Equal(permission.SerialNumber, manager.GetPermissionInfo(permission.SerialNumber, contractorId, 10000).SerialNumber);
 
-            Assert.Equal(DialogResult.OK, result.DialogResult);
-            Assert.NotNull(ticketItem.Identification);
-            Assert.Equal(result.DataCarrier.Identification.ToString(), ticketItem.Identification.ToString());
-            PermissionData permission = ticketItem.Permission;
-            Assert.NotNull(permission);
-            // The permission is the one the back office created for the keycard day pass of the catalog's contractor.
-            Guid contractorId = manager.GetContractorIdForProduct(KeycardDayPassId);
-            Assert.Equal(_ssm.CatalogInfo.Contractor.Id, contractorId);
-            Assert.Equal(permission.SerialNumber, manager.GetPermissionInfo(permission.SerialNumber, contractorId, 10000).SerialNumber);
+                // Booked after the production, as the cash desk does: the back office keeps the ticket with its permission.
+                BookOrderResultData booking = manager.BookOrder(order);
 
-            // Booked after the production, as the cash desk does: the back office keeps the ticket with its permission.
-            BookOrderResultData booking = manager.BookOrder(order);
+                Order booked = manager.GetOrder(booking.OrderId);
+                TicketItem bookedTicketItem = ((TicketOrderItem)booked.OrderItems.Single()).GetTicketItems().Single();
+                Assert.Equal(permission.SerialNumber, bookedTicketItem.PermissionSerialNumber);
+            }
+        }
 
-            Order booked = manager.GetOrder(booking.OrderId);
-            TicketItem bookedTicketItem = ((TicketOrderItem)booked.OrderItems.Single()).GetTicketItems().Single();
-            Assert.Equal(permission.SerialNumber, bookedTicketItem.PermissionSerialNumber);
+        [Fact]
+        public void MakesThePermissionOnTheClientAndQueuesItWhileThePermissionServiceIsUnreachable()
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "ssm-tp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            try
+            {
+                SalesServiceManagerConfig config = SalesServiceManagerFixture.CreateConfig(_backOffice,
+                    SalesServiceManagerFixture.User, SalesServiceManagerFixture.Password, directory);
+                config.SupportOfflineMode = true;
+                // A port nothing listens on: the permission service can't be reached.
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                config.PermissionServiceDescriptor = new ServiceDescriptor(new Uri("http://127.0.0.1:" + closedPort + "/permissions"),
+                    config.PermissionServiceDescriptor.Authentication, 5000);
+
+                using (var manager = new SalesServiceManager(config))
+                {
+                    Assert.True(manager.Logon(false).Successful);
+                    CatalogContext catalog = manager.LoadCatalog(manager.GetCatalogInfos().First());
+                    manager.PermissionSerialNumberRequested += (sender, e) => e.PermissionSerialNumber = 4711;
+                    var added = new List<Type>();
+                    manager.OfflineDataAdded += (sender, e) => added.Add(e.Entry.OfflineDataEntryType);
+
+                    TicketProcessingResult result = SellAndProduce(manager, catalog, CreatePermissionAlgorithm.ServerWithOfflineCapability, out Order order, out TicketItem ticketItem);
+
+                    Assert.Equal(DialogResult.OK, result.DialogResult);
+                    Assert.Equal("4711", ticketItem.Permission.SerialNumber);
+                    Assert.Equal(result.DataCarrier.Identification.ToString(), ticketItem.Permission.Identifications.Single().ToString());
+                    // Queued for the back office to create when it is reached again.
+                    Assert.Equal(new[] { typeof(CreatePermissionOfflineDataEntry) }, added.ToArray());
+                    Assert.True(manager.InOfflineMode);
+                }
+            }
+            finally
+            {
+                try
+                {
+                    Directory.Delete(directory, true);
+                }
+                catch (IOException)
+                {
+                }
+            }
         }
     }
 }
