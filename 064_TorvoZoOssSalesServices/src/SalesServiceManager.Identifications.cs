@@ -6,19 +6,24 @@ using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.OrderServices.Proxy;
+using TorvoZo.Oss.PaymentShifts;
+using TorvoZo.Oss.PaymentShiftServices;
 using Trace = TorvoZo.Common.Trace.Trace;
 using Identification = TorvoZo.Oss.Common.Identifications.Identification;
 using IdentificationSearchCriteria = TorvoZo.Oss.Common.Identifications.IdentificationSearchCriteria;
 using IdentificationBlockingStatusInfo = TorvoZo.Oss.Common.IdentificationBlockingStatusInfo;
 using DataCarrier = TorvoZo.Oss.DataCarriers.DataCarrier;
 using Product = TorvoZo.Oss.Inventory.Product;
+using IdentificationReplacement = TorvoZo.Oss.PaymentShifts.IdentificationReplacement;
+using IdentificationReplacementSearchCriteria = TorvoZo.Oss.PaymentShifts.IdentificationReplacementSearchCriteria;
 
 namespace TorvoZo.Oss.SalesServices
 {
     /// <summary>
     /// Identifications through the sales service: read by external id or search text, their blocking
     /// status, blocked and unblocked (for a contractor, when one is given), validated against the
-    /// contractor's ticket definitions, and single-ticket permissions booked on them.
+    /// contractor's ticket definitions, and single-ticket permissions booked on them; their replacements
+    /// read back from the payment shift service.
     /// </summary>
     public partial class SalesServiceManager
     {
@@ -42,6 +47,28 @@ namespace TorvoZo.Oss.SalesServices
             if (identification == null) { throw new ArgumentNullException("identification"); }
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIdentificationStatus() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => OrderService.GetIdentificationStatus(_salesWebService, identification, contractorId));
+        }
+
+        /// <summary>An identification replacement saved in a shift, with its last receipt.</summary>
+        public IdentificationReplacement GetIdentificationReplacement(Guid identificationReplacementId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIdentificationReplacement() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => PaymentShiftService.GetIdentificationReplacement(_paymentShiftWebService, identificationReplacementId));
+        }
+
+        /// <summary>
+        /// The identification replacements matching the criteria (their times corrected by the server time
+        /// offset when asked for), each with its last receipt unless skipped.
+        /// </summary>
+        public List<IdentificationReplacement> GetIdentificationReplacements(IdentificationReplacementSearchCriteria searchCriteria, bool considerServerTimeCorrection,
+            bool skipReceiptHandling = false)
+        {
+            if (searchCriteria == null) { throw new ArgumentNullException("searchCriteria"); }
+            return WithServerTimes(considerServerTimeCorrection,
+                new TimeCriterion(() => searchCriteria.FromTimestamp, value => searchCriteria.FromTimestamp = value),
+                new TimeCriterion(() => searchCriteria.ToTimestamp, value => searchCriteria.ToTimestamp = value),
+                () => PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetIdentificationReplacements() failed", UpdateCorrelationIdForServiceAuthentication,
+                    () => PaymentShiftService.GetIdentificationReplacements(_paymentShiftWebService, searchCriteria, skipReceiptHandling)));
         }
 
         #endregion Read

@@ -11,24 +11,26 @@ namespace TorvoZo.Oss.PaymentShiftServices
     /// </summary>
     public static partial class PaymentShiftService
     {
-        /// <summary>Reads a saved identification replacement; null if the service has none under the ID.</summary>
+        /// <summary>Reads a saved identification replacement with its last receipt; null if the service has none under the ID.</summary>
         public static PaymentShifts.IdentificationReplacement GetIdentificationReplacement(TorvozoPaymentShiftServiceInterfaceClient client, Guid identificationReplacementId)
         {
             GetIdentificationReplacementResponse response = client.GetIdentificationReplacement(client.AuthenticationHeader,
                 new GetIdentificationReplacementRequest { IdentificationReplacementId = ConvertGuid(identificationReplacementId) });
-            return (PaymentShifts.IdentificationReplacement)response.IdentificationReplacement?.Convert(null, null, null);
+            Proxy.IdentificationReplacement read = response.IdentificationReplacement;
+            return read == null ? null : (PaymentShifts.IdentificationReplacement)read.Convert(null, null, LastReceipt(client, read, false));
         }
 
-        /// <summary>The identification replacements matching the search criteria.</summary>
+        /// <summary>The identification replacements matching the search criteria, each with its last receipt unless skipped.</summary>
         public static List<PaymentShifts.IdentificationReplacement> GetIdentificationReplacements(TorvozoPaymentShiftServiceInterfaceClient client,
-            PaymentShifts.IdentificationReplacementSearchCriteria searchCriteria)
+            PaymentShifts.IdentificationReplacementSearchCriteria searchCriteria, bool skipReceiptHandling)
         {
             if (searchCriteria == null)
                 throw new ArgumentNullException("searchCriteria");
 
             Proxy.IdentificationReplacement[] read = client.GetIdentificationReplacements(client.AuthenticationHeader,
                 new GetIdentificationReplacementsRequest { SearchCriteria = new IdentificationReplacementSearchCriteria(searchCriteria) });
-            return (read ?? new Proxy.IdentificationReplacement[0]).Select(r => (PaymentShifts.IdentificationReplacement)r.Convert(null, null, null)).ToList();
+            return (read ?? new Proxy.IdentificationReplacement[0])
+                .Select(r => (PaymentShifts.IdentificationReplacement)r.Convert(null, null, LastReceipt(client, r, skipReceiptHandling))).ToList();
         }
     }
 }
