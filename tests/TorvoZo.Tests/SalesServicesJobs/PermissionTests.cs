@@ -18,10 +18,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
     [Collection("BackOffice")]
     public class PermissionTests : IDisposable
     {
-        // The contractor of the stand-in's permissions (Data/Permissions.xml) and its day pass (Data/Inventory.xml).
-        private static readonly Contractor Lifts = new Contractor(new Guid("6f1c2a3e-0b4d-4e55-9a71-2c1d3e4f5a60"), "Lifts", "Lifts", "en",
-            new[] { "en" }, new Address[0], null, null, new uint[0], new string[0], false, ContractorInterfaceImplementationType.NoSystem);
-        private static readonly Guid DayPass = new Guid("55555555-6666-4777-8888-999999999901");
+        // The keycard day pass of the stand-in's catalog (Data/Inventory.xml).
+        private static readonly Guid KeycardDayPass = new Guid("55555555-6666-4777-8888-999999999903");
 
         private readonly SalesServiceManagerFixture _fixture;
 
@@ -39,18 +37,19 @@ namespace TorvoZo.Tests.SalesServicesJobs
         public void APermissionOnAKeycard_IsReadBackBlockedUnblockedAndRevoked()
         {
             SalesServiceManager manager = _fixture.Manager;
+            Contractor lifts = _fixture.CatalogInfo.Contractor;
             var keycard = new DataCarrier(new RfidTicketIdentification(7000000000000001UL + (ulong)DateTime.UtcNow.Ticks % 1000000), DataCarrierReadWritePosition.InternalAntenna);
             var start = DateTime.Today.AddDays(1).AddHours(8);
 
-            CreatePermissionResult created = manager.CreatePermissionOnlineOnly(new CreatePermissionInput(keycard, Lifts.Id, DayPass, start, false, Quantity.Zero));
+            CreatePermissionResult created = manager.CreatePermissionOnlineOnly(keycard, manager.GetTicketProduct(KeycardDayPass), start, false, null, null, null);
 
-            PermissionData read = Assert.Single(manager.GetPermissions(new GetPermissionsSearchCriteria(keycard) { ContractorId = Lifts.Id }, false));
+            PermissionData read = Assert.Single(manager.GetPermissions(new GetPermissionsSearchCriteria(keycard) { ContractorId = lifts.Id }, false));
             Assert.Equal(created.Permission.SerialNumber, read.SerialNumber);
             Assert.Equal(start.ToUniversalTime(), read.ActiveFrom.Value.ToUniversalTime());
 
-            Assert.True(manager.BlockPermission(read, Lifts, BlockingReason.User, null, null, null, null, null).Blocked);
+            Assert.True(manager.BlockPermission(read, lifts, BlockingReason.User, null, null, null, null, null).Blocked);
             Assert.Empty(manager.GetPermissions(new GetPermissionsSearchCriteria(keycard) { OnlyValidOnes = true }, false));
-            Assert.True(manager.UnblockPermission(read.SerialNumber, Lifts).Unblocked);
+            Assert.True(manager.UnblockPermission(read.SerialNumber, lifts).Unblocked);
             Assert.Single(manager.GetPermissions(new GetPermissionsSearchCriteria(keycard) { OnlyValidOnes = true }, false));
 
             Assert.True(manager.RevokePermission(created.Permission.Id, "customer returned the card"));
