@@ -13,7 +13,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
 {
     /// <summary>
     /// A ticket's permission through <see cref="SalesServiceManager"/> against the back-office stand-in:
-    /// created on a keycard, read back from it, blocked, unblocked and revoked.
+    /// created on a keycard, read back from it, blocked, unblocked and revoked; an identification blocked
+    /// and unblocked.
     /// </summary>
     [Collection("BackOffice")]
     public class PermissionTests : IDisposable
@@ -56,6 +57,23 @@ namespace TorvoZo.Tests.SalesServicesJobs
             Assert.True(Assert.Single(manager.GetPermissions(new GetPermissionsSearchCriteria(keycard), false)).Canceled);
             // Revoked once only.
             Assert.False(manager.RevokePermission(read.SerialNumber, "customer returned the card"));
+        }
+
+        [Fact]
+        public void AnIdentification_IsBlockedForItsContractorAndUnblocked()
+        {
+            SalesServiceManager manager = _fixture.Manager;
+            Contractor lifts = _fixture.CatalogInfo.Contractor;
+            // A barcode the stand-in knows (Data/Identifications.xml).
+            Identification barcode = IdentificationHelper.CreateBarcodeTicketIdentification("4012345000017", BarcodeSymbology.Code_128);
+
+            Assert.True(manager.BlockIdentification(barcode, lifts, BlockingReason.Copy, null, null, null, null, null).Blocked);
+            IdentificationBlockingStatusInfo status = manager.GetIdentificationStatus(barcode, lifts.Id);
+            Assert.Equal(LifeCycleState.Blocked, status.LifeCycleState);
+            Assert.Equal(BlockingReason.Copy, status.BlockingReason);
+
+            Assert.True(manager.UnblockIdentification(barcode).Unblocked);
+            Assert.Equal(LifeCycleState.Valid, manager.GetIdentificationStatus(barcode, lifts.Id).LifeCycleState);
         }
 
         [Fact]
