@@ -25,7 +25,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
         }
 
         /// <summary>The contact management form: a new private customer saved, found by its last name as the form
-        /// searches ("Hub*", the private contact types), changed, deleted.</summary>
+        /// searches ("Hofst*", the private contact types), changed, deleted.</summary>
         [Fact]
         public void ContactForm_SaveSearchAndDelete_ThroughTheBackOffice()
         {
@@ -33,11 +33,11 @@ namespace TorvoZo.Tests.SalesServicesJobs
             {
                 SalesServiceManager manager = ssm.Manager;
                 ContactTypeData privateCustomer = manager.GetContactTypeDataForType(ContactType.B2C);
-                var contact = new Contact(privateCustomer.Id) { FirstName = "Lena", LastName = "Huber", Email = "lena.huber@example.org", Type = ContactType.B2C };
+                var contact = new Contact(privateCustomer.Id) { FirstName = "Lena", LastName = "Hofstetter", Email = "lena.hofstetter@example.org", Type = ContactType.B2C };
                 manager.CreateContact(contact);
                 Assert.NotEqual(Guid.Empty, contact.Id);
 
-                var criteria = new ContactSearchCriteria(new ContactPagingRequestData(100)) { LastName = "Hub*" };
+                var criteria = new ContactSearchCriteria(new ContactPagingRequestData(100)) { LastName = "Hofst*" };
                 criteria.ContactTypeIds.Add(privateCustomer.Id);
                 GetContactsResultData found = manager.GetContacts(criteria);
                 Contact read = Assert.Single(found.Contacts);
