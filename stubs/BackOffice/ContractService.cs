@@ -12,6 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using TorvoZo.Oss.ContractServices.Proxy;
 
 namespace TorvoZo.Stubs.BackOffice
@@ -23,7 +24,7 @@ namespace TorvoZo.Stubs.BackOffice
         private readonly HttpListener _listener = new HttpListener();
         private readonly XDocument _data = BackOfficeHost.LoadData("Contracts.xml");
         private readonly Dictionary<string, Contract> _contracts = new Dictionary<string, Contract>(StringComparer.OrdinalIgnoreCase);
-        private readonly Dictionary<string, ContractProductReservation> _reservations = new Dictionary<string, ContractProductReservation>();
+        private readonly Dictionary<string, JObject> _reservations = new Dictionary<string, JObject>();
         private readonly object _lock = new object();
 
         public ContractService(Uri baseAddress)
@@ -195,12 +196,15 @@ namespace TorvoZo.Stubs.BackOffice
             {
                 if (path.Length == 2 && method == "POST")
                 {
-                    var reservation = JsonConvert.DeserializeObject<ContractProductReservation>(body);
+                    // Read as JSON: the client's reservation type has no constructor a deserializer can use.
+                    JObject reservation = JObject.Parse(body);
+                    string contractId = (string)reservation["ContractId"];
+                    string productId = (string)reservation["ProductIdentifier"]?["ProductId"];
                     Contract contract;
-                    if (!_contracts.TryGetValue(reservation.ContractId, out contract))
-                        return BadRequest(ref status, "Unknown contract " + reservation.ContractId);
-                    if (!Definition(contract.ContractDefinitionId).Elements("Product").Any(p => (string)p.Attribute("id") == reservation.ProductIdentifier.ProductId))
-                        return BadRequest(ref status, "The contract has no product " + reservation.ProductIdentifier.ProductId);
+                    if (contractId == null || !_contracts.TryGetValue(contractId, out contract))
+                        return BadRequest(ref status, "Unknown contract " + contractId);
+                    if (!Definition(contract.ContractDefinitionId).Elements("Product").Any(p => (string)p.Attribute("id") == productId))
+                        return BadRequest(ref status, "The contract has no product " + productId);
                     string id = Guid.NewGuid().ToString();
                     _reservations[id] = reservation;
                     return id;
