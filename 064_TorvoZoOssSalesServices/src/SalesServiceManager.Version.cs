@@ -25,8 +25,9 @@ namespace TorvoZo.Oss.SalesServices
             var salesMessage = ServiceVersionOf("SalesMessage", _salesMessageWebService, c => SalesMessageServices.SalesMessageService.GetVersion(c));
             var pointOfSaleConfiguration = ServiceVersionOf("PointOfSaleConfiguration", _pointOfSaleConfigurationWebService, PointOfSaleConfigurationServices.PointOfSaleConfigurationService.GetVersion);
             var deviceConfiguration = ServiceVersionOf("DeviceConfiguration", _deviceConfigurationWebService, DeviceConfigurationServices.DeviceConfigurationService.GetVersion);
+            var contract = ServiceVersionOf("Contract", _config.ContractServiceDescriptor, d => ContractRestService.GetVersion());
 
-            return new VersionInfo(OssVersion, VersionText(inventory), null, null, null, null, VersionText(indicator), VersionText(executionStatus), null,
+            return new VersionInfo(OssVersion, VersionText(inventory), null, null, null, VersionText(contract), VersionText(indicator), VersionText(executionStatus), null,
                 VersionText(paymentConfiguration), VersionText(salesConfiguration), VersionText(salesMessage), VersionText(pointOfSaleConfiguration),
                 VersionText(deviceConfiguration), null, inventory != null ? inventory.SystemName : null, inventory != null ? inventory.SystemDate : DateTime.Now);
         }
