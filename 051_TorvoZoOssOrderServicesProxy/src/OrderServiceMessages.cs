@@ -1052,6 +1052,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DeleteConsumptionItemRequest {
         
+        private string orderItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderItemId {
+            get {
+                return this.orderItemIdField;
+            }
+            set {
+                this.orderItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1059,6 +1070,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DeleteConsumptionItemResponse {
         
+        private bool deletedField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public bool Deleted {
+            get {
+                return this.deletedField;
+            }
+            set {
+                this.deletedField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2232,6 +2254,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateConsumptionPriceRequest {
         
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
+        
+        private string contractorIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ContractorId {
+            get {
+                return this.contractorIdField;
+            }
+            set {
+                this.contractorIdField = value;
+            }
+        }
+        
+        private System.DateTime paymentTimestampField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime PaymentTimestamp {
+            get {
+                return this.paymentTimestampField;
+            }
+            set {
+                this.paymentTimestampField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2239,6 +2296,30 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CalculateConsumptionPriceResponse {
         
+        private OrderItem[] orderItemsField;
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=0)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("OrderItem", IsNullable=false)]
+        public OrderItem[] OrderItems {
+            get {
+                return this.orderItemsField;
+            }
+            set {
+                this.orderItemsField = value;
+            }
+        }
+        
+        private long previousPaymentsCountField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public long PreviousPaymentsCount {
+            get {
+                return this.previousPaymentsCountField;
+            }
+            set {
+                this.previousPaymentsCountField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2284,6 +2365,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateConsumptionItemRequest {
         
+        private TicketOrderItem ticketOrderItemField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public TicketOrderItem TicketOrderItem {
+            get {
+                return this.ticketOrderItemField;
+            }
+            set {
+                this.ticketOrderItemField = value;
+            }
+        }
+        
+        private System.DateTime timestampField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime Timestamp {
+            get {
+                return this.timestampField;
+            }
+            set {
+                this.timestampField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2291,6 +2395,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateConsumptionItemResponse {
         
+        private string orderItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderItemId {
+            get {
+                return this.orderItemIdField;
+            }
+            set {
+                this.orderItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

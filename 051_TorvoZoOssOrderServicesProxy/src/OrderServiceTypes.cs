@@ -156,6 +156,125 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesdata")]
     public class IdentificationPrice {
         
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
+        
+        private Price priceField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Price Price {
+            get {
+                return this.priceField;
+            }
+            set {
+                this.priceField = value;
+            }
+        }
+        
+        private ulong quantityField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ulong Quantity {
+            get {
+                return this.quantityField;
+            }
+            set {
+                this.quantityField = value;
+            }
+        }
+        
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private string consumerCategoryIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string ConsumerCategoryId {
+            get {
+                return this.consumerCategoryIdField;
+            }
+            set {
+                this.consumerCategoryIdField = value;
+            }
+        }
+        
+        private string priceCategoryIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string PriceCategoryId {
+            get {
+                return this.priceCategoryIdField;
+            }
+            set {
+                this.priceCategoryIdField = value;
+            }
+        }
+        
+        private System.DateTime lastUpdatedField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public System.DateTime LastUpdated {
+            get {
+                return this.lastUpdatedField;
+            }
+            set {
+                this.lastUpdatedField = value;
+            }
+        }
+        
+        private string permissionSerialNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string PermissionSerialNumber {
+            get {
+                return this.permissionSerialNumberField;
+            }
+            set {
+                this.permissionSerialNumberField = value;
+            }
+        }
+        
+        private int previousPaymentCountField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public int PreviousPaymentCount {
+            get {
+                return this.previousPaymentCountField;
+            }
+            set {
+                this.previousPaymentCountField = value;
+            }
+        }
+        
+        private bool previousPaymentCountSpecifiedField;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool PreviousPaymentCountSpecified {
+            get {
+                return this.previousPaymentCountSpecifiedField;
+            }
+            set {
+                this.previousPaymentCountSpecifiedField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

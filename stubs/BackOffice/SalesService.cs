@@ -501,11 +501,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(RollbackOrder(request));
         }
 
-        public DeleteConsumptionItemResponse1 DeleteConsumptionItem(DeleteConsumptionItemRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<DeleteConsumptionItemResponse1> DeleteConsumptionItemAsync(DeleteConsumptionItemRequest1 request)
         {
             return Task.FromResult(DeleteConsumptionItem(request));
@@ -621,11 +616,6 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(GetIdentificationStatus(request));
         }
 
-        public GetAllIdentificationConsumptionPricesResponse1 GetAllIdentificationConsumptionPrices(GetAllIdentificationConsumptionPricesRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<GetAllIdentificationConsumptionPricesResponse1> GetAllIdentificationConsumptionPricesAsync(GetAllIdentificationConsumptionPricesRequest1 request)
         {
             return Task.FromResult(GetAllIdentificationConsumptionPrices(request));
@@ -696,19 +686,9 @@ namespace TorvoZo.Stubs.BackOffice
             return Task.FromResult(CreateSinglePermissionTicket(request));
         }
 
-        public CalculateConsumptionPriceResponse1 CalculateConsumptionPrice(CalculateConsumptionPriceRequest1 request)
-        {
-            throw NotOffered();
-        }
-
         public Task<CalculateConsumptionPriceResponse1> CalculateConsumptionPriceAsync(CalculateConsumptionPriceRequest1 request)
         {
             return Task.FromResult(CalculateConsumptionPrice(request));
-        }
-
-        public CreateConsumptionItemResponse1 CreateConsumptionItem(CreateConsumptionItemRequest1 request)
-        {
-            throw NotOffered();
         }
 
         public Task<CreateConsumptionItemResponse1> CreateConsumptionItemAsync(CreateConsumptionItemRequest1 request)
