@@ -78,6 +78,36 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices
             return result;
         }
 
+        /// <summary>
+        /// Gets the version of the device profile configuration service.
+        /// </summary>
+        /// <param name="deviceProfileConfigurationService">The reference to the DeviceProfileConfigurationServices proxy</param>
+        public static Common.ServiceVersion GetVersion(TorvozoDeviceProfileConfigurationServiceInterfaceClient deviceProfileConfigurationService)
+        {
+            // Parameterchecks
+            if (deviceProfileConfigurationService == null)
+                throw new ArgumentNullException("deviceProfileConfigurationService");
+
+            if (OnWebServiceRequest != null)
+            {
+                OnWebServiceRequest("GetVersion");
+            }
+
+            try
+            {
+                GetVersionResponse response = deviceProfileConfigurationService.GetVersion(deviceProfileConfigurationService.AuthenticationHeader, new GetVersionRequest());
+                return new Common.ServiceVersion(response.SystemName, response.ServiceName, response.MajorVersion, response.MinorVersion, response.MicroVersion,
+                    ServiceCommon.ServiceTimeConverter.ConvertTimeFromService(response.SystemDate));
+            }
+            finally
+            {
+                if (OnWebServiceResponse != null)
+                {
+                    OnWebServiceResponse("GetVersion");
+                }
+            }
+        }
+
         #endregion
     }
 }

@@ -25,11 +25,12 @@ namespace TorvoZo.Oss.SalesServices
             var salesMessage = ServiceVersionOf("SalesMessage", _salesMessageWebService, c => SalesMessageServices.SalesMessageService.GetVersion(c));
             var pointOfSaleConfiguration = ServiceVersionOf("PointOfSaleConfiguration", _pointOfSaleConfigurationWebService, PointOfSaleConfigurationServices.PointOfSaleConfigurationService.GetVersion);
             var deviceConfiguration = ServiceVersionOf("DeviceConfiguration", _deviceConfigurationWebService, DeviceConfigurationServices.DeviceConfigurationService.GetVersion);
+            var deviceProfileConfiguration = ServiceVersionOf("DeviceProfileConfiguration", _deviceProfileConfigurationWebService, DeviceProfileConfigurationServices.DeviceProfileConfigurationService.GetVersion);
             var contract = ServiceVersionOf("Contract", _config.ContractServiceDescriptor, d => ContractRestService.GetVersion());
 
             return new VersionInfo(OssVersion, VersionText(inventory), null, null, null, VersionText(contract), VersionText(indicator), VersionText(executionStatus), null,
                 VersionText(paymentConfiguration), VersionText(salesConfiguration), VersionText(salesMessage), VersionText(pointOfSaleConfiguration),
-                VersionText(deviceConfiguration), null, inventory != null ? inventory.SystemName : null, inventory != null ? inventory.SystemDate : DateTime.Now);
+                VersionText(deviceConfiguration), VersionText(deviceProfileConfiguration), inventory != null ? inventory.SystemName : null, inventory != null ? inventory.SystemDate : DateTime.Now);
         }
 
         private static ServiceVersion ServiceVersionOf<TClient>(string serviceName, TClient client, Func<TClient, ServiceVersion> getVersion)

@@ -54,9 +54,21 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetProfilesForDeviceResponse> GetProfilesForDeviceAsync(GetProfilesForDeviceRequest1 request) => Task.FromResult(GetProfilesForDevice(request));
 
-        public GetVersionResponse1 GetVersion(GetVersionRequest1 request) => throw new NotSupportedException("Not provided by the back-office stand-in.");
+        public GetVersionResponse1 GetVersion(GetVersionRequest1 request)
+        {
+            XElement version = _data.Root.Element("Version");
+            return new GetVersionResponse1(new GetVersionResponse
+            {
+                SystemName = (string)version.Attribute("system"),
+                ServiceName = "DeviceProfileConfigurationService",
+                MajorVersion = (string)version.Attribute("major"),
+                MinorVersion = (string)version.Attribute("minor"),
+                MicroVersion = (string)version.Attribute("micro"),
+                SystemDate = DateTime.Now
+            });
+        }
 
-        public Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request) => throw new NotSupportedException("Not provided by the back-office stand-in.");
+        public Task<GetVersionResponse1> GetVersionAsync(GetVersionRequest1 request) => Task.FromResult(GetVersion(request));
 
         /// <summary>The data file holds the password plain; it goes out encrypted with a fresh salt and IV.</summary>
         private static void Encrypt(Credential credential)
