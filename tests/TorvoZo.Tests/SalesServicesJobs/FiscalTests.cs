@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using ReceiptPrinter;
@@ -34,7 +35,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
             _backOffice = backOffice;
         }
 
-        [Fact]
+        [SerialLineFact]
         public void BookedOrderPaidCash_ReachesTheFiscalPlugInAsAReceipt()
         {
             using (var ssm = new SalesServiceManagerFixture(_backOffice))
@@ -42,6 +43,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
             using (var printer = new ReceiptPrinterStandIn(line.B))
             {
                 SalesServiceManager manager = ssm.Manager;
+                manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(ssm.Catalog.Catalog);
                 Order order = manager.CreateOrder(DateTime.Now, false);
                 manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(DayPass), new Quantity(1, QuantityUnit.ItemQuantityUnit), DateTime.Now, false, false, false);
                 manager.BookOrderAndUpdateIds(order);
@@ -69,8 +71,35 @@ namespace TorvoZo.Tests.SalesServicesJobs
                     lines = printer.Lines;
                 }
                 Assert.Equal("TorvoZo.Devices.FdEpsonTmPrinter", factory.FiscalDevice.Name);
+                // installed for the manager's user, then the receipt: its time, the day pass with its price
                 Assert.Contains(lines, l => l.EndsWith(" cashier"));
-                Assert.Contains(receiptHeader, lines);
+                int receipt = lines.IndexOf(receiptHeader);
+                Assert.True(receipt >= 0, "no receipt printed");
+                string price = order.Price.ActualPrice.Amount.ToString("F2");
+                Assert.Contains(lines.Skip(receipt), l => l.Contains(" 1x ") && l.Contains("Day pass") && l.EndsWith(" " + price));
+            }
+        }
+    }
+
+    /// <summary>
+    /// A test that needs a serial line the plug-in can open: skipped where Mono's <see cref="SerialPort"/> can't open a
+    /// pseudo-terminal (it sets the DTR line, which a pty lacks: "Inappropriate ioctl for device").
+    /// </summary>
+    public sealed class SerialLineFactAttribute : FactAttribute
+    {
+        public SerialLineFactAttribute()
+        {
+            using (var line = new PtyPair())
+            using (var port = new SerialPort(line.A) { DtrEnable = true })
+            {
+                try
+                {
+                    port.Open();
+                }
+                catch (IOException e)
+                {
+                    Skip = "Mono's SerialPort can't open a pseudo-terminal here (" + e.Message + "); the fiscal plug-in needs a serial line with modem lines";
+                }
             }
         }
     }

@@ -44,6 +44,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
                     config.SupportOfflineMode = true;
                     config.OfflineDataEntryProcessingDelay = 0;
                     config.OfflineReconnectionTimeout = 200;
+                    // the stand-in writes a service's WSDL, which the availability check reads, slowly the first time
+                    config.CheckWebserviceTimeout = 30000;
                     config.SalesServiceDescriptor = new ServiceDescriptor(line.UriOf(SalesServicePath), config.SalesServiceDescriptor.Authentication, 30000);
 
                     using (var manager = new SalesServiceManager(config))
@@ -57,6 +59,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
                         };
                         Assert.True(manager.Logon(false).Successful);
                         CatalogContext catalog = manager.LoadCatalog(manager.GetCatalogInfos().First());
+                        manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(catalog.Catalog);
                         Order order = manager.CreateOrder(DateTime.Now, false);
                         manager.AddOrderItem(order, catalog.Catalog.GetProduct(DayPass), new Quantity(1, QuantityUnit.ItemQuantityUnit), DateTime.Now, false, false, false);
 
