@@ -89,17 +89,17 @@ namespace TorvoZo.Tests.SalesServicesJobs
     {
         public SerialLineFactAttribute()
         {
-            using (var line = new PtyPair())
-            using (var port = new SerialPort(line.A) { DtrEnable = true })
+            try
             {
-                try
+                using (var line = new PtyPair())
+                using (var port = new SerialPort(line.A) { DtrEnable = true })
                 {
                     port.Open();
                 }
-                catch (IOException e)
-                {
-                    Skip = "Mono's SerialPort can't open a pseudo-terminal here (" + e.Message + "); the fiscal plug-in needs a serial line with modem lines";
-                }
+            }
+            catch (Exception e)
+            {
+                Skip = "Mono's SerialPort can't open a pseudo-terminal here (" + e.Message + "); the fiscal plug-in needs a serial line with modem lines";
             }
         }
     }
