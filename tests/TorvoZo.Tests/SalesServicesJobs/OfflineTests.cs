@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceModel;
 using System.Threading;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Inventory;
@@ -16,79 +17,112 @@ using Xunit;
 namespace TorvoZo.Tests.SalesServicesJobs
 {
     [Collection("BackOffice")]
-    public class OfflineTests
+    public sealed class OfflineTests : IDisposable
     {
         private const string SalesServicePath = "webservice/sc/v16/services/DTASalesServiceInterfacePort";
         private static readonly Guid DayPass = new Guid("55555555-6666-4777-8888-999999999901");
 
-        private readonly BackOfficeFixture _backOffice;
+        private readonly string _directory = Path.Combine(Path.GetTempPath(), "ssm-offline-" + Guid.NewGuid().ToString("N"));
+        private readonly Line _line;
+        private readonly SalesServiceManager _manager;
+        private readonly CatalogContext _catalog;
+        private readonly List<OfflineDataTransferredEntry> _transferred = new List<OfflineDataTransferredEntry>();
+        private readonly List<OfflineDataTransferFailedEventArgs> _failed = new List<OfflineDataTransferFailedEventArgs>();
+        private readonly ManualResetEventSlim _orderReplayed = new ManualResetEventSlim();
 
+        /// <summary>
+        /// The cash desk's manager with offline mode on, logged on, its catalog loaded; its sales service reached
+        /// over a line the test can cut.
+        /// </summary>
         public OfflineTests(BackOfficeFixture backOffice)
         {
-            _backOffice = backOffice;
+            Directory.CreateDirectory(_directory);
+            _line = new Line(backOffice.Host.BaseAddress.Port);
+            SalesServiceManagerConfig config = SalesServiceManagerFixture.CreateConfig(backOffice,
+                SalesServiceManagerFixture.User, SalesServiceManagerFixture.Password, _directory);
+            config.SupportOfflineMode = true;
+            config.OfflineDataEntryProcessingDelay = 0;
+            config.OfflineReconnectionTimeout = 200;
+            // the stand-in writes a service's WSDL, which the availability check reads, slowly the first time
+            config.CheckWebserviceTimeout = 30000;
+            config.SalesServiceDescriptor = new ServiceDescriptor(_line.UriOf(SalesServicePath), config.SalesServiceDescriptor.Authentication, 30000);
+            _manager = new SalesServiceManager(config);
+            _manager.OfflineDataTransferred += (sender, e) =>
+            {
+                lock (_transferred) _transferred.Add(e.DataTransferredEntry);
+                if (e.DataTransferredEntry is BookOrderTransferredEntry) _orderReplayed.Set();
+            };
+            _manager.OfflineDataTransferFailed += (sender, e) =>
+            {
+                lock (_failed) _failed.Add(e);
+            };
+            Assert.True(_manager.Logon(false).Successful);
+            _catalog = _manager.LoadCatalog(_manager.GetCatalogInfos().First());
+            _manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(_catalog.Catalog);
+        }
+
+        public void Dispose()
+        {
+            _manager.Dispose();
+            _line.Dispose();
+            try
+            {
+                Directory.Delete(_directory, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        private Order DayPassOrder()
+        {
+            Order order = _manager.CreateOrder(DateTime.Now, false);
+            _manager.AddOrderItem(order, _catalog.Catalog.GetProduct(DayPass), new Quantity(1, QuantityUnit.ItemQuantityUnit), DateTime.Now, false, false, false);
+            return order;
         }
 
         [Fact]
         public void BookOrder_WhileTheBackOfficeIsUnreachable_IsQueuedAndReplayedWhenItIsBack()
         {
-            string directory = Path.Combine(Path.GetTempPath(), "ssm-offline-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(directory);
-            try
-            {
-                using (var line = new Line(_backOffice.Host.BaseAddress.Port))
-                {
-                    // The cash desk's configuration with offline mode on; its sales service reached over a line the
-                    // test can cut.
-                    SalesServiceManagerConfig config = SalesServiceManagerFixture.CreateConfig(_backOffice,
-                        SalesServiceManagerFixture.User, SalesServiceManagerFixture.Password, directory);
-                    config.SupportOfflineMode = true;
-                    config.OfflineDataEntryProcessingDelay = 0;
-                    config.OfflineReconnectionTimeout = 200;
-                    // the stand-in writes a service's WSDL, which the availability check reads, slowly the first time
-                    config.CheckWebserviceTimeout = 30000;
-                    config.SalesServiceDescriptor = new ServiceDescriptor(line.UriOf(SalesServicePath), config.SalesServiceDescriptor.Authentication, 30000);
+            Order order = DayPassOrder();
 
-                    using (var manager = new SalesServiceManager(config))
-                    {
-                        var transferred = new List<OfflineDataTransferredEntry>();
-                        var replayed = new ManualResetEventSlim();
-                        manager.OfflineDataTransferred += (sender, e) =>
-                        {
-                            lock (transferred) transferred.Add(e.DataTransferredEntry);
-                            if (e.DataTransferredEntry is BookOrderTransferredEntry) replayed.Set();
-                        };
-                        Assert.True(manager.Logon(false).Successful);
-                        CatalogContext catalog = manager.LoadCatalog(manager.GetCatalogInfos().First());
-                        manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(catalog.Catalog);
-                        Order order = manager.CreateOrder(DateTime.Now, false);
-                        manager.AddOrderItem(order, catalog.Catalog.GetProduct(DayPass), new Quantity(1, QuantityUnit.ItemQuantityUnit), DateTime.Now, false, false, false);
+            _line.Cut();
+            BookOrderResultData queued = _manager.BookOrder(order);
 
-                        line.Cut();
-                        BookOrderResultData queued = manager.BookOrder(order);
+            Assert.True(_manager.InOfflineMode);
+            _line.Restore();
+            Assert.True(_orderReplayed.Wait(60000), "the queued booking was not replayed");
 
-                        Assert.True(manager.InOfflineMode);
-                        line.Restore();
-                        Assert.True(replayed.Wait(60000), "the queued booking was not replayed");
+            BookOrderTransferredEntry entry;
+            lock (_transferred) entry = _transferred.OfType<BookOrderTransferredEntry>().Single();
+            Assert.Equal(queued.OrderId, entry.TemporaryOrderId);
+            Assert.NotEqual(entry.TemporaryOrderId, entry.ServerOrderId);
+            Order booked = _manager.GetOrder(entry.ServerOrderId);
+            Assert.Equal(DayPass, booked.OrderItems.Single().ProductId);
+            Assert.False(_manager.InOfflineMode);
+        }
 
-                        BookOrderTransferredEntry entry;
-                        lock (transferred) entry = transferred.OfType<BookOrderTransferredEntry>().Single();
-                        Assert.Equal(queued.OrderId, entry.TemporaryOrderId);
-                        Assert.NotEqual(entry.TemporaryOrderId, entry.ServerOrderId);
-                        Order booked = manager.GetOrder(entry.ServerOrderId);
-                        Assert.Equal(DayPass, booked.OrderItems.Single().ProductId);
-                    }
-                }
-            }
-            finally
-            {
-                try
-                {
-                    Directory.Delete(directory, true);
-                }
-                catch (IOException)
-                {
-                }
-            }
+        [Fact]
+        public void QueuedBookingTheBackOfficeRejects_IsDroppedAndReported_TheNextOneIsStillReplayed()
+        {
+            Order empty = _manager.CreateOrder(DateTime.Now, false);
+            Order order = DayPassOrder();
+
+            _line.Cut();
+            BookOrderResultData rejected = _manager.BookOrder(empty);
+            BookOrderResultData queued = _manager.BookOrder(order);
+            _line.Restore();
+            Assert.True(_orderReplayed.Wait(60000), "the booking after the rejected one was not replayed");
+
+            OfflineDataTransferFailedEventArgs failure;
+            lock (_failed) failure = _failed.Single();
+            Assert.Equal(rejected.OrderId, Assert.IsType<BookOrderOfflineDataEntry>(failure.OfflineData).Order.Id);
+            // an answer of the back office, not a lost connection: the entry is not tried again
+            Assert.IsAssignableFrom<FaultException>(failure.Exception);
+            BookOrderTransferredEntry entry;
+            lock (_transferred) entry = _transferred.OfType<BookOrderTransferredEntry>().Single();
+            Assert.Equal(queued.OrderId, entry.TemporaryOrderId);
+            Assert.False(_manager.InOfflineMode);
         }
 
         /// <summary>
