@@ -15,7 +15,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
     [Collection("BackOffice")]
     public class CancelationTests
     {
-        private static readonly Guid DayPass = new Guid("55555555-6666-4777-8888-999999999901");
+        private static readonly Guid KeycardDayPass = new Guid("55555555-6666-4777-8888-999999999903");
 
         private readonly BackOfficeFixture _backOffice;
 
@@ -34,9 +34,10 @@ namespace TorvoZo.Tests.SalesServicesJobs
                 PointOfSaleShift shift = ssm.Manager.CreatePointOfSaleShift(now, pointOfSale, false);
                 PaymentType cash = ssm.Manager.GetPaymentTypes(new PaymentTypeSearchCriteria()).First(type => type.ShortName == "CASH");
 
-                // The sale: a day pass, booked and paid cash.
+                // The sale: a keycard day pass for an adult at the standard price, booked and paid cash.
+                ssm.Manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(ssm.Catalog.Catalog);
                 Order order = ssm.Manager.CreateOrder(now, false);
-                var dayPass = Assert.IsType<TicketOrderItem>(ssm.Manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(DayPass),
+                var dayPass = Assert.IsType<TicketOrderItem>(ssm.Manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(KeycardDayPass),
                     new Quantity(1, QuantityUnit.ItemQuantityUnit), now, false, false, false));
                 ssm.Manager.BookOrderAndUpdateIds(order);
                 Money price = order.Price.ActualPrice;
