@@ -344,7 +344,7 @@ namespace TorvoZo.OposWpfCustomControls
                     addresses.Add(new Address(new Guid(), contact.ContactDataAddress[0].City, contact.ContactDataAddress[0].Zip, contact.ContactDataAddress[0].Address));
                 }
 
-                var gender = TorvoZo.Oss.Common.GenderType.Undefined;
+                var gender = TorvoZo.Oss.Common.GenderType.None;
 
                 // Gender strings other than exactly "Male" or "Female" map to Undefined.
                 if (contact.Gender == "Male")

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 
 using TorvoZo.Oss.Orders;
+using TorvoZo.OposWpfCustomControls.Properties;
 
 namespace TorvoZo.OposWpfCustomControls.ViewModels
 {
