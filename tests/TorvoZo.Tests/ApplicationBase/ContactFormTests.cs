@@ -38,7 +38,7 @@ namespace TorvoZo.Tests.ApplicationBase
             {
                 Assert.Equal("B2CEmail", ValidationError(form));
 
-                form.Contact.Email = "anna.berger@example";
+                form.Contact.Email = "anna.berger@";
                 Assert.Equal("B2CEmail", ValidationError(form));
 
                 // A non-mobile e-ticket always needs the city.
