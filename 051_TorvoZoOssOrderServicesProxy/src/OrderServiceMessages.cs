@@ -1672,6 +1672,11 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateIdentificationRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1679,6 +1684,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateIdentificationResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketDefinitionName { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1686,6 +1693,11 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateTorvozoIdentificationRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ContractorId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DataCarrier DataCarrier { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1693,6 +1705,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ValidateTorvozoIdentificationResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketDefinitionName { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1776,6 +1790,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1783,6 +1832,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class DetermineAvailableContingentResponse {
         
+        private long availableContingentField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public long AvailableContingent {
+            get {
+                return this.availableContingentField;
+            }
+            set {
+                this.availableContingentField = value;
+            }
+        }
+        
+        private bool availableContingentSpecifiedField;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AvailableContingentSpecified {
+            get {
+                return this.availableContingentSpecifiedField;
+            }
+            set {
+                this.availableContingentSpecifiedField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1828,6 +1900,65 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private string oldPermissionSerialNumberField;
+        
+        private Identification oldIdentificationField;
+        
+        private Identification newIdentificationField;
+        
+        private string newPermissionSerialNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string OldPermissionSerialNumber {
+            get {
+                return this.oldPermissionSerialNumberField;
+            }
+            set {
+                this.oldPermissionSerialNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Identification OldIdentification {
+            get {
+                return this.oldIdentificationField;
+            }
+            set {
+                this.oldIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public Identification NewIdentification {
+            get {
+                return this.newIdentificationField;
+            }
+            set {
+                this.newIdentificationField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string NewPermissionSerialNumber {
+            get {
+                return this.newPermissionSerialNumberField;
+            }
+            set {
+                this.newPermissionSerialNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1835,6 +1966,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplaceTicketItemIdentificationResponse {
         
+        private string orderIdField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1880,6 +2034,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1887,6 +2064,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AddTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1932,6 +2120,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationRequest {
         
+        private string ticketItemIdField;
+        
+        private Identification identificationField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Identification Identification {
+            get {
+                return this.identificationField;
+            }
+            set {
+                this.identificationField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -1939,6 +2150,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class RemoveTicketItemIdentificationResponse {
         
+        private string ticketItemIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string TicketItemId {
+            get {
+                return this.ticketItemIdField;
+            }
+            set {
+                this.ticketItemIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2122,6 +2344,24 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateSinglePermissionTicketRequest {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConsumerCategoryId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string PriceCategoryId { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string PermissionSerialNumber { get; set; }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public System.DateTime OrderTimestamp { get; set; }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=5)]
+        [System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://www.torvozo.com/dta/saleschannel/v16/commoncatalogdata", IsNullable=false)]
+        public Identification[] Identifications { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2129,6 +2369,8 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreateSinglePermissionTicketResponse {
         
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2400,6 +2642,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private System.DateTime startDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public System.DateTime StartDate {
+            get {
+                return this.startDateField;
+            }
+            set {
+                this.startDateField = value;
+            }
+        }
+        
+        private System.DateTime endDateField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public System.DateTime EndDate {
+            get {
+                return this.endDateField;
+            }
+            set {
+                this.endDateField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2407,6 +2684,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReserveItemResponse {
         
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2452,6 +2740,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemRequest {
         
+        private string productIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ProductId {
+            get {
+                return this.productIdField;
+            }
+            set {
+                this.productIdField = value;
+            }
+        }
+        
+        private string reservationNumberField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ReservationNumber {
+            get {
+                return this.reservationNumberField;
+            }
+            set {
+                this.reservationNumberField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2459,6 +2770,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class UnreserveItemResponse {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2840,6 +3162,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderRequest {
         
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2847,6 +3180,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CreatePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2854,6 +3234,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2861,6 +3252,41 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class CommitPendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2868,6 +3294,29 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderRequest {
         
+        private string pendingOrderIdField;
+        
+        private Order orderField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PendingOrderId {
+            get {
+                return this.pendingOrderIdField;
+            }
+            set {
+                this.pendingOrderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public Order Order {
+            get {
+                return this.orderField;
+            }
+            set {
+                this.orderField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2875,6 +3324,53 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class ReplacePendingOrderResponse {
         
+        private string orderIdField;
+        
+        private string confirmationNumberField;
+        
+        private AsynchronousExecutionToken asynchronousExecutionTokenField;
+        
+        private OrderElement[] orderElementsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ConfirmationNumber {
+            get {
+                return this.confirmationNumberField;
+            }
+            set {
+                this.confirmationNumberField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public AsynchronousExecutionToken AsynchronousExecutionToken {
+            get {
+                return this.asynchronousExecutionTokenField;
+            }
+            set {
+                this.asynchronousExecutionTokenField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("OrderElements", Order=3)]
+        public OrderElement[] OrderElements {
+            get {
+                return this.orderElementsField;
+            }
+            set {
+                this.orderElementsField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2882,6 +3378,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2889,6 +3396,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class AbortProductionOfPendingOrderResponse {
         
+        private string permissionIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PermissionId {
+            get {
+                return this.permissionIdField;
+            }
+            set {
+                this.permissionIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
@@ -2896,6 +3414,17 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/saleschannel/v16/salesmsgs")]
     public class GetETicketInfosRequest {
         
+        private string orderIdField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string OrderId {
+            get {
+                return this.orderIdField;
+            }
+            set {
+                this.orderIdField = value;
+            }
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -8,13 +8,13 @@ using Xunit;
 namespace TorvoZo.Tests.SalesServicesJobs
 {
     /// <summary>
-    /// Reservations through <see cref="TorvoZo.Oss.SalesServices.SalesServiceManager"/> as the cash desk calls it, against
+    /// Reservations and pending orders through <see cref="TorvoZo.Oss.SalesServices.SalesServiceManager"/> as the cash desk calls it, against
     /// the back-office stand-in.
     /// </summary>
     [Collection("BackOffice")]
     public sealed class OrdersTests : IDisposable
     {
-        private static readonly Guid DayPassId = new Guid("55555555-6666-4777-8888-999999999901");
+        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
 
         private readonly SalesServiceManagerFixture _ssm;
 
@@ -33,7 +33,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
         {
             var manager = _ssm.Manager;
             Order order = manager.CreateOrder(DateTime.Now, true);
-            manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(DayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+            manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
 
             Guid reservationId = manager.BookReservedOrder(order);
 
@@ -51,6 +51,32 @@ namespace TorvoZo.Tests.SalesServicesJobs
 
             Assert.Empty(manager.GetAllReservedOrders(search, true));
             Assert.Equal(SalesStatus.Booked, manager.GetOrder(reservationId).OrderItems.Single().SalesStatus);
+        }
+
+        [Fact]
+        public void BooksAPendingOrderAsACopyAndLeavesTheCashDesksIdsForItToApply()
+        {
+            var manager = _ssm.Manager;
+            Order order = manager.CreateOrder(DateTime.Now, true);
+            manager.AddOrderItem(order, _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+            order.SetSortOrder();
+
+            Order pending = manager.BookPendingOrder(order);
+
+            Assert.True(pending.IsPendingOrder);
+            Assert.NotEqual(Guid.Empty, pending.Id);
+            var bookedItem = Assert.IsType<TicketOrderItem>(pending.OrderItems.Single());
+            Assert.Equal(SalesStatus.Pending, manager.GetOrder(pending.Id).OrderItems.Single().SalesStatus);
+            Assert.Equal(manager.GetOrder(pending.Id).OrderItems.Single().Id, bookedItem.Id);
+            // The cash desk applies the ids by sort order onto its own items, whose ticket items must still be new.
+            Assert.Equal(Guid.Empty, order.Id);
+            Assert.All(((TicketOrderItem)order.OrderItems.Single()).GetTicketItems(), t => Assert.Equal(Guid.Empty, t.Id));
+            Assert.Equal(order.OrderItems.Single().SortOrder, bookedItem.SortOrder);
+
+            CommitPendingOrderResultData committed = manager.CommitPendingOrder(pending);
+
+            Assert.False(String.IsNullOrEmpty(committed.ConfirmationNumber));
+            Assert.Equal(SalesStatus.Booked, manager.GetOrder(pending.Id).OrderItems.Single().SalesStatus);
         }
     }
 }
