@@ -1956,7 +1956,6 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementRequest {
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string IdentificationReplacementId { get; set; }
     }
@@ -1965,7 +1964,6 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementResponse {
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public IdentificationReplacement IdentificationReplacement { get; set; }
     }
@@ -2099,9 +2097,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.torvozo.com/dta/payment/v2/paymentshiftmsg")]
     public class GetIdentificationReplacementsRequest {
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public IdentificationReplacementSearchCriteria SearchCriteria { get; set; }
+        public IdentificationReplacementSearchCriteria IdentificationReplacementSearchCriteria { get; set; }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
