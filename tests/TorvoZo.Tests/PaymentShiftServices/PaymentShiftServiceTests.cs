@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -189,6 +190,41 @@ namespace TorvoZo.Tests.PaymentShiftServices
 
             Assert.Equal(transaction, PaymentShiftService.GetShiftTransaction(_client, transaction, types, issuers).Id);
             Assert.Equal(2, PaymentShiftService.GetPayments(_client, new PaymentSearchCriteria { PointOfSaleId = PointOfSale }, null, types, issuers).Payments.Count);
+        }
+
+        [Fact]
+        public void ReadsBackMoneyLevelsDenominationsCreditNotesAndTheNextClosureRange()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            foreach (decimal amount in new[] { 200m, 350m })
+            {
+                var level = new MoneyLevel(PointOfSale, null, Morning.AddHours((double)amount / 100), new Money(amount, "EUR"), MoneyLevelSource.Cashier, null) { ShiftId = shift };
+                PaymentShiftService.SaveMoneyLevel(_client, level);
+            }
+            // A credit note issued over 20 EUR, 15 EUR of it redeemed in a later payment.
+            ShiftTransaction issue = Sale(20m);
+            issue.Payment.PaymentItems[0] = new CreditNotePaymentItem(Cash, new Money(-20m, "EUR"), PaymentItemUsage.Payment, CreditNoteType.CreditIssued) { Id = Guid.NewGuid(), SortOrder = 0 };
+            PaymentShiftService.SaveShiftTransaction(_client, issue, shift, Guid.Empty, "de", true);
+            Proxy.CreditNote issued = _client.GetCreditNotes(_client.AuthenticationHeader, new Proxy.GetCreditNotesRequest()).Single(c => c.PointOfSaleId == PointOfSale.ToString());
+            ShiftTransaction redeem = Sale(15m);
+            redeem.Payment.PaymentItems[0] = new CreditNotePaymentItem(Cash, new Money(15m, "EUR"), PaymentItemUsage.Payment, CreditNoteType.CreditRedeemed)
+                { Id = Guid.NewGuid(), SortOrder = 0, RedeemedCreditNoteId = issued.Id };
+            PaymentShiftService.SaveShiftTransaction(_client, redeem, shift, Guid.Empty, "de", true);
+            PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), new TorvoZo.Oss.Common.Date(2026, 12, 14));
+
+            MoneyLevel last = PaymentShiftService.GetLastMoneyLevel(_client, new LastMoneyLevelSearchCriteria { ShiftId = shift });
+            Assert.Equal(new Money(350m, "EUR"), last.Amount);
+            Assert.Equal(shift, last.ShiftId);
+            Assert.Equal(2, PaymentShiftService.GetMoneyLevels(_client, new MoneyLevelSearchCriteria { ShiftId = shift }, null).MoneyLevels.Count);
+            CreditNote creditNote = Assert.Single(PaymentShiftService.GetCreditNotes(_client, new CreditNoteSearchCriteria { PointOfSaleId = PointOfSale, OnlyWithOpenAmount = true }));
+            Assert.Equal(new Money(20m, "EUR"), creditNote.IssuedAmount);
+            Assert.Equal(new Money(5m, "EUR"), creditNote.OpenAmount);
+            List<DenominationInfo> denominations = PaymentShiftService.GetDenominations(_client, "EUR");
+            Assert.Equal(new[] { 50m, 20m, 2m }, denominations.Select(d => d.Denomination.NominalValue));
+            Assert.Equal(new DateTime(2026, 11, 2, 8, 0, 0), denominations[0].LastModified);
+            Assert.Null(denominations[2].LastModified);
+            // The next closure falls from the day after the closed accounting date on.
+            Assert.Equal(new TorvoZo.Oss.Common.Date(2026, 12, 15), PaymentShiftService.GetNextPossibleClosureRange(_client, PointOfSale).Start);
         }
     }
 }
