@@ -12,7 +12,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     /// Calls of the sales service for orders: converts the orders to the proxy types, calls the service with the
     /// client's authentication header and converts the answers back.
     /// </summary>
-    public static class OrderService
+    public static partial class OrderService
     {
         /// <summary>
         /// Books an order. With <paramref name="resolveIds"/> the result maps the temporary IDs of the order items
@@ -38,6 +38,158 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             };
             PersistOrderResponse response = client.PersistOrder(client.AuthenticationHeader, request);
             return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, true);
+        }
+
+        /// <summary>Reads an order by its ID.</summary>
+        public static Orders.Order GetOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId, ConversionContext context)
+        {
+            GetOrderResponse response = client.GetOrder(client.AuthenticationHeader, new GetOrderRequest { OrderId = orderId.ToString() });
+            return response.Order.Convert(context);
+        }
+
+        /// <summary>
+        /// Books an order as a reservation, to be picked up later under the confirmation number the server gives it
+        /// (set on the order). With <paramref name="resolveIds"/> the result maps the temporary IDs to the server's.
+        /// </summary>
+        public static BookOrderResultData CreateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode, bool resolveIds)
+        {
+            order.IsCreatedAsReservation = true;
+            CreateReservedOrderResponse response = client.CreateReservedOrder(client.AuthenticationHeader, new CreateReservedOrderRequest { Order = new Order(order, languageCode) });
+            order.ConfirmationNumber = response.ConfirmationNumber;
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
+        }
+
+        /// <summary>The orders matching the criteria, one page of them as the criteria's paging asks.</summary>
+        public static GetOrdersResultData GetOrders(TorvozoSalesServiceInterfaceClient client, Orders.OrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetOrdersResponse response = client.GetOrders(client.AuthenticationHeader, new GetOrdersRequest(criteria));
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, false);
+        }
+
+        /// <summary>The orders matching the criteria without the attributes of the orders and their items (compressed).</summary>
+        public static GetOrdersResultData GetOrdersCompressed(TorvozoSalesServiceInterfaceClient client, Orders.OrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetOrdersCompressedResponse response = client.GetOrdersCompressed(client.AuthenticationHeader,
+                new GetOrdersCompressedRequest { OrderSearchCriteria = new OrderSearchCriteriaExt(criteria) });
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, true);
+        }
+
+        /// <summary>The reserved orders (not picked up yet) matching the criteria, one page of them.</summary>
+        public static GetOrdersResultData GetReservedOrders(TorvozoSalesServiceInterfaceClient client, Orders.ReservedOrderSearchCriteria criteria, ConversionContext context)
+        {
+            GetReservedOrdersResponse response = client.GetReservedOrders(client.AuthenticationHeader,
+                new GetReservedOrdersRequest { OrderSearchCriteria = new OrderSearchCriteria(criteria) });
+            return CreateOrdersResult(response.Orders, response.TotalNumberOfEntries, criteria.PagingData, context, false);
+        }
+
+        public static void UpdateContactOfOrderItem(TorvozoSalesServiceInterfaceClient client, Guid orderItemId, Guid contactId)
+        {
+            client.UpdateContactOfOrderItem(client.AuthenticationHeader, new UpdateContactOfOrderItemRequest { OrderItemId = orderItemId.ToString(), ContactId = contactId.ToString() });
+        }
+
+        public static void UpdateContactOfTicketItem(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, Guid contactId)
+        {
+            client.UpdateContactOfTicketItem(client.AuthenticationHeader, new UpdateContactOfTicketItemRequest { TicketItemId = ticketItemId.ToString(), ContactId = contactId.ToString() });
+        }
+
+        /// <summary>Books an order as pending: its tickets are produced before it is committed (or replaced, or its production aborted).</summary>
+        public static BookOrderResultData CreatePendingOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode, bool resolveIds)
+        {
+            CreatePendingOrderResponse response = client.CreatePendingOrder(client.AuthenticationHeader, new CreatePendingOrderRequest { Order = new Order(order, languageCode) });
+            return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
+        }
+
+        public static CommitPendingOrderResultData CommitPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            CommitPendingOrderResponse response = client.CommitPendingOrder(client.AuthenticationHeader, new CommitPendingOrderRequest { OrderId = orderId.ToString() });
+            return new CommitPendingOrderResultData(response.ConfirmationNumber, ExecutionId(response.AsynchronousExecutionToken));
+        }
+
+        /// <summary>Cancels a pending order and books the replacement as pending in its place.</summary>
+        public static BookOrderResultData ReplacePendingOrder(TorvozoSalesServiceInterfaceClient client, Guid pendingOrderId, Orders.Order replacementOrder, string languageCode)
+        {
+            ReplacePendingOrderResponse response = client.ReplacePendingOrder(client.AuthenticationHeader, new ReplacePendingOrderRequest
+            {
+                PendingOrderId = pendingOrderId.ToString(),
+                Order = new Order(replacementOrder, languageCode)
+            });
+            return CreateBookResult(replacementOrder, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, true);
+        }
+
+        /// <summary>Aborts the ticket production of a pending order; the ID of the permission already created for it, if any.</summary>
+        public static Guid? AbortProductionOfPendingOrder(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            AbortProductionOfPendingOrderResponse response = client.AbortProductionOfPendingOrder(client.AuthenticationHeader, new AbortProductionOfPendingOrderRequest { OrderId = orderId.ToString() });
+            return String.IsNullOrEmpty(response.PermissionId) ? (Guid?)null : new Guid(response.PermissionId);
+        }
+
+        public static Guid AddTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, TorvoZo.Oss.Common.Identifications.Identification identification)
+        {
+            AddTicketItemIdentificationResponse response = client.AddTicketItemIdentification(client.AuthenticationHeader, new AddTicketItemIdentificationRequest
+            {
+                TicketItemId = ticketItemId.ToString(),
+                Identification = Identification.Convert(identification)
+            });
+            return new Guid(response.TicketItemId);
+        }
+
+        public static Guid RemoveTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, TorvoZo.Oss.Common.Identifications.Identification identification)
+        {
+            RemoveTicketItemIdentificationResponse response = client.RemoveTicketItemIdentification(client.AuthenticationHeader, new RemoveTicketItemIdentificationRequest
+            {
+                TicketItemId = ticketItemId.ToString(),
+                Identification = Identification.Convert(identification)
+            });
+            return new Guid(response.TicketItemId);
+        }
+
+        /// <summary>Replaces the identification of a coded ticket item, found by its permission's serial number.</summary>
+        public static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Orders.CodedTicketItemReplacement replacement)
+        {
+            return ReplaceTicketItemIdentification(client, new ReplaceTicketItemIdentificationRequest
+            {
+                OldPermissionSerialNumber = replacement.OldPermissionSerialNumber,
+                OldIdentification = Identification.Convert(replacement.OldIdentification),
+                NewIdentification = Identification.Convert(replacement.NewIdentification),
+                NewPermissionSerialNumber = replacement.NewPermissionSerialNumber
+            });
+        }
+
+        /// <summary>Replaces the identification of an uncoded ticket item, found by its ID.</summary>
+        public static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, Orders.UncodedTicketItemReplacement replacement)
+        {
+            return ReplaceTicketItemIdentification(client, new ReplaceTicketItemIdentificationRequest
+            {
+                TicketItemId = replacement.TicketItemId.ToString(),
+                OldIdentification = Identification.Convert(replacement.OldIdentification),
+                NewIdentification = Identification.Convert(replacement.NewIdentification)
+            });
+        }
+
+        private static ReplaceTicketItemIdentificationResultData ReplaceTicketItemIdentification(TorvozoSalesServiceInterfaceClient client, ReplaceTicketItemIdentificationRequest request)
+        {
+            ReplaceTicketItemIdentificationResponse response = client.ReplaceTicketItemIdentification(client.AuthenticationHeader, request);
+            return new ReplaceTicketItemIdentificationResultData(new Guid(response.OrderId), ExecutionId(response.AsynchronousExecutionToken) ?? Guid.Empty);
+        }
+
+        /// <summary>The ticket items matching the search (ticket item, permission, serial number, identification, period).</summary>
+        public static List<TicketItemSearchResultData> SearchTicketItem(TorvozoSalesServiceInterfaceClient client, SearchTicketItemData searchData, ConversionContext context)
+        {
+            SearchTicketItemResponse response = client.SearchTicketItem(client.AuthenticationHeader, new SearchTicketItemRequest(searchData));
+            return (response.TicketItemSearchResultList ?? new TicketItemSearchResult[0]).Select(r => r.Convert(context)).ToList();
+        }
+
+        public static Orders.TicketItemDetails GetTicketItemDetails(TorvozoSalesServiceInterfaceClient client, Guid ticketItemId, ConversionContext context)
+        {
+            GetTicketItemDetailsResponse response = client.GetTicketItemDetails(client.AuthenticationHeader, new GetTicketItemDetailsRequest { TicketItemId = ticketItemId.ToString() });
+            return response.TicketItemDetails.Convert(context);
+        }
+
+        /// <summary>The identifications the order's e-tickets were issued on.</summary>
+        public static List<TorvoZo.Oss.Common.Identifications.Identification> GetETicketInfos(TorvozoSalesServiceInterfaceClient client, Guid orderId)
+        {
+            ETicketAbleIdentification[] identifications = client.GetETicketInfos(client.AuthenticationHeader, new GetETicketInfosRequest { OrderId = orderId.ToString() });
+            return (identifications ?? new ETicketAbleIdentification[0]).Select(i => i.Convert()).ToList();
         }
 
         public static void UpdateReservedOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode)
@@ -184,6 +336,19 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         private static Guid? ExecutionId(AsynchronousExecutionToken token)
         {
             return token == null || String.IsNullOrEmpty(token.ExecutionId) ? (Guid?)null : new Guid(token.ExecutionId);
+        }
+
+        private static GetOrdersResultData CreateOrdersResult(Order[] orders, int totalNumberOfEntries, TorvoZo.Oss.Common.PagingRequestData paging,
+            ConversionContext context, bool compressed)
+        {
+            var collection = new Orders.OrderCollection();
+            foreach (Order order in orders ?? new Order[0])
+            {
+                Orders.Order converted = order.Convert(context);
+                converted.Compressed = compressed;
+                collection.Add(converted);
+            }
+            return new GetOrdersResultData(collection, new TorvoZo.Oss.Common.PagingResponseData(totalNumberOfEntries, paging?.BlockSize, paging?.StartIndex));
         }
 
         private static BookOrderResultData CreateBookResult(Orders.Order order, string orderId, AsynchronousExecutionToken token, OrderElement[] elements, bool resolveIds)
