@@ -958,7 +958,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
       if (dataCarrier != null)
       {
-        ReadTicketData readTicketData = ReadTicketDataHelper.ReadTicketData(dataCarrier, salesServiceManager, CashDeskEngine.ClientSettings.PermissionHistoryResponseTimeout, true);
+        ReadTicketDataHelper.GetTicketDataResult readTicketData = ReadTicketDataHelper.ReadTicketData(dataCarrier, salesServiceManager, CashDeskEngine.ClientSettings.PermissionHistoryResponseTimeout, true);
 
         foreach (ReadTicketItem readTicketItem in readTicketData.ReadTicketItems)
         {
