@@ -131,7 +131,7 @@ namespace TorvoZo.OposCashDesk
 		void buttonBack_Click(object sender, EventArgs e)
 		{
 			//Datenträger auswerfen
-			this.DoBeginEjectOrRemoveTicket(_dcRead, rfdEjectMode: "none");
+			this.DoBeginEjectOrRemoveTicket(_dcRead, finalizingAction: "none");
 
 			doc.ShowDataCarrier = false;
 		}
@@ -701,7 +701,7 @@ namespace TorvoZo.OposCashDesk
 				case ReadTicketItem.NotCancelableReasons.TicketCanceled:
 					text = Properties.Resources.NotCancelableReasons_TicketCanceled;
 					break;
-				case ReadTicketItem.NotCancelableReasons.TicketConusmed:
+				case ReadTicketItem.NotCancelableReasons.TicketConsumed:
 					text = Properties.Resources.NotCancelableReasons_TicketConusmed;
 					break;
 				case ReadTicketItem.NotCancelableReasons.TicketIsPackageItem:
@@ -813,7 +813,7 @@ namespace TorvoZo.OposCashDesk
 		void buttonEjectDatacarrier_Click(object sender, EventArgs e)
 		{
 			//Datenträger auswerfen
-			this.DoBeginEjectOrRemoveTicket(_dcRead, rfdEjectMode: "none");
+			this.DoBeginEjectOrRemoveTicket(_dcRead, finalizingAction: "none");
 		}
 
 

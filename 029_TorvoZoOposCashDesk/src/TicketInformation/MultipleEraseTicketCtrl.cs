@@ -16,6 +16,7 @@ using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
 using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
+using ErrorDialog2 = TorvoZo.ApplicationBase.ErrorDialog2;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {
@@ -150,7 +151,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
             // Fallback if no codingdevice is available
             else
             {
-                cmbFeedPosition.Items.Add(new ComboBoxItem(TicketPosition.Left));
+                cmbFeedPosition.Items.Add(new ComboBoxItem(TicketPosition.Manual));
             }
 
             cmbFeedPosition.SelectedIndex = 0;
@@ -197,13 +198,13 @@ namespace TorvoZo.OposCashDesk.TicketInformation
 
             _controls.Add(cmbFeedPosition);
             
-            UITicketProcessingProvider provider = _ticketHandler.TicketProcessingUIProvider;
+            ITicketProcessingUIProvider provider = _ticketHandler.TicketProcessingUIProvider;
             provider.PushParent(ParentForm);
         }
 
         public void DoFinalize()
         {
-            UITicketProcessingProvider provider = _ticketHandler.TicketProcessingUIProvider;
+            ITicketProcessingUIProvider provider = _ticketHandler.TicketProcessingUIProvider;
             provider.PopParent();
         }
 
@@ -343,7 +344,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                     _asyncOperation = null;
                 }
 
-                TicketProcessingEventArgs processingArgs = new TicketProcessingEventArgs(TicketProcessingEventReason.TicketProcessingFinished, _ticketHandler.CodingDevice, new TicketMedia(TicketMediaType.Empty));
+                TicketProcessingEventArgs processingArgs = new TicketProcessingEventArgs(TicketProcessingEventReason.AsyncMessageEnd, _ticketHandler.CodingDevice, new TicketMedia(TicketMediaType.Undefined));
 
                 _ticketHandler.TicketProcessingUIProvider.HandleTicketProcessingEvent(this, processingArgs);
 
@@ -409,7 +410,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                     _asyncOperation = null;
                 }
 
-                TicketProcessingEventArgs processingArgs = new TicketProcessingEventArgs(TicketProcessingEventReason.TicketProcessingFinished, _ticketHandler.CodingDevice, new TicketMedia(TicketMediaType.Empty));
+                TicketProcessingEventArgs processingArgs = new TicketProcessingEventArgs(TicketProcessingEventReason.AsyncMessageEnd, _ticketHandler.CodingDevice, new TicketMedia(TicketMediaType.Undefined));
 
                 _ticketHandler.TicketProcessingUIProvider.HandleTicketProcessingEvent(this, processingArgs);
 
@@ -493,7 +494,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                 Device device = _ticketHandler.CodingDevice;
 
                 TicketProcessingEventArgs args = new TicketProcessingEventArgs(
-                    TicketProcessingEventReason.TicketProcessingInProgress,
+                    TicketProcessingEventReason.AsyncMessageBegin,
                     device, 
                     sb.ToString(), 
                     MessageBoxButtons.OK);

@@ -23,6 +23,7 @@ using TorvoZo.Oss.TicketProduction;
 using TorvoZo.ApplicationBase.ErrorDialog2;
 using TorvoZo.ApplicationBase;
 using Key = System.Windows.Input.Key;
+using Payment = TorvoZo.Oss.PaymentShifts.Payment;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {
@@ -120,7 +121,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
         /// </summary>
         protected virtual List<TicketMediaType> GetTicketMediaTypes()
         {
-            return new List<TicketMediaType> { TicketMediaType.CardboardPlastic, TicketMediaType.CardboardPlasticMifare, TicketMediaType.Paper, TicketMediaType.Plastic };
+            return new List<TicketMediaType> { TicketMediaType.Magnetic, TicketMediaType.Keyticket, TicketMediaType.Barcode, TicketMediaType.Keycard };
         }
 
         protected virtual void UpdateControlState()
@@ -146,25 +147,25 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                 this._itemList.Add(new ReadTicketItemInfo(item, this._salesServiceManager));
             }
 
-            if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.PermissionRetrievalServiceNotFound)
+            if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.NotFound)
             {
                 this.ShowError(Properties.Resources.ReadTicketDlg_PermissionNoFound, result.Exception);
                 return;
             }
             else
-                if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.PermissionCheckTimeOut)
+                if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.TimeOut)
                 {
                     this.ShowError(Properties.Resources.ReadTicketDlg_PermissionTimeOut, result.Exception);
                     return;
                 }
                 else
-                    if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.PermissionRetrievalError)
+                    if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.RetrievalError)
                     {
                         this.ShowError(Properties.Resources.ReadTicketDlg_PermissionRetrievalError, result.Exception);
                         return;
                     }
                     else
-                        if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.DtaBusyError)
+                        if (result.Status == ReadTicketDataHelper.GetTicketDataResultStatus.DtaBusy)
                         {
                             this.ShowError(Properties.Resources.ReadTicketDlg_DtaBusyError, result.Exception);
                             return;
@@ -193,8 +194,8 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                     throw new InvalidOperationException("no ticket handler defined!");
 
                 ReadTicketSettings settings = new ReadTicketSettings();
-                settings.FeedPosition = TicketPosition.CardReader;
-                settings.ReadAntennaUsage = AntennaUsage.Internal;
+                settings.FeedPosition = TicketPosition.Reader;
+                settings.ReadAntennaUsage = AntennaUsage.Single;
                 settings.Eject = false;
                 settings.Cancelable = false;
                 IAsyncResult ar = ticketHandler.BeginReadTicket(new[] { ticketMediaType }, settings, new TicketProcessingContext(), timeout, null, savedCursor);
@@ -265,7 +266,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                 List<TicketMediaType> tmt = GetTicketMediaTypes();
 
                 ReadTicketSettings settings = new ReadTicketSettings();
-                settings.FeedPosition = TicketPosition.CardReader;
+                settings.FeedPosition = TicketPosition.Reader;
                 settings.Eject = false;
                 settings.Cancelable = true;
                 settings.OnCardCompatibility = true;
@@ -552,7 +553,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
             {
                 throw new ArgumentNullException("dataCarrier");
             }
-            if (dataCarrier.ReadPosition != DataCarrierReadWritePosition.Antenna)
+            if (dataCarrier.ReadPosition != DataCarrierReadWritePosition.ExternalAntenna)
             {
                 throw new ArgumentException("only valid for tricket on external antenna", "dataCarrier");
             }
@@ -560,8 +561,8 @@ namespace TorvoZo.OposCashDesk.TicketInformation
             TicketMediaType _tmt = IdentificationHelper.DetermineTicketMediaType(dataCarrier.Identification);
             switch (_tmt)
             {
-                case TicketMediaType.CardboardPlasticMifare:
-                case TicketMediaType.Plastic:
+                case TicketMediaType.Keyticket:
+                case TicketMediaType.Keycard:
                     {
                         TicketHandler ticketHandler = GetTicketHandler();
                         if (ticketHandler == null) { throw new InvalidOperationException("no ticket handler defined!"); }
@@ -597,7 +598,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                                             // Only a read in the card reader counts as moved in. A
                                             // read on the antenna needs the operator's
                                             // confirmation below.
-                                            if (readByAntenna.ReadPosition == DataCarrierReadWritePosition.CardReader)
+                                            if (readByAntenna.ReadPosition == DataCarrierReadWritePosition.InternalAntenna)
                                             {
                                                 if (readByAntenna.Identification == dataCarrier.Identification)
                                                 {
@@ -622,7 +623,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                                             }
                                             else
                                             {
-                                                if (readByAntenna.ReadPosition == DataCarrierReadWritePosition.Antenna)
+                                                if (readByAntenna.ReadPosition == DataCarrierReadWritePosition.ExternalAntenna)
                                                 {
                                                     if (TorvoZo.ApplicationBase.StandardMessageBox.Show(Properties.Resources.ReadTicketDlg_TicketCancelation_KeycardStillOnExternal, Properties.Resources.OposCashDesk, MessageBoxButtons.YesNo, MessageBoxIcon.Question, ioDeviceName) == DialogResult.Yes)
                                                     {
@@ -677,9 +678,9 @@ namespace TorvoZo.OposCashDesk.TicketInformation
 
             DialogResult dlgRes = DialogResult.None;
             TicketMediaType tmt = IdentificationHelper.DetermineTicketMediaType(dataCarrier.Identification);
-            if (tmt == TicketMediaType.CardboardPlasticMifare || tmt == TicketMediaType.Plastic)
+            if (tmt == TicketMediaType.Keyticket || tmt == TicketMediaType.Keycard)
             {
-                if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.Antenna)
+                if (dataCarrier.ReadPosition == DataCarrierReadWritePosition.ExternalAntenna)
                 {
                     // Remove timeout 7500 ms, feed timeout 5000 ms.
                     dlgRes = this.DoRequestFeedTicketToInternalAntenna(dataCarrier, 7500, 5000);
@@ -750,43 +751,43 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                                 System.Diagnostics.Trace.Assert(!fiscalState.FiscalDeviceReady, "Fiscal device ready differs.");
                                 switch (fiscalState.ErrorCode)
                                 {
-                                    case FiscalDeviceErrorCode.NoFiscalDevice:
+                                    case FiscalDeviceErrorCode.Ok:
                                         fiscalNoError = true;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterPaperLow:
+                                    case FiscalDeviceErrorCode.PaperLowWarning:
                                         fiscalError = CashDeskError.Error.FiscalDevicePaperLowWarning;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterBatteryLow:
+                                    case FiscalDeviceErrorCode.BatteryLowWarning:
                                         fiscalError = CashDeskError.Error.FiscalDeviceBatteryLowWarning;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterWarning:
+                                    case FiscalDeviceErrorCode.OtherWarning:
                                         fiscalError = CashDeskError.Error.FiscalDeviceOtherWarning;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterOutOfPaper:
+                                    case FiscalDeviceErrorCode.OutOfPaper:
                                         fiscalError = CashDeskError.Error.FiscalDeviceOutOfPaper;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterPaperJam:
+                                    case FiscalDeviceErrorCode.PaperJam:
                                         fiscalError = CashDeskError.Error.FiscalDevicePaperJam;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterCommunicationError:
+                                    case FiscalDeviceErrorCode.CommunicationError:
                                         fiscalError = CashDeskError.Error.FiscalDeviceCommunicationError;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalPrinterError:
+                                    case FiscalDeviceErrorCode.DeviceError:
                                         fiscalError = CashDeskError.Error.FiscalDeviceError;
                                         break;
 
-                                    case FiscalDeviceErrorCode.NoFiscalDeviceFound:
+                                    case FiscalDeviceErrorCode.DeviceNotFound:
                                         fiscalError = CashDeskError.Error.FiscalDeviceNotFound;
                                         break;
 
-                                    case FiscalDeviceErrorCode.FiscalDeviceConfigurationError:
+                                    case FiscalDeviceErrorCode.ConfigurationError:
                                         fiscalError = CashDeskError.Error.FiscalDeviceConfigurationError;
                                         break;
 
@@ -801,7 +802,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                             {
                                 fiscalState = new FiscalDeviceStateInfo(
                                     false,
-                                    FiscalDeviceErrorCode.FiscalPrinterError,
+                                    FiscalDeviceErrorCode.DeviceError,
                                     Properties.Resources.FiscalDeviceUnknownErrorDetails);
                                 fiscalNoError = false;
                                 fiscalError = CashDeskError.Error.FiscalDeviceUnknownError;
@@ -811,7 +812,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                         {
                             fiscalState = new FiscalDeviceStateInfo(
                                 false,
-                                FiscalDeviceErrorCode.FiscalPrinterError,
+                                FiscalDeviceErrorCode.DeviceError,
                                 Properties.Resources.FiscalDeviceUnknownErrorDetails);
                             fiscalNoError = false;
                             fiscalError = CashDeskError.Error.FiscalDeviceUnknownError;
@@ -881,7 +882,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                         Guid contractorId = this.SalesServiceManager.GetContractorIdForProduct(((OrderItem)displayItem.TicketOrderItem).ProductId);
                         Contractor contractor = this.SalesServiceManager.GetContractor(contractorId);
 
-                        this.SalesServiceManager.BlockPermission(displayItem.TicketItem.PermissionSerialNumber, contractor, BlockingReason.Canceled);
+                        this.SalesServiceManager.BlockPermission(displayItem.TicketItem.PermissionSerialNumber, contractor, BlockingReason.Cancelation, null, null, null, null, null);
                     }
                     catch (Exception blockExc)
                     {
@@ -955,7 +956,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                         }
                         SalesServiceManagerController.FiscalDeviceManager.BookFiscalOrder(fiscalOrders, payment,
                                                                                                Guid.Empty, fiscalInfoText, fiscalInfoText, fiscalDateTime,
-                                                                                               FiscalTransactionType.SalesTransaction);
+                                                                                               FiscalTransactionType.Standard);
                     }
 
                     this._dcRead = null;
@@ -997,7 +998,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                 SalesServiceManagerException exsm = exc as SalesServiceManagerException;
                 if (exsm != null && exsm.Message.Contains("CancelTicketOrderItem"))
                 {
-                    exc = exsm.Clone(Properties.Resources.ReadTicketDlg_CancelTicketOrderItemFailed);
+                    exc = (Exception)exsm.Clone(Properties.Resources.ReadTicketDlg_CancelTicketOrderItemFailed);
                 }
                 this.ShowError(Properties.Resources.ReadTicketDlg_ErrorStartTicketAction, exc);
                 this.UpdateControlState();
@@ -1059,7 +1060,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                 SalesServiceManagerException exsm = exc as SalesServiceManagerException;
                 if (exsm != null && exsm.Message.Contains("CancelTicketOrderItem"))
                 {    // "'CancelTicketOrderItem' tritt auf, weil bei der Absenderdienst 'ItemTicketingHandler' etwas nicht stimmt
-                    exc = exsm.Clone(Properties.Resources.ReadTicketDlg_CancelTicketOrderItemFailed);
+                    exc = (Exception)exsm.Clone(Properties.Resources.ReadTicketDlg_CancelTicketOrderItemFailed);
                 }
                 this.ShowError(Properties.Resources.ReadTicketDlg_TicketCancelationError, exc);
                 cancelationError = true;
@@ -1271,7 +1272,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                             List<TicketMediaType> tmt = GetTicketMediaTypes();
 
                             ReadTicketSettings settings = new ReadTicketSettings();
-                            settings.FeedPosition = TicketPosition.CardReader;
+                            settings.FeedPosition = TicketPosition.Reader;
                             settings.Eject = false;
                             settings.Cancelable = true;
                             settings.OnCardCompatibility = true;
@@ -1308,7 +1309,7 @@ namespace TorvoZo.OposCashDesk.TicketInformation
                                                                                   rti.MoneyBack, rti.DataCarrier,
                                                                                   null, // read from media instead!
                                                                                   ps, cancelationTime,
-                                                                                  Price.Zero, null, true, "", new TicketProcessingContext());
+                                                                                  Price.Zero, null, true, "", new TicketProcessingContext(), null);
                                     TicketItemsToCancel.Remove(rti.TicketItem.Id);
                                 }
                                 catch
