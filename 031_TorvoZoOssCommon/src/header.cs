@@ -981,6 +981,9 @@ namespace TorvoZo.Oss.Common.Identifications {
         Iso15693TexasInstrumentsUniversal = 31,
         Barcode2D = 32,
         RFU_33 = 33,
+        // The name 029's SalesServiceManagerController gives the last of the ids 1..33 it leaves
+        // out of the complete chip id list.
+        NCIP = 33,
     }
 }
 namespace TorvoZo.Oss.Common.Identifications {
