@@ -38,6 +38,20 @@ namespace TorvoZo.Oss.Common.Identifications
 		{
 			return ToString().GetHashCode();
 		}
+
+		/// <summary>
+		/// The callers compare identifications with == and != (a carrier read against the ones a
+		/// ticket item holds): the same equality as Equals.
+		/// </summary>
+		public static bool operator ==(Identification left, Identification right)
+		{
+			return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+		}
+
+		public static bool operator !=(Identification left, Identification right)
+		{
+			return !(left == right);
+		}
 	}
 
 	/// <summary>
