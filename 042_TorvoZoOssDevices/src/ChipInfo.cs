@@ -8,8 +8,21 @@ namespace TorvoZo.Oss.Devices
     /// <summary>
     /// Which antenna frequency and chip family a chip id stands for.
     /// </summary>
-    internal static class ChipInfo
+    public static class ChipInfo
     {
+        /// <summary>
+        /// The ChipId of a chip id number (a contractor's supported chip ids, the device numbers);
+        /// NCIP for a number ChipId does not name.
+        /// </summary>
+        public static ChipId Convert(uint chipId)
+        {
+            if (chipId <= int.MaxValue && Enum.IsDefined(typeof(ChipId), (int)chipId))
+            {
+                return (ChipId)chipId;
+            }
+            return ChipId.NCIP;
+        }
+
         /// <summary>
         /// The 125 kHz keycards (E5535, V4050 and the Laks and Swatch V4050 carriers).
         /// </summary>
