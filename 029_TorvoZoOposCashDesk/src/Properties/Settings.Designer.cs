@@ -127,7 +127,7 @@ namespace TorvoZo.OposCashDesk.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("30")]
+        [global::System.Configuration.DefaultSettingValueAttribute("30000")]
         public int ReadTicketDlgFeedTimeout {
             get {
                 return ((int)(this["ReadTicketDlgFeedTimeout"]));
