@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Contracts;
 using TorvoZo.Oss.Inventory;
@@ -47,6 +48,10 @@ namespace TorvoZo.Tests.SalesServicesJobs
         /// <summary>The configuration the cash desk gives: every service under the stand-in's base address.</summary>
         public static SalesServiceManagerConfig CreateConfig(BackOfficeFixture backOffice, string user, string password, string directory)
         {
+            // Each job test makes a manager of its own, whose offline worker may still finish a call after the
+            // test; Mono lets two connections a server by default, so the managers of one run would wait on
+            // each other's calls (the cash desk has one manager).
+            ServicePointManager.FindServicePoint(backOffice.Host.BaseAddress).ConnectionLimit = 64;
             var authentication = new AuthenticationContext(Client, Client, user, password, new SalesContext(SalesChannel, PointOfSale));
             Func<string, ServiceDescriptor> descriptor = path => new ServiceDescriptor(backOffice.Host.UriOf(path), authentication, 30000);
             return new SalesServiceManagerConfig
