@@ -672,9 +672,9 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
       }
 
       List<TicketMediaType> ticketMediaTypes = new List<TicketMediaType>();
-      ticketMediaTypes.Add(TicketMediaType.MagneticStripedCard);
-      ticketMediaTypes.Add(TicketMediaType.ActiveSkylink);
-      ticketMediaTypes.Add(TicketMediaType.MachineReadableCode);
+      ticketMediaTypes.Add(TicketMediaType.Keycard);
+      ticketMediaTypes.Add(TicketMediaType.Swatch);
+      ticketMediaTypes.Add(TicketMediaType.Barcode);
 
       ProduceTicketSettings productionSettings = new ProduceTicketSettings();
       productionSettings.EraseBeforePrint = false;
@@ -1022,15 +1022,15 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
     {
       if (ticketMediaName.Equals("Keycard", StringComparison.OrdinalIgnoreCase))
       {
-        return TicketMediaType.MagneticStripedCard;
+        return TicketMediaType.Keycard;
       }
       else if (ticketMediaName.Equals("Swatch", StringComparison.OrdinalIgnoreCase))
       {
-        return TicketMediaType.ActiveSkylink;
+        return TicketMediaType.Swatch;
       }
       else if (ticketMediaName.Equals("Barcode", StringComparison.OrdinalIgnoreCase))
       {
-        return TicketMediaType.MachineReadableCode;
+        return TicketMediaType.Barcode;
       }
       else
       {
@@ -1244,17 +1244,17 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
           switch (ticketMediaType)
           {
-            case TicketMediaType.MagneticStripedCard:
+            case TicketMediaType.Keycard:
               {
                 ticketMediaName = "Keycard";
                 break;
               }
-            case TicketMediaType.ActiveSkylink:
+            case TicketMediaType.Swatch:
               {
                 ticketMediaName = "Swatch";
                 break;
               }
-            case TicketMediaType.MachineReadableCode:
+            case TicketMediaType.Barcode:
               {
                 ticketMediaName = "Barcode";
                 break;
