@@ -198,5 +198,7 @@ namespace TorvoZo.Oss.Devices
         // Technologies TicketHandler (064) asks a read for.
         Rfid = 512,
         Barcode = 1024,
+        // Every read technology (029's automation reads tickets to cancel with it).
+        All = TorvoZo | FreeSpace | OnCardCompatibility | Mifare | ReadMagnetic | ReadContactless | Rfid | Barcode,
     }
 }

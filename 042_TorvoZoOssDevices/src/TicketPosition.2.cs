@@ -98,5 +98,8 @@ namespace TorvoZo.Oss.Devices
         LongMediaNoPrintZone = 56,
         PrintCover = 57,
         PrintCoverChip = 58,
+        // Positions the cash desk automation (029) feeds and reads tickets at.
+        Click = 59,
+        Gate = 60,
     }
 }

@@ -26,7 +26,9 @@ namespace TorvoZo.Oss.SalesServices
         /// integer.
         /// </summary>
         Single = 0,
-        All
+        All,
+        // The cash desk automation (029) reads a cancelation ticket with it.
+        Flexconomy
     }
 
     public enum ContractorType

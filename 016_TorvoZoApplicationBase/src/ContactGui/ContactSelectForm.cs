@@ -36,6 +36,24 @@ namespace TorvoZo.ApplicationBase.ContactGui
             get { return b2CContactListBindingSource.Current as Contact; }
         }
 
+        /// <summary>
+        /// The age check of the closing form for a contact chosen without it: false, after a
+        /// warning, when the birth date does not fit the age limits on the validity's first day.
+        /// </summary>
+        public static bool ProcessAgeCheck(Contact contact, string captionText, DateTime validFrom, IAgeLimits ageLimits)
+        {
+            if (ageLimits == null || contact == null || contact.BirthDate == null)
+            {
+                return true;
+            }
+            AgeLimitsMatchResult match = ageLimits.Matches(contact.Gender ?? GenderType.None, contact.BirthDate.Value, new Date(validFrom));
+            if (!match.Matches)
+            {
+                StandardMessageBox.Show(Resources.ContactSelectForm_AgeLimitsMismatch, captionText, MessageBoxButtons.OK, MessageBoxIcon.Warning, "");
+            }
+            return match.Matches;
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             Contact contact = SelectedContact;

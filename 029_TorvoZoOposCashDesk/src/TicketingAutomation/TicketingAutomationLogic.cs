@@ -27,6 +27,7 @@ using TorvoZo.Oss.Indicators;
 using TorvoZo.TicketingInterface;
 using TorvoZo.Common.Trace;
 using PriceList = TorvoZo.TicketingInterface.PriceList;
+using PhotoType = TorvoZo.Oss.Common.PhotoType;
 using TicketCancelationOrder = TorvoZo.TicketingInterface.TicketCancelationOrder;
 using Trace = TorvoZo.Common.Trace.Trace;
 
@@ -503,7 +504,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
               // Only when no contact data is required but a photo always is, the photo comes from
               // the ticket item attributes; catalog is set only for ticket products, so this
               // relies on photoRequired being set only in that case.
-              if (!contactDataRequired && photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+              if (!contactDataRequired && photoRequired == PhotoRequiredType.Mandatory)
               {
                 contactImage = GetContactImageFromAttributes(catalog.AttributeTypes, ti.Attributes);
               }
@@ -1553,7 +1554,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
       // Compares as integers, so this is true only when the characteristics equal Deposit exactly,
       // not when Deposit is combined with other flags.
-      return extendedCharacteristics != null && (int)extendedCharacteristics == (int)ProductExtendedCharacteristics.Deposit;
+      return extendedCharacteristics != null && (int)extendedCharacteristics == (int)ProductExtendedCharacteristics.KeycardDeposit;
     }
 
     private static TicketProcessingContext CreateTicketProcessingContext(TicketOrderItem orderItem)
@@ -1566,13 +1567,13 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
       {
         if (orderItem.Product != null)
         {
-          if (orderItem.Product.HasProductCategy && (string.IsNullOrEmpty(orderItem.Product.ProductCategory.DisplayName)))
+          if (orderItem.Product.HasProductCategory && (string.IsNullOrEmpty(orderItem.Product.ProductCategory.DisplayName)))
           {
             productGroup = orderItem.Product.ProductCategory.DisplayName;
           }
           else
           {
-            foreach (AttributeInstance attributeInstance in orderItem.Product.GetAttributes())
+            foreach (AttributeInstance attributeInstance in orderItem.Product.GetAttributes(orderItem.ConsumerCategory, orderItem.PriceCategory, false))
             {
               if (String.Compare(attributeInstance.Name, AttributeKeys.ATTRIBUTE_POOLNAME, false) == 0)
               {
@@ -2050,7 +2051,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
         // mandatory address fields
         // building / address 1st line
-        if (contactMandatoryFields.Contains(ContactFieldType.AddressLine))
+        if (contactMandatoryFields.Contains(ContactFieldType.Address1stLine))
         {
           if (c.Addresses.Count == 0 || String.IsNullOrEmpty(c.Addresses[0].Address1stLine))
           {
@@ -2090,7 +2091,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
           }
         }
         // photo
-        if (photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+        if (photoRequired == PhotoRequiredType.Mandatory)
         {
           // A missing photo is looked up in the database only for a stored contact, one with a
           // non-empty ID.
@@ -2123,7 +2124,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
       else // contact is null
       {
         // in this case only validate if a photo is required
-        if (photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+        if (photoRequired == PhotoRequiredType.Mandatory)
         {
           return false;
         }
@@ -2353,7 +2354,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
           GetSalesServiceManager().UpdateContact(contact);
         }
 
-        if (photo != null && contactImageChange == B2CContactCtrl.PhotoChangeState.Modified)
+        if (photo != null && contactImageChange == B2CContactCtrl.PhotoChangeState.Changed)
         {
           GetSalesServiceManager().SaveContactImage(contact, photo);
           photo = null;
