@@ -55,6 +55,7 @@ using TorvoZo.Common.Financial;
 using TorvoZo.Common.Trace;
 using Contact = TorvoZo.Oss.Contacts.Contact;
 using PaymentType = TorvoZo.Oss.PaymentConfiguration.PaymentType;
+using Payment = TorvoZo.Oss.PaymentShifts.Payment;
 
 namespace TorvoZo.OposCashDesk
 {
@@ -708,7 +709,7 @@ namespace TorvoZo.OposCashDesk
                         order.PaymentTransactionCode,
                         order.PaymentTransactionCode, 
                         order.Date, 
-                        FiscalTransactionType.GeneralReceipt);
+                        FiscalTransactionType.Standard);
                 }
 
                 if (SalesServiceManagerController.FiscalDeviceManager.ReceiptPrintingOnlyOnFiscalDevice)
@@ -1809,7 +1810,7 @@ namespace TorvoZo.OposCashDesk
                                 SalesServiceManagerException sme = e as SalesServiceManagerException;
                                 if (sme != null)
                                 {
-                                    if (sme.ErrorCode == 1042)
+                                    if ((int)sme.ErrorCode == 1042)
                                     {
                                         isIgnoresForTMApp = true;
                                     }
@@ -1951,7 +1952,7 @@ namespace TorvoZo.OposCashDesk
             FiscalResultData fiscalResultData = null;
             if (order == null)
             {
-                return new FiscalResultData();
+                return new FiscalResultData(null);
             }
 
             // THIRD-6526
@@ -1960,7 +1961,7 @@ namespace TorvoZo.OposCashDesk
             // (otherwise the app would get stuck).
             if (order.IsCreatedAsReservation)
             {
-                return new FiscalResultData();
+                return new FiscalResultData(null);
             }
 
             Trace.Write("OposCashDeskBaseForm.TryBookFiscalOrder() entered", System.Diagnostics.TraceLevel.Info,
@@ -1999,7 +2000,7 @@ namespace TorvoZo.OposCashDesk
                                                                                 , order.PaymentTransactionCode
                                                                                 , order.PaymentTransactionCode                                                                                
                                                                                 , order.Date
-                                                                                , FiscalTransactionType.GeneralReceipt);
+                                                                                , FiscalTransactionType.Standard);
 
                 Trace.Write("OposCashDeskBaseForm.TryBookFiscalOrder() - Booking successfully", 
                     System.Diagnostics.TraceLevel.Info,
@@ -2032,7 +2033,7 @@ namespace TorvoZo.OposCashDesk
             {
                 UpdateInfo updateInfo = _updateEngine.CheckForUpdate(checkAvailability);
                 
-                if (updateInfo.UpdateAvailable)
+                if (updateInfo.Installed)
                 {
                     // new Bugfix THIRD-4694 Application does not start after updateserver update
                     bool isOsOutdated = false;
@@ -3509,7 +3510,7 @@ namespace TorvoZo.OposCashDesk
                     transactionCode, 
                     transactionCode, 
                     transactionDate,
-                    FiscalTransactionType.GeneralReceipt);                
+                    FiscalTransactionType.Standard);                
             }
 
             try
@@ -3575,7 +3576,7 @@ namespace TorvoZo.OposCashDesk
                 Random random = new Random();
                 int index = random.Next(paymentTypes.Count);
                 PaymentType type = paymentTypes[index];
-                if (type.Type == PaymentTypeEnum.EFT)      // Electronic payment types
+                if (type.Type == PaymentTypeEnum.Electronic)      // Electronic payment types
                 {
                     string authorizationNumber = string.Format("OPOS_AUTHNO_{0}", DateTime.Now.Ticks.ToString());
                     paymentItem = new ElectronicPaymentItem(type, amount, PaymentItemUsage.Deposit, timestamp, false)
@@ -3681,7 +3682,7 @@ namespace TorvoZo.OposCashDesk
             TicketProductionException te = exc as TicketProductionException;
             if (te != null)
             {
-                if (te.ServerExceptionDetails != null && te.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
+                if (te.ServerExceptionDetails != null && (int)te.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
                 {
                     isServerBusy = true;
                 }
@@ -3689,7 +3690,7 @@ namespace TorvoZo.OposCashDesk
             else
             {
                 SalesServiceManagerException se = exc as SalesServiceManagerException;
-                if (se != null && se.ServerExceptionDetails != null && se.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
+                if (se != null && se.ServerExceptionDetails != null && (int)se.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
                 {
                     isServerBusy = true;
                 }
@@ -3757,7 +3758,7 @@ namespace TorvoZo.OposCashDesk
 
         internal Boolean HandleProductionException(List<String> incompleteShoppingBasketInfo, TicketProductionException exc)
         {
-            if (exc.ServerExceptionDetails != null && exc.ErrorCode == 7002)
+            if (exc.ServerExceptionDetails != null && (int)exc.ErrorCode == 7002)
             {
                 object[] formatArgs = new object[1];
                 try
@@ -4071,8 +4072,8 @@ namespace TorvoZo.OposCashDesk
                         Trace.Component.Cashdesk,
                         Trace.Module.OPOS);
 
-                    List<ServerNotificationCashDesk> warningServerNotificationList = container.ExtractActiveNotifications(notifyTime, SeverityType.WARNING);
-                    List<ServerNotificationCashDesk> infoServerNotificationList = container.ExtractActiveNotifications(notifyTime, SeverityType.INFO);
+                    List<ServerNotificationCashDesk> warningServerNotificationList = container.ExtractActiveNotifications(notifyTime, SeverityType.Warning);
+                    List<ServerNotificationCashDesk> infoServerNotificationList = container.ExtractActiveNotifications(notifyTime, SeverityType.Info);
 
                     if (warningServerNotificationList != null && warningServerNotificationList.Count > 0)
                     {
@@ -4170,7 +4171,7 @@ namespace TorvoZo.OposCashDesk
 
                         // Extract notifications with SeverityType.ERROR
                         List<ServerNotificationCashDesk> errorList
-                            = container.ExtractActiveNotifications(DateTime.Now, SeverityType.ERROR);
+                            = container.ExtractActiveNotifications(DateTime.Now, SeverityType.Error);
 
                         if (errorList != null && errorList.Count > 0)
                         {

@@ -425,7 +425,7 @@ namespace TorvoZo.OposCashDesk
                 // selection.
                 Cursor = wcursor;
                 // Show error message appropriate for given error code and return if an error occured.
-                if (ErrorCodes.IllegalReservationNumber == sex.ErrorCode)
+                if (SalesServiceErrorCode.DTA_ConfirmationNumberIllegal == sex.ErrorCode)
                 {
                     StandardMessageBox.Show(
                         Properties.Resources.PickUp_ErrorReservationNumberIllegal,

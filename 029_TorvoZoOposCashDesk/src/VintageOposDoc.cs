@@ -22,6 +22,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using OrderItemPriceCalculator = TorvoZo.Oss.OrderServices.OrderItemPriceCalculator;
 
 namespace TorvoZo.OposCashDesk
 {
@@ -108,7 +109,7 @@ namespace TorvoZo.OposCashDesk
             {
                 UpdateAllViews(UpdateHint.AllowReceiptPrintingFromRecentTransactionListConfigChanged);
             }
-            else if (!configurationChangesInfo.HasValue || configurationChangesInfo.HasValue && !configurationChangesInfo.Value.Equals(ConfiguratorCtrl.ChangesInfo.Empty))
+            else if (!configurationChangesInfo.HasValue || configurationChangesInfo.HasValue && !configurationChangesInfo.Value.Equals(ConfiguratorCtrl.ChangesInfo.None))
             {
                 ContractDataManager = new TorvoZo.OposCashDesk.VintageOpos.ContractDataManager(_salesServiceManager, Contractors);
                 UpdateAllViews(UpdateHint.ConfigChanged);
@@ -126,7 +127,7 @@ namespace TorvoZo.OposCashDesk
             {
                 // A failure while wrapping the price calculator leaves the order's own calculator
                 // in place.
-                _currentOrder.OrderItemPriceCalculator = new OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.All);
+                _currentOrder.OrderItemPriceCalculator = new OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.LocalPriceCalculationFirst);
             }
             catch { }
 
@@ -290,7 +291,7 @@ namespace TorvoZo.OposCashDesk
                                 Order existingOrder = _salesServiceManager.GetOrder(_shoppingBasket.Id);
                                 foreach (OrderItem orderItem in existingOrder.OrderItems)
                                 {
-                                    if (orderItem.SalesStatus == TorvoZo.Oss.Orders.SalesStatus.Cancelled)
+                                    if (orderItem.SalesStatus == TorvoZo.Oss.Orders.SalesStatus.Canceled)
                                     {
                                         StandardMessageBox.Show(Properties.Resources.VintageOpos_AddToReservationError, Properties.Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Hand, Properties.Resources.VintageOpos_AddToReservationErrorHeader);
                                         return;
@@ -428,7 +429,7 @@ namespace TorvoZo.OposCashDesk
                             // The restored calculator is wrapped with Usage.All, the same wrapping
                             // used when a basket line is edited.
                             _currentOrder.OrderItemPriceCalculator = _orgTabCalc;
-                            _currentOrder.OrderItemPriceCalculator = new TorvoZo.Oss.OrderServices.OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.All);
+                            _currentOrder.OrderItemPriceCalculator = new TorvoZo.Oss.OrderServices.OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.LocalPriceCalculationFirst);
                         }
                     }
                     catch
@@ -634,9 +635,9 @@ namespace TorvoZo.OposCashDesk
                 CashDeskEngine.Instance.Order = _shoppingBasket;
                 CashDeskEngine.Instance.OrderItemContainerList = new List<OrderItemContainer>();
                 CashDeskEngine.Instance.IssueOrderOnSameTicket = false;
-                CashDeskEngine.Instance.ProductionSettings.TicketFeedPosition = TicketPosition.ForwardToBezel;
+                CashDeskEngine.Instance.ProductionSettings.TicketFeedPosition = TicketPosition.Front;
                 CashDeskEngine.Instance.ProductionSettings.EraseBeforePrint = _eraseBeforePrint;
-                CashDeskEngine.Instance.ProductionSettings.CheckFlexspaceDataCarrierPrintable = _settings.CheckFlexspaceDataCarrierPrintable;
+                CashDeskEngine.Instance.ProductionSettings.CheckFlexspaceDataCarrierPrintable = Properties.Settings.Default.CheckFlexspaceDataCarrierPrintable;
 
                 foreach (OrderItem orderItem in _shoppingBasket.OrderItems)
                 {
@@ -773,7 +774,7 @@ namespace TorvoZo.OposCashDesk
                     ticketItem.ContactId = orderItemDataProvider.CreateOrderItemContactId(ticketProduct, ticketItem, ticketItem.ParentTicketOrderItem.ConsumerCategory, photoRequired, 
                         validFrom, sequenceNumber, totalNumber);
                 }
-                else if (photoRequired != PhotoRequiredType.Disabled)
+                else if (photoRequired != PhotoRequiredType.No)
                 {
                     // The product's photo setting is made to match the category's setting before
                     // the photo is requested.
@@ -1550,7 +1551,7 @@ namespace TorvoZo.OposCashDesk
                         }
                         else
                         {
-                            ticketOrderItem.TicketMediaType = TicketMediaType.Unknown;
+                            ticketOrderItem.TicketMediaType = TicketMediaType.Undefined;
                         }
                     }
                 }
@@ -1701,7 +1702,7 @@ namespace TorvoZo.OposCashDesk
 
             if (ticketProduct != null && salesServiceManager != null)
             {
-                ReadOnlyCollection<TicketMediaType> ticketMediaTypes = ticketProduct.GetTicketMediaTypes();
+                IList<TicketMediaType> ticketMediaTypes = ticketProduct.GetTicketMediaTypes();
 
                 foreach (TicketMediaType ticketMediaType in ticketMediaTypes)
                 {
@@ -1839,7 +1840,7 @@ namespace TorvoZo.OposCashDesk
             if (_bulkReservationProductions != null && _bulkReservationProductions.Count > 0)
             {
                 if (CashDeskEngine.Instance.ProduceOrderStateX.ProductionFinalResultX == CashDeskEngine.ProduceOrderState.ProductionFinalResult.OK ||
-                    CashDeskEngine.Instance.ProduceOrderStateX.ProductionFinalResultX == CashDeskEngine.ProduceOrderState.ProductionFinalResult.Opos_Cancelled)
+                    CashDeskEngine.Instance.ProduceOrderStateX.ProductionFinalResultX == CashDeskEngine.ProduceOrderState.ProductionFinalResult.CanceledByUser)
                 {
                     return true;
                 }

@@ -222,7 +222,7 @@ namespace TorvoZo.OposCashDesk
                 pictureBox.Image = Resources.ble_dark;
                 toolTipText = Resources.VintageOpos_Tooltip_CanBeIssuedAsMobileFlowTicket;
             }
-            else if (eTicketType == CatalogDictionary.ETicketType.ETicket)
+            else if (eTicketType == CatalogDictionary.ETicketType.Email)
             {
                 pictureBox.Image = Resources.eticket_dark;
                 toolTipText = Resources.VintageOpos_Tooltip_CanBeIssuedAsETicket;
@@ -1161,7 +1161,7 @@ namespace TorvoZo.OposCashDesk
 
                     // Included add-ons cannot be toggled. AutoCheck is off and the box is
                     // disabled, but it still shows whether the sub-item is really there.
-                    if (addItem.AddItem.Type == AdditionalProductItem.UsageType.Incl)
+                    if (addItem.AddItem.Type == AdditionalProductItem.UsageType.Mandatory)
                     {
                         checkBox.Checked = true;
                         checkBox.Enabled = false;

@@ -1287,5 +1287,10 @@ namespace TorvoZo.Oss.Common.Ticketing {
         Chip125kHz = 19,
         Mifare = 20,
         ThermalHardTicket = 21,
+        Printable = 22,
+        Contactless = 23,
+        E_Ticket = 24,
+        ExternalElement = 25,
+        Card = 26,
     }
 }

@@ -18,6 +18,7 @@ namespace TorvoZo.Oss.Orders
         TopUp,
         Extension,
         IdentificationReplacement,
-        None
+        None,
+        Pending
     }
 }

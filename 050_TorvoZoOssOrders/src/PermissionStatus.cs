@@ -15,6 +15,8 @@ namespace TorvoZo.Oss.Orders
         Expired,
         Revoked,
         NoStatus,
-        Invalidated
+        Invalidated,
+        WaitingForPayment,
+        NotPrinted
     }
 }

@@ -35,5 +35,6 @@ namespace TorvoZo.Oss.Orders
         Exchanged,
         SwitchOff,
         Void,
+        Valid,
     }
 }

@@ -32,6 +32,11 @@ namespace TorvoZo.Oss.PaymentConfiguration
         /// Custom extension
         /// </summary>
         Custom = 4,
+
+        /// <summary>
+        /// Paid by a contact (local payments)
+        /// </summary>
+        Contact = 5,
     }
 
     /// <summary>

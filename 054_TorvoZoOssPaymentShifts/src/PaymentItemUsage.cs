@@ -22,5 +22,10 @@ namespace TorvoZo.Oss.PaymentShifts
 		/// </summary>
 		Guarantee,
 
+		/// <summary>
+		/// The payment is a deposit
+		/// </summary>
+		Deposit,
+
 	}
 }

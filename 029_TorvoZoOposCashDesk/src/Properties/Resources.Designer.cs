@@ -1006,15 +1006,17 @@ namespace TorvoZo.OposCashDesk.Properties {
             }
         }
         
-        internal static string MenuButton {
+        internal static System.Drawing.Bitmap MenuButton {
             get {
-                return ResourceManager.GetString("MenuButton", resourceCulture);
+                object obj = ResourceManager.GetObject("MenuButton", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
-        internal static string MenuButtonSelected {
+        internal static System.Drawing.Bitmap MenuButtonSelected {
             get {
-                return ResourceManager.GetString("MenuButtonSelected", resourceCulture);
+                object obj = ResourceManager.GetObject("MenuButtonSelected", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         

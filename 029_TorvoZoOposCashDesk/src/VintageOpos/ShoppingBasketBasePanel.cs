@@ -436,7 +436,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                             var contingentType = CashDeskEngine.Instance.CatalogDictionary.GetETicketType(Doc.SalesServiceManager, toi.ProductId, toi.ConsumerCategoryId, toi.PriceCategoryId);
                             if (contingentType == CatalogDictionary.ETicketType.MobileFlow)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicketContingent;
-                            else if (contingentType == CatalogDictionary.ETicketType.Contingent)
+                            else if (contingentType == CatalogDictionary.ETicketType.Email)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicket;
                         }
                         catch
@@ -454,10 +454,10 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                             case TicketMediaType.Card:
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.Card;
                                 break;
-                            case TicketMediaType.ContactLess:
+                            case TicketMediaType.Contactless:
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ContactLess;
                                 break;
-                            case TicketMediaType.BarCode:
+                            case TicketMediaType.Barcode:
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.BarCode;
                                 break;
                         }
@@ -640,7 +640,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
             // first entry.
             _oldState = _state.CurrentState;
 
-            if (currentState == States.Start)
+            if (currentState == States.Empty)
             {
                 ShoppingBasketControl.BuyButtonEnabled = false;
                 ShoppingBasketControl.ReserveButtonEnabled = false;
