@@ -54,7 +54,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             appSettings.PermissionServiceUri = atStandIn(appSettings.PermissionServiceUri);
             appSettings.SalesMessageServiceUri = atStandIn(appSettings.SalesMessageServiceUri);
             appSettings.SalesServiceUri = atStandIn(appSettings.SalesServiceUri);
-            appSettings.csUri = backOffice.Contracts.Address.ToString();
+            appSettings.ContactSearchUri = backOffice.Contracts.Address.ToString();
 
             var settings = new OposClientSettings();
             settings.WsHost = backOffice.Host.UriOf("").Authority;
