@@ -413,7 +413,7 @@ namespace TorvoZo.OposCashDesk
                                                 {
                                                     ticketItem.Identification.ETicketData = new ETicketData
                                                     {
-                                                        DeliveryType = ETicketDeliveryType.Mail,
+                                                        DeliveryType = ETicketDeliveryType.Email,
                                                         RecipientEmail = ticketItem.Contact.Email
                                                     };
                                                 }

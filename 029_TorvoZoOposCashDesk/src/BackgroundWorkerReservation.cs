@@ -314,7 +314,7 @@ namespace TorvoZo.OposCashDesk
                     // Any setting value other than "Mail" gives the INTERNET delivery mode.
                     if (Settings.Default.ReservationDeliveryMode == "Mail")
                     {
-                        CashDeskEngine.Instance.Order.DeliveryMode = DeliveryModeEnum.COUPON;
+                        CashDeskEngine.Instance.Order.DeliveryMode = DeliveryModeEnum.Mail;
                     }
                     else
                     {

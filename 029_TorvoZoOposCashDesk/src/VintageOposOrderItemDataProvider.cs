@@ -326,7 +326,7 @@ namespace TorvoZo.OposCashDesk
                     Contact contact = form.SelectedContact;
                     if (contact != null)
                     {
-                        if (photoRequired == PhotoRequiredType.Yes)
+                        if (photoRequired == PhotoRequiredType.Mandatory)
                         {
                             // ImageExists is a nullable flag; both false and null lead to a photo
                             // prompt. Errors while taking or saving the photo are swallowed, so

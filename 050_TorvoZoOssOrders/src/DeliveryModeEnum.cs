@@ -8,6 +8,7 @@ namespace TorvoZo.Oss.Orders
         Mail,
         Pickup,
         NotPaid,
-        Other
+        Other,
+        INTERNET
     }
 }

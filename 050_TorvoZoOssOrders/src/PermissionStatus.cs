@@ -17,6 +17,7 @@ namespace TorvoZo.Oss.Orders
         NoStatus,
         Invalidated,
         WaitingForPayment,
-        NotPrinted
+        NotPrinted,
+        Reserved
     }
 }

@@ -57,6 +57,14 @@ public class MessageDlgAdvancedForm2 : Form
 		}
 	}
 
+	/// <summary>
+	/// The dialog reports a failed trace-file send: its mail button is disabled.
+	/// </summary>
+	public bool IsSendTracefileError
+	{
+		set { _messageCtrl.IsSendTracefileError = value; }
+	}
+
 	private void AddButton(string text, DialogResult result)
 	{
 		Button button = new Button { Text = text, DialogResult = result, AutoSize = true };

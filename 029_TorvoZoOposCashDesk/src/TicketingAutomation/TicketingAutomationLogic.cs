@@ -503,7 +503,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
               // Only when no contact data is required but a photo always is, the photo comes from
               // the ticket item attributes; catalog is set only for ticket products, so this
               // relies on photoRequired being set only in that case.
-              if (!contactDataRequired && photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+              if (!contactDataRequired && photoRequired == PhotoRequiredType.Mandatory)
               {
                 contactImage = GetContactImageFromAttributes(catalog.AttributeTypes, ti.Attributes);
               }
@@ -2090,7 +2090,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
           }
         }
         // photo
-        if (photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+        if (photoRequired == PhotoRequiredType.Mandatory)
         {
           // A missing photo is looked up in the database only for a stored contact, one with a
           // non-empty ID.
@@ -2123,7 +2123,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
       else // contact is null
       {
         // in this case only validate if a photo is required
-        if (photoRequired == PhotoRequiredType.PhotoAlwaysRequired)
+        if (photoRequired == PhotoRequiredType.Mandatory)
         {
           return false;
         }

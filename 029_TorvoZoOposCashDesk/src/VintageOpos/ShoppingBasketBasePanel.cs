@@ -496,7 +496,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                     ccName = orderItem.ConsumerCategory.DisplayName;
                 }
 
-                ShoppingBasketVM item = new ShoppingBasketVM(orderItem,
+                ShoppingBasketVM basketItem = new ShoppingBasketVM(orderItem,
                                                              orderItem.ProductName,
                                                              additionalProducts,
                                                              ccName,
@@ -508,9 +508,9 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                                                              ticketMediaType,
                                                              producedCount,
                                                              first);
-                item.ContingentProduct = orderItem.GetContingentProductName();
+                basketItem.ContingentProduct = orderItem.GetContingentProductName();
 
-                shoppingBasketVMList.Add(item);
+                shoppingBasketVMList.Add(basketItem);
             }
         }
 

@@ -220,6 +220,10 @@ namespace TorvoZo.Oss.Common.Identifications
         /// </summary>
         Weblink,
 
+        /// <summary>
+        /// Not delivered (mobile flow).
+        /// </summary>
+        None,
     }
     /// <summary>
     /// Represents the status of the eTicket.
