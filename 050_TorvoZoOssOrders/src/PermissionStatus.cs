@@ -15,6 +15,9 @@ namespace TorvoZo.Oss.Orders
         Expired,
         Revoked,
         NoStatus,
-        Invalidated
+        Invalidated,
+        WaitingForPayment,
+        NotPrinted,
+        Reserved
     }
 }
