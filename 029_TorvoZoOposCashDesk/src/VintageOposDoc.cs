@@ -108,7 +108,7 @@ namespace TorvoZo.OposCashDesk
             {
                 UpdateAllViews(UpdateHint.AllowReceiptPrintingFromRecentTransactionListConfigChanged);
             }
-            else if (!configurationChangesInfo.HasValue || configurationChangesInfo.HasValue && !configurationChangesInfo.Value.Equals(ConfiguratorCtrl.ChangesInfo.Empty))
+            else if (!configurationChangesInfo.HasValue || configurationChangesInfo.HasValue && !configurationChangesInfo.Value.Equals(ConfiguratorCtrl.ChangesInfo.None))
             {
                 ContractDataManager = new TorvoZo.OposCashDesk.VintageOpos.ContractDataManager(_salesServiceManager, Contractors);
                 UpdateAllViews(UpdateHint.ConfigChanged);

@@ -60,7 +60,7 @@ namespace TorvoZo.OposCashDesk
             {
                 form.ShowDialog();
                 string selectedCategoryGuid = product.PriceCategory.FindGuid(form.SelectedValue);
-                AttributeInstance changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
+                AttributeInstance<string> changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
                 return new Category(changedAttributeInstance);
             }
         }
@@ -76,7 +76,7 @@ namespace TorvoZo.OposCashDesk
             {
                 form.ShowDialog();
                 string selectedCategoryGuid = product.ConsumerCategory.FindGuid(form.SelectedValue);
-                AttributeInstance changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
+                AttributeInstance<string> changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
                 return new Category(changedAttributeInstance);
             }
         }
@@ -326,7 +326,7 @@ namespace TorvoZo.OposCashDesk
                     Contact contact = form.SelectedContact;
                     if (contact != null)
                     {
-                        if (photoRequired == PhotoRequiredType.Yes)
+                        if (photoRequired == PhotoRequiredType.Mandatory)
                         {
                             // ImageExists is a nullable flag; both false and null lead to a photo
                             // prompt. Errors while taking or saving the photo are swallowed, so
@@ -485,8 +485,8 @@ namespace TorvoZo.OposCashDesk
                 }
                 return false;
             }
-            // Without an order item, only automatic additional products are included.
-            return additionalProductItem.Type == AdditionalProductItem.UsageType.Automatic;
+            // Without an order item, only recommended additional products are included.
+            return additionalProductItem.Type == AdditionalProductItem.UsageType.Recommended;
         }
 
         /// <summary>

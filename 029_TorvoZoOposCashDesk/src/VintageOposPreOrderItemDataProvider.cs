@@ -56,14 +56,14 @@ namespace TorvoZo.OposCashDesk
                 FormCategorySelection form = new FormCategorySelection(product.PriceCategory.GetRangeDisplayNames(), false);
                 form.ShowDialog();
                 string selectedCategoryGuid = product.PriceCategory.FindGuid(form.SelectedValue);
-                AttributeInstance changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
+                AttributeInstance<string> changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
                 return new Category(changedAttributeInstance);
             }
             else
             {
                 // The key goes straight to ModifyValue without a FindGuid lookup, so it must
                 // already be the value stored in the category attribute.
-                AttributeInstance changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(_priceCategoryKey);
+                AttributeInstance<string> changedAttributeInstance = product.PriceCategory.AttributeInstance.ModifyValue(_priceCategoryKey);
                 return new Category(changedAttributeInstance);
             }
         }
@@ -80,12 +80,12 @@ namespace TorvoZo.OposCashDesk
                 FormCategorySelection form = new FormCategorySelection(product.ConsumerCategory.GetRangeDisplayNames(), false);
                 form.ShowDialog();
                 string selectedCategoryGuid = product.ConsumerCategory.FindGuid(form.SelectedValue);
-                AttributeInstance changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
+                AttributeInstance<string> changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(selectedCategoryGuid);
                 return new Category(changedAttributeInstance);
             }
             else
             {
-                AttributeInstance changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(_consumerCategoryKey);
+                AttributeInstance<string> changedAttributeInstance = product.ConsumerCategory.AttributeInstance.ModifyValue(_consumerCategoryKey);
                 return new Category(changedAttributeInstance);
             }
         }
@@ -165,9 +165,9 @@ namespace TorvoZo.OposCashDesk
         /// </returns>
         public bool IsAdditionalProductIncluded(Product productParent, AdditionalProductItem additionalProductItem)
         {
-            // Only automatic additional products are included, since there is no existing order
+            // Only recommended additional products are included, since there is no existing order
             // item to compare with.
-            return additionalProductItem.Type == AdditionalProductItem.UsageType.Automatic;
+            return additionalProductItem.Type == AdditionalProductItem.UsageType.Recommended;
         }
 
         /// <summary>

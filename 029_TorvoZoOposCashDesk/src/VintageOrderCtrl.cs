@@ -1161,7 +1161,7 @@ namespace TorvoZo.OposCashDesk
 
                     // Included add-ons cannot be toggled. AutoCheck is off and the box is
                     // disabled, but it still shows whether the sub-item is really there.
-                    if (addItem.AddItem.Type == AdditionalProductItem.UsageType.Incl)
+                    if (addItem.AddItem.Type == AdditionalProductItem.UsageType.Mandatory)
                     {
                         checkBox.Checked = true;
                         checkBox.Enabled = false;

@@ -51,7 +51,7 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
 
             _attribute = attribute;
 
-            if (_attribute.AttributeType.HasRange && (_attribute.AttributeType.RangeType == RangeType.Continuous))
+            if (_attribute.AttributeType.HasRange && (_attribute.AttributeType.RangeType == RangeType.Interval))
             {
                 string[] range = _attribute.AttributeType.GetDisplayRange();
 

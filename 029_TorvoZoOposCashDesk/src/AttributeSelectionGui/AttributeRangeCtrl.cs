@@ -112,8 +112,8 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
                 if (!_attribute.AttributeType.TryParse(selectedItem, out newValue))
                 {
                     throw new ApplicationException("The specified input value " +
-                                                _attribute.DisplayName + " is not a valid value for the attribute " +
-                                                _attribute.DisplayName + " !");
+                                                _attribute.Name + " is not a valid value for the attribute " +
+                                                _attribute.Name + " !");
                 }
                 result = _attribute.ModifyValue(newValue);
             }

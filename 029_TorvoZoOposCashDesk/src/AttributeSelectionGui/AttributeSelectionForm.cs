@@ -94,9 +94,9 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
         /// <param name="iAttributeUIManagerList">List of interface to communicate from form to the dedicated user control.</param>
         public void PowerUpControlUI(AttributeInstance attribute, List<IAttributeUIManager> iAttributeUIManagerList, int row)
         {
-            // The range check comes before the type checks, so a min-and-max attribute gets the
+            // The range check comes before the type checks, so an enumeration attribute gets the
             // range control whatever its underlying type.
-            if (attribute.AttributeType.HasRange && attribute.AttributeType.RangeType == RangeType.MinAndMax)
+            if (attribute.AttributeType.HasRange && attribute.AttributeType.RangeType == RangeType.Enumeration)
             { // The attribute is a range attribute
                 // The cast throws if a control does not implement IAttributeUIManager.
                 iAttributeUIManagerList.Add((IAttributeUIManager)SetupAttributeControl(tableLayoutPanelAttributes, new AttributeRangeCtrl(attribute, this), row));
@@ -284,7 +284,7 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
 
         private int SortAttributeByDisplayName(AttributeInstance attributeInstance1, AttributeInstance attributeInstance2)
         {
-            return attributeInstance1.DisplayName.CompareTo(attributeInstance2.DisplayName);
+            return attributeInstance1.Name.CompareTo(attributeInstance2.Name);
         }
 
         /// <summary>

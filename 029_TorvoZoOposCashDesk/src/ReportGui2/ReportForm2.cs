@@ -654,14 +654,14 @@ public class ReportForm2 : Form
         // key, so every status may be listed only once.
         Dictionary<SalesStatus, string> salesStatusEnumNames = new Dictionary<SalesStatus, string>();
         salesStatusEnumNames.Add(SalesStatus.Booked, Properties.Resources.SalesStatusEnumBooked);
-        salesStatusEnumNames.Add(SalesStatus.BookedAndTransfered, Properties.Resources.SalesStatusEnumBookedAndTransfered);
+        salesStatusEnumNames.Add(SalesStatus.BookedAndTransferred, Properties.Resources.SalesStatusEnumBookedAndTransfered);
         salesStatusEnumNames.Add(SalesStatus.BookedAndRejected, Properties.Resources.SalesStatusEnumBookedAndRejected);
         salesStatusEnumNames.Add(SalesStatus.Canceled, Properties.Resources.SalesStatusEnumCanceled);
-        salesStatusEnumNames.Add(SalesStatus.CanceledAndTransfered, Properties.Resources.SalesStatusEnumCanceledAndTransfered);
+        salesStatusEnumNames.Add(SalesStatus.CanceledAndTransferred, Properties.Resources.SalesStatusEnumCanceledAndTransfered);
         salesStatusEnumNames.Add(SalesStatus.CanceledAndRejected, Properties.Resources.SalesStatusEnumCanceledAndRejected);
         salesStatusEnumNames.Add(SalesStatus.Pending, Properties.Resources.SalesStatusEnumPending);
         salesStatusEnumNames.Add(SalesStatus.Corrected, Properties.Resources.SalesStatusEnumCorrected);
-        salesStatusEnumNames.Add(SalesStatus.None, Properties.Resources.salesStatusNoStatus);
+        salesStatusEnumNames.Add(SalesStatus.NoStatus, Properties.Resources.salesStatusNoStatus);
         _localizedTextData.SalesStatusEnumNames = salesStatusEnumNames;
 
         Cursor saveCursor = Cursor;

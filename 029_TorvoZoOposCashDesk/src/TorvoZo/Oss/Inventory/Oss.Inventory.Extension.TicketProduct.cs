@@ -23,9 +23,9 @@ namespace TorvoZo.Oss.Inventory
       // collection.
       List<Common.Ticketing.TicketMediaType> types = new List<Common.Ticketing.TicketMediaType>();
       types.AddRange(ticketProduct.TicketMediaTypes);
-      // Nothing is not a real media type, so it is never added; the product's own list is copied
+      // Undefined is not a real media type, so it is never added; the product's own list is copied
       // as is.
-      if (ticketProduct.DefaultTicketMediaType != Common.Ticketing.TicketMediaType.Nothing)
+      if (ticketProduct.DefaultTicketMediaType != Common.Ticketing.TicketMediaType.Undefined)
       {
         // The default is appended only when missing, so it appears once and after the product's
         // types.
