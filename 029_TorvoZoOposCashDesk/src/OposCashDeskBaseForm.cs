@@ -2032,7 +2032,7 @@ namespace TorvoZo.OposCashDesk
             {
                 UpdateInfo updateInfo = _updateEngine.CheckForUpdate(checkAvailability);
                 
-                if (updateInfo.UpdateAvailable)
+                if (updateInfo.Installed)
                 {
                     // new Bugfix THIRD-4694 Application does not start after updateserver update
                     bool isOsOutdated = false;

@@ -1698,11 +1698,11 @@ namespace TorvoZo.OposCashDesk
                             _shift = _salesServiceManager.CreatePointOfSaleShift(DateTime.Now, PointOfSaleId, true);
 
                             var ptc = new Oss.PaymentConfiguration.PaymentTypeSearchCriteria();
-                            ptc.ActiveFilter = ActiveFilter.OnlyActive;
+                            ptc.ActiveFilter = ActiveFilter.Active;
                             _paymentTypes = _salesServiceManager.GetPaymentTypes(ptc);
 
                             var bcisc = new Oss.PaymentConfiguration.BankCardIssuerSearchCriteria();
-                            bcisc.ActiveFilter = ActiveFilter.OnlyActive;
+                            bcisc.ActiveFilter = ActiveFilter.Active;
                             _cardIssuers = _salesServiceManager.GetBankCardIssuers(bcisc);
 
                             if ((FiscalDeviceManager.HasFiscalDevice &&
@@ -1724,11 +1724,11 @@ namespace TorvoZo.OposCashDesk
                             _shift = _salesServiceManager.CreateUserShift(DateTime.Now, true);
 
                             var ptc = new Oss.PaymentConfiguration.PaymentTypeSearchCriteria();
-                            ptc.ActiveFilter = ActiveFilter.OnlyActive;
+                            ptc.ActiveFilter = ActiveFilter.Active;
                             _paymentTypes = _salesServiceManager.GetPaymentTypes(ptc);
 
                             var bcisc = new Oss.PaymentConfiguration.BankCardIssuerSearchCriteria();
-                            bcisc.ActiveFilter = ActiveFilter.OnlyActive;
+                            bcisc.ActiveFilter = ActiveFilter.Active;
                             _cardIssuers = _salesServiceManager.GetBankCardIssuers(bcisc);
 
                             if ((FiscalDeviceManager.HasFiscalDevice &&

@@ -126,7 +126,7 @@ namespace TorvoZo.OposCashDesk
             {
                 // A failure while wrapping the price calculator leaves the order's own calculator
                 // in place.
-                _currentOrder.OrderItemPriceCalculator = new OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.All);
+                _currentOrder.OrderItemPriceCalculator = new OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.LocalPriceCalculationFirst);
             }
             catch { }
 
@@ -425,10 +425,10 @@ namespace TorvoZo.OposCashDesk
                     {
                         if (_currentOrder != null)
                         {
-                            // The restored calculator is wrapped with Usage.All, the same wrapping
+                            // The restored calculator is wrapped with Usage.LocalPriceCalculationFirst, the same wrapping
                             // used when a basket line is edited.
                             _currentOrder.OrderItemPriceCalculator = _orgTabCalc;
-                            _currentOrder.OrderItemPriceCalculator = new TorvoZo.Oss.OrderServices.OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.All);
+                            _currentOrder.OrderItemPriceCalculator = new TorvoZo.Oss.OrderServices.OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.LocalPriceCalculationFirst);
                         }
                     }
                     catch
