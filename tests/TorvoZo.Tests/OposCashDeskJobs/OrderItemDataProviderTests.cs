@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Contacts;
+using TorvoZo.Oss.Inventory;
+using TorvoZo.Oss.Orders;
+using TorvoZo.Tests.BackOffice;
+using TorvoZo.Tests.SalesServicesJobs;
+using Xunit;
+
+namespace TorvoZo.Tests.OposCashDeskJobs
+{
+    /// <summary>
+    /// The cash desk's order item data providers (<see cref="VintageOposPreOrderItemDataProvider"/> when a line is
+    /// added, <see cref="VintageOposOrderItemDataProvider"/> when the basket's lines are built again) and the
+    /// configurator saving its settings, against the back-office stand-in's catalog.
+    /// </summary>
+    [Collection("BackOffice")]
+    public sealed class OrderItemDataProviderTests : IDisposable
+    {
+        private static readonly Guid DayPassId = new Guid("55555555-6666-4777-8888-999999999901");
+        private const string Child = "11111111-2222-4333-8444-555555555502";
+        private const string Standard = "22222222-3333-4444-8555-666666666601";
+
+        private readonly SalesServiceManagerFixture _ssm;
+
+        public OrderItemDataProviderTests(BackOfficeFixture backOffice)
+        {
+            _ssm = new SalesServiceManagerFixture(backOffice);
+        }
+
+        public void Dispose()
+        {
+            _ssm.Dispose();
+        }
+
+        [Fact]
+        public void AnOrderItemGetsTheChosenCategoriesAndIsBuiltAgainWithoutADialog()
+        {
+            var manager = _ssm.Manager;
+            var settings = new OposClientSettings();
+            Product dayPass = _ssm.Catalog.Catalog.GetProduct(DayPassId);
+            Order order = manager.CreateOrder(DateTime.Now, true);
+
+            // As VintageOposDoc.AddOrderItem: the row's category ids go through the pre-order provider.
+            manager.OrderItemDataProvider = new VintageOposPreOrderItemDataProvider(manager, Child, Standard, settings);
+            OrderItem orderItem = manager.AddOrderItem(order, dayPass, new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, true, false, false, false);
+
+            Assert.Equal(Child, orderItem.ConsumerCategory.Guid);
+            Assert.Equal(Standard, orderItem.PriceCategory.Guid);
+
+            // As VintageOposDoc rebuilds a line: the categories and attributes given, the rest asked of the provider.
+            Catalog catalog = manager.GetCatalogForProduct(orderItem.Product.Id);
+            var provider = new VintageOposOrderItemDataProvider(orderItem, manager, settings, false, new Dictionary<Guid, Contact>());
+            OrderItem rebuilt = Order.CreateOrderItem(orderItem.Product, orderItem.Quantity, 1, orderItem.ConsumerCategory, orderItem.PriceCategory,
+                orderItem.Attributes, DateTime.Today, false, false, null, catalog, false, provider, manager.GetNetPricesForProduct(orderItem.Product.Id));
+
+            Assert.Equal(0, Application.OpenForms.Count);
+            Assert.Equal(Child, rebuilt.ConsumerCategory.Guid);
+            Assert.Equal(Standard, rebuilt.PriceCategory.Guid);
+            Assert.Equal(orderItem.Attributes.Select(a => a.Key), rebuilt.Attributes.Select(a => a.Key));
+            Assert.Equal(orderItem.UnitPrice, rebuilt.UnitPrice);
+        }
+
+        [Fact]
+        public void TheConfiguratorSavesAChangedHost()
+        {
+            var settings = new OposClientSettings();
+            string previousHost = settings.WsHost;
+            settings.ServiceAuthenticationPassword = OposDataProtection.Encrypt(SalesServiceManagerFixture.Password);
+            string host = "127.0.0.1:" + new Random().Next(20000, 30000);
+            try
+            {
+                using (var form = new ConfiguratorForm(settings, _ssm.Manager))
+                {
+                    form.Show();
+                    ((TextBox)form.Controls.Find("tbxHost", true).Single()).Text = host;
+                    form.DialogResult = DialogResult.OK;
+                    form.Close();
+
+                    Assert.True(form.ChangesInfo.HasFlag(ConfiguratorCtrl.ChangesInfo.ConfigChangedRebootOfBusinessLogic));
+                }
+
+                Assert.Equal(host, settings.WsHost);
+                Assert.Equal(host, new OposClientSettings().WsHost);
+            }
+            finally
+            {
+                settings.WsHost = previousHost;
+                settings.Save();
+            }
+        }
+    }
+}
