@@ -29,7 +29,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public TicketingPipeTests(BackOfficeFixture backOffice)
         {
             Directory.CreateDirectory(_dir);
-            if (_form == null)
+            if (_form == null || !SalesServiceManagerController.IsSalesServiceManagerAvailable())
                 _form = Boot(backOffice);
             _server = new OposNamedPipeServer(@"Torvozo.Opos.CashDesk.Automation");
             _server.Start();
@@ -44,25 +44,33 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         /// <summary>The cash desk's boot as the form's Shown starts it, with the settings that point it at the stand-in.</summary>
         private static DeskForm Boot(BackOfficeFixture backOffice)
         {
+            // As the boot test (BootTests) points them: custom URIs at the stand-in, a VALLEY cash desk of RESORT.
             var appSettings = TorvoZo.OposCashDesk.Properties.Settings.Default;
+            Func<string, string> uriOf = path => backOffice.Host.UriOf(path).ToString();
             appSettings.UseCustomUris = true;
-            Func<string, string> atStandIn = uri => backOffice.Host.UriOf(new Uri(uri).PathAndQuery.TrimStart('/')).ToString();
-            appSettings.ConfigurationServiceUri = atStandIn(appSettings.ConfigurationServiceUri);
-            appSettings.ContactServiceUri = atStandIn(appSettings.ContactServiceUri);
-            appSettings.InventoryServiceUri = atStandIn(appSettings.InventoryServiceUri);
-            appSettings.PaymentShiftServiceUri = atStandIn(appSettings.PaymentShiftServiceUri);
-            appSettings.PermissionServiceUri = atStandIn(appSettings.PermissionServiceUri);
-            appSettings.SalesMessageServiceUri = atStandIn(appSettings.SalesMessageServiceUri);
-            appSettings.SalesServiceUri = atStandIn(appSettings.SalesServiceUri);
-            appSettings.ContactSearchUri = backOffice.Contracts.Address.ToString();
+            appSettings.UsePaymentAndShift = true;
+            appSettings.InventoryServiceUri = uriOf("webservice/sc/v16/services/DTAInventoryServiceInterfacePort");
+            appSettings.PermissionServiceUri = uriOf("webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
+            appSettings.SalesServiceUri = uriOf("webservice/sc/v16/services/DTASalesServiceInterfacePort");
+            appSettings.ContactServiceUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
+            appSettings.ContactSearchUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
+            appSettings.ConfigurationServiceUri = uriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
+            appSettings.SalesMessageServiceUri = uriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort");
+            appSettings.PaymentShiftServiceUri = uriOf("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort");
 
             var settings = new OposClientSettings();
-            settings.WsHost = backOffice.Host.UriOf("").Authority;
+            settings.FirstExec = false;
+            settings.AutoLogon = true;
             settings.DeviceType = "CoderSimulator";
-            settings.ServiceAuthenticationClient = "RESORT";
+            settings.ForceCheckFirmwareUpdate = false;
+            settings.ServiceAuthenticationOrganization = "RESORT";
+            settings.ServiceAuthenticationClient = "VALLEY";
             settings.ServiceAuthenticationPointOfSale = "CASH1";
             settings.ServiceAuthenticationUser = "cashier";
             settings.ServiceAuthenticationPassword = "@secret";
+            settings.UpdateUri = string.Empty;
+            settings.ProxyUseIESettings = false;
+            settings.ProxyHost = string.Empty;
 
             var form = new DeskForm(settings);
             CashDeskEngine.Instance.Controller = new DeskController(form);
