@@ -22,6 +22,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     public sealed class OrderItemDataProviderTests : IDisposable
     {
         private static readonly Guid DayPassId = new Guid("55555555-6666-4777-8888-999999999901");
+        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
         private const string Child = "11111111-2222-4333-8444-555555555502";
         private const string Standard = "22222222-3333-4444-8555-666666666601";
 
@@ -63,6 +64,27 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.Equal(Standard, rebuilt.PriceCategory.Guid);
             Assert.Equal(orderItem.Attributes.Select(a => a.Key), rebuilt.Attributes.Select(a => a.Key));
             Assert.Equal(orderItem.UnitPrice, rebuilt.UnitPrice);
+        }
+
+        [Fact]
+        public void ANewLineTakesTheRecommendedAddOnsAndARebuiltLineOnlyThoseItHolds()
+        {
+            var manager = _ssm.Manager;
+            var settings = new OposClientSettings();
+            Product dayPass = _ssm.Catalog.Catalog.GetProduct(DayPassId);
+            Product keycard = _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId);
+            var one = new Quantity(1m, QuantityUnit.ItemQuantityUnit);
+            var recommended = new AdditionalProductItem(keycard, one, AdditionalProductItem.UsageType.Recommended);
+            var optional = new AdditionalProductItem(keycard, one, AdditionalProductItem.UsageType.Optional);
+            manager.OrderItemDataProvider = new VintageOposPreOrderItemDataProvider(manager, Child, Standard, settings);
+            OrderItem withoutAddOns = manager.AddOrderItem(manager.CreateOrder(DateTime.Now, true), dayPass, one, DateTime.Today, true, false, false, false);
+
+            var newLine = new VintageOposOrderItemDataProvider(null, manager, settings, false, new Dictionary<Guid, Contact>());
+            var rebuiltLine = new VintageOposOrderItemDataProvider(withoutAddOns, manager, settings, false, new Dictionary<Guid, Contact>());
+
+            Assert.True(newLine.IsAdditionalProductIncluded(dayPass, recommended));
+            Assert.False(newLine.IsAdditionalProductIncluded(dayPass, optional));
+            Assert.False(rebuiltLine.IsAdditionalProductIncluded(dayPass, recommended));
         }
 
         [Fact]
