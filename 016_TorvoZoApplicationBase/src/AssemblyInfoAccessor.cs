@@ -31,5 +31,23 @@ namespace TorvoZo.ApplicationBase
                 return product != null ? product.Product : _assembly.GetName().Name;
             }
         }
+
+        public string Copyright
+        {
+            get
+            {
+                var copyright = (AssemblyCopyrightAttribute)System.Attribute.GetCustomAttribute(_assembly, typeof(AssemblyCopyrightAttribute));
+                return copyright != null ? copyright.Copyright : string.Empty;
+            }
+        }
+
+        public string Company
+        {
+            get
+            {
+                var company = (AssemblyCompanyAttribute)System.Attribute.GetCustomAttribute(_assembly, typeof(AssemblyCompanyAttribute));
+                return company != null ? company.Company : string.Empty;
+            }
+        }
     }
 }

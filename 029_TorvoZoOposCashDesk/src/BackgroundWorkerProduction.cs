@@ -210,7 +210,7 @@ namespace TorvoZo.OposCashDesk
                         SalesServiceManagerException ssmException = ex as SalesServiceManagerException;
                         if (ssmException != null && ssmException.Message.Contains("ProduceTicketOrderItem"))
                         {
-                            ex = ssmException.Clone(Properties.Resources.ErrorProduceTicketOrderItemFailed);
+                            ex = (Exception)ssmException.Clone(Properties.Resources.ErrorProduceTicketOrderItemFailed);
                         }
                         Trc.Write("_BACKGROUNDWORKER ProduceTicketOrder failed", TraceLevel.Info, "Cashdesk", "OPOS");
                         Trc.Write("_BACKGROUNDWORKER Exception " + ex.Message, TraceLevel.Info, "Cashdesk", "OPOS");
@@ -339,7 +339,7 @@ namespace TorvoZo.OposCashDesk
                                     }
 
                                     produceTicketContext = SalesServiceManagerController.CreateTicketProcessingContext(ticketOrderItem);
-                                    produceTicketContext.Activity = TicketProcessingActivity.Production;
+                                    produceTicketContext.Activity = TicketProcessingActivity.ProduceTicket;
                                     productionTicketHandler = ticketHandler;
 
                                     TicketProcessingResult result = new TicketProcessingResult();
@@ -413,7 +413,7 @@ namespace TorvoZo.OposCashDesk
                                                 {
                                                     ticketItem.Identification.ETicketData = new ETicketData
                                                     {
-                                                        DeliveryType = ETicketDeliveryType.Mail,
+                                                        DeliveryType = ETicketDeliveryType.Email,
                                                         RecipientEmail = ticketItem.Contact.Email
                                                     };
                                                 }
@@ -479,7 +479,7 @@ namespace TorvoZo.OposCashDesk
                                     // localized message. Other exceptions keep their own text.
                                     if (ssmException != null && ssmException.Message.Contains("ProduceTicketOrderItem"))
                                     {
-                                        ex = ssmException.Clone(Properties.Resources.ErrorProduceTicketOrderItemFailed);
+                                        ex = (Exception)ssmException.Clone(Properties.Resources.ErrorProduceTicketOrderItemFailed);
                                     }
                                     Trc.Write("_BACKGROUNDWORKER ProduceTicketOrderItem failed", TraceLevel.Info, "Cashdesk", "OPOS");
                                     Trc.Write("_BACKGROUNDWORKER Exception " + ex.Message, TraceLevel.Info, "Cashdesk", "OPOS");
@@ -691,7 +691,7 @@ namespace TorvoZo.OposCashDesk
             List<TicketPosition> allFeedPositions = new List<TicketPosition>();
             if (ticketOrderItem.ForceManualFeed)
             {
-                allFeedPositions.Add(TicketPosition.TrayA);
+                allFeedPositions.Add(TicketPosition.Tray1);
             }
             else
             {
@@ -718,7 +718,7 @@ namespace TorvoZo.OposCashDesk
             if (allFeedPositions.Count == 0)
             {
                 // This might be the technical tray, so we assume that usually tray a is used (if exists...)
-                allFeedPositions.Add(TicketPosition.TrayA);
+                allFeedPositions.Add(TicketPosition.Tray1);
             }
             return allFeedPositions;
         }
@@ -772,7 +772,7 @@ namespace TorvoZo.OposCashDesk
             // DetermineAllFeedPositions2.
             if (allFeedPositions.Count == 0)
             {
-                allFeedPositions.Add(TicketPosition.TrayA);
+                allFeedPositions.Add(TicketPosition.Tray1);
             }
             return allFeedPositions.ToArray();
         }

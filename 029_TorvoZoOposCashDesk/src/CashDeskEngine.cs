@@ -354,6 +354,7 @@ namespace TorvoZo.OposCashDesk
                 CanceledByUser              = 3,
                 OK                          = 4,
                 ProductionTerminatedBeforeStart = 5,
+                Opos_Cancelled              = CanceledByUser,
             }
 
             private Step _step;
@@ -364,7 +365,7 @@ namespace TorvoZo.OposCashDesk
 
             public enum Step
             {
-                INPROGRESS          = 0,
+                PRODUCTION          = 0,
                 CANCEL              = 1,
                 ALLDONE             = 2,
             }
@@ -975,7 +976,7 @@ namespace TorvoZo.OposCashDesk
         private void ResetTicketProductionSettings()
         {
             this._productionSettings                       = new ProduceTicketSettings();
-            this._productionSettings.TicketFeedPosition    = TicketPosition.Invalid;
+            this._productionSettings.TicketFeedPosition    = TicketPosition.Unknown;
             this._productionSettings.EraseBeforePrint      = false;
             this._productionSettings.ConfirmCancelation    = true;
             this._productionSettings.ReadAntennaUsage      = AntennaUsage.NONE;
@@ -1085,7 +1086,7 @@ namespace TorvoZo.OposCashDesk
                         cancelationOI.CalculatePrice(cancelationOrder.Date, null, null);
                         cancelationOrder.AddOrderItem(cancelationOI);
                     }
-                    cancelationOrder.CalculatePrice(cancelationOrder.Date);
+                    cancelationOrder.CalculatePrice(cancelationOrder.Date, cancelationOrder.Country);
                     CreateCancelationReceipt(cancelationOrder, SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig, GetContractorsInUse(order));
                     return;
                 }

@@ -133,7 +133,11 @@ namespace TorvoZo.OposCashDesk
         {
             Email,
             MobileFlow,
-            None
+            None,
+            // Names the callers give the e-mailed ticket.
+            ETicket = Email,
+            NetPayment = Email,
+            Contingent = Email
         }
 
         public ETicketType GetETicketType(SalesServiceManager salesServiceManager, System.Guid productId, System.Guid consumerCategoryId, System.Guid priceCategoryId)

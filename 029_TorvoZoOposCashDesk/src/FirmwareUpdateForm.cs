@@ -184,7 +184,7 @@ namespace TorvoZo.OposCashDesk {
 
         // While the flash bank switches, the progress bar is not changed. Below 50 percent the red
         // hint to switch the device on by hand replaces the normal hint.
-        if (downloadArgs.DownloadState == DownloadNotifyEventArgs.State.Download_Switch_Flash_Bank) {
+        if (downloadArgs.DownloadState == DownloadNotifyEventArgs.State.ManualSwitchOn) {
           if (downloadArgs.StatePercentage < 50.0) {
             lblHintManualSwitchOn.Visible = true;
             lblHint.Visible = false;

@@ -71,7 +71,7 @@ internal class FiscalDeviceManager
 
         if (!string.IsNullOrEmpty(commChannel) && !string.IsNullOrEmpty(currencyCode))
         {
-            result = new FiscalDeviceConfig(fdImplPath, commChannel, cc, currencyCode, OperationUnitType.StandardOperationUnit, fiscalDeviceId, null, null)
+            result = new FiscalDeviceConfig(fdImplPath, commChannel, cc, currencyCode, OperationUnitType.PayStation, fiscalDeviceId, null, null)
             {
                 TaxRegistrationNumber = taxRegistrationNumber
             };
@@ -186,13 +186,13 @@ internal class FiscalDeviceManager
                         // lets it go on even though the adapter reported not ready.
                         switch (fdsi.ErrorCode)
                         {
-                            case FiscalDeviceErrorCode.NoError:
+                            case FiscalDeviceErrorCode.Ok:
                                 noErr = true;
                                 break;
-                            case FiscalDeviceErrorCode.PaperWarning:
+                            case FiscalDeviceErrorCode.PaperLowWarning:
                                 error = CashDeskError.Error.FiscalDevicePaperLowWarning;
                                 break;
-                            case FiscalDeviceErrorCode.BatteryWarning:
+                            case FiscalDeviceErrorCode.BatteryLowWarning:
                                 error = CashDeskError.Error.FiscalDeviceBatteryLowWarning;
                                 break;
                             case FiscalDeviceErrorCode.OtherWarning:
@@ -207,13 +207,13 @@ internal class FiscalDeviceManager
                             case FiscalDeviceErrorCode.CommunicationError:
                                 error = CashDeskError.Error.FiscalDeviceCommunicationError;
                                 break;
-                            case FiscalDeviceErrorCode.OtherError:
+                            case FiscalDeviceErrorCode.DeviceError:
                                 error = CashDeskError.Error.FiscalDeviceError;
                                 break;
-                            case FiscalDeviceErrorCode.NotFound:
+                            case FiscalDeviceErrorCode.DeviceNotFound:
                                 error = CashDeskError.Error.FiscalDeviceNotFound;
                                 break;
-                            case FiscalDeviceErrorCode.FiscalDeviceConfigurationError:
+                            case FiscalDeviceErrorCode.ConfigurationError:
                                 error = CashDeskError.Error.FiscalDeviceConfigurationError;
                                 break;
                             // Codes without their own mapping are shown as the generic warning,
@@ -225,14 +225,14 @@ internal class FiscalDeviceManager
                     }
                     else
                     {
-                        fdsi = new FiscalDeviceStateInfo(false, FiscalDeviceErrorCode.OtherError, Properties.Resources.FiscalDeviceUnknownErrorDetails);
+                        fdsi = new FiscalDeviceStateInfo(false, FiscalDeviceErrorCode.DeviceError, Properties.Resources.FiscalDeviceUnknownErrorDetails);
                         noErr = false;
                         error = CashDeskError.Error.FiscalDeviceUnknownError;
                     }
                 }
                 catch
                 {
-                    fdsi = new FiscalDeviceStateInfo(false, FiscalDeviceErrorCode.OtherError, Properties.Resources.FiscalDeviceUnknownErrorDetails);
+                    fdsi = new FiscalDeviceStateInfo(false, FiscalDeviceErrorCode.DeviceError, Properties.Resources.FiscalDeviceUnknownErrorDetails);
                     noErr = false;
                     error = CashDeskError.Error.FiscalDeviceUnknownError;
                 }

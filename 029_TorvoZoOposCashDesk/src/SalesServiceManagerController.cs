@@ -883,16 +883,16 @@ namespace TorvoZo.OposCashDesk
                             errType = CashDeskError.Error.KeyLogonWrongPin;
                         }
                     }
-                    else if (((int)smex.ErrorCode == (int)SalesServiceErrorCode.ClientIncorrect) ||
-                        ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ClientNotFound))
+                    else if (((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_OposLoginFailed) ||
+                        ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ClientNotFound))
                     {
                         errType = CashDeskError.Error.WrongOposLogin;
                     }
-                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ProductChipIncorrect)
+                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ChipTypeInvalid)
                     {
                         errType = CashDeskError.Error.DataCarrierNotFound;
                     }
-                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ProviderIncorrect)
+                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ContractorNotFound)
                     {
                         errType = CashDeskError.Error.WrongOposLogin;
                     }
@@ -1698,11 +1698,11 @@ namespace TorvoZo.OposCashDesk
                             _shift = _salesServiceManager.CreatePointOfSaleShift(DateTime.Now, PointOfSaleId, true);
 
                             var ptc = new Oss.PaymentConfiguration.PaymentTypeSearchCriteria();
-                            ptc.ActiveFilter = ActiveFilter.OnlyActive;
+                            ptc.ActiveFilter = ActiveFilter.Active;
                             _paymentTypes = _salesServiceManager.GetPaymentTypes(ptc);
 
                             var bcisc = new Oss.PaymentConfiguration.BankCardIssuerSearchCriteria();
-                            bcisc.ActiveFilter = ActiveFilter.OnlyActive;
+                            bcisc.ActiveFilter = ActiveFilter.Active;
                             _cardIssuers = _salesServiceManager.GetBankCardIssuers(bcisc);
 
                             if ((FiscalDeviceManager.HasFiscalDevice &&
@@ -1724,11 +1724,11 @@ namespace TorvoZo.OposCashDesk
                             _shift = _salesServiceManager.CreateUserShift(DateTime.Now, true);
 
                             var ptc = new Oss.PaymentConfiguration.PaymentTypeSearchCriteria();
-                            ptc.ActiveFilter = ActiveFilter.OnlyActive;
+                            ptc.ActiveFilter = ActiveFilter.Active;
                             _paymentTypes = _salesServiceManager.GetPaymentTypes(ptc);
 
                             var bcisc = new Oss.PaymentConfiguration.BankCardIssuerSearchCriteria();
-                            bcisc.ActiveFilter = ActiveFilter.OnlyActive;
+                            bcisc.ActiveFilter = ActiveFilter.Active;
                             _cardIssuers = _salesServiceManager.GetBankCardIssuers(bcisc);
 
                             if ((FiscalDeviceManager.HasFiscalDevice &&

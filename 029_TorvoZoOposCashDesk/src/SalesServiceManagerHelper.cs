@@ -83,7 +83,7 @@ namespace TorvoZo.OposCashDesk
 						validTo = validFrom + timeSpan;
 					}
 				}
-				else if (quantityUnit.UnitType == QuantityUnit.Type.Integer)
+				else if (quantityUnit.UnitType == QuantityUnit.Type.Point)
 				{
 					// Point tickets take their time limit from AdditionalTemporalValidity; when
 					// that is zero or matches no branch, the one-year default stands.

@@ -50,7 +50,7 @@ namespace TorvoZo.OposCashDesk
 
         // this opens the WaitForm window inside another thread
         public static void ShowWaitForm(string title, string textline1, string textline2,
-            WebWaitFormIcon icon, Form parent)
+            WebWaitFormIcon icon, Form parent = null)
         {
             Trace.Write("OposCashDeskBaseForm.ShowWaitForm " + title + " / " + textline1, System.Diagnostics.TraceLevel.Info, "Cashdesk", "OPOS");
 

@@ -981,6 +981,10 @@ namespace TorvoZo.Oss.Common.Identifications {
         Iso15693TexasInstrumentsUniversal = 31,
         Barcode2D = 32,
         RFU_33 = 33,
+        /// <summary>
+        /// No chip id: a number none of the members above stands for.
+        /// </summary>
+        NCIP = -1,
     }
 }
 namespace TorvoZo.Oss.Common.Identifications {

@@ -8,7 +8,7 @@ namespace TorvoZo.Oss.Devices
     /// <summary>
     /// Which antenna frequency and chip family a chip id stands for.
     /// </summary>
-    internal static class ChipInfo
+    public static class ChipInfo
     {
         /// <summary>
         /// The 125 kHz keycards (E5535, V4050 and the Laks and Swatch V4050 carriers).
@@ -34,6 +34,14 @@ namespace TorvoZo.Oss.Devices
         {
             ChipId id = (ChipId)chipId;
             return id == ChipId.Iso14443AMifare || id == ChipId.Mifare;
+        }
+
+        /// <summary>
+        /// The chip id a contractor's number stands for; a number the enum does not know is NCIP.
+        /// </summary>
+        public static ChipId Convert(uint chipId)
+        {
+            return Enum.IsDefined(typeof(ChipId), (int)chipId) ? (ChipId)chipId : ChipId.NCIP;
         }
     }
 }

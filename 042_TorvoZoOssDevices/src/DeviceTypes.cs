@@ -39,6 +39,24 @@ namespace TorvoZo.Oss.Devices
     [Serializable]
     public class ChipIdCollection : Collection<ChipId>
     {
+        public void AddRange(IEnumerable<ChipId> chipIds)
+        {
+            foreach (ChipId chipId in chipIds)
+            {
+                Add(chipId);
+            }
+        }
+
+        public int[] ToIntArray()
+        {
+            int[] result = new int[Count];
+            for (int i = 0; i < Count; i++)
+            {
+                result[i] = (int)this[i];
+            }
+            return result;
+        }
+
         public override string ToString()
         {
             return string.Join(",", this);

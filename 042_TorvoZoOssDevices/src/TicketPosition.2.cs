@@ -98,5 +98,8 @@ namespace TorvoZo.Oss.Devices
         LongMediaNoPrintZone = 56,
         PrintCover = 57,
         PrintCoverChip = 58,
+        // Eject positions the cash desk (029) gives the coder: entry and middle.
+        EntryPos = 59,
+        MiddlePos = 60,
     }
 }

@@ -8,6 +8,8 @@ namespace TorvoZo.Oss.Orders
         Mail,
         Pickup,
         NotPaid,
-        Other
+        Other,
+        COUPON,
+        INTERNET
     }
 }

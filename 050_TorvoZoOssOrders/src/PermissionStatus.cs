@@ -15,6 +15,7 @@ namespace TorvoZo.Oss.Orders
         Expired,
         Revoked,
         NoStatus,
-        Invalidated
+        Invalidated,
+        Reserved
     }
 }

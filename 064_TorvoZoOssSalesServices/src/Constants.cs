@@ -13,6 +13,7 @@ namespace TorvoZo.Oss.SalesServices
         ServerWithOfflineCapability,
         TicketCodingMode,
         EmergencyReplication,
+        Normal,
     }
 
     /// <summary>
@@ -26,7 +27,8 @@ namespace TorvoZo.Oss.SalesServices
         /// integer.
         /// </summary>
         Single = 0,
-        All
+        All,
+        NONE
     }
 
     public enum ContractorType

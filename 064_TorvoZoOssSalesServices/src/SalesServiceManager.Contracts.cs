@@ -69,6 +69,15 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         /// <summary>
+        /// The contractor-contract relations of a contact (null when there are none).
+        /// </summary>
+        public List<ContractorContract> GetContractorContracts(string contractId, string contactId)
+        {
+            return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetContractorContracts() failed", UpdateCorrelationIdForServiceAuthentication,
+                () => ContractRestService.GetContractorContracts(contractId, contactId));
+        }
+
+        /// <summary>
         /// The contracts found; an empty list when there are none.
         /// </summary>
         public List<Contract> FindContracts(ContractSearchCriteria searchCriteria)

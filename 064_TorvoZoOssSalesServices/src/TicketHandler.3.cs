@@ -171,6 +171,36 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         /// <summary>
+        /// Looks in the directory for firmware files newer than the coding device's firmware.
+        /// A device that does not implement IUpdatable has no updates.
+        /// </summary>
+        public System.Collections.ObjectModel.Collection<FirmwareUpdate> CheckCodingDeviceFirmwareUpdate(string directory)
+        {
+            if (_ticketProducer == null)
+                throw new InvalidOperationException("TicketProducer must be defined.");
+            if (_ticketProducer.Device == null)
+                throw new InvalidOperationException("Coding device must be defined.");
+
+            IUpdatable iUpdatable = _ticketProducer.Device as IUpdatable;
+            if (iUpdatable == null)
+                return new System.Collections.ObjectModel.Collection<FirmwareUpdate>();
+            return iUpdatable.CheckFirmwareUpdate(directory);
+        }
+
+        /// <summary>
+        /// Loads the firmware file into the coding device (sub device id as the update names it).
+        /// </summary>
+        public void UpdateCodingDeviceFirmware(string fileName, int subDeviceId)
+        {
+            if (_ticketProducer == null)
+                throw new InvalidOperationException("TicketProducer must be defined.");
+            IUpdatable iUpdatable = _ticketProducer.Device as IUpdatable;
+            if (iUpdatable == null)
+                throw new InvalidOperationException("Coding device must be updatable.");
+            iUpdatable.UpdateFirmware(fileName, subDeviceId);
+        }
+
+        /// <summary>
         /// Determines whether the coding device implements a specific interface type.
         /// </summary>
         /// <param name="interfaceType">Type of the interface.</param>

@@ -103,7 +103,9 @@ namespace TorvoZo.Oss.SalesServices
     //
     // Summary:
     //     Do fast retracting. Only applicable if also param PrepareNextCard is true!
-    FastRetract = 2
+    FastRetract = 2,
+    // Waits for the print to finish before the next card is fed (cash desk, 029).
+    WaitPrintFinished = 4
   }
 
   namespace FiscalDevices

@@ -57,6 +57,14 @@ public class MessageDlgAdvancedForm2 : Form
 		}
 	}
 
+	/// <summary>
+	/// Marks the dialog as reporting a failed trace-file send (the control then disables its mail button).
+	/// </summary>
+	public bool IsSendTracefileError
+	{
+		set { _messageCtrl.IsSendTracefileError = value; }
+	}
+
 	private void AddButton(string text, DialogResult result)
 	{
 		Button button = new Button { Text = text, DialogResult = result, AutoSize = true };

@@ -16,6 +16,7 @@ using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
 using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
+using UITicketProcessingProvider = TorvoZo.Oss.TicketProduction.ITicketProcessingUIProvider;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {
