@@ -365,9 +365,11 @@ namespace TorvoZo.OposCashDesk
 
             public enum Step
             {
-                PRODUCTION          = 0,
+                INPROGRESS          = 0,
                 CANCEL              = 1,
                 ALLDONE             = 2,
+                // The name the controller checks for a production in progress.
+                PRODUCTION          = INPROGRESS,
             }
 
             public class MerchandiseOnlyProduced

@@ -188,16 +188,19 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         /// <summary>
-        /// Loads the firmware file into the coding device (sub device id as the update names it).
+        /// Loads the firmware file into the coding device (into the sub device the update names, if any).
         /// </summary>
-        public void UpdateCodingDeviceFirmware(string fileName, int subDeviceId)
+        public void UpdateCodingDeviceFirmware(string fileName, int? subDeviceId)
         {
             if (_ticketProducer == null)
                 throw new InvalidOperationException("TicketProducer must be defined.");
             IUpdatable iUpdatable = _ticketProducer.Device as IUpdatable;
             if (iUpdatable == null)
                 throw new InvalidOperationException("Coding device must be updatable.");
-            iUpdatable.UpdateFirmware(fileName, subDeviceId);
+            if (subDeviceId.HasValue)
+                iUpdatable.UpdateFirmware(fileName, subDeviceId.Value);
+            else
+                iUpdatable.UpdateFirmware(fileName);
         }
 
         /// <summary>
