@@ -81,7 +81,7 @@ namespace TorvoZo.Oss.SalesServices
                 () =>
                 {
                     var version = InventoryFacade.GetCatalogVersion(catalogInfo.Id, _inventoryWebService);
-                    var catalogResult = InventoryFacade.GetCatalog(catalogInfo.Id, includeSpecialUseCaseProducts, _defaultLanguage, includeLocalizedNames, null, _inventoryWebService);
+                    var catalogResult = WebServiceCall("InventoryService", "GetCatalog", () => InventoryFacade.GetCatalog(catalogInfo.Id, includeSpecialUseCaseProducts, _defaultLanguage, includeLocalizedNames, null, _inventoryWebService));
                     var context = new CatalogContext(catalogInfo);
                     context.SetCatalogLoaded(catalogResult.Catalog, catalogResult.ConversionReport, version, DateTime.Now);
                     return context;

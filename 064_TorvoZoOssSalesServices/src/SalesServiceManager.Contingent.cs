@@ -14,14 +14,14 @@ namespace TorvoZo.Oss.SalesServices
         {
             if (product == null) { throw new ArgumentNullException("product"); }
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DetermineAvailableContingent() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => OrderService.DetermineAvailableContingent(_salesWebService, product.Id, startDate, endDate));
+                () => WebServiceCall("OrderService", "DetermineAvailableContingent", () => OrderService.DetermineAvailableContingent(_salesWebService, product.Id, startDate, endDate)));
         }
 
         public string ReserveItem(Product product, DateTime startDate, DateTime endDate)
         {
             if (product == null) { throw new ArgumentNullException("product"); }
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.ReserveItem() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => OrderService.ReserveItem(_salesWebService, product.Id, startDate, endDate));
+                () => WebServiceCall("OrderService", "ReserveItem", () => OrderService.ReserveItem(_salesWebService, product.Id, startDate, endDate)));
         }
 
         public Guid UnreserveItem(Product product, string reservationNumber)

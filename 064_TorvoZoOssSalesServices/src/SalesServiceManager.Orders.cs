@@ -112,7 +112,7 @@ namespace TorvoZo.Oss.SalesServices
             }
             return PerformWebCallWithOfflineHandling(Services.Dta_SalesService, "SalesServiceManager.BookOrder() failed",
                 UpdateCorrelationIdForServiceAuthentication,
-                () => OrderService.CreateOrder(_salesWebService, order, null, _defaultLanguage, resolveIds),
+                () => WebServiceCall("OrderService", "CreateOrder", () => OrderService.CreateOrder(_salesWebService, order, null, _defaultLanguage, resolveIds)),
                 reason =>
                 {
                     EnsureTemporaryOrderId(order);

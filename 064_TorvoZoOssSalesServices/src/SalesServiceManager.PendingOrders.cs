@@ -22,7 +22,7 @@ namespace TorvoZo.Oss.SalesServices
             var booked = order.Clone();
             EnsureTemporaryItemIds(booked.OrderItems);
             var result = PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.BookPendingOrder() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => OrderService.CreatePendingOrder(_salesWebService, booked, _defaultLanguage, true));
+                () => WebServiceCall("OrderService", "CreatePendingOrder", () => OrderService.CreatePendingOrder(_salesWebService, booked, _defaultLanguage, true)));
             UpdateOrderIds(booked, result);
             booked.IsPendingOrder = true;
             Trace.Write($"SalesServiceManager.BookPendingOrder() - OrderId='{booked.Id}'", TraceLevel.Info, TraceCategory, TorvoZoAreaId);
