@@ -321,6 +321,33 @@ namespace TorvoZo.Oss.SalesServices
             get { return _currentPointOfSaleSalesConfig; }
         }
 
+        /// <summary>
+        /// The company numbers of the contractors this point of sale sells for (its contractor map); the
+        /// cash desk erases their layers from a data carrier.
+        /// </summary>
+        public List<int> GetCompanyIds()
+        {
+            var companyIds = new List<int>();
+            if (_currentPointOfSaleSalesConfig == null)
+                return companyIds;
+            foreach (var posMapItemValue in _currentPointOfSaleSalesConfig.ContractorPosMap)
+            {
+                int companyId;
+                if (int.TryParse(posMapItemValue.CompanyId, out companyId) && !companyIds.Contains(companyId))
+                    companyIds.Add(companyId);
+            }
+            return companyIds;
+        }
+
+        /// <summary>
+        /// The company numbers of the on-card-compatible (OCC) layers to erase: the same contractors' companies,
+        /// whose OCC layers carry their company number as well.
+        /// </summary>
+        public List<int> GetOccCompanyIds()
+        {
+            return GetCompanyIds();
+        }
+
         public bool ExistsPointOfSaleWithDeviceId(string deviceId)
         {
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.ExistsPointOfSaleWithDeviceId() failed", UpdateCorrelationIdForServiceAuthentication,
