@@ -2034,7 +2034,7 @@ namespace TorvoZo.OposCashDesk
                 SalesServiceManagerController.FiscalDeviceManager.InitializeFiscalDevice(SalesServiceManagerController.SalesServiceManager, fiscalDeviceConfig);
                 SalesServiceManagerController.FiscalDeviceManager.OpenFiscalDeviceServiceDialog(
                     this.Handle,
-                    FiscalDeviceServiceLevel.Manager);
+                    FiscalDeviceServiceLevel.Administrator);
             }
             catch
             {

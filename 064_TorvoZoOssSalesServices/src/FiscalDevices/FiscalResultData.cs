@@ -29,6 +29,13 @@ namespace TorvoZo.Oss.SalesServices.FiscalDevices
             // The transaction id can be set only here; the electronic receipt may be set later.
             this.TransactionId = transactionId;
         }
+
+        /// <summary>
+        /// A result without fiscal transaction (nothing was booked on the fiscal device).
+        /// </summary>
+        public FiscalResultData()
+        {
+        }
         #endregion
 
         #region properties
