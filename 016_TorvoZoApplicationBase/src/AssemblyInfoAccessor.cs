@@ -32,21 +32,21 @@ namespace TorvoZo.ApplicationBase
             }
         }
 
-        public string Company
-        {
-            get
-            {
-                var company = (AssemblyCompanyAttribute)System.Attribute.GetCustomAttribute(_assembly, typeof(AssemblyCompanyAttribute));
-                return company != null ? company.Company : string.Empty;
-            }
-        }
-
         public string Copyright
         {
             get
             {
                 var copyright = (AssemblyCopyrightAttribute)System.Attribute.GetCustomAttribute(_assembly, typeof(AssemblyCopyrightAttribute));
                 return copyright != null ? copyright.Copyright : string.Empty;
+            }
+        }
+
+        public string Company
+        {
+            get
+            {
+                var company = (AssemblyCompanyAttribute)System.Attribute.GetCustomAttribute(_assembly, typeof(AssemblyCompanyAttribute));
+                return company != null ? company.Company : string.Empty;
             }
         }
     }

@@ -58,7 +58,7 @@ public class MessageDlgAdvancedForm2 : Form
 	}
 
 	/// <summary>
-	/// The dialog reports a failed trace-file send: its mail button is disabled.
+	/// Marks the dialog as reporting a failed trace-file send (the control then disables its mail button).
 	/// </summary>
 	public bool IsSendTracefileError
 	{
