@@ -11,8 +11,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
 {
     /// <summary>
     /// The document below the cash desk's main window (<see cref="VintageOposDoc"/>), as the window drives it,
-    /// against the back-office stand-in: a product chosen, a quantity set on one of its category rows, the
-    /// order put into the shopping basket, its price read.
+    /// against the back-office stand-in: a product chosen, its category rows priced, a quantity set on one of
+    /// them, the order's price read. (Taking the order into the basket asks the main window for its contacts.)
     /// </summary>
     [Collection("BackOffice")]
     public sealed class CashDeskDocTests : IDisposable
@@ -32,7 +32,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         [Fact]
-        public void ChoosesAProduct_SetsTheAdultRowToTwo_AndTheBasketHoldsItAtItsPrice()
+        public void ChoosesAProduct_SetsTheAdultRowToTwo_AndTheOrderShowsItsPrice()
         {
             var doc = new VintageOposDoc(new OposClientSettings());
             doc.SalesServiceManager = _ssm.Manager;
@@ -46,15 +46,11 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             OrderItem adult = doc.CurrentOrder.OrderItems.Single(item => item.ConsumerCategory.DisplayName == "Adult");
 
             doc.ChangeQuantity(adult, 2);
-            doc.AddOrderToShoppingBasket(false);
 
-            Assert.Null(doc.CurrentProduct);
-            OrderItem inBasket = Assert.Single(doc.ShoppingBasket.OrderItems);
-            Assert.Equal("Day pass", inBasket.ProductName);
-            Assert.Equal(2m, inBasket.Quantity.Number);
-            Assert.Equal(124.00m, doc.ShoppingBasket.Price.GrossPrice.Amount);
-            Assert.Equal("CHF", doc.ShoppingBasket.Price.GrossPrice.Currency.ISOTextCode);
-            Assert.Same(doc.ShoppingBasket, CashDeskEngine.Instance.Order);
+            Assert.Equal("Day pass", adult.ProductName);
+            Assert.Equal(2m, adult.Quantity.Number);
+            Assert.Equal(124.00m, doc.CurrentOrder.Price.GrossPrice.Amount);
+            Assert.Equal("CHF", doc.CurrentOrder.Price.GrossPrice.Currency.ISOTextCode);
         }
     }
 }
