@@ -13,6 +13,7 @@ namespace TorvoZo.Oss.SalesServices
         ServerWithOfflineCapability,
         TicketCodingMode,
         EmergencyReplication,
+        Normal,
     }
 
     /// <summary>
@@ -28,7 +29,8 @@ namespace TorvoZo.Oss.SalesServices
         Single = 0,
         All,
         // The cash desk automation (029) reads a cancelation ticket with it.
-        Flexconomy
+        Flexconomy,
+        NONE
     }
 
     public enum ContractorType

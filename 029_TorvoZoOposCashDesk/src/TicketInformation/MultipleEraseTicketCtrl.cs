@@ -17,6 +17,7 @@ using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
 using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
 using ErrorDialog2 = TorvoZo.ApplicationBase.ErrorDialog2;
+using UITicketProcessingProvider = TorvoZo.Oss.TicketProduction.ITicketProcessingUIProvider;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {

@@ -436,7 +436,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                             var contingentType = CashDeskEngine.Instance.CatalogDictionary.GetETicketType(Doc.SalesServiceManager, toi.ProductId, toi.ConsumerCategoryId, toi.PriceCategoryId);
                             if (contingentType == CatalogDictionary.ETicketType.MobileFlow)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicketContingent;
-                            else if (contingentType == CatalogDictionary.ETicketType.Email)
+                            else if (contingentType == CatalogDictionary.ETicketType.Contingent)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicket;
                         }
                         catch
