@@ -48,13 +48,5 @@ namespace TorvoZo.Oss.Devices
             ChipId id = (ChipId)chipId;
             return id == ChipId.Iso14443AMifare || id == ChipId.Mifare;
         }
-
-        /// <summary>
-        /// The chip id a contractor's number stands for; a number the enum does not know is NCIP.
-        /// </summary>
-        public static ChipId Convert(uint chipId)
-        {
-            return Enum.IsDefined(typeof(ChipId), (int)chipId) ? (ChipId)chipId : ChipId.NCIP;
-        }
     }
 }
