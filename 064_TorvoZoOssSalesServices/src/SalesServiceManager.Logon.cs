@@ -84,6 +84,21 @@ namespace TorvoZo.Oss.SalesServices
             {
                 result = new LogonResult(lastException ?? new SalesServiceManagerException("SalesServiceManager.Logon() - user not found", SalesServiceErrorCode.OSS_GeneralError));
             }
+            // Online, the point of sale of the sales context is read with the logon: the programs read its
+            // configuration (point of sale id, contractor map, sales channel properties) from here on.
+            var salesContext = descriptor.Authentication.SalesContext;
+            if (result.Successful && !_offlineAtStartup && salesContext != null
+                && !string.IsNullOrEmpty(salesContext.SalesChannelName) && !string.IsNullOrEmpty(salesContext.PointOfSaleName))
+            {
+                try
+                {
+                    GetPointOfSaleConfiguration(salesContext.SalesChannelName, salesContext.PointOfSaleName);
+                }
+                catch (Exception exc)
+                {
+                    result = new LogonResult(exc);
+                }
+            }
             _logonSuccessful = result.Successful;
             Trace.Write($"SalesServiceManager.Logon() finished - Successful={result.Successful}", TraceLevel.Verbose, TraceCategory, TorvoZoAreaId);
             return result;
