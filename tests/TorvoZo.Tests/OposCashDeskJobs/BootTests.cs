@@ -94,8 +94,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             settings.ServiceAuthenticationUser = "cashier";
             settings.ServiceAuthenticationPassword = "@secret";
             settings.UpdateUri = string.Empty;
-            settings.ProxyUseIESettings = false;
-            settings.ProxyHost = string.Empty;
+            // Service timeouts are milliseconds (ServiceDescriptor.Timeout).
+            settings.WebServiceTimeout = 30000;
             return settings;
         }
 
