@@ -41,7 +41,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             doc.CurrentProduct = dayPass;
 
             // One row per consumer category with a price (adult, child), none chosen yet.
-            Assert.Equal(2, doc.CurrentOrder.OrderItems.Count);
+            Assert.Equal(2, doc.CurrentOrder.OrderItems.Count());
             Assert.All(doc.CurrentOrder.OrderItems, item => Assert.Equal(0m, item.Quantity.Number));
             OrderItem adult = doc.CurrentOrder.OrderItems.Single(item => item.ConsumerCategory.DisplayName == "Adult");
 
