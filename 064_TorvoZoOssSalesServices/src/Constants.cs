@@ -13,6 +13,7 @@ namespace TorvoZo.Oss.SalesServices
         ServerWithOfflineCapability,
         TicketCodingMode,
         EmergencyReplication,
+        Normal,
     }
 
     /// <summary>
@@ -26,7 +27,10 @@ namespace TorvoZo.Oss.SalesServices
         /// integer.
         /// </summary>
         Single = 0,
-        All
+        All,
+        // The cash desk automation (029) reads a cancelation ticket with it.
+        Flexconomy,
+        NONE
     }
 
     public enum ContractorType
