@@ -68,7 +68,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             settings.ServiceAuthenticationPointOfSale = "CASH1";
             settings.ServiceAuthenticationUser = "cashier";
             settings.ServiceAuthenticationPassword = "@secret";
-            settings.UpdateUri = string.Empty;
+            settings.UpdateUri = backOffice.Host.UriOf("update/").ToString();
             settings.ProxyUseIESettings = false;
             settings.ProxyHost = string.Empty;
 
@@ -77,6 +77,14 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(form);
             Assert.True(result.IsSuccessful, "boot against the back-office stand-in");
             return form;
+        }
+
+        /// <summary>The interface's Main, failing the test instead of hanging when the pipe gets no answer.</summary>
+        private static int RunMain(string[] args)
+        {
+            var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
+            Assert.True(run.Wait(TimeSpan.FromMinutes(2)), "the interface got no answer through the pipe");
+            return run.Result;
         }
 
         private static string ProductNumber(string productListFile)
@@ -89,14 +97,14 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public void TextInterface_PriceListThenOrderFile_ProducesTicketsAndWritesResult()
         {
             string productList = Path.Combine(_dir, "products.txt");
-            Assert.Equal((int)TextInterfaceReturnCode.OK, TicketingMain.Main(new[] { "-pl", productList }));
+            Assert.Equal((int)TextInterfaceReturnCode.OK, RunMain(new[] { "-pl", productList }));
             string number = ProductNumber(productList);
 
             string input = Path.Combine(_dir, "order.txt");
             string renamed = Path.Combine(_dir, "order.done");
             string result = Path.Combine(_dir, "result.txt");
             File.WriteAllText(input, "1\tT-17\t1\t" + number + "\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\t1\t\t\t1\n");
-            Assert.Equal((int)TextInterfaceReturnCode.OK, TicketingMain.Main(new[] { "-i", input, "-o", result, "-r", renamed, "-pb", "0" }));
+            Assert.Equal((int)TextInterfaceReturnCode.OK, RunMain(new[] { "-i", input, "-o", result, "-r", renamed, "-pb", "0" }));
 
             Assert.Contains("T-17", File.ReadAllText(result));
             Assert.True(File.Exists(renamed));
@@ -106,7 +114,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public void XmlInterface_OrderFile_ProducesTicketsAndWritesResultAndHistory()
         {
             string priceList = Path.Combine(_dir, "prices.xml");
-            Assert.Equal((int)XmlInterfaceReturnCode.OK, TicketingMain.Main(new[] { "-pricelist", priceList }));
+            Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-pricelist", priceList }));
             string uid = Regex.Match(File.ReadAllText(priceList), "Uid=\"(\\d+)\"").Groups[1].Value;
             Assert.NotEmpty(uid);
 
@@ -114,7 +122,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             string output = Path.Combine(_dir, "result.xml");
             string history = Path.Combine(_dir, "history.xml");
             File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=\"" + uid + "\" Quantity=\"1\" TransactionNumber=\"X-17\"/></ProductionOrder>");
-            Assert.Equal((int)XmlInterfaceReturnCode.OK, TicketingMain.Main(new[] { "-input", input, "-output", output, "-history", history }));
+            Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-input", input, "-output", output, "-history", history }));
 
             Assert.Contains("X-17", File.ReadAllText(output));
             Assert.Contains("X-17", File.ReadAllText(history));
@@ -130,7 +138,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Console.SetError(displayed);
             try
             {
-                int returnCode = TicketingMain.Main(new[] { "-input", input, "-output", Path.Combine(_dir, "result.xml"), "-displayerror" });
+                int returnCode = RunMain(new[] { "-input", input, "-output", Path.Combine(_dir, "result.xml"), "-displayerror" });
                 Assert.Equal((int)XmlInterfaceReturnCode.ErrorCreatingTicketOrder, returnCode);
                 Assert.Contains("Error while creating order data", displayed.ToString());
             }
