@@ -883,16 +883,16 @@ namespace TorvoZo.OposCashDesk
                             errType = CashDeskError.Error.KeyLogonWrongPin;
                         }
                     }
-                    else if (((int)smex.ErrorCode == (int)SalesServiceErrorCode.ClientIncorrect) ||
-                        ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ClientNotFound))
+                    else if (((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_OposLoginFailed) ||
+                        ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ClientNotFound))
                     {
                         errType = CashDeskError.Error.WrongOposLogin;
                     }
-                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ProductChipIncorrect)
+                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ChipTypeInvalid)
                     {
                         errType = CashDeskError.Error.DataCarrierNotFound;
                     }
-                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.ProviderIncorrect)
+                    else if ((int)smex.ErrorCode == (int)SalesServiceErrorCode.DTA_ContractorNotFound)
                     {
                         errType = CashDeskError.Error.WrongOposLogin;
                     }

@@ -222,7 +222,7 @@ namespace TorvoZo.OposCashDesk
                 pictureBox.Image = Resources.ble_dark;
                 toolTipText = Resources.VintageOpos_Tooltip_CanBeIssuedAsMobileFlowTicket;
             }
-            else if (eTicketType == CatalogDictionary.ETicketType.Email)
+            else if (eTicketType == CatalogDictionary.ETicketType.ETicket)
             {
                 pictureBox.Image = Resources.eticket_dark;
                 toolTipText = Resources.VintageOpos_Tooltip_CanBeIssuedAsETicket;

@@ -101,5 +101,8 @@ namespace TorvoZo.Oss.Devices
         // Positions the cash desk automation (029) feeds and reads tickets at.
         Click = 59,
         Gate = 60,
+        // Eject positions the cash desk (029) gives the coder: entry and middle.
+        EntryPos = 61,
+        MiddlePos = 62,
     }
 }

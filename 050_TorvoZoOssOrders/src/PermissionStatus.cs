@@ -16,8 +16,8 @@ namespace TorvoZo.Oss.Orders
         Revoked,
         NoStatus,
         Invalidated,
+        Reserved,
         WaitingForPayment,
-        NotPrinted,
-        Reserved
+        NotPrinted
     }
 }
