@@ -17,7 +17,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     [Collection("BackOffice")]
     public sealed class CashDeskDocTests : IDisposable
     {
-        private static readonly Guid DayPassId = new Guid("55555555-6666-4777-8888-999999999901");
+        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
 
         private readonly SalesServiceManagerFixture _ssm;
 
@@ -36,18 +36,18 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             var doc = new VintageOposDoc(new OposClientSettings());
             doc.SalesServiceManager = _ssm.Manager;
-            Product dayPass = _ssm.Catalog.Catalog.GetProduct(DayPassId);
+            Product keycardDayPass = _ssm.Catalog.Catalog.GetProduct(KeycardDayPassId);
 
-            doc.CurrentProduct = dayPass;
+            doc.CurrentProduct = keycardDayPass;
 
-            // One row per consumer category with a price (adult, child), none chosen yet.
-            Assert.Equal(2, doc.CurrentOrder.OrderItems.Count);
-            Assert.All(doc.CurrentOrder.OrderItems, item => Assert.Equal(0m, item.Quantity.Number));
-            OrderItem adult = doc.CurrentOrder.OrderItems.Single(item => item.ConsumerCategory.DisplayName == "Adult");
+            // One row per consumer category with a price (here only adults), none chosen yet.
+            OrderItem adult = Assert.Single(doc.CurrentOrder.OrderItems);
+            Assert.Equal("Adult", adult.ConsumerCategory.DisplayName);
+            Assert.Equal(0m, adult.Quantity.Number);
 
             doc.ChangeQuantity(adult, 2);
 
-            Assert.Equal("Day pass", adult.ProductName);
+            Assert.Equal("Keycard day pass", adult.ProductName);
             Assert.Equal(2m, adult.Quantity.Number);
             Assert.Equal(124.00m, doc.CurrentOrder.Price.GrossPrice.Amount);
             Assert.Equal("CHF", doc.CurrentOrder.Price.GrossPrice.Currency.ISOTextCode);
