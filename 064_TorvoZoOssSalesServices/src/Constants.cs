@@ -28,6 +28,8 @@ namespace TorvoZo.Oss.SalesServices
         /// </summary>
         Single = 0,
         All,
+        // The cash desk automation (029) reads a cancelation ticket with it.
+        Flexconomy,
         NONE
     }
 
