@@ -426,7 +426,7 @@ namespace TorvoZo.OposCashDesk
                     {
                         if (_currentOrder != null)
                         {
-                            // The restored calculator is wrapped with Usage.All, the same wrapping
+                            // The restored calculator is wrapped with Usage.LocalPriceCalculationFirst, the same wrapping
                             // used when a basket line is edited.
                             _currentOrder.OrderItemPriceCalculator = _orgTabCalc;
                             _currentOrder.OrderItemPriceCalculator = new TorvoZo.Oss.OrderServices.OrderItemPriceCalculator((OrderItemPriceCalculator)_currentOrder.OrderItemPriceCalculator, TorvoZo.Oss.OrderServices.OrderItemPriceCalculator.Usage.LocalPriceCalculationFirst);

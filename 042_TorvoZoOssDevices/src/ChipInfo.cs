@@ -11,6 +11,19 @@ namespace TorvoZo.Oss.Devices
     public static class ChipInfo
     {
         /// <summary>
+        /// The ChipId of a chip id number (a contractor's supported chip ids, the device numbers);
+        /// NCIP for a number ChipId does not name.
+        /// </summary>
+        public static ChipId Convert(uint chipId)
+        {
+            if (chipId <= int.MaxValue && Enum.IsDefined(typeof(ChipId), (int)chipId))
+            {
+                return (ChipId)chipId;
+            }
+            return ChipId.NCIP;
+        }
+
+        /// <summary>
         /// The 125 kHz keycards (E5535, V4050 and the Laks and Swatch V4050 carriers).
         /// </summary>
         public static bool Is125kHz(ChipId chipId)
@@ -34,14 +47,6 @@ namespace TorvoZo.Oss.Devices
         {
             ChipId id = (ChipId)chipId;
             return id == ChipId.Iso14443AMifare || id == ChipId.Mifare;
-        }
-
-        /// <summary>
-        /// The chip id a contractor's number stands for; a number the enum does not know is NCIP.
-        /// </summary>
-        public static ChipId Convert(uint chipId)
-        {
-            return Enum.IsDefined(typeof(ChipId), (int)chipId) ? (ChipId)chipId : ChipId.NCIP;
         }
     }
 }
