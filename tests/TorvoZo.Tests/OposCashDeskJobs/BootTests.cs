@@ -50,6 +50,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 finally
                 {
                     SalesServiceManagerController.ResetSalesServiceManager();
+                    AppSettings.Default.Reload();
                 }
             }
         }
@@ -76,6 +77,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 finally
                 {
                     SalesServiceManagerController.ResetSalesServiceManager();
+                    AppSettings.Default.Reload();
                 }
             }
         }
