@@ -47,6 +47,9 @@ namespace TorvoZo.Oss.Devices
             }
         }
 
+        /// <summary>
+        /// The chip ids as the integers the devices' SetChipIds takes.
+        /// </summary>
         public int[] ToIntArray()
         {
             int[] result = new int[Count];
@@ -216,5 +219,7 @@ namespace TorvoZo.Oss.Devices
         // Technologies TicketHandler (064) asks a read for.
         Rfid = 512,
         Barcode = 1024,
+        // Every read technology (029's automation reads tickets to cancel with it).
+        All = TorvoZo | FreeSpace | OnCardCompatibility | Mifare | ReadMagnetic | ReadContactless | Rfid | Barcode,
     }
 }

@@ -98,8 +98,11 @@ namespace TorvoZo.Oss.Devices
         LongMediaNoPrintZone = 56,
         PrintCover = 57,
         PrintCoverChip = 58,
+        // Positions the cash desk automation (029) feeds and reads tickets at.
+        Click = 59,
+        Gate = 60,
         // Eject positions the cash desk (029) gives the coder: entry and middle.
-        EntryPos = 59,
-        MiddlePos = 60,
+        EntryPos = 61,
+        MiddlePos = 62,
     }
 }

@@ -9,7 +9,6 @@ namespace TorvoZo.Oss.Orders
         Pickup,
         NotPaid,
         Other,
-        COUPON,
         INTERNET
     }
 }

@@ -16,6 +16,8 @@ namespace TorvoZo.Oss.Orders
         Revoked,
         NoStatus,
         Invalidated,
+        WaitingForPayment,
+        NotPrinted,
         Reserved
     }
 }

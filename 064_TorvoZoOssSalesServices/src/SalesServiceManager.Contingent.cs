@@ -14,14 +14,14 @@ namespace TorvoZo.Oss.SalesServices
         {
             if (product == null) { throw new ArgumentNullException("product"); }
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.DetermineAvailableContingent() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => WebServiceCall("OrderService", "DetermineAvailableContingent", () => OrderService.DetermineAvailableContingent(_salesWebService, product.Id, startDate, endDate)));
+                () => OrderService.DetermineAvailableContingent(_salesWebService, product.Id, startDate, endDate));
         }
 
         public string ReserveItem(Product product, DateTime startDate, DateTime endDate)
         {
             if (product == null) { throw new ArgumentNullException("product"); }
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.ReserveItem() failed", UpdateCorrelationIdForServiceAuthentication,
-                () => WebServiceCall("OrderService", "ReserveItem", () => OrderService.ReserveItem(_salesWebService, product.Id, startDate, endDate)));
+                () => OrderService.ReserveItem(_salesWebService, product.Id, startDate, endDate));
         }
 
         public Guid UnreserveItem(Product product, string reservationNumber)

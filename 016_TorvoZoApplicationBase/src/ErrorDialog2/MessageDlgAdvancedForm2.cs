@@ -58,7 +58,7 @@ public class MessageDlgAdvancedForm2 : Form
 	}
 
 	/// <summary>
-	/// Marks the dialog as reporting a failed trace-file send (the control then disables its mail button).
+	/// The dialog reports a failed trace-file send: its mail button is disabled.
 	/// </summary>
 	public bool IsSendTracefileError
 	{
