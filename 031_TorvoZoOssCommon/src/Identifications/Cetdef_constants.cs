@@ -203,6 +203,16 @@ namespace TorvoZo.Oss.Common.Identifications
         /// </summary>
         ProductExternalId = 37,
 
+        // Per-item name and address fields the cash desk (029) checks.
+        ItemFirstname = 38,
+        ItemLastname = 39,
+        ItemAddressCity = 40,
+        ItemAddressCountry = 41,
+        ItemAddressCountryOfResidence = 42,
+        ItemAddressLine1 = 43,
+        ItemAddressPostalCode = 44,
+        ItemAddressState = 45,
+
     }
     /// <summary>
     /// Different type of E-Ticket delivery.
