@@ -33,11 +33,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             PointSettingsAt(path => _backOffice.Host.UriOf(path).ToString());
             var dialogs = new List<string>();
-            using (var mainForm = new OposCashDeskBaseForm(CreateClientSettings()))
+            using (var mainForm = new OposCashDeskBaseForm(CreateClientSettings(_backOffice.Host.UriOf("update/").ToString())))
             using (CloseDialogsOf(mainForm, dialogs))
             {
                 try
                 {
+                    // The boot runs from the shown window: its handle exists (the coder's events are marshalled to it).
+                    Assert.NotEqual(IntPtr.Zero, mainForm.Handle);
                     SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(mainForm);
 
                     Assert.True(result.IsSuccessful, string.Join(" | ", dialogs));
@@ -61,11 +63,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             string deadBase = "http://127.0.0.1:" + FreePort() + "/";
             PointSettingsAt(path => deadBase + path);
             var dialogs = new List<string>();
-            using (var mainForm = new OposCashDeskBaseForm(CreateClientSettings()))
+            using (var mainForm = new OposCashDeskBaseForm(CreateClientSettings(deadBase + "update/")))
             using (CloseDialogsOf(mainForm, dialogs))
             {
                 try
                 {
+                    // The boot runs from the shown window: its handle exists (the coder's events are marshalled to it).
+                    Assert.NotEqual(IntPtr.Zero, mainForm.Handle);
                     SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(mainForm);
 
                     Assert.False(result.IsSuccessful);
@@ -82,8 +86,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
         }
 
-        /// <summary>The user settings of a cash desk of the stand-in's VALLEY channel (organization RESORT), logging on by itself.</summary>
-        private static OposClientSettings CreateClientSettings()
+        /// <summary>The user settings of a cash desk of the stand-in's VALLEY channel (organization RESORT), logging on by itself;
+        /// the update service location beside the back office.</summary>
+        private static OposClientSettings CreateClientSettings(string updateUri)
         {
             var settings = new OposClientSettings();
             settings.FirstExec = false;
@@ -95,7 +100,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             settings.ServiceAuthenticationPointOfSale = "CASH1";
             settings.ServiceAuthenticationUser = "cashier";
             settings.ServiceAuthenticationPassword = "@secret";
-            settings.UpdateUri = string.Empty;
+            settings.UpdateUri = updateUri;
             // Service timeouts are milliseconds (ServiceDescriptor.Timeout).
             settings.WebServiceTimeout = 30000;
             return settings;
@@ -144,6 +149,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         private static string TextsOf(Control control)
         {
             var texts = new List<string> { control.Text };
+            // Mono's message box draws its text itself (no child control holds it).
+            var messageField = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (messageField != null)
+                texts.Add((string)messageField.GetValue(control));
             foreach (Control child in control.Controls)
                 texts.Add(TextsOf(child));
             return string.Join(" ", texts);
