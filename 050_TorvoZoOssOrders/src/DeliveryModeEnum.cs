@@ -9,6 +9,7 @@ namespace TorvoZo.Oss.Orders
         Pickup,
         NotPaid,
         Other,
+        COUPON,
         INTERNET
     }
 }

@@ -16,8 +16,8 @@ using TorvoZo.Oss.Common.Ticketing;
 using TorvoZo.Oss.ServiceCommon;
 using TorvoZo.Oss.TicketProduction;
 using AsyncOperation = TorvoZo.Oss.Devices.AsyncOperation;
-using UITicketProcessingProvider = TorvoZo.Oss.TicketProduction.ITicketProcessingUIProvider;
 using ErrorDialog2 = TorvoZo.ApplicationBase.ErrorDialog2;
+using UITicketProcessingProvider = TorvoZo.Oss.TicketProduction.ITicketProcessingUIProvider;
 
 namespace TorvoZo.OposCashDesk.TicketInformation
 {

@@ -231,9 +231,10 @@ namespace TorvoZo.Oss.Common.Identifications
         Weblink,
 
         /// <summary>
-        /// Not delivered (mobile flow).
+        /// Nothing is sent.
         /// </summary>
         None,
+
     }
     /// <summary>
     /// Represents the status of the eTicket.
