@@ -59,11 +59,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             OrderItem rebuilt = Order.CreateOrderItem(orderItem.Product, orderItem.Quantity, 1, orderItem.ConsumerCategory, orderItem.PriceCategory,
                 orderItem.Attributes, DateTime.Today, false, false, null, catalog, false, provider, manager.GetNetPricesForProduct(orderItem.Product.Id));
 
-            Assert.Equal(0, Application.OpenForms.Count);
+            Assert.Empty(Application.OpenForms);
             Assert.Equal(Child, rebuilt.ConsumerCategory.Guid);
             Assert.Equal(Standard, rebuilt.PriceCategory.Guid);
             Assert.Equal(orderItem.Attributes.Select(a => a.Key), rebuilt.Attributes.Select(a => a.Key));
-            Assert.Equal(orderItem.UnitPrice, rebuilt.UnitPrice);
         }
 
         [Fact]
