@@ -16,6 +16,7 @@ namespace TorvoZo.Oss.Orders
         Revoked,
         NoStatus,
         Invalidated,
+        Reserved,
         WaitingForPayment,
         NotPrinted
     }

@@ -436,7 +436,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                             var contingentType = CashDeskEngine.Instance.CatalogDictionary.GetETicketType(Doc.SalesServiceManager, toi.ProductId, toi.ConsumerCategoryId, toi.PriceCategoryId);
                             if (contingentType == CatalogDictionary.ETicketType.MobileFlow)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicketContingent;
-                            else if (contingentType == CatalogDictionary.ETicketType.Email)
+                            else if (contingentType == CatalogDictionary.ETicketType.Contingent)
                                 ticketMediaType = ShoppingBasketVM.TicketMediaTypes.ElectronicTicket;
                         }
                         catch
@@ -496,7 +496,7 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                     ccName = orderItem.ConsumerCategory.DisplayName;
                 }
 
-                ShoppingBasketVM item = new ShoppingBasketVM(orderItem,
+                ShoppingBasketVM basketItem = new ShoppingBasketVM(orderItem,
                                                              orderItem.ProductName,
                                                              additionalProducts,
                                                              ccName,
@@ -508,9 +508,9 @@ namespace TorvoZo.OposCashDesk.VintageOpos
                                                              ticketMediaType,
                                                              producedCount,
                                                              first);
-                item.ContingentProduct = orderItem.GetContingentProductName();
+                basketItem.ContingentProduct = orderItem.GetContingentProductName();
 
-                shoppingBasketVMList.Add(item);
+                shoppingBasketVMList.Add(basketItem);
             }
         }
 
