@@ -93,6 +93,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             string previousHost = settings.WsHost;
             settings.ServiceAuthenticationPassword = OposDataProtection.Encrypt(SalesServiceManagerFixture.Password);
             string host = "127.0.0.1:" + new Random().Next(20000, 30000);
+            // The host is the configurator's only where the services take no custom URIs.
+            bool useCustomUris = TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris;
+            TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris = false;
             try
             {
                 using (var form = new ConfiguratorForm(settings, _ssm.Manager))
@@ -110,6 +113,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
             finally
             {
+                TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris = useCustomUris;
                 settings.WsHost = previousHost;
                 settings.Save();
             }
