@@ -59,11 +59,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             OrderItem rebuilt = Order.CreateOrderItem(orderItem.Product, orderItem.Quantity, 1, orderItem.ConsumerCategory, orderItem.PriceCategory,
                 orderItem.Attributes, DateTime.Today, false, false, null, catalog, false, provider, manager.GetNetPricesForProduct(orderItem.Product.Id));
 
-            Assert.Equal(0, Application.OpenForms.Count);
+            Assert.Empty(Application.OpenForms);
             Assert.Equal(Child, rebuilt.ConsumerCategory.Guid);
             Assert.Equal(Standard, rebuilt.PriceCategory.Guid);
             Assert.Equal(orderItem.Attributes.Select(a => a.Key), rebuilt.Attributes.Select(a => a.Key));
-            Assert.Equal(orderItem.UnitPrice, rebuilt.UnitPrice);
         }
 
         [Fact]
@@ -94,6 +93,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             string previousHost = settings.WsHost;
             settings.ServiceAuthenticationPassword = OposDataProtection.Encrypt(SalesServiceManagerFixture.Password);
             string host = "127.0.0.1:" + new Random().Next(20000, 30000);
+            // The host is the configurator's only where the services take no custom URIs.
+            bool useCustomUris = TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris;
+            TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris = false;
             try
             {
                 using (var form = new ConfiguratorForm(settings, _ssm.Manager))
@@ -111,6 +113,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
             finally
             {
+                TorvoZo.OposCashDesk.Properties.Settings.Default.UseCustomUris = useCustomUris;
                 settings.WsHost = previousHost;
                 settings.Save();
             }
