@@ -301,10 +301,10 @@ namespace TorvoZo.Oss.SalesServices
                         //testen, ob der Coding Device schon initialisiert ist.
                         try
                         {
-                            // Initialized here means the device reports PowerState.Off; any other
-                            // state or a failed status query keeps the loop polling until the
-                            // timeout.
-                            if (_ticketProducer.RetrieveCodingDeviceStatus() == PowerState.Off)
+                            // Initialized means the device reports a known power state (a device
+                            // reports Unknown until it is initialized); a failed status query keeps
+                            // the loop polling until the timeout.
+                            if (_ticketProducer.RetrieveCodingDeviceStatus() != PowerState.Unknown)
                             {
                                 result = true;
                                 break;
