@@ -90,11 +90,23 @@ namespace TorvoZo.TicketingApplication
                 TypeNameHandling = TypeNameHandling.All
             });
 
-            using (NamedPipeClientStream pipeClient = new NamedPipeClientStream(".", _serverId, PipeDirection.InOut))
+            for (int attempt = 1; ; attempt++)
             {
-                pipeClient.Connect(_connectTimeout);
-                WriteString(pipeClient, message);
-                return ReadString(pipeClient);
+                try
+                {
+                    using (NamedPipeClientStream pipeClient = new NamedPipeClientStream(".", _serverId, PipeDirection.InOut))
+                    {
+                        pipeClient.Connect(_connectTimeout);
+                        WriteString(pipeClient, message);
+                        return ReadString(pipeClient);
+                    }
+                }
+                catch (IOException ex) when (!(ex is EndOfStreamException) && attempt < 3)
+                {
+                    // Where the pipe is a socket (Mono), a connection made while the cash desk opens its next pipe
+                    // instance is reset unread; a Windows pipe client waits for that instance instead.
+                    System.Threading.Thread.Sleep(100);
+                }
             }
         }
 

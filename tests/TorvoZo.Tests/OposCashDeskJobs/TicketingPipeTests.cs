@@ -15,22 +15,19 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// <summary>
     /// The 071 interfaces from their own Main arguments, through the automation pipe to the cash desk's
     /// OposNamedPipeServer with TicketingAutomationLogic, booted against the back-office stand-in with the simulated
-    /// coder. The cash desk's main window (WPF basket) can't open under Mono: <see cref="DeskForm"/> is its base form
-    /// with the view interface the window gives the document, <see cref="DeskController"/> does what the window's
-    /// controller does for the remote calls, without the window.
+    /// coder (<see cref="CashDesk"/>).
     /// </summary>
     [Collection("BackOffice")]
     public class TicketingPipeTests : IDisposable
     {
-        private static DeskForm _form;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pipe-" + Guid.NewGuid().ToString("N"));
+        private readonly DeskForm _form;
         private readonly OposNamedPipeServer _server;
 
         public TicketingPipeTests(BackOfficeFixture backOffice)
         {
             Directory.CreateDirectory(_dir);
-            if (_form == null || !SalesServiceManagerController.IsSalesServiceManagerAvailable())
-                _form = Boot(backOffice);
+            _form = CashDesk.Boot(backOffice);
             _server = new OposNamedPipeServer(@"Torvozo.Opos.CashDesk.Automation");
             _server.Start();
         }
@@ -38,52 +35,22 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public void Dispose()
         {
             _server.Stop();
+            CashDesk.Close(_form);
             Directory.Delete(_dir, true);
-        }
-
-        /// <summary>The cash desk's boot as the form's Shown starts it, with the settings that point it at the stand-in.</summary>
-        private static DeskForm Boot(BackOfficeFixture backOffice)
-        {
-            // As the boot test (BootTests) points them: custom URIs at the stand-in, a VALLEY cash desk of RESORT.
-            var appSettings = TorvoZo.OposCashDesk.Properties.Settings.Default;
-            Func<string, string> uriOf = path => backOffice.Host.UriOf(path).ToString();
-            appSettings.UseCustomUris = true;
-            appSettings.UsePaymentAndShift = true;
-            appSettings.InventoryServiceUri = uriOf("webservice/sc/v16/services/DTAInventoryServiceInterfacePort");
-            appSettings.PermissionServiceUri = uriOf("webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
-            appSettings.SalesServiceUri = uriOf("webservice/sc/v16/services/DTASalesServiceInterfacePort");
-            appSettings.ContactServiceUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
-            appSettings.ContactSearchUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
-            appSettings.ConfigurationServiceUri = uriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
-            appSettings.SalesMessageServiceUri = uriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort");
-            appSettings.PaymentShiftServiceUri = uriOf("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort");
-
-            var settings = new OposClientSettings();
-            settings.FirstExec = false;
-            settings.AutoLogon = true;
-            settings.DeviceType = "CoderSimulator";
-            settings.ForceCheckFirmwareUpdate = false;
-            settings.ServiceAuthenticationOrganization = "RESORT";
-            settings.ServiceAuthenticationClient = "VALLEY";
-            settings.ServiceAuthenticationPointOfSale = "CASH1";
-            settings.ServiceAuthenticationUser = "cashier";
-            settings.ServiceAuthenticationPassword = "@secret";
-            settings.UpdateUri = backOffice.Host.UriOf("update/").ToString();
-            settings.ProxyUseIESettings = false;
-            settings.ProxyHost = string.Empty;
-
-            var form = new DeskForm(settings);
-            CashDeskEngine.Instance.Controller = new DeskController(form);
-            SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(form);
-            Assert.True(result.IsSuccessful, "boot against the back-office stand-in");
-            return form;
         }
 
         /// <summary>The interface's Main, failing the test instead of hanging when the pipe gets no answer.</summary>
         private static int RunMain(string[] args)
         {
             var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
-            Assert.True(run.Wait(TimeSpan.FromMinutes(2)), "the interface got no answer through the pipe");
+            // The cash desk's window goes on handling its messages meanwhile (the production reports to it).
+            DateTime end = DateTime.Now.AddMinutes(2);
+            while (!run.IsCompleted && DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(run.IsCompleted, "the interface got no answer through the pipe");
             return run.Result;
         }
 
@@ -145,102 +112,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             finally
             {
                 Console.SetError(error);
-            }
-        }
-
-        /// <summary>The cash desk's base form with the view interface its main window gives the document.</summary>
-        private sealed class DeskForm : OposCashDeskBaseForm, IVintageOposView
-        {
-            public DeskForm(OposClientSettings settings)
-                : base(settings)
-            {
-                _doc.AddView(this);
-                InitBackgroundWorkerProduction();
-                CreateControl();
-            }
-
-            public void UpdateView(UpdateHint hint)
-            {
-            }
-        }
-
-        /// <summary>
-        /// What VintageOposCashDeskController does for the remote calls (fill the document's basket, start its
-        /// production, report its end), less bringing the window forward.
-        /// </summary>
-        private sealed class DeskController : ICashDeskController
-        {
-            private readonly DeskForm _form;
-
-            public DeskController(DeskForm form)
-            {
-                _form = form;
-            }
-
-            public event ApplicationShutdownNotify OnApplicationShutdownNotify { add { } remove { } }
-            public event ProductionCompletedNotify OnProductionCompletedNotify;
-
-            public ApplicationState CheckAvailability()
-            {
-                return CashDeskEngine.Instance.ProduceOrderStateX != null &&
-                       CashDeskEngine.Instance.ProduceOrderStateX.StepInfo == CashDeskEngine.ProduceOrderState.Step.PRODUCTION
-                    ? ApplicationState.Busy
-                    : ApplicationState.Available;
-            }
-
-            public bool ActivateShoppingBasket()
-            {
-                return true;
-            }
-
-            public void ClearShoppingBasket()
-            {
-                _form.Doc.ShoppingBasket = null;
-                CashDeskEngine.Instance.ResetOrder();
-            }
-
-            public void FillShoppingBasket(Order order, bool isPickup)
-            {
-                ClearShoppingBasket();
-                _form.Doc.ShoppingBasket = order;
-            }
-
-            public void FillShoppingBasketRemote(Order order, bool isPickup)
-            {
-                FillShoppingBasket(order, isPickup);
-                CashDeskEngine.Instance.ResetProduceOrderStateX();
-            }
-
-            public void ProduceShoppingBasket()
-            {
-                _form.Doc.StartProduction(false, false);
-            }
-
-            public void ProduceShoppingBasketRemote()
-            {
-                _form.Doc.StartProduction(true, false);
-            }
-
-            public void ProductionCompleted(Order order, CashDeskControllerEventArgs.Status status)
-            {
-                _form.Doc.RemoteProductionMode = false;
-                OnProductionCompletedNotify?.Invoke(this, new CashDeskControllerEventArgs(order, status));
-            }
-
-            public void StartCancelation()
-            {
-            }
-
-            public void CancelationCompleted()
-            {
-            }
-
-            public void BeginFetchPriceList()
-            {
-            }
-
-            public void EndFetchPriceList()
-            {
             }
         }
     }

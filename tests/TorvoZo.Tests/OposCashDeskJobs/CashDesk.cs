@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.Orders;
+using TorvoZo.Oss.SalesServices;
+using TorvoZo.TicketingInterface;
+using TorvoZo.Tests.BackOffice;
+using AppSettings = TorvoZo.OposCashDesk.Properties.Settings;
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>Known to the compiler by name; .NET Framework 4.8 doesn't declare it.</summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace TorvoZo.Tests.OposCashDeskJobs
+{
+    /// <summary>
+    /// The cash desk as its main window joins it, for the job tests: the settings that point it at the back-office
+    /// stand-in with the simulated coder, its base form with the view interface the window gives the document
+    /// (<see cref="DeskForm"/>), and what the window's controller does for the remote calls (<see cref="DeskController"/>).
+    /// The main window itself (WPF basket) can't open under Mono.
+    /// </summary>
+    internal static class CashDesk
+    {
+        /// <summary>
+        /// Each control installs a WinForms synchronization context on the thread that creates it; the cash desk
+        /// creates its wait form on pool threads, which xunit then reuses with that context and no message loop.
+        /// A Windows host always runs under a named culture (the cash desk takes its language from it, on any thread).
+        /// </summary>
+        [ModuleInitializer]
+        internal static void AsOnAWindowsHost()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            if (string.IsNullOrEmpty(CultureInfo.CurrentCulture.IetfLanguageTag))
+                CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
+        }
+
+        /// <summary>The app settings: custom URIs on, each service under the given base.</summary>
+        public static void PointSettingsAt(Func<string, string> uriOf)
+        {
+            AppSettings s = AppSettings.Default;
+            s.UseCustomUris = true;
+            s.UsePaymentAndShift = true;
+            s.InventoryServiceUri = uriOf("webservice/sc/v16/services/DTAInventoryServiceInterfacePort");
+            s.PermissionServiceUri = uriOf("webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
+            s.SalesServiceUri = uriOf("webservice/sc/v16/services/DTASalesServiceInterfacePort");
+            s.ContactServiceUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
+            s.ContactSearchUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
+            s.ConfigurationServiceUri = uriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
+            s.SalesMessageServiceUri = uriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort");
+            s.PaymentShiftServiceUri = uriOf("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort");
+        }
+
+        /// <summary>The user settings of a cash desk of the stand-in's VALLEY channel (organization RESORT), logging on by itself;
+        /// the update service location beside the back office.</summary>
+        public static OposClientSettings CreateClientSettings(string updateUri, string password = "@secret")
+        {
+            var settings = new OposClientSettings();
+            settings.FirstExec = false;
+            settings.AutoLogon = true;
+            settings.DeviceType = "CoderSimulator";
+            settings.ForceCheckFirmwareUpdate = false;
+            settings.ServiceAuthenticationOrganization = "RESORT";
+            settings.ServiceAuthenticationClient = "VALLEY";
+            settings.ServiceAuthenticationPointOfSale = "CASH1";
+            settings.ServiceAuthenticationUser = "cashier";
+            settings.ServiceAuthenticationPassword = password;
+            settings.UpdateUri = updateUri;
+            settings.ProxyUseIESettings = false;
+            settings.ProxyHost = string.Empty;
+            // Service timeouts are milliseconds (ServiceDescriptor.Timeout).
+            settings.WebServiceTimeout = 30000;
+            return settings;
+        }
+
+        /// <summary>The base form of a cash desk pointed at the stand-in, its handle made (the coder's events are marshalled to it).</summary>
+        public static DeskForm CreateForm(BackOfficeFixture backOffice, string password = "@secret")
+        {
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
+            var form = new DeskForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString(), password));
+            CashDeskEngine.Instance.Controller = new DeskController(form);
+            return form;
+        }
+
+        /// <summary>A cash desk booted against the stand-in as its window's Shown boots it.</summary>
+        public static DeskForm Boot(BackOfficeFixture backOffice)
+        {
+            DeskForm form = CreateForm(backOffice);
+            var dialogs = new List<string>();
+            using (CloseDialogsOf(form, dialogs))
+                Xunit.Assert.True(SalesServiceManagerController.SetupBusinessLogic(form).IsSuccessful, string.Join(" | ", dialogs));
+            // As the window's Boot hands the business logic to the document.
+            form.Doc.SalesServiceManager = SalesServiceManagerController.SalesServiceManager;
+            return form;
+        }
+
+        /// <summary>Closes the window as the user does (its FormClosed closes the shift and resets the business logic),
+        /// then puts the settings back.</summary>
+        public static void Close(DeskForm form)
+        {
+            // Never shown (its Shown would boot it again), the window gets no close message: it closes as closing raises it.
+            form.RaiseFormClosed();
+            form.Dispose();
+            // The window hears every sales service call (its wait forms) for the life of the program, which here
+            // goes on with other cash desks.
+            foreach (string name in new[] { "OnWebServiceRequest", "OnWebServiceResponse" })
+            {
+                EventInfo serviceEvent = typeof(SalesServiceManager).GetEvent(name);
+                var handlers = (Delegate)typeof(SalesServiceManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                foreach (Delegate handler in handlers?.GetInvocationList() ?? new Delegate[0])
+                    if (handler.Target == form)
+                        serviceEvent.RemoveEventHandler(null, handler);
+            }
+            SalesServiceManagerController.ResetSalesServiceManager();
+            form.ClientSettings.Reset();
+            AppSettings.Default.Reload();
+        }
+
+        /// <summary>
+        /// Closes each modal window opened while it runs (message boxes, error dialogs) and writes down its type and texts.
+        /// </summary>
+        public static IDisposable CloseDialogsOf(Form mainForm, List<string> dialogs)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                var open = new List<Form>();
+                foreach (Form form in Application.OpenForms)
+                    open.Add(form);
+                foreach (Form form in open)
+                {
+                    if (form == mainForm || !form.Modal)
+                        continue;
+                    dialogs.Add(form.GetType().Name + ": " + TextsOf(form));
+                    form.DialogResult = DialogResult.Cancel;
+                    form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static string TextsOf(Control control)
+        {
+            var texts = new List<string> { control.Text };
+            // Mono's message box draws its text itself (no child control holds it).
+            var messageField = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (messageField != null)
+                texts.Add((string)messageField.GetValue(control));
+            foreach (Control child in control.Controls)
+                texts.Add(TextsOf(child));
+            return string.Join(" ", texts);
+        }
+    }
+
+    /// <summary>The cash desk's base form with the view interface its main window gives the document.</summary>
+    internal sealed class DeskForm : OposCashDeskBaseForm, IVintageOposView
+    {
+        public DeskForm(OposClientSettings settings)
+            : base(settings)
+        {
+            ClientSettings = settings;
+            _doc.AddView(this);
+            InitBackgroundWorkerProduction();
+            CreateControl();
+        }
+
+        public OposClientSettings ClientSettings { get; }
+
+        public void RaiseFormClosed()
+        {
+            OnFormClosed(new FormClosedEventArgs(CloseReason.UserClosing));
+        }
+
+        public void UpdateView(UpdateHint hint)
+        {
+        }
+    }
+
+    /// <summary>
+    /// What VintageOposCashDeskController does for the remote calls (fill the document's basket, start its
+    /// production, report its end), less bringing the window forward.
+    /// </summary>
+    internal sealed class DeskController : ICashDeskController
+    {
+        private readonly DeskForm _form;
+
+        public DeskController(DeskForm form)
+        {
+            _form = form;
+        }
+
+        public event ApplicationShutdownNotify OnApplicationShutdownNotify { add { } remove { } }
+        public event ProductionCompletedNotify OnProductionCompletedNotify;
+
+        public ApplicationState CheckAvailability()
+        {
+            return CashDeskEngine.Instance.ProduceOrderStateX != null &&
+                   CashDeskEngine.Instance.ProduceOrderStateX.StepInfo == CashDeskEngine.ProduceOrderState.Step.PRODUCTION
+                ? ApplicationState.Busy
+                : ApplicationState.Available;
+        }
+
+        public bool ActivateShoppingBasket()
+        {
+            return true;
+        }
+
+        public void ClearShoppingBasket()
+        {
+            _form.Doc.ShoppingBasket = null;
+            CashDeskEngine.Instance.ResetOrder();
+        }
+
+        public void FillShoppingBasket(Order order, bool isPickup)
+        {
+            ClearShoppingBasket();
+            _form.Doc.ShoppingBasket = order;
+        }
+
+        public void FillShoppingBasketRemote(Order order, bool isPickup)
+        {
+            FillShoppingBasket(order, isPickup);
+            CashDeskEngine.Instance.ResetProduceOrderStateX();
+        }
+
+        public void ProduceShoppingBasket()
+        {
+            _form.Doc.StartProduction(false, false);
+        }
+
+        public void ProduceShoppingBasketRemote()
+        {
+            _form.Doc.StartProduction(true, false);
+        }
+
+        public void ProductionCompleted(Order order, CashDeskControllerEventArgs.Status status)
+        {
+            _form.Doc.RemoteProductionMode = false;
+            OnProductionCompletedNotify?.Invoke(this, new CashDeskControllerEventArgs(order, status));
+        }
+
+        public void StartCancelation()
+        {
+        }
+
+        public void CancelationCompleted()
+        {
+        }
+
+        public void BeginFetchPriceList()
+        {
+        }
+
+        public void EndFetchPriceList()
+        {
+        }
+    }
+}
