@@ -444,6 +444,10 @@ namespace TorvoZo.Stubs.BackOffice
                 return false;
             if (criteria.StartDateSpecified && order.Date < criteria.StartDate || criteria.EndDateSpecified && order.Date > criteria.EndDate)
                 return false;
+            string identificator = criteria.IdentificationSearchCriteria?.AllIdentificators;
+            if (!String.IsNullOrEmpty(identificator) && !items.OfType<TicketOrderItem>().SelectMany(i => i.TicketItems ?? new TicketItem[0])
+                    .SelectMany(t => t.Identifications ?? new Identification[0]).Any(i => Identificator(i) == identificator))
+                return false;
             return true;
         }
 

@@ -71,8 +71,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                     SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(mainForm);
 
                     Assert.False(result.IsSuccessful);
-                    Assert.Null(SalesServiceManagerController.Shift);
-                    Assert.NotEmpty(dialogs);
+                    string text = Assert.Single(dialogs);
+                    Assert.StartsWith(typeof(MessageDlgAdvancedForm2).Name, text);
+                    Assert.Contains(TorvoZo.OposCashDesk.Properties.Resources.ResourceManager.GetString("IncorrectPassword"), text);
                 }
                 finally
                 {
@@ -88,6 +89,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             CashDesk.PointSettingsAt(path => deadBase + path);
             var dialogs = new List<string>();
             var mainForm = new DeskForm(CashDesk.CreateClientSettings(deadBase + "update/"));
+            mainForm.StartAsShown();
             using (CashDesk.CloseDialogsOf(mainForm, dialogs))
             {
                 try

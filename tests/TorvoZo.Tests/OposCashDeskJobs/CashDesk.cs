@@ -86,7 +86,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
             var form = new DeskForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString(), password));
-            CashDeskEngine.Instance.Controller = new DeskController(form);
+            form.StartAsShown();
             return form;
         }
 
@@ -102,13 +102,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             return form;
         }
 
-        /// <summary>Closes the window as the user does (its FormClosed closes the shift and resets the business logic),
+        /// <summary>Closes the window as the user does (its FormClosed closes the shift, the pipe and the business logic),
         /// then puts the settings back.</summary>
         public static void Close(DeskForm form)
         {
-            // Never shown (its Shown would boot it again), the window gets no close message: it closes as closing raises it.
-            form.RaiseFormClosed();
-            form.Dispose();
             // The window hears every sales service call (its wait forms) for the life of the program, which here
             // goes on with other cash desks.
             foreach (string name in new[] { "OnWebServiceRequest", "OnWebServiceResponse" })
@@ -119,9 +116,20 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                     if (handler.Target == form)
                         serviceEvent.RemoveEventHandler(null, handler);
             }
-            SalesServiceManagerController.ResetSalesServiceManager();
-            form.ClientSettings.Reset();
-            AppSettings.Default.Reload();
+            try
+            {
+                // Never shown (its base Shown waits for the Edge runtime), the window gets no close message: closing raises it.
+                form.RaiseFormClosed();
+            }
+            finally
+            {
+                form.Dispose();
+                SalesServiceManagerController.ResetSalesServiceManager();
+                // The program ends with its window; the next desk of the test process starts without a shift.
+                typeof(SalesServiceManagerController).GetField("_shift", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                form.ClientSettings.Reset();
+                AppSettings.Default.Reload();
+            }
         }
 
         /// <summary>
@@ -174,6 +182,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         public OposClientSettings ClientSettings { get; }
+
+        /// <summary>What the main window's Shown does before its boot: the automation pipe and the controller.</summary>
+        public void StartAsShown()
+        {
+            CreateRemotingChannel();
+            CashDeskEngine.Instance.Controller = new DeskController(this);
+        }
 
         public void RaiseFormClosed()
         {

@@ -22,19 +22,15 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pipe-" + Guid.NewGuid().ToString("N"));
         private readonly DeskForm _form;
-        private readonly OposNamedPipeServer _server;
 
         public TicketingPipeTests(BackOfficeFixture backOffice)
         {
             Directory.CreateDirectory(_dir);
             _form = CashDesk.Boot(backOffice);
-            _server = new OposNamedPipeServer(@"Torvozo.Opos.CashDesk.Automation");
-            _server.Start();
         }
 
         public void Dispose()
         {
-            _server.Stop();
             CashDesk.Close(_form);
             Directory.Delete(_dir, true);
         }
