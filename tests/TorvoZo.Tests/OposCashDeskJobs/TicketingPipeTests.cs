@@ -18,7 +18,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// coder (<see cref="CashDesk"/>).
     /// </summary>
     [Collection("BackOffice")]
-    public class TicketingPipeTests : IDisposable
+    public partial class TicketingPipeTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pipe-" + Guid.NewGuid().ToString("N"));
         private readonly DeskForm _form;
@@ -35,60 +35,53 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Directory.Delete(_dir, true);
         }
 
-        /// <summary>The interface's Main, failing the test instead of hanging when the pipe gets no answer.</summary>
-        private static int RunMain(string[] args)
+        /// <summary>The interface's Main, failing the test instead of hanging when the pipe gets no answer; the cash
+        /// desk's window goes on handling its messages meanwhile, its dialogs answered and written down.</summary>
+        private int RunMain(string[] args)
         {
-            var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
-            // The cash desk's window goes on handling its messages meanwhile (the production reports to it).
-            DateTime end = DateTime.Now.AddMinutes(2);
-            while (!run.IsCompleted && DateTime.Now < end)
+            var dialogs = new System.Collections.Generic.List<string>();
+            using (CashDesk.CloseDialogsOf(_form, dialogs))
             {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
+                DateTime end = DateTime.Now.AddMinutes(2);
+                while (!run.IsCompleted && DateTime.Now < end)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.True(run.IsCompleted, "the interface got no answer through the pipe");
+                Assert.True(dialogs.Count == 0, string.Join(" | ", dialogs));
+                return run.Result;
             }
-            Assert.True(run.IsCompleted, "the interface got no answer through the pipe");
-            return run.Result;
         }
 
-        private static string ProductNumber(string productListFile)
-        {
-            // "Ticket;<number>;<product>,<consumer category>;<currency>;<price>"
-            return File.ReadAllLines(productListFile).First(l => l.StartsWith("Ticket;")).Split(';')[1];
-        }
-
-        [Fact]
-        public void TextInterface_PriceListThenOrderFile_ProducesTicketsAndWritesResult()
+        /// <summary>The text interface's product list (-pl), through the pipe; the number of its first ticket product.</summary>
+        private string WriteProductList()
         {
             string productList = Path.Combine(_dir, "products.txt");
             Assert.Equal((int)TextInterfaceReturnCode.OK, RunMain(new[] { "-pl", productList }));
-            string number = ProductNumber(productList);
-
-            string input = Path.Combine(_dir, "order.txt");
-            string renamed = Path.Combine(_dir, "order.done");
-            string result = Path.Combine(_dir, "result.txt");
-            File.WriteAllText(input, "1\tT-17\t1\t" + number + "\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm") + "\t1\t\t\t1\n");
-            Assert.Equal((int)TextInterfaceReturnCode.OK, RunMain(new[] { "-i", input, "-o", result, "-r", renamed, "-pb", "0" }));
-
-            Assert.Contains("T-17", File.ReadAllText(result));
-            Assert.True(File.Exists(renamed));
+            // "Ticket;<number>;<product>,<consumer category>;<currency>;<price>"
+            return File.ReadAllLines(productList).First(l => l.StartsWith("Ticket;")).Split(';')[1];
         }
 
-        [Fact]
-        public void XmlInterface_OrderFile_ProducesTicketsAndWritesResultAndHistory()
+        /// <summary>The XML interface's price list (-pricelist), through the pipe; the Uid of its first entry.</summary>
+        private string WritePriceList()
         {
             string priceList = Path.Combine(_dir, "prices.xml");
             Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-pricelist", priceList }));
-            string uid = Regex.Match(File.ReadAllText(priceList), "Uid=\"(\\d+)\"").Groups[1].Value;
-            Assert.NotEmpty(uid);
+            return Regex.Match(File.ReadAllText(priceList), "Uid=\"(\\d+)\"").Groups[1].Value;
+        }
 
-            string input = Path.Combine(_dir, "order.xml");
-            string output = Path.Combine(_dir, "result.xml");
-            string history = Path.Combine(_dir, "history.xml");
-            File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=\"" + uid + "\" Quantity=\"1\" TransactionNumber=\"X-17\"/></ProductionOrder>");
-            Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-input", input, "-output", output, "-history", history }));
+        [Fact]
+        public void TextInterface_ProductList_ListsTheCashDesksTicketProducts()
+        {
+            Assert.NotEmpty(WriteProductList());
+        }
 
-            Assert.Contains("X-17", File.ReadAllText(output));
-            Assert.Contains("X-17", File.ReadAllText(history));
+        [Fact]
+        public void XmlInterface_PriceList_ListsTheCashDesksProducts()
+        {
+            Assert.NotEmpty(WritePriceList());
         }
 
         [Fact]
