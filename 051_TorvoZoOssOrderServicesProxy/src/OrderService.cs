@@ -22,6 +22,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         {
             var request = new CreateOrderRequest { Order = new Order(order, languageCode), CartId = cartId };
             CreateOrderResponse response = client.CreateOrder(client.AuthenticationHeader, request);
+            order.ConfirmationNumber = response.ConfirmationNumber;
             return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
         }
 
@@ -96,6 +97,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
         public static BookOrderResultData CreatePendingOrder(TorvozoSalesServiceInterfaceClient client, Orders.Order order, string languageCode, bool resolveIds)
         {
             CreatePendingOrderResponse response = client.CreatePendingOrder(client.AuthenticationHeader, new CreatePendingOrderRequest { Order = new Order(order, languageCode) });
+            order.ConfirmationNumber = response.ConfirmationNumber;
             return CreateBookResult(order, response.OrderId, response.AsynchronousExecutionToken, response.OrderElements, resolveIds);
         }
 

@@ -14,7 +14,7 @@ namespace TorvoZo.Oss.SalesServices
     {
         /// <summary>
         /// Books the order as pending and hands back the booked copy with the server's ids (the caller's order keeps its
-        /// own ids; the cash desk applies the copy's by sort order).
+        /// own ids, the cash desk applies the copy's by sort order; it gets the confirmation number).
         /// </summary>
         public Order BookPendingOrder(Order order)
         {
@@ -25,6 +25,8 @@ namespace TorvoZo.Oss.SalesServices
                 () => WebServiceCall("OrderService", "CreatePendingOrder", () => OrderService.CreatePendingOrder(_salesWebService, booked, _defaultLanguage, true)));
             UpdateOrderIds(booked, result);
             booked.IsPendingOrder = true;
+            // The caller's order is paid and receipted under the confirmation number (its transaction number).
+            order.ConfirmationNumber = booked.ConfirmationNumber;
             Trace.Write($"SalesServiceManager.BookPendingOrder() - OrderId='{booked.Id}'", TraceLevel.Info, TraceCategory, TorvoZoAreaId);
             return booked;
         }

@@ -135,8 +135,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         /// <summary>
         /// Closes each modal window opened while it runs (message boxes, error dialogs) and writes down its type and texts.
         /// </summary>
-        public static IDisposable CloseDialogsOf(Form mainForm, List<string> dialogs)
+        /// <param name="answer">Answers the dialogs it knows as the cashier does (on the dialog's own thread) and says so.</param>
+        public static IDisposable CloseDialogsOf(Form mainForm, List<string> dialogs, Func<Form, bool> answer = null)
         {
+            var answered = new HashSet<Form>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
             {
@@ -145,8 +147,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                     open.Add(form);
                 foreach (Form form in open)
                 {
-                    if (form == mainForm || !form.Modal)
+                    if (form == mainForm || !form.Modal || answered.Contains(form))
                         continue;
+                    if (answer != null && answer(form))
+                    {
+                        answered.Add(form);
+                        continue;
+                    }
                     dialogs.Add(form.GetType().Name + ": " + TextsOf(form));
                     form.DialogResult = DialogResult.Cancel;
                     form.Close();
