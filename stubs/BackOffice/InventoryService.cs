@@ -1,6 +1,6 @@
 // Stand-in for the back office's inventory service (part 049's client): builds the catalogues of
 // Data/Inventory.xml (taxes, tax models, categories, time periods, price lists, products with their
-// price maps), hands out catalogues, products and price lists by id and calculates the price of a
+// price maps and attributes), hands out catalogues, products and price lists by id and calculates the price of a
 // product for its categories from its price list and the taxes of its tax model.
 using System;
 using System.Collections.Generic;
@@ -262,7 +262,8 @@ namespace TorvoZo.Stubs.BackOffice
                     ConsumerCategoryId = (string)p.Attribute("consumerCategory"),
                     PriceCategoryId = (string)p.Attribute("priceCategory"),
                     PriceListId = new[] { (string)p.Attribute("priceList") }
-                }).ToArray()
+                }).ToArray(),
+                Attributes = product.Elements("Attribute").Select(ProductAttribute).ToArray()
             };
             return product.Attribute("coding") == null ? merchandize : TicketProduct(product, merchandize);
         }
@@ -280,8 +281,24 @@ namespace TorvoZo.Stubs.BackOffice
                 PriceCategoryIds = merchandize.PriceCategoryIds,
                 TaxModelId = merchandize.TaxModelId,
                 PriceMaps = merchandize.PriceMaps,
+                Attributes = merchandize.Attributes,
                 Coding = (bool)product.Attribute("coding"),
                 Printing = (bool?)product.Attribute("printing") ?? false
+            };
+        }
+
+        // An attribute of a product for all its categories: an int="..." or a string="..." value under its key.
+        private static AttributeMapItem ProductAttribute(XElement attribute)
+        {
+            AttributeValue value = attribute.Attribute("int") != null
+                ? new IntAttributeValue { Value = (int)attribute.Attribute("int") }
+                : (AttributeValue)new StringAttributeValue { Value = (string)attribute.Attribute("string") };
+            return new AttributeMapItem
+            {
+                Value = new AttributeMapItemValue
+                {
+                    Attribute = new TorvoZo.Oss.InventoryServices.Proxy.Attribute { Key = (string)attribute.Attribute("key"), Value = value }
+                }
             };
         }
 
