@@ -70,6 +70,9 @@ namespace TorvoZo.Tests.GBasicCS
                     Thread.Sleep(50);
                     foreach (Form f in Application.OpenForms)
                     {
+                        // Forms of other tests may still be open (on their own threads).
+                        if (f.GetType().Name != "MessageBoxForm")
+                            continue;
                         f.Invoke(new Action(f.Close));
                         return;
                     }

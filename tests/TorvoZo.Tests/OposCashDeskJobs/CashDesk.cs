@@ -40,7 +40,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             if (string.IsNullOrEmpty(CultureInfo.CurrentCulture.IetfLanguageTag))
-                CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
+                CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
         }
 
         /// <summary>The app settings: custom URIs on, each service under the given base.</summary>
@@ -84,6 +84,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         /// <summary>The base form of a cash desk pointed at the stand-in, its handle made (the coder's events are marshalled to it).</summary>
         public static DeskForm CreateForm(BackOfficeFixture backOffice, string password = "@secret")
         {
+            // Some tests set the invariant culture on their thread.
+            AsOnAWindowsHost();
             PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
             var form = new DeskForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString(), password));
             form.StartAsShown();
@@ -95,8 +97,16 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             DeskForm form = CreateForm(backOffice);
             var dialogs = new List<string>();
-            using (CloseDialogsOf(form, dialogs))
-                Xunit.Assert.True(SalesServiceManagerController.SetupBusinessLogic(form).IsSuccessful, string.Join(" | ", dialogs));
+            try
+            {
+                using (CloseDialogsOf(form, dialogs))
+                    Xunit.Assert.True(SalesServiceManagerController.SetupBusinessLogic(form).IsSuccessful, string.Join(" | ", dialogs));
+            }
+            catch
+            {
+                Close(form);
+                throw;
+            }
             // As the window's Boot hands the business logic to the document.
             form.Doc.SalesServiceManager = SalesServiceManagerController.SalesServiceManager;
             return form;
