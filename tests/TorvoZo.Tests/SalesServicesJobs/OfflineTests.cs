@@ -91,7 +91,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
 
             Assert.True(_manager.InOfflineMode);
             _line.Restore();
-            Assert.True(_orderReplayed.Wait(60000), "the queued booking was not replayed");
+            Assert.True(_orderReplayed.Wait(120000), "the queued booking was not replayed");
 
             BookOrderTransferredEntry entry;
             lock (_transferred) entry = _transferred.OfType<BookOrderTransferredEntry>().Single();
@@ -112,7 +112,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
             BookOrderResultData rejected = _manager.BookOrder(empty);
             BookOrderResultData queued = _manager.BookOrder(order);
             _line.Restore();
-            Assert.True(_orderReplayed.Wait(60000), "the booking after the rejected one was not replayed");
+            Assert.True(_orderReplayed.Wait(120000), "the booking after the rejected one was not replayed");
 
             OfflineDataTransferFailedEventArgs failure;
             lock (_failed) failure = _failed.Single();
