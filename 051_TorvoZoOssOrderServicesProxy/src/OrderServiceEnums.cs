@@ -99,6 +99,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         NotPaid,
         
         Other,
+        
+        COUPON,
+        
+        INTERNET,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]

@@ -178,6 +178,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             ClientSettings = settings;
             _doc.AddView(this);
             InitBackgroundWorkerProduction();
+            InitBackgroundWorkerReservation();
             CreateControl();
         }
 

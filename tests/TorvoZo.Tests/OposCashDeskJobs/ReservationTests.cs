@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Orders;
+using TorvoZo.Oss.SalesServices;
+using TorvoZo.Tests.BackOffice;
+using TorvoZo.Tests.SalesServicesJobs;
+using Xunit;
+
+namespace TorvoZo.Tests.OposCashDeskJobs
+{
+    /// <summary>
+    /// An order reserved at the booted desk (the document's <see cref="VintageOposDoc.StartProduction"/> for a
+    /// reservation -> <see cref="OposCashDeskBaseForm.StartReservation"/> -> the window's reservation worker) against
+    /// the back-office stand-in.
+    /// </summary>
+    [Collection("BackOffice")]
+    public sealed class ReservationTests
+    {
+        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
+
+        private readonly BackOfficeFixture _backOffice;
+
+        public ReservationTests(BackOfficeFixture backOffice)
+        {
+            _backOffice = backOffice;
+        }
+
+        /// <summary>
+        /// What the WinForms context of the program's UI thread gives a worker started there: its reports run on the
+        /// window's thread. Mono's own context marshals every post to the one thread that first touched the class, and
+        /// Mono's web requests continue on the calling thread's context (a blocking service call made under a window
+        /// context never ends), so this context is current only while the worker starts: as a view of the document
+        /// it takes over when the desk locks itself just before.
+        /// </summary>
+        private sealed class WindowContext : SynchronizationContext, IVintageOposView
+        {
+            private readonly Control _window;
+
+            public WindowContext(Control window)
+            {
+                _window = window;
+                // A shown window has its handle; this one is never shown (CreateControl makes none for a hidden form).
+                if (!_window.IsHandleCreated)
+                    _window.Handle.ToString();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _window.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _window.Invoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public void UpdateView(UpdateHint hint)
+            {
+                if (hint == UpdateHint.LockCashdeskBeforeProduction)
+                    SetSynchronizationContext(this);
+            }
+        }
+
+        [Fact]
+        public void ReservesTheBasket_TheBackOfficeHoldsItReserved()
+        {
+            DeskForm form = CashDesk.Boot(_backOffice);
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            try
+            {
+                form.Doc.AddView(new WindowContext(form));
+                var controller = (DeskController)CashDeskEngine.Instance.Controller;
+                controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+
+                SalesServiceManager manager = SalesServiceManagerController.SalesServiceManager;
+                Order order = manager.CreateOrder(DateTime.Now, true);
+                manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
+                    DateTime.Today, false, false, false, true);
+                controller.FillShoppingBasket(order, false);
+
+                using (CashDesk.CloseDialogsOf(form, dialogs))
+                {
+                    // A local sale asks the basket's window for its contacts (the WPF window, which can't open here);
+                    // a basket handed in remotely is reserved as it stands.
+                    form.Doc.StartProduction(true, true);
+                    SynchronizationContext.SetSynchronizationContext(testContext);
+                    DateTime end = DateTime.UtcNow.AddMinutes(1);
+                    while (completions.Count == 0 && DateTime.UtcNow < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                }
+
+                CashDeskControllerEventArgs completed = Assert.Single(completions);
+                Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
+                Assert.False(string.IsNullOrEmpty(completed.OrderX.ConfirmationNumber));
+
+                using (var ssm = new SalesServiceManagerFixture(_backOffice))
+                {
+                    Order reserved = ssm.Manager.GetOrder(completed.OrderX.Id);
+                    Assert.True(reserved.IsCreatedAsReservation);
+                    Assert.Equal(completed.OrderX.ConfirmationNumber, reserved.ConfirmationNumber);
+                    OrderItem item = Assert.Single(reserved.OrderItems);
+                    Assert.Equal(KeycardDayPassId, item.ProductId);
+                    Assert.Equal(SalesStatus.Reserved, item.SalesStatus);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CashDesk.Close(form);
+            }
+        }
+    }
+}
