@@ -74,6 +74,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         [Fact]
         public void ReservesTheBasket_TheBackOfficeHoldsItReserved()
         {
+            // The pick-up receipt's template, from the user's folder the desk prefers (beside the program here is the test host).
+            string userTemplates = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
+            string userTemplate = System.IO.Path.Combine(userTemplates, "ReceiptPickUp.xsl");
+            bool copied = !System.IO.File.Exists(userTemplate);
+            System.IO.Directory.CreateDirectory(userTemplates);
+            if (copied)
+                System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(ReservationTests).Assembly.CodeBase).LocalPath), "Receipt", "ReceiptPickUp.xsl"), userTemplate);
             DeskForm form = CashDesk.Boot(_backOffice);
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
@@ -122,6 +129,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             {
                 SynchronizationContext.SetSynchronizationContext(testContext);
                 CashDesk.Close(form);
+                if (copied)
+                    System.IO.File.Delete(userTemplate);
             }
         }
     }
