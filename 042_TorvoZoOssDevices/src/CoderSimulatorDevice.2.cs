@@ -1743,7 +1743,8 @@ namespace TorvoZo.Oss.Devices
         private static CardFlags CreateCardFlags(ulong serialNumber)
         {
             CardFlags result = new CardFlags();
-            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.Other;
+            // TorvoZo's own keytix cards (TorvoZo HQ is manufacturer None).
+            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.Torvozo;
             result.ManufacturerInfo = CardFlags.Manufacturer.None;
             result.ManufacturerName = "Sample Vendor - Coder Works";
             result.CardInformation = CardFlags.CardInfo.None;

@@ -190,7 +190,8 @@ namespace TorvoZo.Oss.Devices
         ProduceTicket = 2,
         ReadDataCarrier = 3,
         ReadTicket = 4,
-        TicketProduction = 5,
+        /// <summary>The cash desk asks under this name for what the devices declare as ProduceTicket.</summary>
+        TicketProduction = ProduceTicket,
         WriteDataCarrier = 6,
     }
 

@@ -493,7 +493,7 @@ namespace TorvoZo.Oss.InventoryServices
 
         #endregion
 
-        private sealed class UnresolvedReferenceException : Exception
+        private sealed class UnresolvedReferenceException : InvalidOperationException
         {
             public UnresolvedReferenceException(string referencedId, Type referencedType, bool toFailed)
                 : base("Reference to " + referencedType.Name + " '" + referencedId + "' not resolved")

@@ -153,7 +153,7 @@ namespace TorvoZo.Stubs.BackOffice
                 AttributeTypes = new AttributeType[0],
                 Taxes = catalog.Elements("Tax").Select(Tax).ToArray(),
                 TaxModels = catalog.Elements("TaxModel").Select(TaxModel).ToArray(),
-                TicketMedias = new TicketMedia[0],
+                TicketMedias = catalog.Elements("TicketMedia").Select(TicketMedia).ToArray(),
                 PrintMasks = new PrintMask[0],
                 TimePeriods = catalog.Elements("TimePeriod").Select(TimePeriod).ToArray(),
                 ConsumerCategories = Categories(catalog, "ConsumerCategory"),
@@ -176,6 +176,19 @@ namespace TorvoZo.Stubs.BackOffice
                 Active = true,
                 Percentage = (decimal)tax.Attribute("percentage"),
                 ValidFrom = (DateTime)tax.Attribute("validFrom")
+            };
+        }
+
+        // A medium tickets are issued on, of a type="..." of the medium types.
+        private static TicketMedia TicketMedia(XElement ticketMedia)
+        {
+            return new TicketMedia
+            {
+                Id = (string)ticketMedia.Attribute("id"),
+                Name = Texts(ticketMedia),
+                Active = true,
+                TicketMediaType = (TicketMediaTypeEnum)Enum.Parse(typeof(TicketMediaTypeEnum), (string)ticketMedia.Attribute("type")),
+                Erasable = (bool?)ticketMedia.Attribute("erasable") ?? false
             };
         }
 
@@ -268,9 +281,11 @@ namespace TorvoZo.Stubs.BackOffice
             return product.Attribute("coding") == null ? merchandize : TicketProduct(product, merchandize);
         }
 
-        // A product with a coding attribute is a ticket product, coded (and printed when printing="true") on a ticket medium.
+        // A product with a coding attribute is a ticket product, coded (and printed when printing="true") on a ticket medium
+        // (its default medium: ticketMedia="...").
         private static TicketProduct TicketProduct(XElement product, MerchandizeProduct merchandize)
         {
+            string ticketMediaId = (string)product.Attribute("ticketMedia");
             return new TicketProduct
             {
                 Id = merchandize.Id,
@@ -283,7 +298,21 @@ namespace TorvoZo.Stubs.BackOffice
                 PriceMaps = merchandize.PriceMaps,
                 Attributes = merchandize.Attributes,
                 Coding = (bool)product.Attribute("coding"),
-                Printing = (bool?)product.Attribute("printing") ?? false
+                Printing = (bool?)product.Attribute("printing") ?? false,
+                DefaultTicketMediaId = ticketMediaId,
+                // Its medium for every category.
+                PrintMaskMap = ticketMediaId == null ? null : new[]
+                {
+                    new PrintMaskMapItem
+                    {
+                        Key = new PrintMaskMapItemKey
+                        {
+                            TicketMediaType = TicketMedia(product.Parent.Elements("TicketMedia").First(m => SameId(m, ticketMediaId))).TicketMediaType,
+                            PrintMaskUsage = PrintMaskUsageEnum.Default
+                        },
+                        Value = new PrintMaskMapItemValue { TicketMediaId = ticketMediaId }
+                    }
+                }
             };
         }
 

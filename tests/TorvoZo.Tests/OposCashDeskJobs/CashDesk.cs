@@ -173,6 +173,16 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             return timer;
         }
 
+        /// <summary>The cashier takes the payment of an order the desk produced or reserved: the payment dialog's first payment type, applied.</summary>
+        public static bool PayAtTheDesk(Form dialog)
+        {
+            if (!(dialog is TorvoZo.ApplicationBase.PaymentShiftGui.PaymentForm2))
+                return false;
+            var apply = (Button)dialog.Controls.Find("buttonApply", true)[0];
+            dialog.BeginInvoke(new Action(apply.PerformClick));
+            return true;
+        }
+
         private static string TextsOf(Control control)
         {
             var texts = new List<string> { control.Text };

@@ -16,7 +16,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// <summary>
     /// An order reserved at the booted desk (the document's <see cref="VintageOposDoc.StartProduction"/> for a
     /// reservation -> <see cref="OposCashDeskBaseForm.StartReservation"/> -> the window's reservation worker) against
-    /// the back-office stand-in.
+    /// the back-office stand-in, then picked up and produced there (the production worker commits the reservation).
     /// </summary>
     [Collection("BackOffice")]
     public sealed class ReservationTests
@@ -72,7 +72,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         [Fact]
-        public void ReservesTheBasket_TheBackOfficeHoldsItReserved()
+        public void ReservesTheBasket_ThenPicksTheReservationUp()
         {
             // The pick-up receipt's template, from the user's folder the desk prefers (beside the program here is the test host).
             string userTemplates = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
@@ -95,34 +95,29 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 Order order = manager.CreateOrder(DateTime.Now, true);
                 manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
                     DateTime.Today, false, false, false, true);
-                controller.FillShoppingBasket(order, false);
+                // A local sale asks the basket's window for its contacts (the WPF window, which can't open here);
+                // a basket handed in remotely is reserved as it stands.
+                controller.FillShoppingBasketRemote(order, false);
+                CashDeskControllerEventArgs reservedAtTheDesk = RunToItsEnd(form, dialogs, completions, () => form.Doc.StartProduction(true, true));
+                Assert.False(string.IsNullOrEmpty(reservedAtTheDesk.OrderX.ConfirmationNumber));
 
-                using (CashDesk.CloseDialogsOf(form, dialogs))
-                {
-                    // A local sale asks the basket's window for its contacts (the WPF window, which can't open here);
-                    // a basket handed in remotely is reserved as it stands.
-                    form.Doc.StartProduction(true, true);
-                    SynchronizationContext.SetSynchronizationContext(testContext);
-                    DateTime end = DateTime.UtcNow.AddMinutes(1);
-                    while (completions.Count == 0 && DateTime.UtcNow < end)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
-                }
+                // The pick-up dialog's search: open reservations under the confirmation number the customer tells.
+                var criteria = new AllReservedOrdersSearchCriteria { RestrictToOwnSalesChannel = false, ConfirmationNumber = reservedAtTheDesk.OrderX.ConfirmationNumber };
+                criteria.SalesStatus.Add(SalesStatus.Reserved);
+                Order reserved = Assert.Single(manager.GetAllReservedOrders(criteria, true));
+                Assert.True(reserved.IsCreatedAsReservation);
+                Assert.Equal(SalesStatus.Reserved, Assert.Single(reserved.OrderItems).SalesStatus);
 
-                CashDeskControllerEventArgs completed = Assert.Single(completions);
-                Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
-                Assert.False(string.IsNullOrEmpty(completed.OrderX.ConfirmationNumber));
+                // As the pick-up button hands the chosen reservation to the basket; the cashier then produces it.
+                controller.FillShoppingBasketRemote(reserved, true);
+                Assert.True(form.Doc.ShoppingBasketContainsPickupReservation);
+                RunToItsEnd(form, dialogs, completions, form.Doc.ProduceAndBookOrder);
 
                 using (var ssm = new SalesServiceManagerFixture(_backOffice))
                 {
-                    Order reserved = ssm.Manager.GetOrder(completed.OrderX.Id);
-                    Assert.True(reserved.IsCreatedAsReservation);
-                    Assert.Equal(completed.OrderX.ConfirmationNumber, reserved.ConfirmationNumber);
-                    OrderItem item = Assert.Single(reserved.OrderItems);
+                    OrderItem item = Assert.Single(ssm.Manager.GetOrder(reserved.Id).OrderItems);
                     Assert.Equal(KeycardDayPassId, item.ProductId);
-                    Assert.Equal(SalesStatus.Reserved, item.SalesStatus);
+                    Assert.Equal(SalesStatus.Booked, item.SalesStatus);
                 }
             }
             finally
@@ -132,6 +127,29 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 if (copied)
                     System.IO.File.Delete(userTemplate);
             }
+        }
+
+        /// <summary>Starts the desk's worker as the window does and pumps the window until the controller hears its end,
+        /// the cashier taking the shift payment; the end, done.</summary>
+        private static CashDeskControllerEventArgs RunToItsEnd(DeskForm form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start)
+        {
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            int before = completions.Count;
+            using (CashDesk.CloseDialogsOf(form, dialogs, CashDesk.PayAtTheDesk))
+            {
+                start();
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                DateTime end = DateTime.UtcNow.AddMinutes(1);
+                while (completions.Count == before && DateTime.UtcNow < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+            Assert.True(completions.Count == before + 1, "the worker didn't end: " + string.Join(" | ", dialogs));
+            CashDeskControllerEventArgs completed = completions[before];
+            Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
+            return completed;
         }
     }
 }

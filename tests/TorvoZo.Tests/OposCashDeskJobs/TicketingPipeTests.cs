@@ -40,7 +40,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         private int RunMain(string[] args)
         {
             var dialogs = new System.Collections.Generic.List<string>();
-            using (CashDesk.CloseDialogsOf(_form, dialogs, PayAtTheDesk))
+            using (CashDesk.CloseDialogsOf(_form, dialogs, CashDesk.PayAtTheDesk))
             {
                 var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
                 DateTime end = DateTime.Now.AddMinutes(2);
@@ -53,16 +53,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 Assert.True(dialogs.Count == 0, string.Join(" | ", dialogs));
                 return run.Result;
             }
-        }
-
-        /// <summary>The cashier takes the payment of an order produced for the interface: the payment dialog's first payment type, applied.</summary>
-        private static bool PayAtTheDesk(System.Windows.Forms.Form dialog)
-        {
-            if (!(dialog is TorvoZo.ApplicationBase.PaymentShiftGui.PaymentForm2))
-                return false;
-            var apply = (System.Windows.Forms.Button)dialog.Controls.Find("buttonApply", true)[0];
-            dialog.BeginInvoke(new Action(apply.PerformClick));
-            return true;
         }
 
         /// <summary>The text interface's product list (-pl), through the pipe; the number of its first ticket product.</summary>

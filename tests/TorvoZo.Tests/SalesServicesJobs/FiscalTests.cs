@@ -63,9 +63,12 @@ namespace TorvoZo.Tests.SalesServicesJobs
                 adapter.BookFiscalOrder(new List<Order> { order }, payment, Guid.Empty, order.Id.ToString(), "INV-1", booked, FiscalTransactionType.Standard);
                 adapter.Destroy();
 
-                string receiptHeader = booked.ToShortDateString() + " " + booked.ToShortTimeString();
+                // The plug-in formats on a pool thread: under the culture it was told, the one new threads start under,
+                // or the invariant one a test left there.
+                List<string> receiptHeaders = new[] { CultureInfo.CurrentCulture, CultureInfo.DefaultThreadCurrentCulture ?? CultureInfo.InvariantCulture, CultureInfo.InvariantCulture }
+                    .Select(c => booked.ToString("d", c) + " " + booked.ToString("t", c)).ToList();
                 List<string> lines = printer.Lines;
-                for (int i = 0; i < 100 && !lines.Contains(receiptHeader); i++)
+                for (int i = 0; i < 200 && !lines.Any(receiptHeaders.Contains); i++)
                 {
                     Thread.Sleep(50);
                     lines = printer.Lines;
@@ -73,8 +76,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
                 Assert.Equal("TorvoZo.Devices.FdEpsonTmPrinter", factory.FiscalDevice.Name);
                 // installed for the manager's user, then the receipt: its time, the day pass with its price
                 Assert.Contains(lines, l => l.EndsWith(" cashier"));
-                int receipt = lines.IndexOf(receiptHeader);
-                Assert.True(receipt >= 0, "no receipt printed");
+                int receipt = lines.FindIndex(receiptHeaders.Contains);
+                Assert.True(receipt >= 0, "no receipt printed: " + string.Join(" / ", lines));
                 string price = order.Price.ActualPrice.Amount.ToString("F2");
                 Assert.Contains(lines.Skip(receipt), l => l.Contains(" 1x ") && l.Contains("Day pass") && l.EndsWith(" " + price));
             }
