@@ -15,7 +15,7 @@ namespace TorvoZo.Tests.ContingentService
         /// <summary>
         /// A contingent service on 127.0.0.1: answers each function path with its JSON and records what it was asked.
         /// </summary>
-        private sealed class Service : IDisposable
+        internal sealed class Service : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
             private readonly Dictionary<string, KeyValuePair<int, string>> _answers;
@@ -66,7 +66,7 @@ namespace TorvoZo.Tests.ContingentService
             }
         }
 
-        private static KeyValuePair<int, string> Ok(string json) => new KeyValuePair<int, string>(200, json);
+        internal static KeyValuePair<int, string> Ok(string json) => new KeyValuePair<int, string>(200, json);
 
         [Fact]
         public void CallsEachRestOperation()

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Tests.BackOffice;
+using TorvoZo.Tests.ContingentService;
 using TorvoZo.Tests.SalesServicesJobs;
 using Xunit;
 using AppSettings = TorvoZo.OposCashDesk.Properties.Settings;
@@ -32,68 +29,16 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             _backOffice = backOffice;
         }
 
-        /// <summary>
-        /// A contingent service on 127.0.0.1: answers each function path with its JSON and records what it was asked.
-        /// </summary>
-        private sealed class ContingentService : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly Dictionary<string, string> _answers;
-            public readonly List<string> Requests = new List<string>();
-            public string User;
-            public string Pass;
-            public readonly string Uri;
-
-            public ContingentService(Dictionary<string, string> answers)
-            {
-                _answers = answers;
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Uri = "http://127.0.0.1:" + port + "/ContingentService.svc";
-                _listener.Prefixes.Add(Uri + "/");
-                _listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-            }
-
-            private void Serve()
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = _listener.GetContext(); }
-                    catch { return; }
-                    string raw = context.Request.RawUrl.Substring("/ContingentService.svc/".Length);
-                    lock (Requests) Requests.Add(raw);
-                    User = context.Request.Headers["X-User"];
-                    Pass = context.Request.Headers["X-Pass"];
-                    string answer;
-                    bool known = _answers.TryGetValue(raw.Split('?', '/')[0], out answer);
-                    byte[] body = Encoding.UTF8.GetBytes(known ? answer : "");
-                    context.Response.StatusCode = known ? 200 : 404;
-                    context.Response.ContentType = "application/json";
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-            }
-        }
-
         [Fact]
         public void ReservesAPlaceForEachTicketOfTheLine_AtTheServiceTheSettingsName()
         {
-            var answers = new Dictionary<string, string>
+            var answers = new Dictionary<string, KeyValuePair<int, string>>
             {
-                { "GetAvailableContingent", "{\"Products\":[{\"Id\":\"P7\",\"ServiceId\":\"SKISCHOOL\",\"Name\":\"Ski school morning\",\"Contingent\":5,\"Overbooking\":\"False\"}]}" },
-                { "ReserveProduct", "{\"ReservationId\":\"R1\"}" },
+                { "GetAvailableContingent", ContingentServiceClientTests.Ok("{\"Products\":[{\"Id\":\"P7\",\"ServiceId\":\"SKISCHOOL\",\"Name\":\"Ski school morning\",\"Contingent\":5,\"Overbooking\":\"False\"}]}") },
+                { "ReserveProduct", ContingentServiceClientTests.Ok("{\"ReservationId\":\"R1\"}") },
             };
-            using (var service = new ContingentService(answers))
+            // The contingent service on 127.0.0.1 of the client's own tests.
+            using (var service = new ContingentServiceClientTests.Service(answers))
             using (var ssm = new SalesServiceManagerFixture(_backOffice))
             {
                 AppSettings settings = AppSettings.Default;

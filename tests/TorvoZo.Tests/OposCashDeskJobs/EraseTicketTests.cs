@@ -27,8 +27,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     [Collection("BackOffice")]
     public sealed class EraseTicketTests
     {
-        private static readonly Guid KeycardDayPassId = new Guid("55555555-6666-4777-8888-999999999903");
-
         private readonly BackOfficeFixture _backOffice;
 
         public EraseTicketTests(BackOfficeFixture backOffice)
@@ -64,21 +62,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 TicketHandler ticketHandler = manager.AddTicketHandler(new TicketHandlerConfig("Coder", "Coder Ticket Handler", coder), ui);
                 try
                 {
-                    Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
-
-                    Order order = manager.CreateOrder(DateTime.Now, true);
-                    var orderItem = (TicketOrderItem)manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(KeycardDayPassId),
-                        new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
-                    orderItem.TicketMediaType = TicketMediaType.Keycard;
-                    var produceSettings = new ProduceTicketSettings(TicketPosition.Tray1)
-                    {
-                        ConfirmCancelation = false,
-                        ManualRemoveTimeout = 5000,
-                        CheckTorvozoKeytixOnly = false,
-                        CreatePermissionAlgorithm = CreatePermissionAlgorithm.ServerOnly
-                    };
-                    TicketProcessingResult produced = ticketHandler.ProduceTicketItem(order, orderItem.GetTicketItems().Single(), produceSettings,
-                        DateTime.Now, null, new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
+                    TicketProcessingResult produced = TicketProductionTests.SellAndProduce(manager, ssm.Catalog, ticketHandler,
+                        CreatePermissionAlgorithm.ServerOnly, out Order order, out TicketItem _);
                     Assert.Equal(DialogResult.OK, produced.DialogResult);
                     manager.BookOrder(order);
                     lock (ui.Events)

@@ -35,15 +35,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             _backOffice = backOffice;
         }
 
-        private sealed class SilentUIProvider : ITicketProcessingUIProvider
-        {
-            public void HandleTicketProcessingEvent(object sender, TicketProcessingEventArgsBase args) { }
-
-            public void PushParent(Form parentForm) { }
-
-            public void PopParent() { }
-        }
-
         /// <summary>The ticket reading control, for the media types it reads.</summary>
         private sealed class ReadTicketCtrl : ReadTicketBaseCtrl
         {
@@ -61,25 +52,11 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 SalesServiceManager manager = ssm.Manager;
                 // The simulated coder hands back the card it wrote last, as a card put back on the reader.
                 var coder = new CoderSimulatorConfig("Coder", "simulated coder") { ReadRecentlyWrittenDataCarrier = true };
-                TicketHandler ticketHandler = manager.AddTicketHandler(new TicketHandlerConfig("Coder", "Coder Ticket Handler", coder), new SilentUIProvider());
+                TicketHandler ticketHandler = manager.AddTicketHandler(new TicketHandlerConfig("Coder", "Coder Ticket Handler", coder), new TicketProductionTests.SilentUIProvider());
                 try
                 {
-                    Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
-
-                    Order order = manager.CreateOrder(DateTime.Now, true);
-                    var orderItem = (TicketOrderItem)manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(KeycardDayPassId),
-                        new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
-                    orderItem.TicketMediaType = TicketMediaType.Keycard;
-                    TicketItem ticketItem = orderItem.GetTicketItems().Single();
-                    var produceSettings = new ProduceTicketSettings(TicketPosition.Tray1)
-                    {
-                        ConfirmCancelation = false,
-                        ManualRemoveTimeout = 5000,
-                        CheckTorvozoKeytixOnly = false,
-                        CreatePermissionAlgorithm = CreatePermissionAlgorithm.ServerOnly
-                    };
-                    TicketProcessingResult produced = ticketHandler.ProduceTicketItem(order, ticketItem, produceSettings, DateTime.Now, null,
-                        new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
+                    TicketProcessingResult produced = TicketProductionTests.SellAndProduce(manager, ssm.Catalog, ticketHandler,
+                        CreatePermissionAlgorithm.ServerOnly, out Order order, out TicketItem ticketItem);
                     Assert.Equal(DialogResult.OK, produced.DialogResult);
                     BookOrderResultData booking = manager.BookOrder(order);
 

@@ -34,7 +34,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
             _backOffice = backOffice;
         }
 
-        private sealed class SilentUIProvider : ITicketProcessingUIProvider
+        internal sealed class SilentUIProvider : ITicketProcessingUIProvider
         {
             public void HandleTicketProcessingEvent(object sender, TicketProcessingEventArgsBase args) { }
 
@@ -53,29 +53,36 @@ namespace TorvoZo.Tests.SalesServicesJobs
             TicketHandler ticketHandler = manager.AddTicketHandler(ticketHandlerConfig, new SilentUIProvider());
             try
             {
-                Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
-
-                order = manager.CreateOrder(DateTime.Now, true);
-                var orderItem = (TicketOrderItem)manager.AddOrderItem(order, catalog.Catalog.GetProduct(KeycardDayPassId),
-                    new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
-                orderItem.TicketMediaType = TicketMediaType.Keycard;
-                ticketItem = orderItem.GetTicketItems().Single();
-
-                // The simulated coder's keycards are of another vendor than TorvoZo's keytix.
-                var settings = new ProduceTicketSettings(TicketPosition.Tray1)
-                {
-                    ConfirmCancelation = false,
-                    ManualRemoveTimeout = 5000,
-                    CheckTorvozoKeytixOnly = false,
-                    CreatePermissionAlgorithm = algorithm
-                };
-                return ticketHandler.ProduceTicketItem(order, ticketItem, settings, DateTime.Now, null,
-                    new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
+                return SellAndProduce(manager, catalog, ticketHandler, algorithm, out order, out ticketItem);
             }
             finally
             {
                 manager.RemoveTicketHandler(ticketHandler);
             }
+        }
+
+        /// <summary>
+        /// Sells one keycard day pass and produces it on the given ticket handler's coder, once it is ready.
+        /// </summary>
+        internal static TicketProcessingResult SellAndProduce(SalesServiceManager manager, CatalogContext catalog, TicketHandler ticketHandler,
+            CreatePermissionAlgorithm algorithm, out Order order, out TicketItem ticketItem)
+        {
+            Assert.True(ticketHandler.CodingDevice.WaitUntilInitialized(15000));
+
+            order = manager.CreateOrder(DateTime.Now, true);
+            var orderItem = (TicketOrderItem)manager.AddOrderItem(order, catalog.Catalog.GetProduct(KeycardDayPassId),
+                new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+            orderItem.TicketMediaType = TicketMediaType.Keycard;
+            ticketItem = orderItem.GetTicketItems().Single();
+
+            var settings = new ProduceTicketSettings(TicketPosition.Tray1)
+            {
+                ConfirmCancelation = false,
+                ManualRemoveTimeout = 5000,
+                CreatePermissionAlgorithm = algorithm
+            };
+            return ticketHandler.ProduceTicketItem(order, ticketItem, settings, DateTime.Now, null,
+                new TicketProcessingContext(TicketProcessingActivity.ProduceTicket));
         }
 
         [Fact]
