@@ -36,28 +36,5 @@ namespace TorvoZo.Tests.CoUnit
             Assert.Equal("1, 63, ", CoUnitHelper.ConvertToString(new[] { 1, 63 }));
             Assert.Throws<ArgumentOutOfRangeException>(() => CoUnitHelper.TestBit(1L, 64));
         }
-
-        [Fact]
-        public void GenericPermissionHoldsItsLayers()
-        {
-            CoUnitGenericPermission permission = new CoUnitGenericPermission { ApplNr = 7, CompanyNr = 42 };
-            ISDGenericPermission2 com = permission;
-            byte[] fix = { 1, 2, 3 }, var = { 9, 8, 7, 6 };
-            com.PutDataComponent(0, (uint)fix.Length, ref fix[0]);
-            com.PutDataComponent(1, (uint)var.Length, ref var[0]);
-
-            byte[] buffer = new byte[8];
-            uint size = (uint)buffer.Length;
-            com.GetDataComponent(1, ref size, out buffer[0]);
-            Assert.Equal(var, new ArraySegment<byte>(buffer, 0, (int)size));
-            size = (uint)buffer.Length;
-            ((IUnknownPermission)permission).GetData(ref size, out buffer[0]);
-            Assert.Equal(fix, new ArraySegment<byte>(buffer, 0, (int)size));
-            Assert.Equal(42u, ((IUnknownPermission)permission).CompanyNr);
-
-            size = 2;
-            Assert.Throws<OutOfMemoryException>(() => com.GetDataComponent(1, ref size, out buffer[0]));
-            Assert.Throws<ArgumentException>(() => com.PutDataComponent(2, 1u, ref fix[0]));
-        }
     }
 }

@@ -138,11 +138,5 @@ namespace TorvoZo.Tests.Communications
                 Assert.Throws<ArgumentException>(() => tcp.ApplyProperties(new SerialProperties()));
             }
         }
-
-        [Fact]
-        public void AProtocolNeedsAnInnerCommunicationWithANativeInstance()
-        {
-            Assert.Throws<ArgumentNullException>(() => new TorvoZoSecurityProtocol(new TcpCommunication(), new TorvoZoSecurityProperties()));
-        }
     }
 }

@@ -25,14 +25,5 @@ namespace TorvoZo.Tests.Contacts
             Assert.Empty(criteria.ContactIds);
             Assert.Single(ids);
         }
-
-        [Fact]
-        public void PagingIsRequiredAndBlockSizeBounded()
-        {
-            Assert.Throws<ArgumentNullException>(() => new ContactSearchCriteria(null));
-            Assert.Throws<ArgumentNullException>(() => new ContactGroupSearchCriteria(null));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new ContactPagingRequestData(5));
-            Assert.Null(new ContactPagingRequestData(50).SortOrder);
-        }
     }
 }

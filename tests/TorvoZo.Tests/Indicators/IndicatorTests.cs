@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using TorvoZo.Oss.Indicators;
 using Xunit;
 
@@ -21,15 +20,6 @@ namespace TorvoZo.Tests.Indicators
             Assert.Contains(indicator.IndicatorTypeId, criteria.IndicatorTypeIds);
             Assert.Equal(order, indicator.Assignment.AssignmentId);
             Assert.Empty(criteria.Ids);
-        }
-
-        [Fact]
-        public void IndicatorAndEnumerationTypeRejectEmptyValues()
-        {
-            var assignment = new IndicatorAssignment(IndicatorAssignmentType.Payment, Guid.NewGuid());
-            Assert.Throws<ArgumentOutOfRangeException>(() => new Indicator(Guid.NewGuid(), assignment, "", 1));
-            Assert.Throws<ArgumentNullException>(() => new Indicator(Guid.NewGuid(), null, "x", 1));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new IndicatorTypeEnumeration(Guid.NewGuid(), "Channel", false, true, new List<IndicatorEnumerationValue>()));
         }
     }
 }

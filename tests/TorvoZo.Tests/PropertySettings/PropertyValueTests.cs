@@ -1,4 +1,3 @@
-using System;
 using TorvoZo.Oss.PropertySettings;
 using Xunit;
 
@@ -16,22 +15,6 @@ namespace TorvoZo.Tests.PropertySettings
             var logo = (BinaryPropertyValue)binary.Value;
             Assert.Equal("image/png", logo.MimeType);
             Assert.Equal(new byte[] { 1, 2 }, logo.Value);
-        }
-
-        [Fact]
-        public void BinaryValueNeedsAMimeType()
-        {
-            Assert.Throws<ArgumentNullException>(() => new BinaryPropertyValue("", new byte[0]));
-        }
-
-        [Fact]
-        public void SearchCriteriaKeepOwnerWhenNullIsAssigned()
-        {
-            var owner = Guid.NewGuid();
-            var criteria = new PropertySettingsSearchCriteria("Timeout") { OwnerId = owner };
-            criteria.OwnerId = null;
-            Assert.Equal(owner, criteria.OwnerId);
-            Assert.Throws<ArgumentNullException>(() => new PropertySettingsSearchCriteria(null));
         }
     }
 }

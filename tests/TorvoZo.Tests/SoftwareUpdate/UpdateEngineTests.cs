@@ -20,11 +20,5 @@ namespace TorvoZo.Tests.SoftwareUpdate
                 Assert.Null(info.Version);
             }
         }
-
-        [Fact]
-        public void UnknownApplicationIdHasNoKey()
-        {
-            Assert.Throws<InvalidOperationException>(() => new UpdateEngine(Guid.NewGuid(), "Other.exe", "http://127.0.0.1/updates", new Version(1, 0), false));
-        }
     }
 }

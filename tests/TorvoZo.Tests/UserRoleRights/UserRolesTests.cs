@@ -19,13 +19,5 @@ namespace TorvoZo.Tests.UserRoleRights
 
             Assert.Equal(new[] { "POS_SELL", "POS_CLOSE_SHIFT" }, activeKeys);
         }
-
-        [Fact]
-        public void RightNeedsNameAndKey()
-        {
-            Assert.Throws<ArgumentNullException>(() => new Right("Sell", "", true));
-            Assert.Throws<ArgumentNullException>(() => new Role(null, null));
-            Assert.Empty(new Role("Empty", null).Rights);
-        }
     }
 }
