@@ -92,6 +92,13 @@ namespace TorvoZo.Oss.DataCarriers
             /// </summary>
             ///
             NotPrintable = 0x00000080,
+
+            ///
+            /// <summary>
+            /// A country-specific card (set by the simulated coder; beyond the chip's flag byte).
+            /// </summary>
+            ///
+            CountrySpecific = 0x00000100,
         }
 
         /// <summary>
@@ -171,6 +178,7 @@ namespace TorvoZo.Oss.DataCarriers
             FreeSpaceDirectoryOnly = 3,
             FormatAdaption = 4,
             SkiPark = 5,
+            ProprietaryEncryption = 6,
         }
 
         /// <summary>
@@ -239,6 +247,14 @@ namespace TorvoZo.Oss.DataCarriers
             Axxess = 2,
             Axess = 2,
             Other = 3,
+
+            ///
+            /// <summary>
+            /// Mifare-compatible cards of any maker (the simulated coder's; a chip's flags carry
+            /// only 0 to 3).
+            /// </summary>
+            ///
+            MifareCompatible = 4,
         }
 
         /// <summary>
@@ -255,6 +271,13 @@ namespace TorvoZo.Oss.DataCarriers
             None = 0,
             [Obsolete("use value 'None' instead!")]
             TorvozoHQ = 0,
+
+            ///
+            /// <summary>
+            /// TorvoZo itself (code 0, the TorvoZo HQ of older cards).
+            /// </summary>
+            ///
+            Torvozo = 0,
             NagraID = 1,
 
             ///

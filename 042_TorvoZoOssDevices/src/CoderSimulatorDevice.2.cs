@@ -1743,12 +1743,11 @@ namespace TorvoZo.Oss.Devices
         private static CardFlags CreateCardFlags(ulong serialNumber)
         {
             CardFlags result = new CardFlags();
-            // TorvoZo's own keytix cards (TorvoZo HQ is manufacturer None).
-            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.Torvozo;
-            result.ManufacturerInfo = CardFlags.Manufacturer.None;
+            result.ManufacturerCategoryInfo = CardFlags.ManufacturerCategory.MifareCompatible;
+            result.ManufacturerInfo = CardFlags.Manufacturer.Torvozo;
             result.ManufacturerName = "Sample Vendor - Coder Works";
-            result.CardInformation = CardFlags.CardInfo.None;
-            result.FormatInfo = CardFlags.Format.Proprietary;
+            result.CardInformation = CardFlags.CardInfo.CountrySpecific;
+            result.FormatInfo = CardFlags.Format.ProprietaryEncryption;
 
             // The same "1614" prefix sets FormatInfo to Proprietary here and Name to "Keycard"
             // below. All other serial numbers get ProprietaryEncryption and "Unformatted Ticket".

@@ -928,7 +928,8 @@ namespace TorvoZo.Oss.TicketProduction
 
         /// <summary>
         /// Where the production params ask for TorvoZo keytix cards only, a chip card whose card
-        /// flags do not name TorvoZo as its manufacturer category is refused.
+        /// flags name TorvoZo neither as its manufacturer category nor as its manufacturer is
+        /// refused.
         /// </summary>
         public void CheckDataCarrierForTorvozoKeytixOnly(DataCarrier dataCarrier, ProductionParamsBase[] prodParamsList)
         {
@@ -937,7 +938,9 @@ namespace TorvoZo.Oss.TicketProduction
             {
                 return;
             }
-            if (dataCarrier.CardFlags == null || dataCarrier.CardFlags.ManufacturerCategoryInfo != CardFlags.ManufacturerCategory.Torvozo)
+            CardFlags cardFlags = dataCarrier.CardFlags;
+            if (cardFlags == null || (cardFlags.ManufacturerCategoryInfo != CardFlags.ManufacturerCategory.Torvozo
+                && cardFlags.ManufacturerInfo != CardFlags.Manufacturer.Torvozo))
             {
                 throw CheckFailed(DeviceErrorCode.DataCarrierNotAllowed, "only TorvoZo keytix data carriers are allowed", dataCarrier);
             }

@@ -205,29 +205,44 @@ namespace TorvoZo.ApplicationBase.ContactGui
             {
                 // In case of mobile e-ticket no contact fields are stored. 
                 if (!isMobileFlowTicket)
-                    AddContactField(ContactFieldType.City, contactFields);
+                    AddContactField(ContactFieldType.B2CAddressCity, contactFields);
 
-                // Several definition types map to one contact field (the order's, the order item's
-                // and the ticket item's contact); AddContactField keeps the first occurrence only, so
-                // the result has no duplicates and keeps first-seen order. Example: OrderContactZipCode,
-                // OrderItemContactZipCode, TicketItemContactZipCode give a single ZipCode.
+                // Several definition types map to one contact field (each base name and its _2 and
+                // _3 variants); AddContactField keeps the first occurrence only, so the result has
+                // no duplicates and keeps first-seen order. Example: AddressZip, AddressZip_2,
+                // AddressZip_3 give a single B2CAddressZipCode.
                 foreach (ETicketDefinitionFieldType eTicketDefinition in eTicketDefinitions)
                 {
                     // Definition types without a case here add nothing, so they never show up as
                     // required contact fields.
                     switch (eTicketDefinition)
                     {
-                        case ETicketDefinitionFieldType.OrderContactZipCode: AddContactField(ContactFieldType.ZipCode, contactFields); break;
-                        case ETicketDefinitionFieldType.OrderContactDateOfBirth: AddContactField(ContactFieldType.BirthDate, contactFields); break;
-                        case ETicketDefinitionFieldType.OrderContactSalutation: AddContactField(ContactFieldType.Salutation, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressCountry: AddContactField(ContactFieldType.B2CAddressCountry, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressFirstLine: AddContactField(ContactFieldType.B2CAddressFirstLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressSecondLine: AddContactField(ContactFieldType.B2CAddressSecondLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressZip: AddContactField(ContactFieldType.B2CAddressZipCode, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CBirthdate: AddContactField(ContactFieldType.B2CBirthdate, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CEmail: AddContactField(ContactFieldType.B2CEmail, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CPhone1: AddContactField(ContactFieldType.B2CPhone, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CSalutation: AddContactField(ContactFieldType.B2CSalutation, contactFields); break;
 
-                        case ETicketDefinitionFieldType.OrderItemContactZipCode: AddContactField(ContactFieldType.ZipCode, contactFields); break;
-                        case ETicketDefinitionFieldType.OrderItemContactDateOfBirth: AddContactField(ContactFieldType.BirthDate, contactFields); break;
-                        case ETicketDefinitionFieldType.OrderItemContactSalutation: AddContactField(ContactFieldType.Salutation, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressCountry_2: AddContactField(ContactFieldType.B2CAddressCountry, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressFirstLine_2: AddContactField(ContactFieldType.B2CAddressFirstLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressSecondLine_2: AddContactField(ContactFieldType.B2CAddressSecondLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressZip_2: AddContactField(ContactFieldType.B2CAddressZipCode, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CBirthdate_2: AddContactField(ContactFieldType.B2CBirthdate, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CEmail_2: AddContactField(ContactFieldType.B2CEmail, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CPhone1_2: AddContactField(ContactFieldType.B2CPhone, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CSalutation_2: AddContactField(ContactFieldType.B2CSalutation, contactFields); break;
 
-                        case ETicketDefinitionFieldType.TicketItemContactZipCode: AddContactField(ContactFieldType.ZipCode, contactFields); break;
-                        case ETicketDefinitionFieldType.TicketItemContactDateOfBirth: AddContactField(ContactFieldType.BirthDate, contactFields); break;
-                        case ETicketDefinitionFieldType.TicketItemContactSalutation: AddContactField(ContactFieldType.Salutation, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressCountry_3: AddContactField(ContactFieldType.B2CAddressCountry, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressFirstLine_3: AddContactField(ContactFieldType.B2CAddressFirstLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressSecondLine_3: AddContactField(ContactFieldType.B2CAddressSecondLine, contactFields); break;
+                        case ETicketDefinitionFieldType.AddressZip_3: AddContactField(ContactFieldType.B2CAddressZipCode, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CBirthdate_3: AddContactField(ContactFieldType.B2CBirthdate, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CEmail_3: AddContactField(ContactFieldType.B2CEmail, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CPhone1_3: AddContactField(ContactFieldType.B2CPhone, contactFields); break;
+                        case ETicketDefinitionFieldType.B2CSalutation_3: AddContactField(ContactFieldType.B2CSalutation, contactFields); break;
                     }
                 }
             }
