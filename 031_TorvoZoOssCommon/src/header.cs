@@ -1013,6 +1013,12 @@ namespace TorvoZo.Oss.Common.Identifications {
         SD450 = 3,
         SD440 = 4,
         EtrackString = 5,
+        // The Co460 coder's US driving licence and Federal ADP tracks, under both of the names
+        // its device service uses.
+        DrivingLicense = 6,
+        FederalADP = 7,
+        US_DRIVING_LICENSE = DrivingLicense,
+        FEDERAL_ADP = FederalADP,
     }
 }
 namespace TorvoZo.Oss.Common.QRCode.Data {

@@ -126,10 +126,10 @@ namespace TorvoZo.Oss.Devices
 					magnetRecordingType = MagnetRecordingType.SD450;
 					break;
 				case Co460.RecordingType.MagneticUSDrivingLicense:
-					magnetRecordingType = MagnetRecordingType.Unknown;
+					magnetRecordingType = MagnetRecordingType.US_DRIVING_LICENSE;
 					break;
 				case Co460.RecordingType.MagneticFederalADP:
-					magnetRecordingType = MagnetRecordingType.Unknown;
+					magnetRecordingType = MagnetRecordingType.FEDERAL_ADP;
 					break;
 				default:
 					magnetRecordingType = MagnetRecordingType.Unknown;

@@ -780,6 +780,12 @@ namespace TorvoZo.Oss.Devices
 				case MagnetRecordingType.SD450:
 					recordingType = Co460.RecordingType.MagneticSD450;
 					break;
+				case MagnetRecordingType.DrivingLicense:
+					recordingType = Co460.RecordingType.MagneticUSDrivingLicense;
+					break;
+				case MagnetRecordingType.FederalADP:
+					recordingType = Co460.RecordingType.MagneticFederalADP;
+					break;
 			}
 
 			return recordingType;
