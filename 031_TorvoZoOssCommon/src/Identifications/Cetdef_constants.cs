@@ -213,6 +213,34 @@ namespace TorvoZo.Oss.Common.Identifications
         ItemAddressPostalCode = 44,
         ItemAddressState = 45,
 
+        // The contact fields an e-ticket definition asks for (016's contact forms), for the order
+        // contact, the order item's (_2) and the ticket item's (_3); those with a field above are
+        // that field.
+        AddressZip = OrderContactZipCode,
+        AddressZip_2 = OrderItemContactZipCode,
+        AddressZip_3 = TicketItemContactZipCode,
+        B2CBirthdate = OrderContactDateOfBirth,
+        B2CBirthdate_2 = OrderItemContactDateOfBirth,
+        B2CBirthdate_3 = TicketItemContactDateOfBirth,
+        B2CSalutation = OrderContactSalutation,
+        B2CSalutation_2 = OrderItemContactSalutation,
+        B2CSalutation_3 = TicketItemContactSalutation,
+        AddressCountry = 46,
+        AddressFirstLine = 47,
+        AddressSecondLine = 48,
+        B2CEmail = 49,
+        B2CPhone1 = 50,
+        AddressCountry_2 = 51,
+        AddressFirstLine_2 = 52,
+        AddressSecondLine_2 = 53,
+        B2CEmail_2 = 54,
+        B2CPhone1_2 = 55,
+        AddressCountry_3 = 56,
+        AddressFirstLine_3 = 57,
+        AddressSecondLine_3 = 58,
+        B2CEmail_3 = 59,
+        B2CPhone1_3 = 60,
+
     }
     /// <summary>
     /// Different type of E-Ticket delivery.

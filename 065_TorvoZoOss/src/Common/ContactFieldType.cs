@@ -84,6 +84,18 @@ namespace TorvoZo.Oss.Common
     UpdateDate = 45,
 
     ContactExpirationDate = 46,
+
+    // The B2C contact's fields under the names 016's contact forms use (no new numbers).
+    B2CAddressCity = City,
+    B2CAddressZipCode = ZipCode,
+    B2CAddressCountry = CountryCode,
+    B2CAddressFirstLine = Address1stLine,
+    B2CAddressSecondLine = Address2ndLine,
+    B2CBirthdate = BirthDate,
+    B2CEmail = Email,
+    B2CPhone = Phone,
+    B2CSalutation = Salutation,
+
     /// <summary>
     /// The numbers are stored in the database, so existing values must never be renumbered or
     /// reused. New field types go after the highest value, even if another group fits them better
