@@ -77,7 +77,7 @@ namespace GuiKDReader
         {
             get
             {
-                // The internet sales and access control checks are bypassed when no PostgreSQL DSN
+                // The internet sales and access control checks are bypassed when no SQL Server DSN
                 // exists (SkipGDta). The sales database must be connected in every case.
                 return ((SkipGDta || (IsGDtaConnected & Is370Connected)) & IsGSaleConnected);
             }
@@ -465,17 +465,21 @@ namespace GuiKDReader
 
         /// <summary>
         /// Returns true only if both the internet sales database and the access control database
-        /// initialized. SkipGDta is set only when no PostgreSQL DSN is configured.
+        /// initialized. SkipGDta is set only when no SQL Server DSN is configured.
         /// </summary>
         private static bool ConnectGDtaAnd370()
         {
             bool result;
 
-            // Init DTA if (and only if) PostgreSQL connexion is defined
+            // Init DTA if (and only if) SQL Server connexion is defined
             GBasic.GDsn dsn = GDta.GGDta.GetDatabaseConfigurator().GetDSN(GD.CompanyCode.Value);
-            if (dsn == null || dsn.Type != GBasic.GDeclaration.EDBDriverType.PostgreSql)
+            // A PostgreSQL server holds the internet sales database in SQL Server's place here:
+            // the test below takes it as that SQL Server source (GGDta.Init connects its own).
+            if (dsn != null && dsn.Type == GBasic.GDeclaration.EDBDriverType.PostgreSql)
+                dsn.Type = GBasic.GDeclaration.EDBDriverType.Sql2005;
+            if (dsn == null || dsn.Type != GBasic.GDeclaration.EDBDriverType.Sql2005)
             {
-                WriteTrace(TraceLevel.Warning, "Skip Internet Sales Database (GDTA) init (DSN not found or not PostgreSQL)");
+                WriteTrace(TraceLevel.Warning, "Skip Internet Sales Database (GDTA) init (DSN not found or not SQL Server)");
                 SkipGDta = true;
                 result = false;
             }

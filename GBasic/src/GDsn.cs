@@ -56,7 +56,7 @@ namespace GBasic
             dsn.Name = section;
             dsn.Type = (EDBDriverType)Enum.Parse(typeof(EDBDriverType), type.Trim(), true);
             _config.ReadString(section, "Server", "127.0.0.1", ref dsn.Server, ref showError);
-            _config.ReadLong(section, "Port", 5432, ref dsn.Port);
+            _config.ReadLong(section, "Port", dsn.Type == EDBDriverType.Sql2005 ? 1433 : 5432, ref dsn.Port);
             _config.ReadString(section, "Database", section.ToLowerInvariant(), ref dsn.Database, ref showError);
             _config.ReadString(section, "User", string.Empty, ref dsn.User, ref showError);
             _config.ReadString(section, "Password", string.Empty, ref dsn.Password, ref showError);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
 using System.Text;
 using GBasic.GDeclaration;
 using GBasicCS;
@@ -11,7 +12,8 @@ namespace GBasic
     /// <summary>
     /// One database connection of a library (GData, GDta, GSale): connects to a GDsn, runs the
     /// SQL the programs hold, and keeps the last error in GB.Error. The programs write SQL
-    /// Server's dialect ([Name] quoting); on a PostgreSQL source it is spoken as PostgreSQL.
+    /// Server's dialect ([Name] quoting): a SQL Server source (Sql2005) is spoken to through
+    /// System.Data.SqlClient as is; on a PostgreSQL source it is spoken as PostgreSQL.
     /// </summary>
     public class GMDB
     {
@@ -86,6 +88,20 @@ namespace GBasic
                         b.Timeout = 5;
                         b.Pooling = false;
                         _connection = new NpgsqlConnection(b.ConnectionString);
+                        break;
+                    case EDBDriverType.Sql2005:
+                        SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
+                        s.DataSource = _dsn.Server + "," + _dsn.Port;
+                        s.InitialCatalog = _dsn.Database;
+                        s.IntegratedSecurity = string.IsNullOrEmpty(_dsn.User);
+                        if (!s.IntegratedSecurity)
+                        {
+                            s.UserID = _dsn.User;
+                            s.Password = _dsn.Password;
+                        }
+                        s.ConnectTimeout = 5;
+                        s.Pooling = false;
+                        _connection = new SqlConnection(s.ConnectionString);
                         break;
                     default:
                         throw new NotSupportedException("No driver for a " + _dsn.Type + " source on this system");
