@@ -1787,6 +1787,8 @@ namespace TorvoZo.Oss.Devices
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.MagnetReader };
                     break;
                 case TicketMediaType.Keycard:
+                case TicketMediaType.Contactless:
+                case TicketMediaType.Mifare:
                     positions = new DataCarrierReadWritePosition[] { DataCarrierReadWritePosition.InternalAntenna };
                     break;
                 case TicketMediaType.Undefined:

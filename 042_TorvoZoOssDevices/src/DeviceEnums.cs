@@ -135,7 +135,8 @@ namespace TorvoZo.Oss.Devices
         Initialized = 5,
         Normal = 6,
         Ready = 7,
-        UpAndRunning = 8,
+        /// <summary>The ticket handler's name for a device running normally (its key logon asks for it).</summary>
+        UpAndRunning = Normal,
     }
 
     /// <summary>Whether a device is working on a request.</summary>

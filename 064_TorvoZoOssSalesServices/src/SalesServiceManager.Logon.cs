@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Windows.Forms;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.SalesChannelConfiguration;
 using TorvoZo.Oss.ServiceCommon;
+using TorvoZo.Oss.TicketProduction;
 using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.SalesServices
@@ -31,9 +33,12 @@ namespace TorvoZo.Oss.SalesServices
 
         /// <summary>
         /// Logs the configured user on: reads the user from the sales configuration service with the
-        /// credentials of the configuration; when that fails, the clients of <paramref name="keyLogonClients"/>
-        /// (client name, user name) are tried in turn. A server that cannot be reached leaves the
-        /// manager logged on in offline mode when offline mode is supported.
+        /// credentials of the configuration. Without <paramref name="autoLogon"/> the cashier logs on by key
+        /// card: the first ticket handler used for authentication reads the key and has its PIN checked,
+        /// asking for it through its UI provider (<paramref name="keyLogonClients"/>: the client of each
+        /// key card); the key card number and PIN are then the credentials of every service. With no such
+        /// ticket handler the configured user logs on. A server that cannot be reached leaves the manager
+        /// logged on in offline mode when offline mode is supported.
         /// </summary>
         public LogonResult Logon(bool autoLogon, Dictionary<string, string> keyLogonClients, int timeout)
         {
@@ -43,38 +48,57 @@ namespace TorvoZo.Oss.SalesServices
             var descriptor = _config.SalesConfigurationServiceDescriptor;
             var userManager = new UserManager(descriptor.Url, timeout, _config.ProxySettings);
 
-            var candidates = new List<AuthenticationContext> { descriptor.Authentication };
-            if (keyLogonClients != null)
+            var authentication = descriptor.Authentication;
+            LogonProcessingResult keyLogon = null;
+            if (!autoLogon)
             {
-                foreach (var keyLogonClient in keyLogonClients)
+                foreach (TicketHandler ticketHandler in TicketHandlers)
                 {
-                    candidates.Add(new AuthenticationContext(keyLogonClient.Key, keyLogonClient.Value, descriptor.Authentication.Password));
+                    if (ticketHandler.UsedForAuthentication)
+                    {
+                        keyLogon = ticketHandler.ProcessKeyLogon(descriptor.Authentication, keyLogonClients, timeout, _correlationId);
+                        break;
+                    }
+                }
+            }
+            if (keyLogon != null)
+            {
+                // OK: the PIN was accepted; No: the PIN given was refused, and the logon tells why.
+                if (keyLogon.DialogResult == DialogResult.Cancel)
+                {
+                    result = new LogonResult(keyLogon.Exception) { Canceled = true };
+                }
+                else if (keyLogon.DialogResult != DialogResult.OK && keyLogon.DialogResult != DialogResult.No)
+                {
+                    result = new LogonResult(keyLogon.Exception ?? new SalesServiceManagerException("SalesServiceManager.Logon() - key logon failed", SalesServiceErrorCode.OSS_GeneralError));
+                }
+                else
+                {
+                    authentication = new AuthenticationContext(keyLogon.Client, keyLogon.WorkingClient, keyLogon.Identification.ToString(), keyLogon.PINCode,
+                        new SalesContext(keyLogon.WorkingClient, keyLogon.PointOfSale));
                 }
             }
 
-            foreach (var authentication in candidates)
+            if (result == null)
             {
                 try
                 {
                     var user = userManager.GetUser(authentication, null, _correlationId);
-                    if (user == null)
+                    if (user != null && (keyLogon == null || keyLogon.DialogResult == DialogResult.OK))
                     {
-                        continue;
+                        _currentUser = user;
+                        _currentKeyLogonUserName = keyLogon == null ? null : user.Name;
+                        result = new LogonResult(true) { AuthenticationContext = authentication };
                     }
-                    _currentUser = user;
-                    _currentKeyLogonUserName = authentication == descriptor.Authentication ? null : authentication.UserName;
-                    result = new LogonResult(true) { AuthenticationContext = authentication };
-                    break;
                 }
                 catch (Exception exc)
                 {
                     var summary = AnalyzeException(exc);
-                    if (_config.SupportOfflineMode && summary.Type == ExceptionSummaryType.OfflineException)
+                    if (keyLogon == null && _config.SupportOfflineMode && summary.Type == ExceptionSummaryType.OfflineException)
                     {
                         _offlineAtStartup = true;
                         _currentUser = new User(Guid.Empty, authentication.UserName, true);
                         result = new LogonResult(true) { AuthenticationContext = authentication };
-                        break;
                     }
                     lastException = exc;
                 }
@@ -82,11 +106,16 @@ namespace TorvoZo.Oss.SalesServices
 
             if (result == null)
             {
-                result = new LogonResult(lastException ?? new SalesServiceManagerException("SalesServiceManager.Logon() - user not found", SalesServiceErrorCode.OSS_GeneralError));
+                result = new LogonResult(lastException ?? keyLogon?.Exception ?? new SalesServiceManagerException("SalesServiceManager.Logon() - user not found", SalesServiceErrorCode.OSS_GeneralError));
+                result.WrongPinCode = keyLogon != null && keyLogon.DialogResult == DialogResult.No;
+            }
+            else if (result.Successful && authentication != descriptor.Authentication)
+            {
+                UseAuthentication(authentication);
             }
             // Online, the point of sale of the sales context is read with the logon: the programs read its
             // configuration (point of sale id, contractor map, sales channel properties) from here on.
-            var salesContext = descriptor.Authentication.SalesContext;
+            var salesContext = authentication.SalesContext;
             if (result.Successful && !_offlineAtStartup && salesContext != null
                 && !string.IsNullOrEmpty(salesContext.SalesChannelName) && !string.IsNullOrEmpty(salesContext.PointOfSaleName))
             {
@@ -102,6 +131,29 @@ namespace TorvoZo.Oss.SalesServices
             _logonSuccessful = result.Successful;
             Trace.Write($"SalesServiceManager.Logon() finished - Successful={result.Successful}", TraceLevel.Verbose, TraceCategory, TorvoZoAreaId);
             return result;
+        }
+
+        /// <summary>
+        /// Every service calls with the given credentials from now on.
+        /// </summary>
+        private void UseAuthentication(AuthenticationContext authentication)
+        {
+            Func<ServiceDescriptor, ServiceDescriptor> With = descriptor => descriptor == null ? null : new ServiceDescriptor(descriptor.Url, authentication, descriptor.Timeout);
+            _config.InventoryServiceDescriptor = With(_config.InventoryServiceDescriptor);
+            _config.PermissionServiceDescriptor = With(_config.PermissionServiceDescriptor);
+            _config.ContactServiceDescriptor = With(_config.ContactServiceDescriptor);
+            _config.ContactSearchServiceDescriptor = With(_config.ContactSearchServiceDescriptor);
+            _config.SalesServiceDescriptor = With(_config.SalesServiceDescriptor);
+            _config.IndicatorServiceDescriptor = With(_config.IndicatorServiceDescriptor);
+            _config.ExecutionStatusServiceDescriptor = With(_config.ExecutionStatusServiceDescriptor);
+            _config.PaymentShiftServiceDescriptor = With(_config.PaymentShiftServiceDescriptor);
+            _config.PaymentConfigurationServiceDescriptor = With(_config.PaymentConfigurationServiceDescriptor);
+            _config.PointOfSaleConfigurationServiceDescriptor = With(_config.PointOfSaleConfigurationServiceDescriptor);
+            _config.DeviceConfigurationServiceDescriptor = With(_config.DeviceConfigurationServiceDescriptor);
+            _config.DeviceProfileConfigurationServiceDescriptor = With(_config.DeviceProfileConfigurationServiceDescriptor);
+            _config.SalesConfigurationServiceDescriptor = With(_config.SalesConfigurationServiceDescriptor);
+            _config.SalesMessageServiceDescriptor = With(_config.SalesMessageServiceDescriptor);
+            SetAuthenticationHeaders();
         }
 
         public bool ChangeUser(string userName, string password)

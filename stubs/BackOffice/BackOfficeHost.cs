@@ -89,6 +89,24 @@ namespace TorvoZo.Stubs.BackOffice
             return XDocument.Load(Path.Combine(Path.Combine(folder, "Data"), fileName));
         }
 
+        /// <summary>The user a caller names: a key card number stands for the user holding it (the keycard of
+        /// the users of SalesConfiguration.xml, who log on with the card's PIN).</summary>
+        public static string UserNameOf(string userName)
+        {
+            XElement holder = LoadData("SalesConfiguration.xml").Root.Elements("User").FirstOrDefault(u => (string)u.Attribute("keycard") == userName);
+            return holder == null ? userName : (string)holder.Attribute("userName");
+        }
+
+        /// <summary>The user of SalesConfiguration.xml a caller logs on as, by name or by key card, or null;
+        /// <paramref name="passwordMatches"/> tells whether the password (for a key card its PIN) is the user's.</summary>
+        public static XElement LogonUser(string userName, string password, out bool passwordMatches)
+        {
+            XElement user = LoadData("SalesConfiguration.xml").Root.Elements("User").FirstOrDefault(u =>
+                string.Equals((string)u.Attribute("userName"), userName, StringComparison.OrdinalIgnoreCase) || (string)u.Attribute("keycard") == userName);
+            passwordMatches = user != null && (string)user.Attribute((string)user.Attribute("keycard") == userName ? "pin" : "password") == password;
+            return user;
+        }
+
         /// <summary>Reads the SOAP header the client sent with the current call, or null.</summary>
         public static T Header<T>(string name, string ns) where T : class
         {

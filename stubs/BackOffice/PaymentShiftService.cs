@@ -346,7 +346,7 @@ namespace TorvoZo.Stubs.BackOffice
         private void Authenticate(AuthenticationHeader typedHeader = null)
         {
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace) ?? typedHeader;
-            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
+            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == BackOfficeHost.UserNameOf(header.UserName)))
                 throw Business("401", "Unknown user " + header?.UserName);
         }
 

@@ -16,7 +16,8 @@ using Attribute = TorvoZo.Oss.PermissionServices.Proxy.Attribute;
 namespace TorvoZo.Stubs.BackOffice
 {
     [BackOfficeService("webservice/sc/v16/services/DTAPermissionServiceInterfacePort", typeof(TorvozoPermissionServiceInterface))]
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    // With the details of faults the operations don't declare: Mono's host sends none but their reasons.
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, IncludeExceptionDetailInFaults = true)]
     public partial class PermissionService : TorvozoPermissionServiceInterface
     {
         private readonly XDocument _data = BackOfficeHost.LoadData("Permissions.xml");
@@ -156,8 +157,16 @@ namespace TorvoZo.Stubs.BackOffice
             return new SaveAndCommitPermissionForReservedTicketResponse1(new SaveAndCommitPermissionForReservedTicketResponse());
         }
 
+        /// <summary>The version, for a caller the back office knows (checking a key card and its PIN): the reason
+        /// of a plain fault names an unknown user or a wrong password.</summary>
         public GetVersionResponse1 GetVersion(GetVersionRequest1 request)
         {
+            AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", "http://www.torvozo.com/dta/saleschannel/v16/soapheader");
+            bool passwordMatches = false;
+            if (header == null || BackOfficeHost.LogonUser(header.UserName, header.Password, out passwordMatches) == null)
+                throw new FaultException("Invalid User " + header?.UserName);
+            if (!passwordMatches)
+                throw new FaultException("Invalid password");
             return new GetVersionResponse1(new GetVersionResponse());
         }
 

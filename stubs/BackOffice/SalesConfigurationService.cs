@@ -32,7 +32,7 @@ namespace TorvoZo.Stubs.BackOffice
                 throw Fault("Unknown point of sale " + body.SalesChannelShortName + "/" + body.PointOfSaleName);
             XElement organization = _data.Root.Elements("Organization").First(o => (string)o.Attribute("id") == (string)salesChannel.Attribute("organizationId"));
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
-            XElement user = _data.Root.Elements("User").FirstOrDefault(u => header != null && (string)u.Attribute("userName") == header.UserName);
+            XElement user = _data.Root.Elements("User").FirstOrDefault(u => header != null && (string)u.Attribute("userName") == BackOfficeHost.UserNameOf(header.UserName));
             return new GetPointOfSaleConfigurationResponse1(new GetPointOfSaleConfigurationResponse
             {
                 PointOfSaleSalesConfiguration = new PointOfSaleSalesConfiguration
@@ -72,14 +72,22 @@ namespace TorvoZo.Stubs.BackOffice
             return new SavePointOfSalePropertiesResponse1(new SavePointOfSalePropertiesResponse());
         }
 
-        /// <summary>The users; a caller whose header names no user of the data with its password is refused (logon).</summary>
+        /// <summary>The users; a caller whose header names no user of the data, by name with its password or by
+        /// key card with its PIN, is refused (logon).</summary>
         public GetUsersResponse GetUsers(GetUsersRequest1 request)
         {
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
-            if (header == null || !_data.Root.Elements("User").Any(u => string.Equals((string)u.Attribute("userName"), header.UserName, StringComparison.OrdinalIgnoreCase)
-                    && (string)u.Attribute("password") == header.Password))
-                throw new FaultException<BusinessExceptionInfo>(new BusinessExceptionInfo { errorNumber = "2145", errorMessage = "Wrong user name or password" }, new FaultReason("Wrong user name or password"));
+            bool passwordMatches = false;
+            if (header == null || BackOfficeHost.LogonUser(header.UserName, header.Password, out passwordMatches) == null)
+                throw Logon("1097", "Client/User not found");
+            if (!passwordMatches)
+                throw Logon("2145", "Password incorrect");
             return new GetUsersResponse(_data.Root.Elements("User").Select(ToUser).ToArray());
+        }
+
+        private static FaultException<BusinessExceptionInfo> Logon(string number, string message)
+        {
+            return new FaultException<BusinessExceptionInfo>(new BusinessExceptionInfo { errorNumber = number, errorMessage = message }, new FaultReason(message));
         }
 
         public GetVisibleUsersResponse GetVisibleUsers(GetVisibleUsersRequest1 request)

@@ -333,7 +333,7 @@ namespace TorvoZo.Stubs.BackOffice
                         TicketItemDetails = new TicketItemDetails
                         {
                             Id = ticketItem.Id,
-                            Seller = order.Seller ?? new Seller { UserName = header.UserName },
+                            Seller = order.Seller ?? new Seller { UserName = BackOfficeHost.UserNameOf(header.UserName) },
                             ContractorId = ContractorId(),
                             ProductId = item.ProductId,
                             ProductName = ProductName(item.ProductId),
@@ -550,7 +550,7 @@ namespace TorvoZo.Stubs.BackOffice
         private AuthenticationHeader Authenticate()
         {
             AuthenticationHeader header = BackOfficeHost.Header<AuthenticationHeader>("AuthenticationHeader", HeaderNamespace);
-            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == header.UserName))
+            if (header == null || !_data.Root.Elements("User").Any(u => (string)u.Attribute("name") == BackOfficeHost.UserNameOf(header.UserName)))
                 throw Business("401", "Unknown user " + header?.UserName);
             return header;
         }

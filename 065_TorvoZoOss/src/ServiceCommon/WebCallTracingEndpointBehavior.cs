@@ -18,7 +18,15 @@ namespace TorvoZo.Oss.ServiceCommon
         {
             // The address is read when the behavior is applied, so it must already be set on the
             // endpoint by then.
+            try
+            {
             clientRuntime.ClientMessageInspectors.Add(new WebCallTracingClientMessageInspector(endpoint.Address.Uri.ToString()));
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's ClientRuntime has no ClientMessageInspectors; on .NET Framework it is this collection.
+                clientRuntime.MessageInspectors.Add(new WebCallTracingClientMessageInspector(endpoint.Address.Uri.ToString()));
+            }
         }
 
         public void AddBindingParameters(ServiceEndpoint endpoint, System.ServiceModel.Channels.BindingParameterCollection bindingParameters)
