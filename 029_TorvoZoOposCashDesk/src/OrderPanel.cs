@@ -6,12 +6,15 @@ namespace TorvoZo.OposCashDesk
 {
     /// <summary>
     /// The order area of the main window: the rows of the product currently chosen (one per
-    /// consumer category, in a VintagePreOrderCtrl) and, above them, the latest server notification.
+    /// consumer category, in a VintagePreOrderCtrl), above them the latest server notification and
+    /// below them the buttons that add the rows to the shopping basket, or add them and buy the basket.
     /// </summary>
     public class OrderPanel : Panel, IVintageOposView
     {
         private readonly VintagePreOrderCtrl _preOrderCtrl;
         private readonly Label _labelServerNotification;
+        private readonly Button _buttonAddToShoppingBasket;
+        private readonly Button _buttonBuy;
         private readonly ToolTip _toolTip = new ToolTip();
 
         public OrderPanel()
@@ -27,7 +30,27 @@ namespace TorvoZo.OposCashDesk
             _labelServerNotification.ForeColor = Color.DarkRed;
             _labelServerNotification.Visible = false;
 
+            _buttonAddToShoppingBasket = new Button();
+            _buttonAddToShoppingBasket.Name = "buttonAddToShoppingBasket";
+            _buttonAddToShoppingBasket.Text = Properties.Resources.AddToShoppingBasket;
+            _buttonAddToShoppingBasket.AutoSize = true;
+            _buttonAddToShoppingBasket.Click += ButtonAddToShoppingBasket_Click;
+
+            _buttonBuy = new Button();
+            _buttonBuy.Name = "buttonBuy";
+            _buttonBuy.Text = Properties.Resources.Buy;
+            _buttonBuy.AutoSize = true;
+            _buttonBuy.Click += ButtonBuy_Click;
+
+            FlowLayoutPanel buttons = new FlowLayoutPanel();
+            buttons.Dock = DockStyle.Bottom;
+            buttons.AutoSize = true;
+            buttons.FlowDirection = FlowDirection.RightToLeft;
+            buttons.Controls.Add(_buttonBuy);
+            buttons.Controls.Add(_buttonAddToShoppingBasket);
+
             Controls.Add(_preOrderCtrl);
+            Controls.Add(buttons);
             Controls.Add(_labelServerNotification);
         }
 
@@ -51,6 +74,22 @@ namespace TorvoZo.OposCashDesk
             _labelServerNotification.Text = shortText;
             _labelServerNotification.Visible = !string.IsNullOrEmpty(shortText);
             _toolTip.SetToolTip(_labelServerNotification, fullText);
+        }
+
+        private void ButtonAddToShoppingBasket_Click(object sender, EventArgs e)
+        {
+            if (Doc != null)
+            {
+                Doc.AddOrderToShoppingBasket(false);
+            }
+        }
+
+        private void ButtonBuy_Click(object sender, EventArgs e)
+        {
+            if (Doc != null)
+            {
+                Doc.AddOrderToShoppingBasket(true);
+            }
         }
 
         private void PreOrderCtrl_Changed(object sender, EventArgs e)

@@ -42,6 +42,12 @@ namespace TorvoZo.OposCashDesk.Properties {
             }
         }
         
+        internal static string AddToShoppingBasket {
+            get {
+                return ResourceManager.GetString("AddToShoppingBasket", resourceCulture);
+            }
+        }
+        
         internal static string Address {
             get {
                 return ResourceManager.GetString("Address", resourceCulture);
