@@ -11,7 +11,7 @@
         <xsl:for-each select="Contractors/Contractor"><p><xsl:value-of select="."/></p></xsl:for-each>
         <table>
           <xsl:for-each select="OrderItems/OrderItem">
-            <tr><td><xsl:value-of select="Quantity"/></td><td><xsl:value-of select="Price"/></td></tr>
+            <tr><td><xsl:value-of select="Quantity"/></td><td><xsl:value-of select="ProductName"/><xsl:if test="ConsumerCategory != ''"> - <xsl:value-of select="ConsumerCategory"/></xsl:if></td><td><xsl:value-of select="Price"/></td></tr>
           </xsl:for-each>
         </table>
         <p>Total: <xsl:value-of select="Price"/></p>

@@ -14,8 +14,9 @@ namespace TorvoZo.OposCashDesk
 {
     /// <summary>
     /// Writes an order as the receipt XML the receipt templates (Receipt*.xsl) turn into the printed
-    /// receipt: root "Order" with its header data, one "OrderItem" per line, the contractors, the
-    /// fiscal data and an empty "ReceiptNote" that CashDeskEngine fills in before printing.
+    /// receipt: root "Order" with its header data, one "OrderItem" per line (product, consumer category,
+    /// quantity and prices), the contractors, the fiscal data and an empty "ReceiptNote" that
+    /// CashDeskEngine fills in before printing.
     /// </summary>
     internal static class ReceiptProduction
     {
@@ -40,6 +41,8 @@ namespace TorvoZo.OposCashDesk
                 {
                     writer.WriteStartElement("OrderItem");
                     writer.WriteElementString("Quantity", orderItem.Quantity == null ? "" : orderItem.Quantity.ToString());
+                    writer.WriteElementString("ProductName", (orderItem.Product != null ? orderItem.Product.Name : orderItem.ProductName) ?? "");
+                    writer.WriteElementString("ConsumerCategory", orderItem.ConsumerCategory == null ? "" : orderItem.ConsumerCategory.DisplayName);
                     writer.WriteElementString("UnitPrice", orderItem.UnitPrice == null ? "" : orderItem.UnitPrice.ToString());
                     writer.WriteElementString("Price", orderItem.Price == null ? "" : orderItem.Price.ToString());
                     writer.WriteEndElement();

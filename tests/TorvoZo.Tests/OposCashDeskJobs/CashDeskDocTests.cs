@@ -12,7 +12,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// <summary>
     /// The document below the cash desk's main window (<see cref="VintageOposDoc"/>), as the window drives it,
     /// against the back-office stand-in: a product chosen, its category rows priced, a quantity set on one of
-    /// them, the order's price read. (Taking the order into the basket asks the main window for its contacts.)
+    /// them, the order's price and receipt read. (Taking the order into the basket asks the main window for its contacts.)
     /// </summary>
     [Collection("BackOffice")]
     public sealed class CashDeskDocTests : IDisposable
@@ -51,6 +51,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.Equal(2m, adult.Quantity.Number);
             Assert.Equal(124.00m, doc.CurrentOrder.Price.GrossPrice.Amount);
             Assert.Equal("CHF", doc.CurrentOrder.Price.GrossPrice.Currency.ISOTextCode);
+            // Its receipt names what was bought, for whom.
+            string receipt = new System.IO.StreamReader(ReceiptProduction.CreateReceiptXML(doc.CurrentOrder, null, null, new OposClientSettings(), null)).ReadToEnd();
+            Assert.Contains("<ProductName>Keycard day pass</ProductName>", receipt);
+            Assert.Contains("<ConsumerCategory>Adult</ConsumerCategory>", receipt);
         }
     }
 }
