@@ -93,15 +93,17 @@ namespace TorvoZo.Stubs.BackOffice
         /// the users of SalesConfiguration.xml, who log on with the card's PIN).</summary>
         public static string UserNameOf(string userName)
         {
-            XElement holder = LoadData("SalesConfiguration.xml").Root.Elements("User").FirstOrDefault(u => (string)u.Attribute("keycard") == userName);
+            XElement holder = _users.Value.FirstOrDefault(u => (string)u.Attribute("keycard") == userName);
             return holder == null ? userName : (string)holder.Attribute("userName");
         }
+
+        private static readonly Lazy<XElement[]> _users = new Lazy<XElement[]>(() => LoadData("SalesConfiguration.xml").Root.Elements("User").ToArray());
 
         /// <summary>The user of SalesConfiguration.xml a caller logs on as, by name or by key card, or null;
         /// <paramref name="passwordMatches"/> tells whether the password (for a key card its PIN) is the user's.</summary>
         public static XElement LogonUser(string userName, string password, out bool passwordMatches)
         {
-            XElement user = LoadData("SalesConfiguration.xml").Root.Elements("User").FirstOrDefault(u =>
+            XElement user = _users.Value.FirstOrDefault(u =>
                 string.Equals((string)u.Attribute("userName"), userName, StringComparison.OrdinalIgnoreCase) || (string)u.Attribute("keycard") == userName);
             passwordMatches = user != null && (string)user.Attribute((string)user.Attribute("keycard") == userName ? "pin" : "password") == password;
             return user;
