@@ -163,7 +163,8 @@ namespace TorvoZo.Oss.Devices
         Claimed = 2,
         EnableKeepAlive = 4,
         ExclusiveAccess = 8,
-        StartPowerOn = 16,
+        /// <summary>Brings the device up ready for use, which takes the claim (as ExclusiveAccess: claimed at initialization, released at shutdown).</summary>
+        StartPowerOn = 16 | ExclusiveAccess,
     }
 
     /// <summary>State of the ticket drawer of a device.</summary>

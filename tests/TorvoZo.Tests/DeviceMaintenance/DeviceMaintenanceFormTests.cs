@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using TorvoZo.Opos.DeviceMaintenance;
@@ -14,36 +16,76 @@ namespace TorvoZo.Tests.DeviceMaintenance
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        [Fact]
-        public void FormStartedLikeTheProgramConnectsSimulatedCoderAndShowsVersionAndSerialNumber()
+        private static DeviceMaintenanceForm ConnectedToSimulatedCoder()
         {
             // The program passes its command line: type, port, culture. An unknown type leaves
             // the form unconnected; the user then picks the simulator and connects.
-            using (DeviceMaintenanceForm form = new DeviceMaintenanceForm(new[] { "CoderSimulator", "None", "en-US" }))
+            DeviceMaintenanceForm form = new DeviceMaintenanceForm(new[] { "CoderSimulator", "None", "en-US" });
+            form.Show();
+            ComboBox types = Field<ComboBox>(form, "cmbDeviceType");
+            for (int i = 0; i < types.Items.Count; i++)
             {
-                form.Show();
-                ComboBox types = Field<ComboBox>(form, "cmbDeviceType");
-                for (int i = 0; i < types.Items.Count; i++)
+                if (((ListBoxItem)types.Items[i]).Value == (int)DeviceType.CoderSimulatorGui)
                 {
-                    if (((ListBoxItem)types.Items[i]).Value == (int)DeviceType.CoderSimulatorGui)
-                    {
-                        types.SelectedIndex = i;
-                    }
+                    types.SelectedIndex = i;
                 }
-                Field<Button>(form, "buttonConnect").PerformClick();
+            }
+            Field<Button>(form, "buttonConnect").PerformClick();
 
-                TextBox version = Field<TextBox>(form, "textBoxVersion");
-                for (int i = 0; i < 250 && version.Text.Length == 0; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+            TextBox version = Field<TextBox>(form, "textBoxVersion");
+            for (int i = 0; i < 250 && version.Text.Length == 0; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return form;
+        }
 
+        [Fact]
+        public void FormStartedLikeTheProgramConnectsSimulatedCoderAndShowsVersionAndSerialNumber()
+        {
+            using (DeviceMaintenanceForm form = ConnectedToSimulatedCoder())
+            {
                 Device device = Field<Device>(form, "_device");
                 Assert.Equal(TorvoZo.Oss.Devices.PowerState.Online, device.PowerState);
-                Assert.Equal(device.Version.ToString(), version.Text);
+                Assert.Equal(device.Version.ToString(), Field<TextBox>(form, "textBoxVersion").Text);
                 Assert.Equal(device.SerialNumber.ToString(), Field<TextBox>(form, "textBoxSerialNr").Text);
                 Assert.Equal("Coder Simulator with GUI", Field<TextBox>(form, "textBoxName").Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CleaningCycleStartedFromTheFormRunsOnTheSimulatedCoder()
+        {
+            using (DeviceMaintenanceForm form = ConnectedToSimulatedCoder())
+            {
+                // The operator answers the form's boxes with OK: first its request for the
+                // cleaning card; any box after it is the form's error.
+                List<string> captions = new List<string>();
+                Timer operatorAnswers = new Timer { Interval = 50 };
+                operatorAnswers.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open.GetType().Name == "MessageBoxForm" && open.Visible && open.DialogResult == DialogResult.None)
+                        {
+                            captions.Add(open.Text);
+                            open.DialogResult = DialogResult.OK;
+                            return;
+                        }
+                    }
+                };
+                operatorAnswers.Start();
+                Stopwatch watch = Stopwatch.StartNew();
+                Field<Button>(form, "buttonStartCleaningCycle").PerformClick();
+                watch.Stop();
+                operatorAnswers.Dispose();
+
+                Assert.Equal(new[] { "Cleaning cycle" }, captions);
+                // The simulator cleans for half of the form's 7000 ms feed timeout.
+                Assert.InRange(watch.ElapsedMilliseconds, 3500, 6000);
+                Assert.True(Field<Button>(form, "buttonStartCleaningCycle").Enabled);
                 form.Close();
             }
         }
