@@ -370,13 +370,26 @@ namespace TorvoZo.Oss.Devices
             }
 
             /// <summary>
-            /// From a reply to the version command; the layout of its fields is the reader's and is
-            /// not in the first commit, so only the reply is kept.
+            /// From an answer to the version command 0x0A: product id (8 ASCII characters),
+            /// firmware type (1), version "MMmmbb" (6), change date "yyyyMMdd" (8); see Bll4.cs.
             /// </summary>
             public SioVersionInfo(byte[] response)
-                : this()
+                : this(Field(response, 1, 8), Field(response, 9, 1), Field(response, 10, 6), Date(Field(response, 16, 8)))
             {
                 Response = response;
+            }
+
+            private static string Field(byte[] response, int offset, int length)
+            {
+                length = Math.Max(0, Math.Min(length, response.Length - offset));
+                return Encoding.ASCII.GetString(response, Math.Min(offset, response.Length), length).TrimEnd('\0', ' ');
+            }
+
+            private static DateTime Date(string yyyyMMdd)
+            {
+                DateTime date;
+                return DateTime.TryParseExact(yyyyMMdd, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture,
+                    System.Globalization.DateTimeStyles.None, out date) ? date : DateTime.MinValue;
             }
 
             public byte[] Response { get; private set; }

@@ -1,8 +1,24 @@
 // The BLL4 card reader (the reader module of the coders, printers and ticket readers), which the
-// first commit uses but does not hold: written from its callers (members used only). Its data
-// structures and the logic the callers rest on are real; the reader's command bytes are not in the
-// first commit, so the commands that would go to the reader raise a DeviceException
-// (DeviceErrorCode.Unsupported) instead of inventing a protocol.
+// first commit uses but does not hold: written from its callers (members used only).
+// A message goes over IBll4MessageCommunication (TicketReaderFamilyIO, KeyDetectorDuoIO, ...): its
+// first byte is the command; the reader answers with the command byte and its data, or with 'F'
+// (0x46) and a Bll4ErrorCode (0x80: no error). The version query 0x0A is the first commit's; the
+// other commands are this layer's own numbering (numbers high byte first):
+//   0x0A r                 version (r: NewVersionRequest) -> 0x0A, product id (8 ASCII), firmware
+//                          type ('A' application, 'B' boot kernel), version "MMmmbb", change date
+//                          "yyyyMMdd"
+//   0x10                   id -> 0x10, id (4)
+//   0x11 / 0x12 n id...    clear the chip ids / add n chip ids (2 each) -> 'F' 0x80
+//   0x13 / 0x14 n entry... clear the permission table / add n entries (5 bytes each) -> 'F' 0x80
+//   0x20 unit(2) flags(2)  directory of the card on the read unit -> 0x20, chip id (4), serial
+//                          number (8), n, n x (layer, application (2), company (2))
+//   0x21 unit(2) serial(8) layer            -> 0x21, layer, application (2), company (2), fixed
+//                          data bits (2), fixed data, variable data bits (2), variable data
+//   0x22 unit(2) serial(8) layer application(2) company(2) write flags, the data as in 0x21:
+//                          writes the layer (made when the card has none) -> 'F' 0x80
+//   0x23 unit(2) serial(8) layer            deletes the layer -> 'F' 0x80
+// A card that can't be read answers 'F' 0x8D (ReadError). The commands that no caller sends on the
+// ticket reader family's path raise a DeviceException (DeviceErrorCode.Unsupported).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -46,7 +62,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Raised by the commands that would go to the reader: their bytes are not known here.
+        /// Raised by the commands no caller on the ticket reader family's path sends.
         /// </summary>
         protected static DeviceException CommandNotAvailable(string command)
         {
@@ -86,7 +102,15 @@ namespace TorvoZo.Oss.Devices
 
         public override bool IsAlive()
         {
-            throw CommandNotAvailable("IsAlive");
+            try
+            {
+                GetId();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public override void Connect()
@@ -178,10 +202,13 @@ namespace TorvoZo.Oss.Devices
 
         public virtual void DeleteLayer(Directory directory, int layerNumber)
         {
-            throw CommandNotAvailable("DeleteLayer");
+            Command(CardMessage(0x23, directory, layerNumber));
         }
 
-        public virtual uint GetId() { throw CommandNotAvailable("GetId"); }
+        public virtual uint GetId()
+        {
+            return (uint)new Answer(Query(new Message(0x10))).Number(4);
+        }
         public virtual string GetStatusInfo() { throw CommandNotAvailable("GetStatusInfo"); }
         public virtual string GetStatusInfo(StatusCmdOption option) { throw CommandNotAvailable("GetStatusInfo"); }
         public virtual void GetSetupParam(int parameter) { throw CommandNotAvailable("GetSetupParam"); }
@@ -230,8 +257,20 @@ namespace TorvoZo.Oss.Devices
             throw CommandNotAvailable("FilterFirmwareUpdatesSd80x");
         }
 
-        public virtual void ClearChipIds() { throw CommandNotAvailable("ClearChipIds"); }
-        public virtual void SpecifyChipIds(params int[] chipIds) { throw CommandNotAvailable("SpecifyChipIds"); }
+        public virtual void ClearChipIds()
+        {
+            Command(new Message(0x11));
+        }
+
+        public virtual void SpecifyChipIds(params int[] chipIds)
+        {
+            Message message = new Message(0x12).Add(chipIds.Length, 1);
+            foreach (int chipId in chipIds)
+            {
+                message.Add(chipId, 2);
+            }
+            Command(message);
+        }
 
         public void SpecifyChipIds(ChipIdCollection chipIds)
         {
@@ -243,14 +282,32 @@ namespace TorvoZo.Oss.Devices
             SpecifyChipIds(ids);
         }
 
-        public virtual void ClearPermissionTable() { throw CommandNotAvailable("ClearPermissionTable"); }
+        public virtual void ClearPermissionTable()
+        {
+            Command(new Message(0x13));
+        }
 
         public void SetPermissionTable(Bll4PermissionTable table)
         {
             SetPermissionTable(table, true);
         }
 
-        public virtual void SetPermissionTable(Bll4PermissionTable table, bool clearBefore) { throw CommandNotAvailable("SetPermissionTable"); }
+        public virtual void SetPermissionTable(Bll4PermissionTable table, bool clearBefore)
+        {
+            if (clearBefore)
+            {
+                ClearPermissionTable();
+            }
+            if (table.Count > 0)
+            {
+                Message message = new Message(0x14).Add(table.Count, 1);
+                foreach (Bll4PermissionTableEntry entry in table)
+                {
+                    message.Add(entry.Data);
+                }
+                Command(message);
+            }
+        }
 
         public virtual void ClearConfigRecords() { throw CommandNotAvailable("ClearConfigRecords"); }
         public virtual void SetConfigRecords(Bll4ConfigRecord[] configRecords) { throw CommandNotAvailable("SetConfigRecords"); }
@@ -285,8 +342,40 @@ namespace TorvoZo.Oss.Devices
             throw CommandNotAvailable("CreatePermissionTable(" + accessSystemConfig + ")");
         }
 
-        public virtual Directory ReadDirectory(ReadUnit readUnit, ReadFlags readFlags) { throw CommandNotAvailable("ReadDirectory"); }
-        public virtual Layer ReadLayer(Directory directory, byte layerNumber) { throw CommandNotAvailable("ReadLayer"); }
+        public virtual Directory ReadDirectory(ReadUnit readUnit, ReadFlags readFlags)
+        {
+            Answer answer = new Answer(Query(new Message(0x20).Add((int)readUnit, 2).Add((int)readFlags, 2)));
+            Directory directory = new Directory((uint)answer.Number(4), (ulong)answer.Number(8), readUnit);
+            for (long n = answer.Number(1); n > 0; n--)
+            {
+                directory.DirectoryEntries.Add(new DirectoryEntry
+                {
+                    LayerNumber = (int)answer.Number(1),
+                    ApplicationNumber = (int)answer.Number(2),
+                    CompanyNumber = (int)answer.Number(2)
+                });
+            }
+            return directory;
+        }
+
+        public virtual Layer ReadLayer(Directory directory, byte layerNumber)
+        {
+            Answer answer = new Answer(Query(CardMessage(0x21, directory, layerNumber)));
+            Layer layer = new Layer
+            {
+                LayerNumber = (int)answer.Number(1),
+                ApplicationNumber = (int)answer.Number(2),
+                CompanyNumber = (int)answer.Number(2),
+                ChipId = directory.ChipId,
+                SerialNumber = directory.SerialNumber,
+                ReadUnit = directory.ReadUnit
+            };
+            int fixedBits = (int)answer.Number(2);
+            byte[] fixedData = answer.Bytes((fixedBits + 7) / 8);
+            int variableBits = (int)answer.Number(2);
+            layer.LevelData = new LayerData(fixedData, fixedBits, answer.Bytes((variableBits + 7) / 8), variableBits);
+            return layer;
+        }
         public virtual PhysicalCardDataCollection ReadTorvoZo(ReadUnit readUnit, ReadFlags readFlags) { throw CommandNotAvailable("ReadTorvoZo"); }
         public virtual PhysicalCardDataCollection ReadTorvoZo(PhysicalCardDataCollection cardDatas) { throw CommandNotAvailable("ReadTorvoZo"); }
         public virtual PhysicalCardDataCollection ReadFreeSpace(uint chipId, ulong serialNumber, ReadUnit readUnit) { throw CommandNotAvailable("ReadFreeSpace"); }
@@ -298,11 +387,125 @@ namespace TorvoZo.Oss.Devices
         public virtual byte[] SendIsoCommand(byte[] isoCommand) { throw CommandNotAvailable("SendIsoCommand"); }
         public virtual int CreateLayer(Directory directory, int applicationNumber, int companyNumber, LayerData layerData, WriteFlags writeFlags) { throw CommandNotAvailable("CreateLayer"); }
         public virtual int CreateLayer(FreeSpaceDirectory directory, byte directoryFlags, Date? expirationDate, byte[] layerData) { throw CommandNotAvailable("CreateLayer"); }
-        public virtual void WriteLayer(Directory directory, int layerNumber, int applicationNumber, int companyNumber, LayerData layerData, WriteFlags writeFlags) { throw CommandNotAvailable("WriteLayer"); }
+        public virtual void WriteLayer(Directory directory, int layerNumber, int applicationNumber, int companyNumber, LayerData layerData, WriteFlags writeFlags)
+        {
+            Command(CardMessage(0x22, directory, layerNumber).Add(applicationNumber, 2).Add(companyNumber, 2).Add((int)writeFlags, 1)
+                .Add(layerData.FixedDataBitLength, 2).Add(layerData.FixedData)
+                .Add(layerData.VariableDataBitLength, 2).Add(layerData.VariableData));
+        }
         public virtual void WriteLayer(FreeSpaceDirectory directory, byte directoryFlags, int layerNumber, Date? expirationDate, byte[] layerData) { throw CommandNotAvailable("WriteLayer"); }
         public virtual void DeleteLayer(FreeSpaceDirectory directory, int layerNumber) { throw CommandNotAvailable("DeleteLayer"); }
         public virtual int ReserveLayer(Directory directory, int fixDataBitsCount, int varDataBitsCount, WriteFlags writeFlags) { throw CommandNotAvailable("ReserveLayer"); }
         public virtual void CancelLayerReservation(Directory directory, int layerNumber) { throw CommandNotAvailable("CancelLayerReservation"); }
+
+        /// <summary>A message to the reader: the command byte, then its numbers and data.</summary>
+        protected sealed class Message
+        {
+            private readonly List<byte> _bytes = new List<byte>();
+
+            public Message(byte command)
+            {
+                _bytes.Add(command);
+            }
+
+            /// <summary>Appends a number of <paramref name="length"/> bytes, high byte first.</summary>
+            public Message Add(long value, int length)
+            {
+                for (int i = length - 1; i >= 0; i--)
+                {
+                    _bytes.Add((byte)(value >> (8 * i)));
+                }
+                return this;
+            }
+
+            public Message Add(byte[] data)
+            {
+                _bytes.AddRange(data);
+                return this;
+            }
+
+            public byte Command
+            {
+                get { return _bytes[0]; }
+            }
+
+            public byte[] ToArray()
+            {
+                return _bytes.ToArray();
+            }
+        }
+
+        /// <summary>The data of an answer, read after its command byte.</summary>
+        protected sealed class Answer
+        {
+            private readonly byte[] _response;
+            private int _position = 1;
+
+            public Answer(byte[] response)
+            {
+                _response = response;
+            }
+
+            public byte[] Bytes(int length)
+            {
+                if (_position + length > _response.Length)
+                {
+                    throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+                }
+                byte[] bytes = new byte[length];
+                Array.Copy(_response, _position, bytes, 0, length);
+                _position += length;
+                return bytes;
+            }
+
+            public long Number(int length)
+            {
+                long value = 0;
+                foreach (byte b in Bytes(length))
+                {
+                    value = (value << 8) | b;
+                }
+                return value;
+            }
+        }
+
+        /// <summary>A command on a layer of the card of the directory: read unit, serial number, layer.</summary>
+        private static Message CardMessage(byte command, Directory directory, int layerNumber)
+        {
+            return new Message(command).Add((int)directory.ReadUnit, 2).Add((long)directory.SerialNumber, 8).Add(layerNumber, 1);
+        }
+
+        /// <summary>Sends the message and checks the answer ('F' + error code).</summary>
+        private byte[] Exchange(Message message)
+        {
+            byte[] buffer = message.ToArray();
+            lock (ReaderSynchronizer ?? Synchronizer)
+            {
+                byte[] response = MessageCommunication.SendMessage(buffer, buffer.Length, 2000);
+                CheckResponse(response);
+                return response;
+            }
+        }
+
+        /// <summary>A query: the reader answers with the command byte and its data.</summary>
+        private byte[] Query(Message message)
+        {
+            byte[] response = Exchange(message);
+            if (response[0] != message.Command)
+            {
+                throw new DeviceException(DeviceErrorCode.MessageUnexpectedResponse);
+            }
+            return response;
+        }
+
+        /// <summary>A command: the reader answers 'F' with no error.</summary>
+        private void Command(Message message)
+        {
+            if (!IsErrorMessage(Exchange(message)))
+            {
+                throw new DeviceException(DeviceErrorCode.MessageUnexpectedResponse);
+            }
+        }
     }
 
     /// <summary>

@@ -1,12 +1,13 @@
 // The ticket reader family kernel (SD705, SD805, KeyDetector gate, mobile reader gate), which the
 // first commit uses but does not hold: written from its callers and subclasses (members used only).
 // The family is spoken to over the SIO450 serial stack (TicketReaderFamilyConfig) through the
-// message layer TicketReaderFamilyIO, with a Bll4 reader on the same layer. The readers' own
-// command bytes are not in the first commit: the commands raise a DeviceException
-// (DeviceErrorCode.Unsupported) instead of inventing a protocol.
+// message layer TicketReaderFamilyIO, with a Bll4 reader on the same layer (its messages: Bll4.cs).
+// The boot loader takes the first commit's BLL4 boot messages ('a' 0x04, lines framed 0x1F ... CR LF
+// 0x04); the commands no caller sends raise a DeviceException (DeviceErrorCode.Unsupported).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Text;
 using TorvoZo.Communications;
 using Trace = TorvoZo.Common.Trace.Trace;
 
@@ -65,7 +66,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Raised by the commands that would go to the reader: their bytes are not known here.
+        /// Raised by the commands no caller on the family's path sends.
         /// </summary>
         protected static DeviceException CommandNotAvailable(string command)
         {
@@ -273,19 +274,66 @@ namespace TorvoZo.Oss.Devices
             throw CommandNotAvailable("GetInputPortStatus");
         }
 
+        /// <summary>
+        /// Switches the reader to its boot loader ('a' 0x04, as the first commit's BLL4 readers).
+        /// </summary>
         public void EnterBoot()
         {
-            throw CommandNotAvailable("EnterBoot");
+            lock (Synchronizer)
+            {
+                _bll4Device.CheckResponse(CommandDirect(new byte[] { (byte)'a', 0x04 }));
+            }
         }
 
+        /// <summary>
+        /// Loads <paramref name="length"/> bytes of the image <paramref name="data"/> from
+        /// <paramref name="address"/> on as one S2 record of the boot loader.
+        /// </summary>
         public void LoadBootData(int address, byte[] data, int length)
         {
-            throw CommandNotAvailable("LoadBootData");
+            byte[] record = new byte[length + 4];
+            record[0] = (byte)(length + 4);
+            record[1] = (byte)(address >> 16);
+            record[2] = (byte)(address >> 8);
+            record[3] = (byte)address;
+            Array.Copy(data, address, record, 4, length);
+            LoadBootLine("S2", record);
         }
 
+        /// <summary>
+        /// Ends the download with the S8 end record: the boot loader starts the new firmware.
+        /// </summary>
         public void ExitBoot()
         {
-            throw CommandNotAvailable("ExitBoot");
+            LoadBootLine("S8", new byte[] { 4, 0, 0, 0 });
+        }
+
+        /// <summary>
+        /// Sends an S-record (count, address and data, the checksum appended) framed as the first
+        /// commit's boot lines: 0x1F, the line, CR LF 0x04; the boot loader answers 0x51 or
+        /// STX "OK" CR LF ETX.
+        /// </summary>
+        private void LoadBootLine(string type, byte[] record)
+        {
+            StringBuilder line = new StringBuilder("\u001F" + type);
+            int sum = 0;
+            foreach (byte b in record)
+            {
+                line.Append(b.ToString("X2", System.Globalization.CultureInfo.InvariantCulture));
+                sum += b;
+            }
+            line.Append(((byte)~sum).ToString("X2", System.Globalization.CultureInfo.InvariantCulture)).Append("\r\n\u0004");
+            byte[] response;
+            lock (Synchronizer)
+            {
+                response = CommandDirect(Encoding.ASCII.GetBytes(line.ToString()));
+            }
+            bool ok = (response.Length == 1 && response[0] == 0x51)
+                || (response.Length == 6 && response[1] == 'O' && response[2] == 'K' && response[3] == 0x0D && response[4] == 0x0A);
+            if (!ok)
+            {
+                throw new DeviceException(DeviceErrorCode.MessageError, "no OK from the boot loader");
+            }
         }
     }
 

@@ -8,7 +8,7 @@ using TorvoZo.Communications;
 namespace GKDLibCS
 {
     /// <summary>
-    /// A key detector spoken to by ASCII telegrams: STX, the telegram, ETX; the device answers
+    /// A key detector spoken to by ASCII telegrams (BLLSIO: by BLL4 messages): STX, the telegram, ETX; the device answers
     /// each telegram with one telegram, "E" followed by a code and a text on an error.
     /// <list type="bullet">
     /// <item>I: the device number; V0/V1: application/bootloader version</item>
@@ -102,7 +102,7 @@ namespace GKDLibCS
             return answer.Substring(1);
         }
 
-        public uint GetKeyDetectorID()
+        public virtual uint GetKeyDetectorID()
         {
             return uint.Parse(Command('I', string.Empty), CultureInfo.InvariantCulture);
         }
@@ -112,7 +112,7 @@ namespace GKDLibCS
             return Command('V', ((int)version).ToString(CultureInfo.InvariantCulture));
         }
 
-        public void EnableChips(IEnumerable<ChipType> chips)
+        public virtual void EnableChips(IEnumerable<ChipType> chips)
         {
             List<string> list = new List<string>();
             foreach (ChipType chip in chips)
@@ -138,7 +138,7 @@ namespace GKDLibCS
             return new RFDataCarrier(new RFDataCarrierDescriptor(directory.Descriptor.ChipId, directory.Descriptor.SerialNumber), directory.Entries);
         }
 
-        public void SendAllAuthorizations()
+        public virtual void SendAllAuthorizations()
         {
             List<string> list = new List<string>();
             lock (_authorizations)
@@ -149,7 +149,7 @@ namespace GKDLibCS
             Command('A', string.Join(";", list.ToArray()));
         }
 
-        public Directory ReadDirectory(ReadingUnit unit, ReadFlags flags)
+        public virtual Directory ReadDirectory(ReadingUnit unit, ReadFlags flags)
         {
             string answer = Command('D', (int)unit + "," + (int)flags);
             string[] parts = answer.Split(';');
@@ -164,7 +164,7 @@ namespace GKDLibCS
             return new Directory(descriptor, entries);
         }
 
-        public byte[] ReadLayer(ReadingUnit unit, int layerNumber)
+        public virtual byte[] ReadLayer(ReadingUnit unit, int layerNumber)
         {
             string hex = Command('R', (int)unit + "," + layerNumber);
             byte[] data = new byte[hex.Length / 2];
@@ -173,7 +173,7 @@ namespace GKDLibCS
             return data;
         }
 
-        public void WriteLayer(ReadingUnit unit, int layerNumber, int applicationNumber, int companyNumber, byte[] data)
+        public virtual void WriteLayer(ReadingUnit unit, int layerNumber, int applicationNumber, int companyNumber, byte[] data)
         {
             StringBuilder hex = new StringBuilder();
             foreach (byte b in data)
@@ -181,7 +181,7 @@ namespace GKDLibCS
             Command('W', (int)unit + "," + layerNumber + "," + applicationNumber + "," + companyNumber + "," + hex);
         }
 
-        public void EraseLayer(ReadingUnit unit, int layerNumber)
+        public virtual void EraseLayer(ReadingUnit unit, int layerNumber)
         {
             Command('X', (int)unit + "," + layerNumber);
         }
@@ -189,7 +189,7 @@ namespace GKDLibCS
         /// <summary>
         /// True while a keycard lies on the antenna.
         /// </summary>
-        public bool IsKeycardPresent(ReadingUnit unit)
+        public virtual bool IsKeycardPresent(ReadingUnit unit)
         {
             return Command('P', ((int)unit).ToString(CultureInfo.InvariantCulture)) == "1";
         }
@@ -261,7 +261,8 @@ namespace GKDLibCS
 
     /// <summary>
     /// A key detector of the ticket reader family, on the line its device object holds (the
-    /// device stays connected when this is disposed).
+    /// device stays connected when this is disposed); spoken to through 042's BLL4 reader
+    /// (BLLSIO.TicketReaderFamily.cs).
     /// </summary>
     public partial class BLLSIO : BLLDevice
     {

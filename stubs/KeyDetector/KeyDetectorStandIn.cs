@@ -171,20 +171,24 @@ namespace KeyDetector
     public static class Program
     {
         /// <summary>
-        /// KeyDetector.exe PORT [SERIAL]: answers on the serial device PORT with a keycard of the
+        /// KeyDetector.exe [--gate] PORT [SERIAL]: a key detector (with --gate a KeyDetector Gate,
+        /// KeyDetectorGateStandIn.cs) answers on the serial device PORT with a keycard of the
         /// serial number (default 1234567890) until Enter is pressed (or killed, without input).
         /// </summary>
         public static int Main(string[] args)
         {
-            if (args.Length < 1)
+            bool gate = args.Length > 0 && args[0] == "--gate";
+            int first = gate ? 1 : 0;
+            if (args.Length <= first)
             {
-                Console.Error.WriteLine("usage: KeyDetector PORT [SERIAL]");
+                Console.Error.WriteLine("usage: KeyDetector [--gate] PORT [SERIAL]");
                 return 2;
             }
-            ulong serial = args.Length > 1 ? ulong.Parse(args[1], CultureInfo.InvariantCulture) : 1234567890UL;
-            using (new KeyDetectorStandIn(args[0], serial))
+            string port = args[first];
+            ulong serial = args.Length > first + 1 ? ulong.Parse(args[first + 1], CultureInfo.InvariantCulture) : 1234567890UL;
+            using (gate ? (IDisposable)new KeyDetectorGateStandIn(port, serial) : new KeyDetectorStandIn(port, serial))
             {
-                Console.WriteLine("Key detector on " + args[0] + " with keycard " + serial + "; Enter stops it.");
+                Console.WriteLine((gate ? "KeyDetector Gate" : "Key detector") + " on " + port + " with keycard " + serial + "; Enter stops it.");
                 if (Console.ReadLine() == null)
                     Thread.Sleep(Timeout.Infinite);
             }

@@ -313,28 +313,50 @@ namespace TorvoZo.Communications.Native
         }
     }
 
-    /// <summary>A terminal device read by a background pump, so that reads can time out.</summary>
+    /// <summary>
+    /// A terminal device read by a background pump, so that reads can time out. The pump waits
+    /// for input in short polls and ends before the device is closed: one reader per open link,
+    /// none left to take the answers of the next connect.
+    /// </summary>
     internal sealed class TerminalStream
     {
+        [StructLayout(LayoutKind.Sequential)]
+        private struct PollFd
+        {
+            public int Fd;
+            public short Events;
+            public short Revents;
+        }
+
+        private const short PollIn = 1;
+
+        [DllImport("libc", SetLastError = true)]
+        private static extern int poll(ref PollFd fd, uint count, int timeout);
+
         private readonly FileStream _stream;
+        private readonly Thread _pump;
         private readonly Queue<byte> _received = new Queue<byte>();
-        private bool _closed;
+        private volatile bool _closed;
 
         public TerminalStream(string name)
         {
             _stream = new FileStream(name, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
-            Thread pump = new Thread(Pump) { IsBackground = true, Name = "terminal " + name };
-            pump.Start();
+            _pump = new Thread(Pump) { IsBackground = true, Name = "terminal " + name };
+            _pump.Start();
         }
 
         private void Pump()
         {
             byte[] chunk = new byte[256];
+            PollFd fd = new PollFd { Fd = (int)_stream.SafeFileHandle.DangerousGetHandle(), Events = PollIn };
             try
             {
-                int n;
-                while ((n = _stream.Read(chunk, 0, chunk.Length)) > 0)
+                while (!_closed)
                 {
+                    fd.Revents = 0;
+                    if (poll(ref fd, 1, 100) <= 0 || _closed) continue;
+                    int n = _stream.Read(chunk, 0, chunk.Length);
+                    if (n <= 0) break;
                     lock (_received)
                     {
                         for (int i = 0; i < n; i++) _received.Enqueue(chunk[i]);
@@ -374,6 +396,7 @@ namespace TorvoZo.Communications.Native
         public void Close()
         {
             lock (_received) _closed = true;
+            _pump.Join(1000);
             try { _stream.Close(); } catch (Exception) { }
         }
     }

@@ -41,6 +41,14 @@ namespace TorvoZo.Tests.Communications
                     Assert.Equal(4, written);
                     Assert.Equal(new byte[] { 0x02, 0x41, 0x42, 0x03 }, new ArraySegment<byte>(buffer, 0, read));
                     Assert.Equal(b, ((SerialProperties)receiver.GetProperties()).PortName);
+
+                    // connected again, the link gets what comes next (no reader of the old link takes it)
+                    receiver.Disconnect();
+                    receiver.Connect();
+                    sender.Write(new byte[] { 0x06 }, 1, out written, 1000);
+                    receiver.ReadOffset(ref buffer, 0, buffer.Length, out got, 2000);
+                    Assert.Equal(1, got);
+                    Assert.Equal(0x06, buffer[0]);
                 }
             }
             finally
