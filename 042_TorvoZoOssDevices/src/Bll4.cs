@@ -132,8 +132,29 @@ namespace TorvoZo.Oss.Devices
             return CreateTypeInformation(VersionString);
         }
 
+        /// <summary>
+        /// The readers by the product code of their BLL4 version string (characters 11 to 13, as
+        /// ":123VKD4096 ..."): device type and firmware file prefix, as the first commit's readers
+        /// map them.
+        /// </summary>
+        private static readonly string[,] Readers =
+        {
+            { "VKM", "SD605", "KM" },
+            { "VKX", "SD705", "KX" },
+            { "VKD", "SD805", "KD" },
+            { "VLD", "SD905", "LD" },
+        };
+
+        /// <summary>The type information of the reader whose BLL4 version string is given.</summary>
         internal virtual DeviceTypeInformation CreateTypeInformation(string bll4VersionString)
         {
+            for (int i = 0; bll4VersionString != null && bll4VersionString.Length >= 14 && i < Readers.GetLength(0); i++)
+            {
+                if (bll4VersionString.Substring(11, 3) == Readers[i, 0])
+                {
+                    return new DeviceTypeInformation(Readers[i, 1], "BLL4", "KDDuo");
+                }
+            }
             return new DeviceTypeInformation();
         }
 
@@ -152,15 +173,35 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         public virtual string CreateFirmwareFilePrefix(ExtendedVersionInfo extVersionInfo)
         {
+            if (extVersionInfo == null)
+            {
+                throw new ArgumentNullException("extVersionInfo");
+            }
+            for (int i = 0; i < Readers.GetLength(0); i++)
+            {
+                if (Readers[i, 1].Equals(extVersionInfo.DeviceType, StringComparison.OrdinalIgnoreCase))
+                {
+                    return Readers[i, 2];
+                }
+            }
             return string.Empty;
         }
 
         /// <summary>
-        /// The update of exactly the given version among <paramref name="fus"/>; none here.
+        /// The first update among <paramref name="fus"/> whose file has the prefix and extension
+        /// and exactly the version; null when there is none.
         /// </summary>
         public virtual FirmwareUpdate FindExactFirmwareUpdate(Collection<FirmwareUpdate> fus, string filePrefix,
             string fileExtension, Version version)
         {
+            foreach (FirmwareUpdate fu in fus)
+            {
+                if (fu.FileName.StartsWith(filePrefix, StringComparison.OrdinalIgnoreCase)
+                    && fu.FileName.EndsWith(fileExtension, StringComparison.OrdinalIgnoreCase) && fu.FileVersion == version)
+                {
+                    return fu;
+                }
+            }
             return null;
         }
 
@@ -240,21 +281,75 @@ namespace TorvoZo.Oss.Devices
             return versionInfo;
         }
 
+        /// <summary>
+        /// The boot loader of the reader of the type: the reader tells no version of it apart, so
+        /// it is the one its application came with (the application's version).
+        /// </summary>
         public virtual BootloaderVersionInfo CreateBootloaderVersionInfo(string deviceType, string deviceId, DateTime versionDate)
         {
-            throw CommandNotAvailable("CreateBootloaderVersionInfo");
+            return ComponentVersionInfo(new BootloaderVersionInfo(), deviceType, deviceId, versionDate);
         }
 
+        /// <summary>
+        /// The script package of the reader of the type, as its application came with it (the
+        /// application's version; no package prefix known).
+        /// </summary>
         public virtual ScriptPackageVersionInfo CreateScriptPackageVersionInfo(string deviceType, string deviceId, DateTime versionDate)
         {
-            throw CommandNotAvailable("CreateScriptPackageVersionInfo");
+            ScriptPackageVersionInfo info = ComponentVersionInfo(new ScriptPackageVersionInfo(), deviceType, deviceId, versionDate);
+            info.PackagePrefix = string.Empty;
+            return info;
         }
 
+        private T ComponentVersionInfo<T>(T info, string deviceType, string deviceId, DateTime versionDate) where T : ExtendedVersionInfo
+        {
+            info.DeviceType = deviceType;
+            info.BoardId = deviceType;
+            info.SerialNumber = deviceId;
+            info.VersionDate = versionDate;
+            ApplicationVersionInfo application = ApplicationVersionInfo;
+            if (application != null)
+            {
+                info.HwVersion = application.HwVersion;
+                info.Release = application.Release;
+                info.Update = application.Update;
+                info.Revision = application.Revision;
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// The updates of the reader that leave its parts fitting together, in the order they are
+        /// loaded: the boot loader, the application, the script package. A new boot loader takes
+        /// the application and the script package anew: where no newer one is chosen, the
+        /// installed one (its file among <paramref name="firmwareUpdates"/>) is loaded again.
+        /// </summary>
         public virtual Collection<FirmwareUpdate> FilterFirmwareUpdatesSd80x(ApplicationVersionInfo applicationVersionInfo,
             ScriptPackageVersionInfo scriptPackageVersionInfo, FirmwareUpdate bootloaderUpdate, FirmwareUpdate applicationUpdate,
             FirmwareUpdate scriptUpdate, Collection<FirmwareUpdate> firmwareUpdates)
         {
-            throw CommandNotAvailable("FilterFirmwareUpdatesSd80x");
+            Collection<FirmwareUpdate> updates = new Collection<FirmwareUpdate>();
+            if (bootloaderUpdate != null)
+            {
+                updates.Add(bootloaderUpdate);
+                if (applicationUpdate == null && applicationVersionInfo != null)
+                {
+                    applicationUpdate = FindExactFirmwareUpdate(firmwareUpdates, CreateFirmwareFilePrefix(applicationVersionInfo), "o70", applicationVersionInfo.FwVersion);
+                }
+                if (scriptUpdate == null && scriptPackageVersionInfo != null)
+                {
+                    scriptUpdate = FindExactFirmwareUpdate(firmwareUpdates, scriptPackageVersionInfo.PackagePrefix ?? string.Empty, "p70", scriptPackageVersionInfo.PackageVersion);
+                }
+            }
+            if (applicationUpdate != null)
+            {
+                updates.Add(applicationUpdate);
+            }
+            if (scriptUpdate != null)
+            {
+                updates.Add(scriptUpdate);
+            }
+            return updates;
         }
 
         public virtual void ClearChipIds()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -34,6 +35,20 @@ namespace TorvoZo.Tests.OssDevices
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void ANewBootLoaderOfAReaderLoadsTheInstalledApplicationAgain()
+        {
+            Bll4 reader = new Bll4(null, null);
+            ApplicationVersionInfo installed = new ApplicationVersionInfo { DeviceType = "SD805", Release = 1, Update = 2, Revision = 3 };
+            FirmwareUpdate boot = new FirmwareUpdate("SD805 Boot", new Version(1, 11, 3), "/fw/KD011104.b70", new Version(1, 11, 4));
+            FirmwareUpdate application = new FirmwareUpdate("SD805 Appl", new Version(1, 2, 3), "/fw/KD010203.o70", new Version(1, 2, 3));
+            Collection<FirmwareUpdate> all = new Collection<FirmwareUpdate> { boot, new FirmwareUpdate("SD805 Appl", new Version(1, 2, 3), "/fw/KD010100.o70", new Version(1, 1, 0)), application };
+
+            Assert.Equal(new[] { boot, application }, reader.FilterFirmwareUpdatesSd80x(installed, null, boot, null, null, all));
+            // no new boot loader: the installed application stays
+            Assert.Empty(reader.FilterFirmwareUpdatesSd80x(installed, null, null, null, null, all));
         }
 
         [Fact]
