@@ -6,9 +6,10 @@ using TorvoZo.Communications;
 namespace TorvoZo.Oss.Devices
 {
     /// <summary>
-    /// The Co460 coder (CoderBasic, CoderUnlimited, SD905), spoken to over USB.
+    /// The Co460 coder (CoderBasic, CoderUnlimited, SD905), spoken to over USB. Its BLL4 reader
+    /// module (sub-device 11) is spoken to through the coder (IBll4MessageCommunication).
     /// </summary>
-    public partial class Co460 : BaseDevice
+    public partial class Co460 : BaseDevice, IBll4MessageCommunication
     {
         protected Co460()
         {
@@ -17,11 +18,19 @@ namespace TorvoZo.Oss.Devices
         public Co460(Communication comm)
             : base(comm)
         {
+            Bll4Device = new Co460Bll4SubDevice(this, Synchronizer);
         }
 
         public Co460(DeviceConfig config)
             : base(config)
         {
+            Bll4Device = new Co460Bll4SubDevice(this, Synchronizer);
+        }
+
+        /// <summary>A BLL4 message to the reader module, through the coder.</summary>
+        public byte[] SendMessage(byte[] message, int length, int timeout)
+        {
+            throw CommandNotAvailable("SendMessage");
         }
 
         /// <summary>
@@ -73,9 +82,25 @@ namespace TorvoZo.Oss.Devices
             ConnectImpl();
         }
 
+        /// <summary>
+        /// Opens the coder's line (a coder that isn't plugged in is not found there); the coder's
+        /// own connect commands are not known here.
+        /// </summary>
         public override void ConnectImpl()
         {
-            throw CommandNotAvailable("Connect");
+            lock (Synchronizer)
+            {
+                try
+                {
+                    Communication.Connect();
+                }
+                catch (Exception ex)
+                {
+                    throw new DeviceException(DeviceErrorCode.DeviceConnectError, ex);
+                }
+                Communication.Disconnect();
+                throw CommandNotAvailable("Connect");
+            }
         }
 
         public override void Disconnect()
@@ -271,7 +296,7 @@ namespace TorvoZo.Oss.Devices
         private Utilisation _utilisation;
 
         /// <summary>The BLL4 reader of the coder.</summary>
-        public Bll4 Bll4Device { get; protected set; }
+        public Co460Bll4SubDevice Bll4Device { get; protected set; }
 
         /// <summary>The keycard stacker of the coder, if it has one.</summary>
         public Co460KeycardStackerSubDevice KeycardStackerDevice { get; protected set; }
