@@ -80,7 +80,7 @@ namespace TorvoZo.Tests.GDrvKDGate
         }
 
         [Fact]
-        public void AKeycardIsEncodedOnTheGateAndItsPermissionReadBack()
+        public void AKeycardIsEncodedOnTheGateItsPermissionReadBackAndCancelled()
         {
             _bench.Gate.Place(GateBench.Keycard);
             GGDrvKDGate driver = InitDriver("COM" + _bench.Port);
@@ -111,6 +111,18 @@ namespace TorvoZo.Tests.GDrvKDGate
             Assert.Equal("1234567890", read.SerialNumber.Value);
             Assert.Equal("DAY1", read.ReadPermissions[1].TicketCode);
             Assert.Equal(DateTime.Today.AddDays(1), read.ReadPermissions[1].EndValidity);
+
+            // cancelled: the permission's layer is deleted, then the guest takes the keycard
+            guest = new Thread(() =>
+            {
+                for (int i = 0; i < 300 && _bench.Gate.Layers(GateBench.Keycard).Count > 0; i++)
+                    Thread.Sleep(50);
+                _bench.Gate.Take();
+            });
+            guest.Start();
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, driver.Cancel(new GRequest { PaperSource = GDeclaration.EPaperSource.KeyCardLeft }));
+            guest.Join();
+            Assert.Empty(_bench.Gate.Layers(GateBench.Keycard));
             driver.Dispose();
         }
 
