@@ -17,8 +17,10 @@
 //   0x22 unit(2) serial(8) layer application(2) company(2) write flags, the data as in 0x21:
 //                          writes the layer (made when the card has none) -> 'F' 0x80
 //   0x23 unit(2) serial(8) layer            deletes the layer -> 'F' 0x80
-// A card that can't be read answers 'F' 0x8D (ReadError). The commands that no caller sends on the
-// ticket reader family's path raise a DeviceException (DeviceErrorCode.Unsupported).
+// A card that can't be read answers 'F' 0x8D (ReadError). The boot loader (TicketReaderFamily) takes
+// the first commit's boot messages: 'a' 0x04, S-record lines framed 0x1F ... CR LF 0x04 (answer
+// 0x51). The commands that no caller sends on the ticket reader family's path raise a
+// DeviceException (DeviceErrorCode.Unsupported).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
