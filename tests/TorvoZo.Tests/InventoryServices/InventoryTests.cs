@@ -14,6 +14,8 @@ namespace TorvoZo.Tests.InventoryServices
 {
     using Currency = TorvoZo.Common.Financial.Currency;
     using Inventory = TorvoZo.Oss.InventoryServices.Inventory;
+    using LocalizedText = TorvoZo.Oss.InventoryServices.Proxy.LocalizedText;
+    using AttributeTypeConstants = TorvoZo.Oss.Inventory.AttributeTypeConstants;
 
     [Collection("OssCommon serial")]
     public class InventoryTests : IDisposable
@@ -84,19 +86,34 @@ namespace TorvoZo.Tests.InventoryServices
         }
 
         [Fact]
-        public void GetCatalog_UnknownTaxModelAndCircularTimePeriods_AreErrorsOfTheHtmlReport()
+        public void Conversion_UnknownTaxModelAndCircularTimePeriods_AreErrorsOfTheHtmlReport()
         {
-            CatalogResult result = Inventory.GetCatalog(SummerCatalog, null, "de", false, _currencies, _client);
+            // A catalogue's parts as the service may send them: two time periods that are each other's negation, and a
+            // product naming a tax model the catalogue does not hold.
+            var context = new ConversionContext("de", _currencies);
+            context.AddProductCategory(context.CreateAttributeType(Categories("33333333-4444-4555-8666-777777777702"),
+                AttributeTypeConstants.AttributeTypeNameProductCategory, AttributeTypeConstants.AttributeTypeIdProductCategory));
+            context.AddConsumerCategory(context.CreateAttributeType(Categories(Adult),
+                AttributeTypeConstants.AttributeTypeNameConsumerCategory, AttributeTypeConstants.AttributeTypeIdConsumerCategory));
+            context.AddPriceCategory(context.CreateAttributeType(Categories(Standard),
+                AttributeTypeConstants.AttributeTypeNamePriceCategory, AttributeTypeConstants.AttributeTypeIdPriceCategory));
+            Assert.Empty(context.Convert(new Oss.InventoryServices.Proxy.TimePeriod[]
+            {
+                new NotTimePeriodNode { Id = "66666666-7777-4888-8999-000000000003", Name = Texts("Not the other"), Active = true, TimePeriodId = "66666666-7777-4888-8999-000000000004" },
+                new NotTimePeriodNode { Id = "66666666-7777-4888-8999-000000000004", Name = Texts("Not the first"), Active = true, TimePeriodId = "66666666-7777-4888-8999-000000000003" }
+            }));
+            Assert.Empty(context.Convert(new Oss.InventoryServices.Proxy.Product[0], new Oss.InventoryServices.Proxy.Product[]
+            {
+                new MerchandizeProduct { Id = "55555555-6666-4777-8888-999999999902", Name = Texts("Summer hike pass"), Active = true,
+                    ProductCategoryId = "33333333-4444-4555-8666-777777777702",
+                    TaxModelId = "deadbeef-0000-4000-8000-000000000000", ConsumerCategoryIds = new[] { Adult }, PriceCategoryIds = new[] { Standard } }
+            }, SummerCatalog, false));
 
-            Assert.False(result.ConversionOkay);
-            Assert.Empty(result.Catalog.Products);
-            Assert.Equal(ConversionIssueKind.UnresolvedReference,
-                result.ConversionReport.GetFailedProducts().Single().Error.Kind);
-            var circular = result.ConversionReport.GetFailedItems(typeof(Oss.InventoryServices.Proxy.TimePeriod));
+            ConversionReport report = context.ConversionReport;
+            Assert.Equal(ConversionIssueKind.UnresolvedReference, report.GetFailedProducts().Single().Error.Kind);
+            var circular = report.GetFailedItems(typeof(Oss.InventoryServices.Proxy.TimePeriod));
             Assert.Equal(2, circular.Count);
             Assert.All(circular, i => Assert.Equal(ConversionIssueKind.CircularReferences, i.Error.Kind));
-            Assert.Empty(result.Catalog.TimePeriods);
-            Assert.True(result.ConversionReport.CountWarnings > 0);
 
             string folder = Path.Combine(Path.GetTempPath(), "i9-report-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -105,7 +122,7 @@ namespace TorvoZo.Tests.InventoryServices
                 string file = Path.Combine(folder, "Report.html");
                 using (var stream = new FileStream(file, FileMode.Create))
                 {
-                    result.ConversionReport.ToHtml(stream);
+                    report.ToHtml(stream);
                 }
                 string html = File.ReadAllText(file);
                 Assert.Contains("UnresolvedReference", html);
@@ -117,6 +134,18 @@ namespace TorvoZo.Tests.InventoryServices
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        private static Oss.InventoryServices.Proxy.Category[] Categories(string id)
+        {
+            return new[] { new Oss.InventoryServices.Proxy.Category { Id = id, Name = Texts(id), Active = true } };
+        }
+
+        private static LocalizedText[] Texts(string text)
+        {
+            var localized = new LocalizedText { Text = text };
+            localized.SetLanguage("en");
+            return new[] { localized };
         }
 
         [Fact]

@@ -40,6 +40,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                     SetupBusinessLogicResult result = SalesServiceManagerController.SetupBusinessLogic(mainForm);
 
                     Assert.True(result.IsSuccessful, string.Join(" | ", dialogs));
+                    // Every catalogue of the back office converted (no conversion report shown).
+                    Assert.Empty(dialogs);
                     Assert.IsType<CoderSimulatorDevice>(SalesServiceManagerController.TicketHandler.CodingDevice);
                     Assert.Equal("cashier", SalesServiceManagerController.SalesServiceManager.CurrentUser.Name);
                     shiftId = Assert.IsType<PointOfSaleShift>(SalesServiceManagerController.Shift).Id;
