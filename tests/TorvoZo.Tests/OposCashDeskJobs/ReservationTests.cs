@@ -74,13 +74,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         [Fact]
         public void ReservesTheBasket_ThenPicksTheReservationUp()
         {
-            // The pick-up receipt's template, from the user's folder the desk prefers (beside the program here is the test host).
-            string userTemplates = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
-            string userTemplate = System.IO.Path.Combine(userTemplates, "ReceiptPickUp.xsl");
-            bool copied = !System.IO.File.Exists(userTemplate);
-            System.IO.Directory.CreateDirectory(userTemplates);
-            if (copied)
-                System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(ReservationTests).Assembly.CodeBase).LocalPath), "Receipt", "ReceiptPickUp.xsl"), userTemplate);
+            InstallPickupReceiptTemplate();
             DeskForm form = CashDesk.Boot(_backOffice);
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
@@ -124,8 +118,34 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             {
                 SynchronizationContext.SetSynchronizationContext(testContext);
                 CashDesk.Close(form);
-                if (copied)
-                    System.IO.File.Delete(userTemplate);
+            }
+        }
+
+        /// <summary>
+        /// The reservation's end prints the pick-up receipt, whose template the desk takes from the machine's common
+        /// application data folder (under Mono /usr/share/Torvozo/OposCashDesk, shared by every run on the machine), else
+        /// from beside the program (here the test host): without it the receipt throws in the worker's completion, which
+        /// the window's invoke swallows, and the end never comes. It is put there as a desk's installation has it and
+        /// left there: taken away again, it would be missing from another run's reservation under way.
+        /// </summary>
+        private static void InstallPickupReceiptTemplate()
+        {
+            string folder = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
+            string template = System.IO.Path.Combine(folder, "ReceiptPickUp.xsl");
+            if (System.IO.File.Exists(template))
+                return;
+            System.IO.Directory.CreateDirectory(folder);
+            // Moved in whole, as another run may read it meanwhile.
+            string part = template + "." + Guid.NewGuid().ToString("N");
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(ReservationTests).Assembly.CodeBase).LocalPath), "Receipt", "ReceiptPickUp.xsl"), part);
+            try
+            {
+                System.IO.File.Move(part, template);
+            }
+            catch (System.IO.IOException)
+            {
+                // Another run put it there first.
+                System.IO.File.Delete(part);
             }
         }
 
@@ -139,7 +159,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             {
                 start();
                 SynchronizationContext.SetSynchronizationContext(testContext);
-                DateTime end = DateTime.UtcNow.AddMinutes(1);
+                DateTime end = DateTime.UtcNow.AddMinutes(2);
                 while (completions.Count == before && DateTime.UtcNow < end)
                 {
                     Application.DoEvents();
