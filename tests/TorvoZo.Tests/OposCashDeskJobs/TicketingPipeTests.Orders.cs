@@ -37,5 +37,19 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.Contains("X-17", File.ReadAllText(output));
             Assert.Contains("X-17", File.ReadAllText(history));
         }
+
+        /// <summary>A product sold against a contingent system's places: booked at the back office (no error at the desk), the result says so.</summary>
+        [Fact]
+        public void XmlInterface_ContingentProductOrder_IsBookedAndReportedProduced()
+        {
+            string uid = WritePriceList("Ski school morning");
+
+            string input = Path.Combine(_dir, "order.xml");
+            string output = Path.Combine(_dir, "result.xml");
+            File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=\"" + uid + "\" Quantity=\"1\" TransactionNumber=\"X-18\"/></ProductionOrder>");
+            Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-input", input, "-output", output }));
+
+            Assert.Contains("Successful=\"True\"", File.ReadAllText(output));
+        }
     }
 }

@@ -64,12 +64,12 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             return File.ReadAllLines(productList).First(l => l.StartsWith("Ticket;")).Split(';')[1];
         }
 
-        /// <summary>The XML interface's price list (-pricelist), through the pipe; the Uid of its first entry.</summary>
-        private string WritePriceList()
+        /// <summary>The XML interface's price list (-pricelist), through the pipe; the Uid of its first entry (of the product named).</summary>
+        private string WritePriceList(string productName = null)
         {
             string priceList = Path.Combine(_dir, "prices.xml");
             Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-pricelist", priceList }));
-            return Regex.Match(File.ReadAllText(priceList), "Uid=\"(\\d+)\"").Groups[1].Value;
+            return Regex.Match(File.ReadAllText(priceList), (productName == null ? "" : "Name=\"" + productName + "\".*?") + "Uid=\"(\\d+)\"").Groups[1].Value;
         }
 
         [Fact]
