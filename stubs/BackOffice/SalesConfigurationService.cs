@@ -1,6 +1,6 @@
 // Stand-in for the back office's sales configuration service (part 062's contract): answers the points
 // of sale, sales channels, organizations and users of Data/SalesConfiguration.xml and keeps the point of
-// sale properties saved while it runs; the visible users are those of the organization the caller works
+// sale and sales channel properties saved while it runs; the visible users are those of the organization the caller works
 // for (the working client of its authentication header). Operations no test or caller needs are not
 // provided.
 using System;
@@ -66,10 +66,27 @@ namespace TorvoZo.Stubs.BackOffice
                 .FirstOrDefault(p => string.Equals((string)p.Attribute("id"), body.PointOfSaleId, StringComparison.OrdinalIgnoreCase));
             if (pointOfSale == null)
                 throw Fault("Unknown point of sale " + body.PointOfSaleId);
-            pointOfSale.Elements("Property").Remove();
-            foreach (ClientProperty property in body.ClientPropertyList ?? new ClientProperty[0])
-                pointOfSale.Add(new XElement("Property", new XAttribute("key", property.Key), property.Value));
+            SaveProperties(pointOfSale, body.ClientPropertyList);
             return new SavePointOfSalePropertiesResponse1(new SavePointOfSalePropertiesResponse());
+        }
+
+        /// <summary>The owner's properties become the given ones.</summary>
+        private static void SaveProperties(XElement owner, ClientProperty[] properties)
+        {
+            owner.Elements("Property").Remove();
+            foreach (ClientProperty property in properties ?? new ClientProperty[0])
+                owner.Add(new XElement("Property", new XAttribute("key", property.Key), property.Value));
+        }
+
+        public SaveSalesChannelPropertiesResponse1 SaveSalesChannelProperties(SaveSalesChannelPropertiesRequest1 request)
+        {
+            SaveSalesChannelPropertiesRequest body = request.SaveSalesChannelPropertiesRequest;
+            XElement salesChannel = _data.Root.Elements("SalesChannel")
+                .FirstOrDefault(c => string.Equals((string)c.Attribute("id"), body.SalesChannelId, StringComparison.OrdinalIgnoreCase));
+            if (salesChannel == null)
+                throw Fault("Unknown sales channel " + body.SalesChannelId);
+            SaveProperties(salesChannel, body.ClientPropertyList);
+            return new SaveSalesChannelPropertiesResponse1(new SaveSalesChannelPropertiesResponse());
         }
 
         /// <summary>The users; a caller whose header names no user of the data with its password is refused (logon).</summary>
@@ -162,9 +179,7 @@ namespace TorvoZo.Stubs.BackOffice
 
         public Task<GetSalesChannelConfigurationResponse1> GetSalesChannelConfigurationAsync(GetSalesChannelConfigurationRequest1 request) => throw NotProvided();
 
-        public SaveSalesChannelPropertiesResponse1 SaveSalesChannelProperties(SaveSalesChannelPropertiesRequest1 request) => throw NotProvided();
-
-        public Task<SaveSalesChannelPropertiesResponse1> SaveSalesChannelPropertiesAsync(SaveSalesChannelPropertiesRequest1 request) => throw NotProvided();
+        public Task<SaveSalesChannelPropertiesResponse1> SaveSalesChannelPropertiesAsync(SaveSalesChannelPropertiesRequest1 request) => Task.FromResult(SaveSalesChannelProperties(request));
 
         public Task<SavePointOfSalePropertiesResponse1> SavePointOfSalePropertiesAsync(SavePointOfSalePropertiesRequest1 request) => Task.FromResult(SavePointOfSaleProperties(request));
 
