@@ -26,7 +26,8 @@ namespace KeyDetector
             public string Hex;
         }
 
-        private readonly FileStream _port;
+        private readonly FileStream _in;
+        private readonly FileStream _out;
         private readonly Thread _thread;
         private volatile bool _stop;
         private readonly object _lock = new object();
@@ -47,8 +48,11 @@ namespace KeyDetector
         {
             SerialNumber = serialNumber;
             KeycardPresent = serialNumber != 0;
-            // the line is a pseudo-terminal set raw by its maker: read and written as a device file
-            _port = new FileStream(portName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            // the line is a pseudo-terminal set raw by its maker: read and written as a device file,
+            // through a stream each way (under Mono one stream that reads and writes writes the bytes
+            // just read back before each answer)
+            _in = new FileStream(portName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+            _out = new FileStream(portName, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
             _thread = new Thread(Run) { IsBackground = true, Name = "KeyDetector stand-in" };
             _thread.Start();
         }
@@ -61,7 +65,7 @@ namespace KeyDetector
                 int b;
                 try
                 {
-                    b = _port.ReadByte();
+                    b = _in.ReadByte();
                 }
                 catch (Exception)
                 {
@@ -79,8 +83,8 @@ namespace KeyDetector
                         answer = Answer(telegram.ToString());
                     }
                     byte[] frame = Encoding.ASCII.GetBytes("\u0002" + answer + "\u0003");
-                    _port.Write(frame, 0, frame.Length);
-                    _port.Flush();
+                    _out.Write(frame, 0, frame.Length);
+                    _out.Flush();
                     telegram = null;
                 }
                 else if (telegram != null)
@@ -164,7 +168,8 @@ namespace KeyDetector
         {
             // the reading thread ends when the line goes (the pseudo-terminal pair is removed)
             _stop = true;
-            _port.Dispose();
+            _in.Dispose();
+            _out.Dispose();
         }
     }
 

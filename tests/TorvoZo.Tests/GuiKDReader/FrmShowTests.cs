@@ -101,6 +101,18 @@ namespace TorvoZo.Tests.GuiKDReader
             Assert.True(new global::GSDControl.GSDGlobal().GGSD370.InitSD370("T19"), new GBGlobal().GB.Error.ToString());
         }
 
+        /// <summary>The kiosk's text once it fulfils the condition (its timer running), at most ten seconds on.</summary>
+        private static string ShownWhen(frmShow form, Func<string, bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition(form.ShownText ?? string.Empty) && DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return form.ShownText;
+        }
+
         [Fact]
         public void AKeycardShowsItsPermissionsAndAnUnknownOneIsReported()
         {
@@ -110,10 +122,10 @@ namespace TorvoZo.Tests.GuiKDReader
             {
                 Install(_bench.Port);
                 standIn.KeycardPresent = true;
-                BLLDevice kd = (BLLDevice)GetGlobal("bllkd");
 
-                form.ShowPermissions(kd.ReadDataCarrier(ReadingUnit.Card));
-                string shown = form.ShownText;
+                // shown, the kiosk asks the key detector every half second whether a keycard is there
+                form.Show();
+                string shown = ShownWhen(form, text => text.Contains("Keycard"));
                 Assert.Contains("Keycard 1234 5678 9", shown);
                 Assert.Contains("Adult 3 days\r\n  Valid " + DateTime.Today.AddDays(1).ToString("dd/MM/yyyy"), shown);
                 Assert.Contains("Ski Area 21 (12)", shown);
@@ -122,8 +134,8 @@ namespace TorvoZo.Tests.GuiKDReader
                 Assert.Contains("Adult day\r\n  Expired 20/12/2025", shown);
 
                 standIn.SerialNumber = 999UL;
-                form.ShowPermissions(kd.ReadDataCarrier(ReadingUnit.Card));
-                Assert.Equal(((GMMessage)GetGlobal("MMessage")).FindMessage(0, 1), form.ShownText);
+                string unknown = ((GMMessage)GetGlobal("MMessage")).FindMessage(0, 1);
+                Assert.Equal(unknown, ShownWhen(form, text => text == unknown));
             }
         }
 
