@@ -1,6 +1,7 @@
 // Stand-in for TorvoZo.Camera.DirectXCapture (the DirectX video capture wrapper the photo capture's
 // SdCamera uses), which is not in the repository: the video input devices (from the DirectShow
-// stand-in, none here) and a capture that shows its preview and hands still frames.
+// stand-in: the picture camera when CAMERA_PICTURE names a picture) and a capture that shows the
+// device's frame in its preview and hands it as the still frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +19,9 @@ namespace TorvoZo.Camera.DirectXCapture
         }
 
         public string Name { get; private set; }
+
+        /// <summary>The picture camera's picture.</summary>
+        internal string Picture { get; set; }
     }
 
     public class FilterCollection : IEnumerable
@@ -27,7 +31,7 @@ namespace TorvoZo.Camera.DirectXCapture
         internal FilterCollection(Guid category)
         {
             foreach (DsDevice device in DsDevice.GetDevicesOfCat(category))
-                _filters.Add(new Filter(device.Name));
+                _filters.Add(new Filter(device.Name) { Picture = ((PictureMoniker)device.Mon).Picture });
         }
 
         public Filter this[int index] => _filters[index];
@@ -72,6 +76,8 @@ namespace TorvoZo.Camera.DirectXCapture
         public Capture(Filter videoDevice, Filter audioDevice)
         {
             _videoDevice = videoDevice ?? throw new ArgumentNullException("videoDevice");
+            foreach (Size size in PictureCamera.Sizes)
+                VideoCaps.Resolutions.Add(new Resolution(size.Width, size.Height));
         }
 
         public event FrameCapHandler FrameCaptureComplete;
@@ -86,6 +92,8 @@ namespace TorvoZo.Camera.DirectXCapture
 
         public void Start()
         {
+            if (PreviewWindow is PictureBox preview)
+                preview.Image = PictureCamera.Frame(_videoDevice.Picture, FrameSize);
             Stopped = false;
         }
 
