@@ -210,6 +210,8 @@ namespace AppLife.Api
             }
             catch (WebException ex)
             {
+                // the error's response holds the connection until it is closed
+                ex.Response?.Close();
                 throw new DownloadException("Could not download " + file + " from " + UpdateLocation + ".", ex);
             }
         }
