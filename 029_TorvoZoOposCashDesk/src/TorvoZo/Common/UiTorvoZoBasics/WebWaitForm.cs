@@ -11,6 +11,8 @@ namespace TorvoZo.Common.UiTorvoZoBasics
     /// </summary>
     public class WebWaitForm : Form
     {
+        private readonly object closeLock = new object();
+
         public WebWaitForm(string title, string textline1, string textline2, WebWaitFormIcon icon)
         {
             Text = title;
@@ -28,17 +30,22 @@ namespace TorvoZo.Common.UiTorvoZoBasics
         }
 
         /// <summary>
-        /// Closes the dialog from any thread.
+        /// Closes the dialog from any thread. Several close workers may close the same form at once; one not
+        /// shown yet has no handle, so Close disposes it on the caller's thread: one caller at a time (under Mono
+        /// two disposals at once free its labels' string formats twice).
         /// </summary>
         public void CloseDialog()
         {
-            if (InvokeRequired)
+            lock (closeLock)
             {
-                BeginInvoke(new MethodInvoker(Close));
-            }
-            else
-            {
-                Close();
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new MethodInvoker(Close));
+                }
+                else
+                {
+                    Close();
+                }
             }
         }
     }
