@@ -27,10 +27,16 @@ namespace TorvoZo.Oss.SalesServices
         }
 
         /// <summary>
-        /// The product as its catalog holds it: the catalog is the loaded one (or loaded now).
+        /// The product as the loaded catalog holding it has it; else read from the server in the catalog
+        /// holding it (loaded now).
         /// </summary>
         public Product GetProduct(Guid productId)
         {
+            var catalogContext = FindLoadedCatalogContextForProduct(productId);
+            if (catalogContext != null)
+            {
+                return catalogContext.Catalog.GetProduct(productId);
+            }
             var catalog = GetCatalogForProduct(productId);
             return PerformServiceCallWithOnlineHandlingOnly("SalesServiceManager.GetProduct() failed", UpdateCorrelationIdForServiceAuthentication,
                 () => InventoryFacade.GetProduct(productId, catalog, _defaultLanguage, false, null, _inventoryWebService));

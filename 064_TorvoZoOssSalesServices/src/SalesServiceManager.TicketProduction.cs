@@ -41,11 +41,6 @@ namespace TorvoZo.Oss.SalesServices
         /// </summary>
         public TicketProduct GetTicketProduct(Guid productId)
         {
-            var catalogContext = FindLoadedCatalogContextForProduct(productId);
-            if (catalogContext != null)
-            {
-                return catalogContext.Catalog.GetProduct(productId) as TicketProduct;
-            }
             return GetProduct(productId) as TicketProduct;
         }
 

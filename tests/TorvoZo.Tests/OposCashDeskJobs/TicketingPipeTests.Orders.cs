@@ -1,7 +1,16 @@
 using System;
+using System.Globalization;
 using System.IO;
+using ReceiptPrinter;
+using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.SalesServices;
+using TorvoZo.Oss.SalesServices.FiscalDevices;
 using TorvoZo.TicketingApplication;
+using TorvoZo.Tests.KC350Display;
+using TorvoZo.Tests.SalesServicesJobs;
 using Xunit;
+using FiscalDeviceConfig = TorvoZo.Oss.SalesServices.FiscalDeviceConfig;
+using OperationUnitType = TorvoZo.Oss.SalesServices.FiscalDevices.OperationUnitType;
 
 namespace TorvoZo.Tests.OposCashDeskJobs
 {
@@ -38,18 +47,40 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.Contains("X-17", File.ReadAllText(history));
         }
 
-        /// <summary>A product sold against a contingent system's places: booked at the back office (no error at the desk), the result says so.</summary>
-        [Fact]
-        public void XmlInterface_ContingentProductOrder_IsBookedAndReportedProduced()
+        /// <summary>A product sold twice at a desk with a fiscal printer: the first receipt's tax look-up leaves the product under its
+        /// name, so the second order finds it and the price list still lists it.</summary>
+        [SerialLineFact]
+        public void XmlInterface_ProductSoldTwiceWithAFiscalPrinter_IsFoundAgainUnderItsName()
         {
-            string uid = WritePriceList("Ski school morning");
+            using (var line = new PtyPair())
+            using (new ReceiptPrinterStandIn(line.B))
+            {
+                // As the configurator installs the fiscal printer: 024's plug-in from its folder.
+                string implementationPath = Path.GetDirectoryName(new Uri(typeof(FiscalDeviceFactory).Assembly.CodeBase).LocalPath);
+                SalesServiceManagerController.FiscalDeviceManager.InitializeFiscalDevice(SalesServiceManagerController.SalesServiceManager,
+                    new FiscalDeviceConfig(implementationPath, line.A, CultureInfo.CurrentCulture.Name, "EUR", OperationUnitType.PayStation, "FD-1",
+                        "TorvoZo.Devices", "TorvoZo.Devices.FdEpsonTmPrinter"));
+                try
+                {
+                    Assert.True(SalesServiceManagerController.FiscalDeviceManager.HasFiscalDevice);
+                    string uid = WritePriceList("Keycard day pass");
 
-            string input = Path.Combine(_dir, "order.xml");
-            string output = Path.Combine(_dir, "result.xml");
-            File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=\"" + uid + "\" Quantity=\"1\" TransactionNumber=\"X-18\"/></ProductionOrder>");
-            Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-input", input, "-output", output }));
+                    string input = Path.Combine(_dir, "order.xml");
+                    string output = Path.Combine(_dir, "result.xml");
+                    foreach (string number in new[] { "X-18", "X-19" })
+                    {
+                        File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=\"" + uid + "\" Quantity=\"1\" TransactionNumber=\"" + number + "\"/></ProductionOrder>");
+                        Assert.Equal((int)XmlInterfaceReturnCode.OK, RunMain(new[] { "-input", input, "-output", output }));
+                    }
 
-            Assert.Contains("Successful=\"True\"", File.ReadAllText(output));
+                    Assert.Equal(uid, WritePriceList("Keycard day pass"));
+                }
+                finally
+                {
+                    // Before its line closes (the printer writes its last lines then).
+                    SalesServiceManagerController.FiscalDeviceManager.FinalizeFiscalDevice();
+                }
+            }
         }
     }
 }
