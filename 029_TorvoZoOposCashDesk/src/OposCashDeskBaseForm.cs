@@ -2040,7 +2040,7 @@ namespace TorvoZo.OposCashDesk
 
                     try
                     {
-                        if (updateInfo.Version.Major.ToString() != GetVersionInfoOfApplicationString().Split('.')[0]) 
+                        if (updateInfo.Version.Major.ToString() != new AssemblyInfoAccessor(Assembly.GetExecutingAssembly()).Version.Split('.')[0]) 
                         {
                             isOsOutdated = true;
                         }

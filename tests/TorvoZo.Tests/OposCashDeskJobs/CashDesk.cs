@@ -183,7 +183,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             return true;
         }
 
-        private static string TextsOf(Control control)
+        internal static string TextsOf(Control control)
         {
             var texts = new List<string> { control.Text };
             // Mono's message box draws its text itself (no child control holds it).
