@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Orders;
@@ -10,6 +11,7 @@ using TorvoZo.Oss.SalesServices;
 using TorvoZo.TicketingInterface;
 using TorvoZo.Tests.BackOffice;
 using AppSettings = TorvoZo.OposCashDesk.Properties.Settings;
+using Timer = System.Windows.Forms.Timer;
 
 namespace System.Runtime.CompilerServices
 {
@@ -26,7 +28,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// The cash desk as its main window joins it, for the job tests: the settings that point it at the back-office
     /// stand-in with the simulated coder, its base form with the view interface the window gives the document
     /// (<see cref="DeskForm"/>), and what the window's controller does for the remote calls (<see cref="DeskController"/>).
-    /// The main window itself (WPF basket) can't open under Mono.
+    /// The main window itself (<see cref="VintageOposForm"/>) opens on the stand-ins for its WPF basket (a sale: <see cref="OrderPanelTests"/>).
     /// </summary>
     internal static class CashDesk
     {
@@ -116,6 +118,14 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         /// then puts the settings back.</summary>
         public static void Close(DeskForm form)
         {
+            // Never shown (its base Shown waits for the Edge runtime), the window gets no close message: closing raises it.
+            Close(form, form.ClientSettings, form.RaiseFormClosed);
+        }
+
+        /// <summary>Closes the window (<paramref name="close"/>: as the user does) and ends its program as
+        /// <see cref="Close(DeskForm)"/> does.</summary>
+        public static void Close(OposCashDeskBaseForm form, OposClientSettings settings, Action close)
+        {
             // The window hears every sales service call (its wait forms) for the life of the program, which here
             // goes on with other cash desks.
             foreach (string name in new[] { "OnWebServiceRequest", "OnWebServiceResponse" })
@@ -128,8 +138,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
             try
             {
-                // Never shown (its base Shown waits for the Edge runtime), the window gets no close message: closing raises it.
-                form.RaiseFormClosed();
+                close();
             }
             finally
             {
@@ -137,7 +146,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 SalesServiceManagerController.ResetSalesServiceManager();
                 // The program ends with its window; the next desk of the test process starts without a shift.
                 typeof(SalesServiceManagerController).GetField("_shift", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-                form.ClientSettings.Reset();
+                settings.Reset();
                 AppSettings.Default.Reload();
             }
         }
@@ -181,6 +190,98 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             var apply = (Button)dialog.Controls.Find("buttonApply", true)[0];
             dialog.BeginInvoke(new Action(apply.PerformClick));
             return true;
+        }
+
+        /// <summary>
+        /// A receipt's template the desk takes from the machine's common application data folder (under Mono
+        /// /usr/share/Torvozo/OposCashDesk, shared by every run on the machine), else from beside the program (here the test
+        /// host, where it isn't): without it printing the receipt throws (in a worker's completion, which the window's invoke
+        /// swallows, so the end never comes). It is put there as a desk's installation has it and left there: taken away
+        /// again, it would be missing from another run's production under way.
+        /// </summary>
+        public static void InstallReceiptTemplate(string fileName)
+        {
+            string folder = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
+            string template = System.IO.Path.Combine(folder, fileName);
+            if (System.IO.File.Exists(template))
+                return;
+            System.IO.Directory.CreateDirectory(folder);
+            // Moved in whole, as another run may read it meanwhile.
+            string part = template + "." + Guid.NewGuid().ToString("N");
+            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(CashDesk).Assembly.CodeBase).LocalPath), "Receipt", fileName), part);
+            try
+            {
+                System.IO.File.Move(part, template);
+            }
+            catch (System.IO.IOException)
+            {
+                // Another run put it there first.
+                System.IO.File.Delete(part);
+            }
+        }
+
+        /// <summary>Starts the desk's worker as the window does and pumps the window until the controller hears its end,
+        /// the cashier taking the shift payment; the end, done.</summary>
+        public static CashDeskControllerEventArgs RunToItsEnd(Form form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start)
+        {
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            int before = completions.Count;
+            using (CloseDialogsOf(form, dialogs, PayAtTheDesk))
+            {
+                start();
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                DateTime end = DateTime.UtcNow.AddMinutes(2);
+                while (completions.Count == before && DateTime.UtcNow < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+            Xunit.Assert.True(completions.Count == before + 1, "the worker didn't end: " + string.Join(" | ", dialogs));
+            CashDeskControllerEventArgs completed = completions[before];
+            Xunit.Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
+            return completed;
+        }
+
+        /// <summary>
+        /// What the WinForms context of the program's UI thread gives a worker started there: its reports run on the
+        /// window's thread. Mono's own context marshals every post to the one thread that first touched the class, and
+        /// Mono's web requests continue on the calling thread's context (a blocking service call made under a window
+        /// context never ends), so this context is current only while the worker starts: as a view of the document
+        /// it takes over when the desk locks itself just before.
+        /// </summary>
+        internal sealed class WindowContext : SynchronizationContext, IVintageOposView
+        {
+            private readonly Control _window;
+
+            public WindowContext(Control window)
+            {
+                _window = window;
+                // A shown window has its handle; a window never shown has none (CreateControl makes none for a hidden form).
+                if (!_window.IsHandleCreated)
+                    _window.Handle.ToString();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _window.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _window.Invoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public void UpdateView(UpdateHint hint)
+            {
+                if (hint == UpdateHint.LockCashdeskBeforeProduction)
+                    SetSynchronizationContext(this);
+            }
         }
 
         private static string TextsOf(Control control)

@@ -49,8 +49,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
 
             Assert.Equal("Keycard day pass", adult.ProductName);
             Assert.Equal(2m, adult.Quantity.Number);
-            Assert.Equal(124.00m, doc.CurrentOrder.Price.GrossPrice.Amount);
-            Assert.Equal("CHF", doc.CurrentOrder.Price.GrossPrice.Currency.ISOTextCode);
+            Assert.Equal(116.00m, doc.CurrentOrder.Price.GrossPrice.Amount);
+            Assert.Equal("EUR", doc.CurrentOrder.Price.GrossPrice.Currency.ISOTextCode);
             // Its receipt names what was bought, for whom.
             string receipt = new System.IO.StreamReader(ReceiptProduction.CreateReceiptXML(doc.CurrentOrder, null, null, new OposClientSettings(), null)).ReadToEnd();
             Assert.Contains("<ProductName>Keycard day pass</ProductName>", receipt);

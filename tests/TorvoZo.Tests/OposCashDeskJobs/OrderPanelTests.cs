@@ -1,19 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Orders;
+using TorvoZo.Tests.BackOffice;
+using TorvoZo.Tests.SalesServicesJobs;
 using Xunit;
 using Resources = TorvoZo.OposCashDesk.Properties.Resources;
 
 namespace TorvoZo.Tests.OposCashDeskJobs
 {
     /// <summary>
-    /// The order panel's add and buy buttons (<see cref="VintageOposDoc.AddOrderToShoppingBasket"/>) on a basket that holds a
-    /// picked-up reservation. (A sale itself asks the WPF main window for its contacts, which can't open under Mono.)
+    /// The order panel's add and buy buttons (<see cref="VintageOposDoc.AddOrderToShoppingBasket"/>): refused on a basket
+    /// that holds a picked-up reservation; at the main window booted against the back-office stand-in, a sale.
     /// </summary>
+    [Collection("BackOffice")]
     public sealed class OrderPanelTests
     {
+        private readonly BackOfficeFixture _backOffice;
+
+        public OrderPanelTests(BackOfficeFixture backOffice)
+        {
+            _backOffice = backOffice;
+        }
+
         [Fact]
         public void AddAndBuy_OnAPickedUpReservation_AreRefused()
         {
@@ -37,6 +52,120 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.All(dialogs, dialog => Assert.Contains(Resources.VintageOpos_AddToReservationError, dialog));
             Assert.Same(reservation, doc.ShoppingBasket);
             Assert.Equal(0, reservation.OrderItemsCount);
+        }
+
+        /// <summary>
+        /// The main window shown and booted (its Shown), the cashier picks "Day pass" and a piece for each of its two
+        /// category rows, adds them to the basket, picks "Keycard day pass" and a piece, and buys: the order is booked at
+        /// the back office with its keycard produced, its receipt names both products.
+        /// </summary>
+        [Fact]
+        public void DayPassForAnAdultAndAChildAdded_KeycardDayPassBought_IsBookedProducedAndOnTheReceipt()
+        {
+            CashDesk.InstallReceiptTemplate("Receipt.xsl");
+            CashDesk.AsOnAWindowsHost();
+            CashDesk.PointSettingsAt(path => _backOffice.Host.UriOf(path).ToString());
+            OposClientSettings settings = CashDesk.CreateClientSettings(_backOffice.Host.UriOf("update/").ToString());
+            var window = new VintageOposForm(settings);
+            // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
+            window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
+                typeof(OposCashDeskBaseForm).GetMethod("OposCashDeskBaseForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic));
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            try
+            {
+                using (CashDesk.CloseDialogsOf(window, dialogs))
+                    window.Show();
+                Assert.True(window.Doc.SalesServiceManager != null, string.Join(" | ", dialogs));
+                window.Doc.AddView(new CashDesk.WindowContext(window));
+                CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+
+                using (CashDesk.CloseDialogsOf(window, dialogs))
+                {
+                    Pick(window, "Day pass");
+                    AddOne(window, "Adult");
+                    AddOne(window, "Child");
+                    Click(window, "buttonAddToShoppingBasket");
+                    Pick(window, "Keycard day pass");
+                    AddOne(window, "Adult");
+                }
+                Assert.Empty(dialogs);
+                Order sold = CashDesk.RunToItsEnd(window, dialogs, completions, () => Click(window, "buttonBuy")).OrderX;
+
+                // Its keycard produced; the back office has the order booked and finds it by the card, as reading the card does.
+                TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
+                Assert.NotNull(keycard.Identification);
+                using (var ssm = new SalesServiceManagerFixture(_backOffice))
+                {
+                    var criteria = new OrderSearchCriteria(new OrderPagingRequestData(10, 0, new OrderSortOrder(OrderSortOrderAttribute.Date, false)),
+                        IdentificationHelper.CreateIdentificationSearchCriteria(keycard.Identification)) { RestrictToNormalOrders = false, RestrictToOwnSalesChannel = false };
+                    Order booked = Assert.Single(ssm.Manager.GetOrders(criteria, true).Orders);
+                    Assert.Equal(new[] { "Day pass Adult", "Day pass Child", "Keycard day pass Adult" },
+                        booked.OrderItems.Select(item => item.ProductName + " " + item.ConsumerCategory.DisplayName).OrderBy(name => name));
+                }
+                string receipt = new StreamReader(CashDeskEngine.Instance.FetchReceipt(false)).ReadToEnd();
+                Assert.Contains("Day pass", receipt);
+                Assert.Contains("Keycard day pass", receipt);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CashDesk.Close(window, settings, () =>
+                {
+                    using (CashDesk.CloseDialogsOf(window, dialogs, ConfirmShutdown))
+                        window.Close();
+                });
+            }
+        }
+
+        /// <summary>The cashier clicks the product's tile on its tab of the product panel.</summary>
+        private static void Pick(Form window, string product)
+        {
+            Button tile = ControlsOf(window).OfType<ImageButton>().Single(button => button.Text == product);
+            var tab = (TabPage)tile.Parent.Parent;
+            ((TabControl)tab.Parent).SelectedTab = tab;
+            tile.PerformClick();
+        }
+
+        /// <summary>The cashier clicks the plus of the category's row in the order panel; the row takes it after a pause.</summary>
+        private static void AddOne(Form window, string consumerCategory)
+        {
+            Button plus = ControlsOf(window).OfType<Button>()
+                .Single(button => button.Name == "buttonPlus" && ((OrderItem)button.Tag).ConsumerCategory.DisplayName == consumerCategory);
+            var item = (OrderItem)plus.Tag;
+            decimal quantity = item.Quantity.Number;
+            plus.PerformClick();
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
+            while (item.Quantity.Number == quantity && DateTime.UtcNow < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static void Click(Form window, string button)
+        {
+            ((Button)window.Controls.Find(button, true).Single()).PerformClick();
+        }
+
+        private static IEnumerable<Control> ControlsOf(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in ControlsOf(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>The cashier confirms closing the desk.</summary>
+        private static bool ConfirmShutdown(Form dialog)
+        {
+            if (dialog.Text != Resources.ShutdownDlg_Header)
+                return false;
+            dialog.DialogResult = DialogResult.OK;
+            return true;
         }
     }
 }

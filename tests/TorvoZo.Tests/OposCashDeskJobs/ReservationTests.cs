@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Orders;
@@ -30,58 +29,18 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             _backOffice = backOffice;
         }
 
-        /// <summary>
-        /// What the WinForms context of the program's UI thread gives a worker started there: its reports run on the
-        /// window's thread. Mono's own context marshals every post to the one thread that first touched the class, and
-        /// Mono's web requests continue on the calling thread's context (a blocking service call made under a window
-        /// context never ends), so this context is current only while the worker starts: as a view of the document
-        /// it takes over when the desk locks itself just before.
-        /// </summary>
-        private sealed class WindowContext : SynchronizationContext, IVintageOposView
-        {
-            private readonly Control _window;
-
-            public WindowContext(Control window)
-            {
-                _window = window;
-                // A shown window has its handle; this one is never shown (CreateControl makes none for a hidden form).
-                if (!_window.IsHandleCreated)
-                    _window.Handle.ToString();
-            }
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                _window.BeginInvoke(d, state);
-            }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                _window.Invoke(d, state);
-            }
-
-            public override SynchronizationContext CreateCopy()
-            {
-                return this;
-            }
-
-            public void UpdateView(UpdateHint hint)
-            {
-                if (hint == UpdateHint.LockCashdeskBeforeProduction)
-                    SetSynchronizationContext(this);
-            }
-        }
-
         [Fact]
         public void ReservesTheBasket_ThenPicksTheReservationUp()
         {
-            InstallPickupReceiptTemplate();
+            // The reservation's end prints the pick-up receipt.
+            CashDesk.InstallReceiptTemplate("ReceiptPickUp.xsl");
             DeskForm form = CashDesk.Boot(_backOffice);
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
             SynchronizationContext testContext = SynchronizationContext.Current;
             try
             {
-                form.Doc.AddView(new WindowContext(form));
+                form.Doc.AddView(new CashDesk.WindowContext(form));
                 var controller = (DeskController)CashDeskEngine.Instance.Controller;
                 controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
 
@@ -89,10 +48,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 Order order = manager.CreateOrder(DateTime.Now, true);
                 manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
                     DateTime.Today, false, false, false, true);
-                // A local sale asks the basket's window for its contacts (the WPF window, which can't open here);
-                // a basket handed in remotely is reserved as it stands.
+                // A basket handed in remotely is reserved as it stands.
                 controller.FillShoppingBasketRemote(order, false);
-                CashDeskControllerEventArgs reservedAtTheDesk = RunToItsEnd(form, dialogs, completions, () => form.Doc.StartProduction(true, true));
+                CashDeskControllerEventArgs reservedAtTheDesk = CashDesk.RunToItsEnd(form, dialogs, completions, () => form.Doc.StartProduction(true, true));
                 Assert.False(string.IsNullOrEmpty(reservedAtTheDesk.OrderX.ConfirmationNumber));
 
                 // The pick-up dialog's search: open reservations under the confirmation number the customer tells.
@@ -105,7 +63,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 // As the pick-up button hands the chosen reservation to the basket; the cashier then produces it.
                 controller.FillShoppingBasketRemote(reserved, true);
                 Assert.True(form.Doc.ShoppingBasketContainsPickupReservation);
-                RunToItsEnd(form, dialogs, completions, form.Doc.ProduceAndBookOrder);
+                CashDesk.RunToItsEnd(form, dialogs, completions, form.Doc.ProduceAndBookOrder);
 
                 using (var ssm = new SalesServiceManagerFixture(_backOffice))
                 {
@@ -119,57 +77,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 SynchronizationContext.SetSynchronizationContext(testContext);
                 CashDesk.Close(form);
             }
-        }
-
-        /// <summary>
-        /// The reservation's end prints the pick-up receipt, whose template the desk takes from the machine's common
-        /// application data folder (under Mono /usr/share/Torvozo/OposCashDesk, shared by every run on the machine), else
-        /// from beside the program (here the test host): without it the receipt throws in the worker's completion, which
-        /// the window's invoke swallows, and the end never comes. It is put there as a desk's installation has it and
-        /// left there: taken away again, it would be missing from another run's reservation under way.
-        /// </summary>
-        private static void InstallPickupReceiptTemplate()
-        {
-            string folder = System.IO.Path.Combine(OposCashDeskBaseForm.CreateApplicationDataDir(), "Receipt");
-            string template = System.IO.Path.Combine(folder, "ReceiptPickUp.xsl");
-            if (System.IO.File.Exists(template))
-                return;
-            System.IO.Directory.CreateDirectory(folder);
-            // Moved in whole, as another run may read it meanwhile.
-            string part = template + "." + Guid.NewGuid().ToString("N");
-            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(ReservationTests).Assembly.CodeBase).LocalPath), "Receipt", "ReceiptPickUp.xsl"), part);
-            try
-            {
-                System.IO.File.Move(part, template);
-            }
-            catch (System.IO.IOException)
-            {
-                // Another run put it there first.
-                System.IO.File.Delete(part);
-            }
-        }
-
-        /// <summary>Starts the desk's worker as the window does and pumps the window until the controller hears its end,
-        /// the cashier taking the shift payment; the end, done.</summary>
-        private static CashDeskControllerEventArgs RunToItsEnd(DeskForm form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start)
-        {
-            SynchronizationContext testContext = SynchronizationContext.Current;
-            int before = completions.Count;
-            using (CashDesk.CloseDialogsOf(form, dialogs, CashDesk.PayAtTheDesk))
-            {
-                start();
-                SynchronizationContext.SetSynchronizationContext(testContext);
-                DateTime end = DateTime.UtcNow.AddMinutes(2);
-                while (completions.Count == before && DateTime.UtcNow < end)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(20);
-                }
-            }
-            Assert.True(completions.Count == before + 1, "the worker didn't end: " + string.Join(" | ", dialogs));
-            CashDeskControllerEventArgs completed = completions[before];
-            Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
-            return completed;
         }
     }
 }

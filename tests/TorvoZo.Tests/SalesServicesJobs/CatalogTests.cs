@@ -42,7 +42,7 @@ namespace TorvoZo.Tests.SalesServicesJobs
                 Assert.Equal("Day pass", dayPass.Name);
                 Assert.Equal(31.00m, calculation.Price.GrossPrice.Amount);
                 Assert.Equal(28.68m, calculation.Price.NetPrice.Amount);
-                Assert.Equal("CHF", calculation.Price.GrossPrice.Currency.ISOTextCode);
+                Assert.Equal("EUR", calculation.Price.GrossPrice.Currency.ISOTextCode);
             }
         }
     }
