@@ -282,7 +282,7 @@ namespace TorvoZo.Stubs.BackOffice
         }
 
         // A product with a coding attribute is a ticket product, coded (and printed when printing="true") on a ticket medium
-        // (its default medium: ticketMedia="...").
+        // (its default medium: ticketMedia="..."), its holder's photo taken at the sale when photo="Optional" or "Mandatory".
         private static TicketProduct TicketProduct(XElement product, MerchandizeProduct merchandize)
         {
             string ticketMediaId = (string)product.Attribute("ticketMedia");
@@ -299,6 +299,7 @@ namespace TorvoZo.Stubs.BackOffice
                 Attributes = merchandize.Attributes,
                 Coding = (bool)product.Attribute("coding"),
                 Printing = (bool?)product.Attribute("printing") ?? false,
+                PhotoRequired = (NoOptionalMandatoryEnum)Enum.Parse(typeof(NoOptionalMandatoryEnum), (string)product.Attribute("photo") ?? "No"),
                 DefaultTicketMediaId = ticketMediaId,
                 // Its medium for every category.
                 PrintMaskMap = ticketMediaId == null ? null : new[]
