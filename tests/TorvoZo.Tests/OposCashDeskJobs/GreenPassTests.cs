@@ -17,7 +17,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// <summary>
     /// The green-pass check of a sold keycard at the booted desk: its boot connects <see cref="GreenPassManager"/> to the
     /// green-pass server its sales channel names (the stand-in's, of <see cref="BackOfficeFixture"/>), and the order
-    /// history's check (VintageOposForm.Form_OnDoGreenPassCheckForOrder, whose window can't open here) opens
+    /// history's check (VintageOposForm.Form_OnDoGreenPassCheckForOrder) opens
     /// <see cref="GreenPassCheckInForm"/> on the order, where the cashier enters the certificate's valid-until date.
     /// </summary>
     [Collection("BackOffice")]

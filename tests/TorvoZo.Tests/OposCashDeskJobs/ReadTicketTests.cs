@@ -21,7 +21,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     /// A keycard sold and produced on the simulated coder, read back at the desk the way
     /// <see cref="ReadTicketBaseCtrl"/> reads it (its media types and read settings, then
     /// <see cref="ReadTicketDataHelper"/> as BuildDisplayItems calls it) into the items it shows, against the
-    /// back-office stand-in. The control's main window is WPF-hosted and can't open under Mono.
+    /// back-office stand-in.
     /// </summary>
     [Collection("BackOffice")]
     public sealed class ReadTicketTests
