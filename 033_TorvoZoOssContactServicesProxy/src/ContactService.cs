@@ -68,8 +68,9 @@ namespace TorvoZo.Oss.ContactServices
         {
             if (contactService == null)
                 throw new ArgumentNullException("contactService");
+            // A contact not saved yet (the empty id: the contact form asks for a new contact's photo) has none.
             if (contactId == Guid.Empty)
-                throw new ArgumentOutOfRangeException("contactId");
+                return null;
 
             Photo photo = null;
             Call("GetContactImage", delegate
