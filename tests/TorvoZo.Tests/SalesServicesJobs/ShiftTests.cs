@@ -40,7 +40,8 @@ namespace TorvoZo.Tests.SalesServicesJobs
             using (var ssm = new SalesServiceManagerFixture(_backOffice))
             {
                 Guid pointOfSale = ssm.Manager.GetPointOfSaleConfiguration(SalesServiceManagerFixture.SalesChannel, SalesServiceManagerFixture.PointOfSale).PointOfSaleId;
-                DateTime opened = DateTime.Now;
+                // A day shift of today, 08:00 to 16:00: its close falls on the day it was opened whenever the test runs.
+                DateTime opened = DateTime.Today.AddHours(8);
                 PointOfSaleShift shift = ssm.Manager.CreatePointOfSaleShift(opened, pointOfSale, false);
                 PaymentType cash = ssm.Manager.GetPaymentTypes(new PaymentTypeSearchCriteria()).First(type => type.ShortName == "CASH");
                 ShiftTransaction sale = ssm.Manager.CreateShiftTransaction(opened.AddMinutes(5), pointOfSale, ssm.Manager.CurrentUser.Id, null, new Money(31m, "CHF"), null, false);
