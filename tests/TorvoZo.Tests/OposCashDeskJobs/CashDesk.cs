@@ -143,12 +143,66 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             finally
             {
                 form.Dispose();
+                // Its document hears the cash desk engine (the remote calls' productions) for the life of the program.
+                foreach (Guid id in new List<Guid>(CashDeskEngine.Instance.Observers.Keys))
+                {
+                    object observer = CashDeskEngine.Instance.Observers[id];
+                    if (observer.GetType().GetField("_vintageOposDoc", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(observer) == form.Doc)
+                        CashDeskEngine.Instance.RemoveObserver(id);
+                }
                 SalesServiceManagerController.ResetSalesServiceManager();
                 // The program ends with its window; the next desk of the test process starts without a shift.
                 typeof(SalesServiceManagerController).GetField("_shift", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                 settings.Reset();
                 AppSettings.Default.Reload();
             }
+        }
+
+        /// <summary>The main window shown as the program shows it, booted against the stand-in by its Shown (the automation pipe,
+        /// the desk's own controller, <see cref="VintageOposCashDeskController"/>, and the boot); its worker's reports run on its
+        /// thread (<see cref="WindowContext"/>).</summary>
+        public static VintageOposForm ShowMainWindow(BackOfficeFixture backOffice)
+        {
+            AsOnAWindowsHost();
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
+            var window = new VintageOposForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString()));
+            // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
+            window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
+                typeof(OposCashDeskBaseForm).GetMethod("OposCashDeskBaseForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic));
+            var dialogs = new List<string>();
+            try
+            {
+                using (CloseDialogsOf(window, dialogs))
+                    window.Show();
+                Xunit.Assert.True(window.Doc.SalesServiceManager != null, string.Join(" | ", dialogs));
+            }
+            catch
+            {
+                CloseMainWindow(window);
+                throw;
+            }
+            window.Doc.AddView(new WindowContext(window));
+            return window;
+        }
+
+        /// <summary>Closes the main window as the cashier does (the shutdown confirmed) and ends its program as
+        /// <see cref="Close(DeskForm)"/> does.</summary>
+        public static void CloseMainWindow(VintageOposForm window)
+        {
+            Close(window, window.ClientSettings, () =>
+            {
+                using (CloseDialogsOf(window, new List<string>(), ConfirmShutdown))
+                    window.Close();
+            });
+        }
+
+        /// <summary>The cashier confirms closing the desk.</summary>
+        private static bool ConfirmShutdown(Form dialog)
+        {
+            if (dialog.Text != TorvoZo.OposCashDesk.Properties.Resources.ShutdownDlg_Header)
+                return false;
+            dialog.DialogResult = DialogResult.OK;
+            return true;
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.OposCashDesk;
@@ -63,22 +62,12 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public void DayPassForAnAdultAndAChildAdded_KeycardDayPassBought_IsBookedProducedAndOnTheReceipt()
         {
             CashDesk.InstallReceiptTemplate("Receipt.xsl");
-            CashDesk.AsOnAWindowsHost();
-            CashDesk.PointSettingsAt(path => _backOffice.Host.UriOf(path).ToString());
-            OposClientSettings settings = CashDesk.CreateClientSettings(_backOffice.Host.UriOf("update/").ToString());
-            var window = new VintageOposForm(settings);
-            // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
-            window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
-                typeof(OposCashDeskBaseForm).GetMethod("OposCashDeskBaseForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic));
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
             SynchronizationContext testContext = SynchronizationContext.Current;
+            VintageOposForm window = CashDesk.ShowMainWindow(_backOffice);
             try
             {
-                using (CashDesk.CloseDialogsOf(window, dialogs))
-                    window.Show();
-                Assert.True(window.Doc.SalesServiceManager != null, string.Join(" | ", dialogs));
-                window.Doc.AddView(new CashDesk.WindowContext(window));
                 CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
 
                 using (CashDesk.CloseDialogsOf(window, dialogs))
@@ -111,11 +100,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(testContext);
-                CashDesk.Close(window, settings, () =>
-                {
-                    using (CashDesk.CloseDialogsOf(window, dialogs, ConfirmShutdown))
-                        window.Close();
-                });
+                CashDesk.CloseMainWindow(window);
             }
         }
 
@@ -157,15 +142,6 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 foreach (Control grandChild in ControlsOf(child))
                     yield return grandChild;
             }
-        }
-
-        /// <summary>The cashier confirms closing the desk.</summary>
-        private static bool ConfirmShutdown(Form dialog)
-        {
-            if (dialog.Text != Resources.ShutdownDlg_Header)
-                return false;
-            dialog.DialogResult = DialogResult.OK;
-            return true;
         }
     }
 }

@@ -14,25 +14,41 @@ namespace TorvoZo.Tests.OposCashDeskJobs
 {
     /// <summary>
     /// The 071 interfaces from their own Main arguments, through the automation pipe to the cash desk's
-    /// OposNamedPipeServer with TicketingAutomationLogic, booted against the back-office stand-in with the simulated
-    /// coder (<see cref="CashDesk"/>).
+    /// OposNamedPipeServer with TicketingAutomationLogic, at the desk's main window booted against the back-office stand-in
+    /// with the simulated coder (<see cref="CashDesk.ShowMainWindow"/>): its own controller takes the orders and brings the
+    /// window forward (under Mono through the stand-in of user32's SetForegroundWindow, stubs/User32).
     /// </summary>
     [Collection("BackOffice")]
     public partial class TicketingPipeTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pipe-" + Guid.NewGuid().ToString("N"));
-        private readonly DeskForm _form;
+        private readonly BackOfficeFixture _backOffice;
+        private VintageOposForm _form;
 
         public TicketingPipeTests(BackOfficeFixture backOffice)
         {
+            _backOffice = backOffice;
             Directory.CreateDirectory(_dir);
-            _form = CashDesk.Boot(backOffice);
         }
 
         public void Dispose()
         {
-            CashDesk.Close(_form);
             Directory.Delete(_dir, true);
+        }
+
+        /// <summary>Runs the test at the main window, shown for it and closed after it on the test's own thread, which handles
+        /// the window's messages (xunit may end a test class on another thread).</summary>
+        private void AtTheDesk(Action test)
+        {
+            _form = CashDesk.ShowMainWindow(_backOffice);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                CashDesk.CloseMainWindow(_form);
+            }
         }
 
         /// <summary>The interface's Main, failing the test instead of hanging when the pipe gets no answer; the cash
@@ -40,7 +56,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         private int RunMain(string[] args)
         {
             var dialogs = new System.Collections.Generic.List<string>();
-            using (CashDesk.CloseDialogsOf(_form, dialogs, CashDesk.PayAtTheDesk))
+            System.Threading.SynchronizationContext testContext = System.Threading.SynchronizationContext.Current;
+            using (CashDesk.CloseDialogsOf(_form, dialogs, dialog => CashDesk.PayAtTheDesk(dialog) || RegisterNoGreenPass(dialog)))
             {
                 var run = System.Threading.Tasks.Task.Run(() => TicketingMain.Main(args));
                 DateTime end = DateTime.Now.AddMinutes(2);
@@ -49,10 +66,21 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(20);
                 }
+                // The window's worker took its thread's context when it started.
+                System.Threading.SynchronizationContext.SetSynchronizationContext(testContext);
                 Assert.True(run.IsCompleted, "the interface got no answer through the pipe");
                 Assert.True(dialogs.Count == 0, string.Join(" | ", dialogs));
                 return run.Result;
             }
+        }
+
+        /// <summary>A keycard produced, the main window opens its green-pass check-in; the cashier registers none.</summary>
+        private static bool RegisterNoGreenPass(System.Windows.Forms.Form dialog)
+        {
+            if (!(dialog is GreenPassCheckInForm))
+                return false;
+            dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            return true;
         }
 
         /// <summary>The text interface's product list (-pl), through the pipe; the number of its first ticket product.</summary>
@@ -75,33 +103,36 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         [Fact]
         public void TextInterface_ProductList_ListsTheCashDesksTicketProducts()
         {
-            Assert.NotEmpty(WriteProductList());
+            AtTheDesk(() => Assert.NotEmpty(WriteProductList()));
         }
 
         [Fact]
         public void XmlInterface_PriceList_ListsTheCashDesksProducts()
         {
-            Assert.NotEmpty(WritePriceList());
+            AtTheDesk(() => Assert.NotEmpty(WritePriceList()));
         }
 
         [Fact]
         public void XmlInterface_MalformedInput_ReportedThroughDisplayError()
         {
-            string input = Path.Combine(_dir, "bad.xml");
-            File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=");
-            TextWriter error = Console.Error;
-            var displayed = new StringWriter();
-            Console.SetError(displayed);
-            try
+            AtTheDesk(() =>
             {
-                int returnCode = RunMain(new[] { "-input", input, "-output", Path.Combine(_dir, "result.xml"), "-displayerror" });
-                Assert.Equal((int)XmlInterfaceReturnCode.ErrorCreatingTicketOrder, returnCode);
-                Assert.Contains("Error while creating order data", displayed.ToString());
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
+                string input = Path.Combine(_dir, "bad.xml");
+                File.WriteAllText(input, "<ProductionOrder><ProductionOrderEntry Uid=");
+                TextWriter error = Console.Error;
+                var displayed = new StringWriter();
+                Console.SetError(displayed);
+                try
+                {
+                    int returnCode = RunMain(new[] { "-input", input, "-output", Path.Combine(_dir, "result.xml"), "-displayerror" });
+                    Assert.Equal((int)XmlInterfaceReturnCode.ErrorCreatingTicketOrder, returnCode);
+                    Assert.Contains("Error while creating order data", displayed.ToString());
+                }
+                finally
+                {
+                    Console.SetError(error);
+                }
+            });
         }
     }
 }
