@@ -33,14 +33,14 @@ namespace TorvoZo.Tests.OposCashDeskJobs
     internal static class CashDesk
     {
         /// <summary>
-        /// Each control installs a WinForms synchronization context on the thread that creates it; the cash desk
-        /// creates its wait form on pool threads, which xunit then reuses with that context and no message loop.
+        /// The program's own setting: under Mono no control installs a WinForms synchronization context on the thread that
+        /// creates it (the cash desk also creates its wait form on pool threads, which xunit then reuses with no message loop).
         /// A Windows host always runs under a named culture (the cash desk takes its language from it, on any thread).
         /// </summary>
         [ModuleInitializer]
         internal static void AsOnAWindowsHost()
         {
-            WindowsFormsSynchronizationContext.AutoInstall = false;
+            Program.UseNoWindowContextUnderMono();
             if (string.IsNullOrEmpty(CultureInfo.CurrentCulture.IetfLanguageTag))
                 CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
         }

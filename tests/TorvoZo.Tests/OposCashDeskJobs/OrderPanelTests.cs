@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -55,9 +56,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>
-        /// The main window shown and booted (its Shown), the cashier picks "Day pass" and a piece for each of its two
-        /// category rows, adds them to the basket, picks "Keycard day pass" and a piece, and buys: the order is booked at
-        /// the back office with its keycard produced, its receipt names both products.
+        /// The main window shown and booted (its Shown) on its thread as the program's start leaves it, where a call waited
+        /// for ends; the cashier picks "Day pass" and a piece for each of its two category rows, adds them to the basket, picks
+        /// "Keycard day pass" and a piece, and buys: the order is booked at the back office with its keycard produced, its
+        /// receipt names both products.
         /// </summary>
         [Fact]
         public void DayPassForAnAdultAndAChildAdded_KeycardDayPassBought_IsBookedProducedAndOnTheReceipt()
@@ -66,18 +68,20 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             CashDesk.AsOnAWindowsHost();
             CashDesk.PointSettingsAt(path => _backOffice.Host.UriOf(path).ToString());
             OposClientSettings settings = CashDesk.CreateClientSettings(_backOffice.Host.UriOf("update/").ToString());
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
             var window = new VintageOposForm(settings);
             // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
             window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
                 typeof(OposCashDeskBaseForm).GetMethod("OposCashDeskBaseForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic));
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
-            SynchronizationContext testContext = SynchronizationContext.Current;
             try
             {
                 using (CashDesk.CloseDialogsOf(window, dialogs))
                     window.Show();
                 Assert.True(window.Doc.SalesServiceManager != null, string.Join(" | ", dialogs));
+                CallAndWaitOnTheWindowsThread(_backOffice.Host.UriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort"));
                 window.Doc.AddView(new CashDesk.WindowContext(window));
                 CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
 
@@ -117,6 +121,18 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                         window.Close();
                 });
             }
+        }
+
+        /// <summary>
+        /// A request whose response is started on the window's thread and waited for there, as Mono's WCF client makes a
+        /// service call of the window when the request's stream is ready at once: HttpWebRequest's await of the response
+        /// continues on the thread's context; under a WinForms context the call times out.
+        /// </summary>
+        private static void CallAndWaitOnTheWindowsThread(Uri service)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(service);
+            request.Timeout = 10000;
+            request.EndGetResponse(request.BeginGetResponse(null, null)).Close();
         }
 
         /// <summary>The cashier clicks the product's tile on its tab of the product panel.</summary>
