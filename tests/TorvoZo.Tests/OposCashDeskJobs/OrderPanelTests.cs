@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.OposCashDesk;
@@ -54,9 +55,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>
-        /// The main window shown and booted (its Shown), the cashier picks "Day pass" and a piece for each of its two
-        /// category rows, adds them to the basket, picks "Keycard day pass" and a piece, and buys: the order is booked at
-        /// the back office with its keycard produced, its receipt names both products.
+        /// The main window shown and booted (its Shown) on its thread as the program's start leaves it, where a call waited
+        /// for ends; the cashier picks "Day pass" and a piece for each of its two category rows, adds them to the basket, picks
+        /// "Keycard day pass" and a piece, and buys: the order is booked at the back office with its keycard produced, its
+        /// receipt names both products.
         /// </summary>
         [Fact]
         public void DayPassForAnAdultAndAChildAdded_KeycardDayPassBought_IsBookedProducedAndOnTheReceipt()
@@ -65,9 +67,11 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
             SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
             VintageOposForm window = CashDesk.ShowMainWindow(_backOffice);
             try
             {
+                CallAndWaitOnTheWindowsThread(_backOffice.Host.UriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort"));
                 CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
 
                 using (CashDesk.CloseDialogsOf(window, dialogs))
@@ -102,6 +106,18 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 SynchronizationContext.SetSynchronizationContext(testContext);
                 CashDesk.CloseMainWindow(window);
             }
+        }
+
+        /// <summary>
+        /// A request whose response is started on the window's thread and waited for there, as Mono's WCF client makes a
+        /// service call of the window when the request's stream is ready at once: HttpWebRequest's await of the response
+        /// continues on the thread's context; under a WinForms context the call times out.
+        /// </summary>
+        private static void CallAndWaitOnTheWindowsThread(Uri service)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(service);
+            request.Timeout = 10000;
+            request.EndGetResponse(request.BeginGetResponse(null, null)).Close();
         }
 
         /// <summary>The cashier clicks the product's tile on its tab of the product panel.</summary>
