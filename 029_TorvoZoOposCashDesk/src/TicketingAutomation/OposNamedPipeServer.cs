@@ -30,6 +30,7 @@ internal class OposNamedPipeServer
 	public void ServerThread()
 	{
         pipeServer = new NamedPipeServerStream(_serverId, PipeDirection.InOut, 1);
+        try
         {
             pipeServer.WaitForConnection();
 
@@ -204,6 +205,10 @@ internal class OposNamedPipeServer
                     }
                 }
             }
+        }
+        catch (ThreadInterruptedException)
+        {
+            // Stop before any client came: the first wait ends the thread as the later ones do.
         }
 	}
 

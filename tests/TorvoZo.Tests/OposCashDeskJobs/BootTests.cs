@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using TorvoZo.ApplicationBase.ErrorDialog2;
@@ -108,6 +110,42 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 {
                     CashDesk.Close(mainForm);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The automation pipe as the window's Shown opens it and its close (Exit) ends it, no 071 having connected, in a
+        /// program of its own (Mono's <c>csharp</c>): there an exception left on the pipe's thread ends the program with exit
+        /// code 1 (the test host lets such exceptions pass).
+        /// </summary>
+        [Fact]
+        public void ClosingTheWindowWithoutA071Client_EndsTheProgramCleanly()
+        {
+            string folder = Path.GetDirectoryName(new Uri(typeof(OposCashDeskBaseForm).Assembly.CodeBase).LocalPath);
+            string script = Path.Combine(Path.GetTempPath(), "pipe-" + Guid.NewGuid().ToString("N") + ".csx");
+            File.WriteAllText(script,
+                "var f = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;\n" +
+                "var desk = typeof(TorvoZo.OposCashDesk.OposCashDeskBaseForm);\n" +
+                "desk.GetMethod(\"CreateRemotingChannel\", f).Invoke(null, null);\n" +
+                "System.Threading.Thread.Sleep(500);\n" +
+                "desk.GetMethod(\"DestroyRemotingChannel\", f).Invoke(null, null);\n");
+            try
+            {
+                var start = new ProcessStartInfo("csharp", "-r:TorvoZo.OposCashDesk.exe " + script)
+                {
+                    WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+                };
+                using (Process program = Process.Start(start))
+                {
+                    System.Threading.Tasks.Task<string> output = program.StandardOutput.ReadToEndAsync();
+                    string errors = program.StandardError.ReadToEnd();
+                    Assert.True(program.WaitForExit(60000), "the program goes on");
+                    Assert.True(program.ExitCode == 0 && errors.Length == 0, program.ExitCode + ": " + errors + output.Result);
+                }
+            }
+            finally
+            {
+                File.Delete(script);
             }
         }
 
