@@ -170,8 +170,11 @@ namespace TorvoZo.Stubs.BackOffice
             return new GetVersionResponse1(new GetVersionResponse());
         }
 
+        /// <summary>The permission of the serial number, of the contractor unless none is given (null, empty or the empty id).</summary>
         private XElement FindPermission(string serialNumber, string contractorId)
         {
+            if (contractorId == Guid.Empty.ToString())
+                contractorId = null;
             XElement permission = _data.Root.Elements("Permission").FirstOrDefault(p =>
                 (string)p.Attribute("serialNumber") == serialNumber &&
                 (string.IsNullOrEmpty(contractorId) || p.Attribute("contractorId") == null ||

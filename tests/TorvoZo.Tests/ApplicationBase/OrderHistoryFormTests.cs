@@ -5,8 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using TorvoZo.ApplicationBase.OrderGui;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.SalesServices;
+using TorvoZo.Oss.TicketProduction;
 using TorvoZo.Tests.BackOffice;
 using TorvoZo.Tests.SalesServicesJobs;
 using Xunit;
@@ -90,6 +92,58 @@ namespace TorvoZo.Tests.ApplicationBase
                     answer.Stop();
                 }
             }
+        }
+
+        [Fact]
+        public void OpensThePermissionHistoryOfAKeycardSold()
+        {
+            using (var ssm = new SalesServiceManagerFixture(_backOffice))
+            {
+                var coder = new CoderSimulatorConfig("Coder", "simulated coder");
+                TicketHandler ticketHandler = ssm.Manager.AddTicketHandler(new TicketHandlerConfig("Coder", "Coder Ticket Handler", coder), new TicketProductionTests.SilentUIProvider());
+                Order order;
+                try
+                {
+                    TicketProductionTests.SellAndProduce(ssm.Manager, ssm.Catalog, ticketHandler, CreatePermissionAlgorithm.ServerOnly, out order, out TicketItem sold);
+                    ssm.Manager.BookOrderAndUpdateIds(order);
+                }
+                finally
+                {
+                    ssm.Manager.RemoveTicketHandler(ticketHandler);
+                }
+
+                using (var form = new OrderHistoryForm("Transaction history", ssm.Manager, null, 5000,
+                    new Dictionary<ReadTicketItem.NotCancelableReasons, string>(), false))
+                {
+                    form.Show();
+                    var shown = new List<string>();
+                    var close = new Timer { Interval = 50 };
+                    close.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                        if (dialog == null)
+                            return;
+                        shown.Add(dialog.GetType().Name);
+                        dialog.Close();
+                    };
+                    close.Start();
+
+                    // The cashier finds the order, selects its keycard and asks for its permission history (by its serial number alone).
+                    ((TextBox)form.Controls.Find("textBoxOrderConfirmationNumber", true)[0]).Text = order.ConfirmationNumber;
+                    ((Button)form.Controls.Find("buttonSearch", true)[0]).PerformClick();
+                    TreeView tree = Field<TreeView>(form, "orderTreeView");
+                    tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is TicketItem);
+                    Field<Button>(form, "buttonPermissionHistory").PerformClick();
+                    close.Stop();
+
+                    Assert.Equal(new[] { "PermissionHistoryForm" }, shown);
+                }
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
     }
 }
