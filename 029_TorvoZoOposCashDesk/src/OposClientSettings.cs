@@ -423,7 +423,7 @@ namespace TorvoZo.OposCashDesk
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("30")]
+        [DefaultSettingValue("30000")]
         public int PermissionHistoryResponseTimeout
         {
             get { return (int)this["PermissionHistoryResponseTimeout"]; }

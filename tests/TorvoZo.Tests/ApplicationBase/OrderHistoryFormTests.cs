@@ -112,7 +112,8 @@ namespace TorvoZo.Tests.ApplicationBase
                     ssm.Manager.RemoveTicketHandler(ticketHandler);
                 }
 
-                using (var form = new OrderHistoryForm("Transaction history", ssm.Manager, null, 5000,
+                // The desk's window opens it with the permission history timeout of its settings.
+                using (var form = new OrderHistoryForm("Transaction history", ssm.Manager, null, new TorvoZo.OposCashDesk.OposClientSettings().PermissionHistoryResponseTimeout,
                     new Dictionary<ReadTicketItem.NotCancelableReasons, string>(), false))
                 {
                     form.Show();
