@@ -118,26 +118,17 @@ namespace TorvoZo.Tests.ApplicationBase
                 {
                     form.Show();
                     var shown = new List<string>();
-                    var close = new Timer { Interval = 50 };
-                    close.Tick += (sender, e) =>
+                    using (OposCashDeskJobs.CashDesk.CloseDialogsOf(form, shown))
                     {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
-                        if (dialog == null)
-                            return;
-                        shown.Add(dialog.GetType().Name);
-                        dialog.Close();
-                    };
-                    close.Start();
+                        // The cashier finds the order, selects its keycard and asks for its permission history (by its serial number alone).
+                        ((TextBox)form.Controls.Find("textBoxOrderConfirmationNumber", true)[0]).Text = order.ConfirmationNumber;
+                        ((Button)form.Controls.Find("buttonSearch", true)[0]).PerformClick();
+                        TreeView tree = Field<TreeView>(form, "orderTreeView");
+                        tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is TicketItem);
+                        Field<Button>(form, "buttonPermissionHistory").PerformClick();
+                    }
 
-                    // The cashier finds the order, selects its keycard and asks for its permission history (by its serial number alone).
-                    ((TextBox)form.Controls.Find("textBoxOrderConfirmationNumber", true)[0]).Text = order.ConfirmationNumber;
-                    ((Button)form.Controls.Find("buttonSearch", true)[0]).PerformClick();
-                    TreeView tree = Field<TreeView>(form, "orderTreeView");
-                    tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is TicketItem);
-                    Field<Button>(form, "buttonPermissionHistory").PerformClick();
-                    close.Stop();
-
-                    Assert.Equal(new[] { "PermissionHistoryForm" }, shown);
+                    Assert.StartsWith("PermissionHistoryForm:", Assert.Single(shown));
                 }
             }
         }
