@@ -457,6 +457,8 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
         PaymentOfInvoice,
         
         Guarantee,
+        
+        Deposit,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
