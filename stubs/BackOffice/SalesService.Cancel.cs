@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.ServiceModel;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -239,9 +240,30 @@ namespace TorvoZo.Stubs.BackOffice
             };
         }
 
-        /// <summary>Books an order of the kind that refers to the order item and carries the line price given.</summary>
+        /// <summary>
+        /// Books an order of the kind that takes the order item back: its one item carries what the booked item
+        /// carries (product, contact, consumer and price categories, attributes, ...), refers to it and has the
+        /// quantity, prices and rule given; the items inside the booked one and its history stay with it.
+        /// </summary>
         private Order BookTakeBack(OrderTypeEnum type, OrderItem item, ulong quantity, Price unitPrice, Price linePrice, string ruleId, DateTime date)
         {
+            var takeBack = new OrderItem();
+            foreach (PropertyInfo property in typeof(OrderItem).GetProperties().Where(p => p.CanWrite))
+                property.SetValue(takeBack, property.GetValue(item, null), null);
+            takeBack.Id = Guid.NewGuid().ToString();
+            takeBack.OriginalOrderItemId = item.Id;
+            takeBack.Quantity = quantity;
+            takeBack.CancelationQuantity = 0;
+            takeBack.CancelationQuantitySpecified = false;
+            takeBack.UnitPrice = unitPrice;
+            takeBack.LinePrice = linePrice;
+            takeBack.RuleId = ruleId;
+            takeBack.OrderType = type;
+            takeBack.OrderTypeSpecified = true;
+            takeBack.SalesStatus = SalesStatusEnum.Booked;
+            takeBack.SalesStatusSpecified = true;
+            takeBack.OrderItems = null;
+            takeBack.OrderStateHistories = null;
             var order = new Order
             {
                 Id = Guid.NewGuid().ToString(),
@@ -250,15 +272,7 @@ namespace TorvoZo.Stubs.BackOffice
                 SystemDate = DateTime.Now,
                 SystemDateSpecified = true,
                 TotalPrice = linePrice,
-                OrderItems = new[]
-                {
-                    new OrderItem
-                    {
-                        Id = Guid.NewGuid().ToString(), ProductId = item.ProductId, OriginalOrderItemId = item.Id, Quantity = quantity,
-                        UnitPrice = unitPrice, LinePrice = linePrice, RuleId = ruleId, OrderType = type, OrderTypeSpecified = true,
-                        SalesStatus = SalesStatusEnum.Booked, SalesStatusSpecified = true
-                    }
-                }
+                OrderItems = new[] { takeBack }
             };
             _orders.Add(order.Id, order);
             return order;

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.ApplicationBase.OrderGui;
+using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Devices;
 using TorvoZo.Oss.Orders;
@@ -33,65 +35,109 @@ namespace TorvoZo.Tests.ApplicationBase
             return (T)typeof(OrderHistoryForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>
+        /// The main window opens the order history with its own handlers: the cashier finds a contact's order by its number,
+        /// cancels its item (the window books the money back and makes the cancelation receipt), prints the receipt, and in
+        /// the history opened again searches the orders since the sale: the order with its item cancelled and the cancelation order.
+        /// </summary>
         [Fact]
-        public void ListsAContactsOrderAndCancelsItsItem()
+        public void CancelsAContactsItemAtTheMainWindowAndFindsTheOrdersAgain()
         {
+            Order order;
+            DateTime now = DateTime.Now;
             using (var ssm = new SalesServiceManagerFixture(_backOffice))
             {
                 // Two day passes (an article, not a ticket) booked for the contact.
-                DateTime now = DateTime.Now;
                 ssm.Manager.OrderItemDataProvider = new AdultStandardOrderItemDataProvider(ssm.Catalog.Catalog);
-                Order order = ssm.Manager.CreateOrder(now, false);
+                order = ssm.Manager.CreateOrder(now, false);
                 order.ContactId = Anna;
                 ssm.Manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(DayPass), new Quantity(2, QuantityUnit.ItemQuantityUnit), now, false, false, false);
                 ssm.Manager.BookOrderAndUpdateIds(order);
+            }
 
-                using (var form = new OrderHistoryForm("Transaction history", ssm.Manager, null, 5000,
-                    new Dictionary<ReadTicketItem.NotCancelableReasons, string>(), false))
+            OposCashDeskJobs.CashDesk.InstallReceiptTemplate("Receipt.xsl");
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
+            VintageOposForm window = OposCashDeskJobs.CashDesk.ShowMainWindow(_backOffice);
+            try
+            {
+                var dialogs = new List<string>();
+                var canceled = new List<CancelOrderItemResultData>();
+                Price moneyBack = Price.Zero;
+                Order listed = null;
+                bool printable = false;
+                // The form's dialogs are modal: the cancelation dialog is answered with OK, the others closed and written down.
+                using (OposCashDeskJobs.CashDesk.CloseDialogsOf(window, dialogs, dialog => Answer(dialog, form =>
                 {
-                    var canceled = new List<CancelOrderItemResultData>();
-                    Price moneyBack = Price.Zero;
                     form.OnOrderItemCanceled += (o, item, quantity, back, result) => { canceled.Add(result); moneyBack = back; };
-                    form.Show();
-                    // The form's dialogs are modal: whichever opens is answered with its default button.
-                    var answer = new Timer { Interval = 50 };
-                    answer.Tick += (sender, e) =>
-                    {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
-                        if (dialog?.AcceptButton != null)
-                            dialog.AcceptButton.PerformClick();
-                        else
-                            dialog?.Close();
-                    };
-                    answer.Start();
-
                     // The cashier searches the order by its confirmation number.
                     ((TextBox)form.Controls.Find("textBoxOrderConfirmationNumber", true)[0]).Text = order.ConfirmationNumber;
                     ((Button)form.Controls.Find("buttonSearch", true)[0]).PerformClick();
                     TreeView tree = Field<TreeView>(form, "orderTreeView");
                     TreeNode orderNode = Assert.Single(tree.Nodes.Cast<TreeNode>());
-                    var listed = Assert.IsType<Order>(orderNode.Tag);
-                    Assert.Equal(order.Id, listed.Id);
-                    Assert.Equal(Anna, listed.ContactId);
-
+                    listed = (Order)orderNode.Tag;
                     // Selecting the day pass enables the cancel button; its cancelation dialog, answered with OK,
                     // cancels the whole open quantity.
                     tree.SelectedNode = orderNode.Nodes.Cast<TreeNode>().Single(n => n.Tag is OrderItem);
-                    var cancelButton = Field<Button>(form, "buttonCancelProduct");
-                    Assert.True(cancelButton.Enabled);
-                    cancelButton.PerformClick();
+                    Field<Button>(form, "buttonCancelProduct").PerformClick();
+                    printable = Field<Button>(form, "buttonPrintCancelationReceipt").Enabled;
+                    Field<Button>(form, "buttonPrintCancelationReceipt").PerformClick();
+                })))
+                    window.ShowOrderHistory(null);
 
-                    CancelOrderItemResultData cancelation = Assert.Single(canceled);
-                    Assert.Equal(order.Id, cancelation.OriginalOrderId);
-                    Assert.NotEqual(Guid.Empty, cancelation.CancelationOrderId);
-                    Assert.Equal(order.Price.ActualPrice, moneyBack.ActualPrice);
-                    // The refreshed tree shows the item cancelled, and the cancelation receipt can be printed.
-                    var refreshed = (Order)tree.Nodes.Cast<TreeNode>().Single(n => ((Order)n.Tag).Id == order.Id).Tag;
-                    Assert.Equal(2m, refreshed.OrderItems.Single().CancelationQuantity.Number);
-                    Assert.True(Field<Button>(form, "buttonPrintCancelationReceipt").Enabled);
-                    answer.Stop();
-                }
+                // The window's handler ended without an error, and the receipt was printed (shown, as no printer is installed).
+                Assert.StartsWith("ReceiptView2:", Assert.Single(dialogs));
+                Assert.True(printable);
+                Assert.Equal(order.Id, listed.Id);
+                Assert.Equal(Anna, listed.ContactId);
+                CancelOrderItemResultData cancelation = Assert.Single(canceled);
+                Assert.Equal(order.Id, cancelation.OriginalOrderId);
+                Assert.Equal(order.Price.ActualPrice, moneyBack.ActualPrice);
+
+                // Opened again, the history finds the orders since the sale, the cancelation order among them.
+                List<Order> found = null;
+                using (OposCashDeskJobs.CashDesk.CloseDialogsOf(window, dialogs, dialog => Answer(dialog, form =>
+                {
+                    Field<DateTimePicker>(form, "dateTimePickerFrom").Value = now;
+                    ((Button)form.Controls.Find("buttonSearch", true)[0]).PerformClick();
+                    found = Field<TreeView>(form, "orderTreeView").Nodes.Cast<TreeNode>().Select(n => (Order)n.Tag).ToList();
+                })))
+                    window.ShowOrderHistory(null);
+
+                Assert.Single(dialogs);
+                Assert.Equal(2m, found.Single(o => o.Id == order.Id).OrderItems.Single().CancelationQuantity.Number);
+                Order cancelationOrder = found.Single(o => o.Id == cancelation.CancelationOrderId);
+                Assert.Equal(DayPass, cancelationOrder.OrderItems.Single().ProductId);
+                Assert.Equal(-order.Price.GrossPrice.Amount, cancelationOrder.Price.GrossPrice.Amount);
             }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                OposCashDeskJobs.CashDesk.CloseMainWindow(window);
+            }
+        }
+
+        /// <summary>Does the cashier's steps in the order history once it shows, then closes it; accepts its cancelation dialog.</summary>
+        private static bool Answer(Form dialog, Action<OrderHistoryForm> steps)
+        {
+            var history = dialog as OrderHistoryForm;
+            if (history != null)
+                history.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        steps(history);
+                    }
+                    finally
+                    {
+                        history.Close();
+                    }
+                }));
+            else if (dialog is ProductCancelationForm)
+                dialog.BeginInvoke(new Action(((Button)dialog.AcceptButton).PerformClick));
+            else
+                return false;
+            return true;
         }
 
         [Fact]
