@@ -128,8 +128,11 @@ namespace TorvoZo.Stubs.BackOffice
             // can't bind the same address and port.
             var contracts = new ContractService(new UriBuilder(host.BaseAddress) { Port = host.BaseAddress.Port + 1 }.Uri);
             contracts.Start();
-            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + " (REST contract service on " + contracts.Address + "); Enter stops it.");
+            var contactSearch = new ContactSearchService(new UriBuilder(host.BaseAddress) { Port = host.BaseAddress.Port + 1 }.Uri);
+            contactSearch.Start();
+            Console.WriteLine("Back-office stand-in listening on " + host.BaseAddress + " (REST contract service on " + contracts.Address + ", contact search on " + contactSearch.Address + "); Enter stops it.");
             Console.ReadLine();
+            contactSearch.Dispose();
             contracts.Dispose();
             host.Dispose();
         }

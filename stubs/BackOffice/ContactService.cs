@@ -16,7 +16,7 @@ using TorvoZo.Oss.ContactServices.Proxy;
 namespace TorvoZo.Stubs.BackOffice
 {
     [BackOfficeService("webservice/sc/v16/services/DTAContactServiceInterfacePort", typeof(TorvozoContactServiceInterface))]
-    public class ContactService : TorvozoContactServiceInterface
+    public partial class ContactService : TorvozoContactServiceInterface
     {
         private const string DataNamespace = "http://www.torvozo.com/dta/saleschannel/v16/contactdata";
 

@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -17,19 +16,18 @@ using TorvoZo.Oss.ContractServices.Proxy;
 
 namespace TorvoZo.Stubs.BackOffice
 {
-    public sealed class ContractService : IDisposable
+    public sealed class ContractService : JsonService
     {
         public const string ServicePath = "webservice/contract/v1/";
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly XDocument _data = BackOfficeHost.LoadData("Contracts.xml");
         private readonly Dictionary<string, Contract> _contracts = new Dictionary<string, Contract>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, JObject> _reservations = new Dictionary<string, JObject>();
         private readonly object _lock = new object();
 
         public ContractService(Uri baseAddress)
+            : base(new Uri(baseAddress, ServicePath))
         {
-            Address = new Uri(baseAddress, ServicePath);
             foreach (XElement contract in _data.Root.Elements("Contract"))
             {
                 var entry = new Contract
@@ -44,57 +42,18 @@ namespace TorvoZo.Stubs.BackOffice
             }
         }
 
-        /// <summary>The base address the client's BaseUrl points at.</summary>
-        public Uri Address { get; }
-
-        public void Start()
+        /// <summary>Answers at the base address the client's BaseUrl points at.</summary>
+        protected override object Answer(HttpListenerContext context, ref int status)
         {
-            _listener.Prefixes.Add(Address.AbsoluteUri);
-            _listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (_listener.IsListening)
+            if (!Authenticated(context.Request.Headers["Authorization"]))
             {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch { return; }
-                int status = 200;
-                object answer;
-                try
-                {
-                    if (!Authenticated(context.Request.Headers["Authorization"]))
-                    {
-                        status = 401;
-                        answer = "Not authenticated";
-                    }
-                    else
-                    {
-                        string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                        string path = context.Request.Url.AbsolutePath.Substring(Address.AbsolutePath.Length).Trim('/');
-                        lock (_lock)
-                            answer = Handle(context.Request.HttpMethod, path.Split('/'), context.Request.QueryString, body, ref status);
-                    }
-                }
-                catch (Exception e)
-                {
-                    status = 500;
-                    answer = e.Message;
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json";
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                status = 401;
+                return "Not authenticated";
             }
+            string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+            string path = context.Request.Url.AbsolutePath.Substring(Address.AbsolutePath.Length).Trim('/');
+            lock (_lock)
+                return Handle(context.Request.HttpMethod, path.Split('/'), context.Request.QueryString, body, ref status);
         }
 
         /// <summary>Basic credentials: "client=...,user=...[,workingClient=...,sc=...,pos=...]:password".</summary>
