@@ -101,6 +101,9 @@ namespace TorvoZo.ApplicationBase.ContactGui
          // All four fields bind through the same BindingSource and so share one binding manager.
          // Ending the edit here commits pending text from every field into the criteria. Call it
          // before reading SearchCriteria.
+         // Mono's binding manager ends the edit without taking the fields' text first, as the .NET Framework's does.
+         foreach (Binding binding in tbxLastName.DataBindings["Text"].BindingManagerBase.Bindings)
+            binding.WriteValue();
          tbxLastName.DataBindings["Text"].BindingManagerBase.EndCurrentEdit();
       }
 
