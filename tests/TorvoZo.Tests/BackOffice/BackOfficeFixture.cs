@@ -11,7 +11,7 @@ using Xunit;
 namespace TorvoZo.Tests.BackOffice
 {
     /// <summary>
-    /// One back-office stand-in (SOAP services, the REST contract service, the green-pass server) on free 127.0.0.1 ports for all
+    /// One back-office stand-in (SOAP services, the REST contract service and contact search, the green-pass server) on free 127.0.0.1 ports for all
     /// the tests that talk to it. Mono's WCF server can't open two hosts of the same service paths at once
     /// ("Prefix already in use"; calls then time out), so those tests share this one in one collection.
     /// </summary>
@@ -24,6 +24,9 @@ namespace TorvoZo.Tests.BackOffice
             // Its own port: beside Mono's WCF listener an HttpListener can't bind 127.0.0.1 on the same port.
             Contracts = new ContractService(new Uri("http://127.0.0.1:" + FreePort() + "/"));
             Contracts.Start();
+            // Beside the contract service, as the stand-in program starts it.
+            ContactSearch = new ContactSearchService(new Uri("http://127.0.0.1:" + Contracts.Address.Port + "/"));
+            ContactSearch.Start();
             GreenPass = StartGreenPass();
         }
 
@@ -65,11 +68,14 @@ namespace TorvoZo.Tests.BackOffice
 
         public ContractService Contracts { get; }
 
+        public ContactSearchService ContactSearch { get; }
+
         public GreenPassServer GreenPass { get; }
 
         public void Dispose()
         {
             GreenPass.Dispose();
+            ContactSearch.Dispose();
             Contracts.Dispose();
             Host.Dispose();
         }

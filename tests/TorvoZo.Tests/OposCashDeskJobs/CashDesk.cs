@@ -45,8 +45,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
         }
 
-        /// <summary>The app settings: custom URIs on, each service under the given base.</summary>
-        public static void PointSettingsAt(Func<string, string> uriOf)
+        /// <summary>The app settings: custom URIs on, each service under the given base (the contact search where given).</summary>
+        public static void PointSettingsAt(Func<string, string> uriOf, string contactSearchUri = null)
         {
             AppSettings s = AppSettings.Default;
             s.UseCustomUris = true;
@@ -55,7 +55,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             s.PermissionServiceUri = uriOf("webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
             s.SalesServiceUri = uriOf("webservice/sc/v16/services/DTASalesServiceInterfacePort");
             s.ContactServiceUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
-            s.ContactSearchUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
+            s.ContactSearchUri = contactSearchUri ?? uriOf(TorvoZo.Stubs.BackOffice.ContactSearchService.ServicePath);
             s.ConfigurationServiceUri = uriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
             s.SalesMessageServiceUri = uriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort");
             s.PaymentShiftServiceUri = uriOf("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort");
@@ -88,7 +88,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             // Some tests set the invariant culture on their thread.
             AsOnAWindowsHost();
-            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString());
             var form = new DeskForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString(), password));
             form.StartAsShown();
             return form;
@@ -164,7 +164,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public static VintageOposForm ShowMainWindow(BackOfficeFixture backOffice)
         {
             AsOnAWindowsHost();
-            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString());
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString());
             var window = new VintageOposForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString()));
             // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
             window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
