@@ -150,7 +150,7 @@ namespace TorvoZo.Stubs.BackOffice
         {
             return new Catalog
             {
-                AttributeTypes = new AttributeType[0],
+                AttributeTypes = catalog.Elements("StringAttributeType").Select(StringAttributeType).ToArray(),
                 Taxes = catalog.Elements("Tax").Select(Tax).ToArray(),
                 TaxModels = catalog.Elements("TaxModel").Select(TaxModel).ToArray(),
                 TicketMedias = catalog.Elements("TicketMedia").Select(TicketMedia).ToArray(),
@@ -177,6 +177,11 @@ namespace TorvoZo.Stubs.BackOffice
                 Percentage = (decimal)tax.Attribute("percentage"),
                 ValidFrom = (DateTime)tax.Attribute("validFrom")
             };
+        }
+
+        private static AttributeType StringAttributeType(XElement attributeType)
+        {
+            return new StringAttributeType { Id = (string)attributeType.Attribute("id"), Name = Texts(attributeType), Active = true };
         }
 
         // A medium tickets are issued on, of a type="..." of the medium types.

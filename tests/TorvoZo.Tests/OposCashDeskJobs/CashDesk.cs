@@ -185,6 +185,34 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             return window;
         }
 
+        /// <summary>
+        /// A sale at the main window shown and booted as the program's start leaves it (<see cref="ShowMainWindow"/>, under the
+        /// window thread's context): <paramref name="pick"/> fills the order panel as the cashier does (no dialog opening), Buy is
+        /// run to its end (<see cref="RunToItsEnd"/>) and <paramref name="check"/> looks at the order sold; then the window closes.
+        /// </summary>
+        public static void SellAtTheMainWindow(BackOfficeFixture backOffice, Action<VintageOposForm> pick, Action<Order> check)
+        {
+            InstallReceiptTemplate("Receipt.xsl");
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
+            VintageOposForm window = ShowMainWindow(backOffice);
+            try
+            {
+                CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+                using (CloseDialogsOf(window, dialogs))
+                    pick(window);
+                Xunit.Assert.Empty(dialogs);
+                check(RunToItsEnd(window, dialogs, completions, () => OrderPanelTests.Click(window, "buttonBuy")).OrderX);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CloseMainWindow(window);
+            }
+        }
+
         /// <summary>Closes the main window as the cashier does (the shutdown confirmed) and ends its program as
         /// <see cref="Close(DeskForm)"/> does.</summary>
         public static void CloseMainWindow(VintageOposForm window)

@@ -1,21 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using TorvoZo.Opos.ContingentService;
 using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Tests.BackOffice;
-using TorvoZo.Tests.ContingentService;
 using TorvoZo.Tests.SalesServicesJobs;
 using Xunit;
-using AppSettings = TorvoZo.OposCashDesk.Properties.Settings;
+using Resources = TorvoZo.OposCashDesk.Properties.Resources;
 
 namespace TorvoZo.Tests.OposCashDeskJobs
 {
     /// <summary>
-    /// The contingent check of a basket line (<see cref="ContingentManager.ReserveContingentTicketOrderItem"/>, as the
-    /// document calls it for each contingent ticket line it adds) against a contingent REST service on 127.0.0.1 that the
-    /// desk's settings name (<c>csUri</c>, <c>csUser</c>, <c>csPassword</c>: what the desk keeps of a point of sale's
-    /// contingent system), for a product of the back-office stand-in that carries a contingent system and service id.
+    /// A product of the back-office stand-in sold against the places of a contingent system ("Ski school morning": contingent
+    /// system 1, service SKISCHOOL), which the desk's <see cref="ContingentManager"/> asks at the address, user and password the
+    /// point of sale's properties name (<c>ContingentSystemLink_1</c>...): the contingent system stand-in of the back-office fixture.
     /// </summary>
     [Collection("BackOffice")]
     public sealed class ContingentCheckTests
@@ -29,53 +29,60 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             _backOffice = backOffice;
         }
 
+        /// <summary>
+        /// At the main window: "Ski school morning", a piece for the adult row, Buy: the keycard is produced and the order booked,
+        /// its place booked at the contingent system (the booking unused), where the day has one place less.
+        /// </summary>
         [Fact]
-        public void ReservesAPlaceForEachTicketOfTheLine_AtTheServiceTheSettingsName()
+        public void SkiSchoolMorningForAnAdultBought_IsProducedBookedAndItsPlaceBooked()
         {
-            var answers = new Dictionary<string, KeyValuePair<int, string>>
+            int places = PlacesLeftToday();
+            CashDesk.SellAtTheMainWindow(_backOffice, window =>
             {
-                { "GetAvailableContingent", ContingentServiceClientTests.Ok("{\"Products\":[{\"Id\":\"P7\",\"ServiceId\":\"SKISCHOOL\",\"Name\":\"Ski school morning\",\"Contingent\":5,\"Overbooking\":\"False\"}]}") },
-                { "ReserveProduct", ContingentServiceClientTests.Ok("{\"ReservationId\":\"R1\"}") },
-            };
-            // The contingent service on 127.0.0.1 of the client's own tests.
-            using (var service = new ContingentServiceClientTests.Service(answers))
+                OrderPanelTests.Pick(window, "Ski school morning");
+                OrderPanelTests.AddOne(window, "Adult");
+            }, sold =>
+            {
+                TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
+                Assert.NotNull(keycard.Identification);
+                Assert.Equal("Ski school morning", Assert.Single(OrderPanelTests.BookedOrderOf(_backOffice, keycard).OrderItems).ProductName);
+                Assert.Equal("Unused", ContingentSystem().GetBookingStatus(keycard.GetContingentBookingIdAttributeValue()).Status);
+                Assert.Equal(places - 1, PlacesLeftToday());
+            });
+        }
+
+        /// <summary>A line asking for more places than the day has left is refused before any is reserved, naming those left.</summary>
+        [Fact]
+        public void MorePlacesThanLeft_AreRefusedNamingThoseLeft()
+        {
             using (var ssm = new SalesServiceManagerFixture(_backOffice))
             {
-                AppSettings settings = AppSettings.Default;
-                try
-                {
-                    // Contingent system 1 (the product's), as the desk stores it from the point of sale's settings.
-                    settings.csUri = OposDataProtection.Encrypt("1 " + service.Uri);
-                    settings.csUser = OposDataProtection.Encrypt("desk1");
-                    settings.csPassword = OposDataProtection.Encrypt("secret");
+                int places = PlacesLeftToday();
+                Order order = ssm.Manager.CreateOrder(DateTime.Now, true);
+                OrderItem orderItem = ssm.Manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(SkiSchoolMorningId),
+                    new Quantity(places + 1, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
+                TicketOrderItem contingentItem = Assert.Single(orderItem.GetContingentTicketOrderItems());
 
-                    Order order = ssm.Manager.CreateOrder(DateTime.Now, true);
-                    OrderItem orderItem = ssm.Manager.AddOrderItem(order, ssm.Catalog.Catalog.GetProduct(SkiSchoolMorningId),
-                        new Quantity(1m, QuantityUnit.ItemQuantityUnit), DateTime.Today, false, false, false, true);
-                    TicketOrderItem contingentItem = Assert.Single(orderItem.GetContingentTicketOrderItems());
+                var dialogs = new List<string>();
+                bool reserved;
+                using (CashDesk.CloseDialogsOf(null, dialogs))
+                    reserved = ContingentManager.ReserveContingentTicketOrderItem(contingentItem, DateTime.Today, ssm.Manager);
 
-                    var dialogs = new List<string>();
-                    bool reserved;
-                    using (CashDesk.CloseDialogsOf(null, dialogs))
-                        reserved = ContingentManager.ReserveContingentTicketOrderItem(contingentItem, DateTime.Today, ssm.Manager);
-
-                    Assert.True(reserved, string.Join(" | ", dialogs));
-                    Assert.Empty(dialogs);
-                    // The line's validity: from its day, a year long (the product names no validity category).
-                    string period = "from=" + DateTime.Today.ToString("s") + "&to=" + DateTime.Today.AddYears(1).ToString("s");
-                    Assert.Equal(new[]
-                    {
-                        "GetAvailableContingent?serviceId=SKISCHOOL&" + period,
-                        "ReserveProduct/P7?quantity=1&" + period,
-                    }, service.Requests);
-                    Assert.Equal("desk1", service.User);
-                    Assert.Equal("secret", service.Pass);
-                }
-                finally
-                {
-                    settings.Reload();
-                }
+                Assert.False(reserved);
+                Assert.Contains(string.Format(Resources.VintageOpos_NotEnoughProductsAvailableForTimePeriod, places), Assert.Single(dialogs));
+                Assert.Equal(places, PlacesLeftToday());
             }
+        }
+
+        /// <summary>The contingent system of the fixture, as the desk's user there (Data/Contingents.xml).</summary>
+        private ContingentServiceClient ContingentSystem()
+        {
+            return new ContingentServiceClient(_backOffice.ContingentSystem.Address.AbsoluteUri, "valley", "snowflake");
+        }
+
+        private int PlacesLeftToday()
+        {
+            return ContingentSystem().GetAvailableProductContingent("SKISCHOOL", DateTime.Today, DateTime.MaxValue).Products.Single().Contingent;
         }
     }
 }

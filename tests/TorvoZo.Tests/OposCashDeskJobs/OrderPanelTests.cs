@@ -63,48 +63,36 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         [Fact]
         public void DayPassForAnAdultAndAChildAdded_KeycardDayPassBought_IsBookedProducedAndOnTheReceipt()
         {
-            CashDesk.InstallReceiptTemplate("Receipt.xsl");
-            var dialogs = new List<string>();
-            var completions = new List<CashDeskControllerEventArgs>();
-            SynchronizationContext testContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
-            VintageOposForm window = CashDesk.ShowMainWindow(_backOffice);
-            try
+            CashDesk.SellAtTheMainWindow(_backOffice, window =>
             {
                 CallAndWaitOnTheWindowsThread(_backOffice.Host.UriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort"));
-                CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
-
-                using (CashDesk.CloseDialogsOf(window, dialogs))
-                {
-                    Pick(window, "Day pass");
-                    AddOne(window, "Adult");
-                    AddOne(window, "Child");
-                    Click(window, "buttonAddToShoppingBasket");
-                    Pick(window, "Keycard day pass");
-                    AddOne(window, "Adult");
-                }
-                Assert.Empty(dialogs);
-                Order sold = CashDesk.RunToItsEnd(window, dialogs, completions, () => Click(window, "buttonBuy")).OrderX;
-
+                Pick(window, "Day pass");
+                AddOne(window, "Adult");
+                AddOne(window, "Child");
+                Click(window, "buttonAddToShoppingBasket");
+                Pick(window, "Keycard day pass");
+                AddOne(window, "Adult");
+            }, sold =>
+            {
                 // Its keycard produced; the back office has the order booked and finds it by the card, as reading the card does.
                 TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
                 Assert.NotNull(keycard.Identification);
-                using (var ssm = new SalesServiceManagerFixture(_backOffice))
-                {
-                    var criteria = new OrderSearchCriteria(new OrderPagingRequestData(10, 0, new OrderSortOrder(OrderSortOrderAttribute.Date, false)),
-                        IdentificationHelper.CreateIdentificationSearchCriteria(keycard.Identification)) { RestrictToNormalOrders = false, RestrictToOwnSalesChannel = false };
-                    Order booked = Assert.Single(ssm.Manager.GetOrders(criteria, true).Orders);
-                    Assert.Equal(new[] { "Day pass Adult", "Day pass Child", "Keycard day pass Adult" },
-                        booked.OrderItems.Select(item => item.ProductName + " " + item.ConsumerCategory.DisplayName).OrderBy(name => name));
-                }
+                Assert.Equal(new[] { "Day pass Adult", "Day pass Child", "Keycard day pass Adult" },
+                    BookedOrderOf(_backOffice, keycard).OrderItems.Select(item => item.ProductName + " " + item.ConsumerCategory.DisplayName).OrderBy(name => name));
                 string receipt = new StreamReader(CashDeskEngine.Instance.FetchReceipt(false)).ReadToEnd();
                 Assert.Contains("Day pass", receipt);
                 Assert.Contains("Keycard day pass", receipt);
-            }
-            finally
+            });
+        }
+
+        /// <summary>The order the back office has booked with the keycard, found by the card as reading the card does.</summary>
+        internal static Order BookedOrderOf(BackOfficeFixture backOffice, TicketItem keycard)
+        {
+            using (var ssm = new SalesServiceManagerFixture(backOffice))
             {
-                SynchronizationContext.SetSynchronizationContext(testContext);
-                CashDesk.CloseMainWindow(window);
+                var criteria = new OrderSearchCriteria(new OrderPagingRequestData(10, 0, new OrderSortOrder(OrderSortOrderAttribute.Date, false)),
+                    IdentificationHelper.CreateIdentificationSearchCriteria(keycard.Identification)) { RestrictToNormalOrders = false, RestrictToOwnSalesChannel = false };
+                return Assert.Single(ssm.Manager.GetOrders(criteria, true).Orders);
             }
         }
 
@@ -121,7 +109,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>The cashier clicks the product's tile on its tab of the product panel.</summary>
-        private static void Pick(Form window, string product)
+        internal static void Pick(Form window, string product)
         {
             Button tile = ControlsOf(window).OfType<ImageButton>().Single(button => button.Text == product);
             var tab = (TabPage)tile.Parent.Parent;
@@ -130,7 +118,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>The cashier clicks the plus of the category's row in the order panel; the row takes it after a pause.</summary>
-        private static void AddOne(Form window, string consumerCategory)
+        internal static void AddOne(Form window, string consumerCategory)
         {
             Button plus = ControlsOf(window).OfType<Button>()
                 .Single(button => button.Name == "buttonPlus" && ((OrderItem)button.Tag).ConsumerCategory.DisplayName == consumerCategory);
@@ -145,7 +133,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
         }
 
-        private static void Click(Form window, string button)
+        internal static void Click(Form window, string button)
         {
             ((Button)window.Controls.Find(button, true).Single()).PerformClick();
         }
