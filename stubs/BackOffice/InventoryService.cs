@@ -1,5 +1,5 @@
 // Stand-in for the back office's inventory service (part 049's client): builds the catalogues of
-// Data/Inventory.xml (taxes, tax models, categories, time periods, price lists, products with their
+// Data/Inventory.xml (string attribute types, taxes, tax models, categories, time periods, price lists, products with their
 // price maps and attributes), hands out catalogues, products and price lists by id and calculates the price of a
 // product for its categories from its price list and the taxes of its tax model.
 using System;
@@ -150,7 +150,7 @@ namespace TorvoZo.Stubs.BackOffice
         {
             return new Catalog
             {
-                AttributeTypes = new AttributeType[0],
+                AttributeTypes = catalog.Elements("StringAttributeType").Select(StringAttributeType).ToArray(),
                 Taxes = catalog.Elements("Tax").Select(Tax).ToArray(),
                 TaxModels = catalog.Elements("TaxModel").Select(TaxModel).ToArray(),
                 TicketMedias = catalog.Elements("TicketMedia").Select(TicketMedia).ToArray(),
@@ -164,6 +164,11 @@ namespace TorvoZo.Stubs.BackOffice
                 Products = catalog.Elements("Product").Select(Product).ToArray(),
                 ReferencedProducts = new Product[0]
             };
+        }
+
+        private static AttributeType StringAttributeType(XElement attributeType)
+        {
+            return new StringAttributeType { Id = (string)attributeType.Attribute("id"), Name = Texts(attributeType), Active = true };
         }
 
         private static Tax Tax(XElement tax)
