@@ -275,12 +275,13 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>Starts the desk's worker as the window does and pumps the window until the controller hears its end,
-        /// the cashier taking the shift payment; the end, done.</summary>
-        public static CashDeskControllerEventArgs RunToItsEnd(Form form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start)
+        /// the cashier taking the shift payment (and answering the dialogs <paramref name="answer"/> knows); the end, done.</summary>
+        public static CashDeskControllerEventArgs RunToItsEnd(Form form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start,
+            Func<Form, bool> answer = null)
         {
             SynchronizationContext testContext = SynchronizationContext.Current;
             int before = completions.Count;
-            using (CloseDialogsOf(form, dialogs, PayAtTheDesk))
+            using (CloseDialogsOf(form, dialogs, dialog => PayAtTheDesk(dialog) || answer != null && answer(dialog)))
             {
                 start();
                 SynchronizationContext.SetSynchronizationContext(testContext);

@@ -121,7 +121,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>The cashier clicks the product's tile on its tab of the product panel.</summary>
-        private static void Pick(Form window, string product)
+        internal static void Pick(Form window, string product)
         {
             Button tile = ControlsOf(window).OfType<ImageButton>().Single(button => button.Text == product);
             var tab = (TabPage)tile.Parent.Parent;
@@ -130,7 +130,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>The cashier clicks the plus of the category's row in the order panel; the row takes it after a pause.</summary>
-        private static void AddOne(Form window, string consumerCategory)
+        internal static void AddOne(Form window, string consumerCategory)
         {
             Button plus = ControlsOf(window).OfType<Button>()
                 .Single(button => button.Name == "buttonPlus" && ((OrderItem)button.Tag).ConsumerCategory.DisplayName == consumerCategory);
@@ -145,12 +145,12 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
         }
 
-        private static void Click(Form window, string button)
+        internal static void Click(Form window, string button)
         {
             ((Button)window.Controls.Find(button, true).Single()).PerformClick();
         }
 
-        private static IEnumerable<Control> ControlsOf(Control control)
+        internal static IEnumerable<Control> ControlsOf(Control control)
         {
             foreach (Control child in control.Controls)
             {

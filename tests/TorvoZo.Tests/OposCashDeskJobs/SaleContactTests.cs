@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TorvoZo.ApplicationBase.ContactGui;
+using TorvoZo.ApplicationBase.OrderGui;
+using TorvoZo.Common.Financial;
+using TorvoZo.OposCashDesk;
+using TorvoZo.Oss.Orders;
+using TorvoZo.Tests.BackOffice;
+using Xunit;
+
+namespace TorvoZo.Tests.OposCashDeskJobs
+{
+    /// <summary>
+    /// The contact step of a sale at the main window: a product that takes its holder's photo asks for the holder
+    /// (VintageOposOrderItemDataProvider's contact dialog, then the photo selection); the order carries the holder's name
+    /// to the back office as a reporting attribute of the ticket (SalesServiceManager.CompleteOrderForReporting), which the
+    /// green-pass check and the order history show.
+    /// </summary>
+    [Collection("BackOffice")]
+    public sealed class SaleContactTests
+    {
+        private readonly BackOfficeFixture _backOffice;
+
+        public SaleContactTests(BackOfficeFixture backOffice)
+        {
+            _backOffice = backOffice;
+        }
+
+        /// <summary>
+        /// The cashier picks "Season pass" and a piece for an adult and buys; in the contact dialog creates the holder as a new
+        /// contact, its photo taken with the camera; in the photo selection takes it with the camera again: the payment asks
+        /// for the season pass's price, the keycard is produced, the green-pass check after it and the order's ticket line in
+        /// the order history name the holder.
+        /// </summary>
+        [Fact]
+        public void SeasonPassSoldToANewContact_IsBookedWithTheHoldersNameOnItsTicket()
+        {
+            CashDesk.InstallReceiptTemplate("Receipt.xsl");
+            string picture = Path.Combine(Path.GetTempPath(), "camera-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(64, 48))
+                bitmap.Save(picture, ImageFormat.Png);
+            Environment.SetEnvironmentVariable("CAMERA_PICTURE", picture);
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            var ticketLines = new List<string>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
+            VintageOposForm window = CashDesk.ShowMainWindow(_backOffice);
+            try
+            {
+                CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+                using (CashDesk.CloseDialogsOf(window, dialogs))
+                {
+                    OrderPanelTests.Pick(window, "Season pass");
+                    OrderPanelTests.AddOne(window, "Adult");
+                }
+                Order sold = CashDesk.RunToItsEnd(window, dialogs, completions, () => OrderPanelTests.Click(window, "buttonBuy"),
+                    dialog => CreateContact(dialog) || TakePhoto(dialog)).OrderX;
+
+                Assert.Equal(new Money(590m, "EUR"), sold.Price.ActualPrice);
+                TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
+                Assert.NotNull(keycard.Identification);
+                // The green-pass check after the production (closed without a registration).
+                Assert.Contains(dialogs, dialog => dialog.StartsWith("GreenPassCheckInForm:") && dialog.Contains("Hanna Tester"));
+
+                // The order history, as the window's History opens it: the order found by its confirmation number.
+                using (CashDesk.CloseDialogsOf(window, dialogs, dialog => FindOrder(dialog, sold.ConfirmationNumber, ticketLines)))
+                    window.ShowOrderHistory(null);
+                Assert.EndsWith(" / Hanna Tester", Assert.Single(ticketLines));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CashDesk.CloseMainWindow(window);
+                Environment.SetEnvironmentVariable("CAMERA_PICTURE", null);
+                File.Delete(picture);
+            }
+        }
+
+        /// <summary>In the contact dialog the cashier asks for a new contact, types the holder's names, captures the photo and OKs.</summary>
+        private static bool CreateContact(Form dialog)
+        {
+            if (dialog is ContactSelectForm)
+            {
+                dialog.BeginInvoke(new Action(((Button)dialog.Controls.Find("btnNewContact", true).Single()).PerformClick));
+                return true;
+            }
+            if (!(dialog is B2CContactForm))
+                return false;
+            foreach (var name in new[] { Tuple.Create("tbxFirstName", "Hanna"), Tuple.Create("tbxLastName", "Tester") })
+            {
+                var textBox = (TextBox)dialog.Controls.Find(name.Item1, true).Single();
+                textBox.Text = name.Item2;
+                textBox.DataBindings["Text"].WriteValue();
+            }
+            var expand = (Button)dialog.Controls.Find("buttonCollapse", true).Single();
+            var capture = (Button)dialog.Controls.Find("btnPhotoCapture", true).Single();
+            var ok = (Button)dialog.Controls.Find("buttonOK", true).Single();
+            dialog.BeginInvoke(new Action(() =>
+            {
+                // The form opens collapsed, its photo hidden.
+                if (expand.Text == TorvoZo.ApplicationBase.Properties.Resources.ButtonCollapseMore)
+                    expand.PerformClick();
+                capture.PerformClick();
+                ok.PerformClick();
+            }));
+            return true;
+        }
+
+        /// <summary>
+        /// In the photo selection the cashier takes the photo with the camera, and OK; in the capture form the camera's button
+        /// captures once the camera's picture shows, and OK once it is taken.
+        /// </summary>
+        private static bool TakePhoto(Form dialog)
+        {
+            if (!(dialog is PhotoUploadForm || dialog is PhotoCaptureForm))
+                return false;
+            List<Button> buttons = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToList();
+            Button camera = buttons.Single(b => b.Text == TorvoZo.ApplicationBase.Properties.Resources.PhotoUploadForm_Capture);
+            Button ok = buttons.Single(b => b.DialogResult == DialogResult.OK);
+            dialog.BeginInvoke(new Action(() =>
+            {
+                foreach (Button button in new[] { camera, ok })
+                {
+                    DateTime end = DateTime.UtcNow.AddSeconds(20);
+                    while (!button.Enabled && DateTime.UtcNow < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    button.PerformClick();
+                }
+                if (!ok.Enabled)
+                    dialog.Close();
+            }));
+            return true;
+        }
+
+        /// <summary>In the order history the cashier searches the order by its confirmation number; the lines of its tickets.</summary>
+        private static bool FindOrder(Form dialog, string confirmationNumber, List<string> ticketLines)
+        {
+            if (!(dialog is OrderHistoryForm))
+                return false;
+            dialog.BeginInvoke(new Action(() =>
+            {
+                ((TextBox)dialog.Controls.Find("textBoxOrderConfirmationNumber", true).Single()).Text = confirmationNumber;
+                ((Button)dialog.Controls.Find("buttonSearch", true).Single()).PerformClick();
+                var tree = (TreeView)dialog.Controls.Find("orderTreeView", true).Single();
+                ticketLines.AddRange(tree.Nodes.Cast<TreeNode>().SelectMany(order => order.Nodes.Cast<TreeNode>())
+                    .SelectMany(item => item.Nodes.Cast<TreeNode>()).Where(node => node.Tag is TicketItem).Select(node => node.Text));
+                dialog.Close();
+            }));
+            return true;
+        }
+    }
+}
