@@ -138,7 +138,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             ((Button)window.Controls.Find(button, true).Single()).PerformClick();
         }
 
-        private static IEnumerable<Control> ControlsOf(Control control)
+        internal static IEnumerable<Control> ControlsOf(Control control)
         {
             foreach (Control child in control.Controls)
             {
