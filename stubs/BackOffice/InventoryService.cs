@@ -184,11 +184,6 @@ namespace TorvoZo.Stubs.BackOffice
             };
         }
 
-        private static AttributeType StringAttributeType(XElement attributeType)
-        {
-            return new StringAttributeType { Id = (string)attributeType.Attribute("id"), Name = Texts(attributeType), Active = true };
-        }
-
         // A medium tickets are issued on, of a type="..." of the medium types.
         private static TicketMedia TicketMedia(XElement ticketMedia)
         {
