@@ -293,6 +293,8 @@ namespace TorvoZo.OposCashDesk
                                     Trace.WriteException("Error code: " + ex.Detail.Errorcode.ToString() + " -  error message: " + ex.Detail.Message, ex, "Cashdesk", "OPOS");
                                     
                                     Trace.WriteException("ContingentManager.ReserveContingentTicketOrderItem: Could not reserve item!", ex, "Cashdesk", "OPOS");
+                                    // The wait form (a modal dialog on a worker thread) closed first: under Mono it keeps the message from being answered.
+                                    WaitFormManager.CloseWaitForm();
                                     StandardMessageBox.Show(Resources.VintageOpos_NoProductAvailableForTimePeriodAnyMore, Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.VintageOpos_ProductNotAvailable);
              
                                     //unreserve all reserved products
@@ -318,6 +320,8 @@ namespace TorvoZo.OposCashDesk
                                 catch (Exception ex)
                                 {
                                     Trace.WriteException("ContingentManager.ReserveContingentTicketOrderItem: Could not reserve item!", ex, "Cashdesk", "OPOS");
+                                    // The wait form (a modal dialog on a worker thread) closed first: under Mono it keeps the message from being answered.
+                                    WaitFormManager.CloseWaitForm();
                                     StandardMessageBox.Show(Resources.VintageOpos_NoProductAvailableForTimePeriodAnyMore, Resources.OposCashDesk, MessageBoxButtons.OK, MessageBoxIcon.Error, Resources.VintageOpos_ProductNotAvailable);
 
                                     //unreserve all reserved products
