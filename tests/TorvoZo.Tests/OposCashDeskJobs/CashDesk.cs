@@ -192,6 +192,14 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         /// </summary>
         public static void SellAtTheMainWindow(BackOfficeFixture backOffice, Action<VintageOposForm> pick, Action<Order> check)
         {
+            SellAtTheMainWindow(backOffice, pick, null, (window, sold, dialogs) => check(sold));
+        }
+
+        /// <summary>The sale, Buy's dialogs that <paramref name="answer"/> knows answered; <paramref name="check"/> also sees the
+        /// window and the dialogs seen.</summary>
+        public static void SellAtTheMainWindow(BackOfficeFixture backOffice, Action<VintageOposForm> pick, Func<Form, bool> answer,
+            Action<VintageOposForm, Order, List<string>> check)
+        {
             InstallReceiptTemplate("Receipt.xsl");
             var dialogs = new List<string>();
             var completions = new List<CashDeskControllerEventArgs>();
@@ -204,7 +212,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 using (CloseDialogsOf(window, dialogs))
                     pick(window);
                 Xunit.Assert.Empty(dialogs);
-                check(RunToItsEnd(window, dialogs, completions, () => OrderPanelTests.Click(window, "buttonBuy")).OrderX);
+                check(window, RunToItsEnd(window, dialogs, completions, () => OrderPanelTests.Click(window, "buttonBuy"), answer).OrderX, dialogs);
             }
             finally
             {

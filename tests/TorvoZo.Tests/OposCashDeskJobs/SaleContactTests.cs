@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using TorvoZo.ApplicationBase.ContactGui;
 using TorvoZo.ApplicationBase.OrderGui;
 using TorvoZo.Common.Financial;
-using TorvoZo.OposCashDesk;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Tests.BackOffice;
 using Xunit;
@@ -41,43 +40,33 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         [Fact]
         public void SeasonPassSoldToANewContact_IsBookedWithTheHoldersNameOnItsTicket()
         {
-            CashDesk.InstallReceiptTemplate("Receipt.xsl");
             string picture = Path.Combine(Path.GetTempPath(), "camera-" + Guid.NewGuid().ToString("N") + ".png");
             using (var bitmap = new Bitmap(64, 48))
                 bitmap.Save(picture, ImageFormat.Png);
             Environment.SetEnvironmentVariable("CAMERA_PICTURE", picture);
-            var dialogs = new List<string>();
-            var completions = new List<CashDeskControllerEventArgs>();
             var ticketLines = new List<string>();
-            SynchronizationContext testContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new Program.WindowThreadContext());
-            VintageOposForm window = CashDesk.ShowMainWindow(_backOffice);
             try
             {
-                CashDeskEngine.Instance.Controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
-                using (CashDesk.CloseDialogsOf(window, dialogs))
+                CashDesk.SellAtTheMainWindow(_backOffice, window =>
                 {
                     OrderPanelTests.Pick(window, "Season pass");
                     OrderPanelTests.AddOne(window, "Adult");
-                }
-                Order sold = CashDesk.RunToItsEnd(window, dialogs, completions, () => OrderPanelTests.Click(window, "buttonBuy"),
-                    dialog => CreateContact(dialog) || TakePhoto(dialog)).OrderX;
+                }, dialog => CreateContact(dialog) || TakePhoto(dialog), (window, sold, dialogs) =>
+                {
+                    Assert.Equal(new Money(590m, "EUR"), sold.Price.ActualPrice);
+                    TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
+                    Assert.NotNull(keycard.Identification);
+                    // The green-pass check after the production (closed without a registration).
+                    Assert.Contains(dialogs, dialog => dialog.StartsWith("GreenPassCheckInForm:") && dialog.Contains("Hanna Tester"));
 
-                Assert.Equal(new Money(590m, "EUR"), sold.Price.ActualPrice);
-                TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
-                Assert.NotNull(keycard.Identification);
-                // The green-pass check after the production (closed without a registration).
-                Assert.Contains(dialogs, dialog => dialog.StartsWith("GreenPassCheckInForm:") && dialog.Contains("Hanna Tester"));
-
-                // The order history, as the window's History opens it: the order found by its confirmation number.
-                using (CashDesk.CloseDialogsOf(window, dialogs, dialog => FindOrder(dialog, sold.ConfirmationNumber, ticketLines)))
-                    window.ShowOrderHistory(null);
-                Assert.EndsWith(" / Hanna Tester", Assert.Single(ticketLines));
+                    // The order history, as the window's History opens it: the order found by its confirmation number.
+                    using (CashDesk.CloseDialogsOf(window, dialogs, dialog => FindOrder(dialog, sold.ConfirmationNumber, ticketLines)))
+                        window.ShowOrderHistory(null);
+                    Assert.EndsWith(" / Hanna Tester", Assert.Single(ticketLines));
+                });
             }
             finally
             {
-                SynchronizationContext.SetSynchronizationContext(testContext);
-                CashDesk.CloseMainWindow(window);
                 Environment.SetEnvironmentVariable("CAMERA_PICTURE", null);
                 File.Delete(picture);
             }
