@@ -1,6 +1,6 @@
-// Part of the back-office stand-in: the base of its REST services (contract service, contact search), an HttpListener
-// on their address that answers each request as JSON with the status and answer the service gives (an exception:
-// 500 and its message).
+// Part of the back-office stand-in: the base of its REST services (contract service, contact search; the contingent system
+// stand-in links this file too), an HttpListener on their address that answers each request as JSON with the status and
+// answer the service gives (an exception: 500 and its message).
 using System;
 using System.Net;
 using System.Text;

@@ -16,23 +16,21 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Xml.Linq;
-using Newtonsoft.Json;
 using TorvoZo.Opos.ContingentService;
+using TorvoZo.Stubs.BackOffice;
 
 // The interface version it answers.
 [assembly: AssemblyVersion("1.0.0.0")]
 
 namespace TorvoZo.Stubs.ContingentService
 {
-    public sealed class ContingentServer : IDisposable
+    public sealed class ContingentServer : JsonService
     {
         /// <summary>The error codes of its faults.</summary>
         public const int UnknownProduct = 1, NoPlaceLeft = 2, UnknownReservation = 3, UnknownBooking = 4;
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, string> _users;
         private readonly List<Product> _products;
         private readonly Dictionary<string, Hold> _reservations = new Dictionary<string, Hold>();
@@ -42,8 +40,8 @@ namespace TorvoZo.Stubs.ContingentService
         /// <param name="address">The base address the point of sale's ContingentSystemLink_ names (its functions below it).</param>
         /// <param name="dataFile">Its data, else Data/Contingents.xml beside the assembly.</param>
         public ContingentServer(Uri address, string dataFile = null)
+            : base(address)
         {
-            Address = address;
             // CodeBase, not Location: a test runner may run a shadow copy of the assembly, without the Data folder.
             DataFile = dataFile ?? Path.Combine(Path.GetDirectoryName(new Uri(typeof(ContingentServer).Assembly.CodeBase).LocalPath), "Data", "Contingents.xml");
             XElement data = XElement.Load(DataFile);
@@ -57,59 +55,35 @@ namespace TorvoZo.Stubs.ContingentService
             })).ToList();
         }
 
-        public Uri Address { get; }
-
         public string DataFile { get; }
 
-        public void Start()
+        protected override object Answer(HttpListenerContext context, ref int status)
         {
-            _listener.Prefixes.Add(Address.AbsoluteUri.TrimEnd('/') + "/");
-            _listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (_listener.IsListening)
+            string password;
+            if (!_users.TryGetValue(context.Request.Headers["X-User"] ?? "", out password) || password != context.Request.Headers["X-Pass"])
             {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
-                catch { return; }
-                object answer = null;
-                try
-                {
-                    string password;
-                    if (!_users.TryGetValue(context.Request.Headers["X-User"] ?? "", out password) || password != context.Request.Headers["X-Pass"])
-                        context.Response.StatusCode = 401;
-                    else
-                    {
-                        string[] path = context.Request.Url.AbsolutePath.Substring(Address.AbsolutePath.TrimEnd('/').Length + 1).Split('/');
-                        lock (_products)
-                            answer = Answer(path[0], path.Length > 1 ? Uri.UnescapeDataString(path[1]) : null, context.Request.QueryString);
-                        if (answer == null)
-                            context.Response.StatusCode = 404;
-                    }
-                }
-                catch (Fault fault)
-                {
-                    context.Response.StatusCode = 500;
-                    answer = new ContingentServiceErrorResponse { Errorcode = fault.Code, Message = fault.Message };
-                }
-                catch (Exception e)
-                {
-                    context.Response.StatusCode = 400;
-                    answer = e.Message;
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-                context.Response.ContentType = "application/json";
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                status = 401;
+                return null;
+            }
+            try
+            {
+                string[] path = context.Request.Url.AbsolutePath.Substring(Address.AbsolutePath.TrimEnd('/').Length + 1).Split('/');
+                object answer;
+                lock (_products)
+                    answer = Answer(path[0], path.Length > 1 ? Uri.UnescapeDataString(path[1]) : null, context.Request.QueryString);
+                if (answer == null)
+                    status = 404;
+                return answer;
+            }
+            catch (Fault fault)
+            {
+                status = 500;
+                return new ContingentServiceErrorResponse { Errorcode = fault.Code, Message = fault.Message };
+            }
+            catch (Exception e)
+            {
+                status = 400;
+                return e.Message;
             }
         }
 
