@@ -203,6 +203,7 @@ namespace TorvoZo.Oss.SalesServices
                     AddOfflineDataEntry(new SaveContactImageOfflineDataEntry(contact.Id, contactImage), reason);
                     return true;
                 });
+            contact.ImageExists = true;
         }
 
         /// <summary>

@@ -64,12 +64,16 @@ namespace TorvoZo.ApplicationBase.ContactGui
             _originalPanelAddressHeight = ctrlAddress.Height;
             _originalPanelGDPR = ctrlDataPrivacy.Height;
             _originalPanelContactHeight = ctrlB2CContact.Height;
-            var rect = base.RectangleToScreen(base.ClientRectangle);
-            // Distance from the window's outer top to its client area on screen. Height includes
-            // this non-client part, so the collapsed height must add it.
-            _titleHeight = rect.Top - this.Top;
+            // The window's non-client height (title bar and borders). Height includes it, so the
+            // collapsed height must add it. Taken from the sizes: under Mono the client area's
+            // screen position is the window's own, so the distance between the two tops is 0.
+            _titleHeight = Height - ClientSize.Height;
 
             this.buttonOK.Click += new System.EventHandler(this.ButtonOK_Click);
+            // The Click handler sets DialogResult itself once the contact is saved. A button's
+            // DialogResult closes a modal form under Mono at once, before a failed save could
+            // keep it open.
+            this.buttonOK.DialogResult = DialogResult.None;
             this.buttonCancel.Click += new System.EventHandler(this.ButtonCancel_Click);
 
             Text = _caption;
@@ -369,9 +373,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
             {
                 string errMessage = CreateErrorMessage(exc);
                 StandardMessageBox.Show(this, errMessage, _caption, MessageBoxButtons.OK, MessageBoxIcon.Error, "");
-                // buttonOK carries DialogResult.OK from the designer, so a modal form would close
-                // on the click anyway. Resetting to None keeps the dialog open after a failed save
-                // so the user can correct the input.
+                // None keeps the dialog open after a failed save so the user can correct the input.
                 DialogResult = DialogResult.None;
             }
         }

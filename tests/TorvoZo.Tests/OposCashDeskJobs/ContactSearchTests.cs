@@ -85,6 +85,70 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>
+        /// New contact in the desk's contact form, which opens collapsed: Ok with the first name missing says so and keeps the
+        /// form open with what was typed; the first name typed then and Ok create the contact, which the contact form lists.
+        /// </summary>
+        [Fact]
+        public void NewContact_AMistakeKeepsTheFormAndItsInput_TheCorrectedOkCreatesTheContact()
+        {
+            DeskForm desk = CashDesk.Boot(_backOffice);
+            try
+            {
+                var dialogs = new List<string>();
+                var seen = new List<string>();
+                string lastName = "Valid" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                using (var form = new ContactManagementForm(new ContactFormHeader(Resources.B2C_ContactManagement), desk.Doc.SalesServiceManager,
+                    desk.Doc.Settings, true, null, null, SalesServiceManagerController.GetB2CContactTypeData(), SalesServiceManagerController.GetB2CContactTypesData()))
+                using (CashDesk.CloseDialogsOf(form, dialogs, dialog => dialog is B2CContactForm && FillIn(dialog, lastName, seen)))
+                {
+                    var grid = (DataGridView)form.Controls.Find("b2CContactDataGridView", true)[0];
+                    var newContact = (Button)form.Controls.Find("btnNewContact", true)[0];
+                    ShowAsTheDeskDoes(form, (() => form.BeginInvoke(new Action(newContact.PerformClick)),
+                        () => grid.Rows.Cast<DataGridViewRow>().Any(r => ((Contact)r.DataBoundItem).LastName == lastName)));
+                    Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => ((Contact)r.DataBoundItem).FirstName == "Vera" && ((Contact)r.DataBoundItem).LastName == lastName);
+                }
+                Assert.Equal(new[] { "Ok and Cancel shown", "still open: " + lastName }, seen);
+                string message = Assert.Single(dialogs);
+                Assert.StartsWith("MessageBoxForm: ", message);
+                Assert.Contains(TorvoZo.ApplicationBase.Properties.Resources.ContactForm_InvalidB2CFirstName, message);
+            }
+            finally
+            {
+                CashDesk.Close(desk);
+            }
+        }
+
+        /// <summary>In the collapsed form the cashier types the last name alone and Oks; after the message types the first name and Oks.</summary>
+        private static bool FillIn(Form dialog, string lastName, List<string> seen)
+        {
+            var ok = (Button)dialog.Controls.Find("buttonOK", true).Single();
+            var cancel = (Button)dialog.Controls.Find("buttonCancel", true).Single();
+            Func<string, TextBox> box = name => (TextBox)dialog.Controls.Find(name, true).Single();
+            dialog.BeginInvoke(new Action(() =>
+            {
+                if (new[] { ok, cancel }.All(b => dialog.PointToClient(b.PointToScreen(new System.Drawing.Point(0, b.Height))).Y <= dialog.ClientSize.Height))
+                    seen.Add("Ok and Cancel shown");
+                box("tbxLastName").Text = lastName;
+                box("tbxLastName").DataBindings["Text"].WriteValue();
+                ok.PerformClick();
+                // Once the form's own loop has run on after the message.
+                var later = new Timer { Interval = 300 };
+                later.Tick += (sender, e) =>
+                {
+                    later.Dispose();
+                    if (!Application.OpenForms.Cast<Form>().Contains(dialog))
+                        return;
+                    seen.Add("still open: " + box("tbxLastName").Text + box("tbxFirstName").Text);
+                    box("tbxFirstName").Text = "Vera";
+                    box("tbxFirstName").DataBindings["Text"].WriteValue();
+                    ok.PerformClick();
+                };
+                later.Start();
+            }));
+            return true;
+        }
+
+        /// <summary>
         /// Shows the form modally, as the desk does, and runs each step in its message loop once the step before has
         /// come to its end (or 10 s passed); then closes it.
         /// </summary>

@@ -17,7 +17,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
 {
     /// <summary>
     /// The contact step of a sale at the main window: a product that takes its holder's photo asks for the holder
-    /// (VintageOposOrderItemDataProvider's contact dialog, then the photo selection); the order carries the holder's name
+    /// (VintageOposOrderItemDataProvider's contact dialog, then the photo selection for a holder without one); the order carries the holder's name
     /// to the back office as a reporting attribute of the ticket (SalesServiceManager.CompleteOrderForReporting), which the
     /// green-pass check and the order history show.
     /// </summary>
@@ -33,8 +33,8 @@ namespace TorvoZo.Tests.OposCashDeskJobs
 
         /// <summary>
         /// The cashier picks "Season pass" and a piece for an adult and buys; in the contact dialog creates the holder as a new
-        /// contact, its photo taken with the camera; in the photo selection takes it with the camera again: the payment asks
-        /// for the season pass's price, the keycard is produced, the green-pass check after it and the order's ticket line in
+        /// contact, its photo taken with the camera: no photo selection asks for it again, the payment asks for the season
+        /// pass's price, the keycard is produced, the green-pass check after it and the order's ticket line in
         /// the order history name the holder.
         /// </summary>
         [Fact]
@@ -54,6 +54,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 }, dialog => CreateContact(dialog) || TakePhoto(dialog), (window, sold, dialogs) =>
                 {
                     Assert.Equal(new Money(590m, "EUR"), sold.Price.ActualPrice);
+                    Assert.DoesNotContain(dialogs, dialog => dialog.StartsWith("PhotoUploadForm:"));
                     TicketItem keycard = Assert.Single(sold.TotalTicketItems.SelectMany(item => item.AssignedTicketItems).Cast<TicketItem>());
                     Assert.NotNull(keycard.Identification);
                     // The green-pass check after the production (closed without a registration).
@@ -103,12 +104,11 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>
-        /// In the photo selection the cashier takes the photo with the camera, and OK; in the capture form the camera's button
-        /// captures once the camera's picture shows, and OK once it is taken.
+        /// In the capture form the camera's button captures once the camera's picture shows, and OK once it is taken.
         /// </summary>
         private static bool TakePhoto(Form dialog)
         {
-            if (!(dialog is PhotoUploadForm || dialog is PhotoCaptureForm))
+            if (!(dialog is PhotoCaptureForm))
                 return false;
             List<Button> buttons = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToList();
             Button camera = buttons.Single(b => b.Text == TorvoZo.ApplicationBase.Properties.Resources.PhotoUploadForm_Capture);
