@@ -42,7 +42,7 @@ namespace TorvoZo.Oss.SalesServices
                 }
                 foreach (var ticketItem in ticketOrderItem.GetTicketItems().Where(t => t.ContactId != Guid.Empty))
                 {
-                    var contact = GetBufferedContact(ticketItem.ContactId);
+                    var contact = RetrieveContact(ticketItem.ContactId, Guid.Empty);
                     if (contact == null)
                     {
                         continue;

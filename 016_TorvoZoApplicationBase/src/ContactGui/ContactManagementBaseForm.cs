@@ -130,6 +130,10 @@ namespace TorvoZo.ApplicationBase.ContactGui
         protected ContactManagementBaseForm()
         {
             InitializeComponent();
+            // Mono's grid adds a bound row without RowsAdded and binds again (at handle creation) with RowsRemoved alone,
+            // so the OK button follows the row count on the binding's own events as well.
+            b2CContactListBindingSource.ListChanged += (sender, e) => buttonOK.Enabled = b2CContactDataGridView.RowCount != 0;
+            b2CContactDataGridView.DataBindingComplete += (sender, e) => buttonOK.Enabled = b2CContactDataGridView.RowCount != 0;
 
             b2CContactFilterCtrl1.Dock = DockStyle.Fill;
             // Enter in the filter control starts the same search as the search button.

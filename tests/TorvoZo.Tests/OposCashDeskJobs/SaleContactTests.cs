@@ -4,11 +4,13 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TorvoZo.ApplicationBase.ContactGui;
 using TorvoZo.ApplicationBase.OrderGui;
 using TorvoZo.Common.Financial;
+using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Tests.BackOffice;
 using Xunit;
@@ -71,6 +73,60 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 Environment.SetEnvironmentVariable("CAMERA_PICTURE", null);
                 File.Delete(picture);
             }
+        }
+
+        /// <summary>
+        /// Two season passes for adults: in the first contact dialog the cashier finds Anna Berger by her last name, in the second
+        /// she is listed among the recent contacts; each time Ok, enabled with her row selected, chooses her, and the green-pass
+        /// check names her on both keycards (her photo is there, none is asked).
+        /// </summary>
+        [Fact]
+        public void SeasonPassesSoldToAnExistingContact_OkChoosesTheListedContact()
+        {
+            var okEnabled = new List<bool>();
+            CashDesk.SellAtTheMainWindow(_backOffice, window =>
+            {
+                OrderPanelTests.Pick(window, "Season pass");
+                OrderPanelTests.AddOne(window, "Adult");
+                OrderPanelTests.AddOne(window, "Adult");
+            }, dialog => ChooseBerger(dialog, okEnabled), (window, sold, dialogs) =>
+            {
+                Assert.Equal(new[] { true, true }, okEnabled);
+                Assert.Equal(new Money(1180m, "EUR"), sold.Price.ActualPrice);
+                Assert.DoesNotContain(dialogs, dialog => dialog.StartsWith("PhotoUploadForm:"));
+                // The green-pass check after the production lists both tickets.
+                string greenPass = Assert.Single(dialogs, dialog => dialog.StartsWith("GreenPassCheckInForm:"));
+                Assert.Equal(2, Regex.Matches(greenPass, "Anna Berger").Count);
+            });
+        }
+
+        /// <summary>
+        /// In the first contact dialog the cashier searches the last name Berger in the detail search; in each she Oks with
+        /// Anna Berger listed (where Ok is disabled, she is chosen as a double-click on her row does).
+        /// </summary>
+        private static bool ChooseBerger(Form dialog, List<bool> okEnabled)
+        {
+            if (!(dialog is ContactSelectForm))
+                return false;
+            var ok = (Button)dialog.Controls.Find("buttonOK", true).Single();
+            dialog.BeginInvoke(new Action(() =>
+            {
+                if (okEnabled.Count == 0)
+                {
+                    var tabs = (TabControl)dialog.Controls.Find("tabControlContactSearch", true).Single();
+                    tabs.SelectedTab = (TabPage)dialog.Controls.Find("tabPageDetailSearch", true).Single();
+                    ((Button)dialog.Controls.Find("btnResetFilter", true).Single()).PerformClick();
+                    ((TextBox)dialog.Controls.Find("tbxLastName", true).Single()).Text = "Berger";
+                    ((Button)dialog.Controls.Find("btnEditSearchCriteria", true).Single()).PerformClick();
+                }
+                Contact chosen = ((ContactSelectForm)dialog).SelectedContact;
+                okEnabled.Add(ok.Enabled && chosen != null && chosen.LastName == "Berger");
+                if (ok.Enabled)
+                    ok.PerformClick();
+                else
+                    dialog.DialogResult = DialogResult.OK; // as a double-click on her row chooses her
+            }));
+            return true;
         }
 
         /// <summary>In the contact dialog the cashier asks for a new contact, types the holder's names, captures the photo and OKs.</summary>
