@@ -88,6 +88,10 @@ namespace TorvoZo.Tests.GuiKDReader
             object report = Activator.CreateInstance(typeof(frmShow).Assembly.GetType("GuiKDReader.ReportBuilder"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
                 new object[] { Path.Combine(G7Install.RepoFolder, "G7", "DesignReport", "GuiKDReader", "GuiKDReaderReport.txt") }, null);
             SetGlobal("_report", report);
+            // The report's font and colour as the program's start reads them (the defaults of [Param]); without them the
+            // window's paint throws, which ends the test process's message loops (Application.Exit).
+            SetGlobal("_FontReport", new System.Drawing.Font("Arial", 14, System.Drawing.FontStyle.Bold));
+            SetGlobal("_brushPermission", System.Drawing.Brushes.White);
             SetGlobal("_PermissionDelay", (short)5);
             BLLKDLib kd = new BLLKDLib((KDLibPort)(port - 1), 19200);
             kd.Connect();
