@@ -275,7 +275,12 @@ namespace KC350Display
             prop.StopBits = EStopBits.OneStopBit;
             prop.FlowControl = EFlowControl.RtsCtsFlowControl;
             prop.InputBufferSize = 64;
-            // Replaces any earlier connection object without disconnecting it first.
+            // Disconnects any earlier connection object before replacing it.
+            if (_comm != null)
+            {
+                try { _comm.Disconnect(); }
+                catch { }
+            }
             _comm = new SerialCommunication(prop);
             _comm.Connect();
         }
