@@ -158,7 +158,11 @@ namespace GuiKDReader
             {
                 GGlobal.WriteTrace(GBasicCS.TraceLevel.tlError, "Error ReceiveData: " + ex.ToString());
             }
-            ReconnectDatabases();
+            if (!ReconnectDatabases())
+            {
+                GGlobal.WriteTrace(GBasicCS.TraceLevel.tlError, "Error ReceiveData: database reconnection failed");
+                throw new InvalidOperationException("ReceiveData: database reconnection failed");
+            }
         }
 
         private static void DisconnectDatabases()
@@ -173,7 +177,7 @@ namespace GuiKDReader
 
         /// <summary>
         /// Stops at the first connection that fails, leaving later ones disconnected. ReceiveData
-        /// ignores this result.
+        /// traces a failure and throws.
         /// </summary>
         private static bool ReconnectDatabases()
         {
