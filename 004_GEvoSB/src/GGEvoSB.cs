@@ -942,9 +942,9 @@ namespace GEvoSB
             {
                 // Fields are changed in place, so the increment is based on the value stored in
                 // the request for each card.
-                if (Field.AutoIncr != 0 & Request.NumberOfPrinted != 1)
+                if (Field.AutoIncr != 0 & Request.NumberOfPrinted != 0)
                 {
-                    nNewIncrement = (short)Math.Round(Conversion.Val(Field.Info) + (Field.AutoIncr * (Request.NumberOfPrinted - 1)));
+                    nNewIncrement = (short)Math.Round(Conversion.Val(Field.Info) + (Field.AutoIncr * Request.NumberOfPrinted));
                     Field.Info = Strings.Trim(Conversion.Str(nNewIncrement));
                 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GDevice;
 using GEvoSB;
 using KeyDetector;
@@ -95,6 +96,21 @@ namespace TorvoZo.Tests.GEvoSB
             Assert.Equal(1, read.ReadPermissions.Count);
             Assert.Equal("DAY1", read.ReadPermissions[1].TicketCode);
             Assert.Equal(DateTime.Today.AddDays(1), read.ReadPermissions[1].EndValidity);
+            driver.Dispose();
+        }
+
+        [Fact]
+        public void EachCopyCountsTheAutoIncrementFieldOnFromItsValue()
+        {
+            string spool = Path.Combine(_g7.Folder, "spool-" + Guid.NewGuid().ToString("N"));
+            Install(_bench.Port, spool);
+            GGEvoSB driver = InitDriver();
+            GRequest request = new GRequest { PaperSource = GDeclaration.EPaperSource.CardLeft, Quantity = 3 };
+            request.Fields.Add(new GRField { FieldType = GDeclaration.EFieldType.TextField, Info = "100", AutoIncr = 5, FontHeight = 4 });
+            string toPrint = string.Empty;
+            Assert.Equal(GDeclaration.ERequestStatus.Ok, driver.Edit(request, ref toPrint));
+            string[] printed = Directory.GetFiles(spool, "card-*.txt").SelectMany(File.ReadAllLines).Select(line => line.Substring(line.IndexOf(' ') + 1)).OrderBy(text => text).ToArray();
+            Assert.Equal(new[] { "100", "105", "110" }, printed);
             driver.Dispose();
         }
 
