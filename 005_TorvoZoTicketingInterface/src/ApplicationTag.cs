@@ -58,9 +58,8 @@ namespace TorvoZo.TicketingInterface
 				//Compare all identifiers one by one in the same order
 				for( int i=0; i<sortedParameter.Count; i++ )
 				{
-					// The parameter is compared against this tag, so the sign is the reverse of
-					// what CompareTo normally implies; a higher version here gives -1.
-					int compareTo = sortedParameter[i].CompareTo( sortedThis[i] ); 
+					// This tag is compared against the parameter, so a higher version here gives 1.
+					int compareTo = sortedThis[i].CompareTo( sortedParameter[i] ); 
 					if( compareTo != 0 )
 					{
 						return compareTo;
@@ -139,8 +138,8 @@ namespace TorvoZo.TicketingInterface
 		/// <returns>the hash code</returns>
 		public override int GetHashCode()
 		{
-			// The base hash is reference-based, so equal tags usually hash differently.
-			return base.GetHashCode();
+			// Equal tags always hold the same number of identifiers, so the count is a consistent hash.
+			return _catalogIdentfiers.Count;
 		}
 	}
 }
