@@ -182,9 +182,8 @@ namespace TorvoZo.TicketingInterface
 		/// <returns>the hash code</returns>
 		public override int GetHashCode()
 		{
-			// The hash starts from the reference-based base hash, so two equal identifiers usually
-			// get different hash codes.
-			return base.GetHashCode() + _version;
+			// The hash combines the id, language code and version, the same fields Equals compares.
+			return _id.GetHashCode() ^ ( _languageCode == null ? 0 : _languageCode.GetHashCode() ) ^ _version;
 		}
 	}
 }
