@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -57,7 +58,10 @@ static class Program {
           // Matching by process name alone would also catch a different copy installed elsewhere,
           // so only a process started from the same executable path, compared without case, counts
           // as a running instance.
-          if (String.Compare(process.MainModule.FileName, actProcess.MainModule.FileName, StringComparison.OrdinalIgnoreCase) == 0) {
+          // A process of another user, session or elevation cannot be inspected and is not counted.
+          String fileName;
+          try { fileName = process.MainModule.FileName; } catch (Win32Exception) { continue; }
+          if (String.Compare(fileName, actProcess.MainModule.FileName, StringComparison.OrdinalIgnoreCase) == 0) {
             // The other copy's window is brought forward so the user sees it instead of a second
             // window.
             SetForegroundWindow(process.MainWindowHandle);
