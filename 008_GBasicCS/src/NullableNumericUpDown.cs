@@ -56,6 +56,14 @@ namespace GBasicCS
                 SetValue((int)base.Value);
         }
 
+        protected override void ValidateEditText()
+        {
+            base.ValidateEditText();
+            // A number typed back after clearing may equal base.Value, which raises no value event.
+            if(!disableValueRefresh && !string.IsNullOrEmpty(this.Text))
+                SetValue((int)base.Value);
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
