@@ -328,10 +328,10 @@ namespace GEvoSB
         }
 
         /// <summary>
-        /// Static, so the flag is shared by all driver instances while kd is per instance;
-        /// IsKDGateAlive is also checked so a dead gate still forces a reconnect.
+        /// Belongs to this driver instance, like kd; IsKDGateAlive is also checked so a dead gate
+        /// still forces a reconnect.
         /// </summary>
-        private static bool _isConnectedAndConfigured = false;
+        private bool _isConnectedAndConfigured = false;
 
         /// <summary>
         /// Connects and then sends the chip configuration. When forceConnection is false and the

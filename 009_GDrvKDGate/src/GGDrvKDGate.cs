@@ -20,10 +20,10 @@ namespace GDrvKDGate
 		private bool _bBatch;
 		private TicketReaderFamily kd;
 		/// <summary>
-		/// This flag is static, so every instance of the driver shares it. Dispose on any instance
-		/// resets it for all of them.
+		/// This flag belongs to this instance of the driver and its own connection. Dispose
+		/// resets it.
 		/// </summary>
-		private static bool _isConnectedAndConfigured;    // status of "driver connection with device"; not of device itself!
+		private bool _isConnectedAndConfigured;    // status of "driver connection with device"; not of device itself!
 		// for firmware update
 		private int _firmwareUpdatePercentage;
 		private FirmwareDownloadStateEnum _firmwareUpdateState; 
@@ -874,12 +874,11 @@ namespace GDrvKDGate
 			while (address < firmwareFile.EndAddress)
 			{
 				int chunkSize;
-				// This check compares StartAddress, not the current address, so every chunk after
-				// the first is still maxChunkSize long. Only a whole image shorter than 128 bytes
-				// gets a smaller chunk.
-				if ((firmwareFile.StartAddress + maxChunkSize) > firmwareFile.EndAddress)
+				// This check compares the current address, so the last chunk is shortened to end
+				// exactly at EndAddress.
+				if ((address + maxChunkSize) > firmwareFile.EndAddress)
 				{
-					chunkSize = firmwareFile.EndAddress - firmwareFile.StartAddress;
+					chunkSize = firmwareFile.EndAddress - address;
 				}
 				else
 				{
