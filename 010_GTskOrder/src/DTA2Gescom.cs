@@ -55,7 +55,7 @@ namespace GTskOrder
 				{
 					// A sale that cannot be read is skipped once a user code is known from an
 					// earlier sale; while none is known yet, the whole run stops.
-					if (!string.IsNullOrEmpty(this.UserCode.Value))
+					if (this.UserCode != null && !string.IsNullOrEmpty(this.UserCode.Value))
 						continue;
 					else
 						return false;
@@ -219,6 +219,7 @@ namespace GTskOrder
 				}
 				return true;
 			}
+			this.ColMainOrder = null;
 			bool split = false;
 			foreach (GDta.GOrderItem ord in colorder)
 			{
@@ -272,8 +273,8 @@ namespace GTskOrder
 							// stored with the order.
 							InternetSale.OrderItems.Add(sorder, sorder.OrderItemID.Value);
 							// j starts at 1 and is bumped before the test, so the first ticket (j
-							// = 2) stays on the original line and every later ticket moves to the
-							// new line.
+							// = 2) stays on the original line and the next ticket moves to the new
+							// line, after which the loop stops.
 							int j = 1;
 							foreach (GDta.GTicketItem tick in norder.TicketItems)
 							{
@@ -283,6 +284,7 @@ namespace GTskOrder
 									tick.OrderItemID.Value = sorder.OrderItemID.Value;
 									sorder.TicketItems.Add(tick);
 									norder.TicketItems.Remove(norder.TicketItems.IndexOf(tick));
+									break;
 								}
 							}
 							itemCol.Add(sorder, sorder.OrderItemID.Value);
@@ -400,7 +402,7 @@ namespace GTskOrder
 			}
 			
 			// ColMainOrder is filled only while empty, so main lines already used stay out until
-			// all of them have been given out; the list is kept between calls and between orders.
+			// all of them have been given out; the list is kept between calls for the same order.
 			if (ColMainOrder.Count == 0)
 			{
 				foreach (GDta.GOrderItem ord in colorder)
@@ -657,7 +659,7 @@ namespace GTskOrder
 			GGCLient.GDeclaration.EInfoClient infoClient = default(GGCLient.GDeclaration.EInfoClient);
 			// Détail tickets de la commande
 			int Quantity = 0;
-			foreach (IntegrationTicketOrder ticketOrder in OrderCol)
+			foreach (IntegrationTicketOrder ticketOrder in OrderCol ?? new GBasic.GGenericCollection<IntegrationTicketOrder>())
 			{
 				GDta.GPublishedTicket PTick = new GDta.GPublishedTicket();
 				if (!PC.GetPublishedTicket(ticketOrder.ProductID, ticketOrder.ConsumerCategoryID, ticketOrder.PriceCategoryID, ref PTick))
@@ -709,6 +711,13 @@ namespace GTskOrder
 					if (G7Contact is GDta.GB2CContact)
 					{
 						ret2 = GPersonToClient.person2Client((GDta.GB2CContact)G7Contact, ref G7Client, ST.OrderDate);
+						if (!ret2)
+						{
+							GGlobal.Error.message.Message = "Erreur de conversion contact vers client Gescom : " + G7Contact.ContactID.Value;
+							GGlobal.Error.Level = GBasic.GDeclaration.EErrorLevel.ELMinor;
+							GGlobal.trace.Print(GBasicCS.TraceLevel.TError,GGlobal.Error.message.Message);
+							return false;
+						}
 					}
 					else
 					{

@@ -143,6 +143,30 @@ namespace TorvoZo.Tests.GTskOrder
         }
 
         [Fact]
+        public void AGroupedItemForTwoContactsGivesOneLinePerTicket()
+        {
+            LayOut(25);
+            AddWaitingOrder("T21-3", "WEB21");
+            GMDB gdta = _g7.Connect("gdta");
+            gdta.Execute("DELETE FROM Address WHERE Contact_ContactID = 'W2-BEN'");
+            gdta.Execute("DELETE FROM Contact WHERE ContactID = 'W2-BEN'");
+            gdta.Execute("INSERT INTO Contact (CompanyCode, ContactID, ContactType, FirstName, LastName, Gender, EMail) VALUES ('T19', 'W2-BEN', 'B2C', 'Ben', 'Muster', 0, 'ben@example.test')");
+            gdta.Execute("INSERT INTO Address (Contact_CompanyCode, Contact_ContactID, AddressNumber, FirstAddress, PostalCode, City, Country) VALUES ('T19', 'W2-BEN', 1, 'Dorfstrasse 1', '3920', 'Zermatt', 'CH')");
+            // three day passes on one line: the first for Anna, two for Ben
+            gdta.Execute("UPDATE OrderItem SET Quantity = 3 WHERE Order_InternalRef = 'T21-3'");
+            for (int n = 2; n <= 3; n++)
+                gdta.Execute("INSERT INTO TicketItem (Order_InternalRef, OrderItemID, TicketItemID, Contact_CompanyCode, Contact_ContactID, TicketNumber, Identification, IdentificationType) " +
+                    "VALUES ('T21-3', '1', @p0, 'T19', 'W2-BEN', @p1, @p2, 1)", n.ToString(), n, "123456789" + n);
+            gdta.Disconnect();
+
+            object task = InitAndTick();
+            Assert.False(ExitRequested(task), new GBGlobal().GB.Error.ToString());
+
+            Assert.Equal(new[] { "DAY21|1", "DAY21|1", "DAY21|1" }, Rows("gdata", "TicketCode, Quantity", "SOOrder WHERE Order_Code LIKE 'CD21%'"));
+            Assert.Empty(Rows("gdta", "InternalRef", "\"order\" WHERE InternalRef = 'T21-3' AND AccountingDate = '1900-01-01'"));
+        }
+
+        [Fact]
         public void AnOrderThatFailsSendsTheAlertMailAndStopsTheTask()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
