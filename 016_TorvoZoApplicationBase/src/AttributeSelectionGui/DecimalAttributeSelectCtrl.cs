@@ -29,8 +29,8 @@ namespace TorvoZo.ApplicationBase.AttributeSelectionGui {
       lblAttributDescription.Text = CreateAttributeDescription(attrib);
       // Without a declared range, the designer limits apply: the NumericUpDown default minimum of
       // 0 and a maximum of 999.
-      int minValue = (int)tbxAttribValue.Minimum;
-      int maxValue = (int)tbxAttribValue.Maximum;
+      int minValue = 0;
+      int maxValue = 999;
       // Only RangeType.Interval supplies bounds, taken from the first two display strings. For
       // example {"5", "20"} gives 5 - 20. Text that is not a whole number makes Convert.ToInt32
       // throw.
