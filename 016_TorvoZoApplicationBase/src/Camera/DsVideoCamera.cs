@@ -62,7 +62,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
     public void SetBrightness(int brightness)
     {
         // Call only when BrightnessCaps is not null, because the checks read its range and step.
-        if (brightness<_brightnessCaps.MinValue && brightness > _brightnessCaps.MaxValue) throw new ArgumentOutOfRangeException("brightness (out of range)");
+        if (brightness<_brightnessCaps.MinValue || brightness > _brightnessCaps.MaxValue) throw new ArgumentOutOfRangeException("brightness (out of range)");
         if (brightness % _brightnessCaps.SteppingDelta != 0) throw new ArgumentOutOfRangeException("brightness (step)"); ;
         _videoProcAmp.Set(VideoProcAmpProperty.Brightness, brightness, VideoProcAmpFlags.Manual);
     }
@@ -248,7 +248,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
         ISampleGrabber sampGrabber = null;
         IBaseFilter videoDeviceFilter = null;
 
-        // Get pin based upon PIN_CATEGORY_PREVIEW.
+        // Get pin based upon PIN_CATEGORY_STILL.
 
         IPin iPinStill = null;						// Pin from video input for still shot
 
@@ -268,10 +268,10 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
             DsError.ThrowExceptionForHR(m_FilterGraph.AddSourceFilterForMoniker(dev.Mon, null, dev.Name, out videoDeviceFilter));
 
             // If no pin specified for still image, try to get it from video device
-            // using category PIN_CATEGORY_PREVIEW.
+            // using category PIN_CATEGORY_STILL.
             if (m_pinStill == null)
             {
-                m_pinStill = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Preview, 0);
+                m_pinStill = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Still, 0);
             }
 
             // If pin wasn't found, then the device cannot provide a still image
@@ -320,7 +320,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
             }
             else
             {
-                // The device is able to provide still images using PIN_CATEGORY_PREVIEW.
+                // The device is able to provide still images using PIN_CATEGORY_STILL.
                 m_VidControl = videoDeviceFilter as IAMVideoControl;
 
                 iPinGrabberIn = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Capture, 0);
@@ -469,6 +469,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
         catch
         {
             // On any failure the buffer is released here, so the caller never receives a pointer.
+            m_WantOne = false;
             Marshal.FreeCoTaskMem(m_ipBuffer);
             m_ipBuffer = IntPtr.Zero;
             throw;
@@ -832,7 +833,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
     public void SetZoom(int zoom)
     {
         // Call only when ZoomCaps is not null, because the checks read its range and step.
-        if (zoom < _zoomCaps.MinValue && zoom > _zoomCaps.MaxValue) throw new ArgumentOutOfRangeException("zoom (out of range)");
+        if (zoom < _zoomCaps.MinValue || zoom > _zoomCaps.MaxValue) throw new ArgumentOutOfRangeException("zoom (out of range)");
         if (zoom % _zoomCaps.SteppingDelta != 0) throw new ArgumentOutOfRangeException("zoom (step)");
 
         _cameraControl.Set(CameraControlProperty.Zoom, zoom, CameraControlFlags.Manual);
@@ -849,9 +850,9 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
 
     public void SetFocus(int focus)
     {
-        if (_cameraControl != null)
+        if (_cameraControl != null && _focusCaps != null)
         {
-            if (focus < _focusCaps.MinValue && focus > _focusCaps.MaxValue) throw new ArgumentOutOfRangeException("focus (out of range)");
+            if (focus < _focusCaps.MinValue || focus > _focusCaps.MaxValue) throw new ArgumentOutOfRangeException("focus (out of range)");
             _cameraControl.Set(CameraControlProperty.Focus, focus, CameraControlFlags.Manual);
         }
     }
