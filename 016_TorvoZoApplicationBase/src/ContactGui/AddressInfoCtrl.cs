@@ -9,8 +9,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
   public partial class AddressInfoCtrl : UserControl
   {
     /// <summary>
-    /// Not filled by the constructor that takes an address, since that constructor does not fill
-    /// the bound text boxes.
+    /// Filled through the Address property, which also fills the bound text boxes.
     /// </summary>
     private Address _address;
 
@@ -23,7 +22,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
     public AddressInfoCtrl(Address address)
     {
       InitializeComponent();
-      _address = address;
+      Address = address;
     }
 
 
