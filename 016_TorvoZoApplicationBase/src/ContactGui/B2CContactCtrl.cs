@@ -218,6 +218,10 @@ namespace TorvoZo.ApplicationBase.ContactGui
             {
                 pbxPhoto.Image = contactPhoto.Image;
             }
+            else
+            {
+                pbxPhoto.Image = null;
+            }
             UpdatePhotoRemoveButtonStatus();
             UpdatePhotoUploadPanelState();
         }
