@@ -1138,6 +1138,8 @@ namespace TorvoZo.ApplicationBase.ContactGui
 
         private void btnFetchContacts_Click(object sender, EventArgs e)
         {
+            b2CContactFilterCtrl1.EndCurrentEdit();
+
             SuspendLayout();
             ApplyFilter(_b2CSearchCriteria);
             ResumeLayout();
