@@ -99,8 +99,14 @@ namespace TorvoZo.ApplicationBase
             }
             else
             {
-                smtpClient.Send(message);
-                message.Dispose();
+                try
+                {
+                    smtpClient.Send(message);
+                }
+                finally
+                {
+                    message.Dispose();
+                }
             }
             // On the asynchronous path this is written before delivery has finished.
             Common.Trace.Trace.Write("TorvoZo.ApplicationBase.EMail.Send() finished", System.Diagnostics.TraceLevel.Info, "Cashdesk", "OPOS");
