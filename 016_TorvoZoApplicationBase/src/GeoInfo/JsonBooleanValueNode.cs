@@ -218,6 +218,7 @@ namespace TorvoZo.ApplicationBase.GeoInfo
                         // closing quote, IndexOf gives -1 and Substring throws.
                         result = new JsonStringValueNode(_json.Substring(curIndex, nextIndex - curIndex));
                         curIndex = nextIndex + 1;
+                        if (_json.Length > curIndex && _json[curIndex] == ',') curIndex++;
                         break;
 
                     // An empty token before ',' yields null, which ends an enclosing array.
@@ -245,9 +246,14 @@ namespace TorvoZo.ApplicationBase.GeoInfo
                         if (token3.Length > 0)
                         {
                             result = new JsonStringValueNode(token3);
+                            // The ']' is left unconsumed so the next call ends the array.
+                            curIndex = index;
                         }
-                        // The ']' is left unconsumed, matching the '}' case.
-                        curIndex = index;
+                        else
+                        {
+                            curIndex = index + 1;
+                            if (_json.Length > curIndex && _json[curIndex] == ',') curIndex++;
+                        }
                         break;
                 }
             }
