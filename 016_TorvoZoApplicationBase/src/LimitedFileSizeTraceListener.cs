@@ -258,7 +258,7 @@ namespace TorvoZo.ApplicationBase
             }
             else if (_filePath.StartsWith("%MyDocuments%", StringComparison.OrdinalIgnoreCase))
             {
-                path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + _filePath.Substring(Environment.SpecialFolder.MyDocuments.ToString().Length + 2);
+                path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + _filePath.Substring("%MyDocuments%".Length);
             }
             else if (_filePath.StartsWith("%"))
             {
