@@ -273,7 +273,7 @@ namespace TorvoZo.ApplicationBase.OrderGui
             // exists the eTicket number in the eTicket data?
             // The eTicket data doesn't existing when a secondary ContingentSystem is used
             // on the web portal.
-            if (string.IsNullOrEmpty(ticketItem.Identification.ToString()))
+            if (ticketItem.Identification.ETicketData == null)
                 return false;
 
             // Not allowed if the ParentTicketOrderItem containing a not local product.
