@@ -63,9 +63,9 @@ namespace TorvoZo.ApplicationBase.PaymentShiftGui
             decimal totalAmount = 0.0M;
             decimal currentShiftAmount = 0.0M;
 
-            // Both open timestamps are read with .Value, so the criteria must have both set or
-            // this throws. A null shifts list throws at Count.
-            AppendToView("Open time range=" + shiftSearchCriteria.FromOpenTimestamp.Value.ToString() + " - " + shiftSearchCriteria.ToOpenTimestamp.Value.ToString(), 0);
+            // An open timestamp that is not set is shown as an empty string. A null shifts list
+            // throws at Count.
+            AppendToView("Open time range=" + shiftSearchCriteria.FromOpenTimestamp.ToString() + " - " + shiftSearchCriteria.ToOpenTimestamp.ToString(), 0);
             AppendToView("DateTime of shift report =" + DateTime.Now.ToString(), 0);
             AppendToView("Shifts found =" + shifts.Count.ToString(), 0);
 
