@@ -78,6 +78,10 @@ namespace TorvoZo.ApplicationBase.PermissionHistoryGui
                                         // Each change is written as "Name: Before -> After". A
                                         // null Before is left out, and a null After drops the
                                         // arrow as well.
+                                        if (propertyDifferencesBuilder.Length > 0)
+                                        {
+                                            propertyDifferencesBuilder.Append("\r\n");
+                                        }
                                         propertyDifferencesBuilder.Append(individualPropertyChange.Name);
                                         propertyDifferencesBuilder.Append(": ");
                                         if (individualPropertyChange.Before != null)
