@@ -272,7 +272,11 @@ namespace Torvozo.cnp.dcc
                 // Only the trace copy is shortened; responseBody stays whole and is what gets
                 // deserialized below. The first six characters are kept and "..." is appended, so
                 // "ABCDEFGHIJ" is logged as "ABCDEF...".
-                responseBodyCopy["Data"]["DataElement"]["Data"] = responseBodyCopy["Data"]["DataElement"]["Data"].ToString().Substring(0, 6) + "...";
+                JToken configData = responseBodyCopy.SelectToken("Data.DataElement.Data");
+                if (configData != null)
+                {
+                    configData.Replace(new JValue(ShortenForTrace(configData)));
+                }
                 TraceResponse($"[{nameof(TdiService)}] GetDccConfigurationData()", (int)requestResult.StatusCode, responseBodyCopy.ToString(Formatting.None));
             }
             else
@@ -312,11 +316,15 @@ namespace Torvozo.cnp.dcc
             if (!string.IsNullOrEmpty(responseBody))
             {
                 JToken responseBodyCopy = JToken.Parse(responseBody);
-                foreach (var element in responseBodyCopy["Data"])
+                foreach (var element in responseBodyCopy.SelectTokens("Data[*]"))
                 {
                     // Every element of the top-level "Data" array has its own "Data" value
                     // shortened the same way as in GetDccConfigurationData.
-                    element["Data"] = element["Data"].ToString().Substring(0, 6) + "...";
+                    JToken elementData = element.SelectToken("Data");
+                    if (elementData != null)
+                    {
+                        elementData.Replace(new JValue(ShortenForTrace(elementData)));
+                    }
                 }
                 TraceResponse($"[{nameof(TdiService)}] GetAllDccConfigurationData()", (int)requestResult.StatusCode, responseBodyCopy.ToString(Formatting.None));
             }
@@ -455,6 +463,12 @@ namespace Torvozo.cnp.dcc
             requestCopy["AuthenticationHeader"]["ApiKey"] = "***";
             // Written at Verbose level, so it appears only when verbose tracing is enabled.
             TraceWriter.WriteLine($"{methodName} Request: " + requestCopy.ToString(Formatting.None), TraceLevel.Verbose);
+        }
+
+        private static string ShortenForTrace(JToken value)
+        {
+            string text = value.ToString();
+            return (text.Length > 6 ? text.Substring(0, 6) : text) + "...";
         }
 
         private void TraceResponse(string methodName, int statusCode, string response)
