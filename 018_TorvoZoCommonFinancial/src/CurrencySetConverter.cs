@@ -74,7 +74,14 @@ namespace TorvoZo.Common.Financial
 
         public override void WriteJson(JsonWriter writer, CurrencySet objectToWrite, JsonSerializer serializer)
         {
-            serializer.Serialize(writer, objectToWrite);
+            writer.WriteStartArray();
+
+            foreach (object currency in (IEnumerable)objectToWrite)
+            {
+                serializer.Serialize(writer, currency);
+            }
+
+            writer.WriteEndArray();
         }
         #endregion
 

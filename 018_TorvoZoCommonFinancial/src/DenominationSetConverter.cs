@@ -78,7 +78,14 @@ namespace TorvoZo.Common.Financial
 
         public override void WriteJson(JsonWriter writer, DenominationSet objectToWrite, JsonSerializer serializer)
         {
-            serializer.Serialize(writer, objectToWrite);
+            writer.WriteStartArray();
+
+            foreach (object denomination in (IEnumerable)objectToWrite)
+            {
+                serializer.Serialize(writer, denomination);
+            }
+
+            writer.WriteEndArray();
         }
         #endregion
     }
