@@ -251,7 +251,7 @@ namespace TorvoZo.Common.Financial
         private static decimal CalculateRoundingPrecision( Currency currency )
         {
             var result = new decimal( 10, 0, 0, false, 1 ); // no decimal digits -> rounds to whole units
-            if ( currency.DecimalDigits > 0 )
+            if ( currency != null && currency.DecimalDigits > 0 )
                 result = Convert.ToDecimal( Math.Pow( 10, Convert.ToDouble( currency.DecimalDigits * ( -1 ) ) ) );
 
             return result;
