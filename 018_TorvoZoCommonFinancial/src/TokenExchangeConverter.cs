@@ -25,6 +25,11 @@ namespace TorvoZo.Common.Financial
         /// </summary>
         public override TokenExchange ReadJson(JsonReader reader, System.Type objectType, TokenExchange existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
+            if (reader.TokenType == JsonToken.Null)
+            {
+                return null;
+            }
+
             JObject obj = JObject.Load(reader);
 
             if (obj.HasValues)
