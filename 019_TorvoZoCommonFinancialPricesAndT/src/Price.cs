@@ -230,7 +230,7 @@ namespace TorvoZo.Common.Financial.PricesAndTax
                 if (result != 0)
                     return result;
 
-                result = _taxDetails.Count.CompareTo(price.TaxDetails.Count);
+                result = TaxDetails.Count.CompareTo(price.TaxDetails.Count);
                 if (result != 0)
                     return result;
 
@@ -468,8 +468,8 @@ namespace TorvoZo.Common.Financial.PricesAndTax
         }
 
         /// <summary>
-        /// Only lines whose key already came from price1 are reduced. A price2 line with no match
-        /// adds nothing to the result. A line that reaches exactly zero is removed.
+        /// Lines whose key already came from price1 are reduced. A price2 line with no match
+        /// is added with its amount negated. A line that reaches exactly zero is removed.
         /// </summary>
         private static void CheckUpdateTaxDictionarySubtract(Dictionary<string, TaxDetail> taxDictionary, TaxDetail taxDetail, string key)
         {
@@ -485,6 +485,10 @@ namespace TorvoZo.Common.Financial.PricesAndTax
                 {
                     taxDictionary.Remove(key);
                 }
+            }
+            else
+            {
+                taxDictionary.Add(key, new TaxDetail(-taxDetail.TaxAmount, taxDetail.TaxShortName, taxDetail.TaxRatePercentage, taxDetail.Id, taxDetail.SortOrder));
             }
         }
 

@@ -25,6 +25,15 @@ namespace TorvoZo.Tests.CommonFinancialPricesAndTax
         }
 
         [Fact]
+        public void SubtractingATaxLineOfAnotherRateKeepsTaxEqualToGrossMinusNet()
+        {
+            Price rest = Gross(10.00m, 11.90m, 1.90m, 19m) - Gross(5.00m, 5.50m, 0.50m, 10m);
+
+            Assert.Equal(2, rest.TaxDetails.Count);
+            Assert.Equal(new Money(1.40m, "EUR"), rest.TaxAmount);
+        }
+
+        [Fact]
         public void DividingKeepsNetPlusTaxEqualToGross()
         {
             Price third = Gross(8.33m, 10.00m, 1.67m, 20m) / 3;
