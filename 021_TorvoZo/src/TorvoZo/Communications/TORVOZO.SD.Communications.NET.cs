@@ -884,6 +884,9 @@ namespace TorvoZo.Communications
         public unsafe UsbProperties()
         { m_pProps = SDSP.new_UsbProperties(); }
 
+        protected unsafe UsbProperties(SerializationInfo info, StreamingContext context) : base(info, context)
+        { m_pProps = SDSP.new_UsbProperties(); }
+
 
         #region Helper functions
 
