@@ -625,7 +625,15 @@ namespace TorvoZo.CP.KeyProducts
 		/// <seealso cref="DeserializeChipTypeConfigFile(string)"/>
 		private static void DeserializeIso14443ChipTypeConfigFile()
 		{
+			var tempChipTypeConfigurations = DeserializeChipTypeConfigFile(Properties.Resources.Iso14443AandIso15693ChipTypeConfigEntries);
+
 			iso14443AChipTypeConfigurations = DeserializeChipTypeConfigFile(Properties.Resources.Iso14443ChipTypeConfigEntries);
+
+			// Die gemeinsam für ISO 14443A und ISO 15693 konfigurierten Technologien werden angehängt.
+			foreach (var technology in tempChipTypeConfigurations.RFIDTechnologies)
+			{
+				iso14443AChipTypeConfigurations.RFIDTechnologies.Add(technology);
+			}
 		}
 
 		#endregion Iso14443

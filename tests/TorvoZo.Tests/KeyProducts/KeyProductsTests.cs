@@ -56,6 +56,15 @@ namespace TorvoZo.Tests.KeyProducts
         }
 
         [Fact]
+        public void Iso14443LookupAlsoFindsChipsOfTheCombinedTechnology()
+        {
+            // SAK 28 with ATQA 0344 is configured only for the ISO 14443A + ISO 15693 technology.
+            var found = ChipTypeInfo.GetIso14443ChipTypeInformation(0x04A1B2C3D4E5F6, 0x28, 0x0344);
+
+            Assert.Equal("NRG + SLI-SL2", Assert.Single(found).Name);
+        }
+
+        [Fact]
         public void IdentifiesUhfChipFromTid()
         {
             EpcClass1Gen2ChipTypeInfo info = ChipTypeInfo.GetEpcClass1Gen2ChipTypeInformation("E280116020001234");
