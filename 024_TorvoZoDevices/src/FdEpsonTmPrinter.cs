@@ -55,8 +55,7 @@ namespace TorvoZo.Devices
         }
 
         /// <summary>
-        /// Formats the discount but sends nothing to the printer, so the formatted lines are
-        /// discarded.
+        /// Formats the discount and sends the formatted lines to the printer.
         /// </summary>
         public Result AddDiscount(Discount discount)
         {
@@ -64,9 +63,9 @@ namespace TorvoZo.Devices
             {
                 // _fdConfiguration is set only by Install; before that, the null reference here is
                 // caught and the method returns a failed Result.
-                formatter.FormatDiscount(discount, _fdConfiguration.Currency);
+                List<string> lines = formatter.FormatDiscount(discount, _fdConfiguration.Currency);
 
-                return new Result(true);
+                return new Result(WriteLines(lines));
             }
             catch
             {
