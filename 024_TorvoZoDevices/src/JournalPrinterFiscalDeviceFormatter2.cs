@@ -79,11 +79,11 @@ namespace TorvoZo.Devices
                                 // values. For example, -1 x -10.00 against 3 x 10.00 gives a total
                                 // of 20.00 and a quantity of 3 - (-1) = 4 as the code computes it.
                                 // The partner is then hidden.
-                                itemInfo0.ChangedTotalPrice = itemInfo0.Item.TotalPrice + itemInfo1.Item.TotalPrice;
-                                // The quantity is the partner's quantity minus this one's, not a
-                                // sum, so the result depends on the sign of the quantity stored
-                                // with a return.
-                                itemInfo0.ChangedQuantity = itemInfo1.Item.Quantity - itemInfo0.Item.Quantity;
+                                itemInfo0.ChangedTotalPrice = (itemInfo0.ChangedTotalPrice ?? itemInfo0.Item.TotalPrice) + itemInfo1.Item.TotalPrice;
+                                // The quantity starts as the partner's quantity minus this one's,
+                                // not a sum, and later partners add to it, so the result depends
+                                // on the sign of the quantity stored with a return.
+                                itemInfo0.ChangedQuantity = (itemInfo0.ChangedQuantity ?? -itemInfo0.Item.Quantity) + itemInfo1.Item.Quantity;
 
                                 // Setting Deleted here also excludes the partner from any later
                                 // match in this pass, so each item merges at most once as the
@@ -94,8 +94,8 @@ namespace TorvoZo.Devices
                             {
                                 // Mirror of the branch above: when item0 is not negative, item1
                                 // keeps the net values and item0 is hidden.
-                                itemInfo1.ChangedTotalPrice = itemInfo1.Item.TotalPrice + itemInfo0.Item.TotalPrice;
-                                itemInfo1.ChangedQuantity = itemInfo0.Item.Quantity - itemInfo1.Item.Quantity;
+                                itemInfo1.ChangedTotalPrice = (itemInfo1.ChangedTotalPrice ?? itemInfo1.Item.TotalPrice) + itemInfo0.Item.TotalPrice;
+                                itemInfo1.ChangedQuantity = (itemInfo1.ChangedQuantity ?? -itemInfo1.Item.Quantity) + itemInfo0.Item.Quantity;
 
                                 itemInfo0.Deleted = true;
                             }
