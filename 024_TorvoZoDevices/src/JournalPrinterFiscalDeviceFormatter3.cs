@@ -84,16 +84,16 @@ namespace TorvoZo.Devices
                         // quantity 3 - (-1) = 4.
                         if (itemInfo1.Item.TotalPrice < 0m)
                         {
-                            itemInfo1.ChangedTotalPrice = itemInfo1.Item.TotalPrice + itemInfo2.Item.TotalPrice;
+                            itemInfo1.ChangedTotalPrice = (itemInfo1.ChangedTotalPrice ?? itemInfo1.Item.TotalPrice) + itemInfo2.Item.TotalPrice;
                             // Quantity is the difference, not the sum, because the reversal's
                             // quantity is taken with the opposite sign of its price.
-                            itemInfo1.ChangedQuantity = itemInfo2.Item.Quantity - itemInfo1.Item.Quantity;
+                            itemInfo1.ChangedQuantity = itemInfo2.Item.Quantity + (itemInfo1.ChangedQuantity ?? -itemInfo1.Item.Quantity);
                             itemInfo2.Deleted = true;
                         }
                         else
                         {
-                            itemInfo2.ChangedTotalPrice = itemInfo2.Item.TotalPrice + itemInfo1.Item.TotalPrice;
-                            itemInfo2.ChangedQuantity = itemInfo1.Item.Quantity - itemInfo2.Item.Quantity;
+                            itemInfo2.ChangedTotalPrice = (itemInfo2.ChangedTotalPrice ?? itemInfo2.Item.TotalPrice) + itemInfo1.Item.TotalPrice;
+                            itemInfo2.ChangedQuantity = itemInfo1.Item.Quantity + (itemInfo2.ChangedQuantity ?? -itemInfo2.Item.Quantity);
                             itemInfo1.Deleted = true;
                         }
                     }
