@@ -77,8 +77,8 @@ namespace TorvoZo.FiscalDevices
         }
         public override int GetHashCode()
         {
-            // Invariant culture keeps the hash the same whatever the thread's culture.
-            return (Amount.ToString(CultureInfo.InvariantCulture) + Description).GetHashCode();
+            // The decimal hash ignores scale, so amounts equal in value hash the same.
+            return unchecked(Amount.GetHashCode() * 31 + Description.GetHashCode());
         }
     }
 }

@@ -79,7 +79,7 @@ namespace TorvoZo.FiscalDevices
         }
         public override int GetHashCode()
         {
-            return (Amount.ToString(CultureInfo.InvariantCulture) + Currency).GetHashCode();
+            return unchecked(Amount.GetHashCode() * 31 + Currency.GetHashCode());
         }
     }
 }
