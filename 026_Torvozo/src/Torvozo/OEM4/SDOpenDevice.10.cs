@@ -603,8 +603,8 @@ namespace Torvozo.OEM4 {
 							byte nExpiratioyByte0 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDateData[0];
 							// Month count since January 1996: year is count/12 + 1996 and month is
 							// count mod 12 + 1. Example: count 340 gives 2024, month 5.
-							int nExpDate = (nExpirationByte1 << 3) + (nExpiratioyByte0 >> 5);
-							int nExpMonth = nExpiratioyByte0 & 31;
+							int nExpDate = (nExpiratioyByte0 << 3) + (nExpirationByte1 >> 5);
+							int nExpMonth = nExpirationByte1 & 31;
 							if (((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate == null) {
 								((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate = new TExpiryDate();
 							}
