@@ -530,6 +530,8 @@ namespace Torvozo.OEM4
 
                         ((TDevice)FDevices[nHandle]).oDevice.StateChanged += new EventHandler<StateChangedEventArgs>(Device_StateChanged);
 
+                        try
+                        {
                         ((TDevice)FDevices[nHandle]).oDevice.BeginInitialize();
                         ((TDevice)FDevices[nHandle]).oDevice.WaitUntilInitialized(10000);
                         if (((TDevice)FDevices[nHandle]).oDevice.IsInitialized() && ((TDevice)FDevices[nHandle]).oDevice.IsAlive())
@@ -571,6 +573,9 @@ namespace Torvozo.OEM4
                                 }
                             }
                         }
+                        }
+                        finally
+                        {
                         // Teardown order for the temporary device: release, unhook NotifySent,
                         // shut down, unhook StateChanged, dispose, then reconnect the base device.
                         // The base device must not be reconnected while the temporary device still
@@ -587,6 +592,7 @@ namespace Torvozo.OEM4
                         ((TDevice)FDevices[nHandle]).oDevice = null;
                         ((TDevice)FDevices[nHandle]).oBaseDevice.Connect();
                         ((TDevice)FDevices[nHandle]).lOpened = ((TDevice)FDevices[nHandle]).oBaseDevice.IsAlive();
+                        }
                     }
                     else
                     {
