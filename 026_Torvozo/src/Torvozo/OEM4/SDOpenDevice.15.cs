@@ -297,13 +297,14 @@ namespace Torvozo.OEM4
 				return num;
 			}
 			// The VirtSki instance is shared by all devices and created on the first PRS load. If
-			// LoadDLLs returns 0, -902 is returned but the instance stays assigned, so a later
-			// call skips LoadDLLs and goes straight to LoadPersonality.
+			// LoadDLLs returns 0, -902 is returned and the instance is cleared, so a later
+			// call runs LoadDLLs again.
 			if (FVirtSki == null)
 			{
 				FVirtSki = new Zennenix.VirtSki.VirtSki();
 				if (FVirtSki.LoadDLLs() == 0)
 				{
+					FVirtSki = null;
 					num = -902;
 					return num;
 				}
@@ -482,7 +483,8 @@ namespace Torvozo.OEM4
 				int rKCMask = 0;
 				int rBCMask = 0;
 				int rPhMask = 0;
-				// rPhMask is the value returned here even though rBCMask is also filled in.
+				// GetMasks fills its last argument, rPhMask here, with the barcode mask (mabc), which
+				// is the value returned.
 				if (FVirtSki.GetMasks(nKtNr, nKpNr, ref rNum, ref rData, ref rKCMask, ref rBCMask, ref rPhMask))
 				{
 					num = rPhMask;
