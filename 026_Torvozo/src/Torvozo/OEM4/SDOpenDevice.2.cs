@@ -330,10 +330,10 @@ namespace Torvozo.OEM4
             int c2 = a2.Count;
 
             if (c1 % 8 != 0)
-                a1.Length += (c1 % 8);
+                a1.Length += 8 - (c1 % 8);
 
             if (c2 % 8 != 0)
-                a2.Length += (c2 % 8);
+                a2.Length += 8 - (c2 % 8);
 
             // Reverses the bit order inside each whole byte. BitArray numbers bits from the least
             // significant end, and this pass turns each byte into most-significant-first order
@@ -383,7 +383,7 @@ namespace Torvozo.OEM4
             // The second array is appended directly after the first array's exact bit count, so
             // there is no padding between them. The final pass reverses each byte back into
             // BitArray order.
-            bool[] x = new bool[c1 + c2 + (c1 + c2) % 8];
+            bool[] x = new bool[c1 + c2 + (8 - (c1 + c2) % 8) % 8];
             a1.CopyTo(x, 0);
             a2.CopyTo(x, a1.Count);
 
