@@ -321,7 +321,7 @@ namespace Torvozo.OEM4
                 int nUpperLeftY;
 
                 // For codes 2 and 0 the barcode ends up vertical, so it is centred along Y using
-                // oBarcode.Height. Otherwise it is centred along X. For example, with nWidth 200
+                // the rotated bitmap's height. Otherwise it is centred along X. For example, with nWidth 200
                 // and height 120, the offset is 40.
                 if (oBarCodeInfo.nRotation == 2 || oBarCodeInfo.nRotation == 0)
                 {
@@ -329,9 +329,9 @@ namespace Torvozo.OEM4
 
                     // When the barcode is as large as the target span or larger, it is placed at
                     // the start of the span instead of centred.
-                    if (oBarcode.Height < nWidth)
+                    if (oBarCodeBitmap.Height < nWidth)
                     {
-                        nUpperLeftY = nY + Convert.ToInt32(Math.Round((double)(nWidth - oBarcode.Height) / 2, MidpointRounding.AwayFromZero));
+                        nUpperLeftY = nY + Convert.ToInt32(Math.Round((double)(nWidth - oBarCodeBitmap.Height) / 2, MidpointRounding.AwayFromZero));
                     }
                     else
                     {
@@ -352,7 +352,7 @@ namespace Torvozo.OEM4
                     }
                 }
 
-                System.Drawing.Rectangle oBarcodeRect = new System.Drawing.Rectangle(nUpperLeftX, nUpperLeftY, oBarcode.Width, oBarcode.Height);
+                System.Drawing.Rectangle oBarcodeRect = new System.Drawing.Rectangle(nUpperLeftX, nUpperLeftY, oBarCodeBitmap.Width, oBarCodeBitmap.Height);
                 Graphics g = Graphics.FromImage(oBitmap);
                 g.DrawImage(oBarCodeBitmap, oBarcodeRect);
                 oBarCodeBitmap.Dispose();
