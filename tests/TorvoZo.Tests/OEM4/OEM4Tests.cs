@@ -77,6 +77,23 @@ namespace TorvoZo.Tests.OEM4
             Assert.Null(converter.LoadFromFile(file, 5));
         }
 
+        [Fact]
+        public void MaskFileSetForAnApplicationGivesItsNumberOfMasks()
+        {
+            string file = Path.Combine(_dir, "day.tdf");
+            using (BinaryWriter w = new BinaryWriter(File.Create(file)))
+            {
+                w.Write(7216u); w.Write((ushort)1); w.Write((ushort)1);
+                for (int i = 0; i < 7; i++) w.Write(0u);
+                w.Write((ushort)0); w.Write((ushort)8);
+                WriteMask(w, 3, "Day", new ushort[,] { { 10, 16, 1 } });
+            }
+            SDOpenDevice api = new SDOpenDevice();
+
+            Assert.Equal(0, api.SetTDFilename(file, 4713, 1, 0x1FFF));
+            Assert.Equal(1, api.GetNumOfMasks(-1, 4713));
+        }
+
         private static void WriteMask(BinaryWriter w, ushort number, string name, ushort[,] vars)
         {
             w.Write(number);

@@ -116,9 +116,9 @@ namespace Torvozo.OEM4
                                 try
                                 {
                                     __Global.aTDFiles[i].oTDFFile.LoadFromFile(sFilename, -1);
-                                    // Leaving here skips the header test below, so the loop ends
-                                    // with oConverter still null and the fallback file is tried
-                                    // even after a load that worked.
+                                    // A load that worked is taken over before leaving the loop.
+                                    if (__Global.aTDFiles[i].oTDFFile.header != null)
+                                        oConverter = __Global.aTDFiles[i].oTDFFile;
                                     break;
                                 }
                                 catch (Exception ex)
@@ -188,6 +188,8 @@ namespace Torvozo.OEM4
                     nResult = -51;
                 }
             }
+            else
+                result = oConverter;
             return result;
         }
 
@@ -457,6 +459,7 @@ namespace Torvozo.OEM4
             SkiMasks.TUnit oUnit;
             UInt32 nFlags;
             Boolean lBCFileAvailable;
+            Boolean lImprintDrawn = false;
             List<SkiMasks.TBarcode> aBarcodes = new List<SkiMasks.TBarcode>();
 
             if (((TDevice)(FDevices[nH])).aBarcodeArray != null)
@@ -487,7 +490,7 @@ namespace Torvozo.OEM4
                         if (aBarcodes.Count == 0)
                         {
                             if (i < ((TTEDFile)(FTEDFiles[nMH])).aBarcodeArrayFile.Count)
-                                barcode = ((TTEDFile)(FTEDFiles[nMH])).aBarcodeArrayFile[nBCIdx];
+                                barcode = ((TTEDFile)(FTEDFiles[nMH])).aBarcodeArrayFile[i];
                             else
                                 break;
                         }
@@ -623,18 +626,21 @@ namespace Torvozo.OEM4
                             nCurrHeight = oBC.Height;
                         }
 
-                        // Rotation uses the barcode's own value, not one taken from a template
+                        // Rotation uses the value in effect, which may come from a template
                         // barcode, and rotation 1 leaves the image as it is.
-                        if (barcode.nRotation == 2)
+                        if (nRotation == 2)
                             tmpImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                        else if (barcode.nRotation == 3)
+                        else if (nRotation == 3)
                             tmpImage.RotateFlip(RotateFlipType.Rotate180FlipNone);
-                        else if (barcode.nRotation == 0)
+                        else if (nRotation == 0)
                             tmpImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                        // Width and height are those of the turned image from here on.
+                        nCurrWidth = tmpImage.Width;
+                        nCurrHeight = tmpImage.Height;
 
                         // For rotations 0 and 2 the image lies on its side, so its height runs
                         // across the reserved width and centring shifts it along y.
-                        if ((barcode.nRotation == 2) || (barcode.nRotation == 0))
+                        if ((nRotation == 2) || (nRotation == 0))
                         {
                             nLeft = (int)nXPosTmp;
                             if (nCurrHeight < nWidthTmp)
@@ -664,14 +670,7 @@ namespace Torvozo.OEM4
                                 imgGraphics.DrawRectangle(new Pen(Color.Black, 1), targetRect);
                             }
                         }
-                        // The whole imprint is rotated once for each barcode drawn, so with
-                        // several barcodes the rotations add up.
-                        if (((TDevice)(FDevices[nH])).nPrintRotation == 90)
-                            imprint.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                        else if (((TDevice)(FDevices[nH])).nPrintRotation == 180)
-                            imprint.RotateFlip(RotateFlipType.Rotate180FlipNone);
-                        else if (((TDevice)(FDevices[nH])).nPrintRotation == 270)
-                            imprint.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                        lImprintDrawn = true;
                     }
                     else {
                         // Without printer data, a fixed offset and a ticket height of 1024 are
@@ -700,6 +699,16 @@ namespace Torvozo.OEM4
                         var printer = ((TDevice)(FDevices[nH])).oDevice as ITicketProducer;
                         AddDataCarrierBarcode(nH, printer, fileBarcode, nDPI, nOffsetX, nOffsetY, nTicketHeight);
                     }
+                }
+                // The whole imprint is rotated once, after all barcodes have been drawn.
+                if (lImprintDrawn)
+                {
+                    if (((TDevice)(FDevices[nH])).nPrintRotation == 90)
+                        imprint.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                    else if (((TDevice)(FDevices[nH])).nPrintRotation == 180)
+                        imprint.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                    else if (((TDevice)(FDevices[nH])).nPrintRotation == 270)
+                        imprint.RotateFlip(RotateFlipType.Rotate270FlipNone);
                 }
             }
         }
