@@ -134,11 +134,11 @@ namespace Torvozo.OEM4
             }
             //  perform access
             iRet = 0;
-            // Every failure inside this block is swallowed, so once the handle and security checks
-            // pass the method returns 0 whether or not the table reached the device.
+            // Failures inside this block are not thrown but turned into an error result, so 0 is
+            // returned only when the table reached the device.
             try {
                 // The literal "clear" selects clearing the table instead of applying one; a null
-                // code throws here and is swallowed the same way.
+                // code throws here and gives an error result the same way.
                 ok = (sSecurityCode == "clear");
                 if (!ok)
                 {
@@ -161,7 +161,7 @@ namespace Torvozo.OEM4
                         // 0xD246 >> 1 = 0x6923, & 0x1fff = 0x0923.
                         ushort isil = (ushort)((Convert.ToUInt16(sSecurityCode.Substring(2, 4), 16) >> 1) & 0x1fff);
                         // Digits 6-7 and 8-9 are independent bytes; a non-hex digit makes Convert
-                        // throw, which the catch below swallows, so SetSecurity still returns 0.
+                        // throw, which the catch below turns into an error result.
                         ushort printIsil = Convert.ToUInt16(sSecurityCode.Substring(6, 2), 16);
                         byte length = Convert.ToByte(sSecurityCode.Substring(8, 2), 16);
                         pt.AddEntry(new Bll4PermissionTableEntry(rights,
@@ -250,8 +250,13 @@ namespace Torvozo.OEM4
                         }
                     }
                 }
+            } catch (Bll4DeviceException bdex) {
+                iRet = ErrorHandling(bdex, "SetSecurity");
+            } catch (DeviceException dex) {
+                iRet = ErrorHandling(dex, "SetSecurity");
             } catch (Exception) {
                 // swallow exception, as we must not throw an exception
+                iRet = -908;
             }
             // free any eventually claimed device
             if ((((TDevice)FDevices[index]).oDevice != null) &&
