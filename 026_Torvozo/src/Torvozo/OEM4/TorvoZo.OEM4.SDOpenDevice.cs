@@ -629,7 +629,7 @@ namespace Torvozo.OEM4
                 {
                     // Any BaseDevice that is not a KeyDetectorDuo is cast to KeyDetectorGate here.
                     // A Co460 base device opened as type 6 would fail this cast with an
-                    // InvalidCastException, which none of the catch clauses below handle.
+                    // InvalidCastException, which a catch clause below turns into an error code.
                     Bll4 bll4Device;
                     if (aDevice.oBaseDevice is KeyDetectorDuo)
                     {
@@ -709,6 +709,10 @@ namespace Torvozo.OEM4
                 {
                     nDevice = ErrorCode.OPOS_E_TYPE_AND_CARD;
                 }
+            }
+            catch (InvalidCastException E)
+            {
+                nDevice = ErrorHandling(E, "ReadTicket");
             }
             finally
             {
