@@ -811,7 +811,11 @@ using static Torvozo.OEM4.__Global;
                         // This fixed date is passed as the expiry. WriteTrackEx then writes with a
                         // timeout of 0x3e8, which is 1000.
                         DateTime time = new DateTime(1899, 12, 30);
-                        num3 = this.WriteTrackEx(handleErr, trackErr, -1, nTrackIdx, time, 0, 0x3e8);
+                        num3 = this.LayerDataToCodingMask(handleErr, trackErr, nApplID, buffer, false);
+                        if (num3 == 0)
+                        {
+                            num3 = this.WriteTrackEx(handleErr, trackErr, -1, nTrackIdx, time, 0, 0x3e8);
+                        }
                     }
                 }
                 else if (((TDevice)this.FDevices[handleErr]).oBaseDevice != null)
