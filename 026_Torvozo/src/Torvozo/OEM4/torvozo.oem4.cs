@@ -383,7 +383,10 @@ namespace Torvozo.OEM4
                 try
                 {
                     fs = new FileStream(sBitmapFile, FileMode.Open, FileAccess.Read);
-                    ((TDevice)(FDevices[iIndex])).oBitmap = (Bitmap)Image.FromStream(fs);
+                    using (Image oImage = Image.FromStream(fs))
+                    {
+                        ((TDevice)(FDevices[iIndex])).oBitmap = new Bitmap(oImage);
+                    }
                     iReturn = 0;
                 }
                 catch (Exception)
