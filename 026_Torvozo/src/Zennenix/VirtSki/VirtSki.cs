@@ -31,8 +31,8 @@ namespace Zennenix.VirtSki
             sPath = sPath + @"\";
          }
 
-         // A failure in any step, including a missing export, goes to CloseDLLs. The library is
-         // then unloaded and 0 is returned.
+         // A failure in any step, including a missing required export, goes to CloseDLLs. The
+         // library is then unloaded and 0 is returned.
          try
          {
             // ins VirtSki Unterverzeichnis wechseln
@@ -53,7 +53,7 @@ namespace Zennenix.VirtSki
                VS_GetPPOgsnr                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetPPOgsnr"), typeof(TVS_GetPPOgsnr)) as TVS_GetPPOgsnr;
                VS_GetPPOpobz                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetPPOpobz"), typeof(TVS_GetPPOpobz)) as TVS_GetPPOpobz;
                VS_GetNumOfKLIs               = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetNumOfKLIs"), typeof(TVS_GetNumOfKLIs)) as TVS_GetNumOfKLIs;
-               VS_GetKLIapid                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetKLIapid"), typeof(TVS_GetKLIapid)) as TVS_GetKLIapid;
+               VS_GetKLIapid                 = GetOptionalProc("VS_GetKLIapid", typeof(TVS_GetKLIapid)) as TVS_GetKLIapid;
                VS_GetKLIktnr                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetKLIktnr"), typeof(TVS_GetKLIktnr)) as TVS_GetKLIktnr;
                VS_GetKLIponr                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetKLIponr"), typeof(TVS_GetKLIponr)) as TVS_GetKLIponr;
                VS_GetKLIlikn                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetKLIlikn"), typeof(TVS_GetKLIlikn)) as TVS_GetKLIlikn;
@@ -79,7 +79,7 @@ namespace Zennenix.VirtSki
                VS_GetGroupID                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetGroupID"), typeof(TVS_GetGroupID)) as TVS_GetGroupID;
                VS_GetGroupName               = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetGroupName"), typeof(TVS_GetGroupName)) as TVS_GetGroupName;
                VS_GetLockTime                = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetLockTime"), typeof(TVS_GetLockTime)) as TVS_GetLockTime;
-               VS_GetDeviceNumber            = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetDeviceNumber"), typeof(TVS_GetDeviceNumber)) as TVS_GetDeviceNumber;
+               VS_GetDeviceNumber            = GetOptionalProc("VS_GetDeviceNumber", typeof(TVS_GetDeviceNumber)) as TVS_GetDeviceNumber;
                VS_ProcessLayer               = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_ProcessLayer"), typeof(TVS_ProcessLayer)) as TVS_ProcessLayer;
                VS_ReadLayer                  = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_ReadLayer"), typeof(TVS_ReadLayer)) as TVS_ReadLayer;
                VS_CreateLayerImage           = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_CreateLayerImage"), typeof(TVS_CreateLayerImage)) as TVS_CreateLayerImage;
@@ -106,19 +106,19 @@ namespace Zennenix.VirtSki
                VS_GetCurZTWE                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurZTWE"), typeof(TVS_GetCurZTWE)) as TVS_GetCurZTWE;
                VS_GetCurKTBZ                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurKTBZ"), typeof(TVS_GetCurKTBZ)) as TVS_GetCurKTBZ;
                VS_GetCurLILE                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurLILE"), typeof(TVS_GetCurLILE)) as TVS_GetCurLILE;
-               VS_IsDepot                    = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_IsDepot"), typeof(TVS_IsDepot)) as TVS_IsDepot;
-               VS_GetExpiry                  = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetExpiry"), typeof(TVS_GetExpiry)) as TVS_GetExpiry;
+               VS_IsDepot                    = GetOptionalProc("VS_IsDepot", typeof(TVS_IsDepot)) as TVS_IsDepot;
+               VS_GetExpiry                  = GetOptionalProc("VS_GetExpiry", typeof(TVS_GetExpiry)) as TVS_GetExpiry;
                VS_GetCurKPNR                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurKPNR"), typeof(TVS_GetCurKPNR)) as TVS_GetCurKPNR;
                VS_GetCurREKN                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurREKN"), typeof(TVS_GetCurREKN)) as TVS_GetCurREKN;
                VS_GetCurKPBZ                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurKPBZ"), typeof(TVS_GetCurKPBZ)) as TVS_GetCurKPBZ;
                VS_GetCurRELE                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurRELE"), typeof(TVS_GetCurRELE)) as TVS_GetCurRELE;
                VS_GetCurESNR                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurESNR"), typeof(TVS_GetCurESNR)) as TVS_GetCurESNR;
-               VS_GetCurUSEC                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurUSEC"), typeof(TVS_GetCurUSEC)) as TVS_GetCurUSEC;
-               VS_GetCurVIPB                 = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurVIPB"), typeof(TVS_GetCurVIPB)) as TVS_GetCurVIPB;
-               VS_SetDebitValue              = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_SetDebitValue"), typeof(TVS_SetDebitValue)) as TVS_SetDebitValue;
-               VS_SetCreditValue             = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_SetCreditValue"), typeof(TVS_SetCreditValue)) as TVS_SetCreditValue;
-               VS_SetHourCheck               = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_SetHourCheck"), typeof(TVS_SetHourCheck)) as TVS_SetHourCheck;
-               VS_SetPointCorrection         = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_SetPointCorrection"), typeof(TVS_SetPointCorrection)) as TVS_SetPointCorrection;
+               VS_GetCurUSEC                 = GetOptionalProc("VS_GetCurUSEC", typeof(TVS_GetCurUSEC)) as TVS_GetCurUSEC;
+               VS_GetCurVIPB                 = GetOptionalProc("VS_GetCurVIPB", typeof(TVS_GetCurVIPB)) as TVS_GetCurVIPB;
+               VS_SetDebitValue              = GetOptionalProc("VS_SetDebitValue", typeof(TVS_SetDebitValue)) as TVS_SetDebitValue;
+               VS_SetCreditValue             = GetOptionalProc("VS_SetCreditValue", typeof(TVS_SetCreditValue)) as TVS_SetCreditValue;
+               VS_SetHourCheck               = GetOptionalProc("VS_SetHourCheck", typeof(TVS_SetHourCheck)) as TVS_SetHourCheck;
+               VS_SetPointCorrection         = GetOptionalProc("VS_SetPointCorrection", typeof(TVS_SetPointCorrection)) as TVS_SetPointCorrection;
                VS_GetTicketInfo              = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetTicketInfo"), typeof(TVS_GetTicketInfo)) as TVS_GetTicketInfo;
                VS_GetCurEELRow               = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_GetCurEELRow"), typeof(TVS_GetCurEELRow)) as TVS_GetCurEELRow;
                VS_ReadLayerReal              = Marshal.GetDelegateForFunctionPointer(__Global.GetProcAddress(FVirtSkiDLL, "VS_ReadLayerReal"), typeof(TVS_ReadLayerReal)) as TVS_ReadLayerReal;
@@ -162,6 +162,20 @@ namespace Zennenix.VirtSki
             FVirtSkiDLL = 0;
             FVirtSkiOK  = false;
          }
+      }
+
+
+      /// <summary>
+      /// Liefert den Delegate zu einem optionalen Export oder null, wenn er fehlt.
+      /// </summary>
+      private Delegate GetOptionalProc(string sName, Type t)
+      {
+         IntPtr p = __Global.GetProcAddress(FVirtSkiDLL, sName);
+         if (p == IntPtr.Zero)
+         {
+            return null;
+         }
+         return Marshal.GetDelegateForFunctionPointer(p, t);
       }
 
 
@@ -3103,10 +3117,10 @@ namespace Zennenix.VirtSki
          }
 
          i = 0;
-         // While the result is neither -6 nor -533, the layer is retried up to three times, one
-         // zero byte longer each time, as long as it stays below 64 bytes. Example: a 60-byte
-         // image is tried at 60, 61, 62 and 63 bytes.
-         while (Res != -6 && Res != -533 && i < 3 && sImage.Length / 2 < 64)
+         // While the result is negative but neither -6 nor -533, the layer is retried up to three
+         // times, one zero byte longer each time, as long as it stays below 64 bytes. Example: a
+         // 60-byte image is tried at 60, 61, 62 and 63 bytes.
+         while (Res < 0 && Res != -6 && Res != -533 && i < 3 && sImage.Length / 2 < 64)
          {
             // wenn ungültig, dann an den Layer Padding-Bytes anhängen und nochmals ausführen
             i++;
