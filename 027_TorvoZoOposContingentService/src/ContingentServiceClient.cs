@@ -106,6 +106,7 @@ namespace TorvoZo.Opos.ContingentService
                         // WebException.
                         throw new WebFaultException<ErrorType>(JsonConvert.DeserializeObject<ErrorType>(reader.ReadToEnd()), httpResponse.StatusCode);
                     }
+                    httpResponse.Close();
                     throw e;
                 }
                 throw e;
