@@ -51,7 +51,7 @@ namespace TorvoZo.Opos.ContingentService
                 }
                 else
                 {
-                    text = value.ToString();
+                    text = Uri.EscapeDataString(value.ToString());
                 }
                 if (result == null)
                     result = key + "=" + text;

@@ -42,6 +42,16 @@ namespace TorvoZo.Tests.ContingentService
         }
 
         [Fact]
+        public void QueryValuesKeepAmpersandEqualsAndHash()
+        {
+            var wsParams = new WsParamCollection();
+            wsParams.Add("datacarrier", "01-2345");
+            wsParams.Add("permission", "Day&Night=2 #1");
+
+            Assert.Equal("datacarrier=01-2345&permission=Day%26Night%3D2%20%231", wsParams.ToString());
+        }
+
+        [Fact]
         public void ServiceFaultComesBackTypedOtherErrorsStayWebExceptions()
         {
             using (ContingentServer service = StartService())
