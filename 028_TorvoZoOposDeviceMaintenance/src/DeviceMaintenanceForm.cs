@@ -75,8 +75,10 @@ namespace TorvoZo.Opos.DeviceMaintenance
             //
             InitializeComponent();
 
-            // Device_StateChanged writes to controls directly. This setting keeps WinForms from
-            // throwing when a control is touched off the UI thread.
+            // Device_StateChanged hands its control updates to the UI thread, so the window handle
+            // is created here, before Connect can start device initialization. This setting keeps
+            // WinForms from throwing when a control is touched off the UI thread.
+            IntPtr formHandle = Handle;
             CheckForIllegalCrossThreadCalls = false;
 
             cmbDeviceType.Items.Add( new ListBoxItem( (int)DeviceType.CoderLight, "Coder Light" ) );
@@ -386,6 +388,17 @@ namespace TorvoZo.Opos.DeviceMaintenance
 
         private void Device_StateChanged(object sender, StateChangedEventArgs args)
         {
+            if( InvokeRequired )
+            {
+                BeginInvoke( (MethodInvoker)delegate { Device_StateChanged( sender, args ); } );
+                return;
+            }
+
+            if( null == _device )
+            {
+                return;
+            }
+
             // Only power-state changes update the form; an args object that is also an
             // activity-state change is ignored.
             if( !( args is ActivityStateChangedEventArgs ) && ( args is PowerStateChangedEventArgs ) )
