@@ -131,6 +131,11 @@ namespace TorvoZo.Opos.DeviceMaintenance
 		}
 
 		private void device_NotificationSent(object sender, NotifySentEventArgs args) {
+			if (InvokeRequired)
+			{
+				Invoke((MethodInvoker)delegate { device_NotificationSent(sender, args); });
+				return;
+			}
 			DownloadNotifyEventArgs dargs = args as DownloadNotifyEventArgs;
 			if (dargs != null) {
                 // There was the need to look up when manual switch-on is to be performed.
