@@ -55,7 +55,15 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
             {
                 string[] range = _attribute.AttributeType.GetDisplayRange();
 
-                _rangeMin = System.Convert.ToInt32(range[0]);
+                try
+                {
+                    // If the lower bound does not convert to an int, the range stays open below.
+                    _rangeMin = System.Convert.ToInt32(range[0]);
+                }
+                catch
+                {
+                    _rangeMin = int.MinValue;
+                }
 
                 try
                 {
