@@ -795,9 +795,14 @@ namespace TorvoZo.OposCashDesk
             // a ProductionTerminatedBeforeStart result, which is notified inside the cancelled
             // branch.
             bool isOrderCompleteProcessed = false;
-            if (args.Cancelled == true)
+            if (args.Cancelled == true || args.Error != null)
             {
                 Trc.Write("_BACKGROUNDWORKER RunWorkerCompleted e.Cancelled is true", TraceLevel.Info, "Cashdesk", "OPOS");
+                if (args.Error != null)
+                {
+                    CashDeskEngine.Instance.ProduceOrderStateX.ProductionFinalResultException = args.Error;
+                    CashDeskEngine.Instance.ProduceOrderStateX.ProductionFinalResultDescription = args.Error.Message;
+                }
                 // The step is read before it is overwritten. This is the only way to know whether
                 // the run itself stopped with CANCEL.
                 bool isCancel = CashDeskEngine.Instance.ProduceOrderStateX.StepInfo == CashDeskEngine.ProduceOrderState.Step.CANCEL;

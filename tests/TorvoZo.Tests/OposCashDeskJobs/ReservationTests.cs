@@ -78,5 +78,47 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 CashDesk.Close(form);
             }
         }
+
+        /// <summary>A reservation picked up at a desk without a printer: the worker fails, so the end is an error and the
+        /// reservation stays open (not committed as if produced).</summary>
+        [Fact]
+        public void PickUpWithoutAPrinter_EndsInAnErrorAndLeavesTheReservationOpen()
+        {
+            CashDesk.InstallReceiptTemplate("ReceiptPickUp.xsl");
+            DeskForm form = CashDesk.Boot(_backOffice);
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            try
+            {
+                form.Doc.AddView(new CashDesk.WindowContext(form));
+                var controller = (DeskController)CashDeskEngine.Instance.Controller;
+                controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+                SalesServiceManager manager = SalesServiceManagerController.SalesServiceManager;
+                Order order = manager.CreateOrder(DateTime.Now, true);
+                manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
+                    DateTime.Today, false, false, false, true);
+                controller.FillShoppingBasketRemote(order, false);
+                Order reserved = CashDesk.RunToItsEnd(form, dialogs, completions, () => form.Doc.StartProduction(true, true)).OrderX;
+
+                SalesServiceManagerController.RemoveTicketHandler(SalesServiceManagerController.TicketHandler);
+                controller.FillShoppingBasketRemote(manager.GetOrder(reserved.Id), true);
+                using (CashDesk.CloseDialogsOf(form, dialogs))
+                {
+                    form.Doc.ProduceAndBookOrder();
+                    SynchronizationContext.SetSynchronizationContext(testContext);
+                    for (DateTime end = DateTime.UtcNow.AddMinutes(2); completions.Count < 2 && DateTime.UtcNow < end; Thread.Sleep(20))
+                        System.Windows.Forms.Application.DoEvents();
+                }
+
+                Assert.Equal(CashDeskControllerEventArgs.Status.ProductionError, completions.Last().StatusX);
+                Assert.Equal(SalesStatus.Reserved, Assert.Single(manager.GetOrder(reserved.Id).OrderItems).SalesStatus);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CashDesk.Close(form);
+            }
+        }
     }
 }
