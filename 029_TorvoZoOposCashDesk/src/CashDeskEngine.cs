@@ -1323,9 +1323,8 @@ namespace TorvoZo.OposCashDesk
             {
                 // The note is written only when printing is requested and the note is non-empty;
                 // otherwise any ReceiptNote element is stripped so the template never shows an
-                // empty or stale note block. ReceiptNote must not be null here, which is why
-                // ClearReceipt sets it to an empty string.
-                if (printReceiptNote && this.ReceiptNote.Length > 0)
+                // empty or stale note block. A null ReceiptNote counts as empty.
+                if (printReceiptNote && !string.IsNullOrEmpty(this.ReceiptNote))
                     receipt = this.WriteReceiptNote((MemoryStream)receipt, this.ReceiptNote);
                 else
                     receipt = this.CleanupReceiptNote((MemoryStream)receipt);
