@@ -33,10 +33,11 @@ namespace TorvoZo.OposCashDesk
             // base init
             base.Init(clientSettings);
 
+            string savedPort = _clientSettings.DeviceCommunicationPort;
             DetectPrinterTypes();
 
             // comm port
-            cmbPrinterPort.SelectedItem = _clientSettings.DeviceCommunicationPort;
+            cmbPrinterPort.SelectedItem = savedPort;
         }
         #endregion
         #region Class utils
