@@ -169,6 +169,11 @@ namespace TorvoZo.OposCashDesk {
     /// Only download notifications are handled; other NotifySent arguments are ignored.
     /// </summary>
     private void device_NotificationSent(object sender, NotifySentEventArgs args) {
+      if (InvokeRequired) {
+        Invoke(new EventHandler<NotifySentEventArgs>(device_NotificationSent), sender, args);
+        return;
+      }
+
       DownloadNotifyEventArgs downloadArgs = args as DownloadNotifyEventArgs;
 
       if (downloadArgs != null) {
