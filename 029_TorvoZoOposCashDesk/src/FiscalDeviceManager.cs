@@ -341,7 +341,7 @@ internal class FiscalDeviceManager
 
     /// <summary>
     /// Replaces any existing adapter with a new one. Any failure leaves the adapter null, which
-    /// turns every wrapper in this class into a no-op. Exceptions don't reach the caller.
+    /// turns every wrapper in this class into a no-op. Exceptions are passed on to the caller.
     /// </summary>
     public void InitializeFiscalDevice(SalesServiceManager salesServiceManager, FiscalDeviceConfig config)
     {
@@ -386,6 +386,7 @@ internal class FiscalDeviceManager
         catch
         {
             _fiscalDeviceAdapter = null;
+            throw;
         }
     }
 
