@@ -337,9 +337,8 @@ namespace TorvoZo.OposCashDesk
                 else
                 {
                     // When the picker is unchecked, the row falls back to "none".
-                    // pickerCheckedState is a single flag for the whole panel, so this fallback
-                    // happens only if a picker was checked since the last uncheck.
-                    if (pickerCheckedState)
+                    // The fallback happens only if no radio in this row is checked.
+                    if (!RowHasCheckedRadio(row))
                     {
                         pickerCheckedState = false;
                         Control control = gpcPanel.GetControlFromPosition((int)ColumnAssignment.RadioNone, row);
@@ -354,6 +353,18 @@ namespace TorvoZo.OposCashDesk
                 }
             }
             catch { }
+        }
+
+        private bool RowHasCheckedRadio(int row)
+        {
+            for (int i = 0; i < gpcPanel.ColumnCount; i++)
+            {
+                if (gpcPanel.GetControlFromPosition(i, row) is Panel cell && cell.Controls.Count > 0 && cell.Controls[0] is RadioButton radio && radio.Checked)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private void SetLabel(string text, int column, int row)
