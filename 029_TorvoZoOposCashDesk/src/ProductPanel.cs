@@ -103,6 +103,7 @@ namespace TorvoZo.OposCashDesk
             // The contact is compared with ==, and the stored contact is updated before the
             // IsActive check below. When contracts are inactive, that check clears it, so the
             // standard catalog is used.
+            TorvoZo.Oss.Contacts.Contact previousContractContact = _contractContact;
             bool contractContactChanged = true;
             if (_contractContact == doc.ContractDataManager.ContractContact)
             {
@@ -115,13 +116,13 @@ namespace TorvoZo.OposCashDesk
             //we will not show any contract person
             if (doc.ContractDataManager.IsActive == false)
                 _contractContact = null;
+            contractContactChanged = (_contractContact != previousContractContact);
 
             // not ConfigChanged and (backing catalog or contract contact didn't change) -> do NOT Init
-            if ((hint != UpdateHint.ConfigChanged) && ((_catalogContext != null) || ((_contractContact != null) && (contractContactChanged == false))))
+            if ((hint != UpdateHint.ConfigChanged) && (contractContactChanged == false) && ((_catalogContext != null) || (_contractContact != null)))
             {
-                // Once a catalog is loaded, only ConfigChanged rebuilds the panel. Without a
-                // loaded catalog, a rebuild also happens when no contract contact is set or when
-                // the contact changed.
+                // ConfigChanged or a changed contact rebuilds the panel. Without a loaded
+                // catalog, a rebuild also happens when no contract contact is set.
                 return;
             }
 
