@@ -108,17 +108,17 @@ namespace TorvoZo.OposCashDesk
 									System.DateTime validToTemp = validFrom.AddDays(((int)validityCategory.AdditionalTemporalValidity.Number) * 7).AddDays(-1);
 									validTo = new System.DateTime(validToTemp.Year, validToTemp.Month, validToTemp.Day, 23, 59, 59);
 								}
-								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.DayQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 1m))
+								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.DayQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 0m))
 								{
 									System.DateTime validToTemp = validFrom.AddDays((int)validityCategory.AdditionalTemporalValidity.Number).AddDays(-1);
 									validTo = new System.DateTime(validToTemp.Year, validToTemp.Month, validToTemp.Day, 23, 59, 59);
 								}
-								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.HourQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 1m))
+								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.HourQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 0m))
 								{
 									System.TimeSpan timeSpan = new System.TimeSpan((int)validityCategory.AdditionalTemporalValidity.Number, 0, 0);
 									validTo = validFrom + timeSpan;
 								}
-								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.MinuteQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 1m))
+								else if ((validityCategory.AdditionalTemporalValidity.QuantityUnit == QuantityUnit.MinuteQuantityUnit) && (validityCategory.AdditionalTemporalValidity.Number > 0m))
 								{
 									System.TimeSpan timeSpan = new System.TimeSpan(0, (int)validityCategory.AdditionalTemporalValidity.Number, 0);
 									validTo = validFrom + timeSpan;
