@@ -46,7 +46,7 @@ internal class OposNamedPipeServer
                         {
                             request = JsonConvert.DeserializeObject<OposAutomationRequest>(message, new JsonSerializerSettings
                             {
-                                TypeNameHandling = TypeNameHandling.All
+                                TypeNameHandling = TypeNameHandling.None
                             });
                         }
                     }
