@@ -117,6 +117,9 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
       IList<PriceList> priceLists = new List<PriceList>();
 
+      try
+      {
+
       SalesServiceManager salesServiceManager = GetSalesServiceManager();
 
       // Prices are calculated at the server's current time, local clock plus the reported offset,
@@ -158,7 +161,11 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         }
       }
 
-      cashDeskController.EndFetchPriceList();
+      }
+      finally
+      {
+        cashDeskController.EndFetchPriceList();
+      }
 
       Trace.Write(String.Format("TicketingAutomationLogic.GetPriceLists(): Finished - Number of PriceLists={0}", priceLists.Count), TraceLevel.Info);
 
@@ -521,7 +528,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
                                                                                   defaultTimestamp,
                                                                                   idx,
                                                                                   newOrderItem.TotalTicketItems.Count,
-                                                                                  false);
+                                                                                  contactMandatory);
               // A cancelled contact dialog aborts the whole production, returning the empty result
               // before anything is produced.
               if (contact == null)
@@ -698,6 +705,9 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
 
       cashDeskController.StartCancelation();
 
+      try
+      {
+
       int canceledItems = 0;
       // Loops until the requested number of tickets is cancelled or the operator picks Cancel;
       // Retry reads the next inserted ticket.
@@ -772,7 +782,11 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         }
       }
 
-      cashDeskController.CancelationCompleted();
+      }
+      finally
+      {
+        cashDeskController.CancelationCompleted();
+      }
 
       Trace.Write(String.Format("TicketingAutomationLogic.CancelOrder(): Finished - '{0}'", (cancelationResult.Successful ? "Successful" : "With error")), TraceLevel.Info);
 
@@ -2140,9 +2154,9 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
       // add the contact mandatory fields of current salespoint
       if (salesServiceManager != null && salesServiceManager.CurrentPointOfSaleSalesConfig != null)
       {
-        // This uses the sales channel's list itself, so the product fields added below are
-        // appended to that shared list.
-        contactMandatoryFields = salesServiceManager.CurrentPointOfSaleSalesConfig.SalesChannel.B2CContactMandatoryFields;
+        // This copies the sales channel's list, so the product fields added below do not
+        // change that shared list.
+        contactMandatoryFields = new List<ContactFieldType>(salesServiceManager.CurrentPointOfSaleSalesConfig.SalesChannel.B2CContactMandatoryFields);
       }
       // union the mandatory fields of product and consumerCategory
       if (product != null)
@@ -2296,7 +2310,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // add the contact mandatory fields of current salespoint
         if (GetSalesServiceManager().CurrentPointOfSaleSalesConfig != null)
         {
-          contactMandatoryFields = GetSalesServiceManager().CurrentPointOfSaleSalesConfig.SalesChannel.B2CContactMandatoryFields;
+          contactMandatoryFields = new List<ContactFieldType>(GetSalesServiceManager().CurrentPointOfSaleSalesConfig.SalesChannel.B2CContactMandatoryFields);
         }
 
         // The form is shown again until the contact is valid or the operator cancels; cancel
@@ -2347,7 +2361,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // updated.
         if (contact.Id == Guid.Empty)
         {
-          GetSalesServiceManager().CreateContact(contact);
+          contact = GetSalesServiceManager().CreateContact(contact);
         }
         else
         {
