@@ -449,8 +449,7 @@ namespace TorvoZo.OposCashDesk
                     throw new CashDeskControllerException("CashDesk is busy", CashDeskControllerException.Error.CashDeskBusy);
                 }
 
-                if (!IsOrderAvailable(CashDeskEngine.Instance) &&
-                    CashDeskEngine.Instance.ProduceOrderStateX.StepInfo == CashDeskEngine.ProduceOrderState.Step.PRODUCTION)
+                if (!IsOrderAvailable(CashDeskEngine.Instance))
                 {
                     throw new CashDeskControllerException("Order not available", CashDeskControllerException.Error.IncompleteOrder);
                 }
@@ -489,8 +488,7 @@ namespace TorvoZo.OposCashDesk
                     throw new CashDeskControllerException("CashDesk is busy", CashDeskControllerException.Error.CashDeskBusy);
                 }
 
-                if (!IsOrderAvailable(CashDeskEngine.Instance) &&
-                    CashDeskEngine.Instance.ProduceOrderStateX.StepInfo == CashDeskEngine.ProduceOrderState.Step.PRODUCTION)
+                if (!IsOrderAvailable(CashDeskEngine.Instance))
                 {
                     throw new CashDeskControllerException("Order not available", CashDeskControllerException.Error.IncompleteOrder);
                 }
