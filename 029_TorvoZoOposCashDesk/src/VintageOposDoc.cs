@@ -855,9 +855,13 @@ namespace TorvoZo.OposCashDesk
                     do
                     {
                         bool checkOkTmp = true;
+                        result = DialogResult.Cancel;
                         SetContactForETicket(ref checkOkTmp, ref result, ticketOrderItem);
 
                     } while (result == DialogResult.Retry);
+
+                    if (result == DialogResult.Abort)
+                        return false;
                 }
             }
 
@@ -1539,7 +1543,7 @@ namespace TorvoZo.OposCashDesk
                 {
                     if (validMediaTypes.Contains(TicketMediaType.Printable))
                     {
-                        ticketOrderItem.TicketMediaType = ticketMediaType;
+                        ticketOrderItem.TicketMediaType = TicketMediaType.Printable;
                     }
                     else
                     {
