@@ -464,8 +464,8 @@ namespace TorvoZo.OposCashDesk
                     comboBoxDC.Size = new Size(100, 21);
                     comboBoxDC.Location = new Point(5, 3);
                     comboBoxDC.Margin = new Padding(5, 3, 5, 3);
-                    // The combo box Tag is only set when it is created. Because of that, a reused
-                    // combo box keeps the order item from the row where it was first built.
+                    // The combo box Tag is set here and again before every refill, so a reused
+                    // combo box always points to the current row's order item.
                     comboBoxDC.Tag = orderItem;
                     comboBoxDC.DropDownStyle = ComboBoxStyle.DropDownList;
                     comboBoxDC.FormattingEnabled = true;
@@ -477,6 +477,7 @@ namespace TorvoZo.OposCashDesk
 
                 // Filling the combo box sets SelectedIndex, which raises SelectedIndexChanged.
                 // That writes the shown media type back to the order item and its children.
+                comboBoxDC.Tag = orderItem;
                 UpdateDCCombo(comboBoxDC, ticketOrderItem, typeList, eTicketAllowed);
 
                 panel.Controls.Add(comboBoxDC);
@@ -1480,9 +1481,9 @@ namespace TorvoZo.OposCashDesk
             textBoxQuantity.TabIndex = 2;
             textBoxQuantity.Text = orderItem.Quantity.Number.ToString();
             textBoxQuantity.Tag = orderItem;
-            // The "###" mask allows at most three digits, so quantities typed by hand stay between
+            // The "999" mask allows at most three digits, so quantities typed by hand stay between
             // 0 and 999.
-            textBoxQuantity.Mask = "###";
+            textBoxQuantity.Mask = "999";
             textBoxQuantity.TextAlign = HorizontalAlignment.Right;
             textBoxQuantity.HidePromptOnLeave = true;
             textBoxQuantity.PromptChar = ' ';
