@@ -54,9 +54,9 @@ namespace TorvoZo.OposCashDesk
         {
             Trace.Write("OposCashDeskBaseForm.ShowWaitForm " + title + " / " + textline1, System.Diagnostics.TraceLevel.Info, "Cashdesk", "OPOS");
 
-            // Closing runs asynchronously, so the close worker may still see and null the form
-            // field set on the next line.
-            CloseWaitForm();
+            // Closing runs synchronously here, so it cannot see or null the form field set on
+            // the next line.
+            BgCloseForm_DoWork(null, null);
 
             // create instance
             form = new WebWaitForm(title, textline1, textline2, icon);
