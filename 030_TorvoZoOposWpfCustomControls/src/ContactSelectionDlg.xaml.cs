@@ -304,7 +304,20 @@ namespace TorvoZo.OposWpfCustomControls
         {
             // The timer is stopped first so each pause triggers one search, not one every 500 ms.
             _fullTextSearchTimer.Stop();
-            GetFullTextSearchContacts();
+            try
+            {
+                GetFullTextSearchContacts();
+            }
+            catch
+            {
+                // Any failure from the search service leaves an empty list instead of an error.
+                _contacts = null;
+                FillGrid();
+            }
+            finally
+            {
+                this.Cursor = null;
+            }
         }
 
         private void GetFullTextSearchContacts()
