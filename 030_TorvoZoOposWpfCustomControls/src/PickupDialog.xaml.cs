@@ -619,9 +619,10 @@ namespace TorvoZo.OposWpfCustomControls
 								_orders = GetReservations(_salesServiceManager);
                 FillPickupOrderList(_orders);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 Cursor = old;
+                MessageBox.Show(ex.Message, Properties.Resources.Common_Error, MessageBoxButton.OK, MessageBoxImage.Error);
             }
             finally
             {
