@@ -49,13 +49,13 @@ namespace TorvoZo.Oss.Common.Attributes
             if (range is Interval<T>)
             {
                 Interval<T> interval = (Interval<T>)range;
-                // Tests for exactly -1 and 1, not the sign, so a CompareTo returning other
-                // negative or positive numbers slips past these checks.
-                if (interval.minIncluded.CompareTo(this.minIncluded) == -1)
+                // Tests the sign of CompareTo, since it may return any negative or positive
+                // number.
+                if (interval.minIncluded.CompareTo(this.minIncluded) < 0)
                 {
                     return false;
                 }
-                if (interval.maxIncluded.CompareTo(this.maxIncluded) == 1)
+                if (interval.maxIncluded.CompareTo(this.maxIncluded) > 0)
                 {
                     return false;
                 }
