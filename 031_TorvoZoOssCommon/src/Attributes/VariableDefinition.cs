@@ -193,6 +193,15 @@ namespace TorvoZo.Oss.Common.Attributes
 		public T DefaultValue
 		{
 			get { return _defaultValue; }
+			set { AssignDefaultValue(value); }
+		}
+
+		/// <summary>
+		/// Tells the XML serializer to write DefaultValue only when a default is assigned.
+		/// </summary>
+		public bool ShouldSerializeDefaultValue()
+		{
+			return _defaultValueAssigned;
 		}
 
 		/// <summary>
