@@ -517,6 +517,10 @@ namespace TorvoZo.Oss.Common
                     taxDictionary.Remove(key);
                 }
             }
+            else
+            {
+                taxDictionary.Add(key, new TaxDetail(-taxDetail.TaxAmount, taxDetail.TaxShortName, taxDetail.TaxRatePercentage, taxDetail.SortOrder));
+            }
         }
 
 

@@ -484,9 +484,8 @@ namespace TorvoZo.Oss.Common
 
 
         /// <summary>
-        /// A tax found only in price2 is dropped instead of being added as a negative amount, so
-        /// the tax total can differ from gross minus net. A tax that comes to exactly zero is
-        /// removed.
+        /// A tax found only in price2 is added as a negative amount. A tax that comes to exactly
+        /// zero is removed.
         /// </summary>
         private static void CheckUpdateTaxDictionarySubtract(Dictionary<string, TaxDetail> taxDictionary, TaxDetail taxDetail, string key)
         {
@@ -499,6 +498,8 @@ namespace TorvoZo.Oss.Common
                 else
                     taxDictionary.Remove(key);
             }
+            else
+                taxDictionary.Add(key, new TaxDetail(-taxDetail.TaxAmount, taxDetail.TaxShortName, taxDetail.TaxRatePercentage, taxDetail.SortOrder));
         }
 
         /// <summary>

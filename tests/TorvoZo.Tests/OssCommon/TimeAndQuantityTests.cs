@@ -64,5 +64,16 @@ namespace TorvoZo.Tests.OssCommon
             taxes.Add(new TaxDetail(new Money(0.10m, "EUR"), 3));
             Assert.Null(new Price(new Money(10.00m, "EUR"), new Money(11.60m, "EUR"), taxes, false).TaxPercentage);
         }
+
+        [Fact]
+        public void SubtractingKeepsATaxOnlyTheSecondPriceHas()
+        {
+            var vat = new Price(new Money(10.00m, "EUR"), new Money(11.00m, "EUR"), new List<TaxDetail> { new TaxDetail(new Money(1.00m, "EUR"), "VAT", 10m, 1) }, false);
+            var city = new Price(new Money(10.00m, "EUR"), new Money(10.50m, "EUR"), new List<TaxDetail> { new TaxDetail(new Money(0.50m, "EUR"), "City", 5m, 1) }, false);
+
+            Price difference = vat - city;
+
+            Assert.Equal(new Money(0.50m, "EUR"), difference.TaxAmount);
+        }
     }
 }
