@@ -79,7 +79,7 @@ namespace TorvoZo.Oss.Common
 			dayQuantityUnit = new QuantityUnit("day", (QuantityBaseUnit)QuantityUnit.WeekQuantityUnit, 7.0M, Type.Time);
 
 			// Year hangs off month, not week, so year and day have different base units.
-			yearQuantityUnit = new QuantityUnit("year", (QuantityBaseUnit)QuantityUnit.MonthQuantityUnit, 12.0M, Type.Time);
+			yearQuantityUnit = new QuantityUnit("year", (QuantityBaseUnit)QuantityUnit.MonthQuantityUnit, 1.0M / 12.0M, Type.Time);
 		}
 		#endregion       
 

@@ -102,7 +102,7 @@ namespace TorvoZo.Oss.Common
             QuantityUnit.dayQuantityUnit = new QuantityUnit("day", (QuantityBaseUnit) QuantityUnit.WeekQuantityUnit, 7.0M, Type.Time);
             // Year is registered under month, not week, so it shares no base with the day-based
             // units.
-            QuantityUnit.yearQuantityUnit = new QuantityUnit("year", (QuantityBaseUnit) QuantityUnit.MonthQuantityUnit, 12.0M, Type.Time);
+            QuantityUnit.yearQuantityUnit = new QuantityUnit("year", (QuantityBaseUnit) QuantityUnit.MonthQuantityUnit, 1.0M / 12.0M, Type.Time);
         }
 
         /// <summary>

@@ -49,6 +49,14 @@ namespace TorvoZo.Tests.OssCommon
         }
 
         [Fact]
+        public void YearsConvertToTwelveMonthsEach()
+        {
+            Quantity months = QuantityUnit.Convert(new Quantity(2m, QuantityUnit.YearQuantityUnit), QuantityUnit.MonthQuantityUnit);
+
+            Assert.Equal(24m, decimal.Round(months.Number, 3));
+        }
+
+        [Fact]
         public void PriceSumsItsTaxesAndAveragesTheirRates()
         {
             var taxes = new List<TaxDetail>
