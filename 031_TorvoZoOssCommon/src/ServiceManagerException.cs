@@ -142,15 +142,15 @@ namespace TorvoZo.Oss.Common
 		/// <returns>A new exception instance which is equal to the current one.</returns>
 		public object Clone( string message )
 		{
-			// The clone keeps only the inner exception and the new message; error code and server
-			// details are not copied.
+			// The clone keeps the inner exception, error code and server details, with the new
+			// message.
 			if ( InnerException != null )
 			{
-				return new ServiceManagerException( message, InnerException );
+				return new ServiceManagerException( message, InnerException, _extendedServerExceptionDetails, _errorCode );
 			}
 			else
 			{
-				return new ServiceManagerException( message );
+				return new ServiceManagerException( message, null, _extendedServerExceptionDetails, _errorCode );
 			}
 		}
 	}

@@ -115,11 +115,8 @@ namespace TorvoZo.Oss.ServiceCommon
 		/// <returns>The new exception with the given message.</returns>
 		public object Clone(string message)
 		{
-			// The copy keeps the inner exception when there is one; only the message is replaced.
-			if (InnerException != null)
-				return new ServiceManagerException(message, InnerException);
-
-			return new ServiceManagerException(message);
+			// The copy keeps the inner exception and server details; only the message is replaced.
+			return new ServiceManagerException(message, InnerException, _extendedServerExceptionDetails);
 		}
 
 		#endregion
