@@ -248,7 +248,7 @@ namespace TorvoZo.Oss.Common
 
                 for (int liCounter = 0; liCounter < _taxDetails.Count; liCounter++)
                 {
-                    // TaxDetail.CompareTo returns only 0 or 1, so any differing detail yields 1.
+                    // TaxDetail.CompareTo returns 0 only for equal details, so any differing detail yields non-zero.
                     liCompResult = _taxDetails[liCounter].CompareTo(loOtherObj.TaxDetails[liCounter]);
                     if (liCompResult != 0) return liCompResult;
                 }

@@ -115,10 +115,15 @@ namespace TorvoZo.Oss.Common
             {
                 TaxDetail compare1 = (TaxDetail)obj;
 
-                // Returns only 0 or 1, so this is an equality test rather than an ordering.
+                // Orders by SortOrder in ascending order; 0 only for an equal detail, which
+                // Price.CompareTo relies on.
                 if (this == compare1)
                 {
                     return 0;
+                }
+                else if (_sortOrder != compare1._sortOrder)
+                {
+                    return _sortOrder < compare1._sortOrder ? -1 : 1;
                 }
                 else
                 {
