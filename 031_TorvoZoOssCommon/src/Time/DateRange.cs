@@ -108,10 +108,10 @@ namespace TorvoZo.Oss.Common.Time
         /// <param name="arg"></param>
         public bool IsIncluding(DateRange arg)
         {
-            // Because the end is excluded, a range never includes itself by this test. The test
-            // also fails whenever arg ends exactly where this range ends.
-            return this.IsIncluding(arg.Start.DateTime) &&
-                   this.IsIncluding(arg.End.DateTime);
+            // arg is included when it starts no earlier and ends no later than this range, so a
+            // range includes itself.
+            return (arg.Start.DateTime >= this.Start.DateTime) &&
+                   (arg.End.DateTime <= this.End.DateTime);
         }
 
         /// <summary>
