@@ -117,9 +117,9 @@ namespace TorvoZo.Oss.Common
             reader.ReadStartElement();
             if (!isEmpty)
             {
-                // Items are read only while the element name matches ItemTypeName; the first other
-                // element ends the loop.
-                while (reader.Name == ItemTypeName)
+                // Items are read only while the typed serializer can read the current element; the
+                // first other element ends the loop.
+                while (TypedXmlSerializer.CanDeserialize(reader))
                 {
                     T t = (T)(TypedXmlSerializer.Deserialize(reader));
                     Add(t);
