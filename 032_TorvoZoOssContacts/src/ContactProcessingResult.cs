@@ -17,7 +17,7 @@ namespace TorvoZo.Oss.Contacts
 		}
 
 
-		private bool _success;
+		private bool _success = true;
 		/// <summary>
 		/// Reports true only when the stored flag is true and every entry succeeded. With no
 		/// entries, it reports the stored flag alone.
@@ -42,8 +42,8 @@ namespace TorvoZo.Oss.Contacts
 
 				return result; 
 			}
-			// The setter is private and never called in the code shown, so the stored flag stays
-			// false.
+			// The setter is private and never called in the code shown, so the stored flag keeps
+			// its initial value of true.
 			private set { _success = value; }
 		}
 
