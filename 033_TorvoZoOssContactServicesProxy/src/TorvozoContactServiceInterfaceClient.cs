@@ -1314,12 +1314,13 @@ namespace TorvoZo.Oss.ContactServices.Proxy
             get => _serviceClientInfo;
             set
             {
-                // The getter returns the latest value even when several behaviors are attached.
+                // The getter returns the latest value, matching the single attached behavior.
                 _serviceClientInfo = value;
-                // Every assignment adds one more ServiceClientEndpointBehavior to the endpoint,
-                // and earlier ones are never removed. Assigning twice leaves two behaviors that
-                // each carry their own client information. Behaviors only take effect when the
-                // channel is built, so set this before the first call or OpenAsync.
+                // Every assignment replaces the ServiceClientEndpointBehavior on the endpoint,
+                // so only one behavior, carrying the latest client information, is attached.
+                // Behaviors only take effect when the channel is built, so set this before the
+                // first call or OpenAsync.
+                Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
                 Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(_serviceClientInfo));
             }
         }

@@ -105,6 +105,7 @@ namespace TorvoZo.Oss.ExecutionStatusServices.Proxy {
             }
             set {
                 this._serviceClientInfo = value;
+                this.Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
                 this.Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(this._serviceClientInfo));
             }
         }

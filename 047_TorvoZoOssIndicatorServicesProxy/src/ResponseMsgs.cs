@@ -272,6 +272,7 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
             }
             set {
                 _serviceClientInfo = value;
+                base.Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
                 base.Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(_serviceClientInfo));
             }
         }

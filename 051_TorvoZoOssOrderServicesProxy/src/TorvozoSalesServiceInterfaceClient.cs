@@ -1841,6 +1841,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
             set
             {
                 _serviceClientInfo = value;
+                Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
                 Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(_serviceClientInfo));
             }
         }

@@ -38,8 +38,8 @@ public partial class TorvozoPaymentConfigurationServiceInterfaceClient
 		set
         {
             _serviceClientInfo = value;
-                        // Each assignment adds another behavior and never removes the earlier one,
-                        // so set this once per client before the first call.
+                        // Each assignment replaces the earlier behavior.
+                        Endpoint.EndpointBehaviors.Remove(typeof(ServiceClientEndpointBehavior));
                         Endpoint.EndpointBehaviors.Add(new ServiceClientEndpointBehavior(_serviceClientInfo));
 
         }

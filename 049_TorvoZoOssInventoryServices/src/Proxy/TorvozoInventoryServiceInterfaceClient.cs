@@ -1430,6 +1430,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
             set
             {
                 _serviceClientInfo = value;
+                this.Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
                 this.Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(_serviceClientInfo));
             }
         }

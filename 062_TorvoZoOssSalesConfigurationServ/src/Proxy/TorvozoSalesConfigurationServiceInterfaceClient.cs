@@ -574,6 +574,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
           set
           {
             _serviceClientInfo = value; 
+            Endpoint.EndpointBehaviors.Remove(typeof(TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior));
             Endpoint.EndpointBehaviors.Add(new TorvoZo.Oss.ServiceCommon.ServiceClientEndpointBehavior(_serviceClientInfo));
           }
         }
