@@ -2,6 +2,7 @@ using System.Text;
 
 namespace TorvoZo.Oss.Contracts
 {
+    [System.Serializable]
     public class ContractServiceAuthenticationData
     {
         #region public properties
