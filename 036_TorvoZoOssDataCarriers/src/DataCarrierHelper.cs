@@ -602,7 +602,11 @@ namespace TorvoZo.Oss.DataCarriers
 			{
 				throw new ArgumentException("wrong data length", "fixData");
 			}
-			// Only the lower year bound is checked. Offsets above 255 wrap in the byte cast below.
+			if (expiryDate.Year > 2027)
+			{
+				throw new ArgumentException("year of date must be less or equal to 2027", "expiryDate");
+			}
+			// Offsets above 255 wrap in the byte cast below, and the reader restores them up to December 2027.
 			if (expiryDate.Year < 1996)
 			{
 				throw new ArgumentException("year of date must be greater or equal to 1996", "expiryDate");
@@ -652,6 +656,10 @@ namespace TorvoZo.Oss.DataCarriers
 			int dDay = expiryDate.Day;
 
 
+			if (expiryDate.Year > 2027)
+			{
+				throw new ArgumentException("year of date must be less or equal to 2027", "expiryDate");
+			}
 			// Only bytes 2 and 3 are written, and bytes 0 and 1 keep whatever the caller put
 			// there. The month offset is truncated to eight bits and the flags are handled exactly
 			// as in the standard layout.
@@ -846,7 +854,7 @@ namespace TorvoZo.Oss.DataCarriers
 		private static bool LayerCollectionsAreEqual(IList<RFLayer> rfLayers1, IList<RFLayer> rfLayers2)
 		{
 			// Layers are paired by layer number. When a number occurs more than once, only the
-			// first match in the other list is used, and a number with no partner is passed over.
+			// first match in the other list is used, and a number with no partner makes the collections unequal.
 			// Both lists are walked so that each side is looked up in the other.
 			if (rfLayers1.Count != rfLayers2.Count)
 			{
@@ -857,6 +865,10 @@ namespace TorvoZo.Oss.DataCarriers
 			foreach (RFLayer layer1 in rfLayers1)
 			{
 				RFLayer foundLayer = FindLayerByLayerNumber( rfLayers2, layer1.LayerNumber );
+				if (foundLayer == null)
+				{
+					return false;
+				}
 				if (foundLayer != null)
 				{
 					bool areEqual = LayersAreEqual( layer1, foundLayer );
@@ -869,6 +881,10 @@ namespace TorvoZo.Oss.DataCarriers
 			foreach (RFLayer layer2 in rfLayers2)
 			{
 				RFLayer foundLayer = FindLayerByLayerNumber( rfLayers1, layer2.LayerNumber );
+				if (foundLayer == null)
+				{
+					return false;
+				}
 				if (foundLayer != null)
 				{
 					bool areEqual = LayersAreEqual( layer2, foundLayer );
