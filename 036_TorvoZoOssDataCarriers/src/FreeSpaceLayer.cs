@@ -605,9 +605,7 @@ namespace TorvoZo.Oss.DataCarriers
 
             if (_expiryDate != null)
             {
-                // The date is formatted with the current culture's short date pattern, so the text
-                // varies by machine, unlike the invariant numeric attributes.
-                xmlWriter.WriteAttributeString("E", _expiryDate.Value.DateTime.ToShortDateString());
+                xmlWriter.WriteAttributeString("E", _expiryDate.Value.DateTime.ToString("d", System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {

@@ -309,7 +309,7 @@ namespace TorvoZo.Oss.DataCarriers {
       xmlWriter.WriteAttributeString("N", this.LayerNumber.ToString(CultureInfo.InvariantCulture));
       xmlWriter.WriteAttributeString("A", this.ApplicationNumber.ToString(CultureInfo.InvariantCulture));
       xmlWriter.WriteAttributeString("C", this.CompanyNumber.ToString(CultureInfo.InvariantCulture));
-      xmlWriter.WriteAttributeString("E", this.ExpiryDate.DateTime.ToShortDateString());
+      xmlWriter.WriteAttributeString("E", this.ExpiryDate.DateTime.ToString("d", CultureInfo.InvariantCulture));
       // The invalidated flag is written as "1" or "0".
       xmlWriter.WriteAttributeString("I", this.Invalidated ? "1" : "0");
       xmlWriter.WriteStartElement("Fix");
