@@ -401,6 +401,12 @@ namespace TorvoZo.Oss.Devices.Gui
         /// <param name="args"></param>
         private void Device_StateChanged(object sender, StateChangedEventArgs args)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler<StateChangedEventArgs>(Device_StateChanged), sender, args);
+                return;
+            }
+
             // Activity changes carry nothing that this form shows.
             if (args is ActivityStateChangedEventArgs)
             {
@@ -455,6 +461,12 @@ namespace TorvoZo.Oss.Devices.Gui
         /// <param name="args"></param>
         private void Device_ErrorDetected(object sender, ErrorDetectedEventArgs args)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler<ErrorDetectedEventArgs>(Device_ErrorDetected), sender, args);
+                return;
+            }
+
             string errorMessage = string.Format(Properties.Resources.ShowDeviceErrorDetails, args.Message,
                 args.Exception.GetType(), args.Exception.Message);
 
