@@ -69,9 +69,8 @@ namespace TorvoZo.Oss.DeviceProfileConfiguration
       // Without download info no name can be built, and null is returned.
       if( this.ContentDownloadInfo != null )
       {
-        // DownloadUri is dereferenced here, so it must be non-null whenever ContentDownloadInfo is
-        // set.
-        int slashIndex = this.ContentDownloadInfo.DownloadUri.LastIndexOf( "/" );
+        // DownloadUri is optional; when it is null it is treated like a URI without a slash.
+        int slashIndex = this.ContentDownloadInfo.DownloadUri != null ? this.ContentDownloadInfo.DownloadUri.LastIndexOf( "/" ) : -1;
         // With no slash in the URI, "_" stands in for the file name part.
         string fileNamePart = slashIndex != -1 ? this.ContentDownloadInfo.DownloadUri.Substring( slashIndex + 1 ) : "_";
 
