@@ -103,7 +103,10 @@ namespace TorvoZo.Oss.DeviceProfileConfiguration
         // Still in the past, for example on the same day after the time, so it moves one month
         // ahead.
         if( time < timestamp )
+        {
           time = calendar.AddMonths( time, 1 );
+          time = new DateTime( time.Year, time.Month, Math.Min( monthly.Day, calendar.GetDaysInMonth( time.Year, time.Month ) ), time.Hour, time.Minute, time.Second );
+        }
 
         timeSpan = time.Subtract( timestamp );
       }

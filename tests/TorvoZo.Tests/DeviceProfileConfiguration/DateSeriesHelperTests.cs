@@ -28,5 +28,13 @@ namespace TorvoZo.Tests.DeviceProfileConfiguration
             Assert.Equal(TimeSpan.FromHours(23.5), DateSeriesHelper.CalculateTimeSpan(daily, Now, TimeSpan.FromMinutes(15)));
             Assert.Throws<ArgumentNullException>(() => DateSeriesHelper.CalculateTimeSpan(null, Now));
         }
+
+        [Fact]
+        public void MonthlyDay31PastInAprilComesNextOnMay31()
+        {
+            var april30 = new DateTime(2026, 4, 30, 10, 0, 0);
+
+            Assert.Equal(new DateTime(2026, 5, 31, 8, 0, 0) - april30, DateSeriesHelper.CalculateTimeSpan(new MonthlyDateSeries(new Time(8, 0, 0), 31), april30));
+        }
     }
 }
