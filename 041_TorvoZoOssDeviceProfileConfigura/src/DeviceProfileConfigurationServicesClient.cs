@@ -509,7 +509,7 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
         internal static TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.LanguageCodeEnum Convert(TorvoZo.Oss.Common.LanguageCode languageCode) {
             var code = languageCode.ToString();
             if (code.Length > 2) {
-                code = code.Replace('_', '-');
+                code = code.Replace('-', '_');
             }
             code = code.Substring(0, 1).ToLowerInvariant() + code.Substring(1);
             return (TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.LanguageCodeEnum)System.Enum.Parse(typeof(TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy.LanguageCodeEnum), code, true);

@@ -18,10 +18,10 @@ namespace TorvoZo.Oss.OrderServices.Proxy
     {
       // Convert with underscore
       string enumstring = languageCode.ToString();
-      // Only names longer than two characters carry a region part, so the underscore is swapped
-      // for the hyphen the service enum uses; two-letter codes pass through unchanged.
+      // Only names longer than two characters carry a region part; the service enum uses the
+      // underscore too, so two-letter and regional codes pass through unchanged.
       if (enumstring.Length > 2)
-        enumstring = enumstring.Replace('_', '-');
+        enumstring = enumstring.Replace('-', '_');
 
       // Convert to lowercase
       enumstring = enumstring.Substring(0, 1).ToLowerInvariant() + enumstring.Substring(1);

@@ -13,8 +13,8 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
     {
         #region Proxy wrap Methods
         /// <summary>
-        /// Common names use '_' (for example en_US), while the contract member names checked here
-        /// are compared after swapping to '-', then matched ignoring case.
+        /// Common names use '_' (for example en_US), as do the contract member names checked here;
+        /// they are matched ignoring case.
         /// </summary>
         internal static LanguageCodeEnum Convert(Common.LanguageCode languageCode)
         {
@@ -23,9 +23,9 @@ namespace TorvoZo.Oss.PaymentConfigurationServices.Proxy
             // Two-letter codes have no separator, so only longer names are rewritten.
             if (resultLanguage.Length > 2)
             {
-                resultLanguage = resultLanguage.Replace('_', '-');
+                resultLanguage = resultLanguage.Replace('-', '_');
             }
-            // Lowercases only the first letter, so "En_US" becomes "en-US"; an empty name would
+            // Lowercases only the first letter, so "En_US" becomes "en_US"; an empty name would
             // throw here.
             resultLanguage = resultLanguage[..1].ToLowerInvariant() + resultLanguage[1..];
 

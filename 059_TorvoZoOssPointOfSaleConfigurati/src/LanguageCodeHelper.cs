@@ -9,7 +9,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy
 			string code = languageCode.ToString();
 			if (code.Length > 2)
 			{
-				code = code.Replace('_', '-');
+				code = code.Replace('-', '_');
 			}
 			code = code.Substring(0, 1).ToLowerInvariant() + code.Substring(1);
 			return (LanguageCodeEnum)System.Enum.Parse(typeof(LanguageCodeEnum), code, true);
