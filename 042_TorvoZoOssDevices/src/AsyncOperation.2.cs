@@ -214,6 +214,21 @@ namespace TorvoZo.Oss.Devices
                 _cancellationPending = false;
             }
             
+            lock( _completedSynchronizer )
+            {
+                _completed = false;
+                _completedTimestamp = DateTime.MaxValue;
+                if( _completedEvent != null )
+                {
+                    _completedEvent.Reset();
+                }
+            }
+            
+            lock( _exceptionSychronizer )
+            {
+                _exception = null;
+            }
+            
             // start internal worker thread
             lock( _workerThreadSynchronizer )
             {
@@ -406,10 +421,13 @@ namespace TorvoZo.Oss.Devices
                         this.WaitUntilThreadFinished( 7 * 1000 );
                     }
 
-                    if( _completedEvent != null )
+                    lock( _completedSynchronizer )
                     {
-                        _completedEvent.Close();
-                        _completedEvent = null;
+                        if( _completedEvent != null )
+                        {
+                            _completedEvent.Close();
+                            _completedEvent = null;
+                        }
                     }
                     
                     if( _startedEvent != null )
