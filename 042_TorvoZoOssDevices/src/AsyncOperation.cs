@@ -381,6 +381,32 @@ namespace TorvoZo.Oss.Devices {
             
             hasHandle = false;
             try {
+                // Clear the completion state of an earlier run before the new one starts.
+                Monitor.Enter(this._completedSynchronizer, ref hasHandle);
+                _completed = false;
+                _completedTimestamp = DateTime.MaxValue;
+                _completedEvent.Reset();
+                _startedEvent.Reset();
+            }
+            finally {
+                if (hasHandle) {
+                    Monitor.Exit(this._completedSynchronizer);
+                }
+            }
+            
+            hasHandle = false;
+            try {
+                Monitor.Enter(this._exceptionSychronizer, ref hasHandle);
+                _exception = null;
+            }
+            finally {
+                if (hasHandle) {
+                    Monitor.Exit(this._exceptionSychronizer);
+                }
+            }
+            
+            hasHandle = false;
+            try {
                 Monitor.Enter(this._workerThreadSynchronizer, ref hasHandle);
                 // A new thread is created on every call.
                 _workerThread = new Thread(new ThreadStart(this.WorkerThreadMainFunction));
