@@ -119,9 +119,9 @@ namespace TorvoZo.Oss.Devices {
 
       //Set resolution
       barcodeImage.SetResolution(res.X, res.Y);
-      // Width is always sized for 148 stripes, whatever the actual stripe count. For a 600-pixel
-      // image this gives 4, because 148 * 4 = 592 < 600.
-      int barWidth = CalculateStripeWidth(148, (int)res.X, barImageWidth);
+      // Width is sized for at least 148 stripes, or for the actual stripe count when larger. For a
+      // 600-pixel image with up to 148 stripes this gives 4, because 148 * 4 = 592 < 600.
+      int barWidth = CalculateStripeWidth(Math.Max(148, barcodeStripes.Length), (int)res.X, barImageWidth);
 
       //Calculate placement
       int barStartx = 0; 
@@ -139,8 +139,9 @@ namespace TorvoZo.Oss.Devices {
           break;
       }
 
-      // A negative start means the stripes at this width are wider than the image.
-      if (barStartx < 0) {
+      // A negative start, or stripes that run past the right edge (Near), means the stripes at
+      // this width are wider than the image.
+      if (barStartx < 0 || barcodeStripes.Length * barWidth > barImageWidth) {
         throw new Exception("EGENERATE_IMAGE-2: Image size specified not large enough to draw image. (Bar size determined to be less than 1 pixel)");
       }
 
