@@ -123,9 +123,9 @@ namespace TorvoZo.Oss.Devices.Barcodes
                     break;
             }
 
-            // Near always gives 0, so this only fires for Far and Center, and only when stripes of
-            // width 1 still exceed the image.
-            if (startOffset < 0) throw new Exception("EGENERATE_IMAGE-2: Image size specified not large enough to draw image. (Bar size determined to be less than 1 pixel)");
+            // Fires for every alignment, including Near, when stripes of width 1 still exceed the
+            // image.
+            if (startOffset < 0 || barcodeStripes.Length * stripeWidth > barWidthMax) throw new Exception("EGENERATE_IMAGE-2: Image size specified not large enough to draw image. (Bar size determined to be less than 1 pixel)");
 
             using (var g = Graphics.FromImage(bitmap))
             {
