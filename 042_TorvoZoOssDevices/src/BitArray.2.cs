@@ -50,7 +50,7 @@ namespace TorvoZo.Oss.Devices
 		public bool IsBitSet(int index)
 		{
 			int index1 = index / 8;
-			return (this._data[index1] & 1 << index % 8) != 0;
+			return (this._data[index1] & 1 << (7 - index % 8)) != 0;
 		}
 
 		public BitArray GetDataBits(int offset, int count)
