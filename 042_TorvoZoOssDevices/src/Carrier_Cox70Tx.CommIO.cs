@@ -76,6 +76,8 @@ namespace TorvoZo.Oss.Devices
         {
             // Returns 0 if either character is not a hex digit. A valid 0x00 byte also decodes to
             // 0, so the two cases look the same.
+            if (b0 >= 0x61 && b0 <= 0x66) b0 -= 0x20;
+            if (b1 >= 0x61 && b1 <= 0x66) b1 -= 0x20;
             return (IsHexDigit(b0) && IsHexDigit(b1)) ? ((byte)((_ToHex[b0 - 0x30] & 0xF0) | (_ToHex[b1 - 0x30] & 0x0F))) : (byte)0;
         }
 
@@ -134,8 +136,9 @@ namespace TorvoZo.Oss.Devices
             byte[] buffer = new byte[2*length + 16];
             int index = 0, i = 0, checksum = 0;
             // Leftover reply bytes from an earlier exchange are dropped before a new command is
-            // sent.
-            ClearBuffer();
+            // sent. An acknowledge keeps them.
+            if (!isAckMsg)
+                ClearBuffer();
             buffer[index++] = Constants.US;
             index += ToAscii(0x01, ref buffer, index, ref checksum);
             index += ToAscii(0x00, ref buffer, index, ref checksum);
@@ -180,6 +183,14 @@ namespace TorvoZo.Oss.Devices
                 byte[] rsp = null;
                 do
                 {
+                    if (i >= data.Length)
+                    {
+                        byte[] more = ReadCommunication(timeout);
+                        byte[] joined = new byte[data.Length + more.Length];
+                        Array.Copy(data, joined, data.Length);
+                        Array.Copy(more, 0, joined, data.Length, more.Length);
+                        data = joined;
+                    }
                     while (i < data.Length)
                     {
                         switch (data[i])
@@ -210,6 +221,7 @@ namespace TorvoZo.Oss.Devices
                                         {
                                             Trace.Write("Cox70TxIO.ReadMessage() - Checksum error, message ignored", TraceLevel.Info, "Cox70Tx", "CDL");
                                             bUsBefore = false;
+                                            ClearBuffer();
                                             break;
                                         }
                                         // Skips the four header characters; the fifth byte is the
@@ -225,6 +237,7 @@ namespace TorvoZo.Oss.Devices
                                     else
                                     {
                                         bUsBefore = false;
+                                        ClearBuffer();
                                         Trace.Write(String.Format(CultureInfo.InvariantCulture, "Cox70TxIO.ReadMessage: message size error: size = {0}. Message ignored.", ipLength), TraceLevel.Error, "Cox70Tx", "CDL");
                                     }
                                 }
