@@ -309,6 +309,15 @@ namespace TorvoZo.Oss.Devices
         catch (Exception exc)
         {
           TorvoZo.Common.Trace.Trace.WriteException("Error on ClientDevice.Initialize()", exc, TraceGroup, "CDL");
+          // bereits zugewiesene Ressourcen wieder freigeben
+          if ((this._deviceInitOptions & DeviceInitializeOptions.ExclusiveAccess) != 0)
+          {
+            Release();
+          }
+          if (_deviceSO != null)
+          {
+            DeviceSOManager.DetachFromServiceObject(this);
+          }
           throw new DeviceException(DeviceErrorCode.DeviceInitializationError, exc);
         }
       }
@@ -543,16 +552,16 @@ namespace TorvoZo.Oss.Devices
         System.Threading.Thread.Sleep(200);
       }
 
+      // Just signal interims event...
+      if (_initializeFinishedEvent != null)
+        _initializeFinishedEvent.Set();
+
       // User-Callback, falls angegeben
       lock (_deviceSOSynchronizer)
       {
         if (_initializeFinishedCallback != null)
           _initializeFinishedCallback.Invoke(result);
       }
-
-      // Just signal interims event...
-      if (_initializeFinishedEvent != null)
-        _initializeFinishedEvent.Set();
     }
 
     /// <summary>
@@ -725,11 +734,11 @@ namespace TorvoZo.Oss.Devices
 
       lock (_claimingSynchronizer)
       {
-        // Claim Zähler verwalten
-        IncrementClaimCount();
-
         // Check is somehow redundand because also checked in Device implementation!
         CheckInitialized();
+
+        // Claim Zähler verwalten
+        IncrementClaimCount();
 
         // Nur claimen, wenn noch nicht reserviert
         if (!IsClaimed())
@@ -743,10 +752,13 @@ namespace TorvoZo.Oss.Devices
               _deviceSO.ActivateDeviceConfig(this.Configuration);
               OnDeviceClaimed();
             }
+            else
+              DecrementClaimCount();
             bRetVal = ok;
           }
           catch (Exception exc)
           {
+            DecrementClaimCount();
             throw new DeviceException(DeviceErrorCode.DeviceClaimError, exc);
           }
         }

@@ -369,8 +369,6 @@ namespace TorvoZo.Oss.Devices
                         catch (Exception ex)
                         {
                             Trace.Trace.WriteException("Error on ClientDevice.Initialize()", ex, TraceGroup, LogCategory);
-                            // Release balances the claim count that Claim raised, even when the
-                            // claim itself failed.
                             Release();
                             DeviceSOManager.DetachFromServiceObject(this);
                             throw new DeviceException(DeviceErrorCode.DeviceInitializationError, ex);
@@ -381,13 +379,17 @@ namespace TorvoZo.Oss.Devices
                     try
                     {
                         // Attach, keep-alive and claim have all succeeded at this point. A failure
-                        // here leaves the service object attached and any claim held; Shutdown
-                        // undoes both.
+                        // here releases the claim and detaches, as the steps above do.
                         _deviceSO.Initialize();
                     }
                     catch (Exception ex)
                     {
                         Trace.Trace.WriteException("Error on ClientDevice.Initialize()", ex, TraceGroup, LogCategory);
+                        if ((_deviceInitOptions & DeviceInitializeOptions.ExclusiveAccess) != 0)
+                        {
+                            Release();
+                        }
+                        DeviceSOManager.DetachFromServiceObject(this);
                         throw new DeviceException(DeviceErrorCode.DeviceInitializationError, ex);
                     }
                 }
@@ -554,7 +556,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     Monitor.Enter(_deviceSOSynchronizer, ref lockTaken);
                     _deviceInitOptions = deviceInitOptions;
-                    // Kept for DeviceSO_InitializeFinished, which calls it before signalling
+                    // Kept for DeviceSO_InitializeFinished, which calls it after signalling
                     // _initializeFinishedEvent.
                     _initializeFinishedCallback = finishedCallback;
                     // now it's time to attach to the 'correct' device service object
@@ -777,6 +779,13 @@ namespace TorvoZo.Oss.Devices
                 Thread.Sleep(200);
             }
 
+            // notify if 'EndInitialize' is waiting; signalled before the callback, so an
+            // EndInitialize called from the callback does not wait
+            if (_initializeFinishedEvent != null)
+            {
+                _initializeFinishedEvent.Set();
+            }
+
             {
                 bool lockTaken = false;
                 try
@@ -797,14 +806,6 @@ namespace TorvoZo.Oss.Devices
                         Monitor.Exit(_deviceSOSynchronizer);
                     }
                 }
-            }
-
-            // notify if 'EndInitialize' is waiting
-            if (_initializeFinishedEvent != null)
-            {
-                // Signalled only after the callback has returned, so a waiting EndInitialize,
-                // Shutdown or WaitUntilInitialized resumes after the caller was notified.
-                _initializeFinishedEvent.Set();
             }
         }
 
@@ -1095,9 +1096,8 @@ namespace TorvoZo.Oss.Devices
                 try
                 {
                     Monitor.Enter(_claimingSynchronizer, ref lockTaken);
-                    // The count rises before the claim is attempted, so it also rises when the
-                    // claim returns false or throws. Callers rebalance with Release, as the
-                    // rollback in Initialize does.
+                    // The count rises before the claim is attempted and falls again when the
+                    // claim returns false or throws.
                     IncrementClaimCount();
 
                     // do nothing if we're already the owner
@@ -1121,12 +1121,16 @@ namespace TorvoZo.Oss.Devices
                                 // a fresh claim, not on nested ones.
                                 OnDeviceClaimed();
                             }
+                            else
+                            {
+                                DecrementClaimCount();
+                            }
 
-                            // A false result is returned as it is; the count stays raised.
                             result = claimed;
                         }
                         catch (Exception ex)
                         {
+                            DecrementClaimCount();
                             // Exceptions from the service object surface as DeviceClaimError with
                             // the cause attached.
                             throw new DeviceException(DeviceErrorCode.DeviceClaimError, ex);
