@@ -340,6 +340,7 @@ namespace TorvoZo.Oss.Devices
       // so that while-Loop in try/while-Block of claim/release- or ticket-operation is left
       EndStillRunningAsyncReadTicketOperation();
 
+      lock (_deviceSOSynchronizer)
       lock (_claimingSynchronizer)
       {
         if (IsClaimed())
@@ -405,9 +406,6 @@ namespace TorvoZo.Oss.Devices
       //Async-Result
       IAsyncResult result = null;
 
-      //Neuen Interimors-Event erzeugen, da wir nicht auf den Timeout des "Master-device-services" gehen möchten!
-      _initializeFinishedEvent = new ManualResetEvent(false);
-
       //Now: mit dem Gerät verbinden und Async initialisieren
       lock (_deviceSOSynchronizer)
       {
@@ -467,6 +465,9 @@ namespace TorvoZo.Oss.Devices
             throw new DeviceException(DeviceErrorCode.DeviceInitializationError, exc);
           }
         }
+
+        //Neuen Interimors-Event erzeugen, da wir nicht auf den Timeout des "Master-device-services" gehen möchten!
+        _initializeFinishedEvent = new ManualResetEvent(false);
 
         // now call public virtual method. use asyncinit to avoid disturbing
         // connection timing...
@@ -732,6 +733,7 @@ namespace TorvoZo.Oss.Devices
     {
       bool bRetVal = false;
 
+      lock (_deviceSOSynchronizer)
       lock (_claimingSynchronizer)
       {
         // Check is somehow redundand because also checked in Device implementation!
@@ -779,6 +781,7 @@ namespace TorvoZo.Oss.Devices
     /// </remarks>
     public override void Release()
     {
+      lock (_deviceSOSynchronizer)
       lock (_claimingSynchronizer)
       {
         // Claim Zähler bearbeiten

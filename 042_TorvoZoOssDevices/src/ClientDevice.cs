@@ -424,9 +424,11 @@ namespace TorvoZo.Oss.Devices
 
 
             {
+                bool soLockTaken = false;
                 bool lockTaken = false;
                 try
                 {
+                    Monitor.Enter(_deviceSOSynchronizer, ref soLockTaken);
                     Monitor.Enter(_claimingSynchronizer, ref lockTaken);
                     // ensure we're not claiming a device any more
                     if (IsClaimed())
@@ -458,6 +460,11 @@ namespace TorvoZo.Oss.Devices
                     if (lockTaken)
                     {
                         Monitor.Exit(_claimingSynchronizer);
+                    }
+
+                    if (soLockTaken)
+                    {
+                        Monitor.Exit(_deviceSOSynchronizer);
                     }
                 }
             }
@@ -619,6 +626,13 @@ namespace TorvoZo.Oss.Devices
                         deviceInitOptions,
                         DeviceSO_InitializeFinished);
                 }
+                catch
+                {
+                    _initializeFinishedEvent.Set();
+                    _initializeFinishedEvent.Close();
+                    _initializeFinishedEvent = null;
+                    throw;
+                }
                 finally
                 {
                     if (lockTaken)
@@ -708,8 +722,11 @@ namespace TorvoZo.Oss.Devices
                 // event closed whether or not initialization succeeded.
                 ao.Dispose();
                 ao = null;
-                _initializeFinishedEvent.Close();
-                _initializeFinishedEvent = null;
+                if (_initializeFinishedEvent != null)
+                {
+                    _initializeFinishedEvent.Close();
+                    _initializeFinishedEvent = null;
+                }
             }
 
             Trace.Trace.Write("ClientDevice.EndInitialize() finished", System.Diagnostics.TraceLevel.Verbose, TraceGroup,
@@ -1092,9 +1109,11 @@ namespace TorvoZo.Oss.Devices
             CheckInitialized();
 
             {
+                bool soLockTaken = false;
                 bool lockTaken = false;
                 try
                 {
+                    Monitor.Enter(_deviceSOSynchronizer, ref soLockTaken);
                     Monitor.Enter(_claimingSynchronizer, ref lockTaken);
                     // The count rises before the claim is attempted and falls again when the
                     // claim returns false or throws.
@@ -1143,6 +1162,11 @@ namespace TorvoZo.Oss.Devices
                     {
                         Monitor.Exit(_claimingSynchronizer);
                     }
+
+                    if (soLockTaken)
+                    {
+                        Monitor.Exit(_deviceSOSynchronizer);
+                    }
                 }
             }
 
@@ -1158,9 +1182,11 @@ namespace TorvoZo.Oss.Devices
         public override void Release()
         {
             {
+                bool soLockTaken = false;
                 bool lockTaken = false;
                 try
                 {
+                    Monitor.Enter(_deviceSOSynchronizer, ref soLockTaken);
                     Monitor.Enter(_claimingSynchronizer, ref lockTaken);
                     DecrementClaimCount();
                     // Only the Release that brings the count back to zero gives up the device;
@@ -1179,6 +1205,11 @@ namespace TorvoZo.Oss.Devices
                     if (lockTaken)
                     {
                         Monitor.Exit(_claimingSynchronizer);
+                    }
+
+                    if (soLockTaken)
+                    {
+                        Monitor.Exit(_deviceSOSynchronizer);
                     }
                 }
             }
