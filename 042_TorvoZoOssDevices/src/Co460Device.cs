@@ -1015,15 +1015,14 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Requires initialization only, not a claim, unlike WriteDataCarrier; the unit may be
-        /// driven while another client holds it.
+        /// Requires a claim, like WriteDataCarrier.
         /// </summary>
         public void WriteMagneticStripeData(DataCarrier dataCarrier, DataCarrierWriteParams writeParams)
         {
 	        TorvoZo.Common.Trace.Trace.Write("Co460Device.WriteMagneticStripeData() entered",
 		        System.Diagnostics.TraceLevel.Verbose, "Co460", "CDL");
 
-            this.CheckInitialized();
+            this.CheckClaimed();
             this.SO.WriteMagneticStripeData(dataCarrier, writeParams);
 
 	        TorvoZo.Common.Trace.Trace.Write("Co460Device.WriteMagneticStripeData() finished",
