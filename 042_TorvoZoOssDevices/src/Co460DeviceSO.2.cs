@@ -118,33 +118,32 @@ namespace TorvoZo.Oss.Devices
             // store positions to result collection
             List<TicketPosition> retval = new List<TicketPosition>();
 
-            // Because this is an else-if chain, the list holds at most one entry: the first
-            // occupied position in the order Leporello1, Leporello2, ParkPosition1, ParkPosition2,
-            // ReadPos, Slot. If every position is Unavailable, the list is empty.
+            // Every occupied position is added, in the order Leporello1, Leporello2, ParkPosition1,
+            // ParkPosition2, ReadPos, Slot. If every position is Unavailable, the list is empty.
             Co460.CardPositions cardPositions = _theDevice.GetCardPositions();
 
             if (cardPositions.Leporello1 != Co460.CardPosition.Unavailable)
             {
                 retval.Add(TicketPosition.Leporello1);
             }
-            else if (cardPositions.Leporello2 != Co460.CardPosition.Unavailable)
+            if (cardPositions.Leporello2 != Co460.CardPosition.Unavailable)
             {
                 retval.Add(TicketPosition.Leporello2);
             }
-            else if (cardPositions.ParkPosition1 != Co460.CardPosition.Unavailable)
+            if (cardPositions.ParkPosition1 != Co460.CardPosition.Unavailable)
             {
                 retval.Add(TicketPosition.ParkPosition1);
             }
-            else if (cardPositions.ParkPosition2 != Co460.CardPosition.Unavailable)
+            if (cardPositions.ParkPosition2 != Co460.CardPosition.Unavailable)
             {
                 retval.Add(TicketPosition.ParkPosition2);
             }
-            else if (cardPositions.ReadPos != Co460.CardPosition.Unavailable)
+            if (cardPositions.ReadPos != Co460.CardPosition.Unavailable)
             {
                 // ReadPos is reported as Internal, and Slot below is reported as Manual.
                 retval.Add(TicketPosition.Internal);
             }
-            else if (cardPositions.Slot != Co460.CardPosition.Unavailable)
+            if (cardPositions.Slot != Co460.CardPosition.Unavailable)
             {
                 retval.Add(TicketPosition.Manual);
             }
@@ -1071,9 +1070,8 @@ namespace TorvoZo.Oss.Devices
                 SetDeviceState(_theDevice.DeviceState);
                 SetPowerState(PowerState.Online);
                 SetDeviceBusyState(DeviceBusyState.Idle);
-                // ActiveConfig is dereferenced here without a check, so it has to be non-null by
-                // this point.
-                if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                // The setting is only read when an active configuration is set.
+                if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                 {
                     // The power state goes offline and back online with a 100 ms gap, so listeners
                     // see a power state change after the update.
