@@ -120,7 +120,7 @@ namespace TorvoZo.Oss.Devices
                 }
 
                 // Boldly transition to the OffOrOffline and Online power state.
-                if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                 {
                     // Only reached when download and reconnect succeeded, and still inside the
                     // lock. The power state goes OffOrOffline, then Online 100 ms later.
