@@ -589,7 +589,7 @@ namespace TorvoZo.Oss.Devices {
 			} else if 
 			    (prodContext.CurrentPosition == Co460.TransportPosition.CardTower1 
 			     || prodContext.CurrentPosition == Co460.TransportPosition.CardTower2 
-			     || prodContext.CurrentPosition == Co460.TransportPosition.CardTower1) {
+			     || prodContext.CurrentPosition == Co460.TransportPosition.CardTower3) {
 				// mehrere Tickets in die Schachten aufnehmen
 				if (prodContext.MultiTicketFeeding) {
 					printOption |= Co460.CodingOptions.PrepareNextCard;
