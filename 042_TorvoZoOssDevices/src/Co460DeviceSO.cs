@@ -425,12 +425,16 @@ namespace TorvoZo.Oss.Devices
                 }
                 else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                 {
-                    // For the vertical directions only the direction changes. X and Y stay as
-                    // computed from barcodePos.X and barcodePos.Y above, with no height offset.
+                    // For the vertical directions X and Y are computed from the aligned start,
+                    // with no height offset.
+                    num11 = num6 * caps.HorizontalResolution / 25.4f;
+                    num12 = num7 * caps.VerticalResolution / 25.4f;
                     direction2 = Co460.BarcodeDirection.TopToBottom;
                 }
                 else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                 {
+                    num11 = num6 * caps.HorizontalResolution / 25.4f;
+                    num12 = num7 * caps.VerticalResolution / 25.4f;
                     direction2 = Co460.BarcodeDirection.BottomToTop;
                 }
 
