@@ -999,7 +999,7 @@ namespace TorvoZo.Oss.Devices
 				catch (Exception ex)
 				{
 					Trace.Write("Error during download: " + ex.Message, TraceLevel.Error, "CoderLight", "CDL");
-					if (!success && (tryCount > 0))
+					if (!success && (tryCount > 1))
 					{
 						tryCount--;
 						Thread.Sleep(1000);
