@@ -1143,7 +1143,7 @@ namespace TorvoZo.Oss.Devices
         SetPowerState(Devices.PowerState.Online);
         SetDeviceBusyState(Devices.DeviceBusyState.Idle);
 
-        if (this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+        if (this.ActiveConfig != null && this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
         {
           // Switching off and back on with 100 ms between them lets listeners see a power state
           // change, even though the state ends as Online just as before.
@@ -1457,7 +1457,7 @@ namespace TorvoZo.Oss.Devices
           System.Threading.Thread.Sleep(100);
         }
 
-        if (this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+        if (this.ActiveConfig != null && this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
         {
           SetPowerState(Devices.PowerState.OffOrOffline);
           System.Threading.Thread.Sleep(100);
