@@ -894,6 +894,7 @@ namespace TorvoZo.Oss.Devices
 
                 if (printParams.Eject)
                 {
+                    Eject(DefaultEjectPosition);
                     result.Ejected = true;
                 }
 
@@ -2028,6 +2029,7 @@ namespace TorvoZo.Oss.Devices
                     graphics.Clear(Color.White);
                 }
                 Imprint = bitmap;
+                bitmap.Dispose();
             }
 
             Bitmap result = (Bitmap)this.Imprint.Clone();
@@ -2106,6 +2108,7 @@ namespace TorvoZo.Oss.Devices
             // Every barcode layer goes through a clone-and-assign cycle, so several layers add up
             // on one imprint.
             Imprint = result;
+            result.Dispose();
         }
 
 
@@ -2949,6 +2952,7 @@ namespace TorvoZo.Oss.Devices
                     }
                 }
                 this.Imprint = target;
+                target.Dispose();
             }
         }
 
@@ -2987,6 +2991,7 @@ namespace TorvoZo.Oss.Devices
                         graphics.FillRectangle(Brushes.White, new RectangleF(0, fromPos, graphics.VisibleClipBounds.Right, rangeLength));
                     }
                     this.Imprint = target;
+                    target.Dispose();
                 }
             }
 

@@ -734,6 +734,8 @@ namespace TorvoZo.Oss.Devices
 
                 if (printParams.Eject)
                 {
+                    // eject ticket from position to DefaultEjectPosition
+                    Eject(DefaultEjectPosition);
                     outResult.Ejected = true;
                 }
 
@@ -840,6 +842,7 @@ namespace TorvoZo.Oss.Devices
                 }
 
                 Bitmap2 = outBitmap;
+                outBitmap.Dispose();
             }
 
         }
@@ -966,6 +969,7 @@ namespace TorvoZo.Oss.Devices
 
                     }
                     Bitmap2 = outBitmap;
+                    outBitmap.Dispose();
                 }
 
                 // to give model some time to update
@@ -1687,6 +1691,7 @@ namespace TorvoZo.Oss.Devices
                    
                 }
                 Bitmap2 = bitmap;
+                bitmap.Dispose();
             }
 
             Bitmap outBitmap = (Bitmap)Bitmap2.Clone();
@@ -1754,6 +1759,7 @@ namespace TorvoZo.Oss.Devices
             // Each barcode layer replaces the imprint with a copy that includes it, so several
             // layers stack on one image. Each assignment raises ModelChanged.
             Bitmap2 = outBitmap;
+            outBitmap.Dispose();
         }
 
         #endregion

@@ -70,5 +70,25 @@ namespace TorvoZo.Tests.OssDevices
                 device.Dispose();
             }
         }
+
+        [Fact]
+        public void PrintingWithEjectMovesTheTicketOut()
+        {
+            CoderSimulatorDevice coder = (CoderSimulatorDevice)DeviceFactory.CreateDevice(new CoderSimulatorConfig("Coder", "simulated coder"));
+            try
+            {
+                coder.Initialize(DeviceInitializeOptions.ExclusiveAccess);
+                Assert.True(coder.Claim(5000));
+                coder.Feed(new TicketFeedParams(TicketPosition.Tray1));
+                Assert.True(coder.IsTicketInPosition(TicketPosition.Internal));
+
+                Assert.True(coder.PrintTicket(new TicketPrintParams(true)).Ejected);
+                Assert.False(coder.IsTicketInPosition(TicketPosition.Internal));
+            }
+            finally
+            {
+                coder.Dispose();
+            }
+        }
     }
 }
