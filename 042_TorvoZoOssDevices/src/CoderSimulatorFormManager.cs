@@ -84,8 +84,14 @@ namespace TorvoZo.Oss.Devices
           _simulatorFormThread.Start(parent);
           // Wait until SimulatorForm has been opened
           _simulatorFormOpened.WaitOne();
+          if (_simulatorForm == null)
+          {
+            // form could not be opened; re-arm for a later attempt
+            _simulatorFormOpened.Reset();
+            return;
+          }
         }
-        // If the thread function threw before signalling, WaitOne never returns; if it threw after
+        // If the thread function threw before signalling, no form is left; if it threw after
         // creating the form, the form may exist but be closed.
         if (!_simulatorForm.Visible)
         {
@@ -159,6 +165,12 @@ namespace TorvoZo.Oss.Devices
         // log exception and don't make it bubble up
         // because it would terminate thread immediately
         Trace.WriteException("CoderSimulatorFormManager.OperateSimulatorForm() - error", x, "CoderSimulator", "CDL");
+        if (!_simulatorFormOpened.WaitOne(0))
+        {
+          // release the waiting creator without a form
+          _simulatorForm = null;
+          _simulatorFormOpened.Set();
+        }
       }
     }
   
