@@ -482,7 +482,7 @@ namespace TorvoZo.Oss.Devices
 
 				// Toggling the power state lets listeners see a fresh offline/online change after
 				// the update.
-				if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+				if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
 				{
 					SetPowerState(PowerState.OffOrOffline);
 					Thread.Sleep(100);
