@@ -512,7 +512,7 @@ namespace TorvoZo.Oss.Devices
 
                     // Going offline and then online again gives power-state listeners a change to
                     // react to after the update.
-                    if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                    if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                     {
                         SetPowerState(PowerState.OffOrOffline);
                         Thread.Sleep(100);
