@@ -3009,6 +3009,10 @@ namespace TorvoZo.Oss.Devices
             {
                 string commandText;
                 redo = false;
+                if (!useMetamorphosis)
+                {
+                    printOptions &= ~(Int32)PrintCmdOptions.Metamorphosis;
+                }
                 if (exec_op)
                 {
                     // The barcode rectangle is turned into printer rows counted the other way. For
