@@ -2753,7 +2753,7 @@ namespace TorvoZo.Oss.Devices
                 SetDeviceBusyState(DeviceBusyState.Idle);
                 // With this option set, listeners see an offline and online cycle, with a 100 ms
                 // gap between the two changes.
-                if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                if (ActiveConfig?.RaisePowerStateChangedEventAfterFirmwareUpdate == true)
                 {
                     SetPowerState(PowerState.OffOrOffline);
 

@@ -319,7 +319,7 @@ namespace TorvoZo.Oss.Devices
                 SetDeviceBusyState (DeviceBusyState.Idle);
 
                 // re-invoke online event when firmware update caused an offline device
-                if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                     {
                     // Optional offline/online toggle 100 ms apart, so listeners that missed the
                     // outage still see a power-state change.
