@@ -1058,10 +1058,10 @@ namespace TorvoZo.Oss.Devices
                 }
 
             Bll4.ReadUnit innerReadUnit = readUnit;
-            // Barcode and ExternalAntenna are masked out, so only the remaining bits (such as
-            // InternalAntenna) enable the position-sensor check and the feed command below. A
-            // request for the barcode or the external antenna alone never sends a feed here.
-            innerReadUnit &= ~(Bll4.ReadUnit.Barcode | Bll4.ReadUnit.ExternalAntenna);
+            // ExternalAntenna is masked out, so only the remaining bits (InternalAntenna or
+            // Barcode) enable the position-sensor check and the feed command below. A
+            // request for the external antenna alone never sends a feed here.
+            innerReadUnit &= ~Bll4.ReadUnit.ExternalAntenna;
             Bll4.ReadUnit externalAntenna = readUnit;
             externalAntenna &= Bll4.ReadUnit.ExternalAntenna;
             // Tray feeds skip the external antenna poll. That poll is slower and is not needed for
