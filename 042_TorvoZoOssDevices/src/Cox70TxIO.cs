@@ -115,6 +115,10 @@ namespace TorvoZo.Oss.Devices
                                     {
                                         ToBuffer(data, count + 1, remLength);
                                     }
+                                    else
+                                    {
+                                        ClearBuffer();
+                                    }
 
                                     // Check for Checksum
                                     if ((length >= 7) && ((length & 0x01) == 0x01))
@@ -199,6 +203,16 @@ namespace TorvoZo.Oss.Devices
                                 break;
                         }
                         ++count;
+                    }
+                    if (receiving && !TimeHelper.IsTimeExpired(time, timeout))
+                    {
+                        // The frame is incomplete, so the next bytes are appended and scanning
+                        // goes on where it stopped.
+                        byte[] more = ReadCommunication(timeout);
+                        byte[] joined = new byte[data.Length + more.Length];
+                        Array.Copy(data, joined, data.Length);
+                        Array.Copy(more, 0, joined, data.Length, more.Length);
+                        data = joined;
                     }
                 } while (!TimeHelper.IsTimeExpired(time, timeout) && receiving);
             } while (!TimeHelper.IsTimeExpired(time, timeout));
@@ -357,9 +371,12 @@ namespace TorvoZo.Oss.Devices
             // byte, hex pairs, the checksum pair and EOT.
             byte[] cmd = new byte[length * 2 + 16];
 
-            // Unread bytes from earlier replies are dropped, so they cannot be taken as the answer
-            // to this command.
-            ClearBuffer();
+            // Unread bytes from earlier replies are dropped before a command, so they cannot be
+            // taken as the answer to it. An acknowledge keeps them.
+            if (!isAckMsg)
+            {
+                ClearBuffer();
+            }
 
             int index = 0;
             int cindex = 0;
