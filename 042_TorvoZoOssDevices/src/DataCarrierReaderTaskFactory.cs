@@ -88,11 +88,18 @@ namespace TorvoZo.Oss.Devices
 					object state = null;
 					// Raises BeginRead and, on readers with the async extension, starts the read.
 					// The returned state must be passed to every Main and Post call that follows.
-					ReadDataCarrierPreFunc(device, feedParams, readParams, out state);
+					try
+					{
+						ReadDataCarrierPreFunc(device, feedParams, readParams, out state);
+					}
+					catch (Exception ex)
+					{
+						cancelException = ex;
+					}
 
 					#endregion
 
-					while (true)
+					while (cancelException == null)
 					{
 						try
 						{
@@ -348,11 +355,18 @@ namespace TorvoZo.Oss.Devices
 					#region Pre execution
 
 					object state = null;
-					ReadDataCarrierPreFunc(device, feedParams, readParams, out state);
+					try
+					{
+						ReadDataCarrierPreFunc(device, feedParams, readParams, out state);
+					}
+					catch (Exception ex)
+					{
+						error = ex;
+					}
 
 					#endregion
 
-					while (true)
+					while (error == null)
 					{
 						try
 						{
