@@ -37,6 +37,7 @@ namespace TorvoZo.Oss.Devices
         /// Pairs one device function with one ticket medium. The capability list is a set of these
         /// pairs, and the same pair may appear more than once.
         /// </summary>
+        [Serializable]
         public class FunctionToMedia
         {
             #region Member
