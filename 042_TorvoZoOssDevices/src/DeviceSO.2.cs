@@ -531,10 +531,10 @@ namespace TorvoZo.Oss.Devices
 
                 OnDeviceDisconnectFinished();
 
-                // A later Initialize applies no config until one is set again, and it never runs
-                // OnDeviceInitialized.
+                // A later Initialize applies no config until one is set again, and it runs
+                // OnDeviceInitialized again.
                 _actualDeviceConfig = null;
-                _firstInitialization = false;
+                _firstInitialization = true;
             }
             catch
             {

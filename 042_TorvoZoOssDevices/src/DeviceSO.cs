@@ -934,7 +934,7 @@ namespace TorvoZo.Oss.Devices
                 // The active config is forgotten, so the next Initialize does not write it to the
                 // device unless a config is activated again.
                 _actualDeviceConfig = null;
-                _firstInitialization = false;
+                _firstInitialization = true;
             }
             catch
             {
@@ -1417,18 +1417,21 @@ namespace TorvoZo.Oss.Devices
                 return readCarrier;
             }, cancelTokenSource.Token);
 
-            if (finishedAction != null)
+            // create continuation method which gets called when read is finished
+            task.ContinueWith((Task obj) =>
             {
-                // create continuation method which gets called when read is finished
-                task.ContinueWith((Task obj) =>
+                // The callback gets null as the first argument and the task result, which may
+                // be null. Afterwards the stored task and token source are released, so the
+                // next StartReadTicketImpl can start a new read.
+                if (finishedAction != null)
                 {
-                    // The callback gets null as the first argument and the task result, which may
-                    // be null. Afterwards the stored task and token source are released, so the
-                    // next StartReadTicketImpl can start a new read.
-                    finishedAction.Invoke(new DataCarrierReadEventArgs(null, task.Result));
+                    finishedAction.Invoke(new DataCarrierReadEventArgs(null, task.Status == TaskStatus.RanToCompletion ? task.Result : null));
+                }
+                lock (_readTaskSynchronizer)
+                {
                     DisposeTaskAndCancelTokenSource();
-                });
-            }
+                }
+            });
 
             Trace.Write("DeviceSO.CreateReadTicketTask() finished", TraceLevel.Info, "DeviceSO", "CDL");
 
