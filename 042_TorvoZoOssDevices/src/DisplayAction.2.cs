@@ -136,11 +136,11 @@ namespace TorvoZo.Oss.Devices
                     StringBuilder message = new StringBuilder();
                     // Lines are joined with the literal NewLine text, the same separator
                     // CreateDisplayLines splits on.
-                    foreach (string line in _messages)
+                    for (int i = 0; i < _messages.Count; i++)
                     {
-                        if (message.Length > 0)
+                        if (i > 0)
                             message.Append(NewLine);
-                        message.Append(line);
+                        message.Append(_messages[i]);
                     }
 
                     return message.ToString();
@@ -151,7 +151,7 @@ namespace TorvoZo.Oss.Devices
                 lock (Synchronizer)
                 {
                     // A new collection replaces the old one, so a collection taken from Messages
-                    // earlier, or shared through Copy or Clone, is no longer linked to this
+                    // earlier, or shared through Copy, is no longer linked to this
                     // action.
                     _messages = CreateDisplayLines(value);
                     OnMessageChanged(new EventArgs());
@@ -442,15 +442,18 @@ namespace TorvoZo.Oss.Devices
         /// <returns>The cloned object.</returns>
         public object Clone()
         {
-            // The new instance gets a new ID from GetId. As in Copy, the message collection is
-            // shared with this action, not duplicated.
-            return new DisplayAction("", "")
+            // The new instance gets a new ID from GetId. Unlike Copy, the message lines are
+            // duplicated, so the clone's lines can change without touching this action.
+            DisplayAction clone = new DisplayAction("", "")
                        {
-                           _messages = this._messages,
+                           _messages = new StringCollection(),
                            _alignment = this._alignment,
                            Name = this.Name,
                            Description = this.Description 
                        };
+            foreach (string line in this._messages)
+                clone._messages.Add(line);
+            return clone;
         }
 
         #endregion

@@ -33,10 +33,10 @@ namespace TorvoZo.Oss.Devices
 				{
 					StringBuilder sb = new StringBuilder();
 
-					foreach (string lineMessage in _messages) 
+					for (int i = 0; i < _messages.Count; i++) 
 					{
-						if (sb.Length > 0) sb.Append(NewLine);
-						sb.Append(lineMessage);
+						if (i > 0) sb.Append(NewLine);
+						sb.Append(_messages[i]);
 					}
 
 					return sb.ToString();
@@ -386,7 +386,8 @@ namespace TorvoZo.Oss.Devices
 		{
 			DisplayAction clone = new DisplayAction(String.Empty, String.Empty);
 
-			clone._messages = this._messages;
+			clone._messages = new StringCollection();
+			foreach (string line in this._messages) clone._messages.Add(line);
 			clone._alignment = this._alignment;
 
 			clone.Name = this.Name;

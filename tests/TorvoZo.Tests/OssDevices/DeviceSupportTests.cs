@@ -74,6 +74,15 @@ namespace TorvoZo.Tests.OssDevices
         }
 
         [Fact]
+        public void DisplayMessageKeepsALeadingEmptyLine()
+        {
+            DisplayAction action = new DisplayAction("display", "");
+            action.Line2 = "Welcome";
+            Assert.Equal(@"\nWelcome", action.Message);
+            Assert.Equal("Welcome", new DisplayAction("display", action.Message).Line2);
+        }
+
+        [Fact]
         public void Interleaved2of5RefusesAnOddNumberOfDigits()
         {
             Assert.Throws<DeviceException>(() => new Oss.Devices.Barcodes.Interleaved2of5("123").Encode());
