@@ -3854,9 +3854,9 @@ namespace TorvoZo.Oss.Devices
 						int addr = hexFile.StartAddress;
 						while (addr < hexFile.EndAddress)
 						{
-							if ((hexFile.StartAddress + count) > hexFile.EndAddress)
+							if ((addr + count) > hexFile.EndAddress)
 							{
-								count = hexFile.EndAddress - hexFile.StartAddress;
+								count = hexFile.EndAddress - addr;
 							}
 							
 							bool retrySucceeded = false;
