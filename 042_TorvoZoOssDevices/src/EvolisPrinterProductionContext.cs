@@ -55,6 +55,7 @@ namespace TorvoZo.Oss.Devices
             }
 
             _config = config;
+            _status = status;
 
             // Each entry is sorted by its runtime type. A later entry of the same type replaces an
             // earlier one, and null entries and unknown types are skipped. If an object's type
