@@ -50,8 +50,11 @@ namespace TorvoZo.Oss.Devices
 	///                     Objekts.</param>
 	protected override void DoTheWork(object state)
 	{
-		// Runs on the worker thread. _synchronizer is stored but not used in this method.
-		_deviceSO.Initialize();
+		// Runs on the worker thread while holding _synchronizer.
+		lock (_synchronizer)
+		{
+			_deviceSO.Initialize();
+		}
 	}
 
 	private DeviceSO	 _deviceSO	   = null;
