@@ -164,6 +164,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     Communication.Dispose();
                     Communication = null;
+                    SetConnectionState(ConnectionState.Disconnected);
 
                     _msgComm = null;
                     _bll4Device = null;

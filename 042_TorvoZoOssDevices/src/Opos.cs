@@ -360,6 +360,7 @@ namespace TorvoZo.Oss.Devices
 				{
 					Communication.Dispose();
 					Communication = null;
+					SetConnectionState(ConnectionState.Disconnected);
 				}
 
 				Communication = comm;

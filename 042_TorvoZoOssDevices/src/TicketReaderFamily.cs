@@ -98,6 +98,7 @@ namespace TorvoZo.Oss.Devices
                     Communication = null;
                     _msgComm = null;
                     _bll4Device = null;
+                    SetConnectionState(ConnectionState.Disconnected);
                 }
 
                 Communication = comm;
