@@ -1068,7 +1068,7 @@ namespace TorvoZo.Oss.Devices
 
 				// When configured, a short offline/online toggle is raised so that listeners see a
 				// power-state change after the update.
-				if ( this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate )
+				if ( this.ActiveConfig != null && this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate )
 				{
 					SetPowerState (Oss.Devices.PowerState.OffOrOffline);
 					Thread.Sleep (100);

@@ -813,7 +813,7 @@ namespace TorvoZo.Oss.Devices
                 SetDeviceBusyState(DeviceBusyState.Idle);
                 // A simulated power cycle lets listeners that react to power changes pick up the
                 // new firmware.
-                if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                 {
                     SetPowerState(PowerState.OffOrOffline);
                     Thread.Sleep(100);

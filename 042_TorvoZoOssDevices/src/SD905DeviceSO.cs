@@ -1031,7 +1031,7 @@ namespace TorvoZo.Oss.Devices
 
         // With this option set, a short off-then-on power state pulse tells listeners that the
         // device has effectively restarted.
-        if ( ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate == true )
+        if ( ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate == true )
         {
           SetPowerState( TorvoZo.Oss.Devices.PowerState.OffOrOffline );
           Thread.Sleep( 100 );
