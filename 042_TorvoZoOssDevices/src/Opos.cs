@@ -2220,9 +2220,10 @@ namespace TorvoZo.Oss.Devices
 
 				switch (AsyncEndRetryOnError(result))
 				{
-					// Cancel or Ignore always leads to a restart. If warm-up is not complete,
+					// OK, Cancel or Ignore always leads to a restart. If warm-up is not complete,
 					// preheating is switched off first so the restarted action is not refused
 					// again.
+					case DialogResult.OK:
 					case DialogResult.Cancel:
 					case DialogResult.Ignore:
 						{
