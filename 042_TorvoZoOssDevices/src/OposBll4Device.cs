@@ -355,6 +355,10 @@ namespace TorvoZo.Oss.Devices
                         }
                     }
                 }
+                else
+                {
+                    throw;
+                }
             }
         }
         #endregion Specific functions for non-OPOS (UNIO) devices
