@@ -212,8 +212,8 @@ namespace TorvoZo.Oss.Devices
             }
 
             // Invariant upper-casing keeps the result independent of the current culture, so a
-            // name such as "com3" always becomes "COM3".
-            string upperPortName = portName.ToUpperInvariant();
+            // name such as "com3" always becomes "COM3". Linux device paths are kept as given.
+            string upperPortName = portName.StartsWith("/", StringComparison.Ordinal) ? portName : portName.ToUpperInvariant();
             return new CommunicationConfigCollection
             {
                 CreateSerialCommunicationConfig(upperPortName),

@@ -97,8 +97,8 @@ namespace TorvoZo.Oss.Devices
 			}
 
 			// The stored _portName keeps the caller's casing; only the serial config receives the
-			// upper-cased name.
-			var upperPortName = portName.ToUpperInvariant();
+			// upper-cased name. Linux device paths are kept as given.
+			var upperPortName = portName.StartsWith("/", StringComparison.Ordinal) ? portName : portName.ToUpperInvariant();
 
 			var serialConfig = new SerialCommunicationConfig(upperPortName, baudrate, EParity.NoParity, EDataBits.EightDataBits, EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
 

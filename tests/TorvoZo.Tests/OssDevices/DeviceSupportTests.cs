@@ -91,6 +91,17 @@ namespace TorvoZo.Tests.OssDevices
         }
 
         [Fact]
+        public void ReadersAndCodersKeepALinuxSerialDevicePathAsGiven()
+        {
+            // device paths are case-sensitive; a COM name is still upper-cased
+            SerialCommunicationConfig coder = (SerialCommunicationConfig)new CoderLightConfig { PortName = "/dev/ttyUSB0" }.CommConfigs[0];
+            SerialCommunicationConfig reader = (SerialCommunicationConfig)new SD805Config { PortName = "/dev/ttyS1" }.CommConfigs[0];
+            Assert.Equal("/dev/ttyUSB0", coder.PortName);
+            Assert.Equal("/dev/ttyS1", reader.PortName);
+            Assert.Equal("COM3", ((SerialCommunicationConfig)new SD805Config { PortName = "com3" }.CommConfigs[0]).PortName);
+        }
+
+        [Fact]
         public void TicketReaderMessagesGoOverASerialLine()
         {
             string dir = Path.Combine(Path.GetTempPath(), "ptys-" + Guid.NewGuid().ToString("N"));
