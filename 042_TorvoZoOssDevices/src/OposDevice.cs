@@ -95,6 +95,7 @@ namespace TorvoZo.Oss.Devices
 
 			base.OnDeviceAttach(deviceSO);
 			OposDeviceSO svo = (OposDeviceSO)deviceSO;
+			svo.DataCarrierRead += this.DeviceSO_DataCarrierRead;
 		}
 
 		[SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
@@ -109,6 +110,7 @@ namespace TorvoZo.Oss.Devices
 				throw new InvalidOperationException("Wrong device type, must be of type 'OposDeviceSO'");
 
 			OposDeviceSO svo = (OposDeviceSO)deviceSO;		
+			svo.DataCarrierRead -= this.DeviceSO_DataCarrierRead;
 			base.OnDeviceDetach(deviceSO);
 		}
 
