@@ -541,13 +541,14 @@ namespace TorvoZo.Oss.Devices
             }
             catch (OposDeviceException ex)
             {
-                // A printing-module error is swallowed, and the result returned uninitialised,
-                // unless the preheat temperature reads 60 or less. In that case it is reported as
+                // A printing-module error is rethrown as is, unless the preheat temperature
+                // reads 60 or less. In that case it is reported as
                 // an overheated head. Every other device error is rethrown as is.
                 if (ex.OposErrorCode == OposErrorCode.PrintingModuleError)
                 {
                     if (_theDevice!.GetCurrentPreheatTemp() <= 60)
                         throw new OposDeviceException(OposErrorCode.ThermoHeadOverheated);
+                    throw;
                 }
                 else
                 {
