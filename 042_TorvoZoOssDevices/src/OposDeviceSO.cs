@@ -694,6 +694,7 @@ namespace TorvoZo.Oss.Devices
             throw new OposDeviceException(OposErrorCode.ThermoHeadOverheated);
           }
           #endregion CHECK FOR OVERHEATED THERMO HEAD
+          throw;
         }
         else
         {
@@ -749,7 +750,7 @@ namespace TorvoZo.Oss.Devices
             {
               _theDevice.EnablePrinterWarmUp(true);
               var deviceException = new DeviceException(DeviceErrorCode.DeviceWarmingUp, ex);
-              var args = new ErrorDetectedEventArgs(this, deviceException, MessageBoxButtons.OK);
+              var args = new ErrorDetectedEventArgs(this, deviceException, MessageBoxButtons.RetryCancel);
               OnErrorDetected(args);
               if (args.DialogResult == DialogResult.Cancel || args.DialogResult == DialogResult.Retry)
               {
