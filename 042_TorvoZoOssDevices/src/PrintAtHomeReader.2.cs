@@ -545,7 +545,7 @@ namespace TorvoZo.Oss.Devices
             lock (Synchronizer)
             {
                 // Without a config, the existing communication stack is reused as it is.
-                if (this.MyConfig != null)
+                if (this.MyConfig != null && this.ConnectionState != Oss.Devices.ConnectionState.Connected)
                 {
                     TorvoZo.Communications.Communication comm = CreateCommunicationStack(this.MyConfig);
                     this.ApplyNewCommunicationStack(comm);
