@@ -1543,6 +1543,10 @@ namespace TorvoZo.Oss.Devices
                         if (data[0] == (byte)AnswerMessage.BarcodeDataEx)
                         {
                             // received data is extended package
+                            if (data.Length < 14)
+                            {
+                                throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+                            }
 
                             byte BCR_SymType = data[1];
                             int utf_factor = 1;
@@ -1567,6 +1571,10 @@ namespace TorvoZo.Oss.Devices
                             // type 0x02 sends them two bytes per character. Example: prefixLen 2,
                             // suffixLen 1, factor 2 gives 14 + 4 + 2 = 20.
                             int startPos = 14 + prefixLen * utf_factor + suffixLen * utf_factor;
+                            if (startPos + decodeLen > data.Length)
+                            {
+                                throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+                            }
 
                             // The barcode is decoded as ASCII for exactly decodeLen bytes, with no
                             // factor applied. The ID and time fields that follow are not read.

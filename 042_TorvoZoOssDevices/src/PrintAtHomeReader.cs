@@ -465,6 +465,10 @@ namespace TorvoZo.Oss.Devices
 					// string.
 					if (response.Length > 0 && response[0] == (byte)AnswerMessage.BarcodeDataEx)
 					{
+						if (response.Length < 14)
+						{
+							throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+						}
 						byte encoding = response[1];
 						int charSize = 1;
 						// Encoding 2 makes the two leading fields take two bytes per character,
@@ -487,6 +491,10 @@ namespace TorvoZo.Oss.Devices
 						// Example: encoding 2 with field lengths 3 and 4 gives 14 + 6 + 8 = 28, so
 						// the barcode text starts at byte 28.
 						int dataOffset = 14 + firstFieldLength * charSize + secondFieldLength * charSize;
+						if (dataOffset + dataLength > response.Length)
+						{
+							throw new DeviceException(DeviceErrorCode.MessageNotComplete);
+						}
 						// The text is dataLength bytes of ASCII, whatever charSize is.
 						result = Encoding.ASCII.GetString(response, dataOffset, dataLength);
 					}
