@@ -736,7 +736,7 @@ namespace TorvoZo.Oss.Devices
                                 decimal count = Convert.ToDecimal(hexFile.RecordsCount);
                                 foreach (PrintAtHomeReader.HexFileRecord record in hexFile.Records)
                                 {
-                                    fwUpdater.WriteBlock(record.Address, record.Data);
+                                    WriteRecordToDevice(fwUpdater, record);
 
                                     i = i + 1.0m;
                                     // Progress runs from 0 to 100 over the records; with 200
@@ -746,6 +746,10 @@ namespace TorvoZo.Oss.Devices
                                     OnNotifySent(new DownloadNotifyEventArgs(this, DownloadNotifyEventArgs.State.Download, percent));
                                 }
                                 Thread.Sleep(2000);
+                            }
+                            else
+                            {
+                                throw new DeviceException(DeviceErrorCode.FirmwareUpdateError, "PrintAtHomeReader - firmware file does not match the connected device");
                             }
                         }
                         finally
