@@ -291,9 +291,13 @@ namespace TorvoZo.Oss.Devices {
           while (string.IsNullOrEmpty(barcode) && (!TimeHelper.IsTimeExpired(readStartTime, timeout)));
         }
         finally {
-          // Scanning is disabled on every exit, including exceptions, so the scanner is never left
-          // enabled after a foreground read.
+          // Scanning is disabled on every exit, including exceptions, and is enabled again only
+          // while background detection is still running.
           _theDevice.DisableScan();
+          Task backgroundTask = _task;
+          if (backgroundTask != null && !backgroundTask.IsCompleted) {
+            _theDevice.EnableScan();
+          }
         }
       }
 
@@ -402,7 +406,9 @@ namespace TorvoZo.Oss.Devices {
         }
         finally {
           if (_task != null) {
-            _task.Dispose();
+            if (_task.IsCompleted) {
+              _task.Dispose();
+            }
             _task = null;
           }
 
@@ -443,11 +449,15 @@ namespace TorvoZo.Oss.Devices {
       // The loop ends after the first barcode, so each Activate reports at most one ticket. The
       // loop otherwise stops only when cancellation is requested.
       Task task = new Task(() => {
-        this._theDevice.DisableScan();
-        this._theDevice.EnableScan();
+        try {
+          this._theDevice.DisableScan();
+          this._theDevice.EnableScan();
+        }
+        finally {
+          taskStarted.Set();
+        }
 
         DateTime enableScanTime = DateTime.Now;
-        taskStarted.Set();
 
         while (true) {
           #region cancel task requested
