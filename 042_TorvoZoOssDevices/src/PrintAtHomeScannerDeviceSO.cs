@@ -400,8 +400,9 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Errors while stopping are logged, not rethrown. The finally block then disposes and
-        /// clears the task and the cancellation source, so IsActivated reports false afterwards.
+        /// Errors while stopping are logged, not rethrown. The finally block then disposes the
+        /// task if it has finished, clears it and disposes and clears the cancellation source,
+        /// so IsActivated reports false afterwards.
         /// </summary>
         public void Deactivate()
         {
@@ -443,7 +444,10 @@ namespace TorvoZo.Oss.Devices
                 {
                     if (_task != null)
                     {
-                        _task.Dispose();
+                        if (_task.IsCompleted)
+                        {
+                            _task.Dispose();
+                        }
                         _task = null;
                     }
                     if (_cancelTokenSource != null)
