@@ -831,7 +831,7 @@ namespace TorvoZo.Oss.Devices
       {
         bool done = false;
         int nRetry = 3;
-        int dataSize = ( ( hexData.StartAddress + packageSize ) > hexData.EndAddress ) ? ( hexData.EndAddress - hexData.StartAddress ) : packageSize;
+        int dataSize = ( ( position + packageSize ) > hexData.EndAddress ) ? ( hexData.EndAddress - position ) : packageSize;
         // Each packet gets three attempts. nRetry is decremented before the send, so the third
         // failure rethrows out of SendFirmware and ends the whole download.
         do
