@@ -135,6 +135,7 @@ namespace TorvoZo.Oss.Devices {
                     Communication.Dispose();
                     Communication = null;
                     _bll4Device = null;
+                    SetConnectionState(ConnectionState.Disconnected);
                 }
                 // communication object must not be changed after that line
                 Communication = comm;
