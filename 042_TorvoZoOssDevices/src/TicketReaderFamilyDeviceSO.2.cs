@@ -927,8 +927,8 @@ namespace TorvoZo.Oss.Devices
             Int32 pageAddress = firmwareHexFile.StartAddress;
             while (pageAddress < firmwareHexFile.EndAddress)
             {
-              Int32 len = (firmwareHexFile.StartAddress + blockSize) > firmwareHexFile.EndAddress ?
-                firmwareHexFile.EndAddress - firmwareHexFile.StartAddress :
+              Int32 len = (pageAddress + blockSize) > firmwareHexFile.EndAddress ?
+                firmwareHexFile.EndAddress - pageAddress :
                 blockSize;
 
               bool ok = false;
@@ -1029,7 +1029,7 @@ namespace TorvoZo.Oss.Devices
         SetDeviceBusyState(DeviceBusyState.Idle);
 
         // now, we check whether after firmware update hardware-version, etc. must be distributed as well!
-        if (ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate == true)
+        if (ActiveConfig != null && ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate == true)
         {
           SetPowerState(PowerState.OffOrOffline);
           System.Threading.Thread.Sleep(100);
