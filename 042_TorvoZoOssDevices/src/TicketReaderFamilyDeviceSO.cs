@@ -1373,9 +1373,9 @@ namespace TorvoZo.Oss.Devices
                         // loop does not run and no block is sent.
                         for (int i = firmwareHex.StartAddress; i < firmwareHex.EndAddress; i += 128)
                         {
-                            if (firmwareHex.StartAddress + rest > firmwareHex.EndAddress)
+                            if (i + rest > firmwareHex.EndAddress)
                             {
-                                rest = firmwareHex.EndAddress - firmwareHex.StartAddress;
+                                rest = firmwareHex.EndAddress - i;
                             }
                             bool sent = false;
                             // Each block gets three attempts in total; the counter is decremented
@@ -1494,7 +1494,7 @@ namespace TorvoZo.Oss.Devices
                 SetDeviceBusyState(TorvoZo.Oss.Devices.DeviceBusyState.Idle);
 
                 // simulate power down for 100 ms
-                if (this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
+                if (this.ActiveConfig != null && this.ActiveConfig.RaisePowerStateChangedEventAfterFirmwareUpdate)
                 {
                     // With the option set, listeners see Online, then OffOrOffline, then Online
                     // again.
