@@ -116,6 +116,19 @@ namespace TorvoZo.Tests.Communications
         }
 
         [Fact]
+        public void AKeyDetectorProtocolKeepsItsFunctionLevelThroughXml()
+        {
+            CommunicationConfigCollection configs = new CommunicationConfigCollection { new TorvoZoKeyDetectorProtocolConfig(0, 1, EKeyDetectorFunctionLevel.FunctionLevelHandleAck) };
+            System.Xml.Serialization.XmlSerializer xml = new System.Xml.Serialization.XmlSerializer(typeof(CommunicationConfigCollection));
+            using (StringWriter text = new StringWriter())
+            {
+                xml.Serialize(text, configs);
+                CommunicationConfigCollection back = (CommunicationConfigCollection)xml.Deserialize(new StringReader(text.ToString()));
+                Assert.Equal(EKeyDetectorFunctionLevel.FunctionLevelHandleAck, ((TorvoZoKeyDetectorProtocolConfig)back[0]).FunctionLevel);
+            }
+        }
+
+        [Fact]
         public void PropertiesRoundTripThroughSerializationAndTheCommunication()
         {
             TorvoZoTcpDeviceProperties device = new TorvoZoTcpDeviceProperties { ConnectReadWriteTimeout = 4000, DelayAfterSend = 15, ShutdownMode = ETorvoZoTcpProtocolShutdownMode.ShutdownModeFast };

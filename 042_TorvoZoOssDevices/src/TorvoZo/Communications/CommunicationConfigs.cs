@@ -920,9 +920,9 @@ namespace TorvoZo.Communications
         /// </summary>
         public EKeyDetectorFunctionLevel FunctionLevel
         {
-            // No setter, so XML serialization skips this property and the function level is set
-            // only through the constructor; after loading from XML it stays at Polling.
+            // The setter lets XML serialization store and restore the function level.
             get { return _functionLevel; }
+            set { _functionLevel = value; }
         }
         #endregion
 
@@ -998,10 +998,10 @@ namespace TorvoZo.Communications
 		/// Size of the message buffer in [Bytes] that is used to store received messages.
 		/// </param>
         public TorvoZoUsbDeviceProtocolConfig(int msgBufferSize)
+			: base("usb-device-protocol")
         {
-            // This constructor does not pass a name to the base, so Name and Description stay
-            // empty instead of "usb-device-protocol"; the three-argument constructor below does
-            // the same.
+            // Like the other constructors, this passes "usb-device-protocol" as the name to the
+            // base.
             _maxMessageLength = msgBufferSize;
         }
 
@@ -1018,6 +1018,7 @@ namespace TorvoZo.Communications
 		/// Size of the message buffer in [Bytes] that is used to store received messages.
 		/// </param>
         public TorvoZoUsbDeviceProtocolConfig(byte frameType, byte connectionId, int msgBufferSize)
+			: base("usb-device-protocol")
         {
             _frameType = frameType;
             _connectionId = connectionId;
