@@ -208,7 +208,7 @@ namespace TorvoZo.Oss.Devices
 							{
 								// now we found our printer
 								if (printer["WorkOffline"].ToString().ToLowerInvariant().Equals("true") ||
-								    printer["PrinterStatus"].Equals(7))
+								    Convert.ToInt32(printer["PrinterStatus"]) == 7)
 								{
 									return false;
 								}
