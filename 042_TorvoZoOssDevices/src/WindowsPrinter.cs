@@ -220,7 +220,7 @@ namespace TorvoZo.Oss.Devices
                                     // and "true" match. The printer counts as online only when
                                     // neither offline indicator is set.
                                     if ((printer["WorkOffline"].ToString().ToLower().Equals("true")) ||
-                                         printer["PrinterStatus"].Equals(7)) // 7 = PRINTER_STATUS_OFFLINE
+                                         Convert.ToInt32(printer["PrinterStatus"]) == 7) // 7 = PRINTER_STATUS_OFFLINE
                                     {
                                         online = false;
                                         break;
