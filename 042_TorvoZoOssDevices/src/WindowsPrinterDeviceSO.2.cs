@@ -431,6 +431,7 @@ namespace TorvoZo.Oss.Devices {
             }
             catch {
                 args.Cancel = true;
+                throw;
             }
         }
 
