@@ -351,11 +351,14 @@ namespace TorvoZo.Oss.Devices
                 printDocument.DocumentName = "Ticket Imprint";
 
                 // The printer resolution is taken from the bitmap's DPI, truncated to whole dots.
-                printDocument.DefaultPageSettings.PrinterResolution.X =
-                    (int)imprint.HorizontalResolution;
+                if (null != imprint)
+                {
+                    printDocument.DefaultPageSettings.PrinterResolution.X =
+                        (int)imprint.HorizontalResolution;
 
-                printDocument.DefaultPageSettings.PrinterResolution.Y =
-                    (int)imprint.VerticalResolution;
+                    printDocument.DefaultPageSettings.PrinterResolution.Y =
+                        (int)imprint.VerticalResolution;
+                }
 
                 // StandardPrintController prints without the progress dialog that PrintDocument
                 // shows by default.
@@ -375,11 +378,14 @@ namespace TorvoZo.Oss.Devices
             {
                 printDocument.PrinterSettings = printer;
 
-                printDocument.DefaultPageSettings.PrinterResolution.X =
-                    (int)imprint.HorizontalResolution;
+                if (null != imprint)
+                {
+                    printDocument.DefaultPageSettings.PrinterResolution.X =
+                        (int)imprint.HorizontalResolution;
 
-                printDocument.DefaultPageSettings.PrinterResolution.Y =
-                    (int)imprint.VerticalResolution;
+                    printDocument.DefaultPageSettings.PrinterResolution.Y =
+                        (int)imprint.VerticalResolution;
+                }
 
                 printDocument.PrintController = new StandardPrintController();
                 printDocument.PrintPage +=
@@ -405,11 +411,14 @@ namespace TorvoZo.Oss.Devices
                         printDocument.DocumentName = "Ticket Imprint";
                         printDocument.PrinterSettings = printer;
 
-                        printDocument.DefaultPageSettings.PrinterResolution.X =
-                            (int)imprint.HorizontalResolution;
+                        if (null != imprint)
+                        {
+                            printDocument.DefaultPageSettings.PrinterResolution.X =
+                                (int)imprint.HorizontalResolution;
 
-                        printDocument.DefaultPageSettings.PrinterResolution.Y =
-                            (int)imprint.VerticalResolution;
+                            printDocument.DefaultPageSettings.PrinterResolution.Y =
+                                (int)imprint.VerticalResolution;
+                        }
 
                         printDocument.PrintController = new StandardPrintController();
                         printDocument.PrintPage +=
@@ -444,11 +453,14 @@ namespace TorvoZo.Oss.Devices
                         printDocument.PrinterSettings = printerSettings;
                         printDocument.DocumentName = "Ticket Imprint";
 
-                        printDocument.DefaultPageSettings.PrinterResolution.X =
-                            (int)imprint.HorizontalResolution;
+                        if (null != imprint)
+                        {
+                            printDocument.DefaultPageSettings.PrinterResolution.X =
+                                (int)imprint.HorizontalResolution;
 
-                        printDocument.DefaultPageSettings.PrinterResolution.Y =
-                            (int)imprint.VerticalResolution;
+                            printDocument.DefaultPageSettings.PrinterResolution.Y =
+                                (int)imprint.VerticalResolution;
+                        }
 
                         printDocument.PrintController = new StandardPrintController();
                         printDocument.PrintPage +=
@@ -499,8 +511,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// Draws exactly one page. Any exception cancels the job here instead of propagating to the
-        /// caller.
+        /// Draws exactly one page. Any exception cancels the job and is passed on to the caller.
         /// </summary>
         private void PrintDoc_PrintPage(object sender, PrintPageEventArgs args)
         {
@@ -618,6 +629,7 @@ namespace TorvoZo.Oss.Devices
             catch
             {
                 args.Cancel = true;
+                throw;
             }
         }
 
