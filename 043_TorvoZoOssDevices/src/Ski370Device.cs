@@ -409,6 +409,7 @@ namespace TorvoZo.Oss.Devices
                     // claimed by callers has its jobs released directly, whatever the claim count.
                     if ((_deviceInitOptions & DeviceInitializeOptions.Claimed) != 0)
                     {
+                        _claimCount = 1;
                         Release();
                     }
                     else
@@ -430,8 +431,8 @@ namespace TorvoZo.Oss.Devices
                 _dcomCodingDevice = null;
                 _dcomPrintingDevice = null;
 
-                // The version fields go back to their start values. Capabilities are replaced by
-                // an empty instance.
+                // The version fields go back to their start values. Capabilities are dropped and
+                // built again on the next access.
                 ResetDeviceInformation();
             }
 
@@ -1294,7 +1295,7 @@ namespace TorvoZo.Oss.Devices
 
         private void ResetDeviceInformation()
         {
-            _capabilities = new DeviceCapabilities();
+            _capabilities = null;
             _version = new Version(0, 0, 0);
             _versionDate = new DateTime(1970, 1, 1);
             _versionString = String.Empty;
@@ -1426,6 +1427,10 @@ namespace TorvoZo.Oss.Devices
 
                     // create equivalents
                     DataCarrier dataCarrier = CreateDataCarrier(dataCard, readOptions);
+                    if (dataCarrier == null)
+                    {
+                        throw new DeviceException(DeviceErrorCode.NoDataCarrierFound);
+                    }
 
                     // attach data card to internal cache
                     this.AttachDataCard (dataCard, dataCarrier.Identification);
@@ -1482,6 +1487,8 @@ namespace TorvoZo.Oss.Devices
 
                     // create equivalents
                     DataCarrier dataCarrier = CreateDataCarrier(dataCard, readOptions);
+                    if (dataCarrier == null)
+                        throw new DeviceException(DeviceErrorCode.NoDataCarrierFound);
 
                     // Attach data card to internal cache
                     this.AttachDataCard (dataCard, dataCarrier.Identification);
@@ -1670,8 +1677,8 @@ namespace TorvoZo.Oss.Devices
                 
             using (Bitmap lbmp = new Bitmap(bitmap))
             {
-                BitmapDither.FloydSteinbergDither(bitmap, 1);
-                Bitmap dwbmp = BitmapDither.ConvertTo1bpp(bitmap);
+                BitmapDither.FloydSteinbergDither(lbmp, 1);
+                Bitmap dwbmp = BitmapDither.ConvertTo1bpp(lbmp);
 
                 return dwbmp;
             }
@@ -1783,7 +1790,7 @@ namespace TorvoZo.Oss.Devices
             uint chipId = 0;
             dataCard.GetChipID(out chipId);
 
-            // A chip ID of 0 yields no carrier, and the callers then dereference the null result.
+            // A chip ID of 0 yields no carrier.
             if (chipId != 0)
             {
                 if (chipId == 12)
