@@ -381,7 +381,7 @@ public class IndicatorTypeEnumeration : IndicatorType {
   internal override Indicators.IndicatorType Convert(string languageCode)
   {
     List<IndicatorEnumerationValue> values = new();
-    foreach (EnumValue value in this.EnumerationValues)
+    foreach (EnumValue value in this.EnumerationValues ?? Array.Empty<EnumValue>())
     {
       values.Add(value.Convert(languageCode));
     }
