@@ -74,7 +74,10 @@ namespace TorvoZo.Oss.Inventory {
                 throw new ArgumentNullException("product");
             }
             if (_productDictionary.ContainsKey(product.Id)) {
-                _productDictionary[product.Id] = product;
+                foreach (var staleKey in _productExternalIdDictionary.Where(e => e.Value == product.Id).Select(e => e.Key).ToList()) {
+                    _productExternalIdDictionary.Remove(staleKey);
+                }
+                AddProduct(product);
             }
         }
 
