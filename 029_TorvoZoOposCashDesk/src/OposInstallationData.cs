@@ -467,25 +467,16 @@ namespace TorvoZo.OposCashDesk
             if(dataB.ClientStartDate.Equals(_clientStartDate) == false) return 1;
             // A null value matches only a null value. So two separate instances that both lack a
             // field still compare as 0 for that field.
-            if(dataB.SwVersion == null && _swVersion != null) return 1;
             // The comparison is ordinal and case-sensitive. For example, "1.2.3" and "1.2.3 "
             // differ, so any change in spelling or spacing counts as a new installation.
             if(String.Equals(dataB.SwVersion, _swVersion, StringComparison.Ordinal) == false) return 1;
-            if(dataB.ClassicGui == null && _classicGui != null) return 1;
             if(String.Equals(dataB.ClassicGui, _classicGui, StringComparison.Ordinal) == false) return 1;
-            if(dataB.OsVersion == null && _osVersion != null) return 1;
             if(String.Equals(dataB.OsVersion, _osVersion, StringComparison.Ordinal) == false) return 1;
-            if(dataB.CodingUnitName == null && _codingUnitName != null) return 1;
             if(String.Equals(dataB.CodingUnitName, _codingUnitName, StringComparison.Ordinal) == false) return 1;
-            if(dataB.CodingUnitFirmwareVersion == null && _codingUnitFirmwareVersion != null) return 1;
             if(String.Equals(dataB.CodingUnitFirmwareVersion, _codingUnitFirmwareVersion, StringComparison.Ordinal) == false) return 1;
-            if(dataB.UpdateUri == null && _updateUri != null) return 1;
             if(String.Equals(dataB.UpdateUri, _updateUri, StringComparison.Ordinal) == false) return 1;
-            if(dataB.SSL == null && _ssl != null) return 1;
             if(String.Equals(dataB.SSL, _ssl, StringComparison.Ordinal) == false) return 1;
-            if(dataB.ReservationClient == null && _reservationClient != null) return 1;
             if(String.Equals(dataB.ReservationClient, _reservationClient, StringComparison.Ordinal) == false) return 1;
-            if(dataB.NewShoppingBasket == null && _newShoppingBasket != null) return 1;
             if(String.Equals(dataB.NewShoppingBasket, _newShoppingBasket, StringComparison.Ordinal) == false) return 1;
 
 			return 0;
