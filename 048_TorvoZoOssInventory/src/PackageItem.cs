@@ -62,6 +62,7 @@ namespace TorvoZo.Oss.Inventory
 			_minQuantity = obj._minQuantity;
 			_maxQuantity = obj._maxQuantity;
 			_isVariable = obj._isVariable;
+			_sortOrder = obj._sortOrder;
 			// The product is cloned, so a copied item never shares its product with the source.
 			if (obj._product != null)
 			{
