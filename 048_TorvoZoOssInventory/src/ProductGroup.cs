@@ -120,9 +120,8 @@ namespace TorvoZo.Oss.Inventory
 			get { return _name; }
 			set
 			{
-				// The setter throws for any non-empty value and accepts only null or empty, the
-				// reverse of the constructor's check.
-				if (!string.IsNullOrEmpty(value))
+				// The setter throws for a null or empty value, matching the constructor's check.
+				if (string.IsNullOrEmpty(value))
 				{
 					throw new ArgumentNullException("value");
 				}
@@ -137,8 +136,8 @@ namespace TorvoZo.Oss.Inventory
 			get { return _description; }
 			set
 			{
-				// Same inverted check as Name: only null or empty values are accepted.
-				if (!string.IsNullOrEmpty(value))
+				// Same check as Name: null or empty values are rejected.
+				if (string.IsNullOrEmpty(value))
 				{
 					throw new ArgumentNullException("value");
 				}
