@@ -23,7 +23,7 @@ namespace TorvoZo.Oss.Inventory
     public TariffFilter(PriceListType priceListType, TimePeriod timePeriod, Filter attributeFilter, Quantity quantity,
       Quantity valueQuantity, int priority, int graduationNumber, Quantity tariffIntervalStep,
       Quantity tariffValidUntil, Guid additionalProductItemOfId, Guid packageItemOfId)
-      : base(priceListType, timePeriod, attributeFilter, quantity, valueQuantity, priority, 0, additionalProductItemOfId,
+      : base(priceListType, timePeriod, attributeFilter, quantity, valueQuantity, priority, graduationNumber, additionalProductItemOfId,
         packageItemOfId)
     {
       _tariffIntervalStep = tariffIntervalStep;
