@@ -437,6 +437,7 @@ namespace TorvoZo.Oss.Inventory
 				throw new ArgumentNullException("obj");
 			}
 			_codingRequired = obj._codingRequired;
+			PhotoRequired = obj.PhotoRequired;
 			_contactImageDeletionMode = obj._contactImageDeletionMode;
 			_contactImageDeletionOffsetDays = obj._contactImageDeletionOffsetDays;
 			_dataCarrierLimitation = obj._dataCarrierLimitation;
