@@ -242,7 +242,11 @@ namespace TorvoZo.Oss.InventoryServices
 
 				writer.WriteStartElement("Summary");
                 writer.WriteElementString("StartTime", XmlConvert.ToString(startTime, XmlDateTimeSerializationMode.RoundtripKind));
-                writer.WriteElementString("Status", "Conversion completed");
+                writer.WriteElementString("Status", ConversionErrorDetails != null ? "Conversion failed" : "Conversion completed");
+                if (ConversionErrorDetails != null)
+                {
+                    writer.WriteElementString("ErrorDetails", ConversionErrorDetails);
+                }
 				// The service block is written only by the constructor that takes a uri.
 				if (uri != null)
 				{
@@ -256,7 +260,7 @@ namespace TorvoZo.Oss.InventoryServices
 				writer.WriteEndElement();
 
 				writer.WriteStartElement("Statistics");
-				writer.WriteElementString("HasCriticalError", "false");
+				writer.WriteElementString("HasCriticalError", XmlConvert.ToString(ConversionErrorDetails != null));
 
 				writer.WriteElementString("NumberOfErrors", XmlConvert.ToString(CountErrors));
 				writer.WriteElementString("NumberOfWarnings", XmlConvert.ToString(CountWarnings));

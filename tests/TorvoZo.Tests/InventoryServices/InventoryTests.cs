@@ -136,6 +136,16 @@ namespace TorvoZo.Tests.InventoryServices
             }
         }
 
+        [Fact]
+        public void ToXml_OfAConversionThatFailedAsAWhole_TellsOfTheCriticalError()
+        {
+            var stream = new MemoryStream();
+            new ConversionReport("Catalogue not found").ToXml(stream);
+            var report = System.Xml.Linq.XDocument.Load(stream).Root;
+            Assert.Equal("Conversion failed", report.Element("Summary").Element("Status").Value);
+            Assert.Equal("true", report.Element("Statistics").Element("HasCriticalError").Value);
+        }
+
         private static Oss.InventoryServices.Proxy.Category[] Categories(string id)
         {
             return new[] { new Oss.InventoryServices.Proxy.Category { Id = id, Name = Texts(id), Active = true } };
