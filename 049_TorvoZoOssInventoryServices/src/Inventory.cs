@@ -1056,9 +1056,10 @@ namespace TorvoZo.Oss.InventoryServices
 
             request.DepotTicket = depotPossible;
             request.OrderDate = ServiceTimeConverter.ConvertTimeToService(orderDate);
-            // Unlike CalculatePrice, OrderDateSpecified and ValidityStartSpecified are never set
-            // here, and no country code is sent.
+            request.OrderDateSpecified = true;
+            // Unlike CalculatePrice, no country code is sent here.
             request.ValidityStart = ServiceTimeConverter.ConvertTimeToService(validityStart);
+            request.ValidityStartSpecified = true;
 
             if (OnWebServiceRequest != null)
             {
