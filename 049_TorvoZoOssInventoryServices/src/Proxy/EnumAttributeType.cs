@@ -24,6 +24,9 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
 		
 				public override TorvoZo.Oss.Common.Attributes.AttributeType Convert(ConversionContext context) {
 						var list = this.EnumAttributeItems?.ToList();
+						if(list == null || list.Count == 0) {
+								throw new ArgumentException("enumeration has no items");
+						}
 			
 						if(list[0].Value is IntAttributeValue) {
 								var dic = new Dictionary<int, NameAndDescription>();
