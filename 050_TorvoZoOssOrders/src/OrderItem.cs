@@ -1577,7 +1577,7 @@ namespace TorvoZo.Oss.Orders
                 {
                     // Items without SortOrder fall back to a KEY-SORT-ORDER attribute, compared
                     // without regard to case. A value that is not a short gives 0.
-                    if (attrib.Key.ToUpperInvariant() == "KEY-SORT-ORDER")
+                    if (attrib.Key?.ToUpperInvariant() == "KEY-SORT-ORDER")
                     {
                         try
                         {
@@ -1599,7 +1599,7 @@ namespace TorvoZo.Oss.Orders
             {
                 foreach (AttributeInstance attrib in orderItem2.Attributes)
                 {
-                    if (attrib.Key.ToUpperInvariant() == "KEY-SORT-ORDER")
+                    if (attrib.Key?.ToUpperInvariant() == "KEY-SORT-ORDER")
                     {
                         try
                         {
