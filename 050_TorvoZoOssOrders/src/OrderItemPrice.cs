@@ -87,6 +87,7 @@ namespace TorvoZo.Oss.Orders
             _linePrice = orderItemPrice.LinePrice;
             _isLocalPrice = orderItemPrice.IsLocalPrice;
             _isOfflinePrice = orderItemPrice.IsOfflinePrice;
+            _ruleId = orderItemPrice.RuleId;
         }
 
         public OrderItemPrice(Price price)
