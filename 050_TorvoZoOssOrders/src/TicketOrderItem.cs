@@ -297,10 +297,9 @@ namespace TorvoZo.Oss.Orders
                 AttributeInstance attributeInstance = Attributes.GetAttributeByName("WERT");
                 if (attributeInstance != null)
                 {
-                    // The value is cast to int even for the "WERT" attribute, so a fractional
-                    // amount loses its decimal part here, while the new-attribute path below keeps
-                    // the full decimal.
-                    AttributeInstance newAttributeInstance = attributeInstance.ModifyValue((int)valueQuantity.Number);
+                    // The "WERT" attribute keeps the full decimal amount, as the new-attribute
+                    // path below does.
+                    AttributeInstance newAttributeInstance = attributeInstance.ModifyValue(valueQuantity.Number);
                     newAttributeInstance.IsVariable = true;
                     Attributes.Remove(attributeInstance);
                     Attributes.Add(newAttributeInstance);
@@ -397,8 +396,9 @@ namespace TorvoZo.Oss.Orders
                 {
                     if (!SetCustomerData(ticketProduct, ticketItem, catalog, orderItemDataProvider, j + 1, numberOfTicketItems))
                     {
-                        // Returns on the first failure without marking the line invalid, leaving
-                        // only the items built before it.
+                        // Marks the line invalid and returns on the first failure, leaving only
+                        // the items built before it.
+                        SetInvalid("customer data not set - Product='" + ticketProduct.Name + "'");
                         return false;
                     }
                 }
