@@ -726,6 +726,12 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             }
             this.Version = sdTicketItem.Version;
             this.VersionSpecified = true;
+            short? sortOrder = sdTicketItem.SortOrder;
+            if (sortOrder.HasValue)
+            {
+                this.SortOrder = sortOrder.Value;
+                this.SortOrderSpecified = true;
+            }
             if (sdTicketItem.TicketReplacements.Count > 0)
             {
                 this.IdentificationReplacements = new IdentificationReplacement[sdTicketItem.TicketReplacements.Count];
