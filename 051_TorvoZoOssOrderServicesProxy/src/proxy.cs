@@ -768,7 +768,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy
             priceCategoryId = ((this.PriceCategoryInfo != null && this.PriceCategoryInfo.CategoryId != null && this.PriceCategoryInfo.CategoryId.Length > 0) ? new Guid(this.PriceCategoryInfo.CategoryId) : Guid.Empty);
             attributes = new TorvoZo.Oss.Common.Attributes.ObjectAttributesCollection();
             if (product != null)
-                product.GetAttributes(consumerCategory, priceCategory, false);
+                attributes = product.GetAttributes(consumerCategory, priceCategory, false);
             contactId = (this.ContactInfo != null && this.ContactInfo.ContactId != null && this.ContactInfo.ContactId.Length > 0 ? new Guid(this.ContactInfo.ContactId) : Guid.Empty);
 			salesStatus = TorvoZo.Oss.Orders.SalesStatus.NoStatus;
 			try
