@@ -5,11 +5,15 @@ namespace TorvoZo.Oss.Permissions
 {
     /// <summary>
     /// One changed property of a permission, with its value before and after. Before and After
-    /// share the XML element name "Value", so element order tells them apart.
+    /// are written as the XML elements "Before" and "After".
     /// </summary>
     [DataContract(Name = "PropertyChange", Namespace = "urn:torvozo-oss-1.0/1.0")]
     public class PropertyChange
     {
+        public PropertyChange()
+        {
+        }
+
         public PropertyChange(string key, object before, object after)
         {
             this.Key = key;
@@ -22,11 +26,11 @@ namespace TorvoZo.Oss.Permissions
         public string Key { get; set; }
 
         [DataMember]
-        [XmlElement(IsNullable = true, ElementName = "Value")]
+        [XmlElement(IsNullable = true, ElementName = "Before")]
         public object Before { get; set; }
 
         [DataMember]
-        [XmlElement(IsNullable = true, ElementName = "Value")]
+        [XmlElement(IsNullable = true, ElementName = "After")]
         public object After { get; set; }
     }
 }
