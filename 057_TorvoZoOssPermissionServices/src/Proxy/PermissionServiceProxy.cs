@@ -527,10 +527,9 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
                 TorvoZo.Oss.Common.Attributes.ObjectAttributesCollection attrs = new Common.Attributes.ObjectAttributesCollection();
 
-                // Property is walked without a null check. If the response carries no Property
-                // array, the loop throws, the outer catch logs it, and the whole permission
-                // converts to null.
-                foreach (var aaa in this.Property) {
+                // A response that carries no Property array is treated as an empty one, so the
+                // permission still converts, with no attributes.
+                foreach (var aaa in this.Property ?? new TorvoZo.Oss.PermissionServices.Proxy.Attribute[0]) {
                     // A new ConversionContext is created for each attribute. Each one carries only
                     // the language code, which selects the localised texts of that attribute.
                     TorvoZo.Oss.Common.Attributes.AttributeInstance ai = aaa.Convert(new ConversionContext(languageCode));

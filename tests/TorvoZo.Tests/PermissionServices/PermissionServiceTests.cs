@@ -78,6 +78,16 @@ namespace TorvoZo.Tests.PermissionServices
         }
 
         [Fact]
+        public void PermissionWithoutProperties_StillConverts()
+        {
+            // .NET's XmlSerializer leaves Property null when the answer carries no Property element.
+            PermissionData permission = new PermissionDetails { SerialNumber = "10002" }.Convert("en");
+
+            Assert.Equal("10002", permission.SerialNumber);
+            Assert.Empty(permission.Attributes);
+        }
+
+        [Fact]
         public void GetPermissionInfo_UnknownSerialNumber_PassesTheServiceFaultOn()
         {
             // The stand-in answers with the contract's InvalidIdException fault; Mono's client reads a
