@@ -1286,7 +1286,7 @@ namespace TorvoZo.Oss.SalesServices
                                         // attribute. When that is null, the first four characters
                                         // of the product name are used, e.g. "Season" gives
                                         // "Seas".
-                                        groupProductName = orderItem.Attributes.GetAttributeByName("ArticleShortName").Value as string;
+                                        groupProductName = orderItem.Attributes.GetAttributeByName("ArticleShortName")?.Value as string;
 
                                         if ((groupProductName == null) && !String.IsNullOrEmpty(orderItem.ProductName))
                                             groupProductName = orderItem.ProductName.Substring(0, orderItem.ProductName.Length < 4 ? orderItem.ProductName.Length : 4);
@@ -1830,19 +1830,19 @@ namespace TorvoZo.Oss.SalesServices
                                 result = false;
                             }
                             break;
-                        // This case prints only when dateResult is 1, i.e. ValidFrom is tomorrow.
+                        // This case prints only when dateResult is 0, i.e. ValidFrom is today.
                         // Changing the 0/1/2 mapping above changes which tickets this and the next
                         // case match.
                         case PrintItemCondition.TicketValidatedToday:
-                            if (dateResult != 1)
+                            if (dateResult != 0)
                             {
                                 result = false;
                             }
                             break;
-                        // This case prints only when dateResult is 2, meaning ValidFrom is neither
-                        // today nor tomorrow.
+                        // This case prints only when dateResult is 1, meaning ValidFrom is
+                        // tomorrow.
                         case PrintItemCondition.TicketValidatedTomorrow:
-                            if (dateResult != 2)
+                            if (dateResult != 1)
                             {
                                 result = false;
                             }
@@ -2105,8 +2105,9 @@ namespace TorvoZo.Oss.SalesServices
                         if (_contactImage != null && _contactImage.DataLength > 0)
                         {
                             using (MemoryStream stream = new MemoryStream(_contactImage.GetData()))
+                            using (Bitmap source = new Bitmap(stream))
                             {
-                                bitmap = new Bitmap(stream);
+                                bitmap = new Bitmap(source);
                             }
                         }
                     }
@@ -2125,8 +2126,9 @@ namespace TorvoZo.Oss.SalesServices
                                     if (photo != null && photo.DataLength > 0)
                                     {
                                         using (MemoryStream stream = new MemoryStream(photo.GetData()))
+                                        using (Bitmap source = new Bitmap(stream))
                                         {
-                                            bitmap = new Bitmap(stream);
+                                            bitmap = new Bitmap(source);
                                             // This break leaves only the foreach. The using block
                                             // still disposes the stream first.
                                             break;
