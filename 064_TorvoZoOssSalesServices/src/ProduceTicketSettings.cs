@@ -700,6 +700,14 @@ namespace TorvoZo.Oss.SalesServices
             this._flexspaceStructureReusableValues = new List<CardFlags.Structure>(obj._flexspaceStructureReusableValues);
             this._checkTorvozoKeytixOnly = obj._checkTorvozoKeytixOnly;
             this._checkAddOnProductsOnSameTicketForIdenticalDataCarrier = obj._checkAddOnProductsOnSameTicketForIdenticalDataCarrier;
+            this._suppressPrinting = obj._suppressPrinting;
+            this._enforceCoding = obj._enforceCoding;
+            this._suppressCoding = obj._suppressCoding;
+            this._allowedRfidChipIds = new List<ChipId>(obj._allowedRfidChipIds);
+            this._checkAllowedRfidChipIds = obj._checkAllowedRfidChipIds;
+            this._checkDataCarrierPrintableSurfaceOrientation = obj._checkDataCarrierPrintableSurfaceOrientation;
+            this._barcodeSymbology = obj._barcodeSymbology;
+            this._eraseMode = obj._eraseMode;
         }
 
         /// <summary>
