@@ -401,8 +401,10 @@ namespace TorvoZo.Oss.SalesServices
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                result.Exception = ex;
+                result.Status = GetTicketDataResultStatus.RetrievalError;
             }
 
             // Returned items: cancelable ones first, then external contingent items not already
@@ -698,8 +700,10 @@ namespace TorvoZo.Oss.SalesServices
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                result.Exception = ex;
+                result.Status = GetTicketDataResultStatus.RetrievalError;
             }
 
 
