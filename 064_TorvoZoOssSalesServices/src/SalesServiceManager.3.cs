@@ -347,10 +347,12 @@ namespace TorvoZo.Oss.SalesServices
                     using (var memory = new System.IO.MemoryStream())
                     {
                         image.Save(memory, System.Drawing.Imaging.ImageFormat.Png);
-                        // The returned Image is built from a memory stream that is disposed at the
-                        // end of this block. GDI+ images normally need their source stream for
-                        // their whole lifetime.
-                        picture = Image.FromStream(memory);
+                        // The returned Image is a bitmap copy of the decoded image, so it does not
+                        // depend on the memory stream that is disposed at the end of this block.
+                        using (var decoded = Image.FromStream(memory))
+                        {
+                            picture = new Bitmap(decoded);
+                        }
                     }
 
                     // The image is not disposed if Save or FromStream throws.
