@@ -767,13 +767,14 @@ namespace TorvoZo.Oss.SalesServices {
 							Guid? contactServerId                 = null;
 							Trace.Trace.Write("SalesServiceManager.OfflineDataWorker_DoWork() - Contact processing after Offline mode method entered", TraceLevel.Info, TraceCategory, TorvoZoAreaId);
 
-							var i = 0;
+							var i = -1;
 							// Address parts that were already sent are skipped. Each part is
 							// flagged and the offline data saved right after its call, so a
-							// failure later on does not send it twice. The part index i is never
-							// advanced, so every part is sent using the first address of the
+							// failure later on does not send it twice. The part index i advances
+							// with every part, so each part is sent using its own address of the
 							// contact.
 							foreach(var partEntry in ccoe.Result.Entries) {
+								i++;
 								if(partEntry.Success) {
 									continue;
 								}

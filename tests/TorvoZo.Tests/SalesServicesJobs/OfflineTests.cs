@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Contacts;
 using TorvoZo.Oss.Inventory;
 using TorvoZo.Oss.InventoryServices;
 using TorvoZo.Oss.Orders;
@@ -123,6 +124,28 @@ namespace TorvoZo.Tests.SalesServicesJobs
             lock (_transferred) entry = _transferred.OfType<BookOrderTransferredEntry>().Single();
             Assert.Equal(queued.OrderId, entry.TemporaryOrderId);
             Assert.False(_manager.InOfflineMode);
+        }
+
+        [Fact]
+        public void ContactQueuedWithTwoNewAddresses_IsCreatedWithBothWhenTheBackOfficeIsBack()
+        {
+            var contact = new Contact(_manager.GetContactTypeDataForType(ContactType.B2C).Id) { LastName = "Brunner", Type = ContactType.B2C };
+            contact.Addresses.Add(new Address { City = "Davos" });
+            contact.Addresses.Add(new Address { City = "Chur" });
+            var replayed = new ManualResetEventSlim();
+            _manager.OfflineDataTransferred += (sender, e) => { if (e.DataTransferredEntry is ContactTransferredEntry) replayed.Set(); };
+            _manager.OfflineDataTransferFailed += (sender, e) => replayed.Set();
+
+            _line.Cut();
+            _manager.BookOrder(DayPassOrder());
+            _manager.CreateContact(contact);
+            _line.Restore();
+            Assert.True(replayed.Wait(120000), "the queued contact was not replayed");
+
+            Assert.Empty(_failed);
+            ContactTransferredEntry entry;
+            lock (_transferred) entry = _transferred.OfType<ContactTransferredEntry>().Single();
+            Assert.Equal(new[] { "Davos", "Chur" }, _manager.GetContact(entry.ServerContactId, true).Addresses.Select(a => a.City));
         }
 
         /// <summary>
