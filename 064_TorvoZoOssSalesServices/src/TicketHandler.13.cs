@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.ServiceModel;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Contacts;
@@ -194,7 +195,11 @@ namespace TorvoZo.Oss.SalesServices
 
                     Exception? handledException = SalesServices.SalesServiceManager.WrapAndTraceException(
                         ex, SalesServices.SalesServiceManager.AnalyzeException(ex), message);
-                    throw ex;
+                    if (handledException != null)
+                    {
+                        throw handledException;
+                    }
+                    ExceptionDispatchInfo.Capture(ex).Throw();
                 }
                 dataCarrier = operation.DataCarrier;
             }
