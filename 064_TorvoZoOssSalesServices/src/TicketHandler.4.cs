@@ -523,6 +523,10 @@ namespace TorvoZo.Oss.SalesServices
                             // later write.
                             result = new CreatePermissionResult(dataCarrier.Clone(), serverResult.Permission);
                         }
+                        else
+                        {
+                            result = HandleOnlinePermissionCreationForPendingOrder(dataCarrier, productionInput.TicketItem.Id, _salesServiceManager.DefaultLanguage);
+                        }
                     }
                     else
                     {
@@ -656,7 +660,7 @@ namespace TorvoZo.Oss.SalesServices
                             throw;
                         }
                     }
-                    else if (algorithm == CreatePermissionAlgorithm.ServerOnly)
+                    else if (algorithm == CreatePermissionAlgorithm.ServerOnly || algorithm == CreatePermissionAlgorithm.TicketCodingMode)
                     {
                         try
                         {

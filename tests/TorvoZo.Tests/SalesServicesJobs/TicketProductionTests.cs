@@ -114,6 +114,18 @@ namespace TorvoZo.Tests.SalesServicesJobs
         }
 
         [Fact]
+        public void ProducesAKeycardWhenTheCallerChoosesTheTicketCodingModeAlgorithm()
+        {
+            using (var ssm = new SalesServiceManagerFixture(_backOffice))
+            {
+                TicketProcessingResult result = SellAndProduce(ssm.Manager, ssm.Catalog, CreatePermissionAlgorithm.TicketCodingMode, out Order _, out TicketItem ticketItem);
+
+                Assert.Equal(DialogResult.OK, result.DialogResult);
+                Assert.NotNull(ticketItem.Permission);
+            }
+        }
+
+        [Fact]
         public void MakesThePermissionOnTheClientAndQueuesItWhileThePermissionServiceIsUnreachable()
         {
             string directory = Path.Combine(Path.GetTempPath(), "ssm-tp-" + Guid.NewGuid().ToString("N"));
