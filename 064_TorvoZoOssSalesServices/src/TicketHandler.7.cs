@@ -117,7 +117,6 @@ namespace TorvoZo.Oss.SalesServices
                         if (printInfo != null) 
 						{
 							ticketMedia = printInfo.TicketMedia;
-							break;
 						}
 						if (ticketMedia == null) 
 						{
@@ -131,6 +130,10 @@ namespace TorvoZo.Oss.SalesServices
 							Trace.Trace.Write("No 'ticket media type' defined for ticket media '" + ticketMedia.Name + "'!",
 								System.Diagnostics.TraceLevel.Error, "TH", "OSS");
 							throw new InvalidOperationException("No 'ticket media type' defined for ticket media '" + ticketMedia.Name + "'!");
+						}
+						if (printInfo != null)
+						{
+							break;
 						}
 					}
 				}
