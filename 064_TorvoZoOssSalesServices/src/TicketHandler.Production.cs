@@ -626,6 +626,11 @@ namespace TorvoZo.Oss.SalesServices
                                                         indicators
                                                         );
 
+                    if (producedResult.Exception != null)
+                    {
+                        throw producedResult.Exception;
+                    }
+
                     // The data carrier and feed position are taken from the first item that
                     // reports them and are never overwritten. Later items are produced against
                     // that same carrier through identificationUsed.
