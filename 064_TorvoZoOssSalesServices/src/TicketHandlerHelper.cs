@@ -480,17 +480,21 @@ namespace TorvoZo.Oss.SalesServices
                         }
                         else
                         {
-                            // Claim and Release bracket the producer call. Release is not in a
-                            // finally block, so an exception from ProcessKeyLogonClient skips it
-                            // and falls through to the outer catch, which returns None.
+                            // Claim and Release bracket the producer call. Release is in a
+                            // finally block, and an exception from ProcessKeyLogonClient
+                            // falls through to the outer catch, which returns None.
                             _ticketProducer.Claim();
-
-                            LogonProcessingResult logonResult = _ticketProducer.ProcessKeyLogonClient(new AuthenticationContext(client, workingClient, keyLogonIdentification.ToString(), pinCode, new TorvoZo.Oss.Common.SalesContext(client, pointOfSale)), keyLogonIdentification);
-                            client = logonResult.Client;
-                            workingClient = logonResult.WorkingClient;
-                            pointOfSale = logonResult.PointOfSale;
-
-                            _ticketProducer.Release();
+                            try
+                            {
+                                LogonProcessingResult logonResult = _ticketProducer.ProcessKeyLogonClient(new AuthenticationContext(client, workingClient, keyLogonIdentification.ToString(), pinCode, new TorvoZo.Oss.Common.SalesContext(client, pointOfSale)), keyLogonIdentification);
+                                client = logonResult.Client;
+                                workingClient = logonResult.WorkingClient;
+                                pointOfSale = logonResult.PointOfSale;
+                            }
+                            finally
+                            {
+                                _ticketProducer.Release();
+                            }
                         }
                     }
 
@@ -524,8 +528,14 @@ namespace TorvoZo.Oss.SalesServices
                             // retval is replaced wholesale here. Its Identification, Client and
                             // PointOfSale now come from the producer result and not from the
                             // values gathered above.
-                            retval = _ticketProducer.ProcessKeyLogon(new AuthenticationContext(client, workingClient, keyLogonIdentification.ToString(), pinCode, new TorvoZo.Oss.Common.SalesContext(client, pointOfSale)), keyLogonIdentification);
-                            _ticketProducer.Release();
+                            try
+                            {
+                                retval = _ticketProducer.ProcessKeyLogon(new AuthenticationContext(client, workingClient, keyLogonIdentification.ToString(), pinCode, new TorvoZo.Oss.Common.SalesContext(client, pointOfSale)), keyLogonIdentification);
+                            }
+                            finally
+                            {
+                                _ticketProducer.Release();
+                            }
 
                             if (retval.Succeed)
                             {
