@@ -64,10 +64,10 @@ namespace TorvoZo.Oss.SalesServices {
 			protected TicketProductionOrderBase(DateTime productionDate, Guid contractorId, ContractorType contractorType, TicketProduct ticketProduct, Order order, TicketOrderItem orderItem, TicketItem ticketItem, TicketMedia ticketMedia) {
 
 				// This overload does not take a ticket number or count, so TicketItemNumber and
-				// TicketItemCount stay at their default of 1. The contractorType argument is not
-				// assigned here, so ContractorType keeps its default value.
+				// TicketItemCount stay at their default of 1.
 				_productionDate = productionDate;
 				_contractorId = contractorId;
+				_contractorType = contractorType;
 				_ticketProduct = ticketProduct;
 				_order = order;
 				_orderItem = orderItem;
