@@ -82,9 +82,20 @@ namespace TorvoZo.Oss.Common
 		/// </returns>
 		public override int GetHashCode()
 		{
-			// The hash code is per instance, so two instances that are Equal can still hash
-			// differently in hashed collections.
-			return base.GetHashCode();
+			// The hash code is built from the MIME type and the bytes, so two instances that are
+			// Equal hash the same in hashed collections.
+			unchecked
+			{
+				int hash = _mimeType == null ? 0 : _mimeType.GetHashCode();
+				if (_bytes != null)
+				{
+					foreach (byte b in _bytes)
+					{
+						hash = hash * 31 + b;
+					}
+				}
+				return hash;
+			}
 		}
 
 
@@ -96,7 +107,7 @@ namespace TorvoZo.Oss.Common
 		/// <returns>True if the binary data are not equal, otherwise false</returns>
 		public static bool operator !=(BinaryData binaryData1, BinaryData binaryData2)
 		{
-			return binaryData1.CompareTo(binaryData2) != 0;
+			return !(binaryData1 == binaryData2);
 		}
 
 		/// <summary>
@@ -107,6 +118,10 @@ namespace TorvoZo.Oss.Common
 		/// <returns>True if the binary data are equal, otherwise false</returns>
 		public static bool operator ==(BinaryData binaryData1, BinaryData binaryData2)
 		{
+			if (ReferenceEquals(binaryData1, null))
+			{
+				return ReferenceEquals(binaryData2, null);
+			}
 			return binaryData1.CompareTo(binaryData2) == 0;
 		}
 
