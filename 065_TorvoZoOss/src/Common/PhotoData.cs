@@ -120,7 +120,8 @@ namespace TorvoZo.Oss.Common
         /// </summary>
         private static Image Copy(Image original)
         {
-            Image image = new System.Drawing.Bitmap(original.Width, original.Height, original.PixelFormat);
+            PixelFormat format = (original.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : original.PixelFormat;
+            Image image = new System.Drawing.Bitmap(original.Width, original.Height, format);
             using (Graphics g = Graphics.FromImage(image))
             {
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Default;
@@ -234,9 +235,9 @@ namespace TorvoZo.Oss.Common
                 if (ImgCodecInfo != null)
                 {
                     var ImgEncParams = new EncoderParameters(1);
-                    // The compression byte is given to the JPEG encoder as its Compression
+                    // The compression byte is given to the JPEG encoder as its Quality
                     // parameter.
-                    ImgEncParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, compression);
+                    ImgEncParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)compression);
                     image.Save(_ImageStream, ImgCodecInfo, ImgEncParams);
                 }
                 else
@@ -270,7 +271,7 @@ namespace TorvoZo.Oss.Common
                 throw new ArgumentException("Type could not be compared with TorvoZo.Oss.Common.Photo!");
             if (ImageType != actualPhoto.ImageType)
             {
-                return -1;
+                return ImageType.CompareTo(actualPhoto.ImageType);
             }
             // Photos are ordered by data length first, then by width, then byte by byte. Height is
             // not part of the ordering, while == does check it.

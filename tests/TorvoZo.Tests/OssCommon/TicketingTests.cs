@@ -114,5 +114,16 @@ namespace TorvoZo.Tests.OssCommon
 
             Assert.Equal(new string('0', 12), Bits(item.Encode()));
         }
+
+        [Fact]
+        public void AnIndexedBitmapPhotoGivesAnImage()
+        {
+            var stream = new System.IO.MemoryStream();
+            new Bitmap(4, 3, System.Drawing.Imaging.PixelFormat.Format8bppIndexed).Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+            byte[] data = stream.ToArray();
+
+            using (Image image = new Photo(PhotoType.Bitmap, 3, 4, data.Length, data).CreateImageFromPhoto())
+                Assert.Equal(new Size(4, 3), image.Size);
+        }
     }
 }
