@@ -130,9 +130,8 @@ namespace TorvoZo.Oss.Common
         {
             if (format == "N")
             {
-                // The cast to int drops the fraction toward zero, so 2.7 prints as "2", and a
-                // number outside the int range throws OverflowException.
-                return ((int)number).ToString(NumberFormatInfo.CurrentInfo);
+                // The fraction is dropped toward zero, so 2.7 prints as "2".
+                return Decimal.Truncate(number).ToString("0", NumberFormatInfo.CurrentInfo);
             }
             else if (format == "U")
             {
@@ -262,11 +261,11 @@ namespace TorvoZo.Oss.Common
             }
             else if (quantity1.QuantityUnit == null)
             {
-                return true;
+                return quantity1.Number < quantity2.Number;
             }
             else if (quantity2.QuantityUnit == null)
             {
-                return false;
+                return quantity1.Number < quantity2.Number;
             }
             else if (quantity1.Number < QuantityUnit.Convert(quantity2, quantity1.QuantityUnit).Number)
             {
@@ -289,11 +288,11 @@ namespace TorvoZo.Oss.Common
             }
             else if (quantity1.QuantityUnit == null)
             {
-                return false;
+                return quantity1.Number > quantity2.Number;
             }
             else if (quantity2.QuantityUnit == null)
             {
-                return true;
+                return quantity1.Number > quantity2.Number;
             }
             else if (quantity1.Number > QuantityUnit.Convert(quantity2, quantity1.QuantityUnit).Number)
             {

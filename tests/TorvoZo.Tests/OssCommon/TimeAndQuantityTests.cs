@@ -49,6 +49,15 @@ namespace TorvoZo.Tests.OssCommon
         }
 
         [Fact]
+        public void ANegativeQuantityIsBelowZero()
+        {
+            var back = new Quantity(-2m, QuantityUnit.DayQuantityUnit);
+
+            Assert.True(back < Quantity.Zero);
+            Assert.True(Quantity.Zero > back);
+        }
+
+        [Fact]
         public void YearsConvertToTwelveMonthsEach()
         {
             Quantity months = QuantityUnit.Convert(new Quantity(2m, QuantityUnit.YearQuantityUnit), QuantityUnit.MonthQuantityUnit);
