@@ -106,11 +106,12 @@ namespace TorvoZo.Oss.Common
         /// <returns></returns>
         public int CompareTo(object obj)
         {
-            // The result tells equality, not order: 0 for an equal detail, 1 for any other
-            // TaxDetail, and -1 for null or another type.
+            // 0 for an equal detail, else ordered by sort order; a differing detail of the same
+            // sort order gives 1, and null or another type gives -1.
             if (!(obj is TaxDetail)) return -1;
             TaxDetail taxDetail = (TaxDetail) obj;
             if (this == taxDetail) return 0;
+            if (this._sortOrder != taxDetail._sortOrder) return this._sortOrder.CompareTo(taxDetail._sortOrder);
             return 1;
         }
         #endregion
