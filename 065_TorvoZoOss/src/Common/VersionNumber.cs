@@ -76,9 +76,16 @@ namespace TorvoZo.Oss.Common
         /// </returns>
         public override bool Equals(object obj)
         {
-            // Only a version string can be compared; any other argument, including a
-            // VersionNumber, throws ArgumentNullException from CompareTo.
-            return (this.CompareTo(obj) == 0);
+            // A VersionNumber is compared part by part and a version string through CompareTo;
+            // any other argument, including null, is not equal.
+            if (obj is VersionNumber)
+            {
+                VersionNumber other = (VersionNumber)obj;
+                return this._major == other._major && this._minor == other._minor
+                    && this._build == other._build && this._revision == other._revision;
+            }
+            if (obj is string) return (this.CompareTo(obj) == 0);
+            return false;
         }
 
         /// <summary>
