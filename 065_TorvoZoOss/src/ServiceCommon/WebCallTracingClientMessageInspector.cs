@@ -51,7 +51,7 @@ namespace TorvoZo.Oss.ServiceCommon
                 string methodName = reqTypeName;
                 if (reqTypeName.Length == 1)
                     methodName = reqTypeName.Substring(0, 1).ToUpper();
-                else
+                else if (reqTypeName.Length > 1)
                     methodName = reqTypeName.Substring(0, 1).ToUpper() + reqTypeName.Substring(1, reqTypeName.Length - 1);
 
                 string content = messageBuffer.CreateMessage().ToString();
