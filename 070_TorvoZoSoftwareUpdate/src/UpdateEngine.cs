@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Net;
 using System.IO;
 using System.Windows.Forms;
+using System.Runtime.ExceptionServices;
 using TorvoZo.SoftwareUpdate.UpdateGui;
 using static System.Environment;
 using TorvoZo.SoftwareUpdate.Properties;
@@ -27,6 +28,10 @@ namespace TorvoZo.SoftwareUpdate
         /// during that check.
         /// </summary>
         private bool _checkAvailabilityForVersion;
+        /// <summary>
+        /// Download error recorded by Worker_DoWork and raised again on the waiting thread.
+        /// </summary>
+        private Exception _workerException;
         #region Private Constants
         private const string _cKeyDeploymentVersion = "InstalledVersion";
         private const string _cLimitedAvailability = "LimitedAvailability";
@@ -290,11 +295,15 @@ namespace TorvoZo.SoftwareUpdate
             background.DoWork += new DoWorkEventHandler(Worker_DoWork);
             // For this arch to be efficient, the UI must keep waiting without include the Application.DoEvent()
             // that usually UpdateService includes (this causes a recursive call) and also network math must be done before.
+            _workerException = null;
             background.RunWorkerAsync(handle);
             // Returns false when the worker has not signalled within timeOut milliseconds (10000
             // when called from CheckForUpdateAndGetInfo). Nothing cancels the worker, so the check
             // may still finish after this returns.
-            return handle.WaitOne(timeOut, false);
+            bool signalled = handle.WaitOne(timeOut, false);
+            if (signalled && _workerException != null)
+                ExceptionDispatchInfo.Capture(_workerException).Throw();
+            return signalled;
         }
 
         /// <summary>
@@ -323,7 +332,7 @@ namespace TorvoZo.SoftwareUpdate
                 }
                 else if (ex.InnerException == null || (ex.InnerException is WebException) == false)
                 {
-                    throw;
+                    _workerException = ex;
                 }
             }
             finally
