@@ -886,6 +886,8 @@ namespace TorvoZo.TicketingApplication
 
                     if (!isCancelationProcessing)
                     {
+                        // a package's contacts are numbered by its sub tickets, as the cash desk assigns them
+                        int subTicketIndex = 0;
                         for (int i = 0; i < orderEntry.ProductQuantity; i++)
                         {
                             TicketProductionResultEntry productionResultEntry = null;
@@ -924,13 +926,15 @@ namespace TorvoZo.TicketingApplication
                                         contactId = null;
 
                                         if ((productionOrderEntry.IsPackageItem == true) &&
-                                            HandleContactEntry(productionOrderEntry, i))
+                                            HandleContactEntry(productionOrderEntry, subTicketIndex))
                                         {
-                                            ContactDefinition contactDefinition = GetContactDefinition(productionOrderEntry, (productionOrderEntry.IsPackageItem) ? i - 1 : i);
+                                            ContactDefinition contactDefinition = GetContactDefinition(productionOrderEntry, subTicketIndex);
                                             if (contactDefinition != null)
                                                 contactDefinitionNumber = contactDefinition.DefinitionNumber;
                                             contactId = subResultEntry.ContactId.HasValue ? subResultEntry.ContactId.Value.ToString() : null;
                                         }
+                                        if (subResultEntry.Ticket)
+                                            ++subTicketIndex;
 
                                         notAvailable = PrepareAndWriteProductionDataLine(writer, ticketHandlingResult, subResultEntry, orderEntry, productNumber, subResultEntry.ProductName, userId, contactDefinitionNumber, contactId);
                                         ++productionResultIndex;

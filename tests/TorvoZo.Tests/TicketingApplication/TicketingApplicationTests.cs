@@ -69,6 +69,25 @@ namespace TorvoZo.Tests.TicketingApplication
         }
 
         [Fact]
+        public void TextInterface_PackageSubTicketsGetTheirContacts()
+        {
+            var entry = new TicketProductionOrderEntry("Pool A", "Family", "Adult", 1, "Keycard", null, false, "T-3", true);
+            entry.ContactDefinitions.Add(new ContactDefinition("C-1") { SequenceNumber = 0 });
+            entry.ContactDefinitions.Add(new ContactDefinition("C-2") { SequenceNumber = 1 });
+            var order = new TicketProductionOrder();
+            order.AddOrderEntry(entry);
+            var result = new TicketProductionResult();
+            result.AddResultEntry(new TicketProductionResultEntry("Pool A", "Family", "Adult", Price.Zero, 0m, 1, false, false, false) { IsPackage = true });
+            result.AddResultEntry(new TicketProductionResultEntry("Pool A", "Day ticket", "Adult", Price.Zero, 0m, null, "S-1", 1, true, true));
+            result.AddResultEntry(new TicketProductionResultEntry("Pool A", "Pool", "Adult", Price.Zero, 0m, null, "S-2", 1, true, true));
+            string outFile = Path.Combine(_dir, "out.txt");
+            Call(typeof(TextInterface), "CreateProcessingOutput", outFile, order, result);
+            string[] lines = File.ReadAllLines(outFile);
+            Assert.EndsWith("\tC-1", lines[1]);
+            Assert.EndsWith("\tC-2", lines[2]);
+        }
+
+        [Fact]
         public void XmlInterface_PriceListOrderFileAndHistory()
         {
             string priceListFile = Path.Combine(_dir, "prices.xml");
