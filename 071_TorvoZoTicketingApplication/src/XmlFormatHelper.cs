@@ -554,7 +554,7 @@ namespace TorvoZo.TicketingApplication
                     productDefinition = XmlInterface.GetProductDefinition( orderEntry.ContractorName, orderEntry.ProductName, orderEntry.ConsumerCategory );
                 }
 
-                productionEntryOpened = true;
+                productionEntryOpened = false;
                 for (int i = 0; i < orderEntry.ProductQuantity; i++)
                 {
                     TicketProductionResultEntry productionResultEntry = null;
@@ -598,6 +598,7 @@ namespace TorvoZo.TicketingApplication
                     }                   
                 
                     createEntry = false;
+                    productionEntryOpened = true;
                 
                     //
                     // check for additional ticket or merchandise - its listed like entries in a package - and we need to report them as well..
@@ -1040,8 +1041,8 @@ namespace TorvoZo.TicketingApplication
                 int startIdx = 0;
                 List<TicketHandlingResultEntry> matchingEntries;
 
-                // The loop ends at the first null, which comes either from the end of the results
-                // or from an index whose key was already grouped earlier.
+                // The loop runs over all result indexes. An index whose key was already grouped
+                // earlier gives null and is skipped.
                 do
                 {
                     matchingEntries = GetMatchingCancelationResults(startIdx, cancelationResult);
@@ -1051,7 +1052,7 @@ namespace TorvoZo.TicketingApplication
                         CreateTicketCancelationResult2(writer, null, matchingEntries);
                         numberOfProducts -= matchingEntries.Count;
                     }
-                } while (matchingEntries != null);
+                } while (startIdx < cancelationResult.ResultEntriesCount);
             }
 
             if (numberOfProducts > 0)
@@ -1069,6 +1070,7 @@ namespace TorvoZo.TicketingApplication
                     CreateTicketCancelationResultEntry( writer, entry, orderEntry, Price.Zero, null, null, create );
                     create = false;
                 }
+                EndTicketHandlingResultEntry(writer);
             }
             
             writer.WriteEndElement();// "CancelationResultEntries"

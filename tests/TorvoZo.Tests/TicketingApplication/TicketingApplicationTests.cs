@@ -114,6 +114,34 @@ namespace TorvoZo.Tests.TicketingApplication
         }
 
         [Fact]
+        public void XmlFormatHelper_ShortProductionAndRepeatedCancelation()
+        {
+            // A second order entry finds no result left: the result must still be written.
+            typeof(XmlInterface).GetField("_productDictionary", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Dictionary<uint, ProductDefinition>());
+            var order = new TicketProductionOrder();
+            order.AddOrderEntry(new TicketProductionOrderEntry("Pool A", "Day ticket", "Adult", 1, "Keycard", null, false, "T-1", false));
+            order.AddOrderEntry(new TicketProductionOrderEntry("Pool A", "Day ticket", "Child", 1, "Keycard", null, false, "T-1", false));
+            var result = new TicketProductionResult();
+            result.AddResultEntry(new TicketProductionResultEntry("Pool A", "Day ticket", "Adult", 1, "Production error", true, false));
+            var xml = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(xml))
+                XmlFormatHelper.CreateTicketProductionResult(writer, result, order, new Currency("EUR"));
+            Assert.EndsWith("</ProductionResultEntry></ProductionResultEntries></ProductionResult>", xml.ToString());
+
+            // A non-detailed cancelation of 3 units whose results repeat a product before another one.
+            var cancel = new TicketCancelationOrder();
+            cancel.AddOrderEntry(new TicketCancelationOrderEntry(3));
+            var cancelResult = new TicketCancelationResult();
+            foreach (string category in new[] { "Adult", "Adult", "Child" })
+                cancelResult.AddResultEntry(new TicketCancelationResultEntry("Pool A", "Day ticket", category, "Not found"));
+            xml = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(xml))
+                XmlFormatHelper.CreateTicketCancelationResult(writer, cancelResult, cancel, new Currency("EUR"));
+            Assert.Contains("ConsumerCategory=\"Child\" Quantity=\"1\"", xml.ToString());
+            Assert.DoesNotContain("Cancelation aborted", xml.ToString());
+        }
+
+        [Fact]
         public void Main_WithoutCashDesk_ReportsThroughDisplayError()
         {
             TextWriter error = Console.Error;
