@@ -363,7 +363,7 @@ namespace TorvoZo.Oss.Common
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.unitName == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(this.unitName);
         }
         #endregion
     }
