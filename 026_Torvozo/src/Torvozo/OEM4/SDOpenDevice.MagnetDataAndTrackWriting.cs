@@ -40,11 +40,11 @@ using static Torvozo.OEM4.__Global;
             {
                 ((TDevice)this.FDevices[index]).nTrackHandle = this.GetTrackHandle(-1, -1);
             }
-            int num5 = ((TDevice)this.FDevices[index]).nTrackHandle;
-            int num2 = this.CheckTrackHandle(num5);
-            if (num2 < 0)
+            int trackHandle = ((TDevice)this.FDevices[index]).nTrackHandle;
+            int trackIndex = this.CheckTrackHandle(trackHandle);
+            if (trackIndex < 0)
             {
-                num3 = num2;
+                num3 = trackIndex;
                 if (this.FDebug)
                 {
                     __Global.WriteLog($"GetBarcodeDetail={num3}");
@@ -62,11 +62,11 @@ using static Torvozo.OEM4.__Global;
             }
             // An index outside the barcode list returns -114 and leaves every ref argument
             // unchanged.
-            if ((nIndex >= 0) && (nIndex < ((TDataCarrier)this.FTracks[num2]).aBarcodes.Count))
+            if ((nIndex >= 0) && (nIndex < ((TDataCarrier)this.FTracks[trackIndex]).aBarcodes.Count))
             {
                 try
                 {
-                    TorvoZo.Oss.DataCarriers.BarcodeLayer barcodeLayer = ((TDataCarrier)this.FTracks[num2]).aBarcodes[nIndex];
+                    TorvoZo.Oss.DataCarriers.BarcodeLayer barcodeLayer = ((TDataCarrier)this.FTracks[trackIndex]).aBarcodes[nIndex];
                     sBarcode = barcodeLayer.ReadData;
                     nXPos = barcodeLayer.ReadPosition.X;
                     nYPos = barcodeLayer.ReadPosition.Y;
@@ -200,11 +200,11 @@ using static Torvozo.OEM4.__Global;
             {
                 ((TDevice)this.FDevices[index]).nTrackHandle = this.GetTrackHandle(-1, -1);
             }
-            int num4 = ((TDevice)this.FDevices[index]).nTrackHandle;
-            int num2 = this.CheckTrackHandle(num4);
-            if (num2 < 0)
+            int trackHandle = ((TDevice)this.FDevices[index]).nTrackHandle;
+            int trackIndex = this.CheckTrackHandle(trackHandle);
+            if (trackIndex < 0)
             {
-                numArray = num2;
+                numArray = trackIndex;
                 if (this.FDebug)
                 {
                     __Global.WriteLog($"ReadMagnetData={numArray}");
@@ -223,11 +223,11 @@ using static Torvozo.OEM4.__Global;
             TDevice device = (TDevice)this.FDevices[index];
             // The track's magnet list is emptied before every read. After a failed or empty read,
             // GetMagnetDataDetail finds no entries and returns the out-of-range code.
-            if (((TDataCarrier)this.FTracks[num2]).aMagnetLayer == null)
+            if (((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer == null)
             {
-                ((TDataCarrier)this.FTracks[num2]).aMagnetLayer = new List<MagnetLayer>();
+                ((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer = new List<MagnetLayer>();
             }
-            ((TDataCarrier)this.FTracks[num2]).aMagnetLayer.Clear();
+            ((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer.Clear();
             numArray = 0;
             try
             {
@@ -249,14 +249,14 @@ using static Torvozo.OEM4.__Global;
                     Layer layer;
                     if (dataCarrierReadResult.DataCarrier != null && dataCarrierReadResult.DataCarrier.ContainsMagnetLayer())
                     {
-                        int num5 = 0;
-                        int num6 = dataCarrierReadResult.DataCarrier.Layers.Count - 1;
-                        if (num5 <= num6)
+                        int i = 0;
+                        int end = dataCarrierReadResult.DataCarrier.Layers.Count - 1;
+                        if (i <= end)
                         {
-                            num6++;
+                            end++;
                             do
                             {
-                                layer = dataCarrierReadResult.DataCarrier.GetLayer(num5);
+                                layer = dataCarrierReadResult.DataCarrier.GetLayer(i);
                                 if (layer is MagnetLayer)
                                 {
                                     MagnetLayer item = layer as MagnetLayer;
@@ -264,15 +264,15 @@ using static Torvozo.OEM4.__Global;
                                     // a read error are left out and are not counted.
                                     if (((nTrackNr == -1) || (item.TrackNumber == nTrackNr)) && (item.ReadError == 0))
                                     {
-                                        ((TDataCarrier)this.FTracks[num2]).aMagnetLayer.Add(item);
+                                        ((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer.Add(item);
                                         // On success, the return value is the number of magnet
                                         // layers kept, not a zero status.
                                         numArray++;
                                     }
                                 }
-                                num5++;
+                                i++;
                             }
-                            while (num5 != num6);
+                            while (i != end);
                         }
                     }
                 }
@@ -280,12 +280,12 @@ using static Torvozo.OEM4.__Global;
             catch (OposDeviceException exception)
             {
                 numArray = this.ErrorHandling(exception, "ReadMagnetData");
-                this.ClearTrack(num2);
+                this.ClearTrack(trackIndex);
             }
             catch (Bll4DeviceException exception2)
             {
                 numArray = this.ErrorHandling(exception2, "ReadMagnetData");
-                this.ClearTrack(num2);
+                this.ClearTrack(trackIndex);
             }
             catch (DeviceException exception3)
             {
@@ -295,7 +295,7 @@ using static Torvozo.OEM4.__Global;
                 {
                     numArray = -2503;
                 }
-                this.ClearTrack(num2);
+                this.ClearTrack(trackIndex);
             }
             finally
             {
@@ -319,7 +319,7 @@ using static Torvozo.OEM4.__Global;
         /// </summary>
         public int GetMagnetDataDetail(int nHandle, int nIndex, ref string sHexData, ref int nBitDensity, ref int nCodingType, ref int nTrackNr)
         {
-            int numArray;
+            int result;
             if (this.FDebug)
             {
                 __Global.WriteLog($"GetMagnetDataDetail({nHandle},{nIndex})");
@@ -338,16 +338,16 @@ using static Torvozo.OEM4.__Global;
             {
                 ((TDevice)this.FDevices[index]).nTrackHandle = this.GetTrackHandle(-1, -1);
             }
-            int num5 = ((TDevice)this.FDevices[index]).nTrackHandle;
-            int trackErr = this.CheckTrackHandle(num5);
-            if (trackErr < 0)
+            int trackHandle = ((TDevice)this.FDevices[index]).nTrackHandle;
+            int trackIndex = this.CheckTrackHandle(trackHandle);
+            if (trackIndex < 0)
             {
-                int num6 = trackErr;
+                int trackErr = trackIndex;
                 if (this.FDebug)
                 {
-                    __Global.WriteLog($"GetMagnetDataDetail={num6}");
+                    __Global.WriteLog($"GetMagnetDataDetail={trackErr}");
                 }
-                return num6;
+                return trackErr;
             }
             if (!this.IsSecurityOK(nHandle))
             {
@@ -359,11 +359,11 @@ using static Torvozo.OEM4.__Global;
                 return num7;
             }
             // An index is valid only after ReadMagnetData has filled the list for this track.
-            if ((nIndex >= 0) && (nIndex < ((TDataCarrier)this.FTracks[trackErr]).aMagnetLayer.Count))
+            if ((nIndex >= 0) && (nIndex < ((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer.Count))
             {
                 try
                 {
-                    var magnetLayer = ((TDataCarrier)this.FTracks[trackErr]).aMagnetLayer[nIndex];
+                    var magnetLayer = ((TDataCarrier)this.FTracks[trackIndex]).aMagnetLayer[nIndex];
 
                     nBitDensity = magnetLayer.BitDensity;
                     switch ((int)magnetLayer.CodingType)
@@ -395,34 +395,34 @@ using static Torvozo.OEM4.__Global;
                     if (magnetLayer.Data != null)
                     {
                         int byteIdx = 0;
-                        int num3 = magnetLayer.Data.Length - 1;
-                        if (byteIdx <= num3)
+                        int end = magnetLayer.Data.Length - 1;
+                        if (byteIdx <= end)
                         {
-                            num3++;
+                            end++;
                             do
                             {
                                 sHexData = sHexData + Convert.ToString(magnetLayer.Data[byteIdx], 0x10).PadLeft(2, '0');
                                 byteIdx++;
                             }
-                            while (byteIdx != num3);
+                            while (byteIdx != end);
                         }
                     }
-                    numArray = 0;
+                    result = 0;
                 }
                 catch (Exception)
                 {
-                    numArray = -122;
+                    result = -122;
                 }
             }
             else
             {
-                numArray = -114;
+                result = -114;
             }
             if (this.FDebug)
             {
-                __Global.WriteLog($"GetMagnetDataDetail={numArray}");
+                __Global.WriteLog($"GetMagnetDataDetail={result}");
             }
-            return numArray;
+            return result;
         }
 
         /// <summary>
@@ -437,23 +437,23 @@ using static Torvozo.OEM4.__Global;
                 __Global.WriteLog($"InitTrackData({nHandle},{nChipId},{nApplicationId},{nCompanyId},{sImage},{nImageSize},{lCommHandle})");
             }
             byte[] buffer = new byte[nImageSize];
-            int num5 = 0;
-            int num6 = nImageSize - 1;
+            int i = 0;
+            int end = nImageSize - 1;
             // If nImageSize is zero, the loop is skipped and buffer stays empty. A negative
             // nImageSize makes the array allocation above throw first.
-            if (num5 <= num6)
+            if (i <= end)
             {
-                num6++;
+                end++;
                 do
                 {
                     // Each byte takes two hex characters from sImage, so sImage must hold at least
                     // nImageSize * 2 characters. A shorter string makes Substring throw before any
                     // handle is checked. Example: nImageSize 3 needs 6 characters, and "0A1B2C"
                     // gives bytes 0x0A, 0x1B and 0x2C.
-                    buffer[num5] = (byte)Convert.ToInt32(sImage.Substring(num5 * 2, 2), 0x10);
-                    num5++;
+                    buffer[i] = (byte)Convert.ToInt32(sImage.Substring(i * 2, 2), 0x10);
+                    i++;
                 }
-                while (num5 != num6);
+                while (i != end);
             }
             int handleErr, trackErr, commErr, trackHandle;
             if (lCommHandle)
@@ -575,40 +575,40 @@ using static Torvozo.OEM4.__Global;
         /// </summary>
         public int WriteTrack(int nHandle, int nTrackHandle, DateTime dExpiry, int nCS, uint nTimeout)
         {
-            int num;
-            int numArray;
+            int index;
+            int trackIndex;
             if (this.FDebug)
             {
                 __Global.WriteLog($"WriteTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
             }
             int num2 = 0;
-            num = this.CheckHandle(nHandle);
-            if (num < 0)
+            index = this.CheckHandle(nHandle);
+            if (index < 0)
             {
                 if (this.FDebug)
                 {
-                    __Global.WriteLog($"WriteTrack={num}");
+                    __Global.WriteLog($"WriteTrack={index}");
                 }
-                return num;
+                return index;
             }
             // A track handle of -1 selects the device's own track and creates it if it is missing.
             // Any other value is used as given.
             if (nTrackHandle == -1)
             {
-                if (((TDevice)this.FDevices[num]).nTrackHandle == -1)
+                if (((TDevice)this.FDevices[index]).nTrackHandle == -1)
                 {
-                    ((TDevice)this.FDevices[num]).nTrackHandle = this.GetTrackHandle(-1, -1);
+                    ((TDevice)this.FDevices[index]).nTrackHandle = this.GetTrackHandle(-1, -1);
                 }
-                nTrackHandle = ((TDevice)this.FDevices[num]).nTrackHandle;
+                nTrackHandle = ((TDevice)this.FDevices[index]).nTrackHandle;
             }
-            numArray = this.CheckTrackHandle(nTrackHandle);
-            if (numArray < 0)
+            trackIndex = this.CheckTrackHandle(nTrackHandle);
+            if (trackIndex < 0)
             {
                 if (this.FDebug)
                 {
-                    __Global.WriteLog($"WriteTrack={numArray}");
+                    __Global.WriteLog($"WriteTrack={trackIndex}");
                 }
-                return numArray;
+                return trackIndex;
             }
             if (!this.IsSecurityOK(nHandle))
             {
@@ -621,7 +621,7 @@ using static Torvozo.OEM4.__Global;
             }
             // Writing needs an RFID-capable device. Otherwise -20 is returned before any write is
             // tried.
-            if (!((TDevice)this.FDevices[num]).lRFID)
+            if (!((TDevice)this.FDevices[index]).lRFID)
             {
                 num2 = -20;
                 if (this.FDebug)
@@ -632,7 +632,7 @@ using static Torvozo.OEM4.__Global;
             }
             // A new write passes -1 as the track index. UpdateTrack passes the track's stored
             // index instead.
-            num2 = this.WriteTrackEx(num, numArray, -1, -1, dExpiry, nCS, nTimeout);
+            num2 = this.WriteTrackEx(index, trackIndex, -1, -1, dExpiry, nCS, nTimeout);
             if (this.FDebug)
             {
                 __Global.WriteLog($"WriteTrack={num2}");
@@ -645,38 +645,38 @@ using static Torvozo.OEM4.__Global;
         /// </summary>
         public int UpdateTrack(int nHandle, int nTrackHandle, DateTime dExpiry, int nCS, uint nTimeout)
         {
-            int num;
-            int numArray;
+            int index;
+            int trackIndex;
             if (this.FDebug)
             {
                 __Global.WriteLog($"UpdateTrack({nHandle},{nTrackHandle},{dExpiry},{nCS},{nTimeout})");
             }
             int num2 = 0;
-            num = this.CheckHandle(nHandle);
-            if (num < 0)
+            index = this.CheckHandle(nHandle);
+            if (index < 0)
             {
                 if (this.FDebug)
                 {
-                    __Global.WriteLog($"UpdateTrack={num}");
+                    __Global.WriteLog($"UpdateTrack={index}");
                 }
-                return num;
+                return index;
             }
             if (nTrackHandle == -1)
             {
-                if (((TDevice)this.FDevices[num]).nTrackHandle == -1)
+                if (((TDevice)this.FDevices[index]).nTrackHandle == -1)
                 {
-                    ((TDevice)this.FDevices[num]).nTrackHandle = this.GetTrackHandle(-1, -1);
+                    ((TDevice)this.FDevices[index]).nTrackHandle = this.GetTrackHandle(-1, -1);
                 }
-                nTrackHandle = ((TDevice)this.FDevices[num]).nTrackHandle;
+                nTrackHandle = ((TDevice)this.FDevices[index]).nTrackHandle;
             }
-            numArray = this.CheckTrackHandle(nTrackHandle);
-            if (numArray < 0)
+            trackIndex = this.CheckTrackHandle(nTrackHandle);
+            if (trackIndex < 0)
             {
                 if (this.FDebug)
                 {
-                    __Global.WriteLog($"UpdateTrack={numArray}");
+                    __Global.WriteLog($"UpdateTrack={trackIndex}");
                 }
-                return numArray;
+                return trackIndex;
             }
             if (!this.IsSecurityOK(nHandle))
             {
@@ -687,7 +687,7 @@ using static Torvozo.OEM4.__Global;
                 }
                 return num2;
             }
-            if (!((TDevice)this.FDevices[num]).lRFID)
+            if (!((TDevice)this.FDevices[index]).lRFID)
             {
                 num2 = -20;
                 if (this.FDebug)
@@ -698,9 +698,9 @@ using static Torvozo.OEM4.__Global;
             }
             // An update needs a track index already recorded on the track. Without one, -109 is
             // returned.
-            if (((TDataCarrier)this.FTracks[numArray]).nTrackIdx >= 0)
+            if (((TDataCarrier)this.FTracks[trackIndex]).nTrackIdx >= 0)
             {
-                num2 = this.WriteTrackEx(num, numArray, -1, ((TDataCarrier)this.FTracks[numArray]).nTrackIdx, dExpiry, nCS, nTimeout);
+                num2 = this.WriteTrackEx(index, trackIndex, -1, ((TDataCarrier)this.FTracks[trackIndex]).nTrackIdx, dExpiry, nCS, nTimeout);
             }
             else
             {
@@ -742,10 +742,10 @@ using static Torvozo.OEM4.__Global;
                 }
                 nTrackHandle = ((TDevice)this.FDevices[handleErr]).nTrackHandle;
             }
-            int trackErr = this.CheckTrackHandle(nTrackHandle);
-            if (trackErr < 0)
+            int trackIndex = this.CheckTrackHandle(nTrackHandle);
+            if (trackIndex < 0)
             {
-                num3 = trackErr;
+                num3 = trackIndex;
                 if (this.FDebug)
                 {
                     __Global.WriteLog($"WriteTrackImage={num3}");
@@ -771,19 +771,19 @@ using static Torvozo.OEM4.__Global;
                 return num3;
             }
             byte[] buffer = new byte[sImage.Length / 2];
-            int num5 = 0;
-            int num6 = buffer.Length - 1;
-            if (num5 <= num6)
+            int i = 0;
+            int end = buffer.Length - 1;
+            if (i <= end)
             {
-                num6++;
+                end++;
                 do
                 {
                     // Only the first Length / 2 byte pairs are converted, so a trailing odd
                     // character in sImage is ignored.
-                    buffer[num5] = (byte)Convert.ToInt32(sImage.Substring(num5 * 2, 2), 0x10);
-                    num5++;
+                    buffer[i] = (byte)Convert.ToInt32(sImage.Substring(i * 2, 2), 0x10);
+                    i++;
                 }
-                while (num5 != num6);
+                while (i != end);
             }
             // This stays the result when no write path applies: no directory, no device, or an
             // index out of range.
@@ -806,15 +806,15 @@ using static Torvozo.OEM4.__Global;
             {
                 if (((TDevice)this.FDevices[handleErr]).oDevice != null)
                 {
-                    if (((TDataCarrier)this.FTracks[trackErr]).oDirectory != null)
+                    if (((TDataCarrier)this.FTracks[trackIndex]).oDirectory != null)
                     {
                         // This fixed date is passed as the expiry. WriteTrackEx then writes with a
                         // timeout of 0x3e8, which is 1000.
                         DateTime time = new DateTime(1899, 12, 30);
-                        num3 = this.LayerDataToCodingMask(handleErr, trackErr, nApplID, buffer, false);
+                        num3 = this.LayerDataToCodingMask(handleErr, trackIndex, nApplID, buffer, false);
                         if (num3 == 0)
                         {
-                            num3 = this.WriteTrackEx(handleErr, trackErr, -1, nTrackIdx, time, 0, 0x3e8);
+                            num3 = this.WriteTrackEx(handleErr, trackIndex, -1, nTrackIdx, time, 0, 0x3e8);
                         }
                     }
                 }
@@ -837,7 +837,7 @@ using static Torvozo.OEM4.__Global;
                     }
                     if (((TDevice)this.FDevices[handleErr]).lFreeSpace)
                     {
-                        FreeSpaceDirectory oFSDirectory = ((TDataCarrier)this.FTracks[trackErr]).oFSDirectory;
+                        FreeSpaceDirectory oFSDirectory = ((TDataCarrier)this.FTracks[trackIndex]).oFSDirectory;
                         // On the free-space path, an in-range index only sets success. No layer is
                         // written there.
                         if ((nTrackIdx >= 0) && (nTrackIdx < oFSDirectory.DirectoryEntries.Count))
@@ -847,15 +847,15 @@ using static Torvozo.OEM4.__Global;
                     }
                     else
                     {
-                        Directory oDirectory = ((TDataCarrier)this.FTracks[trackErr]).oDirectory;
+                        Directory oDirectory = ((TDataCarrier)this.FTracks[trackIndex]).oDirectory;
                         if ((nTrackIdx >= 0) && (nTrackIdx < oDirectory.DirectoryEntries.Count))
                         {
-                            num3 = this.LayerDataToCodingMask(handleErr, trackErr, nApplID, buffer, false);
+                            num3 = this.LayerDataToCodingMask(handleErr, trackIndex, nApplID, buffer, false);
                             if (num3 == 0)
                             {
                                 byte[] data;
                                 byte[] variableData;
-                                TDataCarrier tDataCarrier = (TDataCarrier)this.FTracks[trackErr];
+                                TDataCarrier tDataCarrier = (TDataCarrier)this.FTracks[trackIndex];
                                 // The expiry date is built from the track's stored year, month and
                                 // day parts. DateTime throws if these parts do not form a valid
                                 // date.
@@ -924,7 +924,7 @@ using static Torvozo.OEM4.__Global;
         public int WriteSkiTrackImage(int nHandle, int nTrackHandle, int nAppl, int nGes, string sImage, int nSizeInBits)
         {
             int num;
-            int num2;
+            int trackIndex;
             if (this.FDebug)
             {
                 __Global.WriteLog($"WriteSkiTrackImage({nHandle},{nTrackHandle},{nAppl},{nGes},{sImage},{nSizeInBits})");
@@ -955,10 +955,10 @@ using static Torvozo.OEM4.__Global;
             {
                 ((TDevice)this.FDevices[num]).nTrackHandle = this.GetTrackHandle(-1, -1);
             }
-            num2 = this.CheckTrackHandle(((TDevice)this.FDevices[num]).nTrackHandle);
-            if (num2 < 0)
+            trackIndex = this.CheckTrackHandle(((TDevice)this.FDevices[num]).nTrackHandle);
+            if (trackIndex < 0)
             {
-                num3 = num2;
+                num3 = trackIndex;
                 if (this.FDebug)
                 {
                     __Global.WriteLog($"WriteSkiTrackImage(TrackHandle)={num3}");
@@ -967,27 +967,25 @@ using static Torvozo.OEM4.__Global;
             }
             try
             {
-                if (((TDataCarrier)this.FTracks[num2]).oDirectory != null)
+                if (((TDataCarrier)this.FTracks[trackIndex]).oDirectory != null)
                 {
-                    ((TDataCarrier)this.FTracks[num2]).nChipID = (int)((TDataCarrier)this.FTracks[num2]).oDirectory.ChipId;
-                    TDataCarrier carrier = (TDataCarrier)this.FTracks[num2];
-                    string str = ((TDataCarrier)this.FTracks[num2]).oDirectory.SerialNumber.ToString();
-                    carrier.sSerialNr = str;
-                    ((TDataCarrier)this.FTracks[num2]).nLuhnDigit = IdentificationHelper.CalculateLuhnNumber(((TDataCarrier)this.FTracks[num2]).nChipID, Convert.ToUInt64(((TDataCarrier)this.FTracks[num2]).sSerialNr));
+                    ((TDataCarrier)this.FTracks[trackIndex]).nChipID = (int)((TDataCarrier)this.FTracks[trackIndex]).oDirectory.ChipId;
+                    ((TDataCarrier)this.FTracks[trackIndex]).sSerialNr = ((TDataCarrier)this.FTracks[trackIndex]).oDirectory.SerialNumber.ToString();
+                    ((TDataCarrier)this.FTracks[trackIndex]).nLuhnDigit = IdentificationHelper.CalculateLuhnNumber(((TDataCarrier)this.FTracks[trackIndex]).nChipID, Convert.ToUInt64(((TDataCarrier)this.FTracks[trackIndex]).sSerialNr));
                     byte[] data = new byte[sImage.Length / 2];
-                    int num4 = 0;
-                    int num5 = data.Length - 1;
-                    if (num4 <= num5)
+                    int i = 0;
+                    int end = data.Length - 1;
+                    if (i <= end)
                     {
-                        num5++;
+                        end++;
                         do
                         {
-                            data[num4] = (byte)Convert.ToInt32(sImage.Substring(num4 * 2, 2), 0x10);
-                            num4++;
+                            data[i] = (byte)Convert.ToInt32(sImage.Substring(i * 2, 2), 0x10);
+                            i++;
                         }
-                        while (num4 != num5);
+                        while (i != end);
                     }
-                    num3 = this.WriteSkiLayer(num, num2, nAppl, nGes, data, nSizeInBits);
+                    num3 = this.WriteSkiLayer(num, trackIndex, nAppl, nGes, data, nSizeInBits);
                 }
                 else
                 {
