@@ -261,8 +261,7 @@ using System.Linq;
 											// call; a later call that fails keeps the previous
 											// card's values, and those values are what WriteSell
 											// records.
-											bool flag2 = this.FVSProd == null;
-											if (flag2)
+											if (this.FVSProd == null)
 											{
 												this.FVSProd = new TVSProd();
 											}
@@ -353,8 +352,7 @@ using System.Linq;
 											// interface was obtained above: the Bll4 device when
 											// present, otherwise the OPOS device cast to
 											// IRFIDReader.
-											flag2 = (bll != null);
-											if (flag2)
+											if (bll != null)
 											{
 												bll.DeleteLayer(dir, dir.DirectoryEntries[i].LayerNumber);
 											}
@@ -398,21 +396,18 @@ using System.Linq;
 				}
 				// A sale entry is written only once FVSProd exists and a directory was found.
 				// FVSProd may hold values left over from an earlier call.
-				bool flag4 = this.FVSProd != null && dir != null;
-				if (flag4)
+				if (this.FVSProd != null && dir != null)
 				{
 					this.WriteSell(2, (int)dir.ChipId, dir.SerialNumber.ToString(), this.FVSProd, ((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo, result2);
 				}
 				// Releases the claimed device on both success and failure. Device exceptions are
 				// mapped by ErrorHandling, so this step runs after them.
-				bool flag5 = oposd != null && oposd.IsClaimed();
-				if (flag5)
+				if (oposd != null && oposd.IsClaimed())
 				{
 					oposd.Release();
 				}
 				((TDevice)this.FDevices[ckh]).lFreeSpace = lckfs;
-				bool flag6 = this.FDebug;
-				if (flag6)
+				if (this.FDebug)
 				{
 					__Global.WriteLog("KillSkiTicket=" + result.ToString());
 				}
@@ -673,8 +668,7 @@ using System.Linq;
 										flag = (result >= 0);
 										if (flag)
 										{
-											bool flag4 = this.FVSProd == null;
-											if (flag4)
+											if (this.FVSProd == null)
 											{
 												this.FVSProd = new TVSProd();
 											}
@@ -770,14 +764,12 @@ using System.Linq;
 				{
 					result = this.ErrorHandling(ex4, "ReadSkiTicket");
 				}
-				bool flag5 = oposd != null && oposd.IsClaimed();
-				if (flag5)
+				if (oposd != null && oposd.IsClaimed())
 				{
 					oposd.Release();
 				}
 				((TDevice)this.FDevices[ckh]).lFreeSpace = lckfs;
-				bool flag6 = this.FDebug;
-				if (flag6)
+				if (this.FDebug)
 				{
 					__Global.WriteLog("ReadSkiTicket=" + result.ToString());
 				}

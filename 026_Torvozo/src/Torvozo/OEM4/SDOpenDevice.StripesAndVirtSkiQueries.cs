@@ -192,8 +192,8 @@ namespace Torvozo.OEM4
 			{
                 ((TDevice)FDevices[deviceIndex]).nTrackHandle = GetTrackHandle(-1, -1);
 			}
-            int index = ((TDevice)FDevices[deviceIndex]).nTrackHandle;
-            int trackIndex = CheckTrackHandle(index);
+            int trackHandle = ((TDevice)FDevices[deviceIndex]).nTrackHandle;
+            int trackIndex = CheckTrackHandle(trackHandle);
             int num2;
             if (trackIndex < 0)
 			{
@@ -233,13 +233,13 @@ namespace Torvozo.OEM4
 					if (oFSDirectory != null)
 					{
 						int i = 0;
-						int num3 = oFSDirectory.DirectoryEntries.Count - 1;
-						if (i <= num3)
+						int end = oFSDirectory.DirectoryEntries.Count - 1;
+						if (i <= end)
 						{
-							num3++;
-							// num3 is raised from the last index to the count so the do-while
+							end++;
+							// end is raised from the last index to the count so the do-while
 							// stops after the final entry; an empty directory skips the loop
-							// because i is already greater than num3.
+							// because i is already greater than end.
 							do
 							{
 								if (oFSDirectory.DirectoryEntries[i].LayerNumber == nLayerNr)
@@ -254,7 +254,7 @@ namespace Torvozo.OEM4
 									break;
 								}
 								i++;
-							} while (i != num3);
+							} while (i != end);
 						}
 					}
 				}
