@@ -30,7 +30,7 @@ namespace Torvozo.OEM4
             bool lFound = false;
             DataCarrier oDataCarrier = null;
 
-            if ((object)oPrint != null)
+            if (oPrint != null)
             {
                 // The list is cleared only on the print path, so DrawBarcodesOnBitmap sees only
                 // this call's barcodes.
@@ -57,7 +57,7 @@ namespace Torvozo.OEM4
                         lFound = true;
                         FVSProd.contains_barcode = true;
 
-                        if ((object)oProd != null)
+                        if (oProd != null)
                         {
                             oDataCarrier = new DataCarrier(new BarcodeTicketIdentification(sBarcode));
                             oDataCarrier.ReadPosition = DataCarrierReadWritePosition.UpsideDown180;
@@ -93,7 +93,7 @@ namespace Torvozo.OEM4
                         // now we have to invert the height from top to bottom
                         nPosY = ((TDevice)FDevices[nH]).oPrintMask.Height - nPosY;
 
-                        if ((object)oProd != null)
+                        if (oProd != null)
                         {
                             if (nBCDir == BarcodeDirection.Rotate0)
                             {
@@ -137,7 +137,7 @@ namespace Torvozo.OEM4
                             sa = StringAlignment.Center;
                         }
 
-                        if ((object)oProd != null)
+                        if (oProd != null)
                         {
                             // The producer's printer offsets are taken off only on the producer
                             // path, never for preview data.
@@ -148,7 +148,7 @@ namespace Torvozo.OEM4
                             oDataCarrier.CreateBarcodeLayer(sBarcode, oBCPos);
                             oProd.WriteDataCarrier(oDataCarrier);
                         }
-                        else if ((object)oPrint != null)
+                        else if (oPrint != null)
                         {
                             // set barcode for preview and printing
                             SkiMasks.TBarcode oBCData = new SkiMasks.TBarcode();
@@ -175,7 +175,7 @@ namespace Torvozo.OEM4
                 // we found no TAGS in this line
                 FVSProd.contains_barcode = true;
 
-                if ((object)oProd != null)
+                if (oProd != null)
                 {
                     oDataCarrier = new DataCarrier(new BarcodeTicketIdentification(sBarcode));
                     oDataCarrier.ReadPosition = DataCarrierReadWritePosition.UpsideDown180;
@@ -206,7 +206,7 @@ namespace Torvozo.OEM4
                     nPosY = 19202.399999999998 / nDPI;
                 }
 
-                if ((object)oProd != null)
+                if (oProd != null)
                 {
                     nPosX -= oProd.TicketPrinterCapabilities.HorizontalOffset;
                     nPosY -= oProd.TicketPrinterCapabilities.VerticalOffset;
@@ -215,7 +215,7 @@ namespace Torvozo.OEM4
                     oDataCarrier.CreateBarcodeLayer(sBarcode, oBCPos);
                     oProd.WriteDataCarrier(oDataCarrier);
                 }
-                else if ((object)oPrint != null)
+                else if (oPrint != null)
                 {
                     SkiMasks.TBarcode oBCData = new SkiMasks.TBarcode();
 

@@ -212,7 +212,7 @@ namespace Torvozo.OEM4
 							logFont.lfQuality = pKdf.qual;
 							logFont.lfPitchAndFamily = pKdf.pitc;
 							logFont.lfFaceName = pKdf.fnam;
-							fontData = Font.FromLogFont((object)logFont);
+							fontData = Font.FromLogFont(logFont);
 						}
 						StringFormat stringFormat = new StringFormat();
 						// Orientation is in tenths of a degree; integer division drops the

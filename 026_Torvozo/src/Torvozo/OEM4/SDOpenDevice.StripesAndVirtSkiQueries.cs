@@ -15,7 +15,7 @@ namespace Torvozo.OEM4
 			int num;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("PurgeMechanics({0})", (object)nHandle));
+				__Global.WriteLog(string.Format("PurgeMechanics({0})", nHandle));
 			}
 			// Here the security check runs before CheckHandle, so an insecure handle returns -908
 			// even when it is also invalid. Most other methods check the handle first.
@@ -89,7 +89,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("SetCutCommand({0},{1})", (object)nHandle, (object)nCommand));
+				__Global.WriteLog(string.Format("SetCutCommand({0},{1})", nHandle, nCommand));
 			}
 			int index = device.CheckHandle(nHandle);
 			int num;
@@ -117,7 +117,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("StartTicketStripe({0},{1})", (object)nHandle, (object)nLen));
+				__Global.WriteLog(string.Format("StartTicketStripe({0},{1})", nHandle, nLen));
 			}
 			int index = device.CheckHandle(nHandle);
 			int num;
@@ -151,7 +151,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("StopTicketStripe({0})", (object)nHandle));
+				__Global.WriteLog(string.Format("StopTicketStripe({0})", nHandle));
 			}
 			int index = device.CheckHandle(nHandle);
 			int num;
@@ -274,7 +274,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("LoadPRSFile({0},{1})", (object)nHandle, (object)sFileName));
+				__Global.WriteLog(string.Format("LoadPRSFile({0},{1})", nHandle, sFileName));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -326,7 +326,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("FreePRSFile({0},{1})", (object)nHandle, (object)nPersID));
+				__Global.WriteLog(string.Format("FreePRSFile({0},{1})", nHandle, nPersID));
 			}
 			int num = device.CheckHandle(nHandle);
 			if (num < 0)
@@ -356,7 +356,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("LoadMSKFile({0},{1},{2})", (object)nHandle, (object)nPersID, (object)sFileName));
+				__Global.WriteLog(string.Format("LoadMSKFile({0},{1},{2})", nHandle, nPersID, sFileName));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -395,7 +395,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("GetKeyCardMask({0},{1},{2})", (object)nHandle, (object)nKtNr, (object)nKpNr));
+				__Global.WriteLog(string.Format("GetKeyCardMask({0},{1},{2})", nHandle, nKtNr, nKpNr));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -450,7 +450,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("GetBarcodeMask({0},{1},{2})", (object)nHandle, (object)nKtNr, (object)nKpNr));
+				__Global.WriteLog(string.Format("GetBarcodeMask({0},{1},{2})", nHandle, nKtNr, nKpNr));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -505,7 +505,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("HasMaskAPhotoPlaceHolder({0},{1})", (object)nHandle, (object)nMaNr));
+				__Global.WriteLog(string.Format("HasMaskAPhotoPlaceHolder({0},{1})", nHandle, nMaNr));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -544,7 +544,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("HasMaskABarcode({0},{1})", (object)nHandle, (object)nMaNr));
+				__Global.WriteLog(string.Format("HasMaskABarcode({0},{1})", nHandle, nMaNr));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -582,7 +582,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("IsTicketCombinationValid({0},{1},{2})", (object)nHandle, (object)nKtNr, (object)nKpNr));
+				__Global.WriteLog(string.Format("IsTicketCombinationValid({0},{1},{2})", nHandle, nKtNr, nKpNr));
 			}
 			int index;
 			int num = device.CheckHandle(nHandle);
@@ -619,7 +619,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("GetTicketCombinationAddressFlag({0},{1},{2})", (object)nHandle, (object)nKtNr, (object)nKpNr));
+				__Global.WriteLog(string.Format("GetTicketCombinationAddressFlag({0},{1},{2})", nHandle, nKtNr, nKpNr));
 			}
 			int num = device.CheckHandle(nHandle);
 			if (num >= 0)
@@ -662,7 +662,7 @@ namespace Torvozo.OEM4
 			SDOpenDevice device = this;
 			if (FDebug)
 			{
-				__Global.WriteLog(string.Format("GetTicketCombinationPhotoFlag({0},{1},{2})", (object)nHandle, (object)nKtNr, (object)nKpNr));
+				__Global.WriteLog(string.Format("GetTicketCombinationPhotoFlag({0},{1},{2})", nHandle, nKtNr, nKpNr));
 			}
 			int num = device.CheckHandle(nHandle);
 			if (num >= 0)
