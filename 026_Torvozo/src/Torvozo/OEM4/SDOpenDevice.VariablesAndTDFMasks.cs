@@ -18,7 +18,7 @@ namespace Torvozo.OEM4
 		public int SetCData(int nHandle, int nVarNr, string sValue, bool lCommHandle)
 		{
 			int nFunctionRetVal = 0;
-			int nCommhandle = 0;
+			int nTrackHandle = 0;
 
 			if (FDebug)
 				__Global.WriteLog(String.Format("SetCData({0},{1},{2},{3})",nHandle,nVarNr,sValue,lCommHandle));
@@ -38,26 +38,26 @@ namespace Torvozo.OEM4
 				}
 
 				// first clear handle
-				nCommhandle = -1;
+				nTrackHandle = -1;
 				for(int i=0;i<FTracks.Count;i++)
 				{
 					if (FTracks[i] != null)
 					{
 						if (((TDataCarrier)FTracks[i]).nCommHandle == nHandle)
 						{
-							nCommhandle = ((TDataCarrier)FTracks[i]).nHandle;
+							nTrackHandle = ((TDataCarrier)FTracks[i]).nHandle;
 							break;
 						}
 					}
 				}
 			}
 			else
-				nCommhandle = nHandle;
+				nTrackHandle = nHandle;
 
-			int nTrackhandle = CheckTrackHandle(nCommhandle);
-			if(nTrackhandle < 0)
+			int nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if(nTrackIndex < 0)
 			{
-				nFunctionRetVal = nTrackhandle;
+				nFunctionRetVal = nTrackIndex;
 				if (FDebug)
 					__Global.WriteLog(String.Format("SetCData={0}",nFunctionRetVal));
 				return nFunctionRetVal;
@@ -70,29 +70,29 @@ namespace Torvozo.OEM4
 				nFunctionRetVal = -52;
 				
 				// search var number
-				for(int i=0;i<((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count;i++)
+				for(int i=0;i<((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems.Count;i++)
 				{
                     // Convert.ToInt32 throws on an attribute name that is not numeric. The catch
                     // then turns this into -53, even if a later item would have matched.
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
-                        if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
+                        if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
                         {
-                            ((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value = sValue;
+                            ((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value = sValue;
                             // The value is assigned before the length check, so a string that is
                             // too long is still stored and the call returns -54. ASCII takes 8
                             // bits per character, so a 64-bit item allows 8 characters.
-                            if (sValue.Length <= (((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).BitLength / 8))
+                            if (sValue.Length <= (((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).BitLength / 8))
                                 nFunctionRetVal = 0;
                             else
                                 nFunctionRetVal = -54; // string to long
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringCompressed)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringCompressed)
                         {
-                            ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value = sValue;
+                            ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value = sValue;
                             // The compressed form takes 6 bits per character, so a 48-bit item
                             // allows 8 characters.
-                            if (sValue.Length <= ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).BitLength / 6)
+                            if (sValue.Length <= ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).BitLength / 6)
                                 nFunctionRetVal = 0;
                             else
                                 nFunctionRetVal = -54; // string to long
@@ -116,7 +116,7 @@ namespace Torvozo.OEM4
 		public int SetTData(int nHandle, int nVarNr, int nDay, int nMonth, int nYear, int nHour, int nMinute, int nSecond, bool lCommHandle)
 		{
 			int nFunctionRetVal = 0;
-			int nCommhandle = 0;
+			int nTrackHandle = 0;
 		
 			if (FDebug)
 				__Global.WriteLog(String.Format("SetTData({0},{1},{2},{3},{4},{5},{6},{7},{8})", nHandle,nVarNr,nDay,nMonth,nYear,nHour,nMinute,nSecond,lCommHandle));
@@ -133,26 +133,26 @@ namespace Torvozo.OEM4
 				}
 
 				// first clear handle
-				nCommhandle = -1;
+				nTrackHandle = -1;
 				for(int i=0;i<FTracks.Count;i++)
 				{
 					if (FTracks[i] != null)
 					{
 						if (((TDataCarrier)FTracks[i]).nCommHandle == nHandle)
 						{
-							nCommhandle = ((TDataCarrier)FTracks[i]).nHandle;
+							nTrackHandle = ((TDataCarrier)FTracks[i]).nHandle;
 							break;
 						}
 					}
 				}
 			}
 			else
-				nCommhandle = nHandle;
+				nTrackHandle = nHandle;
 
-			int nTrackhandle = CheckTrackHandle(nCommhandle);
-			if(nTrackhandle < 0)
+			int nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if(nTrackIndex < 0)
 			{
-				nFunctionRetVal = nTrackhandle;
+				nFunctionRetVal = nTrackIndex;
 				if (FDebug)
 					__Global.WriteLog(String.Format("SetTData={0}",nFunctionRetVal));
 				return nFunctionRetVal;
@@ -165,25 +165,25 @@ namespace Torvozo.OEM4
 				nFunctionRetVal = -52;
 				
 				// search var number
-                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
+                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems.Count; i++)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
                         // Date and Time are built only from the fields they use. DateTime checks
                         // all six arguments and throws on an invalid date, which gives -53.
-                        if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDate)
+                        if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDate)
                         {
                             Date dt = new Date(nYear,nMonth,nDay);
-                            ((CodingMaskItemDate)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value = dt;
+                            ((CodingMaskItemDate)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value = dt;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemTime)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemTime)
                         {
                             Time tm = new Time(nHour,nMinute,nSecond);
-                            ((CodingMaskItemTime)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value = tm;
+                            ((CodingMaskItemTime)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value = tm;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDateTime)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDateTime)
                         {
                             DateTime dtm = new DateTime(nYear,nMonth,nDay,nHour,nMinute,nSecond);
-                            ((CodingMaskItemDateTime)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value = dtm;
+                            ((CodingMaskItemDateTime)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value = dtm;
                         }
                         // Success is set for any matching item, even one of a type that is not a
                         // date or time, which is then left unchanged.
@@ -205,12 +205,12 @@ namespace Torvozo.OEM4
 		public int GetIData(int nHandle, int nVarNr, ref uint nValue, bool lCommHandle)
 		{
 			int nFunctionRetVal = 0;
-			int nCommhandle = 0;
+			int nTrackHandle = 0;
 		
-			// nCommhandle is still 0 here, so this log line shows 0 and not the handle that was
+			// nTrackHandle is still 0 here, so this log line shows 0 and not the handle that was
 			// passed in.
 			if (FDebug)
-				__Global.WriteLog(String.Format("GetIData({0},{1})", nCommhandle, nVarNr));
+				__Global.WriteLog(String.Format("GetIData({0},{1})", nTrackHandle, nVarNr));
 			
 			if (lCommHandle)
 			{
@@ -224,26 +224,26 @@ namespace Torvozo.OEM4
 				}
 
 				// first clear handle
-				nCommhandle = -1;
+				nTrackHandle = -1;
 				for(int i=0;i<FTracks.Count;i++)
 				{
 					if (FTracks[i] != null)
 					{
 						if (((TDataCarrier)FTracks[i]).nCommHandle == nHandle)
 						{
-							nCommhandle = ((TDataCarrier)FTracks[i]).nHandle;
+							nTrackHandle = ((TDataCarrier)FTracks[i]).nHandle;
 							break;
 						}
 					}
 				}
 			}
 			else
-				nCommhandle = nHandle;
+				nTrackHandle = nHandle;
 
-			int nTrackhandle = CheckTrackHandle(nCommhandle);
-			if(nTrackhandle < 0)
+			int nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if(nTrackIndex < 0)
 			{
-				nFunctionRetVal = nTrackhandle;
+				nFunctionRetVal = nTrackIndex;
 				if (FDebug)
 					__Global.WriteLog(String.Format("GetIData={0}", nFunctionRetVal));
 				return nFunctionRetVal;
@@ -255,21 +255,21 @@ namespace Torvozo.OEM4
 			try
 			{
 				// search var number
-                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
+                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems.Count; i++)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
-                        if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
+                        if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
                         {
                             // GetValueOrDefault turns an unset value into 0. A negative int is
                             // reinterpreted as a large uint by this cast.
-                            nValue = (uint)((CodingMaskItemInteger)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
+                            nValue = (uint)((CodingMaskItemInteger)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
                             nFunctionRetVal = 0;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemFloat)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemFloat)
                         {
                             // Convert.ToUInt32 rounds and throws on negative or too-large values.
                             // The catch reports that as -53.
-                            nValue = Convert.ToUInt32(((CodingMaskItemFloat)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value);
+                            nValue = Convert.ToUInt32(((CodingMaskItemFloat)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value);
                             nFunctionRetVal = 0;
                         }
                         break;
@@ -288,10 +288,10 @@ namespace Torvozo.OEM4
 		public int GetCData(int nHandle, int nVarNr, ref string sValue, bool lCommHandle)
 		{
 			int nFunctionRetVal = 0;
-			int nCommhandle = 0;
+			int nTrackHandle = 0;
 		
 			if (FDebug)
-				__Global.WriteLog(string.Format("GetCData({0},{1})",nCommhandle,nVarNr));
+				__Global.WriteLog(string.Format("GetCData({0},{1})",nTrackHandle,nVarNr));
 			
 			if (lCommHandle)
 			{
@@ -305,26 +305,26 @@ namespace Torvozo.OEM4
 				}
 
 				// first clear handle
-				nCommhandle = -1;
+				nTrackHandle = -1;
 				for(int i=0;i<FTracks.Count;i++)
 				{
 					if (FTracks[i] != null)
 					{
 						if (((TDataCarrier)FTracks[i]).nCommHandle == nHandle)
 						{
-							nCommhandle = ((TDataCarrier)FTracks[i]).nHandle;
+							nTrackHandle = ((TDataCarrier)FTracks[i]).nHandle;
 							break;
 						}
 					}
 				}
 			}
 			else
-				nCommhandle = nHandle;
+				nTrackHandle = nHandle;
 
-			int nTrackhandle = CheckTrackHandle(nCommhandle);
-			if(nTrackhandle < 0)
+			int nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if(nTrackIndex < 0)
 			{
-				nFunctionRetVal = nTrackhandle;
+				nFunctionRetVal = nTrackIndex;
 				if (FDebug)
 					__Global.WriteLog(String.Format("GetCData={0}", nFunctionRetVal));
 				return nFunctionRetVal;
@@ -336,18 +336,18 @@ namespace Torvozo.OEM4
 			// search var number
 			try
 			{			
-				for(int i=0;i<((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count;i++)
-				if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
+				for(int i=0;i<((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems.Count;i++)
+				if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
 				{
-					if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
+					if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringAscii)
 					{
-						sValue = ((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value;
+						sValue = ((CodingMaskItemStringAscii)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value;
 						nFunctionRetVal = 0;
 					}
 					else	
-						if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringCompressed)
+						if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemStringCompressed)
 						{
-							sValue = ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value;
+							sValue = ((CodingMaskItemStringCompressed)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value;
 							nFunctionRetVal = 0;
 						}
 					break;
@@ -367,10 +367,10 @@ namespace Torvozo.OEM4
 		public int GetTData(int nHandle, int nVarNr, ref int nDay, ref int nMonth, ref int nYear, ref int nHour, ref int nMinute, ref int nSecond, bool lCommHandle)
 		{
 			int nFunctionRetVal = 0;
-			int nCommhandle = 0;
+			int nTrackHandle = 0;
 		
 			if (FDebug)
-				__Global.WriteLog(String.Format("GetTData({0},{1})",nCommhandle,nVarNr));
+				__Global.WriteLog(String.Format("GetTData({0},{1})",nTrackHandle,nVarNr));
 
 			if (lCommHandle)
 			{
@@ -384,26 +384,26 @@ namespace Torvozo.OEM4
 				}
 
 				// first clear handle
-				nCommhandle = -1;
+				nTrackHandle = -1;
 				for(int i=0;i<FTracks.Count;i++)
 				{
 					if (FTracks[i] != null)
 					{
 						if (((TDataCarrier)FTracks[i]).nCommHandle == nHandle)
 						{
-							nCommhandle = ((TDataCarrier)FTracks[i]).nHandle;
+							nTrackHandle = ((TDataCarrier)FTracks[i]).nHandle;
 							break;
 						}
 					}
 				}
 			}
 			else
-				nCommhandle = nHandle;
+				nTrackHandle = nHandle;
 
-			int nTrackhandle = CheckTrackHandle(nCommhandle);
-			if(nTrackhandle < 0)
+			int nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if(nTrackIndex < 0)
 			{
-				nFunctionRetVal = nTrackhandle;
+				nFunctionRetVal = nTrackIndex;
 				if (FDebug)
 					__Global.WriteLog(String.Format("GetTData={0}", nFunctionRetVal));
 				return nFunctionRetVal;
@@ -415,12 +415,12 @@ namespace Torvozo.OEM4
 			// search var number
 			try
 			{			
-                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems.Count; i++)
-                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
+                for (int i = 0; i < ((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems.Count; i++)
+                    if (Convert.ToInt32(((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i].VariableName) == nVarNr)
                     {
-                        if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDate)
+                        if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDate)
                         {
-                            Date res = ((CodingMaskItemDate)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
+                            Date res = ((CodingMaskItemDate)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
                             nDay = res.Day;
                             nMonth = res.Month;
                             nYear = res.Year;
@@ -431,12 +431,12 @@ namespace Torvozo.OEM4
                             nSecond = 0;
                             nFunctionRetVal = 0;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemTime)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemTime)
                         {
                             // This explicit cast of the value throws if it is unset. The catch
                             // reports that as -53, unlike the date branches, which fall back to a
                             // default.
-                            Time res = (TorvoZo.Oss.Common.Time.Time)((CodingMaskItemTime)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value;
+                            Time res = (TorvoZo.Oss.Common.Time.Time)((CodingMaskItemTime)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value;
                             nDay = 0;
                             nMonth = 0;
                             nYear = 0;
@@ -445,9 +445,9 @@ namespace Torvozo.OEM4
                             nSecond = res.Second;
                             nFunctionRetVal = 0;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDateTime)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemDateTime)
                         {
-                            System.DateTime res = ((CodingMaskItemDateTime)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
+                            System.DateTime res = ((CodingMaskItemDateTime)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i]).Value.GetValueOrDefault();
                             nDay = res.Day;
                             nMonth = res.Month;
                             nYear = res.Year;
@@ -456,9 +456,9 @@ namespace Torvozo.OEM4
                             nSecond = res.Second;
                             nFunctionRetVal = 0;
                         }
-                        else if (((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
+                        else if (((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i] is CodingMaskItemInteger)
                         {
-                            CodingMaskItemInteger oTime = (CodingMaskItemInteger)((TDataCarrier)FTracks[nTrackhandle]).oCodingMask.CodingMaskItems[i];
+                            CodingMaskItemInteger oTime = (CodingMaskItemInteger)((TDataCarrier)FTracks[nTrackIndex]).oCodingMask.CodingMaskItems[i];
                             int nVal = oTime.Value.GetValueOrDefault();
                             // Only bit lengths 11, 13 and 24 are decoded. Any other integer sets
                             // hour and minute to 0 and leaves day, month and year as the caller
