@@ -95,12 +95,12 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block. Each branch passes on the same disposing flag it
             // received.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -199,11 +199,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -325,11 +325,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -416,11 +416,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -557,11 +557,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -648,11 +648,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -747,11 +747,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -831,11 +831,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -906,11 +906,11 @@ namespace TorvoZo.Communications
         // IDisposable [FxCop]
         #region IDisposable
         [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // base.Dispose sits in a finally block, so it still runs if the thread is aborted
             // inside the empty try block.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -98,9 +98,9 @@ namespace TorvoZo.Communications
 			return (DRATEVIK.UsbCommunication*)ptr;
 		}
 
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				base.Dispose(true);
 			}
