@@ -1131,7 +1131,7 @@ namespace Torvozo.OEM4
             // failed writes or prints. nSellFlags tells the outcomes apart.
             if (FVSProd != null)
             {
-                self.WriteSell(1, FVSProd.chid, sSerialNr, FVSProd, oTrack.oTorvoZo, nSellFlags);
+                self.WriteSell((int)FunktionType.FT_SELL, FVSProd.chid, sSerialNr, FVSProd, oTrack.oTorvoZo, nSellFlags);
             }
             if (bitmap != null)
             {

@@ -176,7 +176,7 @@ using System.Linq;
 				lckfs = ((TDevice)this.FDevices[ckh]).lFreeSpace;
 				// Status bits passed to WriteSell: 4 marks that the layer was deleted, 8 that the
 				// result is negative.
-				uint result2 = 0u;
+				uint nSellFlags = 0u;
 				try
 				{
 					// A plain device takes precedence over a base device. An unclaimed device is
@@ -361,7 +361,7 @@ using System.Linq;
 												((IRFIDReader)oposd).DeleteLayer(dir, dir.DirectoryEntries[i].LayerNumber);
 											}
 											result = 0;
-											result2 |= 4u;
+											nSellFlags |= 4u;
 										}
 									}
 									break;
@@ -392,13 +392,13 @@ using System.Linq;
 				// Any negative result sets bit 8, including results that come from ErrorHandling.
 				if (result < 0)
 				{
-					result2 |= 8u;
+					nSellFlags |= 8u;
 				}
 				// A sale entry is written only once FVSProd exists and a directory was found.
 				// FVSProd may hold values left over from an earlier call.
 				if (this.FVSProd != null && dir != null)
 				{
-					this.WriteSell(2, (int)dir.ChipId, dir.SerialNumber.ToString(), this.FVSProd, ((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo, result2);
+					this.WriteSell((int)FunktionType.FT_CANCEL, (int)dir.ChipId, dir.SerialNumber.ToString(), this.FVSProd, ((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo, nSellFlags);
 				}
 				// Releases the claimed device on both success and failure. Device exceptions are
 				// mapped by ErrorHandling, so this step runs after them.
