@@ -84,7 +84,7 @@ using System.Linq;
 		public int KillSkiTicket(int nHandle, int nGrNr, int nLayerNr)
 		{
 			int ckh;
-			int nTrackHandle;
+			int nTrackIndex;
 			int gsnr;
 			bool lckfs;
 			int i;
@@ -138,10 +138,10 @@ using System.Linq;
 			{
 				((TDevice)this.FDevices[ckh]).nTrackHandle = this.GetTrackHandle(-1, -1);
 			}
-			nTrackHandle = this.CheckTrackHandle(((TDevice)this.FDevices[ckh]).nTrackHandle);
-			if (nTrackHandle < 0)
+			nTrackIndex = this.CheckTrackHandle(((TDevice)this.FDevices[ckh]).nTrackHandle);
+			if (nTrackIndex < 0)
 			{
-				int result = nTrackHandle;
+				int result = nTrackIndex;
 				if (this.FDebug)
 				{
 					__Global.WriteLog("KillSkiTicket(TrackHandle)=" + result.ToString());
@@ -206,7 +206,7 @@ using System.Linq;
 					if (oposd != null || bll != null)
 					{
 						((TDevice)this.FDevices[ckh]).lFreeSpace = false;
-						dir = ((TDataCarrier)this.FTracks[nTrackHandle]).oDirectory;
+						dir = ((TDataCarrier)this.FTracks[nTrackIndex]).oDirectory;
 						if (dir != null)
 						{
 							result = -57;
@@ -318,8 +318,8 @@ using System.Linq;
 											// oExpiryDate. The expiry is set to 23:59:59 on that
 											// day, so the ticket stays valid through the whole
 											// expiry day.
-											this.LayerToExpiryDate(nTrackHandle, this.FVirtSki.vsCardInfo.image);
-											DateTime Expiry = new DateTime(((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nYear, ((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nMonth, ((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nDay, 23, 59, 59, 0);
+											this.LayerToExpiryDate(nTrackIndex, this.FVirtSki.vsCardInfo.image);
+											DateTime Expiry = new DateTime(((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nYear, ((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nMonth, ((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nDay, 23, 59, 59, 0);
 											this.FVirtSki.dAblauf = Expiry;
 											// ablauf is taken from vsCardInfo.dAblauf, not from
 											// the Expiry computed above.
@@ -341,13 +341,13 @@ using System.Linq;
 												System.Convert.ToString(this.FVSProd.lfnr)
 											});
 											this.FVSProd.contains_barcode = false;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo = new TTorvoZo();
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nGrNr = nGrNr;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nGsNr = dir.DirectoryEntries[i].CompanyNumber;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nApID = dir.DirectoryEntries[i].ApplicationNumber;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nKtNr = this.FVirtSki.vsCardInfo.ktnr;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nKpNr = this.FVirtSki.vsCardInfo.kpnr;
-											((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo.nLayerNr = this.FVirtSki.vsCardInfo.lfnr;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo = new TTorvoZo();
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nGrNr = nGrNr;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nGsNr = dir.DirectoryEntries[i].CompanyNumber;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nApID = dir.DirectoryEntries[i].ApplicationNumber;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nKtNr = this.FVirtSki.vsCardInfo.ktnr;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nKpNr = this.FVirtSki.vsCardInfo.kpnr;
+											((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo.nLayerNr = this.FVirtSki.vsCardInfo.lfnr;
 											// The layer is deleted through whichever reader
 											// interface was obtained above: the Bll4 device when
 											// present, otherwise the OPOS device cast to
@@ -398,7 +398,7 @@ using System.Linq;
 				// FVSProd may hold values left over from an earlier call.
 				if (this.FVSProd != null && dir != null)
 				{
-					this.WriteSell((int)FunktionType.FT_CANCEL, (int)dir.ChipId, dir.SerialNumber.ToString(), this.FVSProd, ((TDataCarrier)this.FTracks[nTrackHandle]).oTorvoZo, nSellFlags);
+					this.WriteSell((int)FunktionType.FT_CANCEL, (int)dir.ChipId, dir.SerialNumber.ToString(), this.FVSProd, ((TDataCarrier)this.FTracks[nTrackIndex]).oTorvoZo, nSellFlags);
 				}
 				// Releases the claimed device on both success and failure. Device exceptions are
 				// mapped by ErrorHandling, so this step runs after them.
@@ -423,7 +423,7 @@ using System.Linq;
 		public int ReadSkiTicket(int nHandle, int nGrNr, int nLayerNr)
 		{
 			int ckh;
-			int nTrackHandle;
+			int nTrackIndex;
 			int gsnr;
 			bool lckfs;
 			int i;
@@ -471,10 +471,10 @@ using System.Linq;
 			{
 				((TDevice)this.FDevices[ckh]).nTrackHandle = this.GetTrackHandle(-1, -1);
 			}
-			nTrackHandle = this.CheckTrackHandle(((TDevice)this.FDevices[ckh]).nTrackHandle);
-			if (nTrackHandle < 0)
+			nTrackIndex = this.CheckTrackHandle(((TDevice)this.FDevices[ckh]).nTrackHandle);
+			if (nTrackIndex < 0)
 			{
-				int result = nTrackHandle;
+				int result = nTrackIndex;
 				if (this.FDebug)
 				{
 					__Global.WriteLog("ReadSkiTicket(TrackHandle)=" + result.ToString());
@@ -530,7 +530,7 @@ using System.Linq;
 					if (oposd != null || bll != null)
 					{
 						((TDevice)this.FDevices[ckh]).lFreeSpace = false;
-						dir = ((TDataCarrier)this.FTracks[nTrackHandle]).oDirectory;
+						dir = ((TDataCarrier)this.FTracks[nTrackIndex]).oDirectory;
 						if (dir != null)
 						{
 							result = -57;
@@ -718,8 +718,8 @@ using System.Linq;
 											this.FVSProd.dvn = this.FVirtSki.vsCardInfo.dvn;
 											this.FVSProd.stid = this.FVirtSki.vsCardInfo.stid;
 											this.FVSProd.beginn = this.DateTimeToUnix(this.FVirtSki.vsCardInfo.dBeginn);
-											this.LayerToExpiryDate(nTrackHandle, this.FVirtSki.vsCardInfo.image);
-											DateTime Expiry = new DateTime(((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nYear, ((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nMonth, ((TDataCarrier)this.FTracks[nTrackHandle]).oExpiryDate.nDay, 23, 59, 59, 0);
+											this.LayerToExpiryDate(nTrackIndex, this.FVirtSki.vsCardInfo.image);
+											DateTime Expiry = new DateTime(((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nYear, ((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nMonth, ((TDataCarrier)this.FTracks[nTrackIndex]).oExpiryDate.nDay, 23, 59, 59, 0);
 											this.FVirtSki.dAblauf = Expiry;
 											this.FVSProd.ablauf = this.DateTimeToUnix(this.FVirtSki.vsCardInfo.dAblauf);
 											this.FVSProd.gsnr = this.FVirtSki.vsCardInfo.gsnr;
