@@ -26,10 +26,10 @@ using System.Linq;
 			{
 				__Global.WriteLog("ModifySkiPointValue(" + nHandle.ToString() + "," + nPointValue.ToString() + ")");
 			}
-			int nDeviceHandle = CheckHandle(nHandle);
-			if (nDeviceHandle < 0)
+			int nDeviceIdx = CheckHandle(nHandle);
+			if (nDeviceIdx < 0)
 			{
-				Result = nDeviceHandle;
+				Result = nDeviceIdx;
 				if (FDebug)
 				{
 					__Global.WriteLog("ModifySkiPointValue=" + Result.ToString());
@@ -38,8 +38,8 @@ using System.Linq;
 			}
 			checked
 			{
-				((TDevice)FDevices[nDeviceHandle]).nSkiPointValue = nPointValue;
-				((TDevice)FDevices[nDeviceHandle]).nSkiVarPointValue = 0;
+				((TDevice)FDevices[nDeviceIdx]).nSkiPointValue = nPointValue;
+				((TDevice)FDevices[nDeviceIdx]).nSkiVarPointValue = 0;
 				Result = 0;
 				return Result;
 			}
@@ -56,10 +56,10 @@ using System.Linq;
 			{
 				__Global.WriteLog("SetSkiVarPointValue(" + nHandle.ToString() + "," + nVarPointValue.ToString() + ")");
 			}
-			int nDeviceHandle = CheckHandle(nHandle);
-			if (nDeviceHandle < 0)
+			int nDeviceIdx = CheckHandle(nHandle);
+			if (nDeviceIdx < 0)
 			{
-				Result = nDeviceHandle;
+				Result = nDeviceIdx;
 				if (FDebug)
 				{
 					__Global.WriteLog("SetSkiVarPointValue=" + Result.ToString());
@@ -68,8 +68,8 @@ using System.Linq;
 			}
 			checked
 			{
-				((TDevice)FDevices[nDeviceHandle]).nSkiVarPointValue = nVarPointValue;
-				((TDevice)FDevices[nDeviceHandle]).nSkiPointValue = 0;
+				((TDevice)FDevices[nDeviceIdx]).nSkiVarPointValue = nVarPointValue;
+				((TDevice)FDevices[nDeviceIdx]).nSkiPointValue = 0;
 				Result = 0;
 				return Result;
 			}
