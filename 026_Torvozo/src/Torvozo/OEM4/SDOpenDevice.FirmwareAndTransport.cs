@@ -21,7 +21,7 @@ namespace Torvozo.OEM4
         {
             string sFilename;
             int i;
-            int nTrackHandle;
+            int nDeviceIdx;
             int nErrorCode = 0;
 
             if (FDebug)
@@ -34,10 +34,10 @@ namespace Torvozo.OEM4
             // device, and the caller's nApplicationId is ignored.
             if (lCommHandle)
             {
-                nTrackHandle = CheckHandle(nHandle);
-                if (nTrackHandle < 0)
+                nDeviceIdx = CheckHandle(nHandle);
+                if (nDeviceIdx < 0)
                 {
-                    nErrorCode = nTrackHandle;
+                    nErrorCode = nDeviceIdx;
                     if (FDebug)
                     {
                         __Global.WriteLog(string.Format("SelectMask={0}", nErrorCode));
@@ -48,22 +48,22 @@ namespace Torvozo.OEM4
                 // A track handle is fetched only on first use and stored on the device, so later
                 // calls reuse it. Without a positive application id, GetTrackHandle is asked with
                 // -1 for both arguments.
-                if (((TDevice)FDevices[nTrackHandle]).nTrackHandle == -1)
+                if (((TDevice)FDevices[nDeviceIdx]).nTrackHandle == -1)
                 {
-                    if (((TDevice)FDevices[nTrackHandle]).nApplID > 0)
+                    if (((TDevice)FDevices[nDeviceIdx]).nApplID > 0)
                     {
-                        ((TDevice)FDevices[nTrackHandle]).nTrackHandle = GetTrackHandle(((TDevice)FDevices[nTrackHandle]).nApplID, nMaskNo);
+                        ((TDevice)FDevices[nDeviceIdx]).nTrackHandle = GetTrackHandle(((TDevice)FDevices[nDeviceIdx]).nApplID, nMaskNo);
                     }
                     else
                     {
-                        ((TDevice)FDevices[nTrackHandle]).nTrackHandle = GetTrackHandle(-1, -1);
+                        ((TDevice)FDevices[nDeviceIdx]).nTrackHandle = GetTrackHandle(-1, -1);
                     }
                 }
 
                 // From here on nHandle is a track handle, so the non-comm path and the comm path
                 // share the same lookup below.
-                nHandle = ((TDevice)FDevices[nTrackHandle]).nTrackHandle;
-                nApplicationId = ((TDevice)FDevices[nTrackHandle]).nApplID;
+                nHandle = ((TDevice)FDevices[nDeviceIdx]).nTrackHandle;
+                nApplicationId = ((TDevice)FDevices[nDeviceIdx]).nApplID;
             }
 
             // get handle

@@ -481,7 +481,7 @@ namespace Torvozo.OEM4 {
 			if (FDebug) {
 				__Global.WriteLog(String.Format("ReadTrackImage({0},{1},{2},<Image>)",nHandle,nTrackHandle,nTrackIdx));
 			}
-			int		nDeviceIdx, nTrackCommHandle;
+			int		nDeviceIdx, nTrackIndex;
 			int		nApplID, nCompID;
 			int		i;
 			int		RetVal;
@@ -501,9 +501,9 @@ namespace Torvozo.OEM4 {
 				}
 				nTrackHandle = ((TDevice)FDevices[nDeviceIdx]).nTrackHandle;
 			}
-			nTrackCommHandle = CheckTrackHandle(nTrackHandle);
-			if (nTrackCommHandle < 0) {
-				int RetVal2 = nTrackCommHandle;
+			nTrackIndex = CheckTrackHandle(nTrackHandle);
+			if (nTrackIndex < 0) {
+				int RetVal2 = nTrackIndex;
 
 				if (FDebug) {
 					__Global.WriteLog(String.Format("ReadTrackImage={0}",RetVal2));
@@ -537,7 +537,7 @@ namespace Torvozo.OEM4 {
 				Bll4	oBll4;
 
 				if (!((TDevice)FDevices[nDeviceIdx]).lFreeSpace) {
-					Directory			oDirectory = ((TDataCarrier)FTracks[nTrackCommHandle]).oDirectory;
+					Directory			oDirectory = ((TDataCarrier)FTracks[nTrackIndex]).oDirectory;
 					if (oDirectory != null) {
 						// The index must lie inside the cached directory; otherwise -57 is
 						// returned with an empty image.
@@ -558,11 +558,11 @@ namespace Torvozo.OEM4 {
 									}
 									oCurLayer = oBll4.ReadLayer(oDirectory,(byte) oDirectory.DirectoryEntries[nTrackIdx].LayerNumber);
 								}
-								((TDataCarrier)FTracks[nTrackCommHandle]).nTrackIdx = nTrackIdx;
-								((TDataCarrier)FTracks[nTrackCommHandle]).oLayer = oCurLayer; 
+								((TDataCarrier)FTracks[nTrackIndex]).nTrackIdx = nTrackIdx;
+								((TDataCarrier)FTracks[nTrackIndex]).oLayer = oCurLayer; 
 								byte[] ImgData  = LayerToImageStr(oCurLayer);
-								((TDataCarrier)FTracks[nTrackCommHandle]).aImageData = ImgData; 
-								LayerToExpiryDate(nTrackCommHandle,ImgData);
+								((TDataCarrier)FTracks[nTrackIndex]).aImageData = ImgData; 
+								LayerToExpiryDate(nTrackIndex,ImgData);
 								sImage  = "";
 								for (i = 0; i < (ImgData.Length); i++) {
 									sImage  = sImage + ImgData[i].ToString("X2");
@@ -579,7 +579,7 @@ namespace Torvozo.OEM4 {
 				}
 				else {
 					FreeSpaceDirectory	oFSDirectory;
-					oFSDirectory = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSDirectory;
+					oFSDirectory = ((TDataCarrier)FTracks[nTrackIndex]).oFSDirectory;
 					if (oFSDirectory != null) {
 						Bll4.FreeSpaceLayer	oFSLayer;
 						if ((nTrackIdx >= 0) && (nTrackIdx < oFSDirectory.DirectoryEntries.Count)) {
@@ -595,22 +595,22 @@ namespace Torvozo.OEM4 {
 								oFSLayer = oBll4.ReadFreeSpaceLayer(oFSDirectory, oFSDirectory.DirectoryEntries[nTrackIdx]);
 							}
 							else
-								oFSLayer = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4;
-							((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4 = oFSLayer;
-							((TDataCarrier)FTracks[nTrackCommHandle]).nTrackIdx = nTrackIdx;
+								oFSLayer = ((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4;
+							((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4 = oFSLayer;
+							((TDataCarrier)FTracks[nTrackIndex]).nTrackIdx = nTrackIdx;
 
-							byte nExpirationByte1 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDateData[1];
-							byte nExpiratioyByte0 = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.ExpirationDateData[0];
+							byte nExpirationByte1 = ((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4.ExpirationDateData[1];
+							byte nExpiratioyByte0 = ((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4.ExpirationDateData[0];
 							// Month count since January 1996: year is count/12 + 1996 and month is
 							// count mod 12 + 1. Example: count 340 gives 2024, month 5.
 							int nExpDate = (nExpiratioyByte0 << 3) + (nExpirationByte1 >> 5);
 							int nExpMonth = nExpirationByte1 & 31;
-							if (((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate == null) {
-								((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate = new TExpiryDate();
+							if (((TDataCarrier)FTracks[nTrackIndex]).oExpiryDate == null) {
+								((TDataCarrier)FTracks[nTrackIndex]).oExpiryDate = new TExpiryDate();
 							}
-							((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate.nDay = nExpMonth;
-							((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate.nYear = (nExpDate / 12) + 1996;
-							((TDataCarrier)FTracks[nTrackCommHandle]).oExpiryDate.nMonth = nExpDate - ((nExpDate / 12) * 12) + 1;
+							((TDataCarrier)FTracks[nTrackIndex]).oExpiryDate.nDay = nExpMonth;
+							((TDataCarrier)FTracks[nTrackIndex]).oExpiryDate.nYear = (nExpDate / 12) + 1996;
+							((TDataCarrier)FTracks[nTrackIndex]).oExpiryDate.nMonth = nExpDate - ((nExpDate / 12) * 12) + 1;
 
 							int TmpLevel;
 							if ((oFSDirectory.DirectoryEntries[nTrackIdx].LayerFlags & 1) == 1) {
@@ -622,19 +622,19 @@ namespace Torvozo.OEM4 {
 
 							// Same layout as in ReadTrack: two expiry bytes plus level data, less
 							// 4 header bytes when flag bit 0 is set.
-							byte[] ImgData  = new byte[2+((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.LevelData.Length-(TmpLevel)];
+							byte[] ImgData  = new byte[2+((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4.LevelData.Length-(TmpLevel)];
 							ImgData[0] = (byte) (nExpDate & 0x00FF);
 							ImgData[1] = (byte) (nExpMonth << 3);
 							// The hex text is built alongside the byte array so both hold the same
 							// two expiry bytes and data.
 							sImage =  (nExpDate & 0x00FF).ToString("X2") + (nExpMonth << 3).ToString("X2");
 							int j=2;
-							for (i = TmpLevel; i <= (((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.LevelData.Length) - 1; i++) {
-								ImgData[j] = ((TDataCarrier)FTracks[nTrackCommHandle]).oFSLayerBll4.LevelData[i];
+							for (i = TmpLevel; i <= (((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4.LevelData.Length) - 1; i++) {
+								ImgData[j] = ((TDataCarrier)FTracks[nTrackIndex]).oFSLayerBll4.LevelData[i];
 								sImage = sImage + ImgData[j].ToString("X2");
 								j = j + 1;
 							}
-							((TDataCarrier)FTracks[nTrackCommHandle]).aImageData = ImgData; 
+							((TDataCarrier)FTracks[nTrackIndex]).aImageData = ImgData; 
 							RetVal = ImgData.Length;
 						}
 					}
@@ -647,17 +647,17 @@ namespace Torvozo.OEM4 {
 				RetVal = ErrorHandling(ce,"ReadTrackImage");
 				if (RetVal == -12157)
 					RetVal = -115;
-				ClearTrack(nTrackCommHandle);
+				ClearTrack(nTrackIndex);
 			}
 			catch (Bll4DeviceException b4) {
 				RetVal = ErrorHandling(b4,"ReadTrackImage");
 				if (RetVal == -10157)
 					RetVal = -115;
-				ClearTrack(nTrackCommHandle);
+				ClearTrack(nTrackIndex);
 			}
 			catch (DeviceException ex) {
 				RetVal = ErrorHandling(ex,"ReadTrackImage");
-				ClearTrack(nTrackCommHandle);
+				ClearTrack(nTrackIndex);
 			}
 			// Release runs after the catch blocks, so a claimed reader is freed on both success
 			// and handled failure.
