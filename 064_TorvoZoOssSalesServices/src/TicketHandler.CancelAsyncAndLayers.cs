@@ -74,9 +74,9 @@ namespace TorvoZo.Oss.SalesServices
 			TicketMediaType mediaType = TicketMediaType.Undefined;
 			// The media type is taken from the first identification that yields a defined type.
 			// Later identifications are ignored.
-			foreach (var item in ticketItemDetails.Identifications)
+			foreach (var identification in ticketItemDetails.Identifications)
 			{
-				mediaType = IdentificationHelper.DetermineTicketMediaType(item);
+				mediaType = IdentificationHelper.DetermineTicketMediaType(identification);
 				if (mediaType != TicketMediaType.Undefined) break;
 			}
 			if (mediaType == TicketMediaType.Undefined)
@@ -98,10 +98,10 @@ namespace TorvoZo.Oss.SalesServices
 			// The return value is discarded. The call is kept only for its effect, which is not
 			// shown here.
 			_salesServiceManager.GetContractor(contractorId);
-			DateTime dateTime = cancelationTime;
+			DateTime correctedCancelationTime = cancelationTime;
 			if (considerServerTimeCorrection)
 			{
-				dateTime += _salesServiceManager.GetServerTimeOffset();
+				correctedCancelationTime += _salesServiceManager.GetServerTimeOffset();
 			}
 			// Cards whose CardInformation has bit 0x10 set are refused before any device read or
 			// server call. The outer OnlyFactoryCardAllowed exception carries the
@@ -143,29 +143,29 @@ namespace TorvoZo.Oss.SalesServices
 					throw new DeviceException(DeviceErrorCode.WrongTicketInserted);
 				}
 			}
-			catch (DeviceException innerException2)
+			catch (DeviceException readException)
 			{
-				throw new DeviceException(DeviceErrorCode.WrongTicketInserted, innerException2);
+				throw new DeviceException(DeviceErrorCode.WrongTicketInserted, readException);
 			}
 			// This clone is the fallback card image. It is replaced by the server-prepared carrier
 			// once the cancelation data has been retrieved.
-			DataCarrier dataCarrier2 = dcRead.Clone();
-			Dictionary<PrintMask, object> dictionary = new Dictionary<PrintMask, object>();
+			DataCarrier cancelationDataCarrier = dcRead.Clone();
+			Dictionary<PrintMask, object> cancelationPrintMasks = new Dictionary<PrintMask, object>();
 			try
 			{
 				ContractorType fiscalContractorType = ContractorType.CMS;
-				Dictionary<PrintMask, object> dictionary2 = new Dictionary<PrintMask, object>();
+				Dictionary<PrintMask, object> printMaskTemplates = new Dictionary<PrintMask, object>();
 				PrintMask printMask = ExtractPrintMaskForCancelation(mediaType, ticketProduct, ticketItemDetails.Attributes);
 				if (printMask != null)
 				{
-					dictionary2.Add(printMask, null);
+					printMaskTemplates.Add(printMask, null);
 				}
 				// Barcode tickets get an additional invalidation mask that marks the ticket as
 				// cancelled.
 				if (dcRead.Identification is BarcodeTicketIdentification)
 				{
-					PrintMask key = Helper.CreateBarcodeInvalidationPrintMaskTempl("Cancelled!");
-					dictionary2.Add(key, null);
+					PrintMask invalidationPrintMask = Helper.CreateBarcodeInvalidationPrintMaskTempl("Cancelled!");
+					printMaskTemplates.Add(invalidationPrintMask, null);
 				}
 				TicketCancelationOrder ticketCancelationOrder = new TicketCancelationOrder(cancelationTime, contractorId, fiscalContractorType, ticketProduct, null, null, null, ticketMedia, null, moneyBack);
 				ObjectAttributesCollection objectAttributesCollection = new ObjectAttributesCollection();
@@ -185,9 +185,9 @@ namespace TorvoZo.Oss.SalesServices
 					throw new InvalidOperationException("No permission found with serial number: " + ticketItemDetails.PermissionSerialNumber);
 				}
 				ticketCancelationOrder.Permission = permission;
-				TicketProcessingResult ticketProcessingResult = RetreiveTicketCancelationData(_ticketProducer, dcRead, dictionary2, new TicketCancelationData(ticketCancelationOrder), null);
-				dataCarrier2 = ticketProcessingResult.DataCarrier;
-				dictionary = ticketProcessingResult.PrintMasks;
+				TicketProcessingResult ticketProcessingResult = RetreiveTicketCancelationData(_ticketProducer, dcRead, printMaskTemplates, new TicketCancelationData(ticketCancelationOrder), null);
+				cancelationDataCarrier = ticketProcessingResult.DataCarrier;
+				cancelationPrintMasks = ticketProcessingResult.PrintMasks;
 			}
 			catch (Exception)
 			{
@@ -198,9 +198,9 @@ namespace TorvoZo.Oss.SalesServices
 			// leaves the order item uncanceled on the server.
 			try
 			{
-				// The server call uses dateTime, which may include the server time offset, while
+				// The server call uses correctedCancelationTime, which may include the server time offset, while
 				// the cancelation order above was built with the uncorrected cancelationTime.
-				cancelOrderItemResultData = SalesServiceManager.CancelTicketItemImplementation(ticketItemDetails.OrderId, ticketItemDetails.OrderItemId, ticketItemId.Value, correctedOrderItemUnitPrice, Price.Zero, null, dateTime, considerServerTimeCorrection);
+				cancelOrderItemResultData = SalesServiceManager.CancelTicketItemImplementation(ticketItemDetails.OrderId, ticketItemDetails.OrderItemId, ticketItemId.Value, correctedOrderItemUnitPrice, Price.Zero, null, correctedCancelationTime, considerServerTimeCorrection);
 			}
 			catch (Exception)
 			{
@@ -216,7 +216,7 @@ namespace TorvoZo.Oss.SalesServices
 				ticketFeedParams.FeedPosition = TicketPosition.PrintCover;
 				// Chip cards are fed to the chip print position so that the write and the imprint
 				// happen in a single pass.
-				if (dataCarrier2.ReadPosition == DataCarrierReadWritePosition.Chip)
+				if (cancelationDataCarrier.ReadPosition == DataCarrierReadWritePosition.Chip)
 				{
 					ticketFeedParams.FeedPosition = TicketPosition.PrintCoverChip;
 				}
@@ -229,7 +229,7 @@ namespace TorvoZo.Oss.SalesServices
 				// The print step does not eject. Ejection is governed by productionParams.Eject
 				// from the settings.
 				ticketPrintParams.Eject = false;
-				_ticketProducer.ProduceDataCarrier3(ticketMedia, dataCarrier2, dictionary, null, new ProductionParamsBase[] { productionParams, writeParams, ticketPrintParams, ticketFeedParams });
+				_ticketProducer.ProduceDataCarrier3(ticketMedia, cancelationDataCarrier, cancelationPrintMasks, null, new ProductionParamsBase[] { productionParams, writeParams, ticketPrintParams, ticketFeedParams });
 			}
 			catch (Exception ex)
 			{
@@ -300,11 +300,11 @@ namespace TorvoZo.Oss.SalesServices
 				{
 					cancelTicketOrderItemAsyncOperation.Dispose();
 				}
-				String text = "TicketHandler.BeginCancelTicketOrderItem() failed.";
-				Exception ex2 = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), text);
-				if (ex2 != null)
+				String explanation = "TicketHandler.BeginCancelTicketOrderItem() failed.";
+				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), explanation);
+				if (newEx != null)
 				{
-					throw ex2;
+					throw newEx;
 				}
 				throw;
 			}
@@ -394,33 +394,33 @@ namespace TorvoZo.Oss.SalesServices
 				}
 				cancelationData.CancelationInputData.Permission = permission;
 			}
-			string permissionSerialNumber2 = cancelationData.CancelationInputData.Permission.SerialNumber;
-			CancelPermissionResult cancelationData2 = SalesServiceManager.GetCancelationData(contractorId, dataCarrierIn, permissionSerialNumber2);
-			DataCarrier dataCarrier = cancelationData2.DataCarrier.Clone();
+			string serialNumberToCancel = cancelationData.CancelationInputData.Permission.SerialNumber;
+			CancelPermissionResult cancelPermissionResult = SalesServiceManager.GetCancelationData(contractorId, dataCarrierIn, serialNumberToCancel);
+			DataCarrier dataCarrier = cancelPermissionResult.DataCarrier.Clone();
 			// For 1-inch and 2-inch thermal cards, each RF layer that the server marks for
 			// deletion is rebuilt from the matching layer read from the inserted card, overwriting
 			// it. If no matching layer was read, the layer stays marked for deletion.
 			if (dataCarrier.CardFlags != null && (dataCarrier.CardFlags.ThermalTypeInfo == CardFlags.ThermalType.Thermal1Inch || dataCarrier.CardFlags.ThermalTypeInfo == CardFlags.ThermalType.Thermal2Inch))
 			{
-				foreach (RFLayer rFLayer in dataCarrier.RetrieveLayers<RFLayer>(LayerAction.Delete))
+				foreach (RFLayer deletedLayer in dataCarrier.RetrieveLayers<RFLayer>(LayerAction.Delete))
 				{
-					RFLayer rFLayer2 = DataCarrierHelper.FindRFLayer(dataCarrierIn, rFLayer.ApplicationNumber, rFLayer.CompanyNumber, LayerAction.Read);
-					if (rFLayer2 != null)
+					RFLayer readLayer = DataCarrierHelper.FindRFLayer(dataCarrierIn, deletedLayer.ApplicationNumber, deletedLayer.CompanyNumber, LayerAction.Read);
+					if (readLayer != null)
 					{
-						DataCarrierModifier.CreateRFLayer(dataCarrier, rFLayer2.ApplicationNumber, rFLayer2.CompanyNumber, rFLayer2.ExpiryDate, overwriteIfExists: true, rFLayer2.GetData(), rFLayer2.GetDataBitLength(), rFLayer2.GetVariableData(), rFLayer2.GetVariableDataBitLength(), true);
+						DataCarrierModifier.CreateRFLayer(dataCarrier, readLayer.ApplicationNumber, readLayer.CompanyNumber, readLayer.ExpiryDate, overwriteIfExists: true, readLayer.GetData(), readLayer.GetDataBitLength(), readLayer.GetVariableData(), readLayer.GetVariableDataBitLength(), true);
 					}
 				}
 			}
-			Dictionary<PrintMask, Object> dictionary = new Dictionary<PrintMask, object>();
+			Dictionary<PrintMask, Object> resolvedPrintMasks = new Dictionary<PrintMask, object>();
 			// Print masks are resolved only when there are no card flags, or when the card is not
 			// a semi-cover thermal ticket and bit 0x80 of CardInformation is clear. Otherwise the
 			// result carries an empty mask set and nothing is imprinted.
 			if (dataCarrier.CardFlags == null || (dataCarrier.CardFlags.ThermalTypeInfo != CardFlags.ThermalType.ThermalSemiCoverTicket && ((uint)dataCarrier.CardFlags.CardInformation & 0x80u) == 0))
 			{
-				foreach (PrintMask key in printMasksIn.Keys)
+				foreach (PrintMask printMask in printMasksIn.Keys)
 				{
 					// Null keys in printMasksIn are skipped rather than resolved.
-					if (!(key == null))
+					if (!(printMask == null))
 					{
 						// The country comes from the order first and falls back to the
 						// point-of-sale country. It is null when neither is available.
@@ -448,15 +448,15 @@ namespace TorvoZo.Oss.SalesServices
 						// Each mask's placeholders are resolved against the cancelation data. The
 						// resolved mask replaces the original key, and the original mask's value
 						// is kept.
-						PrintMask key2 = PrintMask.ResolvePlaceHolders(key, printMaskDataProvider, DetermineIsRightToLeft());
-						dictionary.Add(key2, printMasksIn[key]);
+						PrintMask resolvedPrintMask = PrintMask.ResolvePlaceHolders(printMask, printMaskDataProvider, DetermineIsRightToLeft());
+						resolvedPrintMasks.Add(resolvedPrintMask, printMasksIn[printMask]);
 					}
 				}
 			}
 			// The server's cancelation result is stored on the shared cancelationData object, so
 			// the caller's object is changed as a side effect of this call.
-			cancelationData.CancelPermissionResult = cancelationData2;
-			result.PrintMasks = dictionary;
+			cancelationData.CancelPermissionResult = cancelPermissionResult;
+			result.PrintMasks = resolvedPrintMasks;
 			result.DataCarrier = dataCarrier;
 			result.DialogResult = System.Windows.Forms.DialogResult.OK;
 			return result;
@@ -508,11 +508,11 @@ namespace TorvoZo.Oss.SalesServices
 			}
 			catch (Exception ex)
 			{
-				String text = "TicketHandler.DeleteAllLayers() failed";
-				Exception ex2 = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), text);
-				if (ex2 != null)
+				String explanation = "TicketHandler.DeleteAllLayers() failed";
+				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), explanation);
+				if (newEx != null)
 				{
-					throw ex2;
+					throw newEx;
 				}
 				throw;
 			}
@@ -571,11 +571,11 @@ namespace TorvoZo.Oss.SalesServices
 			}
 			catch (Exception ex)
 			{
-				String text = "TicketHandler.DeleteLayer() failed";
-				Exception ex2 = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), text);
-				if (ex2 != null)
+				String explanation = "TicketHandler.DeleteLayer() failed";
+				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), explanation);
+				if (newEx != null)
 				{
-					throw ex2;
+					throw newEx;
 				}
 				throw;
 			}
@@ -628,11 +628,11 @@ namespace TorvoZo.Oss.SalesServices
 			}
 			catch (Exception ex)
 			{
-				String text = "TicketHandler.RetrieveCodingDeviceStatus() failed";
-				Exception ex2 = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), text);
-				if (ex2 != null)
+				String explanation = "TicketHandler.RetrieveCodingDeviceStatus() failed";
+				Exception newEx = SalesServiceManager.WrapAndTraceException(ex, SalesServiceManager.AnalyzeException(ex), explanation);
+				if (newEx != null)
 				{
-					throw ex2;
+					throw newEx;
 				}
 				throw;
 			}
