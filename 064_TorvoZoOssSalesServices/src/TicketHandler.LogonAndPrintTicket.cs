@@ -212,9 +212,9 @@ namespace TorvoZo.Oss.SalesServices
             catch (Exception e)
             {
                 string msg = "TicketHandler.PrintTicket() failed";
-                Exception e2 = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
-                if (e2 != null)
-                    throw e2;
+                Exception newEx = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
+                if (newEx != null)
+                    throw newEx;
                 throw;
             }
             finally
@@ -333,9 +333,9 @@ namespace TorvoZo.Oss.SalesServices
             catch (Exception e)
             {
                 string msg = "TicketHandler.PrintTicket() failed";
-                Exception e2 = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
-                if (e2 != null)
-                    throw e2;
+                Exception newEx = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
+                if (newEx != null)
+                    throw newEx;
                 throw;
             }
             finally
@@ -529,9 +529,9 @@ namespace TorvoZo.Oss.SalesServices
                     operation.Dispose();
 
                 string msg = "TicketHandler.BeginPrintTicket() failed.";
-                Exception e2 = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
-                if (e2 != null)
-                    throw e2;
+                Exception newEx = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
+                if (newEx != null)
+                    throw newEx;
                 throw;
             }
 
@@ -830,9 +830,9 @@ namespace TorvoZo.Oss.SalesServices
                 // AnalyzeException and WrapAndTraceException may return a replacement exception.
                 // When they return null, the original is rethrown unchanged with its stack trace
                 // kept.
-                Exception e2 = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
-                if (e2 != null)
-                    throw e2;
+                Exception newEx = SalesServiceManager.WrapAndTraceException(e, SalesServiceManager.AnalyzeException(e), msg, null);
+                if (newEx != null)
+                    throw newEx;
                 throw;
             }
             finally

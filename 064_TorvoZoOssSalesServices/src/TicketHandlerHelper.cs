@@ -549,10 +549,10 @@ namespace TorvoZo.Oss.SalesServices
                                 {
                                     CheckKeyLogonData(client, workingClient, keyLogonIdentification, pinCode, pointOfSale, correlationId);
                                 }
-                                catch (Exception exc2)
+                                catch (Exception revalidationExc)
                                 {
                                     retval.DialogResult = System.Windows.Forms.DialogResult.No;
-                                    retval.Exception = exc2;
+                                    retval.Exception = revalidationExc;
                                 }
                             }
                         }
