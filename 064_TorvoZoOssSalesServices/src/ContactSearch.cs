@@ -31,27 +31,27 @@ public class ContactSearch
 	/// </summary>
 	public List<ContactSearchInfo> GetContactInfos()
 	{
-		List<ContactSearchInfo> list = new List<ContactSearchInfo>();
+		List<ContactSearchInfo> contactInfos = new List<ContactSearchInfo>();
 		// Throws if the response had no hits object or hit list.
 		foreach (ContactHit hit in hits.hits)
 		{
 			if (hit.fields != null && hit.fields.contactresult.Count > 0)
 			{
 				ContactData contactData = hit.fields.contactresult[0];
-				List<ContactSearchAddress> list2 = new List<ContactSearchAddress>();
+				List<ContactSearchAddress> addresses = new List<ContactSearchAddress>();
 				// A nested address list takes precedence; the flat ADDRESS, CITY and ZIP_CODE
 				// fields are only used when it is absent, and only when at least one of them has
 				// text, so contacts without any address get an empty list, never null.
 				if (contactData.ADDRESSES != null)
 				{
-					foreach (ContactDataAddress aDDRESS in contactData.ADDRESSES)
+					foreach (ContactDataAddress contactAddress in contactData.ADDRESSES)
 					{
-						list2.Add(new ContactSearchAddress(aDDRESS.ADDRESS, aDDRESS.CITY, aDDRESS.ZIP_CODE));
+						addresses.Add(new ContactSearchAddress(contactAddress.ADDRESS, contactAddress.CITY, contactAddress.ZIP_CODE));
 					}
 				}
 				else if (!string.IsNullOrEmpty(contactData.ADDRESS) || !string.IsNullOrEmpty(contactData.CITY) || !string.IsNullOrEmpty(contactData.ZIP_CODE))
 				{
-					list2.Add(new ContactSearchAddress(contactData.ADDRESS, contactData.CITY, contactData.ZIP_CODE));
+					addresses.Add(new ContactSearchAddress(contactData.ADDRESS, contactData.CITY, contactData.ZIP_CODE));
 				}
 				// The hit id is preferred; the id inside the contact data is the fallback when the
 				// hit carries none.
@@ -60,11 +60,11 @@ public class ContactSearch
 				{
 					contactId = contactData._id;
 				}
-				ContactSearchInfo item = new ContactSearchInfo(contactId, hit._score, contactData.SALUTATION, contactData.ABBREVIATION, contactData.NAME, contactData.FIRSTNAME, contactData.LASTNAME, contactData.ADDITIONALNAME, contactData.GENDER, contactData.BIRTHDATE, contactData.EMAIL, contactData.CONTACTTYPE, list2);
-				list.Add(item);
+				ContactSearchInfo item = new ContactSearchInfo(contactId, hit._score, contactData.SALUTATION, contactData.ABBREVIATION, contactData.NAME, contactData.FIRSTNAME, contactData.LASTNAME, contactData.ADDITIONALNAME, contactData.GENDER, contactData.BIRTHDATE, contactData.EMAIL, contactData.CONTACTTYPE, addresses);
+				contactInfos.Add(item);
 			}
 		}
-		return list;
+		return contactInfos;
 	}
 
 	/// <summary>
@@ -73,7 +73,7 @@ public class ContactSearch
 	/// </summary>
 	public static List<ContactSearchInfo> GetContacts(Uri serviceUri, string tenant, string user, string pwd, string query)
 	{
-		List<ContactSearchInfo> list = new List<ContactSearchInfo>();
+		List<ContactSearchInfo> contactInfos = new List<ContactSearchInfo>();
 		try
 		{
 			HttpWebRequest httpWebRequest = WebRequest.Create(GetRequestUrl(serviceUri, query)) as HttpWebRequest;
@@ -93,14 +93,14 @@ public class ContactSearch
 			ContactSearch contactSearch = new DataContractJsonSerializer(typeof(ContactSearch)).ReadObject(httpWebResponse.GetResponseStream()) as ContactSearch;
 			if (contactSearch != null)
 			{
-				list = contactSearch.GetContactInfos();
+				contactInfos = contactSearch.GetContactInfos();
 			}
-			return list;
+			return contactInfos;
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			Console.WriteLine(value.Message);
-			return list;
+			Console.WriteLine(ex.Message);
+			return contactInfos;
 		}
 	}
 
@@ -110,8 +110,8 @@ public class ContactSearch
 	/// </summary>
 	private static string GetRequestUrl(Uri serviceUri, string query)
 	{
-		string text = HttpUtility.UrlEncode(query);
-		return $"{serviceUri.AbsoluteUri}?query={text}";
+		string encodedQuery = HttpUtility.UrlEncode(query);
+		return $"{serviceUri.AbsoluteUri}?query={encodedQuery}";
 	}
 
 	/// <summary>

@@ -43,15 +43,15 @@ namespace TorvoZo.Oss.SalesServices
         {
             get 
             {
-                List<ExchangeRate> list = new List<ExchangeRate>();
+                List<ExchangeRate> exchangeRates = new List<ExchangeRate>();
                 if (_exchangeRateDictionary.Count > 0)
                 {
                     foreach (ExchangeRate exchangeRate in _exchangeRateDictionary.Values)
                     {
-                        list.Add(exchangeRate);
+                        exchangeRates.Add(exchangeRate);
                     }
                 }
-                return list;
+                return exchangeRates;
             }
             set
             {
