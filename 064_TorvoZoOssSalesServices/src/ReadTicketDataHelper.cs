@@ -194,21 +194,21 @@ namespace TorvoZo.Oss.SalesServices
 
                 // Carrier orders go in first; an online order already present through a permission
                 // is neither added again nor counted.
-                var orders2 = new Dictionary<Guid, Order>();
+                var ordersById = new Dictionary<Guid, Order>();
                 foreach (var order in orderCarrier)
                 {
-                    if (!orders2.ContainsKey(order.Id))
+                    if (!ordersById.ContainsKey(order.Id))
                     {
-                        orders2.Add(order.Id, order);
+                        ordersById.Add(order.Id, order);
                     }
                 }
 
                 var ordersOnlineTaken = 0;
                 for (var i = 0; i < orderOnline.Count; i++)
                 {
-                    if (!orders2.ContainsKey(orderOnline[i].Id))
+                    if (!ordersById.ContainsKey(orderOnline[i].Id))
                     {
-                        orders2.Add(orderOnline[i].Id, orderOnline[i]);
+                        ordersById.Add(orderOnline[i].Id, orderOnline[i]);
                         ordersOnlineTaken++;
                         // Stops after recentOrderCount new online orders; for example a count of 2
                         // with 5 fetched, one already known, adds the first two new ones.
@@ -220,7 +220,7 @@ namespace TorvoZo.Oss.SalesServices
                 }
                 var foundOne = false;
                 // we go through each order match the currently presented datacarrier against the permission and orderitem tickets //
-                foreach (var order in orders2.Values)
+                foreach (var order in ordersById.Values)
                 {
                     foreach (var orderItem in order.OrderItems)
                     {
@@ -510,7 +510,7 @@ namespace TorvoZo.Oss.SalesServices
 
             try
             {
-                var orders2 = new List<Order>();
+                var permissionOrders = new List<Order>();
                 // we get all orders based on the permissions retrieved before //
                 foreach (var permission in permissionsOnCarrier)
                 {
@@ -522,28 +522,28 @@ namespace TorvoZo.Oss.SalesServices
                     var orders = salesServiceManager.GetOrders(orderSearchCriteria, considerServerTimeCorrection);
                     if (orders.Orders.Count > 0)
                     {
-                        orders2.AddRange(orders.Orders);
+                        permissionOrders.AddRange(orders.Orders);
                     }
                 }
 
 
                 // Sorted newest first so the dictionary keeps the newest copy when several
                 // permissions return the same order.
-                orders2.Sort(delegate (Order o1, Order o2) { return -o1.Date.CompareTo(o2.Date); });
+                permissionOrders.Sort(delegate (Order o1, Order o2) { return -o1.Date.CompareTo(o2.Date); });
 
 
-                var orders3 = new Dictionary<Guid, Order>();
-                foreach (var order in orders2)
+                var ordersById = new Dictionary<Guid, Order>();
+                foreach (var order in permissionOrders)
                 {
-                    if (!orders3.ContainsKey(order.Id))
+                    if (!ordersById.ContainsKey(order.Id))
                     {
-                        orders3.Add(order.Id, order);
+                        ordersById.Add(order.Id, order);
                     }
                 }
 
                 var foundOne = false;
                 // we go through each order match the currently presented datacarrier against the permission and orderitem tickets //
-                foreach (var order in orders3.Values)
+                foreach (var order in ordersById.Values)
                 {
                     foreach (var orderItem in order.OrderItems)
                     {
