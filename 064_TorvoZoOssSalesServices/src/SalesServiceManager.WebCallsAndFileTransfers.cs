@@ -250,7 +250,7 @@ namespace TorvoZo.Oss.SalesServices
                 catch (Exception exc)
                 {
                     Exception secondExc = null;
-                    bool doOfflineHandling = false, exception2 = false;
+                    bool doOfflineHandling = false, offlineFallbackFailed = false;
                     var exceptionSummary = AnalyzeException(exc);
 
                     if (!startupWithServerConnection)
@@ -272,22 +272,22 @@ namespace TorvoZo.Oss.SalesServices
                             {
                                 result = offlineFunction();
                             }
-                            catch (Exception exc2)
+                            catch (Exception offlineExc)
                             {
                                 // When the offline read fails as well, the new exception is the
                                 // one reported and the original connection error is passed along
                                 // as secondExc. Both stay visible in the trace.
                                 secondExc = exc;
-                                exc = exc2;
-                                exception2 = true;
-                                exceptionSummary = AnalyzeException(exc2);
+                                exc = offlineExc;
+                                offlineFallbackFailed = true;
+                                exceptionSummary = AnalyzeException(offlineExc);
                             }
                         }
                     }
                     // The error is raised in three cases: offline handling did not apply, the
                     // fallback itself failed, or the failure happened on the offline path taken at
                     // entry.
-                    if (!doOfflineHandling || exception2 || startupWithServerConnection)
+                    if (!doOfflineHandling || offlineFallbackFailed || startupWithServerConnection)
                     {
                         var wrapedException = WrapAndTraceException(exc, exceptionSummary, excMsg, secondExc);
                         if (wrapedException != null)
@@ -424,23 +424,23 @@ namespace TorvoZo.Oss.SalesServices
                         && !_config.DeactivateOfflineRetrieveHandling
                         && exceptionSummary.Type == ExceptionSummaryType.OfflineException;
 
-                    var exception2 = false;
+                    var offlineFallbackFailed = false;
                     if (doOfflineHandling)
                     {
                         try
                         {
                             picture = RetrieveDenominationPicture(denomination.ToString());
                         }
-                        catch (Exception exc2)
+                        catch (Exception offlineExc)
                         {
                             // The error from the local read replaces the connection error in the
                             // report, and the original is not kept.
-                            exc = exc2;
-                            exception2 = true;
+                            exc = offlineExc;
+                            offlineFallbackFailed = true;
                         }
                     }
 
-                    if (!doOfflineHandling || exception2)
+                    if (!doOfflineHandling || offlineFallbackFailed)
                     {
                         const string excMsg = "SalesServiceManager.GetDenominationPicture() failed";
                         var wrapedException = WrapAndTraceException(exc, exceptionSummary, excMsg);
