@@ -731,14 +731,14 @@ namespace TorvoZo.Devices
            /// </summary>
            private long GetNextConsecutiveNumber()
            {
-                 int num = ReadCurrentConsecutiveNumberFromRegistry();
-                 num++;
-                 if (num > 999999)
+                 int consecutiveNumber = ReadCurrentConsecutiveNumberFromRegistry();
+                 consecutiveNumber++;
+                 if (consecutiveNumber > 999999)
                  {
-                      num = 1;
+                      consecutiveNumber = 1;
                  }
-                 WriteNextConsecutiveNumberToRegistry(num);
-                 return num;
+                 WriteNextConsecutiveNumberToRegistry(consecutiveNumber);
+                 return consecutiveNumber;
            }
 
            private int ReadCurrentConsecutiveNumberFromRegistry()
