@@ -280,7 +280,7 @@ namespace TorvoZo.Devices
             {
                return new Result(false);
             }
-            int _printermodel = (int)response[0];
+            int printerModel = response[0];
 
 
 
@@ -294,7 +294,7 @@ namespace TorvoZo.Devices
             {
                return new Result(false);
             }
-            int _printertype = (int)response[0];
+            int printerType = response[0];
 
             if (!WriteCommand(Cmd_GetFirmwareVersionId))
             {
@@ -306,12 +306,12 @@ namespace TorvoZo.Devices
             {
                return new Result(false);
             }
-            int _firmwareVersion = (int)response[0];
+            int firmwareVersion = response[0];
 
             // A model byte of 32 switches the printer to the small font, and that font must match
             // the small formatter's line layout. The field initializer also picks the small
             // formatter, so one is in use before Install runs.
-            if (_printermodel == 32)
+            if (printerModel == 32)
             {
                // Set font size to small and use the JournalPrinterFiscalDeviceFormatterSmall
                if (!WriteCommand(Cmd_SetFontSizeSmall))
