@@ -548,10 +548,10 @@ namespace TorvoZo.Opos.DeviceMaintenance
                                     using (SpecialFirmwareUpdateForm dlgCoder = new SpecialFirmwareUpdateForm(batchFileName))
                                     {
                                         DialogResult result = dlgCoder.ShowDialog();
-                                        bool performResetAgain2 = false;
+                                        bool updateFailed = false;
                                         if (result != DialogResult.OK)
                                         {
-                                            performResetAgain2 = false;
+                                            updateFailed = false;
                                         }
 
                                         CreateAndConnectDevice(cdrConfig);
@@ -563,15 +563,15 @@ namespace TorvoZo.Opos.DeviceMaintenance
                                             // and end up the same way.
                                             if (_device.Version != GetVersionFromFileName(scFileName))
                                             {
-                                                performResetAgain2 = true;
+                                                updateFailed = true;
                                             }
                                         }
                                         catch
                                         {
-                                            performResetAgain2 = true;
+                                            updateFailed = true;
                                         }
 
-                                        if (performResetAgain2)
+                                        if (updateFailed)
                                         {
                                             // After a mismatch, one more connect is made and the
                                             // stale version fields are cleared before the failure
@@ -752,8 +752,8 @@ namespace TorvoZo.Opos.DeviceMaintenance
 			int indexOffirstPoint = fileName.IndexOf('.', startIndex);
 			if (indexOffirstPoint == -1 || indexOffirstPoint < 7) return null;
 
-			string substring1 = fileName.Substring(0, 2);
-			if (string.Compare(substring1, "TX", StringComparison.OrdinalIgnoreCase) != 0) return null;
+			string prefix = fileName.Substring(0, 2);
+			if (string.Compare(prefix, "TX", StringComparison.OrdinalIgnoreCase) != 0) return null;
 
 			string extension = fileName.Substring(indexOffirstPoint + 1);
 			if (string.Compare(extension, "x70", StringComparison.OrdinalIgnoreCase) != 0) return null;
