@@ -65,10 +65,10 @@ namespace TorvoZo.Oss.SalesServices
 			if ( cancelationSettings == null )
 				throw new ArgumentNullException( "cancelationSettings" );
 
-			TicketOrderItem temp = orderItem as TicketOrderItem;
+			TicketOrderItem ticketOrderItem = orderItem as TicketOrderItem;
 			if ( orderItem is TicketOrderItem == false )
 				throw new ArgumentException( "orderItem" );
-			else if ( temp.TicketMediaType == TicketMediaType.Undefined )
+			else if ( ticketOrderItem.TicketMediaType == TicketMediaType.Undefined )
 				throw new ArgumentException( "orderItem" );
 
 			Trace.Write( "TicketHandler.CancelTicketOrderItem() entered", TraceLevel.Verbose, "TH", "OSS" );
@@ -336,13 +336,13 @@ namespace TorvoZo.Oss.SalesServices
 				productionParams.ManualRemoveTimeout = cancelationSettings.ManualRemoveTimeout;
 				productionParams.Eject = cancelationSettings.Eject;
 
-				TicketFeedParams feedTempObj = new TicketFeedParams();
-				feedTempObj.FeedPosition = TicketPosition.Selective;
+				TicketFeedParams ticketFeedParams = new TicketFeedParams();
+				ticketFeedParams.FeedPosition = TicketPosition.Selective;
 				// A card first read contactless only is fed to the contactless position so it can
 				// be written there.
 				if ( dataCarrierToWrite.ReadPosition == DataCarrierReadWritePosition.ContactlessOnly )
 				{
-					feedTempObj.FeedPosition = TicketPosition.SelectiveContactless;
+					ticketFeedParams.FeedPosition = TicketPosition.SelectiveContactless;
 				}
 
 				DataCarrierWriteParams dataCarrierWriteParams = new DataCarrierWriteParams();
@@ -355,7 +355,7 @@ namespace TorvoZo.Oss.SalesServices
 				// productionParams.Eject.
 				printParams.Eject = false;
 
-				this._ticketProducer.ProduceDataCarrier3( ticketMedia, dataCarrierToWrite, printMasks, null, productionParams, dataCarrierWriteParams, printParams, feedTempObj );
+				this._ticketProducer.ProduceDataCarrier3( ticketMedia, dataCarrierToWrite, printMasks, null, productionParams, dataCarrierWriteParams, printParams, ticketFeedParams );
 			}
 			catch ( Exception eError )
 			{
