@@ -107,7 +107,7 @@ namespace TorvoZo.Oss.SalesServices
 			// server call. The outer OnlyFactoryCardAllowed exception carries the
 			// WebshopUsageOnlyCard exception as its inner cause, so callers can tell the reason
 			// apart from the code.
-			if (dcRead.CardFlags != null && ((uint)dcRead.CardFlags.CardInformation & 0x10u) != 0)
+			if (dcRead.CardFlags != null && (dcRead.CardFlags.CardInformation & CardFlags.CardInfo.WebShopUsageOnly) != 0)
 			{
 				Exception innerException = new DeviceException(DeviceErrorCode.WebshopUsageOnlyCard, "Ticket marked with \"Webshop Usage Only\" are not allowed at this type of cashdesk!");
 				throw new DeviceException(DeviceErrorCode.OnlyFactoryCardAllowed, innerException);
@@ -415,7 +415,7 @@ namespace TorvoZo.Oss.SalesServices
 			// Print masks are resolved only when there are no card flags, or when the card is not
 			// a semi-cover thermal ticket and bit 0x80 of CardInformation is clear. Otherwise the
 			// result carries an empty mask set and nothing is imprinted.
-			if (dataCarrier.CardFlags == null || (dataCarrier.CardFlags.ThermalTypeInfo != CardFlags.ThermalType.ThermalSemiCoverTicket && ((uint)dataCarrier.CardFlags.CardInformation & 0x80u) == 0))
+			if (dataCarrier.CardFlags == null || (dataCarrier.CardFlags.ThermalTypeInfo != CardFlags.ThermalType.ThermalSemiCoverTicket && (dataCarrier.CardFlags.CardInformation & CardFlags.CardInfo.NotPrintable) == 0))
 			{
 				foreach (PrintMask printMask in printMasksIn.Keys)
 				{
