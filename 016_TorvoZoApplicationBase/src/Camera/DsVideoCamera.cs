@@ -252,8 +252,8 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
 
         IPin iPinStill = null;						// Pin from video input for still shot
 
+        IPin iPinCaptureOut = null;					// capture media out to renderer
         IPin iPinGrabberIn = null;					// sample media into grabber
-        IPin iPinGrabberOut = null;					// sample media out of grabber
         IPin iPinRendererIn = null;					// media into renderer
 
         // Get the graphbuilder object
@@ -279,7 +279,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
             if (m_pinStill == null)
             {
                 IPin iPinCaptureIn = null;					// capture pin
-                IPin iPinCaptureOut = null;					// capture pin out
+                IPin iPinSmartTeeIn = null;					// smart tee pin in
 
                 // A null m_VidControl marks the SmartTee path. The connection order below depends
                 // on it, and so does Click, which then skips the still-pin trigger.
@@ -295,17 +295,17 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
                     // Connect the pin to the smart tee
                     iPinCaptureIn = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Capture, 0);
                     // This is the SmartTee's input pin, which the capture pin is connected to.
-                    iPinCaptureOut = DsFindPin.ByDirection(iSmartTee, PinDirection.Input, 0);
-                    DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinCaptureIn, iPinCaptureOut));
+                    iPinSmartTeeIn = DsFindPin.ByDirection(iSmartTee, PinDirection.Input, 0);
+                    DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinCaptureIn, iPinSmartTeeIn));
 
                     // Now set the still pin to SmartTee output [1] so that setformat can be called
                     m_pinStill = DsFindPin.ByName(iSmartTee, "Preview");
 
-                    // In both branches iPinGrabberIn ends up connected to the renderer, despite
-                    // its name, and m_pinStill is the pin that feeds the grabber. Here the tee's
+                    // In both branches iPinCaptureOut ends up connected to the renderer,
+                    // and m_pinStill is the pin that feeds the grabber. Here the tee's
                     // "Preview" output goes to the grabber and its "Capture" output goes to the
                     // renderer.
-                    iPinGrabberIn = DsFindPin.ByName(iSmartTee, "Capture");
+                    iPinCaptureOut = DsFindPin.ByName(iSmartTee, "Capture");
 
                     // Config video format, setup in unknown preview mode
                     if ((iHeight + iWidth + iBPP) > 0)
@@ -314,7 +314,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
                 finally
                 {
                     if (iPinCaptureIn != null) Marshal.ReleaseComObject(iPinCaptureIn);
-                    if (iPinCaptureIn != iPinCaptureOut) Marshal.ReleaseComObject(iPinCaptureOut);
+                    if (iPinCaptureIn != iPinSmartTeeIn) Marshal.ReleaseComObject(iPinSmartTeeIn);
                     if (iPinCaptureIn != iSmartTee) Marshal.ReleaseComObject(iSmartTee);
                 }
             }
@@ -323,7 +323,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
                 // The device is able to provide still images using PIN_CATEGORY_STILL.
                 m_VidControl = videoDeviceFilter as IAMVideoControl;
 
-                iPinGrabberIn = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Capture, 0);
+                iPinCaptureOut = DsFindPin.ByCategory(videoDeviceFilter, PinCategory.Capture, 0);
 
                 // Config video format, setup in preview mode.
                 if ((iHeight + iWidth + iBPP) > 0)
@@ -336,7 +336,7 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
             ConfigureSampleGrabber(sampGrabber);
 
             // This is the grabber's input pin, the one that m_pinStill is connected to.
-            iPinGrabberOut = DsFindPin.ByDirection(baseGrabFlt, PinDirection.Input, 0);
+            iPinGrabberIn = DsFindPin.ByDirection(baseGrabFlt, PinDirection.Input, 0);
 
             // Create the Renderer
             IBaseFilter iRenderer = new VideoRendererDefault() as IBaseFilter;
@@ -350,19 +350,19 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
             {
                 // The device provides still images from smart tee connector
                 // Connect output pin of smart tee to sample grabber
-                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(m_pinStill, iPinGrabberOut));
+                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(m_pinStill, iPinGrabberIn));
 
                 // Connect capture pin of smart tee to the video renderer
-                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinGrabberIn, iPinRendererIn));
+                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinCaptureOut, iPinRendererIn));
             }
             else
             {
                 // The device provides still images from special output pin
                 // Connect capture pin directly to the video renderer
-                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinGrabberIn, iPinRendererIn));
+                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(iPinCaptureOut, iPinRendererIn));
 
                 // Connect still pin to sample grabber
-                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(m_pinStill, iPinGrabberOut));
+                DsError.ThrowExceptionForHR(m_FilterGraph.Connect(m_pinStill, iPinGrabberIn));
             }
 
             // Learn the video properties
@@ -383,20 +383,20 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
                 Marshal.ReleaseComObject(sampGrabber);
                 sampGrabber = null;
             }
-            if (iPinGrabberIn != null)
+            if (iPinCaptureOut != null)
             {
-                Marshal.ReleaseComObject(iPinGrabberIn);
-                iPinGrabberIn = null;
+                Marshal.ReleaseComObject(iPinCaptureOut);
+                iPinCaptureOut = null;
             }
             if (iPinRendererIn != null)
             {
                 Marshal.ReleaseComObject(iPinRendererIn);
                 iPinRendererIn = null;
             }
-            if (iPinGrabberOut != null)
+            if (iPinGrabberIn != null)
             {
-                Marshal.ReleaseComObject(iPinGrabberOut);
-                iPinGrabberOut = null;
+                Marshal.ReleaseComObject(iPinGrabberIn);
+                iPinGrabberIn = null;
             }
         }
     }
@@ -694,9 +694,9 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
     {
         AMMediaType media;
         IBaseFilter sourceFilter = null;
-        var m_FilterGraph = new FilterGraph() as IFilterGraph2;
+        var filterGraph = new FilterGraph() as IFilterGraph2;
 
-        m_FilterGraph.AddSourceFilterForMoniker(_dsDevice.Mon, null, _dsDevice.Name, out sourceFilter);
+        filterGraph.AddSourceFilterForMoniker(_dsDevice.Mon, null, _dsDevice.Name, out sourceFilter);
         var pinStreamConfig = DsFindPin.ByCategory(sourceFilter, PinCategory.Capture, 0) as IAMStreamConfig;
 
         DsError.ThrowExceptionForHR(pinStreamConfig.GetFormat(out media));
@@ -743,8 +743,8 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
     {
         AMMediaType media;
         IBaseFilter sourceFilter = null;
-        var m_FilterGraph = new FilterGraph() as IFilterGraph2;
-        m_FilterGraph.AddSourceFilterForMoniker(_dsDevice.Mon, null, _dsDevice.Name, out sourceFilter);
+        var filterGraph = new FilterGraph() as IFilterGraph2;
+        filterGraph.AddSourceFilterForMoniker(_dsDevice.Mon, null, _dsDevice.Name, out sourceFilter);
 
         var iamStreamConfig = DsFindPin.ByCategory(sourceFilter, PinCategory.Capture, 0) as
             IAMStreamConfig;
@@ -780,8 +780,8 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
         {
             int maxBitCount = 0;
             IBaseFilter sourceFilter = null;
-            var m_FilterGraph = new FilterGraph() as IFilterGraph2;
-            m_FilterGraph.AddSourceFilterForMoniker(vidDev.Mon, null, vidDev.Name, out sourceFilter);
+            var filterGraph = new FilterGraph() as IFilterGraph2;
+            filterGraph.AddSourceFilterForMoniker(vidDev.Mon, null, vidDev.Name, out sourceFilter);
 
             var cameraOutputPin = DsFindPin.ByCategory(sourceFilter, PinCategory.Capture, 0);
 
@@ -865,21 +865,21 @@ public class DsVideoCamera : ISampleGrabberCB, IDisposable
     /// </summary>
     public static List<DsVideoCamera> GetDsVideoCameras()
     {
-        List<DsVideoCamera> dS = new List<DsVideoCamera>();
+        List<DsVideoCamera> cameras = new List<DsVideoCamera>();
 
         foreach (DsDevice dsDevice in DsDevice.GetDevicesOfCat(FilterCategory.VideoInputDevice))
         {
             try
             {
                 var dsCam = new DsVideoCamera(dsDevice);
-                dS.Add(dsCam);
+                cameras.Add(dsCam);
             }
             catch
             {
 
             }
         }
-        return dS;
+        return cameras;
     }
 
     #region ISampleGrabberCB Memebers
