@@ -455,9 +455,9 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
 			{
 				throw new ArgumentNullException("args");
 			}
-            // Cancel is offered only when the Abort bit is not set in args.Buttons.
-            bool allowCancel = (args.Buttons & StandardMessageDlgButtons.Abort) == 0;
-            Form deviceWarmingUpDialog = new DeviceWarmingUpForm (owner, args.Device, caption, allowCancel);
+            // The proceed button, which answers Cancel, is hidden when the Abort bit is not set in args.Buttons.
+            bool hideProceedButton = (args.Buttons & StandardMessageDlgButtons.Abort) == 0;
+            Form deviceWarmingUpDialog = new DeviceWarmingUpForm (owner, args.Device, caption, hideProceedButton);
             deviceWarmingUpDialog.ControlBox = false;
 			if (owner != null)
 			{
