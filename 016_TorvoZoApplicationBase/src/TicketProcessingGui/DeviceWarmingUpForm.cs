@@ -72,7 +72,7 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             InitializeComponent();
             this.Text = caption;
 
-            this.pbxIcon.Image = (System.Drawing.Image)TorvoZo.ApplicationBase.Properties.Resources.MB_Warning;
+            this.pbxIcon.Image = TorvoZo.ApplicationBase.Properties.Resources.MB_Warning;
             if (hideProceedButton)
             {
                 this.btnProceed.Visible = false;
