@@ -202,7 +202,7 @@ namespace TorvoZo.Common.Financial
         {
             // Only the currency is hashed. Equal items always share it, so this stays consistent
             // with Equals, while different items for one currency collide.
-            return (int)_currency.GetHashCode();
+            return _currency.GetHashCode();
         }
 
         public static bool operator ==(ExchangeRateItem exchangeRateItem1, ExchangeRateItem exchangeRateItem2)
