@@ -317,21 +317,21 @@ namespace TorvoZo.CP.KeyProducts
 			}
 
 			// Direkter Zugriff unter Benutzung des bit-Array (32bit Integer Payload)
-			int uidSize = 0;
+			int manufacturerCode = 0;
 			byte chipIDHex = 0x00;
 			// For a double UID the manufacturer code is taken from bits 16 to 23 of the middle
 			// word and a chip nibble from bits 12 to 15 of that word.
 			if (uidSizeBits == ((int)UIDSizeCodes.Double))
 			{
 				// Definiert die Code-Werte der Manufacturer 14443A
-				uidSize = (int)((bits[1] & 0x00FF0000) >> 16);
+				manufacturerCode = (int)((bits[1] & 0x00FF0000) >> 16);
 				// Definiert die Code-Werte der Chips 14443A
 				chipIDHex = (byte)((bits[1] & 0xF000) >> 12);
 			}
 			else if (uidSizeBits == ((int)UIDSizeCodes.Triple))
 			{
 				// Definiert die Code-Werte der Manufacturer 14443A
-				uidSize = (int)((bits[2] & 0x0000FF00) >> 8);
+				manufacturerCode = (int)((bits[2] & 0x0000FF00) >> 8);
 				// Definiert die Code-Werte der Chips 14443A
 				chipIDHex = (byte)((bits[2] & 0x00F0) >> 4);
 			}
@@ -341,31 +341,31 @@ namespace TorvoZo.CP.KeyProducts
 				int singleUidWhichIdentifiesMfrId = ((bits[0] & 0x0F00_0000) >> 24);
 
 				// For a single UID, bits 24 to 27 of the low word are checked; only the listed
-				// values map to manufacturer code 5, all others leave uidSize at 0.
+				// values map to manufacturer code 5, all others leave manufacturerCode at 0.
 				switch (singleUidWhichIdentifiesMfrId)
 				{
 					case 0x01:
 					case 0x05:
 					case 0x07:
 					case 0x09:
-						uidSize = 5;
+						manufacturerCode = 5;
 						break;
 				}
 			}
 
-			// If no correct UID size has been identified until here, return without results.
-			int result = 0;
+			// If no manufacturer code has been identified until here, return without results.
+			int index = 0;
 			Collection<Iso14443AChipTypeInfoConfig> filteredChipTypeConfigs = new Collection<Iso14443AChipTypeInfoConfig>();
 			// With a known manufacturer code, only the first manufacturer per technology with that
 			// ISO 7816 code is searched, due to the break.
-			if (uidSize > 0)
+			if (manufacturerCode > 0)
 			{
 				// Scan all manufacturers if one ist matching the given ISO code
 				foreach (TechnologyConfig technology in iso14443AChipTypeConfigurations.RFIDTechnologies)
 				{
 					foreach (Iso7816ChipManufacturerConfig manufacturer in technology.Iso7816Manufacturers)
 					{
-						if ((int)manufacturer.Iso7816Code == uidSize)
+						if ((int)manufacturer.Iso7816Code == manufacturerCode)
 						{
 							AddChipTypeForSAKValue(filteredChipTypeConfigs, selectAcknowledge, technology, manufacturer);
 							break;
@@ -375,27 +375,27 @@ namespace TorvoZo.CP.KeyProducts
 
 				// For code 5 with a non-zero chip nibble, entries whose first UID1 byte has a
 				// different high nibble are dropped; entries without UID1 bytes are kept.
-				if (uidSize == 5 && chipIDHex > 0x00)
+				if (manufacturerCode == 5 && chipIDHex > 0x00)
 				{
-					result = 0;
+					index = 0;
 					// Indexed loops that only advance when nothing is removed, so removal does not
 					// skip the next element.
-					while (result < filteredChipTypeConfigs.Count)
+					while (index < filteredChipTypeConfigs.Count)
 					{
-						if (filteredChipTypeConfigs[result].UID1HexByte.Length != 0 &&
-							(filteredChipTypeConfigs[result].UID1HexByte[0] & 0xF0) >> 4 != chipIDHex)
+						if (filteredChipTypeConfigs[index].UID1HexByte.Length != 0 &&
+							(filteredChipTypeConfigs[index].UID1HexByte[0] & 0xF0) >> 4 != chipIDHex)
 						{
-							filteredChipTypeConfigs.RemoveAt(result);
+							filteredChipTypeConfigs.RemoveAt(index);
 						}
 						else
 						{
-							result++;
+							index++;
 						}
 					}
 					
 				}
 			}
-			else // (uidSize == 0)
+			else // (manufacturerCode == 0)
 			{
 				// Manufacturer konnte nicht automatisch vom ISO-Code erkannt werden,
 				// muss daher später auch nach SAK gefiltert werden.
@@ -432,7 +432,7 @@ namespace TorvoZo.CP.KeyProducts
 				// the optional virtual card filter below.
 				if (markerByte > 0)
 				{
-					if (uidSize == 5)
+					if (manufacturerCode == 5)
 					{
 						// For chip nibbles 1 and 2, bits 3 to 5 are masked out on both sides
 						// before comparing, e.g. 0x38 and 0x00 both become 0x00.
@@ -515,7 +515,7 @@ namespace TorvoZo.CP.KeyProducts
 
 			// Version filtering applies only to manufacturer code 4; entries without configured
 			// version bytes are kept.
-			if (uidSize == 4)
+			if (manufacturerCode == 4)
 			{
 				// Filterung nach den Versions-Bytes.
 				if (versionBytes != null)
