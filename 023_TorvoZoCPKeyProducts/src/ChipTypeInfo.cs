@@ -348,7 +348,7 @@ namespace TorvoZo.CP.KeyProducts
 					case 0x05:
 					case 0x07:
 					case 0x09:
-						manufacturerCode = 5;
+						manufacturerCode = (int)Iso7816ManufacturerEnum.Infineon;
 						break;
 				}
 			}
@@ -375,7 +375,7 @@ namespace TorvoZo.CP.KeyProducts
 
 				// For code 5 with a non-zero chip nibble, entries whose first UID1 byte has a
 				// different high nibble are dropped; entries without UID1 bytes are kept.
-				if (manufacturerCode == 5 && chipIDHex > 0x00)
+				if (manufacturerCode == (int)Iso7816ManufacturerEnum.Infineon && chipIDHex > 0x00)
 				{
 					index = 0;
 					// Indexed loops that only advance when nothing is removed, so removal does not
@@ -432,7 +432,7 @@ namespace TorvoZo.CP.KeyProducts
 				// the optional virtual card filter below.
 				if (markerByte > 0)
 				{
-					if (manufacturerCode == 5)
+					if (manufacturerCode == (int)Iso7816ManufacturerEnum.Infineon)
 					{
 						// For chip nibbles 1 and 2, bits 3 to 5 are masked out on both sides
 						// before comparing, e.g. 0x38 and 0x00 both become 0x00.
@@ -515,7 +515,7 @@ namespace TorvoZo.CP.KeyProducts
 
 			// Version filtering applies only to manufacturer code 4; entries without configured
 			// version bytes are kept.
-			if (manufacturerCode == 4)
+			if (manufacturerCode == (int)Iso7816ManufacturerEnum.NXP)
 			{
 				// Filterung nach den Versions-Bytes.
 				if (versionBytes != null)
