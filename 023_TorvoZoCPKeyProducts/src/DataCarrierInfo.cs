@@ -191,9 +191,7 @@ namespace TorvoZo.CP.KeyProducts
 			DataCarrierFormat format = ExtractFormat(cardFlagBytes);
 			Collection<string> cardNameFlexSpace = IdentifyFlexSpaceDataCarrier(manufacturer, thermalType, structure, infoFlags, format);
 
-			DataCarrierInfo returnValue = new DataCarrierInfo(cardFlagBytes, infoFlags, cardNameFlexSpace, structure, thermalType, format, manufacturer);
-
-			return returnValue;
+			return new DataCarrierInfo(cardFlagBytes, infoFlags, cardNameFlexSpace, structure, thermalType, format, manufacturer);
 		}
 
 		/// <summary>
