@@ -362,9 +362,9 @@ namespace TorvoZo.CP.KeyProducts
 				{"landscape", "LS" }
 			};
 
-			foreach (string dt in names)
+			foreach (string name in names)
 			{
-				var logicString = dt.Trim();
+				var logicString = name.Trim();
 
 				foreach (string regex in replacementDictionary.Keys)
 				{
