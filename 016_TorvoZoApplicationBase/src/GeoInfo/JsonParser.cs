@@ -233,19 +233,19 @@ namespace TorvoZo.ApplicationBase.GeoInfo
 
                     // The '}' is left unconsumed so ParseObject can find it and close the object.
                     case '}':
-                        string token2 = _json.Substring(curIndex, index - curIndex);
-                        if (token2.Length > 0)
+                        string tokenBeforeBrace = _json.Substring(curIndex, index - curIndex);
+                        if (tokenBeforeBrace.Length > 0)
                         {
-                            result = new JsonStringValueNode(token2);
+                            result = new JsonStringValueNode(tokenBeforeBrace);
                         }
                         curIndex = index;
                         break;
 
                     case ']':
-                        string token3 = _json.Substring(curIndex, index - curIndex);
-                        if (token3.Length > 0)
+                        string tokenBeforeBracket = _json.Substring(curIndex, index - curIndex);
+                        if (tokenBeforeBracket.Length > 0)
                         {
-                            result = new JsonStringValueNode(token3);
+                            result = new JsonStringValueNode(tokenBeforeBracket);
                             // The ']' is left unconsumed so the next call ends the array.
                             curIndex = index;
                         }
