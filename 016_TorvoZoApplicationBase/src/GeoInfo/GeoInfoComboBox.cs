@@ -205,18 +205,18 @@ namespace TorvoZo.ApplicationBase.GeoInfo
         void GeoInfoComboBox_Validated(object sender, EventArgs e)
         {
             //check for country
-            int index = this.Text.LastIndexOf("(");
-            if (index > -1)
+            int openingIndex = this.Text.LastIndexOf("(");
+            if (openingIndex > -1)
             {
                 //split country and zip
                 try
                 {
-                    int index2 = this.Text.LastIndexOf(")");
+                    int closingIndex = this.Text.LastIndexOf(")");
                     // The event fires only for a well-formed "(...)" pair with a known name. The
                     // suffix is still stripped when ")" is missing.
-                    if (index2 > index)
+                    if (closingIndex > openingIndex)
                     {
-                        string country = this.Text.Substring(index + 1, index2 - index - 1);
+                        string country = this.Text.Substring(openingIndex + 1, closingIndex - openingIndex - 1);
                         if (countryCodes.ContainsKey(country))
                         {
                             string countryCode = countryCodes[country];
@@ -226,9 +226,9 @@ namespace TorvoZo.ApplicationBase.GeoInfo
                             }
                         }
                     }
-                    // index - 1 also drops the space before "(". Text that begins with "(" gives
+                    // openingIndex - 1 also drops the space before "(". Text that begins with "(" gives
                     // -1 here, throws, and the catch leaves the text unchanged.
-                    this.Text = this.Text.Substring(0, index - 1);
+                    this.Text = this.Text.Substring(0, openingIndex - 1);
                 }
                 catch { }
             }
