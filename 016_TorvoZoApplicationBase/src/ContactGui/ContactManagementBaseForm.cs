@@ -1425,7 +1425,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
             Point headPoint = new Point(xLeft + (areaWidth - 2 * xLeft - (int)size.Width) / 2, yOffset);
             e.Graphics.DrawString(head, headFont, containerBrush, headPoint);
 
-            SizeF size1 = e.Graphics.MeasureString("A", contentFont);
+            SizeF contentLetterSize = e.Graphics.MeasureString("A", contentFont);
             int keyMax = 0;
             foreach (string key in content.Keys)
             {
@@ -1465,7 +1465,7 @@ namespace TorvoZo.ApplicationBase.ContactGui
                 e.Graphics.DrawString(content[key], contentFont, containerBrush, new Point(xLeft + keyMax + 20, yPos));
                 // Row pitch is the height of "A" in the content font plus 10. Long values are not
                 // wrapped.
-                yPos += (int)size1.Height + 10;
+                yPos += (int)contentLetterSize.Height + 10;
             }
 
             string acceptPersonalDataUsage = Resources.PrintContact_No;
@@ -1483,13 +1483,13 @@ namespace TorvoZo.ApplicationBase.ContactGui
             if (_printContact.AcceptsSubmissionOfPersonalDataForThirdParties == true)
                 acceptSubmission = Resources.PrintContact_Yes;
 
-            yPos += (int)size1.Height + 10;
+            yPos += (int)contentLetterSize.Height + 10;
             e.Graphics.DrawString(Resources.PrintContact_AcceptsUsageOfPersonalData + " " + acceptPersonalDataUsage, contentFont, containerBrush, new Point(xLeft, yPos));
 
-            yPos += (int)size1.Height + 10;
+            yPos += (int)contentLetterSize.Height + 10;
             e.Graphics.DrawString(Resources.PrintContact_AcceptsMailing + " " + acceptMailing, contentFont, containerBrush, new Point(xLeft, yPos));
 
-            yPos += (int)size1.Height + 10;
+            yPos += (int)contentLetterSize.Height + 10;
             e.Graphics.DrawString(Resources.PrintContact_AcceptsSubmissionOfPersonalData + " " + acceptSubmission, contentFont, containerBrush, new Point(xLeft, yPos));
 
             // Everything goes on one page. Content that runs past the printable area is cut off.
