@@ -1,5 +1,5 @@
 // Written from their callers (the first commit names them but does not hold them), after the
-// items in CodingMask.cs: the float, date, date-and-time and filler items of a coding mask. The bit
+// items in CodingMaskItems.cs: the float, date, date-and-time and filler items of a coding mask. The bit
 // layouts are those the device layer (part 026) decodes.
 using System;
 using System.Collections;
