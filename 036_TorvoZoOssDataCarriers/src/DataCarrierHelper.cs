@@ -315,8 +315,8 @@ namespace TorvoZo.Oss.DataCarriers
 			// shift drops bits 0 to 2, including the invalidation bit. A stripe counts as a depot
 			// ticket exactly when the day field is zero. The expiry reader treats that same zero
 			// as the last day of the month.
-			int op = data[1] >> 3; 
-			reval = (op == 0);
+			int dayField = data[1] >> 3; 
+			reval = (dayField == 0);
 			return reval;
 		}
 
@@ -416,14 +416,14 @@ namespace TorvoZo.Oss.DataCarriers
 			// 255, which is September 2006 to April 2017. Bytes 0 to 127 mean offsets 256 to 383,
 			// which is May 2017 to December 2027. Any stored byte decodes to a month inside this
 			// 384-month window.
-			int val = data[0];
+			int monthOffset = data[0];
 			if (data[0] < 128)
 			{
-				val = data[0] + ( 255 + 1 );
+				monthOffset = data[0] + ( 255 + 1 );
 			}
 			
-			int year = 1996 + val / 12;
-			int month = 1 + val % 12;
+			int year = 1996 + monthOffset / 12;
+			int month = 1 + monthOffset % 12;
 			int day = data[1] >> 3;
 			if (day == 0)
 			{

@@ -195,16 +195,16 @@ namespace TorvoZo.Oss.DataCarriers
             );
 
             // create byte array filled with the required fix data
-            byte[] b = new byte[0];
+            byte[] fixData = new byte[0];
             int numberOfFixBits = 0;
 
-            // Both branches assign b and numberOfFixBits, so the initial empty array and zero are
+            // Both branches assign fixData and numberOfFixBits, so the initial empty array and zero are
             // never passed on to SetData.
             if (dataContainsExpiryDate == true)
             {
                 // expiry date already contained in fix data bits
                 // so transform the fix data completely into the byte array
-                b = DataCarrierHelper.BitArrayToByteArray(fixedData);
+                fixData = DataCarrierHelper.BitArrayToByteArray(fixedData);
                 // Here the bit count stays the caller's length. The expiry fields are written over
                 // the leading bits already present, so fixedData must have room for them.
                 numberOfFixBits = fixedData.Length;
@@ -215,11 +215,11 @@ namespace TorvoZo.Oss.DataCarriers
                     // Application number 32 takes the OCC header format; every other application
                     // number takes the standard format. The same switch is repeated in the create,
                     // invalidate and update paths and must stay consistent across them.
-                    DataCarrierHelper.FillFixDataWithExpirationDateOCC(ref b, expDate, invalidated);
+                    DataCarrierHelper.FillFixDataWithExpirationDateOCC(ref fixData, expDate, invalidated);
                 }
                 else
                 {
-                    DataCarrierHelper.FillFixDataWithExpirationDateStandard(ref b, expDate, invalidated);
+                    DataCarrierHelper.FillFixDataWithExpirationDateStandard(ref fixData, expDate, invalidated);
                 }
             }
             else
@@ -238,34 +238,34 @@ namespace TorvoZo.Oss.DataCarriers
                     // data. For example, 20 user bits packed into 3 bytes give a 7 byte buffer and
                     // 32 + 20 = 52 fix bits. The bit count comes from fixedData.Length, not from
                     // the byte length, so padding bits in the last user byte are not counted.
-                    b = new byte[4+newFixData.Length];
+                    fixData = new byte[4+newFixData.Length];
                     numberOfFixBits = 32+newFixBits;
 
                     // fill fix data with expiration date information
-                    DataCarrierHelper.FillFixDataWithExpirationDateOCC(ref b, expDate, invalidated);
+                    DataCarrierHelper.FillFixDataWithExpirationDateOCC(ref fixData, expDate, invalidated);
 
                     // copy user defined fix data bits to the fix data chain
-                    System.Array.Copy(newFixData, 0, b, 4, newFixData.Length);
+                    System.Array.Copy(newFixData, 0, fixData, 4, newFixData.Length);
                 }
                 else
                 {
                     // Standard layout: 2 header bytes (16 bits) are reserved in front of the user
                     // fix data. For example, 20 user bits in 3 bytes give a 5 byte buffer and 16 +
                     // 20 = 36 fix bits.
-                    b = new byte[2+newFixData.Length];
+                    fixData = new byte[2+newFixData.Length];
                     numberOfFixBits = 16+newFixBits;
 
                     // fill fix data with expiration date information
-                    DataCarrierHelper.FillFixDataWithExpirationDateStandard(ref b, expDate, invalidated);
+                    DataCarrierHelper.FillFixDataWithExpirationDateStandard(ref fixData, expDate, invalidated);
 
                     // copy user defined fix data bits to the fix data chain
-                    System.Array.Copy(newFixData, 0, b, 2, newFixData.Length);
+                    System.Array.Copy(newFixData, 0, fixData, 2, newFixData.Length);
                 }
             }
 
             // update RFLayer with specific application infos and data
             // fix data is automatically filled with application relevant expiration date and invalidation flag
-            rfLayer.SetData(b, numberOfFixBits);
+            rfLayer.SetData(fixData, numberOfFixBits);
 
             // set layer specific variable data
             rfLayer.SetVariableData(variableData);
