@@ -258,12 +258,10 @@ namespace GEvoSB
         /// </summary>
         public override GDevice.GDeclaration.ERequestStatus Cancel(GDevice.GRequest Request)
         {
-            GDevice.GDeclaration.ERequestStatus functionReturnValue = default(GDevice.GDeclaration.ERequestStatus);
             Request.NumberOfPrinted = Request.Quantity;
             Request.Status = GDevice.GDeclaration.ERequestStatus.Ok;
             Request.UpdateInProcess();
-            functionReturnValue = GDevice.GDeclaration.ERequestStatus.Ok;
-            return functionReturnValue;
+            return GDevice.GDeclaration.ERequestStatus.Ok;
         }
 
         /// <summary>
@@ -404,12 +402,9 @@ namespace GEvoSB
         /// </summary>
         private GDevice.GDeclaration.ERequestStatus TestKD()
         {
-            GDevice.GDeclaration.ERequestStatus functionReturnValue = default(GDevice.GDeclaration.ERequestStatus);
-
             if (GGlobal.NumPortKD <= 0)
             {
-                functionReturnValue = GDevice.GDeclaration.ERequestStatus.Ok;
-                return functionReturnValue;
+                return GDevice.GDeclaration.ERequestStatus.Ok;
             }
 
             GKDLibCS.BLLDevice bll = null;
@@ -417,14 +412,12 @@ namespace GEvoSB
 
             if (ret.Code != GDevice.GDeclaration.ERequestStatus.Ok)
             {
-                functionReturnValue = ret.Code;
-                return functionReturnValue;
+                return ret.Code;
             }
 
             if (GGlobal.KDModel == GDevice.GDeclaration.EEvoKDModel.KDSIO)
             {
-                functionReturnValue = GDevice.GDeclaration.ERequestStatus.Ok;
-                return functionReturnValue;
+                return GDevice.GDeclaration.ERequestStatus.Ok;
             }
 
             // For the KD model, this disposes the per-call BLLKDLib.
@@ -446,13 +439,11 @@ namespace GEvoSB
                 catch (Exception exktd)
                 {
                     GGlobal.Trace(GBasicCS.TraceLevel.Error, "TestKD KeyDetectector does not respond - COM" + GGlobal.NumPortKD + " : " + exktd.Message);
-                    functionReturnValue = GDevice.GDeclaration.ERequestStatus.Comm_TimeOut_KDWIWF;
-                    return functionReturnValue;
+                    return GDevice.GDeclaration.ERequestStatus.Comm_TimeOut_KDWIWF;
                 }
             }
 
-            functionReturnValue = GDevice.GDeclaration.ERequestStatus.Ok;
-            return functionReturnValue;
+            return GDevice.GDeclaration.ERequestStatus.Ok;
         }
 
         /// <summary>
@@ -549,7 +540,6 @@ namespace GEvoSB
         /// </summary>
         public override GDevice.GDeclaration.ERequestStatus Edit(GDevice.GRequest Request, ref string StringToPrint)
         {
-            GDevice.GDeclaration.ERequestStatus functionReturnValue = default(GDevice.GDeclaration.ERequestStatus);
             int nNumberOfPrinted;
             int j;
             GDevice.GDeclaration.ERequestStatus eOperationState;
@@ -562,8 +552,7 @@ namespace GEvoSB
             // Contactless requests only encode a chip; nothing is fed or printed.
             if (Request.PaperSource == GDevice.GDeclaration.EPaperSource.EPS_ContactLess)
             {
-                functionReturnValue = EditContactless(Request);
-                return functionReturnValue;
+                return EditContactless(Request);
             }
 
             switch (Request.PaperSource)
@@ -589,8 +578,7 @@ namespace GEvoSB
             {
                 Request.Status = eOperationState;
                 Request.UpdateInProcess();
-                functionReturnValue = Request.Status;
-                return functionReturnValue;
+                return Request.Status;
             }
 
             nNumberOfPrinted = Request.NumberOfPrinted + 1;
@@ -601,8 +589,7 @@ namespace GEvoSB
                 {
                     Request.Status = eOperationState;
                     Request.UpdateInProcess();
-                    functionReturnValue = Request.Status;
-                    return functionReturnValue;
+                    return Request.Status;
                 }
 
                 // Specimens and setups with no key detector port print without encoding.
@@ -617,15 +604,13 @@ namespace GEvoSB
                         Request.StatusText = "";
                         if (!GetTicket(ref Request, true))
                         {
-                            functionReturnValue = Request.Status;
-                            return functionReturnValue;
+                            return Request.Status;
                         }
 
                         GKDLibCS.BLLDevice bll = null;
                         if (!OpenPortUpdateRequest(ref bll, Request))
                         {
-                            functionReturnValue = Request.Status;
-                            return functionReturnValue;
+                            return Request.Status;
                         }
 
                         using (bll)
@@ -643,8 +628,7 @@ namespace GEvoSB
 
                         if (!EjectTicketBack(ref Request))
                         {
-                            functionReturnValue = Request.Status;
-                            return functionReturnValue;
+                            return Request.Status;
                         }
 
                         // Only reached after a failed encode.
@@ -665,8 +649,7 @@ namespace GEvoSB
                         if (!bRetryNeeded)
                         {
                             Request.UpdateInProcess();
-                            functionReturnValue = Request.Status;
-                            return functionReturnValue;
+                            return Request.Status;
                         }
                     }
 
@@ -674,16 +657,14 @@ namespace GEvoSB
                     // antenna.
                     if (!MoveTicketToPrintPos(ref Request))
                     {
-                        functionReturnValue = Request.Status;
-                        return functionReturnValue;
+                        return Request.Status;
                     }
                 }
                 else
                 {
                     if (!GetTicket(ref Request, false))
                     {
-                        functionReturnValue = Request.Status;
-                        return functionReturnValue;
+                        return Request.Status;
                     }
                 }
 
@@ -700,16 +681,14 @@ namespace GEvoSB
                     // The card is already drawn, so it is rejected; the eject result is ignored so
                     // that the barcode status is kept.
                     EjectTicketBack(ref Request);
-                    functionReturnValue = Request.Status;
-                    return functionReturnValue;
+                    return Request.Status;
                 }
 
                 EditFields(Request);
 
                 if (!PrintTicket(ref Request))
                 {
-                    functionReturnValue = Request.Status;
-                    return functionReturnValue;
+                    return Request.Status;
                 }
 
                 Request.NumberOfPrinted = (short)(Request.NumberOfPrinted + 1);
@@ -719,8 +698,7 @@ namespace GEvoSB
             TestFeeder(SkiBadge.ESetBacSelection.ESBSBoth);
             Request.Status = GDevice.GDeclaration.ERequestStatus.Ok;
             Request.UpdateInProcess();
-            functionReturnValue = Request.Status;
-            return functionReturnValue;
+            return Request.Status;
         }
 
         /// <summary>
@@ -729,13 +707,11 @@ namespace GEvoSB
         /// </summary>
         private GDevice.GDeclaration.ERequestStatus EditContactless(GDevice.GRequest Request)
         {
-            GDevice.GDeclaration.ERequestStatus functionReturnValue = default(GDevice.GDeclaration.ERequestStatus);
             GKDLibCS.BLLDevice bll = null;
 
             if (!OpenPortUpdateRequest(ref bll, Request))
             {
-                functionReturnValue = Request.Status;
-                return functionReturnValue;
+                return Request.Status;
             }
 
             using (bll)
@@ -749,8 +725,7 @@ namespace GEvoSB
             }
 
             Request.UpdateInProcess();
-            functionReturnValue = Request.Status;
-            return functionReturnValue;
+            return Request.Status;
         }
 
         /// <summary>
@@ -760,13 +735,11 @@ namespace GEvoSB
         /// </summary>
         public bool GetSerialNumber(GDevice.GRequest Request)
         {
-            bool functionReturnValue = default(bool);
             GKDLibCS.BLLDevice bll = null;
 
             if (!OpenPortUpdateRequest(ref bll, Request))
             {
-                functionReturnValue = false;
-                return functionReturnValue;
+                return false;
             }
 
             using (bll)
@@ -779,8 +752,7 @@ namespace GEvoSB
                 catch (Exception exception)
                 {
                     GDevice.DevStatusAndInfo.UpdateRequestWithException(Request, exception);
-                    functionReturnValue = false;
-                    return functionReturnValue;
+                    return false;
                 }
 
                 Request.SerialNumber.Value = okDataDirectory.Descriptor.ToString();
@@ -789,9 +761,7 @@ namespace GEvoSB
 
             Request.Status = GDevice.GDeclaration.ERequestStatus.Ok;
             Request.UpdateInProcess();
-            functionReturnValue = (Request.SerialNumber.Value ?? "") != "";
-
-            return functionReturnValue;
+            return (Request.SerialNumber.Value ?? "") != "";
         }
 
         /// <summary>
@@ -800,8 +770,7 @@ namespace GEvoSB
         /// </summary>
         private bool IsSourceKeyCard(GDevice.GDeclaration.EPaperSource P)
         {
-            bool functionReturnValue = P == GDevice.GDeclaration.EPaperSource.KeyCardLeft | P == GDevice.GDeclaration.EPaperSource.KeyCardRight | P == GDevice.GDeclaration.EPaperSource.ReWriteTicket | P == GDevice.GDeclaration.EPaperSource.EPS_KeyCardFront | P == GDevice.GDeclaration.EPaperSource.EPS_ContactLess;
-            return functionReturnValue;
+            return P == GDevice.GDeclaration.EPaperSource.KeyCardLeft | P == GDevice.GDeclaration.EPaperSource.KeyCardRight | P == GDevice.GDeclaration.EPaperSource.ReWriteTicket | P == GDevice.GDeclaration.EPaperSource.EPS_KeyCardFront | P == GDevice.GDeclaration.EPaperSource.EPS_ContactLess;
         }
 
         /// <summary>
@@ -811,7 +780,6 @@ namespace GEvoSB
         /// </summary>
         private bool GetTicket(ref GDevice.GRequest Request, bool bCodingPosition)
         {
-            bool functionReturnValue = default(bool);
             SkiBadge.ErrorEvolis cr;
 
             if (bCodingPosition)
@@ -834,36 +802,29 @@ namespace GEvoSB
 
             if (cr != SkiBadge.ErrorEvolis.EEvoOK)
                 SelectErrorEvolis(ref Request, cr);
-            functionReturnValue = cr == SkiBadge.ErrorEvolis.EEvoOK;
-
-            return functionReturnValue;
+            return cr == SkiBadge.ErrorEvolis.EEvoOK;
         }
 
         private bool MoveTicketToPrintPos(ref GDevice.GRequest Request)
         {
-            bool functionReturnValue = default(bool);
             SkiBadge.ErrorEvolis cr;
             cr = SkiBadge.sbEvCarteSousTete();
             if (cr != SkiBadge.ErrorEvolis.EEvoOK)
                 SelectErrorEvolis(ref Request, cr);
-            functionReturnValue = cr == SkiBadge.ErrorEvolis.EEvoOK;
-            return functionReturnValue;
+            return cr == SkiBadge.ErrorEvolis.EEvoOK;
         }
 
         private bool EjectTicketBack(ref GDevice.GRequest Request)
         {
-            bool functionReturnValue = default(bool);
             SkiBadge.ErrorEvolis cr;
             cr = SkiBadge.sbEvRejecteCarte();
             if (cr != SkiBadge.ErrorEvolis.EEvoOK)
                 SelectErrorEvolis(ref Request, cr);
-            functionReturnValue = cr == SkiBadge.ErrorEvolis.EEvoOK;
-            return functionReturnValue;
+            return cr == SkiBadge.ErrorEvolis.EEvoOK;
         }
 
         private bool PrintTicket(ref GDevice.GRequest Request)
         {
-            bool functionReturnValue = default(bool);
             SkiBadge.ErrorEvolis cr;
 
             // Prints the composed page onto the card under the head.
@@ -871,8 +832,7 @@ namespace GEvoSB
             if (cr != SkiBadge.ErrorEvolis.EEvoOK)
                 SelectErrorEvolis(ref Request, cr);
 
-            functionReturnValue = cr == SkiBadge.ErrorEvolis.EEvoOK;
-            return functionReturnValue;
+            return cr == SkiBadge.ErrorEvolis.EEvoOK;
         }
 
         /// <summary>
@@ -956,7 +916,7 @@ namespace GEvoSB
                         break;
                     case GDevice.GDeclaration.EFieldType.PictureField:
                     {
-                        bool bRetVoid = EditPictureField(Field);
+                        EditPictureField(Field);
                         break;
                     }
                     case GDevice.GDeclaration.EFieldType.BarcodeField:
@@ -976,7 +936,7 @@ namespace GEvoSB
                     {
                         if ((Field.Info ?? "") == "")
                             break;
-                        bool bRetVoid = EditPictureField(Field);
+                        EditPictureField(Field);
                         break;
                     }
                     case GDevice.GDeclaration.EFieldType.KeyCardSerialNumber:
@@ -1075,7 +1035,6 @@ namespace GEvoSB
         {
             SkiBadge.sbEvPageImageInsertMode(SkiBadge.SBEV_ImageInsertion.SBEV_ImageTopLeft);
 
-            bool functionReturnValue = default(bool);
             int cr;
             string sPictureFile;
             int nNewWidth, nNewHeight;
@@ -1120,8 +1079,7 @@ namespace GEvoSB
             if (cr != 0)
                 GGlobal.Trace(GBasicCS.TraceLevel.Error, "Error sbEvPageImageDraw <" + Field.Info + "> cr=" + cr);
 
-            functionReturnValue = cr == 0;
-            return functionReturnValue;
+            return cr == 0;
         }
 
         /// <summary>
@@ -1263,8 +1221,7 @@ namespace GEvoSB
             SkiBadge.sbEvPageSetFontUnderlined((byte)(Field.Style == 4 ? 255 : 0));
 
             Point pToPrint = ComputePointInTenthOfMillimeter(Field);
-            int NoReturn;
-            NoReturn = SkiBadge.sbEvPageTextDraw(ref Field.Info, pToPrint.X, pToPrint.Y);
+            SkiBadge.sbEvPageTextDraw(ref Field.Info, pToPrint.X, pToPrint.Y);
         }
 
         /// <summary>
@@ -1318,12 +1275,10 @@ namespace GEvoSB
         // Read the card and put the encoded data in Request
         public bool ReadPermission(GDevice.GRequest Request)
         {
-            bool functionReturnValue = default(bool);
             if (!IsSourceKeyCard(Request.PaperSource))
             {
                 Request.Status = GDevice.GDeclaration.ERequestStatus.BadPaperSource;
-                functionReturnValue = false;
-                return functionReturnValue;
+                return false;
             }
 
             GKDLibCS.BLLDevice bll = null;
@@ -1333,8 +1288,7 @@ namespace GEvoSB
             {
                 Request.Status = ret.Code;
                 Request.StatusText = ret.Info;
-                functionReturnValue = false;
-                return functionReturnValue;
+                return false;
             }
 
             Request.Status = GDevice.GDeclaration.ERequestStatus.Ok;
@@ -1344,8 +1298,7 @@ namespace GEvoSB
                 GSDKeyD.GKDEncode.ReadPermission(bll, Request, IsExternal(Request.PaperSource));
             }
 
-            functionReturnValue = true;
-            return functionReturnValue;
+            return true;
         }
 
         /// <summary>
@@ -1356,8 +1309,7 @@ namespace GEvoSB
             Request.NumberOfPrinted = Request.Quantity;
             Request.Status = GDevice.GDeclaration.ERequestStatus.Ok;
 
-            bool functionReturnValue = Request.UpdateInProcess();
-            return functionReturnValue;
+            return Request.UpdateInProcess();
         }
 
         /// <summary>
@@ -1367,7 +1319,6 @@ namespace GEvoSB
         /// </summary>
         public GDevice.GDeclaration.ERequestStatus TreatMonetic(GDevice.GRequest Request)
         {
-            GDevice.GDeclaration.ERequestStatus functionReturnValue = default(GDevice.GDeclaration.ERequestStatus);
             GKDLibCS.BLLDevice bll = null;
 
             if (!IsSourceKeyCard(Request.PaperSource))
@@ -1378,8 +1329,7 @@ namespace GEvoSB
             {
                 if (!OpenPortUpdateRequest(ref bll, Request))
                 {
-                    functionReturnValue = Request.Status;
-                    return functionReturnValue;
+                    return Request.Status;
                 }
 
                 using (bll)
@@ -1412,8 +1362,7 @@ namespace GEvoSB
             }
 
             Request.UpdateInProcess();
-            functionReturnValue = Request.Status;
-            return functionReturnValue;
+            return Request.Status;
         }
 
         private bool IsExternal(GDevice.GDeclaration.EPaperSource PaperSource)
