@@ -473,7 +473,7 @@ namespace GEvoSB
 
             // cr comes from the last attempt, so after 5 failures the last error decides. A
             // success with negative state1 passes this check and is then clamped to 0 below.
-            if ((int)cr != 0)
+            if (cr != SkiBadge.ErrorEvolis.EEvoOK)
             {
                 functionReturnValue = TranslateErrorEvolis(cr);
             }
