@@ -131,10 +131,10 @@ namespace GEvoSB
 
         public GGEvoSB(GDevice.GPrinter Printer) : base(Printer)
         {
-            Class_Initialize_Renamed();
+            Class_Initialize();
         }
 
-        private void Class_Initialize_Renamed()
+        private void Class_Initialize()
         {
             Config = new GBasic.GConfig();
             GGlobal.MMessage = new GBasic.GMMessage();

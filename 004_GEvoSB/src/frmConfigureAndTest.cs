@@ -935,27 +935,27 @@ namespace GEvoSB
 
         private SkiBadge.ErrorEvolis SelectStack()
         {
-            SkiBadge.ErrorEvolis SelectStack;
+            SkiBadge.ErrorEvolis status;
             if (bEvolisCard)
             {
                 // The combo index is passed as the feeder number without any mapping.
-                SelectStack = SkiBadge.sbEvSetBacSelection((SkiBadge.ESetBacSelection)cboStack.SelectedIndex);
+                status = SkiBadge.sbEvSetBacSelection((SkiBadge.ESetBacSelection)cboStack.SelectedIndex);
             }
             else
             {
                 // Other printers have no feeder choice, so this reports OK and lets the caller go
                 // on to move the card.
-                SelectStack = SkiBadge.ErrorEvolis.EEvoOK;
+                status = SkiBadge.ErrorEvolis.EEvoOK;
             }
 
-            return SelectStack;
+            return status;
         }
 
         private BLLDevice OpenPortKD()
         {
-            BLLDevice bLLDevice = null;
+            BLLDevice bll = null;
 
-            GDevice.DevStatusAndInfo se = ObjPr.OpenPort(ref bLLDevice);
+            GDevice.DevStatusAndInfo se = ObjPr.OpenPort(ref bll);
 
             // Any status other than Ok shows a message box and returns null, so
             // every caller must check for null.
@@ -965,7 +965,7 @@ namespace GEvoSB
                 return null;
             }
             else
-                return bLLDevice;
+                return bll;
 
         }
 
@@ -988,16 +988,16 @@ namespace GEvoSB
         {
             Directory keyDir;
 
-            BLLDevice bLLDevice = OpenPortKD();
-            if ((bLLDevice != null))
+            BLLDevice bll = OpenPortKD();
+            if ((bll != null))
             {
-                using (bLLDevice)
+                using (bll)
                 {
                     try
                     {
                         // The directory is read inside the using block. It is printed after the
                         // device has been disposed.
-                        keyDir = bLLDevice.ReadDirectory(BLLDevice.MakeReadingUnit(bExternal), GetBllReadFlags());
+                        keyDir = bll.ReadDirectory(BLLDevice.MakeReadingUnit(bExternal), GetBllReadFlags());
                     }
                     catch (Exception ex)
                     {
@@ -1040,25 +1040,25 @@ namespace GEvoSB
         }
 
         //*************************************************************
-        private string RemoveAmp(string str_Renamed)
+        private string RemoveAmp(string text)
         {
             // InStr is 1-based. Only the first '&' is removed, so "&Tests" becomes "Tests" and
             // "A&&B" becomes "A&B".
             int d;
-            d = Strings.InStr(str_Renamed, "&", CompareMethod.Binary);
+            d = Strings.InStr(text, "&", CompareMethod.Binary);
             if (d > 0)
             {
-                return Strings.Left(str_Renamed, d - 1) + Strings.Mid(str_Renamed, d + 1);
+                return Strings.Left(text, d - 1) + Strings.Mid(text, d + 1);
             }
-            return str_Renamed;
+            return text;
         }
 
         private void CmdVersion_Click(object sender, EventArgs e)
         {
-            BLLDevice bLLDevice = OpenPortKD();
-            if (bLLDevice is object)
+            BLLDevice bll = OpenPortKD();
+            if (bll is object)
             {
-                using (bLLDevice)
+                using (bll)
                 {
                     // Display serial number and Software version.
                     ClearDisplay();
@@ -1066,7 +1066,7 @@ namespace GEvoSB
                     System.Windows.Forms.Application.DoEvents();
                     try
                     {
-                        uint serialNumber = bLLDevice.GetKeyDetectorID();
+                        uint serialNumber = bll.GetKeyDetectorID();
                         Display(string.Format("#{0}", serialNumber));
                     }
                     catch (Exception)
@@ -1076,7 +1076,7 @@ namespace GEvoSB
                     // Two versions are read, with enum values 0 and 1.
                     for (int i = 0; i <= 1; i++)
                     {
-                        string versionName = bLLDevice.GetKDVersion((KDVersionEnum)i) + " ";
+                        string versionName = bll.GetKDVersion((KDVersionEnum)i) + " ";
                         Display(versionName);
                     }
                 }
