@@ -673,7 +673,7 @@ namespace GEvoSB
             cboStack.Items.Clear();
             // Three feeder entries come from message group 1. SelectStack casts the selected index
             // straight to ESetBacSelection, so the list order must match that enum.
-            for (short stackIndex = 0; stackIndex <= 2; stackIndex += (short)1)
+            for (short stackIndex = 0; stackIndex <= 2; stackIndex += 1)
             {
                 cboStack.Items.Add(GGlobal.MMessage.FindMessage(1, stackIndex));
             }
@@ -703,12 +703,11 @@ namespace GEvoSB
             }
             else
             {
-                var cb = cboSerialPort;
                 // On a DropDownList combo, setting Text only selects an item that matches exactly.
                 // If "COM7" is not in the list, SelectedIndex stays -1 and the blank entry is used
                 // instead.
-                cb.Text = "COM" + Conversions.ToString(GGlobal.NumPortKD);
-                if (cb.SelectedIndex < 0) { cboSerialPort.SelectedIndex = 0; }
+                cboSerialPort.Text = "COM" + Conversions.ToString(GGlobal.NumPortKD);
+                if (cboSerialPort.SelectedIndex < 0) { cboSerialPort.SelectedIndex = 0; }
             }
 
             // Checking either radio fires optKD_CheckedChanged, which writes KDModel back and
