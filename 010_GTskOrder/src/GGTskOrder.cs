@@ -25,15 +25,15 @@ namespace GTskOrder
             // so the handler is never attached twice.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] set
             {
-                System.EventHandler obj = this.MyTimer_Tick;
+                System.EventHandler handler = this.MyTimer_Tick;
                 if (this._MyTimer != null)
                 {
-                    this._MyTimer.Tick -= obj;
+                    this._MyTimer.Tick -= handler;
                 }
                 this._MyTimer = value;
                 if (this._MyTimer != null)
                 {
-                    this._MyTimer.Tick += obj;
+                    this._MyTimer.Tick += handler;
                 }
             }
         }
@@ -47,15 +47,15 @@ namespace GTskOrder
             // Same rewiring for the double-click handler as for the timer.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] set
             {
-                System.EventHandler obj = this.MyNotityIcon_DoubleClick;
+                System.EventHandler handler = this.MyNotityIcon_DoubleClick;
                 if (this._MyNotifyIcon != null)
                 {
-                    this._MyNotifyIcon.DoubleClick -= obj;
+                    this._MyNotifyIcon.DoubleClick -= handler;
                 }
                 this._MyNotifyIcon = value;
                 if (this._MyNotifyIcon != null)
                 {
-                    this._MyNotifyIcon.DoubleClick += obj;
+                    this._MyNotifyIcon.DoubleClick += handler;
                 }
             }
         }
