@@ -95,23 +95,13 @@ namespace GTskOrder
 					// Timer interval in milliseconds, 20000 when the key is absent.
 					GGlobal.Config.ReadLong("Config", "Timer", 20000, ref TimerInterval);
 					string Value = string.Empty;
-                    GBasic.GConfig argpo0 = GGlobal.Config;
-                    string argps1 = "Config";
-                    string argps2 = "ToList";
-                    string argDefaultValue = string.Empty;
                     // ToList is read straight into the field; when empty, failure alerts are only
                     // traced, never mailed.
-                    ref string argValue = ref ToList;
                     bool argErrorMessage = false;
-                    argpo0.ReadString(argps1, argps2, argDefaultValue, ref argValue, ref argErrorMessage);					
+                    GGlobal.Config.ReadString("Config", "ToList", string.Empty, ref ToList, ref argErrorMessage);
 					Value = string.Empty;
-                    GBasic.GConfig argpo01 = GGlobal.Config;
-                    string argps11 = "Config";
-                    string argps21 = "StartHour";
-                    string argDefaultValue1 = "";
-                    ref string argValue1 = ref Value;
                     bool argErrorMessage1 = false;
-					if (argpo01.ReadString(argps11, argps21, argDefaultValue1, ref argValue1, ref argErrorMessage1) == true)
+					if (GGlobal.Config.ReadString("Config", "StartHour", "", ref Value, ref argErrorMessage1) == true)
 					{
 						if (Information.IsDate(Value))
 						{
@@ -124,13 +114,8 @@ namespace GTskOrder
 					// stays enabled on StartHour alone until the check below.
 					if (bStartAndStop == true)
 					{
-                        GBasic.GConfig argpo02 = GGlobal.Config;
-                        string argps12 = "Config";
-                        string argps22 = "StopHour";
-                        string argDefaultValue2 = "";
-                        ref string argValue2 = ref Value;
                         bool argErrorMessage2 = false;
-						if (argpo02.ReadString(argps12, argps22, argDefaultValue2, ref argValue2, ref argErrorMessage2) == true)
+						if (GGlobal.Config.ReadString("Config", "StopHour", "", ref Value, ref argErrorMessage2) == true)
 						{
 							if (Information.IsDate(Value))
 							{
