@@ -174,14 +174,14 @@ namespace GTskOrder
 			else
 			{
 				string sql = "SELECT Code FROM Company";
-				GBasic.GMDBResultSet argrs = null;
-				if (!GGlobal.MyGdata.GD.ExecuteQueryWithResult(sql, ref argrs, ref lResult))
+				GBasic.GMDBResultSet rs = null;
+				if (!GGlobal.MyGdata.GD.ExecuteQueryWithResult(sql, ref rs, ref lResult))
 					return null;
 				// Zero or several companies both count as failure, since the code cannot be
 				// chosen.
 				if (lResult != 1)
 					return null;
-				sCompanyCode.SQLToVB(argrs.get_rdoColumns("Code").Value);
+				sCompanyCode.SQLToVB(rs.get_rdoColumns("Code").Value);
 			}
 			GData.GCompany objCompany = new GData.GCompany();
 			if (GGlobal.MyGdata.GD.FindCompany(sCompanyCode, ref objCompany) == true)
@@ -243,20 +243,20 @@ namespace GTskOrder
 		}
         private System.Windows.Forms.ContextMenu BuildContextMenu()
         {
-            System.Windows.Forms.ContextMenu BuildContextMenu = default;
+            System.Windows.Forms.ContextMenu menu = default;
             
-            BuildContextMenu = new System.Windows.Forms.ContextMenu();
+            menu = new System.Windows.Forms.ContextMenu();
             
             mnuPause = new System.Windows.Forms.MenuItem("Pause", new System.EventHandler(mnuPause_Click));
             mnuPause.DefaultItem = true;
-            BuildContextMenu.MenuItems.Add(mnuPause);
+            menu.MenuItems.Add(mnuPause);
             
-            BuildContextMenu.MenuItems.Add("-");
+            menu.MenuItems.Add("-");
             
             mnuQuit = new System.Windows.Forms.MenuItem("Quitter", new System.EventHandler(mnuQuit_Click));
-            BuildContextMenu.MenuItems.Add(mnuQuit);
+            menu.MenuItems.Add(mnuQuit);
             
-            return BuildContextMenu;
+            return menu;
         }
         /// <summary>
         /// Toggles only between Run and Pause; other states leave AppState unchanged. The timer is
