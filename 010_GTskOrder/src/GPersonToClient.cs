@@ -18,7 +18,6 @@ namespace GTskOrder
 		//
 		public static bool person2Client(GB2CContact Contact, ref GClient Cli, GBDate OrderDate)
 		{
-			bool functionReturnValue = false;
 			int I = 0;
 			bool Result = false;
 			
@@ -241,8 +240,7 @@ namespace GTskOrder
 				}
 			}
 			
-			functionReturnValue = Result;
-			return functionReturnValue;
+			return Result;
 		}
 	}
 }
