@@ -18,7 +18,7 @@ namespace GTskOrder
 		//
 		public static bool person2Client(GB2CContact Contact, ref GClient Cli, GBDate OrderDate)
 		{
-			int I = 0;
+			int clientNumber = 0;
 			bool Result = false;
 			
 			GAddress ADDR = new GAddress();
@@ -61,9 +61,9 @@ namespace GTskOrder
 						GGlobal.Error.Level = GBasic.GDeclaration.EErrorLevel.Real;
 						GGlobal.trace.Print(TraceLevel.Exception, GGlobal.Error.message.Message);
 						// generate a client number
-						GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref I);
-						I++;
-						Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + I.ToString("0000000");
+						GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref clientNumber);
+						clientNumber++;
+						Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + clientNumber.ToString("0000000");
 						IsFlex = false;
 					} else {
 						// Search client from G7CRMCODE
@@ -82,17 +82,17 @@ namespace GTskOrder
 						ContAtt.StringValue = externalRef;
 						Contact.CompanyCode = companyCode;
 						if (!IsFlex) { // no client found, keep the reference for creation
-							GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref I);
-							I++;
-							Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + I.ToString("0000000");
+							GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref clientNumber);
+							clientNumber++;
+							Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + clientNumber.ToString("0000000");
 							// Kept so the new client is created with this reference instead of the
 							// contact ID.
 							Cli.CExternalRef.Value = ContAtt.StringValue.Value;
 						}
 					} else { // not found in EXTERNALREF either => real generation
-						GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref I);
-						I++;
-						Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + I.ToString("0000000");
+						GGlobal.MyGGClient.GGC.FindLastClientCodeInDB(new GBasic.GBString((Contact.ContactID.Value.Substring(0, 2))), ref clientNumber);
+						clientNumber++;
+						Cli.Code.Value = Contact.ContactID.Value.Substring(0, 2) + clientNumber.ToString("0000000");
 						IsFlex = false;
 					}
 				}
