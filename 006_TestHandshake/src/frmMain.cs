@@ -594,11 +594,10 @@ namespace TestHandshake
 
 		public void DisplayNoCr(string msg)
 		{
-			TextBox display = txtDisplay;
 			// Putting the caret at the end before setting SelectedText appends the message without
 			// rewriting Text, and keeps the view at the newest line.
-			display.SelectionStart = display.Text.Length;
-			display.SelectedText = msg;
+			txtDisplay.SelectionStart = txtDisplay.Text.Length;
+			txtDisplay.SelectedText = msg;
 		}
 
 		public void Display()
@@ -881,8 +880,6 @@ namespace TestHandshake
 
 		public bool DisplayAllPermissions(GHandShake.GRequest XMLRequest)
 		{
-			bool RetVal;
-
 			// HS2 server
 			GHandShake.GConfig hs2Cfg = GetHs2Config();
 
@@ -900,22 +897,19 @@ namespace TestHandshake
 			if (ResView.Status != GResponseView.StatusEnum.OK)
 			{
 				Display("Error: XMLRequest.Send failed status={0}", ResView.Status);
-				RetVal = false;
-				return RetVal;
+				return false;
 			}
 
 			if (ResView.HSHAnswer == null)
 			{
 				Display("Error: AnswerHSHData Is Nothing");
-				RetVal = false;
-				return RetVal;
+				return false;
 			}
 			GInquiry iInquiry = ResView.HSHAnswer.GetInquiry(GGlobal.EACHS2InquiryType.eachs2itCurrentInquiryPermissions);
 			if (iInquiry == null)
 			{
 				Display("Error: CurrentInquiryPermissions Is Nothing");
-				RetVal = false;
-				return RetVal;
+				return false;
 			}
 			GTicket oTicket = iInquiry.GetFirstTicket();
 
@@ -923,8 +917,7 @@ namespace TestHandshake
 			if (oTicket == null)
 			{
 				Display("No permissions found !");
-				RetVal = false;
-				return RetVal;
+				return false;
 			}
 
 			Display("   NumberOfPermission: {0}", oTicket.GetNumberOfPermission());
@@ -939,8 +932,7 @@ namespace TestHandshake
 				iPermission = oTicket.GetNextPermission();
 			}
 
-			RetVal = true;
-			return RetVal;
+			return true;
 		}
 
 		/// <summary>
