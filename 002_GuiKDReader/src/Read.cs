@@ -268,7 +268,7 @@ namespace GuiKDReader
 			buf.Reservation = false;
 			buf.CompanyCode = UpgradeSupport.GD.CompanyCode.Value;
 			// The cash desk code is "999" when no cash desk is set.
-			buf.CashDeskCode = (GGlobal.CashDesk != null ? (object)GGlobal.CashDesk.Code.Value : "999").ToString() ;
+			buf.CashDeskCode = (GGlobal.CashDesk != null ? GGlobal.CashDesk.Code.Value : "999").ToString() ;
 			buf.ReadDate = DateTime.Now;
 			buf.IssuerControlId = pview.IssuerControlId;
 			buf.DomainNumber = pview.DomainNumber;
@@ -292,7 +292,7 @@ namespace GuiKDReader
 			GReaderLog buf = new GReaderLog();
 			buf.Reservation = true;
 			buf.CompanyCode = UpgradeSupport.GD.CompanyCode.Value;
-			buf.CashDeskCode = (GGlobal.CashDesk != null ? (object)GGlobal.CashDesk.Code.Value : "999").ToString() ;
+			buf.CashDeskCode = (GGlobal.CashDesk != null ? GGlobal.CashDesk.Code.Value : "999").ToString() ;
 			buf.ReadDate = DateTime.Now;
 			buf.IssuerControlId = resa.IssuerControlId;
 			buf.DomainNumber = resa.DomainNumber;
