@@ -33,10 +33,10 @@ namespace GuiKDReader
 				if (LinkTickets == null || LinkTickets.Length == 0) return new string[] { strSkipass };
 				else
 				{
-					string[] even =new  string[LinkTickets.Length + 1];
-					even[0] = strSkipass;
-					LinkTickets.CopyTo(even, 1);
-					return even;
+					string[] tickets =new  string[LinkTickets.Length + 1];
+					tickets[0] = strSkipass;
+					LinkTickets.CopyTo(tickets, 1);
+					return tickets;
 				}
 			}
 		}
@@ -71,10 +71,10 @@ namespace GuiKDReader
 			Reservation[] resas =Read.GetReservations(dc.Descriptor.ToStringWithLuhnNumber(), resa.OrderItemID); 
 			if (resas != null && resas.Length > 0)
 			{
-				List<string> Plu = new List<string>();
-				foreach (Reservation led in resas)
-					Plu.Add(led.strSkipass);
-				buf.LinkTickets = Plu.ToArray();
+				List<string> labels = new List<string>();
+				foreach (Reservation linked in resas)
+					labels.Add(linked.strSkipass);
+				buf.LinkTickets = labels.ToArray();
 			}
 
 			// A depot ticket shows a fixed message with no date; other tickets show a message
@@ -108,14 +108,14 @@ namespace GuiKDReader
 		{
 			if (String.IsNullOrWhiteSpace(psrn))
 				return 0;
-			string[] upd = psrn.Split('-');
+			string[] parts = psrn.Split('-');
 			string sCpy;
 			// A psnr with four parts starts with the chip id, so the company is the second part;
 			// otherwise it is the first. E.g. "9-12-345-6" gives 12, "12-345-6" gives 12.
-			if (upd.Length == 4)
-				sCpy = upd[1];
+			if (parts.Length == 4)
+				sCpy = parts[1];
 			else
-				sCpy = upd[0];
+				sCpy = parts[0];
 			int company = 0; 
 			// A part that is not a number leaves company at 0, which skips the issuer lookup in
 			// PrepareResa.
