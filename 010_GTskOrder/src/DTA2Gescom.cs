@@ -226,23 +226,23 @@ namespace GTskOrder
 				if (ord.MainOrderItemID.Value == "0")
 				{
 					IntegrationOrderItem norder = new IntegrationOrderItem(ord);          
-					int num = 0;
-					int id = 0;
+					int subItemB2CNum = 0;
+					int ownB2CNum = 0;
 					foreach (B2C_Per_Order order in lorder)
 					{
-						if (order.MainId == ord.OrderItemID.Value && num < order.B2CNum)
+						if (order.MainId == ord.OrderItemID.Value && subItemB2CNum < order.B2CNum)
 						{
-							num = order.B2CNum;
+							subItemB2CNum = order.B2CNum;
 						}
-						if (order.Id == ord.OrderItemID.Value && id < order.B2CNum)
+						if (order.Id == ord.OrderItemID.Value && ownB2CNum < order.B2CNum)
 						{
-							id = order.B2CNum;
+							ownB2CNum = order.B2CNum;
 						}
 					}
 					// A main item stays whole only when both it and every item hanging under it
 					// have a single contact (B2CNum 1); otherwise it is split into one line per
 					// unit so each contact gets its own line.
-					if (num == 1 & id == 1)
+					if (subItemB2CNum == 1 & ownB2CNum == 1)
 					{
 						itemCol.Add(norder, norder.OrderItemID.Value);
 					}
@@ -300,20 +300,20 @@ namespace GTskOrder
 				{
 					IntegrationOrderItem norder = new IntegrationOrderItem(ord);
 					IntegrationOrderItem main = new IntegrationOrderItem(ord);
-					int num = 0;
-					int id = 0;
+					int ownB2CNum = 0;
+					int siblingB2CNum = 0;
 					foreach (B2C_Per_Order order in lorder)
 					{
-						if (order.MainId == ord.MainOrderItemID.Value && id < order.B2CNum)
+						if (order.MainId == ord.MainOrderItemID.Value && siblingB2CNum < order.B2CNum)
 						{
-							id = order.B2CNum;
+							siblingB2CNum = order.B2CNum;
 						}
-						if (order.Id == ord.OrderItemID.Value && num < order.B2CNum)
+						if (order.Id == ord.OrderItemID.Value && ownB2CNum < order.B2CNum)
 						{
-							num = order.B2CNum;
+							ownB2CNum = order.B2CNum;
 						}
 					}
-					if (num == 1 & id == 1)
+					if (ownB2CNum == 1 & siblingB2CNum == 1)
 					{
 						itemCol.Add(norder, norder.OrderItemID.Value);
 					}
