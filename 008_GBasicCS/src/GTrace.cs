@@ -343,12 +343,12 @@ namespace GBasicCS
             RegistryKey localKey = Microsoft.Win32.Registry.Users.OpenSubKey(RegistryKey, false);
             if (localKey != null)
             {
-                object obj = localKey.GetValue("Level");
-                if (obj != null)
+                object value = localKey.GetValue("Level");
+                if (value != null)
                 {
-                    if (obj is int || obj is UInt32)
+                    if (value is int || value is UInt32)
                     {
-                        sourceTraceLevel = (TraceLevel)obj;
+                        sourceTraceLevel = (TraceLevel)value;
                     }
                 }
             }
