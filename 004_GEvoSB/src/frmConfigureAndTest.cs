@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Microsoft.VisualBasic;
@@ -882,11 +881,11 @@ namespace GEvoSB
             // Bit 1 of iOccup means stack 1 is empty and bit 1 of iAlert means it is in alert;
             // Empty wins over Alert. For example, iOccup=2 and iAlert=1 shows "Stack 1 : Alert"
             // and "Stack 2 : Empty".
-            Display("Stack 1 : " + RuntimeHelpers.GetObjectValue(Interaction.IIf((iOccup & 1) != 0, "Empty", RuntimeHelpers.GetObjectValue(Interaction.IIf((iAlert & 1) != 0, "Alert", "OK")))));
+            Display("Stack 1 : " + Interaction.IIf((iOccup & 1) != 0, "Empty", Interaction.IIf((iAlert & 1) != 0, "Alert", "OK")));
             if (bEvolisCard)
             {
                 // Bit 2 is reported only for the card printer, which has the second stack.
-                Display("Stack 2 : " + RuntimeHelpers.GetObjectValue(Interaction.IIf((iOccup & 2) != 0, "Empty", RuntimeHelpers.GetObjectValue(Interaction.IIf((iAlert & 2) != 0, "Alert", "OK")))));
+                Display("Stack 2 : " + Interaction.IIf((iOccup & 2) != 0, "Empty", Interaction.IIf((iAlert & 2) != 0, "Alert", "OK")));
             }
 
             Cursor = System.Windows.Forms.Cursors.Default;
