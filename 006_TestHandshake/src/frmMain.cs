@@ -734,7 +734,6 @@ namespace TestHandshake
                 string recvData = null;
                 GBasic.GError errHandShake = new GBasic.GError();
 
-				string recvXml;
 				// Disposing the WaitCursor restores the cursor on the early return as well.
 				using (new WaitCursor(this))
 				{
@@ -745,9 +744,8 @@ namespace TestHandshake
 						return;
 					}
 
-					recvXml = recvData;
-					Display("\r\nReceive:\r\n" + recvXml);
-					DisplayInWebBrowser(recvXml);
+					Display("\r\nReceive:\r\n" + recvData);
+					DisplayInWebBrowser(recvData);
 				}
 			}
 		}
