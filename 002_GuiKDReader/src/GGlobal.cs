@@ -349,7 +349,7 @@ namespace GuiKDReader
                     // 1 to 9 are supported. KDLibPort.COM1 + kdNum - 1 maps "COM3" to the third
                     // enum value.
                     int kdNum = Conversions.ToInteger(Strings.Mid(kdPort, 4, 1));
-                    GKDLibCS.BLLKDLib kd = new GKDLibCS.BLLKDLib((GKDLibCS.KDLibPort)GKDLibCS.KDLibPort.COM1 + kdNum - 1, 19200);
+                    GKDLibCS.BLLKDLib kd = new GKDLibCS.BLLKDLib(GKDLibCS.KDLibPort.COM1 + kdNum - 1, 19200);
                     try
                     {
                         kd.Connect();
