@@ -217,7 +217,7 @@ namespace GuiKDReader
                 // Welcome1 defaults to a text from the message database, so MMessage must be
                 // initialized before this point. Entries that are empty after trimming are
                 // dropped, so 0 to 5 messages result.
-                ReadConfigString("Param", "Welcome1", MMessage.FindMessage(0, 2), ref welcome1);
+                ReadConfigString("Param", "Welcome1", MMessage.FindMessage((int)EUIDomain.EDomMain, (int)EMsgMain.EShowKC), ref welcome1);
                 ReadConfigString("Param", "Welcome2", "", ref welcome2);
                 ReadConfigString("Param", "Welcome3", "", ref welcome3);
                 ReadConfigString("Param", "Welcome4", "", ref welcome4);

@@ -80,9 +80,9 @@ namespace GuiKDReader
 			// A depot ticket shows a fixed message with no date; other tickets show a message
 			// followed by the start date as dd/MM/yyyy.
 			if (resa.IsDepotTicket)
-				buf.strValidity = GGlobal.MMessage.FindMessage(0, 23);
+				buf.strValidity = GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgReservationPending);
 			else
-				buf.strValidity = GGlobal.MMessage.FindMessage(0, 24) + " " + resa.ValidityStartDate.ToString("dd/MM/yyyy");
+				buf.strValidity = GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgReservationValidFrom) + " " + resa.ValidityStartDate.ToString("dd/MM/yyyy");
 
 
 			// The issuer label is added only when the serial number yields a company above 0 that
@@ -222,7 +222,7 @@ namespace GuiKDReader
 				// a reconnect is tried before the query.
 				if (!(GGlobal.IsGDtaConnected & GGlobal.Is370Connected))
 				{ 
-					GGlobal.ShowMessageImmediate(GGlobal.MMessage.FindMessage(0, 26));
+					GGlobal.ShowMessageImmediate(GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgCheckingReservation));
 					GGlobal.ReconnectServers();   // Not connected, first try to reconnect the servers
 				}
 				List<PermissionData> perimReservation = GetPermissionFromReservations(dc, psnrs);
