@@ -217,7 +217,7 @@ namespace GuiKDReader
                 // Welcome1 defaults to a text from the message database, so MMessage must be
                 // initialized before this point. Entries that are empty after trimming are
                 // dropped, so 0 to 5 messages result.
-                ReadConfigString("Param", "Welcome1", MMessage.FindMessage(0, 2), ref welcome1);
+                ReadConfigString("Param", "Welcome1", MMessage.FindMessage((int)EUIDomain.EDomMain, (int)EMsgMain.EShowKC), ref welcome1);
                 ReadConfigString("Param", "Welcome2", "", ref welcome2);
                 ReadConfigString("Param", "Welcome3", "", ref welcome3);
                 ReadConfigString("Param", "Welcome4", "", ref welcome4);
@@ -349,7 +349,7 @@ namespace GuiKDReader
                     // 1 to 9 are supported. KDLibPort.COM1 + kdNum - 1 maps "COM3" to the third
                     // enum value.
                     int kdNum = Conversions.ToInteger(Strings.Mid(kdPort, 4, 1));
-                    GKDLibCS.BLLKDLib kd = new GKDLibCS.BLLKDLib((GKDLibCS.KDLibPort)GKDLibCS.KDLibPort.COM1 + kdNum - 1, 19200);
+                    GKDLibCS.BLLKDLib kd = new GKDLibCS.BLLKDLib(GKDLibCS.KDLibPort.COM1 + kdNum - 1, 19200);
                     try
                     {
                         kd.Connect();

@@ -33,10 +33,10 @@ namespace GuiKDReader
 				if (LinkTickets == null || LinkTickets.Length == 0) return new string[] { strSkipass };
 				else
 				{
-					string[] even =new  string[LinkTickets.Length + 1];
-					even[0] = strSkipass;
-					LinkTickets.CopyTo(even, 1);
-					return even;
+					string[] tickets =new  string[LinkTickets.Length + 1];
+					tickets[0] = strSkipass;
+					LinkTickets.CopyTo(tickets, 1);
+					return tickets;
 				}
 			}
 		}
@@ -71,18 +71,18 @@ namespace GuiKDReader
 			Reservation[] resas =Read.GetReservations(dc.Descriptor.ToStringWithLuhnNumber(), resa.OrderItemID); 
 			if (resas != null && resas.Length > 0)
 			{
-				List<string> Plu = new List<string>();
-				foreach (Reservation led in resas)
-					Plu.Add(led.strSkipass);
-				buf.LinkTickets = Plu.ToArray();
+				List<string> labels = new List<string>();
+				foreach (Reservation linked in resas)
+					labels.Add(linked.strSkipass);
+				buf.LinkTickets = labels.ToArray();
 			}
 
 			// A depot ticket shows a fixed message with no date; other tickets show a message
 			// followed by the start date as dd/MM/yyyy.
 			if (resa.IsDepotTicket)
-				buf.strValidity = GGlobal.MMessage.FindMessage(0, 23);
+				buf.strValidity = GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgReservationPending);
 			else
-				buf.strValidity = GGlobal.MMessage.FindMessage(0, 24) + " " + resa.ValidityStartDate.ToString("dd/MM/yyyy");
+				buf.strValidity = GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgReservationValidFrom) + " " + resa.ValidityStartDate.ToString("dd/MM/yyyy");
 
 
 			// The issuer label is added only when the serial number yields a company above 0 that
@@ -108,14 +108,14 @@ namespace GuiKDReader
 		{
 			if (String.IsNullOrWhiteSpace(psrn))
 				return 0;
-			string[] upd = psrn.Split('-');
+			string[] parts = psrn.Split('-');
 			string sCpy;
 			// A psnr with four parts starts with the chip id, so the company is the second part;
 			// otherwise it is the first. E.g. "9-12-345-6" gives 12, "12-345-6" gives 12.
-			if (upd.Length == 4)
-				sCpy = upd[1];
+			if (parts.Length == 4)
+				sCpy = parts[1];
 			else
-				sCpy = upd[0];
+				sCpy = parts[0];
 			int company = 0; 
 			// A part that is not a number leaves company at 0, which skips the issuer lookup in
 			// PrepareResa.
@@ -222,7 +222,7 @@ namespace GuiKDReader
 				// a reconnect is tried before the query.
 				if (!(GGlobal.IsGDtaConnected & GGlobal.Is370Connected))
 				{ 
-					GGlobal.ShowMessageImmediate(GGlobal.MMessage.FindMessage(0, 26));
+					GGlobal.ShowMessageImmediate(GGlobal.MMessage.FindMessage((int)GGlobal.EUIDomain.EDomMain, (int)GGlobal.EMsgMain.msgCheckingReservation));
 					GGlobal.ReconnectServers();   // Not connected, first try to reconnect the servers
 				}
 				List<PermissionData> perimReservation = GetPermissionFromReservations(dc, psnrs);
@@ -268,7 +268,7 @@ namespace GuiKDReader
 			buf.Reservation = false;
 			buf.CompanyCode = UpgradeSupport.GD.CompanyCode.Value;
 			// The cash desk code is "999" when no cash desk is set.
-			buf.CashDeskCode = (GGlobal.CashDesk != null ? (object)GGlobal.CashDesk.Code.Value : "999").ToString() ;
+			buf.CashDeskCode = (GGlobal.CashDesk != null ? GGlobal.CashDesk.Code.Value : "999").ToString() ;
 			buf.ReadDate = DateTime.Now;
 			buf.IssuerControlId = pview.IssuerControlId;
 			buf.DomainNumber = pview.DomainNumber;
@@ -292,7 +292,7 @@ namespace GuiKDReader
 			GReaderLog buf = new GReaderLog();
 			buf.Reservation = true;
 			buf.CompanyCode = UpgradeSupport.GD.CompanyCode.Value;
-			buf.CashDeskCode = (GGlobal.CashDesk != null ? (object)GGlobal.CashDesk.Code.Value : "999").ToString() ;
+			buf.CashDeskCode = (GGlobal.CashDesk != null ? GGlobal.CashDesk.Code.Value : "999").ToString() ;
 			buf.ReadDate = DateTime.Now;
 			buf.IssuerControlId = resa.IssuerControlId;
 			buf.DomainNumber = resa.DomainNumber;

@@ -25,15 +25,15 @@ namespace GTskOrder
             // so the handler is never attached twice.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] set
             {
-                System.EventHandler obj = this.MyTimer_Tick;
+                System.EventHandler handler = this.MyTimer_Tick;
                 if (this._MyTimer != null)
                 {
-                    this._MyTimer.Tick -= obj;
+                    this._MyTimer.Tick -= handler;
                 }
                 this._MyTimer = value;
                 if (this._MyTimer != null)
                 {
-                    this._MyTimer.Tick += obj;
+                    this._MyTimer.Tick += handler;
                 }
             }
         }
@@ -47,15 +47,15 @@ namespace GTskOrder
             // Same rewiring for the double-click handler as for the timer.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)] set
             {
-                System.EventHandler obj = this.MyNotityIcon_DoubleClick;
+                System.EventHandler handler = this.MyNotityIcon_DoubleClick;
                 if (this._MyNotifyIcon != null)
                 {
-                    this._MyNotifyIcon.DoubleClick -= obj;
+                    this._MyNotifyIcon.DoubleClick -= handler;
                 }
                 this._MyNotifyIcon = value;
                 if (this._MyNotifyIcon != null)
                 {
-                    this._MyNotifyIcon.DoubleClick += obj;
+                    this._MyNotifyIcon.DoubleClick += handler;
                 }
             }
         }
@@ -95,23 +95,13 @@ namespace GTskOrder
 					// Timer interval in milliseconds, 20000 when the key is absent.
 					GGlobal.Config.ReadLong("Config", "Timer", 20000, ref TimerInterval);
 					string Value = string.Empty;
-                    GBasic.GConfig argpo0 = GGlobal.Config;
-                    string argps1 = "Config";
-                    string argps2 = "ToList";
-                    string argDefaultValue = string.Empty;
                     // ToList is read straight into the field; when empty, failure alerts are only
                     // traced, never mailed.
-                    ref string argValue = ref ToList;
                     bool argErrorMessage = false;
-                    argpo0.ReadString(argps1, argps2, argDefaultValue, ref argValue, ref argErrorMessage);					
+                    GGlobal.Config.ReadString("Config", "ToList", string.Empty, ref ToList, ref argErrorMessage);
 					Value = string.Empty;
-                    GBasic.GConfig argpo01 = GGlobal.Config;
-                    string argps11 = "Config";
-                    string argps21 = "StartHour";
-                    string argDefaultValue1 = "";
-                    ref string argValue1 = ref Value;
                     bool argErrorMessage1 = false;
-					if (argpo01.ReadString(argps11, argps21, argDefaultValue1, ref argValue1, ref argErrorMessage1) == true)
+					if (GGlobal.Config.ReadString("Config", "StartHour", "", ref Value, ref argErrorMessage1) == true)
 					{
 						if (Information.IsDate(Value))
 						{
@@ -124,13 +114,8 @@ namespace GTskOrder
 					// stays enabled on StartHour alone until the check below.
 					if (bStartAndStop == true)
 					{
-                        GBasic.GConfig argpo02 = GGlobal.Config;
-                        string argps12 = "Config";
-                        string argps22 = "StopHour";
-                        string argDefaultValue2 = "";
-                        ref string argValue2 = ref Value;
                         bool argErrorMessage2 = false;
-						if (argpo02.ReadString(argps12, argps22, argDefaultValue2, ref argValue2, ref argErrorMessage2) == true)
+						if (GGlobal.Config.ReadString("Config", "StopHour", "", ref Value, ref argErrorMessage2) == true)
 						{
 							if (Information.IsDate(Value))
 							{
@@ -189,14 +174,14 @@ namespace GTskOrder
 			else
 			{
 				string sql = "SELECT Code FROM Company";
-				GBasic.GMDBResultSet argrs = null;
-				if (!GGlobal.MyGdata.GD.ExecuteQueryWithResult(sql, ref argrs, ref lResult))
+				GBasic.GMDBResultSet rs = null;
+				if (!GGlobal.MyGdata.GD.ExecuteQueryWithResult(sql, ref rs, ref lResult))
 					return null;
 				// Zero or several companies both count as failure, since the code cannot be
 				// chosen.
 				if (lResult != 1)
 					return null;
-				sCompanyCode.SQLToVB(argrs.get_rdoColumns("Code").Value);
+				sCompanyCode.SQLToVB(rs.get_rdoColumns("Code").Value);
 			}
 			GData.GCompany objCompany = new GData.GCompany();
 			if (GGlobal.MyGdata.GD.FindCompany(sCompanyCode, ref objCompany) == true)
@@ -258,20 +243,20 @@ namespace GTskOrder
 		}
         private System.Windows.Forms.ContextMenu BuildContextMenu()
         {
-            System.Windows.Forms.ContextMenu BuildContextMenu = default;
+            System.Windows.Forms.ContextMenu menu = default;
             
-            BuildContextMenu = new System.Windows.Forms.ContextMenu();
+            menu = new System.Windows.Forms.ContextMenu();
             
             mnuPause = new System.Windows.Forms.MenuItem("Pause", new System.EventHandler(mnuPause_Click));
             mnuPause.DefaultItem = true;
-            BuildContextMenu.MenuItems.Add(mnuPause);
+            menu.MenuItems.Add(mnuPause);
             
-            BuildContextMenu.MenuItems.Add("-");
+            menu.MenuItems.Add("-");
             
             mnuQuit = new System.Windows.Forms.MenuItem("Quitter", new System.EventHandler(mnuQuit_Click));
-            BuildContextMenu.MenuItems.Add(mnuQuit);
+            menu.MenuItems.Add(mnuQuit);
             
-            return BuildContextMenu;
+            return menu;
         }
         /// <summary>
         /// Toggles only between Run and Pause; other states leave AppState unchanged. The timer is
