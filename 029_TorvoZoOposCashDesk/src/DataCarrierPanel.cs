@@ -946,7 +946,7 @@ namespace TorvoZo.OposCashDesk
 				// Error code 6004 with server details gets the "pending permission, no history"
 				// text. Every other service error gets the general history error.
 				if (salesServiceManagerException.ServerExceptionDetails != null &&
-					(int)salesServiceManagerException.ErrorCode == 6004)
+					salesServiceManagerException.ErrorCode == SalesServiceErrorCode.DTA_PermissionPending)
 				{
 					ShowError(Properties.Resources.ReadTicketDlg_PendingPermissionNoHistory, salesServiceManagerException);
 					handled = true;

@@ -3682,7 +3682,7 @@ namespace TorvoZo.OposCashDesk
             TicketProductionException te = exc as TicketProductionException;
             if (te != null)
             {
-                if (te.ServerExceptionDetails != null && (int)te.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
+                if (te.ServerExceptionDetails != null && te.ErrorCode == SalesServiceErrorCode.DTA_ServerBusyCatalogUpdate)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
                 {
                     isServerBusy = true;
                 }
@@ -3690,7 +3690,7 @@ namespace TorvoZo.OposCashDesk
             else
             {
                 SalesServiceManagerException se = exc as SalesServiceManagerException;
-                if (se != null && se.ServerExceptionDetails != null && (int)se.ErrorCode == 13004)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
+                if (se != null && se.ServerExceptionDetails != null && se.ErrorCode == SalesServiceErrorCode.DTA_ServerBusyCatalogUpdate)    // For some reason sometimes DetermineProduct fails. Often it works at the next try.
                 {
                     isServerBusy = true;
                 }
@@ -3758,7 +3758,7 @@ namespace TorvoZo.OposCashDesk
 
         internal Boolean HandleProductionException(List<String> incompleteShoppingBasketInfo, TicketProductionException exc)
         {
-            if (exc.ServerExceptionDetails != null && (int)exc.ErrorCode == 7002)
+            if (exc.ServerExceptionDetails != null && exc.ErrorCode == SalesServiceErrorCode.DTA_ProductContingentExceeded)
             {
                 object[] formatArgs = new object[1];
                 try
