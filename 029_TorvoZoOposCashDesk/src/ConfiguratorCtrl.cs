@@ -2149,11 +2149,11 @@ namespace TorvoZo.OposCashDesk
         /// </summary>
         private void tbpgConnections_DragDrop(object sender, DragEventArgs e)
         {
-            object obj = e.Data.GetData(DataFormats.Text);
-            if (obj != null)
+            object data = e.Data.GetData(DataFormats.Text);
+            if (data != null)
             {
-                string connectionString = obj as string;
-                if (obj != null)
+                string connectionString = data as string;
+                if (data != null)
                 {
                     try
                     {

@@ -141,8 +141,8 @@ internal class FiscalDeviceManager
             // "no device" instead of failing.
             try
             {
-                var o = Directory.GetFiles(fdImplPath, "*.dll", SearchOption.TopDirectoryOnly);
-                if (o.Length >= 1)
+                var dllFiles = Directory.GetFiles(fdImplPath, "*.dll", SearchOption.TopDirectoryOnly);
+                if (dllFiles.Length >= 1)
                 {
                     result = true;
                 }

@@ -512,10 +512,10 @@ namespace TorvoZo.OposCashDesk
                         String[] numbers = ss.SalesChannel.DeleteLayerAppIds.Replace(';', ',').Split(',');
                         foreach(String number in numbers)
                         {
-                            int num;
-                            if (Int32.TryParse(number, out num)) 
+                            int appId;
+                            if (Int32.TryParse(number, out appId)) 
                             {
-                                lst.Add(num);
+                                lst.Add(appId);
                             }
                         }
 
@@ -800,9 +800,9 @@ namespace TorvoZo.OposCashDesk
 
                         webView.CoreWebView2InitializationCompleted += (sender, args) =>
                         {
-                            byte[] array = new byte[receipt.Length];
-                            receipt.Read(array, 0, (int)receipt.Length);
-                            String htmlReceipt = Encoding.UTF8.GetString(array);
+                            byte[] receiptBytes = new byte[receipt.Length];
+                            receipt.Read(receiptBytes, 0, (int)receipt.Length);
+                            String htmlReceipt = Encoding.UTF8.GetString(receiptBytes);
 
                             webView.NavigateToString(htmlReceipt);
                             webView.NavigationCompleted += (e, i) =>
@@ -883,9 +883,9 @@ namespace TorvoZo.OposCashDesk
         {
             String prvDefaultPrinter = GetDefaultPrinter();
 
-            foreach (Object obj in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+            foreach (Object printerName in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
             {
-                if ((String)obj == newDefaultPrinterName)
+                if ((String)printerName == newDefaultPrinterName)
                 {
                     if (prvDefaultPrinter != newDefaultPrinterName)
                     {
@@ -995,16 +995,16 @@ namespace TorvoZo.OposCashDesk
                 }
             }
 
-            WebBrowser obj = sender as WebBrowser;
+            WebBrowser browser = sender as WebBrowser;
 
-            if (obj != null)
+            if (browser != null)
             {
                 for (int i = 0; i < _clientSettings.NumberOfReceipts; i++)
                 {
-                    obj.Print();
+                    browser.Print();
                 }
 
-                obj.Dispose();
+                browser.Dispose();
             }
 
             Application.DoEvents();

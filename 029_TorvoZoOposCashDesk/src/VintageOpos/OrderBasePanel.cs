@@ -27,9 +27,9 @@ namespace TorvoZo.OposCashDesk.VintageOpos {
 			// further down get it only through their own UpdateView.
 			IEnumerator ienum = Controls.GetEnumerator();
 			while (ienum.MoveNext()) {
-				IVintageOposView diewilliwoll = ienum.Current as IVintageOposView;
-				if (diewilliwoll != null) {
-					diewilliwoll.UpdateView(hint);
+				IVintageOposView view = ienum.Current as IVintageOposView;
+				if (view != null) {
+					view.UpdateView(hint);
 				}
 			}
 		}
