@@ -951,7 +951,7 @@ namespace TorvoZo.OposCashDesk
             // default at once, before any save.
             try
             {
-                tbxPassword.Text = OposDataProtection.Decrypt((string)_clientSettings.ServiceAuthenticationPassword);
+                tbxPassword.Text = OposDataProtection.Decrypt(_clientSettings.ServiceAuthenticationPassword);
             }
             catch
             {
@@ -1101,7 +1101,7 @@ namespace TorvoZo.OposCashDesk
 
             // Written whether or not a change was flagged. The port is stored trimmed.
             _clientSettings.DeviceType = ConvertPrinterTypeFromUI(this.cmbPrinterType.Text);
-            _clientSettings.DeviceCommunicationPort = ((string)this.cmbPrinterPort.Text).Trim();
+            _clientSettings.DeviceCommunicationPort = this.cmbPrinterPort.Text.Trim();
             _clientSettings.DevicePrintIntensity = this.tbrPrintIntensity.Value;
             _clientSettings.DeviceEraseIntensity = this.tbrEraseIntensity.Value;
 
@@ -1171,7 +1171,7 @@ namespace TorvoZo.OposCashDesk
 
             // The stored password is decrypted to compare with the box. Turning key logon on
             // empties the box, so that counts as a change too.
-            if (!OposDataProtection.Decrypt((string)_clientSettings.ServiceAuthenticationPassword).Equals(this.tbxPassword.Text.Trim()))
+            if (!OposDataProtection.Decrypt(_clientSettings.ServiceAuthenticationPassword).Equals(this.tbxPassword.Text.Trim()))
             {
                 _changesInfo |= ChangesInfo.ConfigChangedRebootOfBusinessLogic;
             }
@@ -1216,7 +1216,7 @@ namespace TorvoZo.OposCashDesk
             // All comparisons are done; from here on the values are stored.
             _clientSettings.AutoLogon = !checkBoxKeyLogon.Checked;
             _clientSettings.ServiceAuthenticationUser = this.tbxUser.Text.Trim();
-            _clientSettings.ServiceAuthenticationPassword = OposDataProtection.Encrypt((string)this.tbxPassword.Text.Trim());
+            _clientSettings.ServiceAuthenticationPassword = OposDataProtection.Encrypt(this.tbxPassword.Text.Trim());
             _clientSettings.ServiceAuthenticationClient = this.tbxClient.Text.Trim();
             _clientSettings.ServiceAuthenticationOrganization = this.tbxOrganization.Text.Trim();
             _clientSettings.ServiceAuthenticationPointOfSale = this.tbxPointOfSale.Text.Trim();

@@ -28,7 +28,7 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
                 {
                     // Parsing uses the current culture, so "1,5" and "1.5" can differ between
                     // desks.
-                    decimal d = Convert.ToDecimal(decimal.Parse(value));
+                    decimal d = decimal.Parse(value);
                     checkedValue = d;
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(long)))
@@ -43,12 +43,12 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(int)))
                 {
-                    int i = Convert.ToInt32(Int32.Parse(value));
+                    int i = Int32.Parse(value);
                     checkedValue = i;
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(byte)))
                 {
-                    Byte b = Convert.ToByte(Byte.Parse(value));
+                    Byte b = Byte.Parse(value);
                     checkedValue = b;
                 }
                 else
@@ -84,12 +84,12 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
                 // Branch order differs from Try: int is tested before long.
                 if (attribute.UnderlyingType.IsAssignableFrom(typeof(decimal)))
                 {
-                    attributeAssinged = attribute.ModifyValue(Convert.ToDecimal(Decimal.Parse(value)));
+                    attributeAssinged = attribute.ModifyValue(Decimal.Parse(value));
                     return true;
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(int)))
                 {
-                    attributeAssinged = attribute.ModifyValue(Convert.ToInt32(Int32.Parse(value)));
+                    attributeAssinged = attribute.ModifyValue(Int32.Parse(value));
                     return true;
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(long)))
@@ -108,7 +108,7 @@ namespace TorvoZo.OposCashDesk.AttributeSelectionGui
                 }
                 else if (attribute.UnderlyingType.IsAssignableFrom(typeof(byte)))
                 {
-                    attributeAssinged = attribute.ModifyValue(Convert.ToByte(Byte.Parse(value)));
+                    attributeAssinged = attribute.ModifyValue(Byte.Parse(value));
                     return true;
                 }                
             }
