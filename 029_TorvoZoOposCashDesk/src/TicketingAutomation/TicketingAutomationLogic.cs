@@ -2017,48 +2017,47 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
     {
       // LastName and FirstName are always required; the other fields are required only when listed
       // for the point of sale, product or consumer category.
-      Contact c = contact != null ? contact : null;
-      if (c != null)
+      if (contact != null)
       {
         List<ContactFieldType> contactMandatoryFields = GetContactMandatoryFields(GetSalesServiceManager(), product, consumerCategory);
 
         // LastName must always be filled
-        if (string.IsNullOrEmpty(c.LastName))
+        if (string.IsNullOrEmpty(contact.LastName))
         {
           return false;
         }
 
         // only validate additional mandatory fields
         // FirstName
-        if (string.IsNullOrEmpty(c.FirstName))
+        if (string.IsNullOrEmpty(contact.FirstName))
           return false;
         // BirthDate
         if (contactMandatoryFields.Contains(ContactFieldType.BirthDate))
         {
-          if (c.BirthDate == null)
+          if (contact.BirthDate == null)
             return false;
         }
         // Email
         if (contactMandatoryFields.Contains(ContactFieldType.Email) &&
-            String.IsNullOrEmpty(c.Email))
+            String.IsNullOrEmpty(contact.Email))
         {
           return false;
         }
         // Gender
         if (contactMandatoryFields.Contains(ContactFieldType.Gender))
         {
-          if (c.Gender == null)
+          if (contact.Gender == null)
             return false;
         }
         // Phone
         if (contactMandatoryFields.Contains(ContactFieldType.Phone) &&
-            String.IsNullOrEmpty(c.Phone))
+            String.IsNullOrEmpty(contact.Phone))
         {
           return false;
         }
         // Salutation
         if (contactMandatoryFields.Contains(ContactFieldType.Salutation) &&
-            String.IsNullOrEmpty(c.Salutation))
+            String.IsNullOrEmpty(contact.Salutation))
         {
           return false;
         }
@@ -2067,7 +2066,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // building / address 1st line
         if (contactMandatoryFields.Contains(ContactFieldType.Address1stLine))
         {
-          if (c.Addresses.Count == 0 || String.IsNullOrEmpty(c.Addresses[0].Address1stLine))
+          if (contact.Addresses.Count == 0 || String.IsNullOrEmpty(contact.Addresses[0].Address1stLine))
           {
             return false;
           }
@@ -2075,7 +2074,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // city
         if (contactMandatoryFields.Contains(ContactFieldType.City))
         {
-          if (c.Addresses.Count == 0 || String.IsNullOrEmpty(c.Addresses[0].City))
+          if (contact.Addresses.Count == 0 || String.IsNullOrEmpty(contact.Addresses[0].City))
           {
             return false;
           }
@@ -2083,7 +2082,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // country code
         if (contactMandatoryFields.Contains(ContactFieldType.CountryCode))
         {
-          if (c.Addresses.Count == 0 || c.Addresses[0].CountryCode == null)
+          if (contact.Addresses.Count == 0 || contact.Addresses[0].CountryCode == null)
           {
             return false;
           }
@@ -2091,7 +2090,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // region code
         if (contactMandatoryFields.Contains(ContactFieldType.RegionName))
         {
-          if (c.Addresses.Count == 0 || String.IsNullOrEmpty(c.Addresses[0].RegionName))
+          if (contact.Addresses.Count == 0 || String.IsNullOrEmpty(contact.Addresses[0].RegionName))
           {
             return false;
           }
@@ -2099,7 +2098,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         // zip code
         if (contactMandatoryFields.Contains(ContactFieldType.ZipCode))
         {
-          if (c.Addresses.Count == 0 || String.IsNullOrEmpty(c.Addresses[0].ZipCode))
+          if (contact.Addresses.Count == 0 || String.IsNullOrEmpty(contact.Addresses[0].ZipCode))
           {
             return false;
           }
@@ -2112,9 +2111,9 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
           if (contactImage == null)
           {
             // read image from database
-            if (!c.Id.Equals(Guid.Empty))
+            if (!contact.Id.Equals(Guid.Empty))
             {
-              contactImage = GetSalesServiceManager().GetContactImage(c.Id);
+              contactImage = GetSalesServiceManager().GetContactImage(contact.Id);
             }
           }
           if (contactImage == null)
@@ -2132,7 +2131,7 @@ namespace TorvoZo.OposCashDesk.TicketingAutomation
         if (ageLimits != null)
         {
           // With age limits on the consumer category, the age check decides the result.
-          return ContactSelectForm.ProcessAgeCheck(c, captionText, validFrom, ageLimits);
+          return ContactSelectForm.ProcessAgeCheck(contact, captionText, validFrom, ageLimits);
         }
       }
       else // contact is null
