@@ -389,7 +389,7 @@ namespace TorvoZo.OposCashDesk
                                     //Normal processing requires DialogResult.OK
                                     if (result.DialogResult == DialogResult.OK)
                                     {
-                                        //This solves GS-17639 due to we have Contractorpaymentmethods on ProductNodes we can check
+                                        //Due to we have Contractorpaymentmethods on ProductNodes we can check
                                         //if the payment method is MobileFlow
                                         if (ticketOrderItem.ETicket)
                                         {

@@ -185,7 +185,6 @@ namespace TorvoZo.OposCashDesk
             CashDeskEngine.ClientSettings = _clientSettings;
 
             // Determine executable name
-            // 20190422: THIRD-4694
             String executableName = System.IO.Path.GetFileName(Application.ExecutablePath);
             _updateEngine = new UpdateEngine(_applicationId
                                             , executableName
@@ -617,7 +616,7 @@ namespace TorvoZo.OposCashDesk
 
         internal static String CreateCommonApplicationDataDir()
         {
-            // Bugfix: THIRD-1084 Application data directory - Mixture: Programm parameters and logging
+            // Application data directory - Mixture: Programm parameters and logging
             return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Torvozo\OposCashDesk");
         }
 
@@ -1268,7 +1267,7 @@ namespace TorvoZo.OposCashDesk
                 }
 
 
-                // THIRD-7850: New Predecessor feature: Classical pending order handling
+                // New Predecessor feature: Classical pending order handling
                 if (SalesServiceManagerController.SalesServiceManager.CurrentPointOfSaleSalesConfig.SalesChannel.ClassicPendingOrderHandling == true)
                 {
                     isBookingPending = false;
@@ -1314,13 +1313,13 @@ namespace TorvoZo.OposCashDesk
                     }
                 }
 
-                //THIRD-6082 Do not create pending order if coder is the manual serial number input device
+                // Do not create pending order if coder is the manual serial number input device
                 if (isBookingPending && ClientSettings.DeviceType.Equals("ManualSerialNumberInputDevice", StringComparison.OrdinalIgnoreCase))
                 {
                     isBookingPending = false;
                 }
 
-                //THIRD-7403 MC: Do not create pending order if an external contingent management system is involved
+                // MC: Do not create pending order if an external contingent management system is involved
                 if (isBookingPending && CashDeskEngine.Instance.Order.ContainsExternalContingentManagementProduct())
                 {
                     isBookingPending = false;
@@ -1331,7 +1330,7 @@ namespace TorvoZo.OposCashDesk
                 {
                     try
                     {
-                        // PHSTERM-36134: OSS permissions of pending order not available - Set type of all order items (beside TicketOrderItems)
+                        // OSS permissions of pending order not available - Set type of all order items (beside TicketOrderItems)
                         foreach (OrderItem oi in CashDeskEngine.Instance.Order.OrderItems)
                         {
                             SetTicketOrderItemType(oi,OrderType.Pending);
@@ -1736,7 +1735,7 @@ namespace TorvoZo.OposCashDesk
 
                                 try
                                 {
-                                    CashDeskEngine.Instance.Controller.FillShoppingBasket(correctedOrder, false); // PHSTERM-60054: set to false to ensure, that corrected orders are NOT reserved
+                                    CashDeskEngine.Instance.Controller.FillShoppingBasket(correctedOrder, false); // set to false to ensure, that corrected orders are NOT reserved
 
                                     if (File.Exists(_productionStateFilePath))
                                     {
@@ -1764,7 +1763,7 @@ namespace TorvoZo.OposCashDesk
                                         }
                                     }
 
-                                    // PHSTERM-49744: After a production the contingent on the coding device is temporarily reserved                                    
+                                    // After a production the contingent on the coding device is temporarily reserved                                    
                                     ContingentManager.UnreserveItemsAfterOrderCorrection(uncompleteOrder, correctedOrder, SalesServiceManagerController.SalesServiceManager);
                                     return true;
                                 }
@@ -1791,13 +1790,13 @@ namespace TorvoZo.OposCashDesk
                                     return false;
                                 }
 
-                                // Server permission handling: PHSTERM-30057: Serverside permission problem requires the application to shutdown
+                                // Server permission handling: Serverside permission problem requires the application to shutdown
                                 if (HandleServerBusyError(e, null))
                                 {
                                     _quickShutdown = true;
                                     isSuccessfull = false;
                                     Exit();
-                                    return false; // new PHSTERM-60698
+                                    return false;
                                 }
 
                                 if (isFreshlyDiscoveredIncompleteOrder)
@@ -1955,7 +1954,6 @@ namespace TorvoZo.OposCashDesk
                 return new FiscalResultData(null);
             }
 
-            // THIRD-6526
             // Reservation data:
             // There is no price known, and therefore we have to skip the fiscal handling 
             // (otherwise the app would get stuck).
@@ -2035,7 +2033,7 @@ namespace TorvoZo.OposCashDesk
                 
                 if (updateInfo.Installed)
                 {
-                    // new Bugfix THIRD-4694 Application does not start after updateserver update
+                    // Application does not start after updateserver update
                     bool isOsOutdated = false;
 
                     try
@@ -2258,7 +2256,7 @@ namespace TorvoZo.OposCashDesk
                 {
                     sbDetailText.Append(ticketHandler.RetrieveCodingDeviceVersion().ToString());
                     sbDetailText.Append("\r\n");
-                    sbDetailText.Append(ticketHandler.RetrieveCodingDeviceVersionString()); //THIRD-7012  MC: Firmware version of coder is sometimes wrong
+                    sbDetailText.Append(ticketHandler.RetrieveCodingDeviceVersionString()); // MC: Firmware version of coder is sometimes wrong
                     sbDetailText.Append("\r\n");
                 }
                 catch
@@ -2267,7 +2265,7 @@ namespace TorvoZo.OposCashDesk
                     sbDetailText.Append("\r\n");
                 }
 
-                sbDetailText.Append(TorvoZo.ApplicationBase.Properties.Resources.CoderSerialNumber); //THIRD-4940
+                sbDetailText.Append(TorvoZo.ApplicationBase.Properties.Resources.CoderSerialNumber);
                 sbDetailText.Append(": ");
                 try
                 {
@@ -3419,9 +3417,9 @@ namespace TorvoZo.OposCashDesk
                                                             , product
                                                             , consumerCategory
                                                             , validFrom
-                                                            , SalesServiceManagerController.GetB2CContactTypeData()     //THIRD-7423
+                                                            , SalesServiceManagerController.GetB2CContactTypeData()
                                                             , SalesServiceManagerController.GetB2CContactTypesData()
-                                                            );  //THIRD-7423
+                                                            );
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 return dlg.SelectedContact;
@@ -3446,7 +3444,7 @@ namespace TorvoZo.OposCashDesk
                                                                                             , null
                                                                                             , true);
 
-                // PHSTERM-26864 Protocol faulty cancellations for easier traceability
+                // Protocol faulty cancellations for easier traceability
                 CancelationInfo cancelationInfo = new CancelationInfo(cancelResult.OriginalOrderId, cancelResult.CancelationOrderId, cancelResult.CorrectionOrderId, moneyBack.GrossPrice);
                 SalesServiceManagerController.SalesServiceManager.AddCancelationInfoToShiftTransaction(shiftTransaction, cancelationInfo);
                 
@@ -3589,7 +3587,7 @@ namespace TorvoZo.OposCashDesk
                 {
                     paymentItem = new PaymentItem(type, amount, PaymentItemUsage.Deposit);
 
-                    // PHSTERM-32045: ExternalContactId is used for local payments only and is mandatory, if contact payment type is selected
+                    // ExternalContactId is used for local payments only and is mandatory, if contact payment type is selected
                     if (type.Type == PaymentTypeEnum.Contact)
                     {
                         paymentItem.ContactId = Guid.NewGuid();
@@ -3724,7 +3722,6 @@ namespace TorvoZo.OposCashDesk
                     Trace.Write("BackgroundWorkerProduction_RunWorkerCompleted: Server busy error because of catalog import happened!", System.Diagnostics.TraceLevel.Error, Trace.Component.Cashdesk, Trace.Module.OPOS);
                 }
 
-                // PHSTERM-52444
                 this.ProcessServerNotifications(true, false);
 
 
@@ -4016,14 +4013,14 @@ namespace TorvoZo.OposCashDesk
         #endregion
 
         #region Process Server Notifications
-        private delegate bool ProcessServerNotificationsDelegate(bool isException, bool forceShutdown);          // PHSTERM-52444
+        private delegate bool ProcessServerNotificationsDelegate(bool isException, bool forceShutdown);
 
         public bool ProcessServerNotifications(bool isException)
         {
             return ProcessServerNotifications(isException, true);                                               // Standard behaviour
         }
 
-        internal bool ProcessServerNotifications(bool isException, bool forceShutdown)          // PHSTERM-52444
+        internal bool ProcessServerNotifications(bool isException, bool forceShutdown)
         {
             if (this.InvokeRequired)
             {
@@ -4040,7 +4037,7 @@ namespace TorvoZo.OposCashDesk
                 return true;
             }
 
-            if (this.ProcessServerNotificationsDTA(isException, forceShutdown))             // PHSTERM-52444
+            if (this.ProcessServerNotificationsDTA(isException, forceShutdown))
             {
                 // Week 34/2019 - Get message data from XML-File
 
@@ -4059,7 +4056,7 @@ namespace TorvoZo.OposCashDesk
 
                 container.LoadNotificationsFromXML();
 
-                // PHSTERM-40353 (Generelle-Meldungen werden nur nach einem zweiten Login angezeigt)
+                // Generelle-Meldungen werden nur nach einem zweiten Login angezeigt
                 if (container.IsNewUserIdToAssign())
                 {
                     container.SetCurrentAuthenticationInfo();
@@ -4119,7 +4116,7 @@ namespace TorvoZo.OposCashDesk
             return false;
         }
 
-        private bool ProcessServerNotificationsDTA(bool isException, bool forceShutdown) // PHSTERM-52444
+        private bool ProcessServerNotificationsDTA(bool isException, bool forceShutdown)
         {
             DateTime notifyTime = DateTime.Now;
 
@@ -4188,7 +4185,7 @@ namespace TorvoZo.OposCashDesk
                             ShowNotificationForm snf = new ShowNotificationForm(TorvoZo.OposCashDesk.Properties.Resources.ServerNotifyErrorInfoText, container.ServerNotificationEnvironment, errorList);
                             snf.ShowDialog();
 
-                            if(forceShutdown)                       // PHSTERM-52444
+                            if(forceShutdown)
                             {
                                 // Force shutdown
                                 _quickShutdown = true;

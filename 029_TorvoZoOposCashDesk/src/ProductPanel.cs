@@ -581,7 +581,7 @@ namespace TorvoZo.OposCashDesk
                             info.Append("\n\rValdidity Quantity: ");
                             info.Append(tpv.ValueQuantity.ToString());
                             if (tpv.AdditionalTemporalValidity != Quantity.Zero)
-                                info.Append(" / " + tpv.AdditionalTemporalValidity.ToString()); //as suggested in JIRA #LIN-2884
+                                info.Append(" / " + tpv.AdditionalTemporalValidity.ToString());
                         }
                     }
                     
@@ -819,7 +819,7 @@ namespace TorvoZo.OposCashDesk
                 {
                     // The local clock plus the server offset is used, so the issue period is
                     // checked against server time.
-                    DateTime currentTime = DateTime.Now + doc.SalesServiceManager.GetServerTimeOffset();    //[SDKD-12146]
+                    DateTime currentTime = DateTime.Now + doc.SalesServiceManager.GetServerTimeOffset();
 
                     if (!mp.IssueValidityTime.IsIncluding(currentTime))
                     {
@@ -853,7 +853,7 @@ namespace TorvoZo.OposCashDesk
         /// <param name="e"></param>
         private void comboBoxCatalog_SelectedIndexChanged(System.Object sender, System.EventArgs e)
         {
-            // MIR-1437: don't load catalog for contract contact
+            // don't load catalog for contract contact
             if (_contractContact == null)
             {
                 // Reached only in standard mode. In contract mode the combo's only item is the

@@ -229,7 +229,7 @@ namespace TorvoZo.OposCashDesk
 
 		private void Boot()
 		{
-			// [#12871+#12866] we do console logon during boot: the dialogs disable the main window and still fullscreen/modal is problematic
+			// we do console logon during boot: the dialogs disable the main window and still fullscreen/modal is problematic
 			// hence securely log on first
 			// the IO controllers are ready
 			// we need this information for logon(as using PmsWorkstationId is configured as optional)
@@ -331,7 +331,7 @@ namespace TorvoZo.OposCashDesk
 				// coding-device success hints do.
 				if (contextCount == 0)
 				{
-					//#90677: application cannot be used because of invalid configuration, decativate some buttons and not automatically reenable at ConfigChanged later after each key stroke
+					// application cannot be used because of invalid configuration, decativate some buttons and not automatically reenable at ConfigChanged later after each key stroke
 					SetConfigurationValid(false);
 				}
 				if (_doc.SalesServiceManager != null)
@@ -404,11 +404,11 @@ namespace TorvoZo.OposCashDesk
 					toolStripStatusLabelTicketProduction.Visible = false;
 				}
 				this.Cursor = Cursors.Default;
-				// [#12994] check whether ticket. if it was a zero price it was immediately completed
+				// check whether ticket. if it was a zero price it was immediately completed
 				if (GreenPassManager.GreenPassService != null)
 				{
 					Oss.Orders.Order completedOrder = _doc.ShoppingBasket;
-					// [#14607]: In case of reservation the data available in shopping basket immediately after purchase does not contain the additional entry data.
+					// In case of reservation the data available in shopping basket immediately after purchase does not contain the additional entry data.
 					// The data is for example written to the barcode, but is not available in the UI.
 					// As workaround it is re-read from the database and from the current context which contains the shopping basket object.
 					if (ClientSettings.DeviceType.Equals("ManualSerialNumberInputDevice", StringComparison.OrdinalIgnoreCase))
@@ -440,7 +440,7 @@ namespace TorvoZo.OposCashDesk
 			else if (hint == UpdateHint.ShoppingBasketUpdate)
 			{
 				// Update the progress bar
-				// vmi #101348 work with assigned ticketItems
+				// work with assigned ticketItems
 				try
 				{
 					int producedTickets = ApplicationBase.AppOrderHelper.GetProducedTickets(_doc.ShoppingBasket);
@@ -449,7 +449,7 @@ namespace TorvoZo.OposCashDesk
 					if (_doc.BulkReservationProductions != null)
 					{
 						int unproduced = ApplicationBase.AppOrderHelper.GetUnproducedTickets(_doc.ShoppingBasket);
-							// BulkReservationProductions doesn't get updated when items are produced (#26839) so the unproduced items have to be recalculated
+							// BulkReservationProductions doesn't get updated when items are produced so the unproduced items have to be recalculated
 						foreach (Oss.Orders.Order order in _doc.BulkReservationProductions)
 						{
 							if (_doc.ShoppingBasket != null && _doc.ShoppingBasket.Id != order.Id)
@@ -503,14 +503,14 @@ namespace TorvoZo.OposCashDesk
 			}
 			else if (hint == UpdateHint.RemoteProductionMode)
 			{
-				// display remote production mode in Status Bar (#28277)
+				// display remote production mode in Status Bar
 				statusStripStatusLabelClient.Text = _doc.RemoteProductionMode ?
 					Properties.Resources.RemoteProductionMode + "   " + GetCashDeskInfo() : 
 					GetCashDeskInfo();
 				IsRemoteMode = _doc.RemoteProductionMode;
 				if (IsRemoteMode)
 				{
-					//#64915 - Remote ticket cancellation, vmi#169460, vmi#169507, 169509 and 169510
+					// Remote ticket cancellation
 					_doc.SetWasRemoteModeActiveInThePast();
 				}
 			}
@@ -567,7 +567,7 @@ namespace TorvoZo.OposCashDesk
 			}
 			catch
 			{
-				//#90677: application cannot be used because of invalid configuration, decativate some buttons and not automatically reenable at ConfigChanged later after each key stroke
+				// application cannot be used because of invalid configuration, decativate some buttons and not automatically reenable at ConfigChanged later after each key stroke
 				SetConfigurationValid(false);
 			}
 		}
