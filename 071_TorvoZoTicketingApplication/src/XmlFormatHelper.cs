@@ -1012,7 +1012,7 @@ namespace TorvoZo.TicketingApplication
 
             // OrderEntries must really be a List for this cast. Sorting changes the order inside
             // cancelationOrder itself.
-            if (IsDetailedOrder(cancelationOrder)) // TIC-256
+            if (IsDetailedOrder(cancelationOrder))
             {
                 ((List<TicketHandlingOrderEntry>)cancelationOrder.OrderEntries).Sort(SortOrderEntry);
 
@@ -1240,7 +1240,7 @@ namespace TorvoZo.TicketingApplication
         }
 
         /// <summary>
-        /// TIC-217: Gets the list of results matching the order entry.
+        /// Gets the list of results matching the order entry.
         /// </summary>
         /// <param name="startIdx">Order entry start index.</param>
         /// <param name="result">Result entries to search in.</param>
