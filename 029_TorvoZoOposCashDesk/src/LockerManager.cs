@@ -90,7 +90,7 @@ internal class LockerManager
             if ( lockerTicketOrderItem == null )
                 return;
 
-            List< string > ReservationNumbers = new List< string >();
+            List< string > reservationNumbers = new List< string >();
             foreach ( TicketItemBase ticketItem in lockerTicketOrderItem.TicketItems )
             {
                 foreach ( TicketItem assignedTicketItem in ticketItem.AssignedTicketItems )
@@ -102,13 +102,13 @@ internal class LockerManager
                         {
                             // Must match the name and key written by AddLockerAttributes.
                             if ( attributeInstance.Name == "LockerNumber" && attributeInstance.Key == "ItemNo" )
-                                ReservationNumbers.Add( attributeInstance.Value.ToString() );
+                                reservationNumbers.Add( attributeInstance.Value.ToString() );
                         }
                     }
                 }
             }
 
-            foreach ( string reservationNumber in ReservationNumbers )
+            foreach ( string reservationNumber in reservationNumbers )
             {
                 // Failures are only traced so that one failed release does not stop the remaining
                 // ones.
