@@ -1,1082 +1,1319 @@
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.IO;
-using System.Text;
-using System.Windows.Forms;
-using System.Xml;
-using System.Xml.Serialization;
-using Microsoft.Win32;
-using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.DataCarriers;
-using TorvoZo.Oss.Devices.Properties;
-using TorvoZo.Common.Trace;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
-
 namespace TorvoZo.Oss.Devices
 {
+    using System;
+    using TorvoZo.Oss.Common;
+    using TorvoZo.Oss.DataCarriers;
+	using System.Drawing.Printing;
+	using System.Windows.Forms;
+	using System.Drawing;
+	using System.Collections.Generic;
+
+
     public partial class CoderSimulatorForm : Form
     {
-        #region ComboBoxItem
+		#region Private Fields
 
-        /// <summary>
-        /// Wraps a position so the combo boxes show TicketPosition.ToString() as the item text.
-        /// </summary>
-        public class ComboBoxItem
+		private CoderSimulatorDevice _coderSimulator;
+		private volatile bool _handleCreated;
+		private bool _autoSave;
+		private bool _loaded;
+		private string _currentIdFileName;
+
+		private List<Bitmap> _imprints = new List<Bitmap>();
+		private int _imprintIndex = -1;
+
+		#endregion
+
+		#region Ctor
+
+		protected override void OnLoad(EventArgs args)
         {
-            public TicketPosition Position
-            {
-                get; set;
-            }
-            
-            public ComboBoxItem(TicketPosition position)
-            {
-                Position = position;
-            }
-            
-            public override string ToString()
-            {
-                return Position.ToString();
-            }
+            base.OnLoad(args);
+        }
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs args)
+		{
+			this.ClearAllImprints();
+			base.OnClosing(args);
+		}
+		private void mniOptions_DropDownOpened(object sender, System.EventArgs args)
+		{
+		}
+
+		#endregion
+
+		#region Public Methods
+
+		public void CloseWindow()
+		{
+			// form may be closed by different threads
+			ControlHelper.UIThread(this, 
+				() =>
+			{
+				this.Close();
+        	});
         }
 
-        #endregion        
-        
-        #region DataCarrierWithImprint Class
+		#endregion
 
-        /// <summary>
-        /// This wrapper is both the saved XML format and the in-process drag payload. XmlSerializer
-        /// takes element names from these public fields, so renaming one stops existing files from
-        /// loading.
-        /// </summary>
-        public class DataCarrierWithImprint
-        {
-            public DataCarrier DataCarrier;
-            public Photo Imprint;
-        }
+		#region Private Methods
 
-        #endregion        
-
-        private CoderSimulatorDevice _coderSimulator;
-        private bool resizing;
-        private volatile bool _handleCreated;
-        private bool _autoSave;
-        private bool _loaded;
-        private string _currentIdFileName;
-
-        public CoderSimulatorForm(CoderSimulatorDevice coderSimulator)
-        {
-            if (coderSimulator == null)
-            {
-                throw new ArgumentNullException("coderSimulator");
-            }
-            InitializeComponent();
-            _coderSimulator = coderSimulator;
-            _coderSimulator.ModelChanged += CoderSimulator_ModelChanged;
-
-            HandleCreated += new EventHandler(CoderSimulatorForm_HandleCreated);
-            HandleDestroyed += new EventHandler(CoderSimulatorForm_HandleDestroyed);
-
-            cmbTicketDectedPosition.Items.Add(new ComboBoxItem(TicketPosition.Manual));
-            // Every list gets a selection here and is a DropDownList, so SelectedItem is never
-            // null in the RaiseTicket*Event casts.
-            cmbTicketDectedPosition.SelectedIndex = 0;
-            
-            cmbTicketInsertedPosition.Items.Add(new ComboBoxItem(TicketPosition.Manual));
-            cmbTicketInsertedPosition.Items.Add(new ComboBoxItem(TicketPosition.External));
-            cmbTicketInsertedPosition.Items.Add(new ComboBoxItem(TicketPosition.Leporello1));
-            cmbTicketInsertedPosition.Items.Add(new ComboBoxItem(TicketPosition.Leporello2));
-            cmbTicketInsertedPosition.SelectedIndex = 0;
-
-            cmbTicketRemovedPosition.Items.Add(new ComboBoxItem(TicketPosition.Front));
-            cmbTicketRemovedPosition.Items.Add(new ComboBoxItem(TicketPosition.Leporello1));
-            cmbTicketRemovedPosition.Items.Add(new ComboBoxItem(TicketPosition.Leporello2));
-            cmbTicketRemovedPosition.SelectedIndex = 0;
-
-            mniOptions.DropDownOpened += new EventHandler(mniOptions_DropDownOpened);
-        }
-        
-        void mniOptions_DropDownOpened(object sender, EventArgs args)
-        {
-        }
-        
-        public void CloseWindow()
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                Close();
-            });
-        }
-        
-        private void CoderSimulatorForm_HandleDestroyed(object sender, EventArgs e)
-        {
-            _handleCreated = false;
-        }
-
-        private void CoderSimulatorForm_HandleCreated(object sender, EventArgs e)
-        {
-            _handleCreated = true;
-        }
-        
-        private void CoderSimulator_ModelChanged(object sender, EventArgs e)
-        {
-            UpdateView();
-        }
-
-        /// <summary>
-        /// Only digits and backspace (char 8) get through key presses, and anything else is
-        /// swallowed with a beep. Pasted text skips KeyPress, so the TextChanged handlers still
-        /// validate.
-        /// </summary>
-        private void AllowOnlyNumericInput(KeyPressEventArgs args)
-        {
-            if ((args.KeyChar < '0') || (args.KeyChar > '9'))
-            {
-                if (args.KeyChar != 8)
-                {
-                    args.Handled = true;
-
-                    System.Media.SystemSounds.Beep.Play();
-                }
-            }
-        }
-
-        private void SetTicketBackground(Identification identification)
-        {
-            // Only DataCarrierDescriptor shows the keycard. Any other identification, null
-            // included, shows the barcode ticket.
-            if (identification is DataCarrierDescriptor)
-            {
-                pbxTicketImprint.BackgroundImage = Resources.TicketTypeKeycard;
-            }
-            else
-            {
-                pbxTicketImprint.BackgroundImage = Resources.TicketTypeBarcode;
-            }
-        }
-
-        private void SetTicketBackgroundImage(Image image)
-        {
-            pbxTicketImprint.BackgroundImage = image;
-        }
-
+		private void CoderSimulatorForm_HandleDestroyed(object sender, EventArgs e)
+		{
+			_handleCreated = false;
+		}
+		private void CoderSimulatorForm_HandleCreated(object sender, EventArgs e)
+		{
+			_handleCreated = true;
+		}  
         private void SetCoder(CoderSimulatorDevice coderSimulatorDevice)
         {
-            // Reassigning SelectedObject rebuilds the grid, so it is skipped when the device is
-            // already shown.
-            if (tbgCoderProperties.SelectedObject != coderSimulatorDevice)
-            {
-                tbgCoderProperties.SelectedObject = coderSimulatorDevice;
-            }
+			// Only reassigned when it differs, so repeated UpdateView calls do not reset the
+			// property grid.
+			if(this.tbgCoderProperties.SelectedObject != coderSimulatorDevice)
+			{
+				this.tbgCoderProperties.SelectedObject = coderSimulatorDevice;
+			}
         }
+		private void SaveDataCarrier()
+        {
+			using (SaveFileDialog dialog = new SaveFileDialog())
+			{
+				dialog.AddExtension = true;
+				dialog.DefaultExt = "xml";
+				dialog.Filter = "Ticket file|*.xml";
+				dialog.FilterIndex = 0;
 
-        private void SaveDataCarrier()
-        {
-			// ReSharper disable UseObjectOrCollectionInitializer
-            using (var dlg = new SaveFileDialog())
-            // ReSharper restore UseObjectOrCollectionInitializer
-            {
-                dlg.AddExtension = true;
-                dlg.DefaultExt = "xml";
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                {
-                    try
-                    {
-                        SaveDataCarrierWithImprint(dlg.FileName);
-                    }
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(this, "Could not save bitmap\n" + ex.Message, "DC Save Error");
-                    }
-                }
-            }
-        }
-        
-        private void SaveImprint()
-        {
-            if (_coderSimulator.Bitmap2 != null)
-            {
-                // ReSharper disable UseObjectOrCollectionInitializer
-                using (var dlg = new SaveFileDialog())
-                // ReSharper restore UseObjectOrCollectionInitializer
-                {
-                    dlg.AddExtension = true;
-                    dlg.DefaultExt = "bmp";
-                    if (dlg.ShowDialog(this) == DialogResult.OK)
-                    {
-                        try
-                        {
-                            // The modal dialog pumps messages, so Bitmap2 can be cleared while it
-                            // is open. That is why it is checked a second time.
-                            if (_coderSimulator.Bitmap2 != null)
-                            {
-                                // ".bmp" is appended to the dialog's name, which already carries
-                                // DefaultExt, so typing "t1" writes "t1.bmp.bmp".
-                                _coderSimulator.Bitmap2.Save(dlg.FileName + ".bmp", ImageFormat.Bmp);
-                            }
-                        }
-                        catch (Exception ex)
-                        {
-                            MessageBox.Show(this, "Could not save bitmap\n" + ex.Message, "Imprint Save Error");
-                        }
-                    }
-                }
-            }
-            else
-            {
-                MessageBox.Show(this, "No imprint found\n", "Save Imprint");
-            }
-        }
+				if (dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+				{
+					try
+					{
+						this.SaveDataCarrierWithImprint(dialog.FileName);
+					}
+					catch (System.Exception ex)
+					{
+						System.Windows.Forms.MessageBox.Show(this, "Could not save bitmap\n" + ex.Message, "DC Save Error");
+					}
+				}
+			}
+      }
+		private void SaveImprint()
+		{
+			if (this.CurrentImprint != null)
+			{
 
-        /// <summary>
-        /// A missing carrier or imprint leaves the matching field null. StreamWriter replaces any
-        /// existing file.
-        /// </summary>
-        private void SaveDataCarrierWithImprint(string fileName)
-        {
-            var dataCarrierWithImprint = new DataCarrierWithImprint();
-            if (_coderSimulator.RecentlyWrittenDataCarrier != null)
-            {
-                dataCarrierWithImprint.DataCarrier = _coderSimulator.RecentlyWrittenDataCarrier;
-            }
-            if (_coderSimulator.Bitmap2 != null)
-            {
-                dataCarrierWithImprint.Imprint = new Photo(_coderSimulator.Bitmap2);
-            }
-            using (var outFile = new StreamWriter(fileName))
-            {
-                var xs = new XmlSerializer(typeof(DataCarrierWithImprint));
-                xs.Serialize(outFile, dataCarrierWithImprint);
-            }
-        }
+				try
+				{
+					using (SaveFileDialog dialog = new SaveFileDialog())
+					{
+						dialog.AddExtension = true;
+						dialog.DefaultExt = "bmp";
 
-        /// <summary>
-        /// DTDs are rejected and no external resources are resolved, for both load attempts.
-        /// </summary>
-        private static XmlReaderSettings CreateSafeReaderSettings()
-        {
-            var settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Prohibit;
-            settings.XmlResolver = null;
-            return settings;
-        }
+						if (dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+						{
+							this.CurrentImprint.Save(dialog.FileName + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+						}
+					}
+				}
+				catch (System.Exception ex)
+				{
+					System.Windows.Forms.MessageBox.Show(this, "Could not save bitmap\n" + ex.Message, "Imprint Save Error");
+				}
+			}
+			else
+			{
+				System.Windows.Forms.MessageBox.Show(this, "No imprint found\n", "Save Imprint");
+			}
+		}
+		private void SaveDataCarrierWithImprint(string fileName)
+		{
 
-        /// <summary>
-        /// Accepts two file layouts: the DataCarrierWithImprint wrapper written by
-        /// SaveDataCarrierWithImprint, or a bare DataCarrier with its imprint in a side file named
-        /// fileName + ".bmp". A loaded carrier always gets ReadRecentlyWrittenDataCarrier switched
-        /// on and a TicketInserted at Manual raised.
-        /// </summary>
-        private void LoadDataCarrier(string fileName)
-        {
-            try
-            {
-                using (var fs = new FileStream(fileName, FileMode.Open))
-                using (var reader = XmlReader.Create(fs, CreateSafeReaderSettings()))
-                {
-                    var xs = new XmlSerializer(typeof(DataCarrierWithImprint));
-                    var dataCarrierWithImprint = (DataCarrierWithImprint)xs.Deserialize(reader);
-                    if (dataCarrierWithImprint.DataCarrier != null)
-                    {
-                        _coderSimulator.RecentlyWrittenDataCarrier = dataCarrierWithImprint.DataCarrier;
-                        _coderSimulator.ReadRecentlyWrittenDataCarrier = true;
-                        SetReadSideToFront(dataCarrierWithImprint.DataCarrier);
-                        mniOptionsReadWrittenDataCarrier.Checked = true;
-                        _coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(TicketPosition.Manual));
-                    }
-                    // The imprint is replaced even when the file held no carrier, and a file
-                    // without an imprint clears Bitmap2.
-                    if (dataCarrierWithImprint.Imprint != null)
-                    {
-                        _coderSimulator.Bitmap2 = (Bitmap)dataCarrierWithImprint.Imprint.Image;
-                    }
-                    else
-                    {
-                        _coderSimulator.Bitmap2 = null;
-                    }
-                }
-            }
-            // ReSharper disable EmptyGeneralCatchClause
-            catch
-            {
-                // Any exception from the block above ends up here, not only a wrapper mismatch.
-                // The file is then read again from the start as a bare DataCarrier.
-                try
-                {
-                    using (var fs = new FileStream(fileName, FileMode.Open))
-                    using (var reader = XmlReader.Create(fs, CreateSafeReaderSettings()))
-                    {
-                        var xs = new XmlSerializer(typeof(DataCarrier));
-                        var dataCarrier = (DataCarrier)xs.Deserialize(reader);
-                        SetReadSideToFront(dataCarrier);
-                        _coderSimulator.RecentlyWrittenDataCarrier = dataCarrier;
-                    }
-                    try
-                    {
-                        // Example: for "t1.xml" the imprint is read from "t1.xml.bmp". If that
-                        // file is missing or unreadable, Bitmap2 is cleared and loading goes on.
-                        var bitmap = (Bitmap)Image.FromFile(fileName + ".bmp");
-                        _coderSimulator.Bitmap2 = bitmap;
-                    }
-                    catch
-                    {
-                        _coderSimulator.Bitmap2 = null;
-                    }
-                    _coderSimulator.ReadRecentlyWrittenDataCarrier = true;
-                    mniOptionsReadWrittenDataCarrier.Checked = true;
-                    _coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(TicketPosition.Manual));
-                }
-                catch (Exception exception)
-                {
-                    MessageBox.Show("Could not load datacarrier.\n" + exception.Message, "DC Load Error");
-                }
-            }
-            // ReSharper restore EmptyGeneralCatchClause
-        }
-        
-        /// <summary>
-        /// Only BarcodeLayer entries change, and other layer types are left as loaded.
-        /// </summary>
-        private void SetReadSideToFront(DataCarrier dataCarrier)
-        {
-            foreach (var layer in dataCarrier.Layers)
-            {
-                var barcodeLayer = layer as BarcodeLayer;
-                if (barcodeLayer != null)
-                {
-                    barcodeLayer.ReadSide = TicketSide.Front;
-                }
-            }
-        }
+			DataCarrierWithImprint docu = new DataCarrierWithImprint();
+			
+			// The written carrier takes precedence over the read one. If both are null,
+			// DataCarrier stays null in the file.
+			if (_coderSimulator.RecentlyWrittenDataCarrier != null)
+			{
+				docu.DataCarrier = _coderSimulator.RecentlyWrittenDataCarrier;
+			}
+			else if(_coderSimulator.RecentlyReadDataCarrier != null)
+			{
+				docu.DataCarrier = _coderSimulator.RecentlyReadDataCarrier;
+			}
 
-        private void SaveLocationAndSize()
-        {
-            // Until Load has restored the stored bounds, change events come from the designer
-            // layout and from the restore itself. Writing them would overwrite the stored values.
-            if (!_loaded)
-            {
-                return;
-            }
+			// Saves the imprint currently shown, which is not necessarily the newest one.
+			if (this.CurrentImprint != null)
+			{
+				docu.Imprint = new Photo(this.CurrentImprint);
+			}
 
-            // Registry failures are ignored, and the window then reopens at its designer bounds.
-            try
-            {
-                RegistryKey oRegKey = Registry.CurrentUser;
-                RegistryKey cs = oRegKey.CreateSubKey(@"Software\TorvoZo\CoderSimulator");
-                cs.SetValue("PosX", Location.X);
-                cs.SetValue("PosY", Location.Y);
-                cs.SetValue("Width", Size.Width);
-                cs.SetValue("Height", Size.Height);
-                cs.Close();
-                oRegKey.Close();
-            }
-            // ReSharper disable EmptyGeneralCatchClause
-            catch
-            {
-            }
-            // ReSharper restore EmptyGeneralCatchClause
-        }
-        
-        /// <summary>
-        /// Returns the default printer's settings. If no installed printer reports itself as
-        /// default, the last one enumerated is returned, and null when none is installed.
-        /// </summary>
-        private PrinterSettings GetDefaultPrinterSettings()
-        {
-            PrinterSettings selectedPrinter = null;
-            foreach (string sPrinterName in PrinterSettings.InstalledPrinters)
-            {
-                selectedPrinter = new PrinterSettings();
-                selectedPrinter.PrinterName = sPrinterName;
-                if (selectedPrinter.IsDefaultPrinter)
-                {
-                    break;
-                }
-            }
-            return selectedPrinter;
-        }
+			using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fileName))
+			{
+				System.Xml.Serialization.XmlSerializer ser = new  System.Xml.Serialization.XmlSerializer(typeof(DataCarrierWithImprint));
+				ser.Serialize(writer, docu);
+			}
+		}
+		private void LoadDataCarrier(string fileName)
+		{
 
-        /// <summary>
-        /// Null means the user cancelled.
-        /// </summary>
-        private PrinterSettings SelectPrinterSettings()
-        {
-            var dlg = new PrintDialog();
-            if (dlg.ShowDialog() == DialogResult.OK)
-            {
-                return dlg.PrinterSettings;
-            }
-            return null;
-        }
+			// First try the wrapper format (data carrier plus imprint). Any failure, including a
+			// file that is plain DataCarrier XML, falls through to the second attempt below.
+			try
+			{
+				using (System.IO.FileStream reader = new  System.IO.FileStream(fileName, System.IO.FileMode.Open))
+				{
+					System.Xml.Serialization.XmlSerializer ser = new  System.Xml.Serialization.XmlSerializer(typeof(DataCarrierWithImprint));
+					DataCarrierWithImprint wrapper = (DataCarrierWithImprint)ser.Deserialize(reader);
+					// Only a wrapper that contains a data carrier turns on reading it back and
+					// raises the insert event. A wrapper with only an imprint just adds the
+					// imprint.
+					if (wrapper.DataCarrier != null)
+					{
+						this._coderSimulator.RecentlyWrittenDataCarrier = wrapper.DataCarrier;
 
-        private void WriteListBoxMessage(string message)
+						this._coderSimulator.ReadRecentlyWrittenDataCarrier = true;
+						// Barcode layers are forced to be read from the front side.
+						this.SetReadSideToFront(wrapper.DataCarrier);
+
+						this.mniOptionsReadWrittenDataCarrier.Checked = true;
+						// A manual insert event is raised so the host reads the loaded carrier.
+						this._coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(TicketPosition.Manual));
+					}
+				
+					if (wrapper.Imprint != null)
+					{
+						this.AddNewImprint((System.Drawing.Bitmap) wrapper.Imprint.Image);
+					}
+
+				}
+			}
+			catch
+			{
+				// no wrapper: just the pure data
+
+				try
+				{
+					using(System.IO.FileStream reader = new System.IO.FileStream(fileName, System.IO.FileMode.Open))
+					{
+						System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(DataCarrier));
+						DataCarrier dataCarrier = (DataCarrier) ser.Deserialize(reader);
+							
+						this.SetReadSideToFront(dataCarrier);
+						this._coderSimulator.RecentlyWrittenDataCarrier = dataCarrier;
+					}
+				
+					try
+					{
+						// AddNewImprint keeps a clone, so disposing the loaded bitmap here leaves
+						// the list intact.
+						using (System.Drawing.Bitmap image = (System.Drawing.Bitmap) System.Drawing.Bitmap.FromFile(fileName + ".bmp"))
+						{
+							this.AddNewImprint(image);
+						}
+					}
+					catch
+					{
+						// No imprint available => no problem
+					}
+
+					// The check mark is kept in step with the simulator flag, as in the wrapper
+					// branch.
+					this._coderSimulator.ReadRecentlyWrittenDataCarrier = true;
+					this.mniOptionsReadWrittenDataCarrier.Checked = true;
+
+					this._coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(TicketPosition.Manual));
+				}
+				catch (System.Exception ex)
+				{
+					System.Windows.Forms.MessageBox.Show("Could not load datacarrier.\n" + ex.Message, "DC Load Error");
+				}
+		
+			}
+      }
+      private void SetReadSideToFront(DataCarrier dataCarrier)
+      {
+			foreach(Layer layer in dataCarrier.Layers)
+			{
+				BarcodeLayer barcodeLayer = layer as BarcodeLayer;
+				if (barcodeLayer != null)
+				{
+					barcodeLayer.ReadSide = TicketSide.Front;
+				}
+			}
+		}
+		private void SaveLocationAndSize()
+		{
+			// Until Load has applied the stored bounds, the Location/Size changes raised by
+			// initialization and by Load itself must not overwrite the registry. Load sets the
+			// location before the size, so a write in between would store a mixed pair.
+			if (!_loaded)
+			{
+				return;
+			}
+			try
+			{
+				using (Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.CurrentUser)
+				{
+					using (Microsoft.Win32.RegistryKey key = localMachine.CreateSubKey("Software\\TorvoZo\\CoderSimulator"))
+					{
+						key.SetValue("PosX", this.Location.X);
+						key.SetValue("PosY", this.Location.Y);
+						key.SetValue("Width", this.Size.Width);
+						key.SetValue("Height", this.Size.Height);
+					}	
+				}
+			}
+			catch
+			{
+				// ignore errors.
+			}
+		}
+
+		#region ICoder Forms
+
+		public void WriteListBoxMessage(string message)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.lsbActions.Items.Add(message);
+
+					// Scrolls so the newest entry is visible.
+					this.lsbActions.TopIndex = this.lsbActions.Items.Count - 1;
+				});
+		}
+		private void UpdateView()
         {
-            ControlHelper.UIThread(this, () =>
-            {
-                lsbActions.Items.Add(message);
-                // Scrolls to the newest entry. The list is trimmed only by the context menu's
-                // Clear.
-                lsbActions.TopIndex = lsbActions.Items.Count - 1;
-            });
-        }
-        
-        private void UpdateView()
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                // Controls are touched only while a window handle exists. Invalidating and message
-                // pumping run regardless.
-                if (_handleCreated)
-                {
-                    SetCoder(_coderSimulator);
-                    // Assigning Text and Checked here raises the TextChanged and CheckedChanged
-                    // handlers below whenever the value differs. Those handlers write the values
-                    // back to _coderSimulator.
-                    btnUseFixSerialNumber.Checked = !_coderSimulator.UseRandomizer;
-                    tbxFixSerialNumber.Enabled = !_coderSimulator.UseRandomizer;
-                    tbxFixSerialNumber.Text = _coderSimulator.FixSerialNumber.ToString();
-                    tbxFixChipId.Enabled = !_coderSimulator.UseRandomizer;
-                    tbxFixChipId.Text = _coderSimulator.FixChipId.ToString();
-                    btnUseRandSerialNumber.Checked = _coderSimulator.UseRandomizer;
-                    tbxRandSerialNumber.Enabled = _coderSimulator.UseRandomizer;
-                    tbxRandSerialNumber.Text = _coderSimulator.RandomSerialNumberTemplate;
-                    tbxRandChipId.Enabled = _coderSimulator.UseRandomizer;
-                    tbxRandChipId.Text = _coderSimulator.RandomChipIdTemplate;
-                    mniOptionsReadWrittenDataCarrier.Checked = _coderSimulator.ReadRecentlyWrittenDataCarrier;
-                    mniDataCarrierAutoSave.Checked = _autoSave;
-                }
-                pbxTicketImprint.Invalidate();
-                // DoEvents processes queued messages so the repaint happens now. Other event
-                // handlers can run before it returns.
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					// Calls arrive from device threads. The volatile flag, set by the handle
+					// events, keeps the controls from being touched before the handle exists or
+					// after it is gone.
+					if (_handleCreated)
+					{
+						this.SetCoder(_coderSimulator);
+
+						//Fix Serial Number
+						this.btnUseFixSerialNumber.Checked = !_coderSimulator.UseRandomizer;
+						this.tbxFixSerialNumber.Enabled = !_coderSimulator.UseRandomizer;
+						// Setting Text fires the TextChanged handlers, which write the same value
+						// back to the simulator.
+						this.tbxFixSerialNumber.Text = _coderSimulator.FixSerialNumber.ToString();
+
+						//Fix ChipId
+						this.tbxFixChipId.Enabled = !_coderSimulator.UseRandomizer;
+						this.tbxFixChipId.Text = _coderSimulator.FixChipId.ToString();
+
+						// Randomized Serial Number
+						this.btnUseRandSerialNumber.Checked = _coderSimulator.UseRandomizer;
+						this.tbxRandSerialNumber.Enabled = _coderSimulator.UseRandomizer;
+						this.tbxRandSerialNumber.Text = _coderSimulator.RandomSerialNumberTemplate;
+
+						//Randomized ChipId
+						this.tbxRandChipId.Enabled = _coderSimulator.UseRandomizer;
+						this.tbxRandChipId.Text = _coderSimulator.RandomChipIdTemplate;
+
+						this.mniOptionsReadWrittenDataCarrier.Checked = _coderSimulator.ReadRecentlyWrittenDataCarrier;
+
+						this.mniDataCarrierAutoSave.Checked = _autoSave;
+					}
+
+			Application.DoEvents();
+        });
+		}
+
+		#endregion
+
+		#region Bitmaps
+
+		private void UpdateImprintIndicatorControls()
+		{
+			// With no imprints both buttons are disabled and the label reads "0 / 0". With 3
+			// imprints at index 0 it reads "1 / 3", and only Next is enabled.
+			bool btnPreviousEnable = _imprints.Count > 0 && _imprintIndex > 0;
+			bool btnNextEnable = _imprints.Count > 0 && _imprintIndex < _imprints.Count - 1;
+ 
+            this.btnPreviousImprint.Enabled = btnPreviousEnable;
+            this.btnNextImprint.Enabled = btnNextEnable; 
+            this.lblImprintIndicator.Text = (_imprintIndex + 1).ToString() + " / " + _imprints.Count.ToString();
+		}
+		private Bitmap CurrentImprint
+		{
+			get
+			{
+				Bitmap currentImprint = null;
+
+				// Null while the list is empty or the index is -1.
+				if (_imprints.Count > 0 && _imprintIndex > -1)
+				{
+					currentImprint = _imprints[_imprintIndex];
+				};
+                return currentImprint;
+			}
+		}
+		private void AddNewImprint(Bitmap imprint)
+		{
+			// A null imprint leaves the list, the index and the display unchanged.
+			if (imprint != null)
+			{
+				// The list keeps its own clone because callers dispose the bitmap they pass in
+				// right after this call (the using blocks in LoadDataCarrier and
+				// ApplyBarcodeLayer).
+				Bitmap clonedImprint = (Bitmap) imprint.Clone();
+				_imprints.Add(clonedImprint);
+
+				// Only the last 10 imprints are kept. Adding an 11th drops and disposes entry 0,
+				// so the count stays 10 and the index lands on 9.
+				if (_imprints.Count > 10)
+				{
+					Bitmap firstImprint = _imprints[0];
+					_imprints.Remove(firstImprint);
+					firstImprint.Dispose();
+					firstImprint = null;
+				}
+
+				// A new imprint always becomes the current one, even if the user had browsed back
+				// to an older one.
+				_imprintIndex = _imprints.Count - 1;
+				this.pbxTicketImprint.Invalidate();
+				UpdateImprintIndicatorControls();
                 Application.DoEvents();
-            });
-        }
+			}
+		}
+		private void ClearAllImprints()
+		{
+			// Cleared before disposing, so the list never holds a disposed bitmap.
+			Bitmap[] imprintList = _imprints.ToArray();
 
-        public void Claim()
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Device claimed.");
-            });
-        }
+			_imprints.Clear();
 
+			foreach (Bitmap imprint in imprintList)
+			{
+				imprint.Dispose();
+			}
+		}
+		private System.Drawing.Bitmap CombineImages(System.Drawing.Image background, System.Drawing.Bitmap imprint)
+		{
+			//Bilder kombinieren
+			System.Drawing.Bitmap combinedBitmap = new System.Drawing.Bitmap(640, 1024, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			combinedBitmap.SetResolution(300, 300);
+
+			System.Drawing.Imaging.ImageAttributes attributs = new System.Drawing.Imaging.ImageAttributes();
+			attributs.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
+			using (System.Drawing.Graphics gs2 = System.Drawing.Graphics.FromImage(combinedBitmap))
+			{
+				gs2.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+				gs2.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+				gs2.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+				gs2.Clear(System.Drawing.Color.White);
+				if (background != null)
+				{
+					gs2.DrawImage(background, new System.Drawing.Rectangle(0, 0, combinedBitmap.Width, combinedBitmap.Height),
+					                          0, 0, background.Width, background.Height, System.Drawing.GraphicsUnit.Pixel, attributs);
+				}
+				if (imprint != null)
+				{
+					gs2.DrawImage(imprint, new System.Drawing.Rectangle(0, 0, combinedBitmap.Width, combinedBitmap.Height),
+					                       0, 0, imprint.Width, imprint.Height, System.Drawing.GraphicsUnit.Pixel, attributs);
+				}
+			}
+			return combinedBitmap;
+		}
+		private void SetTicketBackground(TorvoZo.Oss.Common.Identifications.Identification identification)
+		{
+			// Descriptor and RFID identifications show a keycard; every other identification shows
+			// a barcode ticket.
+			if(identification is TorvoZo.Oss.Common.Identifications.DataCarrierDescriptor || identification is TorvoZo.Oss.Common.Identifications.RfidTicketIdentification)
+			{
+				this.pbxTicketImprint.BackgroundImage = TorvoZo.Oss.Devices.Properties.Resources.TicketTypeKeycard;
+				return;
+			}
+
+			this.pbxTicketImprint.BackgroundImage = Oss.Devices.Properties.Resources.TicketTypeBarcode;
+
+		}
+		private void SetTicketBackgroundImage(System.Drawing.Image image)
+		{
+			this.pbxTicketImprint.BackgroundImage = image;
+		}
+
+		#endregion
+
+		#region LogMessages
+
+		public class ComboBoxItem1 
+		{
+			public ComboBoxItem1(TicketPosition position)
+			{
+				this.Position = position;
+
+			}
+			public TicketPosition Position { get; set; }
+
+			public override string ToString()
+			{
+				return this.Position.ToString();
+			}
+		}
+		public class ComboBoxItem2 
+		{
+			public ComboBoxItem2(DeviceErrorCode errorCode)
+			{
+				this.ErrorCode = errorCode;
+			}
+			public DeviceErrorCode ErrorCode { get; set; }
+
+			public override string ToString()
+			{
+				return ErrorCode.ToString();
+			}
+		}
+
+		#endregion
+
+		#endregion
+
+		#region ICoder      
+
+		public void Claim()
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Device claimed.");
+				});
+     
+		}
         public void Release()
         {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Device released.");
-            });
-        }
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Device released.");
+				});
 
-        public void WriteDataCarrier(DataCarrier dataCarrier)
-        {
-            // Checked before marshalling, so the exception is thrown on the caller's thread.
-            if (dataCarrier == null)
-            {
-                throw new ArgumentNullException("dataCarrier");
-            }
-            ControlHelper.UIThread(this, () =>
-            {
-                SetTicketBackground(dataCarrier.Identification);
-                WriteListBoxMessage("Write DataCarrier: " + dataCarrier.Identification);
-            });
         }
-        
-        public void ClearPrintBuffer()
+      
+		public void WriteDataCarrier(DataCarrier dataCarrier)
         {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Clear Print Buffer");
-            });
-        }
+			if (dataCarrier == null)
+				throw new ArgumentNullException("dataCarrier");
 
-        public void UpdatePrintBuffer(Bitmap imprint)
+			ControlHelper.UIThread(this,
+				() =>
+				{
+					// Identification must be non-null here; it is used both for the log text and
+					// to choose the background.
+					this.WriteListBoxMessage("Write DataCarrier: " + dataCarrier.Identification.ToString());
+
+					//Change Ticket Background
+					this.SetTicketBackground(dataCarrier.Identification);
+
+					// print on the slip, whereever there is something that has to be printed.
+					foreach (BarcodeLayer layer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create))
+					{
+						// Layers without data are skipped, so no unchanged copy of the imprint is
+						// pushed.
+						if (layer.GetData().Length > 0)
+						{
+							this.ApplyBarcodeLayer(layer);
+						}
+					}
+				});
+		}
+		private void ApplyBarcodeLayer(BarcodeLayer barcodeLayer)
+		{
+			// Starts with a blank white 640x1024 slip at 300 dpi, so there is always an imprint to
+			// clone below.
+			if (this.CurrentImprint == null)
+			{
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(640, 1024, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+				{
+					bmp.SetResolution(300, 300);
+				
+					using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+					{
+						g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+						g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+						g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+						g.Clear(System.Drawing.Color.White);
+					}
+
+					this.AddNewImprint(bmp);
+				}
+			}
+
+			// Drawing goes onto a clone, so the previous imprint stays in the history unchanged.
+			// Each barcode layer pushes one new entry. The local clone can be disposed because
+			// AddNewImprint keeps its own copy.
+			using (Bitmap currentImprint = (Bitmap) this.CurrentImprint.Clone())
+			{
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(currentImprint))
+				{
+					// dpi value of the test slip: 300.
+					g.PageUnit = GraphicsUnit.Pixel;
+					// On a Graphics made from a bitmap, DpiX/DpiY are the bitmap's resolution: 300
+					// for the blank slip above, otherwise whatever the pushed imprint carries.
+					float dpiX = g.DpiX;
+					float dpiY = g.DpiY;
+
+					PointF ticketWritePosition = new PointF(1, 63);
+					
+					if (barcodeLayer.WritePosition != null)
+					{
+						ticketWritePosition = new PointF(barcodeLayer.WritePosition.X, barcodeLayer.WritePosition.Y);
+					}
+
+					Point position = new Point();
+					// Converts millimetres to pixels. With the default 1/63 mm at 300 dpi this
+					// gives X = (int)(300 * 1/25.4) = 11 and Y = (int)(300 * 63/25.4) = 744.
+					position.X = (int) (dpiX * (ticketWritePosition.X / 25.4f));
+					position.Y = (int) (dpiY * (ticketWritePosition.Y / 25.4f));
+
+					SizeF ticketWriteSize = new SizeF(53, 10);
+					if (barcodeLayer.WritePosition != null)
+					{
+						ticketWriteSize = new SizeF(barcodeLayer.WritePosition.Width, barcodeLayer.WritePosition.Height);
+					}
+
+					Size size = new Size();
+					// The default 53 x 10 mm gives 625 x 118 px, because the cast truncates 625.98
+					// down to 625.
+					size.Width  = (int) (dpiX * (ticketWriteSize.Width  / 25.4f));
+					size.Height = (int) (dpiY * (ticketWriteSize.Height / 25.4f));
+
+					float angle = 0;
+					if (barcodeLayer.WritePosition != null)
+					{
+						angle = barcodeLayer.WritePosition.Angle;
+					}
+
+					StringAlignment alignment = StringAlignment.Center;
+					if (barcodeLayer.WritePosition != null)
+					{
+						alignment = barcodeLayer.WritePosition.Alignment;
+					}
+
+					Rectangle rectangle;
+					rectangle = new Rectangle();
+					rectangle.X = position.X;
+					rectangle.Y = position.Y;
+					rectangle.Width = size.Width;
+					rectangle.Height = size.Height;
+
+					// The layer bytes are taken as ASCII text for the barcode.
+					String vchData = System.Text.Encoding.ASCII.GetString(barcodeLayer.GetData());
+
+					Barcodes.BarcodeGenerator.Resolution resolution = new Barcodes.BarcodeGenerator.Resolution(dpiX, dpiY);
+					Barcodes.BarcodeGenerator barcodeGenerator = new Barcodes.BarcodeGenerator();
+
+					// The generator gets the size in millimetres together with the resolution,
+					// while the drawing rectangle above is in pixels.
+					using (System.Drawing.Image image = barcodeGenerator.EncodeInterleaved2of5(vchData, resolution, ticketWriteSize, alignment))
+					{
+						TorvoZo.Oss.Common.Ticketing.GraphicsHelper.DrawBitmap(g, image, rectangle, angle, Common.Ticketing.RotationMode.TopLeft);
+					}
+				}
+				this.AddNewImprint(currentImprint);
+			}
+		}
+		public void ClearPrintBuffer()
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Clear Print Buffer");
+					this.AddNewImprint(null);
+				});
+		}
+		public void UpdatePrintBuffer(Bitmap imprint)
         {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Update Print Buffer");
-            });
-        }
-        
-        public void PrintTicket(TicketPrintParams printParams)
-        {
-            ControlHelper.UIThreadInvoke(this, () =>
-            {
-                WriteListBoxMessage("Print Ticket");
-                if (_autoSave)
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Update Print Buffer");
+					this.AddNewImprint(imprint);
+				});
+		}
+		public void PrintTicket(Bitmap imprint, TicketPrintParams printParams)
+		{
+			ControlHelper.UIThreadInvoke(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Print Ticket (with imprint)");
+					this.AddNewImprint(imprint);
+					// The save dialog needs a live window, so auto-save runs only while the handle
+					// exists.
+					if (this._autoSave && _handleCreated)
+					{
+						this.SaveDataCarrier();
+					}
+				});
+		}
+		public void PrintTicket(TicketPrintParams printParams)
+		{
+			ControlHelper.UIThreadInvoke(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Print Ticket");
+					if (this._autoSave && _handleCreated)
+					{
+						this.SaveDataCarrier();
+					}
+				});
+		}
+		public void Transport(TicketPosition source, TicketPosition destination, TransportOptions options)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Transport Ticket to: " + destination.ToString());
+				});
+		}
+		public void ReadDataCarrier(DataCarriers.DataCarrier dataCarrier)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					if (dataCarrier != null)
+					{
+						this.WriteListBoxMessage("Read DataCarrier: " + dataCarrier.Identification.ToString());	
+					}
+				});
+		}
+		public void FeedTicket(TicketPosition feedPosition)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+			{
+				// Only feeds from the leporello positions switch the background; other positions
+				// keep the current one.
+				if (feedPosition == TicketPosition.Leporello1 ||
+                    feedPosition == TicketPosition.Leporello2)
                 {
-                    if (_handleCreated)
-                    {
-                        // Auto-save opens a modal save dialog owned by this form, so it is skipped
-                        // while the form has no window handle.
-                        SaveDataCarrier();
-                    }
+					this.SetTicketBackgroundImage(Oss.Devices.Properties.Resources.TicketTypeBarcode);
                 }
-            });
-        }
-        
-        public void Transport(TicketPosition source, TicketPosition destination, TransportOptions options)
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Transport Ticket to: " + destination);
-            });
-        }
-        
-        public void ReadDataCarrier(DataCarrier dataCarrier)
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Read DataCarrier: " + dataCarrier.Identification);
-            });
-        }
+              
+                this.WriteListBoxMessage("Feed Ticket: " + feedPosition.ToString());
+			});
+		}
+		public void Eject(TicketPosition destination)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Eject Ticket: " + destination.ToString());
+				});
+		}
+		public void SetDefaultEjectPosition(TicketPosition ejectPos)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					this.WriteListBoxMessage("Set Default Eject Position: " + ejectPos.ToString());
+				});
+		}
+		public void EraseTicket(TicketEraseParams eraseParams)
+		{
+			ControlHelper.UIThread(this, 
+				() =>
+				{
+					System.Text.StringBuilder sb = new System.Text.StringBuilder();
+					sb.Append("Erase Ticket: ");
+					sb.Append(eraseParams.ToString());
 
-        public void FeedTicket(TicketFeedParams feedParams)
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                // Only Leporello feeds switch to the barcode background, and other positions keep
-                // the current one.
-                if (feedParams.FeedPosition == TicketPosition.Leporello1 ||
-                    feedParams.FeedPosition == TicketPosition.Leporello2)
-                {
-                    SetTicketBackgroundImage(Resources.TicketTypeBarcode);
-                }
-                WriteListBoxMessage("Feed Ticket: " + feedParams.FeedPosition);
-            });
-        }
-        
-        public void Eject(TicketPosition destination)
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Eject Ticket: " + destination);
-            });
-        }
-        
-        public void EraseTicket(TicketEraseParams eraseParams)
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                var strBuilder = new StringBuilder();
-                strBuilder.Append("Erase Ticket: ");
-                strBuilder.Append(eraseParams.ToString());
-                WriteListBoxMessage(strBuilder.ToString());
-            });
-        }
+					this.WriteListBoxMessage(sb.ToString());
+					this.AddNewImprint(null);
+				});
+		}
 
-        public void OpenShutter()
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Open Shutter");
-            });
-        }
+		public void OpenShutter()
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("Open Shutter");
+				});
+		}
+		public void CloseShutter()
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("Close Shutter");
+				});
+		}
 
-        public void CloseShutter()
-        {
-            ControlHelper.UIThread(this, () =>
-            {
-                WriteListBoxMessage("Close Shutter");
-            });
-        }
-        
-        private void PictureBoxTicket_Paint(object sender, PaintEventArgs e)
-        {
-            // When Filled is true, Bitmap2 must be set, because it is used without a check. It is
-            // stretched over the whole box with white keyed out so the background shows through.
-            if (_coderSimulator.Filled)
-            {
-                var imageAttributes = new ImageAttributes();
-                imageAttributes.SetColorKey(Color.White, Color.White);
-                e.Graphics.DrawImage(_coderSimulator.Bitmap2,
-                                     new Rectangle(0, 0, pbxTicketImprint.Width, pbxTicketImprint.Height),
-                                     0f, 0f, _coderSimulator.Bitmap2.Width, _coderSimulator.Bitmap2.Height,
-                                     GraphicsUnit.Pixel, imageAttributes);
-            }
-        }
-        
-        private void mniOptionsReadWrittenDataCarrier_Click(object sender, EventArgs e)
-        {
-            _coderSimulator.ReadRecentlyWrittenDataCarrier = !_coderSimulator.ReadRecentlyWrittenDataCarrier;
-            mniOptionsReadWrittenDataCarrier.Checked = _coderSimulator.ReadRecentlyWrittenDataCarrier;
-            UpdateView();
-        }
-        
-        private void PictureBoxTicket_Resize(object sender, EventArgs e)
-        {
-            // Assigning Width or Height below raises Resize again, and this flag makes that nested
-            // call return at once instead of recursing.
-            if (resizing)
-            {
-                return;
-            }
-            resizing = true;
-            double x = pbxTicketImprint.Width;
-            double y = pbxTicketImprint.Height;
-            // Keeps the height at 1.56 times the width by shrinking one side, then centres the
-            // box. Example: 200 wide and 250 high gives 1.25, below 1.56, so the width becomes
-            // (int)(250 / 1.56) = 160 and Left becomes (200 - 160) / 2 = 20. At 100 by 200 the
-            // ratio is 2.0, so the height becomes 156 and Left stays 0. A zero width is left
-            // untouched.
-            if (x != 0)
-            {
-                if (y / x < 1.56)
-                {
-                    pbxTicketImprint.Width = (int)(y / 1.56);
-                }
-                else
-                {
-                    pbxTicketImprint.Height = (int)(x * 1.56);
-                }
-                pbxTicketImprint.Left = ((int)x - pbxTicketImprint.Width) / 2;
-            }
-            resizing = false;
-        }
-        
-        private void mniDataCarrierSave_Click(object sender, EventArgs e)
-        {
-            SaveDataCarrier();
-        }
-        
-        private void mniDataCarrierClear_Click(object sender, EventArgs e)
-        {
-            // Only the carrier is cleared, and Bitmap2 keeps the last imprint.
-            _coderSimulator.RecentlyWrittenDataCarrier = null;
-        }
-        
-        private void mniDataCarrierLoad_Click(object sender, EventArgs e)
-        {
-            // ReSharper disable UseObjectOrCollectionInitializer
-            using (var dlg = new OpenFileDialog())
-            // ReSharper restore UseObjectOrCollectionInitializer
-            {
-                dlg.AddExtension = true;
-                dlg.DefaultExt = "xml";
-                // ReSharper disable LocalizableElement
-                dlg.Filter = "Xml-Files (*.xml)|*.xml|All Files (*.*)|*.*";
-                // ReSharper restore LocalizableElement
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                {
-                    LoadDataCarrier(dlg.FileName);
-                }
-            }
-        }
-        
-        private void mniDataCarrierAutoSave_Click(object sender, EventArgs e)
-        {
-            // Held only by this form, so auto-save starts off for every new form and the device
-            // never sees it.
-            _autoSave = !_autoSave;
-			mniDataCarrierAutoSave.Checked = _autoSave;
-        }
-        
-        private void clearToolStripMenuItem1_Click(object sender, EventArgs e)
-        {
-            lsbActions.Items.Clear();
-        }
+		#endregion
 
-        private void CoderSimulatorForm_Load(object sender, EventArgs e)
-        {
-            // ReSharper disable EmptyGeneralCatchClause
+		#region TicketProduction
 
-            try
-            {
-                RegistryKey oRegKey = Registry.CurrentUser;
-                RegistryKey cs = oRegKey.OpenSubKey(@"Software\TorvoZo\CoderSimulator", true);
-                Object x = null;
-                Object y = null;
-                Object width = null;
-                Object height = null;
-                if (cs != null)
-                {
-                    x = cs.GetValue("PosX");
-                    y = cs.GetValue("PosY");
+		public void InitializeTicketProduction(params ProductionParamsBase[] prodParamsList)
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("Initialize Ticket Production");
+				});
+		}
+		public void FinalizeTicketProduction()
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("Finalize Ticket Production");
+				});
+		}
+		public void InitProduction(params ProductionParamsBase[] prodParamsList)
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("Init Ticket Production");
+				});
+		}
+		public void EndProduction()
+		{
+			ControlHelper.UIThread(this, () =>
+				{
+					this.WriteListBoxMessage("End Ticket Production");
+				});
+		}
+
+		#endregion
+
+		#region EventHandler
+
+		private void mniOptionsReadWrittenDataCarrier_Click(object sender, EventArgs e)
+		{
+			// The menu check is taken from the simulator flag, so the two cannot drift apart.
+			_coderSimulator.ReadRecentlyWrittenDataCarrier = !_coderSimulator.ReadRecentlyWrittenDataCarrier;
+			mniOptionsReadWrittenDataCarrier.Checked = _coderSimulator.ReadRecentlyWrittenDataCarrier;
+
+			UpdateView();
+		}
+		private void pbxTicketImprint_Paint(object sender, PaintEventArgs e)
+		{
+			System.Drawing.Bitmap imprint = this.CurrentImprint;
+			if (imprint != null)
+			{
+				System.Drawing.Imaging.ImageAttributes attributs = new System.Drawing.Imaging.ImageAttributes();
+				// White is keyed out so only the printed marks cover the background image.
+				attributs.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
+				e.Graphics.DrawImage(imprint, new System.Drawing.Rectangle(0, 0, this.pbxTicketImprint.Width, this.pbxTicketImprint.Height),
+													   0, 0, imprint.Width, imprint.Height, System.Drawing.GraphicsUnit.Pixel, attributs);
+			}
+		}
+		private void mniDataCarrierSave_Click(object sender, EventArgs e)
+		{
+			this.SaveDataCarrier();
+		}
+		private void mniDataCarrierClear_Click(object sender, EventArgs e)
+		{
+			// Clears only the written carrier; the imprints stay.
+			this._coderSimulator.RecentlyWrittenDataCarrier = null;
+		}
+		private void mniDataCarrierLoad_Click(object sender, EventArgs e)
+		{
+			using(OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.AddExtension = true;
+				dialog.DefaultExt = "xml";
+				dialog.Filter = "Xml-Files (*.xml)|*.xml|All Files (*.*)|*.*";
+
+				if(dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+				{
+					this.LoadDataCarrier(dialog.FileName);
+				}
+			}
+		}
+		private void mniDataCarrierAutoSave_Click(object sender, EventArgs e)
+		{
+			this._autoSave = !this._autoSave;
+			this.mniDataCarrierAutoSave.Checked = this._autoSave;
+		}
+		private void clearToolStripMenuItem1_Click(object sender, EventArgs e)
+		{
+			this.lsbActions.Items.Clear();
+		}
+		private void CoderSimulatorForm_Load(object sender, EventArgs e)
+		{
+			try
+			{
+            Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.CurrentUser;
+				Microsoft.Win32.RegistryKey key = localMachine.OpenSubKey("Software\\TorvoZo\\CoderSimulator", true);
+				object x = null;
+				object y = null;
+				object width = null;
+				object height = null;
+				if (key != null)
+				{
+					x = key.GetValue("PosX");
+					y = key.GetValue("PosY");
+
+                    // On a single monitor, a stored position beyond the primary screen size is
+                    // reset to 10,10 so the window stays reachable.
                     if (SystemInformation.MonitorCount == 1)
                     {
-                        // With one monitor, a stored corner right of or below the primary screen
-                        // is reset to 10,10. A missing or non-integer value throws on the cast,
-                        // and the empty catch then keeps the designer placement.
-                        if ((int) x > SystemInformation.PrimaryMonitorSize.Width ||
-                            (int) y > SystemInformation.PrimaryMonitorSize.Height)
+                        if(((int)x)>SystemInformation.PrimaryMonitorSize.Width || ((int)y)>SystemInformation.PrimaryMonitorSize.Height)
                         {
                             x = 10;
                             y = 10;
                         }
                     }
-                    width = cs.GetValue("Width");
-                    height = cs.GetValue("Height");
-                    cs.Close();
-                }
-                oRegKey.Close();
-                // Setting Location and Size raises LocationChanged and SizeChanged.
-                // SaveLocationAndSize ignores those calls because _loaded is still false at this
-                // point.
-                if (x != null && y != null)
-                {
-                    Location = new Point((int)x, (int)y);
-                }
-                if (width != null && height != null)
-                {
-                    Size = new Size((int)width, (int)height);
-                }
-            }
-            catch
-            {
-            }
 
-            // ReSharper restore EmptyGeneralCatchClause
+					width = key.GetValue("Width");
+					height = key.GetValue("Height");
+					key.Close();
+				}
+				localMachine.Close();
+				// If the key or a value is missing, the designer bounds are kept. Any exception,
+				// such as a value of another type, is ignored, and _loaded is still set
+				// afterwards.
+				if (x != null && y != null)
+					this.Location = new System.Drawing.Point((int) x, (int) y);
+				if (width != null && height != null)
+					this.Size = new System.Drawing.Size((int) width, (int) height);
 
-            _loaded = true;
-        }
-        
+                
+            }
+			catch
+			{
+				// ignore errors.
+			}
+			_loaded = true;
+		}
+        private void CoderSimulatorForm_Shown(object sender, EventArgs args)
+		{
+			UpdateView();
+		}
         private void CoderSimulatorForm_SizeChanged(object sender, EventArgs e)
         {
-            // Only normal-state bounds are stored, so a minimized or maximized window never
-            // replaces the last normal position and size.
-            if (WindowState == FormWindowState.Normal)
+            // Only normal-state bounds are stored, so minimized or maximized geometry never ends
+            // up in the registry.
+            if(this.WindowState == FormWindowState.Normal)
             {
                 SaveLocationAndSize();
             }
         }
-
         private void CoderSimulatorForm_LocationChanged(object sender, EventArgs e)
         {
-            if (WindowState == FormWindowState.Normal)
+            if(this.WindowState == FormWindowState.Normal)
             {
                 SaveLocationAndSize();
             }
         }
-        
-        private void mniDataCarrierPrint_Click(object sender, EventArgs e)
-        {
-            PrinterSettings settings = SelectPrinterSettings();
-            if (settings != null)
-            {
-                // ReSharper disable UseObjectOrCollectionInitializer
-                using (var document = new PrintDocument())
-                // ReSharper restore UseObjectOrCollectionInitializer
-                {
-                    document.PrinterSettings = settings;
-                    document.PrintPage += PrintDoc_PrintPage;
-                    document.Print();
-                }
-            }
-        }
-        
-        private void PrintDoc_PrintPage(object sender, PrintPageEventArgs args)
-        {
-            var imageAttributes = new ImageAttributes();
-            // White is keyed out, so only non-white imprint pixels cover the background.
-            imageAttributes.SetColorKey(Color.White, Color.White);
-            // With PageUnit set to millimetres these give the ticket size on paper. The int casts
-            // truncate it to 54 by 85 mm.
-            const Single width = 54.0f;
-            const Single height = 85.7f;
-            int printWidth = (int)width;
-            int printHeight = (int)height;
-            args.Graphics.PageUnit = GraphicsUnit.Millimeter;
-            // Drawing on a copy keeps the overlay from altering the background shown in
-            // pbxTicketImprint.
-            var image = new Bitmap(pbxTicketImprint.BackgroundImage);
-            using (Graphics g = Graphics.FromImage(image))
-            {
-                if (_coderSimulator.Bitmap2 != null)
-                {
-                    g.DrawImage(_coderSimulator.Bitmap2,
-                                new Rectangle(0, 0, image.Width, image.Height),
-                                0f, 0f, _coderSimulator.Bitmap2.Width, _coderSimulator.Bitmap2.Height,
-                                GraphicsUnit.Pixel, imageAttributes);
-                }
-            }
-            args.Graphics.DrawImage(image,
-                                    new Rectangle(0, 0, printWidth, printHeight),
-                                    0f, 0f, image.Width, image.Height,
-                                    GraphicsUnit.Pixel, imageAttributes);
-            // Every print job is a single page.
-            args.HasMorePages = false;
-        }
-        
-        private void mniDataCarrierPrintPreview_Click(object sender, EventArgs e)
-        {
-            // Preview uses the default printer without asking. With no printers installed, nothing
-            // is shown.
-            PrinterSettings settings = GetDefaultPrinterSettings();
-            if (settings != null)
-            {
-                // ReSharper disable UseObjectOrCollectionInitializer
-                using (var document = new PrintDocument())
-                // ReSharper restore UseObjectOrCollectionInitializer
-                {
-                    document.PrinterSettings = settings;
-                    document.PrintPage += PrintDoc_PrintPage;
-                    // ReSharper disable UseObjectOrCollectionInitializer
-                    using (var printDialog = new PrintPreviewDialog())
-                    // ReSharper restore UseObjectOrCollectionInitializer
-                    {
-                        printDialog.TopLevel = true;
-                        printDialog.ShowInTaskbar = true;
-                        printDialog.Document = document;
-                        printDialog.PrintPreviewControl.BackgroundImage = pbxTicketImprint.BackgroundImage;
-                        printDialog.ShowDialog();
-                    }
-                }
-            }
-        }
-        
-        private void RaiseTicketDetectedEvent()
-        {
-            var position = ((ComboBoxItem)cmbTicketDectedPosition.SelectedItem).Position;
-            _coderSimulator.RaiseTicketDetected(new TicketDetectedEventArgs(position));
-            WriteListBoxMessage("Event \"Ticket Detected\"  with value  '" + position + "'  raised.");
-        }
-        
-        private void btnRaiseTicketDetected_Click(object sender, EventArgs e)
-        {
-            RaiseTicketDetectedEvent();
-        }
-        
-        private void mniEventsRaiseTicketDetected_Click(object sender, EventArgs e)
-        {
-            RaiseTicketDetectedEvent();
-        }
-        
-        private void RaiseTicketInsertedEvent()
-        {
-            var position = ((ComboBoxItem)cmbTicketInsertedPosition.SelectedItem).Position;
-            _coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(position));
-            WriteListBoxMessage("Event \"Ticket Inserted\"  with value  '" + position + "'  raised.");
-        }
-        
-        private void btnRaiseTicketInserted_Click(object sender, EventArgs e)
-        {
-            RaiseTicketInsertedEvent();
-        }
-        
-        private void mniEventsRaiseTicketInserted_Click(object sender, EventArgs e)
-        {
-            RaiseTicketInsertedEvent();
-        }
-        
-        private void RaiseTicketRemovedEvent()
-        {
-            var position = ((ComboBoxItem)cmbTicketRemovedPosition.SelectedItem).Position;
-            _coderSimulator.RaiseTicketRemoved(new TicketRemovedEventArgs(position));
-            WriteListBoxMessage("Event \"Ticket Removed\"  with value  '" + position + "'  raised.");
-        }
-        
-        private void btnRaiseTicketRemoved_Click(object sender, EventArgs e)
-        {
-            RaiseTicketRemovedEvent();
-        }
-        
-        private void mniEventsRaiseTicketRemoved_Click(object sender, EventArgs e)
-        {
-            RaiseTicketRemovedEvent();
-        }
-        
-        private void propertyGridCoder_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
-        {
-        }
+		private System.Drawing.Printing.PrinterSettings GetDefaultPrinterSettings()
+		{
+			PrinterSettings printerSettings = null;
 
-        private void btnPowerStateOnline_Click(object sender, EventArgs e)
-        {
-            // Raised on every Click, so clicking the already checked button raises the event
-            // again.
-            _coderSimulator.RaisePowerStateChanged(new PowerStateChangedEventArgs(this, 
-                                                                                  PowerState.Online));
-            WriteListBoxMessage("Event \"Power State Changed\" with value  'Online'  raised.");
-        }
+			// Returns the default printer. If none is flagged as default, the last installed one
+			// is returned; with no printers, null, and the preview is skipped.
+			foreach (string printerName in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+			{
+				printerSettings = new System.Drawing.Printing.PrinterSettings();
+				printerSettings.PrinterName = printerName;
 
-        private void btnPowerStateOffline_Click(object sender, EventArgs e)
-        {
-            _coderSimulator.RaisePowerStateChanged(new PowerStateChangedEventArgs(this, 
-                                                                                  PowerState.OffOrOffline));
-            WriteListBoxMessage("Event \"Power State Changed\" with value  'OffOrOffline'  raised.");
-        }
+				if (printerSettings.IsDefaultPrinter)
+				{
+					break;
+				}
+			}
+			return printerSettings;
+		}
+		private System.Drawing.Printing.PrinterSettings SelectPrinterSettings()
+		{
+			PrintDialog pd = new PrintDialog();
+			 if(pd.ShowDialog() == DialogResult.OK)
+			 {
+				
+				 PrinterSettings printerSetting = pd.PrinterSettings;
+				 
+				return printerSetting;
+			 }
+			  
+			return null;
+		}
+		private void mniDataCarrierPrint_Click(object sender, EventArgs e)
+		{
+			PrinterSettings printerSetting = this.SelectPrinterSettings();
+			if(printerSetting != null)
+			{
+				using (System.Drawing.Printing.PrintDocument printDoc = new System.Drawing.Printing.PrintDocument())
+				{
+					printDoc.PrinterSettings = printerSetting;
+					printDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.PrintDoc_PrintPage);
+					printDoc.Print();
+				}
+			}
+		}
+		private void PrintDoc_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs args)
+		{
+			System.Drawing.Imaging.ImageAttributes attributs = new System.Drawing.Imaging.ImageAttributes();
+			attributs.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
 
-        private void pnlTicketImprint_DragEnter(object sender, DragEventArgs e)
-        {
-            // The typed wrapper is preferred over a file list. With neither, Effect stays None and
-            // the drop is refused.
-            if (e.Data.GetDataPresent(typeof(DataCarrierWithImprint)))
-            {
-                e.Effect = DragDropEffects.Copy;
-            }
-            else if (e.Data.GetDataPresent(DataFormats.FileDrop))
-            {
-                e.Effect = DragDropEffects.Link;
-            }
-        }
+			float slipWidthInMm = 54.0f;
+			float slipHeightInMm = 85.7f;
+			int slipWidthInPxA5 = (int)slipWidthInMm;
+			int slipHeigthInPxA5 = (int)slipHeightInMm;
 
-        private void pnlTicketImprint_DragDrop(object sender, DragEventArgs e)
-        {
-            var dataObject = e.Data.GetData(typeof(DataCarrierWithImprint));
-            var dataCarrierWithImprint = dataObject as DataCarrierWithImprint;
-            // Unlike LoadDataCarrier, this path neither resets barcode read sides nor raises
-            // TicketInserted. A wrapper without a carrier clears RecentlyWrittenDataCarrier.
-            if (dataCarrierWithImprint != null)
-            {
-                _coderSimulator.RecentlyWrittenDataCarrier = dataCarrierWithImprint.DataCarrier;
-                _coderSimulator.Bitmap2 = dataCarrierWithImprint.Imprint != null
-                                              ? (Bitmap)dataCarrierWithImprint.Imprint.Image
-                                              : null;
-            }
-            else
-            {
-                // ReSharper disable once UnusedVariable
-                var formats = e.Data.GetFormats();
-                var oData = e.Data.GetData(DataFormats.FileDrop);
-                if (oData != null)
-                {
-                    var strings = (Array)oData;
-                    // ReSharper disable once UseIndexedProperty
-                    // ReSharper disable once LoopCanBeConvertedToQuery
-                    foreach (string str in strings)
-                    {
-                        // Only the first dropped file is loaded.
-                        LoadDataCarrier(str);
-                        break;
-                    }
-                }
-            }
-        }
-        
-        private void pbxTicketImprint_MouseDown(object sender, MouseEventArgs e)
-        {
-            if (_coderSimulator.RecentlyWrittenDataCarrier != null)
-            {
-                var identification = _coderSimulator.RecentlyWrittenDataCarrier.Identification.ToString();
-                // The temp file is named after the identification text, so dragging the same
-                // ticket again overwrites it.
-                _currentIdFileName = Path.Combine(Path.GetTempPath(), identification + ".xml");
-                SaveDataCarrierWithImprint(_currentIdFileName);
-                // Offers a file path for other applications and the typed wrapper for this form.
-                // DoDragDrop returns only when the drag ends.
-                var dataObject = new DataObject();
-                dataObject.SetData(DataFormats.FileDrop, new[] { _currentIdFileName });
-                var dataCarrierWithImprint = new DataCarrierWithImprint();
-                dataCarrierWithImprint.DataCarrier = _coderSimulator.RecentlyWrittenDataCarrier;
-                if (_coderSimulator.Bitmap2 != null)
-                {
-                    dataCarrierWithImprint.Imprint = new Photo(_coderSimulator.Bitmap2);
-                }
-                dataObject.SetData(dataCarrierWithImprint);
-                pnlTicketImprint.DoDragDrop(dataObject, DragDropEffects.All);
-            }
-        }
+			// Millimetre page units make the target 54 x 85 mm, since the casts above truncate
+			// 85.7 to 85.
+			args.Graphics.PageUnit = GraphicsUnit.Millimeter;
 
-        private void pnlTicketImprint_QueryContinueDrag(object sender, QueryContinueDragEventArgs args)
-        {
-            if (args.Action == DragAction.Cancel)
-            {
-                if (!string.IsNullOrEmpty(_currentIdFileName))
-                {
-                    if (File.Exists(_currentIdFileName))
-                    {
-                    }
-                }
-            }
-        }
-        
-        private void saveImprintToolStripMenuItem_Click(object sender, EventArgs args)
-        {
-            SaveImprint();
-        }
-        
-        private void CoderSimulatorForm_Shown(object sender, EventArgs args)
-        {
-            UpdateView();
-        }
-        
-        private void tbxFixSerialNumber_KeyPress(object sender, KeyPressEventArgs args)
-        {
-            AllowOnlyNumericInput(args);
-        }
+            // Draws on a copy so the shared resource image used as background is never modified.
+            using (Bitmap printBitmap = new Bitmap(this.pbxTicketImprint.BackgroundImage))
+			{
+				using (System.Drawing.Graphics gs2 = System.Drawing.Graphics.FromImage(printBitmap))
+				{
+					if (this.CurrentImprint != null)
+					{
+
+						// The white colour key makes blank imprint pixels transparent, so the
+						// ticket background shows through.
+						gs2.DrawImage(this.CurrentImprint,
+							new System.Drawing.Rectangle(0, 0, printBitmap.Width, printBitmap.Height),
+							0,
+							0,
+							CurrentImprint.Width,
+							CurrentImprint.Height,
+							GraphicsUnit.Pixel,
+							attributs);
+					}
+				}
+
+				args.Graphics.DrawImage(printBitmap,
+							new System.Drawing.Rectangle(0, 0, slipWidthInPxA5, slipHeigthInPxA5),
+							0,
+							0,
+							printBitmap.Width,
+							printBitmap.Height,
+							GraphicsUnit.Pixel,
+							attributs);
+
+				args.HasMorePages = false;
+			}
+            
+		}
+		private void mniDataCarrierPrintPreview_Click(object sender, EventArgs e)
+		{
+			PrinterSettings printerSetting = this.GetDefaultPrinterSettings();
+			if(printerSetting != null)
+			{
+				using (System.Drawing.Printing.PrintDocument printDoc = new  System.Drawing.Printing.PrintDocument())
+				{
+					printDoc.PrinterSettings = printerSetting;
+					printDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.PrintDoc_PrintPage);
+
+					using(System.Windows.Forms.PrintPreviewDialog dlg = new System.Windows.Forms.PrintPreviewDialog())
+					{
+						dlg.TopLevel = true;
+						dlg.ShowInTaskbar = true;
+						dlg.Document = printDoc;
+						// The preview control shows the ticket background behind the page.
+						dlg.PrintPreviewControl.BackgroundImage = this.pbxTicketImprint.BackgroundImage;
+						dlg.ShowDialog();
+					}
+				}
+			}
+		}
+		private void RaiseTicketInsertedEvent()
+		{
+            // The constructor selects index 0, so SelectedItem is set and is a ComboBoxItem1.
+            TicketPosition position = ((ComboBoxItem1) cmbTicketInsertedPosition.SelectedItem).Position;
+			_coderSimulator.RaiseTicketInserted(new TicketInsertedEventArgs(position));
+			WriteListBoxMessage("Event \"Ticket Inserted\"  with value  '" + position.ToString() + "'  raised.");
+		}
+		private void btnRaiseTicketInserted_Click(object sender, EventArgs e)
+		{
+			RaiseTicketInsertedEvent();
+		}
+		private void mniEventsRaiseTicketInserted_Click(object sender, EventArgs e)
+		{
+			RaiseTicketInsertedEvent();
+		}
+		private void RaiseTicketRemovedEvent()
+		{
+            TicketPosition position = ((ComboBoxItem1) cmbTicketRemovedPosition.SelectedItem).Position;
+			_coderSimulator.RaiseTicketRemoved(new TicketRemovedEventArgs(position));
+			WriteListBoxMessage("Event \"Ticket Removed\"  with value  '" + position.ToString() + "'  raised.");
+		}
+		private void btnRaiseTicketRemoved_Click(object sender, EventArgs e)
+		{
+			RaiseTicketRemovedEvent();
+		}
+		private void mniEventsRaiseTicketRemoved_Click(object sender, EventArgs e)
+		{
+			RaiseTicketRemovedEvent();
+		}
+		private void propertyGridCoder_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+		{
+		}
+		private void btnPowerStateOnline_Click(object sender, EventArgs e)
+		{
+			_coderSimulator.RaisePowerStateChanged(new PowerStateChangedEventArgs(this, PowerState.Online));
+			WriteListBoxMessage("Event \"Power State Changed\" with value  'Online'  raised.");
+		}
+		private void btnPowerStateOffline_Click(object sender, EventArgs e)
+		{
+			_coderSimulator.RaisePowerStateChanged(new PowerStateChangedEventArgs(this, PowerState.OffOrOffline));
+			WriteListBoxMessage("Event \"Power State Changed\" with value  'OffOrOffline'  raised.");
+		}
+
+		private void pnlTicketImprint_DragEnter(object sender, DragEventArgs e)
+		{
+			// An in-process carrier object is copied; dropped files are accepted as links.
+			if (e.Data.GetDataPresent(typeof(CoderSimulatorForm.DataCarrierWithImprint)))
+			{
+				e.Effect = DragDropEffects.Copy;
+			}
+			else if (e.Data.GetDataPresent(DataFormats.FileDrop))
+			{
+				e.Effect = DragDropEffects.Link;
+			}
+		}
+		private void pnlTicketImprint_DragDrop(object sender, DragEventArgs args)
+		{
+			DataCarrierWithImprint dataCarrier = args.Data.GetData(typeof(DataCarrierWithImprint)) as DataCarrierWithImprint;
+			if(dataCarrier != null)
+			{
+				_coderSimulator.RecentlyWrittenDataCarrier = dataCarrier.DataCarrier;
+				if (dataCarrier.Imprint != null)
+				{
+					this.AddNewImprint((Bitmap) dataCarrier.Imprint.Image);
+				}
+			}
+			else
+			{
+				string[] formats = args.Data.GetFormats();
+				Array o = (Array) args.Data.GetData(DataFormats.FileDrop);
+
+				if (o != null)
+				{
+					// Only the first dropped file is loaded; the rest are ignored.
+					foreach (string fileName in o)
+					{
+						// No filter in place. We will try and see.
+						this.LoadDataCarrier(fileName);
+						return;
+					}
+				}
+			}
+		}
+		private void pbxTicketImprint_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (_coderSimulator.RecentlyWrittenDataCarrier != null)
+			{
+				string ticketId = _coderSimulator.RecentlyWrittenDataCarrier.Identification.ToString();
+
+				this._currentIdFileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), ticketId + ".xml");
+				SaveDataCarrierWithImprint(this._currentIdFileName);
+
+				DataObject data = new DataObject();
+				data.SetData(DataFormats.FileDrop, new string[] {this._currentIdFileName});
+            
+				DataCarrierWithImprint dataCarrier = new DataCarrierWithImprint();
+				dataCarrier.DataCarrier = _coderSimulator.RecentlyWrittenDataCarrier;
+				if (this.CurrentImprint != null)
+				{
+					dataCarrier.Imprint = new Photo((Image)this.CurrentImprint);
+				}
+				
+				data.SetData(dataCarrier);
+				
+				this.pnlTicketImprint.DoDragDrop(data, DragDropEffects.Scroll | DragDropEffects.Copy | DragDropEffects.Move);
+			}
+		}
+		private void pnlTicketImprint_QueryContinueDrag(object sender, QueryContinueDragEventArgs args)
+		{
+			if (args.Action == DragAction.Cancel && !string.IsNullOrEmpty(this._currentIdFileName))
+			{
+				// Deleting the temporary file does not work always. There seems to be a timing problem:
+				// after the deletion still the 'File Not Found' dialog pops up. The file is therefore kept.
+				System.IO.File.Exists(this._currentIdFileName);
+			}
+		}
+
+		private void saveImprintToolStripMenuItem_Click(object sender, System.EventArgs args)
+		{
+		  this.SaveImprint();
+		}
 
         private void tbxFixSerialNumber_TextChanged(object sender, EventArgs e)
         {
-            // Parse only checks that the text is an unsigned 64-bit number, and the text itself is
-            // what gets stored. Empty text, or "18446744073709551616" (one past the maximum),
-            // throws, shows the message and leaves FixSerialNumber unchanged.
             try
             {
-                // ReSharper disable once UnusedVariable
-                var toCheck = UInt64.Parse(tbxFixSerialNumber.Text);
+                // The parse only validates; the text itself is stored. For example "0012" is kept
+                // with its leading zeros, while "12a" or an empty box shows a message and restores
+                // the last stored value.
+                decimal.Parse(tbxFixSerialNumber.Text);
                 _coderSimulator.FixSerialNumber = tbxFixSerialNumber.Text;
             }
-            catch(Exception exception)
+            catch (Exception ex)
             {
-                MessageBox.Show(exception.Message);
+                MessageBox.Show(ex.Message);
+                tbxFixSerialNumber.Text = _coderSimulator.FixSerialNumber;
             }
-        }
-        
-        private void tbxFixChipId_KeyPress(object sender, KeyPressEventArgs args)
-        {
-            AllowOnlyNumericInput(args);
-        }
-        
-        private void tbxFixChipId_TextChanged(object sender, EventArgs e)
-        {
-            uint dimension;
-            // Text that is not a uint, such as "4294967296", clears the box. Clearing raises
-            // TextChanged once more with empty text, which fails again without changing Text, so
-            // the chain stops there and FixChipId keeps its last value.
-            if (uint.TryParse(tbxFixChipId.Text, out dimension))
-            {
-                _coderSimulator.FixChipId = dimension;
-            }
-            else
-            {
-                tbxFixChipId.Text = string.Empty;
-            }
-        }
-        
-        private void tbxRandSerialNumber_TextChanged(object sender, EventArgs e)
-        {
+
+		}
+		private void tbxFixChipId_TextChanged(object sender, EventArgs e)
+		{
+            UInt32 value;
+
+			// Text that is not a UInt32, such as "4294967296" or "-1", empties the box. FixChipId
+			// then keeps its previous value.
+			if (UInt32.TryParse(tbxFixChipId.Text, out value))
+			{
+				_coderSimulator.FixChipId = value;
+			}
+			else
+			{
+				tbxFixChipId.Text = string.Empty;
+			}
+		}
+		private void tbxRandSerialNumber_TextChanged(object sender, EventArgs e)
+		{
             try
             {
                 _coderSimulator.RandomSerialNumberTemplate = tbxRandSerialNumber.Text;
             }
-            catch (Exception exception)
+            catch (Exception ex)
             {
-                MessageBox.Show(exception.Message);
+                MessageBox.Show(ex.Message);
             }
-        }
-
-        private void tbxRandChipId_TextChanged(object sender, EventArgs e)
-        {
+		}
+		private void tbxRandChipId_TextChanged(object sender, EventArgs e)
+		{
             try
             {
                 _coderSimulator.RandomChipIdTemplate = tbxRandChipId.Text;
             }
-            catch (Exception exception)
+            catch (Exception ex)
             {
-                MessageBox.Show(exception.Message);
+                MessageBox.Show(ex.Message);
             }
-        }
+		}
+		private void btnUseRandSerialNumber_CheckedChanged(object sender, System.EventArgs args)
+		{
+			if (btnUseRandSerialNumber.Checked)
+			{
+				_coderSimulator.UseRandomizer = true;
+				UpdateView();
+			}
 
-        private void btnUseRandSerialNumber_CheckedChanged(object sender, EventArgs args)
-        {
-            // Both radio buttons raise CheckedChanged when the choice flips, and only the one
-            // becoming checked acts.
-            if (btnUseRandSerialNumber.Checked)
-            {
-                _coderSimulator.UseRandomizer = true;
-                UpdateView();
+		}
+		private void btnUseFixSerialNumber_CheckedChanged(object sender, System.EventArgs args)
+		{
+			if (btnUseFixSerialNumber.Checked)
+			{
+				_coderSimulator.UseRandomizer = false;
+				UpdateView();
+			}
+		}
+		private void btnNextImprint_Click(object sender, EventArgs e)
+		{
+			if (_imprintIndex < _imprints.Count - 1)
+			{
+				++_imprintIndex;
+				this.pbxTicketImprint.Invalidate();
+                UpdateImprintIndicatorControls();
             }
-        }
+		}
+		private void btnPreviousImprint_Click(object sender, EventArgs e)
+		{
+			if (_imprintIndex > 0)
+			{
+				--_imprintIndex;
+				this.pbxTicketImprint.Invalidate();
+                UpdateImprintIndicatorControls(); 
+            }
+		}
+		private void cbxRaiseException_CheckedChanged(object sender, EventArgs e)
+		{
+            if (DesignMode)
+			{
+				return;
+			}
+			if (cbxRaiseException.Checked)
+			{
+				TryApplyingExceptionSetting();
+			}
+			else
+			{
+				_coderSimulator.ClearAllExceptionSettings();
+			}
+		}
+		private void cmbMethodName_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			TryApplyingExceptionSetting();
+		}
+		private void cmbExceptionError_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			TryApplyingExceptionSetting();
+		}
+		private void TryApplyingExceptionSetting()
+		{
+            if (DesignMode)
+			{
+				return;
+			}
+			// Cleared first, so at most one method/error pair is active at any time.
+			_coderSimulator.ClearAllExceptionSettings();
 
-        private void btnUseFixSerialNumber_CheckedChanged(object sender, EventArgs args)
-        {
-            if (btnUseFixSerialNumber.Checked)
-            {
-                _coderSimulator.UseRandomizer = false;
-                UpdateView();
-            }
+			if (this.cbxRaiseException.Checked)
+			{
+				try
+				{
+					string methodName = (string)this.cmbMethodName.SelectedItem;
+					DeviceErrorCode error = ((ComboBoxItem2)this.cmbExceptionError.SelectedItem).ErrorCode;
+
+					// Nothing is added until a method has been chosen; the method list starts with
+					// no selection.
+					if (!string.IsNullOrEmpty(methodName))
+					{
+						_coderSimulator.AddExceptionSetting(methodName, error);
+					}
+				}
+				catch
+				{
+					// just ignore. 
+					// Late initialization e.g. of comboboxes within GUI logic may raise NullPointer until the box is properly initialized.
+				}
+			}
+		}
+		private void btnPitayaReloadBehaviorReset_Click(object sender, EventArgs e)
+		{
+			if (DesignMode)
+			{
+				return;
+			}
+			if (_coderSimulator.Behavior != null)
+			{
+				_coderSimulator.Behavior.Reset();
+			}
         }
-    }
+		private void cmbBehaviours_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (DesignMode)
+			{
+				return;
+			}
+			// This also runs when the constructor sets SelectedIndex, so the simulator's behavior
+			// is replaced by a fresh instance of the same kind.
+			string behavior = (string)this.cmbBehaviours.SelectedItem;
+			// These strings must match the items added in the constructor. Any other text falls
+			// back to Standard, which sets Behavior to null.
+			if (behavior.Equals("Pitaya Vending"))
+			{
+				_coderSimulator.Behavior = new PitayaStandardBehavior(_coderSimulator);
+				WriteListBoxMessage("New \"Behavior\" applied: 'Pitaya Vending'.");
+			}
+			else if (behavior.Equals("Pitaya Reload"))
+			{
+				_coderSimulator.Behavior = new PitayaReloadDataCarrierBehavior(_coderSimulator);
+				WriteListBoxMessage("New \"Behavior\" applied: 'Pitaya Reload'.");
+			}
+			else
+			{
+				_coderSimulator.Behavior = null;
+				WriteListBoxMessage("New \"Behavior\" applied: 'Standard'.");
+			}
+		}
+		#endregion
+	}
 }

@@ -1,211 +1,33 @@
 namespace TorvoZo.Oss.Devices
 {
-	using System;
-	using TorvoZo.Oss.Common;
+    partial class CoderSimulatorForm
+    {
+        private System.ComponentModel.IContainer components = null;
 
-	public partial class CoderSimulatorForm : System.Windows.Forms.Form
-	{
-		#region Nested Types
-
-		public class DataCarrierWithImprint
-		{
-			public DataCarriers.DataCarrier DataCarrier
-			{ 
-				get;
-				set; 
-			}
-			public Photo Imprint
-			{ 
-				get;
-				set; 
-			}
-		}
-
-		#endregion
-
-		#region Private Fields
-
-		/// <summary>
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.IContainer components = null;
-		private System.Windows.Forms.PictureBox pbxTicketImprint;
-		private System.Windows.Forms.PropertyGrid tbgCoderProperties;
-		private System.Windows.Forms.TabControl tabCtrlCoderSimulator;
-		private System.Windows.Forms.TabPage tpgTicketImprints;
-		private System.Windows.Forms.TabPage tpgCoderProps;
-		private System.Windows.Forms.MenuStrip menuMain;
-		private System.Windows.Forms.ToolStripMenuItem mniOptions;
-		private System.Windows.Forms.ToolStripMenuItem mniOptionsReadWrittenDataCarrier;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrier;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierSave;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierLoad;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierClear;
-		private System.Windows.Forms.TabPage tpgTicketIdentification;
-		private System.Windows.Forms.TextBox tbxFixSerialNumber;
-		private System.Windows.Forms.Label lblFixSerialNumber;
-		private System.Windows.Forms.ToolStripSeparator mniDataCarrierSeparator1;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierAutoSave;
-		private System.Windows.Forms.TextBox tbxFixChipId;
-		private System.Windows.Forms.Label lblFixChipId;
-		private System.Windows.Forms.ContextMenuStrip menuLsbActionContext;
-		private System.Windows.Forms.ToolStripMenuItem clearToolStripMenuItem1;
-		private System.Windows.Forms.ToolStripSeparator mniDataCarrierSeparator2;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierPrint;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierPrintPreview;
-		private System.Windows.Forms.TabPage tpgCoderEvents;
-		private System.Windows.Forms.ToolStripMenuItem mniEvents;
-		private System.Windows.Forms.ToolStripMenuItem mniEventsRaiseTicketInserted;
-		private System.Windows.Forms.ToolStripMenuItem mniEventsRaiseTicketRemoved;
-		private System.Windows.Forms.GroupBox grbPowerState;
-		private System.Windows.Forms.RadioButton btnPowerStateOffline;
-		private System.Windows.Forms.RadioButton btnPowerStateOnline;
-		private System.Windows.Forms.GroupBox gbxTicketRemoved;
-		private System.Windows.Forms.Label lblTicketRemovedPosition;
-		private System.Windows.Forms.ComboBox cmbTicketRemovedPosition;
-		private System.Windows.Forms.Button btnRaiseTicketRemoved;
-		private System.Windows.Forms.GroupBox gbxTicketInserted;
-		private System.Windows.Forms.Label lblTicketInsertedPosition;
-		private System.Windows.Forms.ComboBox cmbTicketInsertedPosition;
-		private System.Windows.Forms.Button btnRaiseTicketInserted;
-		private System.Windows.Forms.ToolStripMenuItem mniDataCarrierSaveImprint;
-		private System.Windows.Forms.ToolStripSeparator mniDataCarrierSeparator3;
-		private System.Windows.Forms.TextBox tbxRandChipId;
-		private System.Windows.Forms.Label lblRandChipId;
-		private System.Windows.Forms.TextBox tbxRandSerialNumber;
-		private System.Windows.Forms.Label lblRandSerialNumber;
-		private System.Windows.Forms.RadioButton btnUseRandSerialNumber;
-		private System.Windows.Forms.RadioButton btnUseFixSerialNumber;
-		private System.Windows.Forms.TabPage tpgActions;
-		private System.Windows.Forms.ListBox lsbActions;
-        private System.Windows.Forms.TableLayoutPanel pnlTicketImprint;
-        private System.Windows.Forms.Button btnPreviousImprint;
-        private System.Windows.Forms.Button btnNextImprint;
-        private System.Windows.Forms.Label lblImprintIndicator;
-        private System.Windows.Forms.TabPage tpgBehavior;
-        private System.Windows.Forms.GroupBox gbxRaiseException;
-        private System.Windows.Forms.Label lblMethodName;
-        private System.Windows.Forms.ComboBox cmbMethodName;
-        private System.Windows.Forms.Label lblError;
-		private System.Windows.Forms.ComboBox cmbExceptionError;
-		private System.Windows.Forms.CheckBox cbxRaiseException;
-		private System.Windows.Forms.Label lblExceptionError;
-		private System.Windows.Forms.GroupBox gbxBehaviours;
-		private System.Windows.Forms.Button btnResetBehaviour;
-		private System.Windows.Forms.Label lblBehaviours;
-		private System.Windows.Forms.ComboBox cmbBehaviours;
-
-		#endregion
-
-		#region Ctor
-
-		public CoderSimulatorForm(CoderSimulatorDevice coderSimulator)
-		{
-			if (coderSimulator == null)
-				throw new ArgumentNullException(nameof(coderSimulator));
-
-			InitializeComponent();
-
-			this.Text = coderSimulator.Configuration.Name;
-			_coderSimulator = coderSimulator;
-			this.HandleCreated += new EventHandler(CoderSimulatorForm_HandleCreated);
-			this.HandleDestroyed += new EventHandler(CoderSimulatorForm_HandleDestroyed);
-
-			//Fill Ticket Inserted Position Combobox
-			this.cmbTicketInsertedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Manual));
-			this.cmbTicketInsertedPosition.Items.Add(new ComboBoxItem1(TicketPosition.External));
-			this.cmbTicketInsertedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Leporello1));
-            this.cmbTicketInsertedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Leporello2));
-			this.cmbTicketInsertedPosition.SelectedIndex = 0;
-
-			//Fill Ticket Removed Position Combobox
-			this.cmbTicketRemovedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Front));
-			this.cmbTicketRemovedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Leporello1));
-            this.cmbTicketRemovedPosition.Items.Add(new ComboBoxItem1(TicketPosition.Leporello2));
-			this.cmbTicketRemovedPosition.SelectedIndex = 0;
-
-			//Fill Methods Name of ICoder-Interface Combobox
-			this.cmbMethodName.Items.Add("Initialize");
-			this.cmbMethodName.Items.Add("Feed");
-			this.cmbMethodName.Items.Add("ReadDataCarrier");
-			this.cmbMethodName.Items.Add("UpdatePrintBuffer");
-			this.cmbMethodName.Items.Add("PrintTicket");
-			this.cmbMethodName.Items.Add("WriteDataCarrier");
-			this.cmbMethodName.Items.Add("Eject");
-
-			//Fill Exception Error Combobox
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.NoDataCarrierRead));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.NoTicket));
-            this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketWithoutCoding));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DeviceInitializationError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DeviceConnectError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DeviceMechanicalError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DeviceOutOfPaper));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DeviceThermoHeadError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DataCarrierReadError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DataCarrierWriteError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.DataCarrierWriteError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketEjectError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketEraseError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketFeedError));
-            this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketJam));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketPrintError));
-			this.cmbExceptionError.Items.Add(new ComboBoxItem2(DeviceErrorCode.TicketTransportError));
-
-			//Fill Behaviour Combobox
-			this.cmbBehaviours.Items.Add("Standard");			
-			this.cmbBehaviours.Items.Add("Pitaya Vending");
-			this.cmbBehaviours.Items.Add("Pitaya Reload");
-
-			if (_coderSimulator.Behavior is PitayaStandardBehavior)
-				this.cmbBehaviours.SelectedIndex = 1;
-			else if (_coderSimulator.Behavior is PitayaReloadDataCarrierBehavior)
-				this.cmbBehaviours.SelectedIndex = 2;
-            else 
-			    this.cmbBehaviours.SelectedIndex = 0;
-
-			// Set ExceptionsMode to false
-			this.cbxRaiseException.Checked = false;
-
-			this.mniOptions.DropDownOpened += new System.EventHandler(this.mniOptions_DropDownOpened);
-
-			UpdateImprintIndicatorControls();
-		}
-
-		#endregion
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
-		#region Component Designer generated code
-		private void InitializeComponent()
+        protected override void Dispose(bool disposing)
         {
-			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CoderSimulatorForm));
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CoderSimulatorForm));
+            this.lsbActions = new System.Windows.Forms.ListBox();
             this.menuLsbActionContext = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.clearToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.pbxTicketImprint = new System.Windows.Forms.PictureBox();
             this.tbgCoderProperties = new System.Windows.Forms.PropertyGrid();
             this.tabCtrlCoderSimulator = new System.Windows.Forms.TabControl();
-            this.tpgTicketImprints = new System.Windows.Forms.TabPage();
+            this.tpgTicketImprint = new System.Windows.Forms.TabPage();
             this.pnlTicketImprint = new System.Windows.Forms.TableLayoutPanel();
-            this.btnPreviousImprint = new System.Windows.Forms.Button();
-            this.btnNextImprint = new System.Windows.Forms.Button();
-            this.lblImprintIndicator = new System.Windows.Forms.Label();
-            this.tpgActions = new System.Windows.Forms.TabPage();
-            this.lsbActions = new System.Windows.Forms.ListBox();
             this.tpgTicketIdentification = new System.Windows.Forms.TabPage();
-            this.btnUseRandSerialNumber = new System.Windows.Forms.RadioButton();
-            this.btnUseFixSerialNumber = new System.Windows.Forms.RadioButton();
             this.tbxRandChipId = new System.Windows.Forms.TextBox();
             this.lblRandChipId = new System.Windows.Forms.Label();
             this.tbxFixChipId = new System.Windows.Forms.TextBox();
@@ -215,6 +37,10 @@ namespace TorvoZo.Oss.Devices
             this.tbxFixSerialNumber = new System.Windows.Forms.TextBox();
             this.lblFixSerialNumber = new System.Windows.Forms.Label();
             this.tpgCoderEvents = new System.Windows.Forms.TabPage();
+            this.grbTicketDetected = new System.Windows.Forms.GroupBox();
+            this.lblTicketDectedPosition = new System.Windows.Forms.Label();
+            this.cmbTicketDectedPosition = new System.Windows.Forms.ComboBox();
+            this.btnRaiseTicketDetected = new System.Windows.Forms.Button();
             this.gbxTicketRemoved = new System.Windows.Forms.GroupBox();
             this.lblTicketRemovedPosition = new System.Windows.Forms.Label();
             this.cmbTicketRemovedPosition = new System.Windows.Forms.ComboBox();
@@ -227,17 +53,6 @@ namespace TorvoZo.Oss.Devices
             this.btnPowerStateOffline = new System.Windows.Forms.RadioButton();
             this.btnPowerStateOnline = new System.Windows.Forms.RadioButton();
             this.tpgCoderProps = new System.Windows.Forms.TabPage();
-            this.tpgBehavior = new System.Windows.Forms.TabPage();
-            this.gbxBehaviours = new System.Windows.Forms.GroupBox();
-            this.btnResetBehaviour = new System.Windows.Forms.Button();
-            this.lblBehaviours = new System.Windows.Forms.Label();
-            this.cmbBehaviours = new System.Windows.Forms.ComboBox();
-            this.gbxRaiseException = new System.Windows.Forms.GroupBox();
-            this.cbxRaiseException = new System.Windows.Forms.CheckBox();
-            this.lblError = new System.Windows.Forms.Label();
-            this.cmbExceptionError = new System.Windows.Forms.ComboBox();
-            this.lblMethodName = new System.Windows.Forms.Label();
-            this.cmbMethodName = new System.Windows.Forms.ComboBox();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.mniDataCarrier = new System.Windows.Forms.ToolStripMenuItem();
             this.mniDataCarrierSave = new System.Windows.Forms.ToolStripMenuItem();
@@ -245,34 +60,40 @@ namespace TorvoZo.Oss.Devices
             this.mniDataCarrierClear = new System.Windows.Forms.ToolStripMenuItem();
             this.mniDataCarrierSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.mniDataCarrierAutoSave = new System.Windows.Forms.ToolStripMenuItem();
-            this.mniDataCarrierSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-            this.mniDataCarrierSaveImprint = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+            this.saveImprintToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mniDataCarrierSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.mniDataCarrierPrint = new System.Windows.Forms.ToolStripMenuItem();
             this.mniDataCarrierPrintPreview = new System.Windows.Forms.ToolStripMenuItem();
             this.mniEvents = new System.Windows.Forms.ToolStripMenuItem();
+            this.mniEventsRaiseTicketDetected = new System.Windows.Forms.ToolStripMenuItem();
             this.mniEventsRaiseTicketInserted = new System.Windows.Forms.ToolStripMenuItem();
             this.mniEventsRaiseTicketRemoved = new System.Windows.Forms.ToolStripMenuItem();
             this.mniOptions = new System.Windows.Forms.ToolStripMenuItem();
             this.mniOptionsReadWrittenDataCarrier = new System.Windows.Forms.ToolStripMenuItem();
-            this.lblExceptionError = new System.Windows.Forms.Label();
+            this.btnUseFixSerialNumber = new System.Windows.Forms.RadioButton();
+            this.btnUseRandSerialNumber = new System.Windows.Forms.RadioButton();
             this.menuLsbActionContext.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbxTicketImprint)).BeginInit();
             this.tabCtrlCoderSimulator.SuspendLayout();
-            this.tpgTicketImprints.SuspendLayout();
+            this.tpgTicketImprint.SuspendLayout();
             this.pnlTicketImprint.SuspendLayout();
-            this.tpgActions.SuspendLayout();
             this.tpgTicketIdentification.SuspendLayout();
             this.tpgCoderEvents.SuspendLayout();
+            this.grbTicketDetected.SuspendLayout();
             this.gbxTicketRemoved.SuspendLayout();
             this.gbxTicketInserted.SuspendLayout();
             this.grbPowerState.SuspendLayout();
             this.tpgCoderProps.SuspendLayout();
-            this.tpgBehavior.SuspendLayout();
-            this.gbxBehaviours.SuspendLayout();
-            this.gbxRaiseException.SuspendLayout();
             this.menuMain.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // lsbActions
+            // 
+            this.lsbActions.ContextMenuStrip = this.menuLsbActionContext;
+            resources.ApplyResources(this.lsbActions, "lsbActions");
+            this.lsbActions.FormattingEnabled = true;
+            this.lsbActions.Name = "lsbActions";
             // 
             // menuLsbActionContext
             // 
@@ -289,12 +110,13 @@ namespace TorvoZo.Oss.Devices
             // 
             // pbxTicketImprint
             // 
-            this.pbxTicketImprint.BackgroundImage = global::TorvoZo.Oss.Devices.Properties.Resources.TicketTypeBon;
+            this.pbxTicketImprint.BackColor = System.Drawing.Color.LightGray;
             resources.ApplyResources(this.pbxTicketImprint, "pbxTicketImprint");
-            this.pnlTicketImprint.SetColumnSpan(this.pbxTicketImprint, 3);
             this.pbxTicketImprint.Name = "pbxTicketImprint";
             this.pbxTicketImprint.TabStop = false;
-            this.pbxTicketImprint.Paint += new System.Windows.Forms.PaintEventHandler(this.pbxTicketImprint_Paint);
+            this.pbxTicketImprint.Paint += new System.Windows.Forms.PaintEventHandler(this.PictureBoxTicket_Paint);
+            this.pbxTicketImprint.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pbxTicketImprint_MouseDown);
+            this.pbxTicketImprint.Resize += new System.EventHandler(this.PictureBoxTicket_Resize);
             // 
             // tbgCoderProperties
             // 
@@ -305,71 +127,34 @@ namespace TorvoZo.Oss.Devices
             // tabCtrlCoderSimulator
             // 
             this.tabCtrlCoderSimulator.AllowDrop = true;
-            this.tabCtrlCoderSimulator.Controls.Add(this.tpgTicketImprints);
-            this.tabCtrlCoderSimulator.Controls.Add(this.tpgActions);
+            this.tabCtrlCoderSimulator.Controls.Add(this.tpgTicketImprint);
             this.tabCtrlCoderSimulator.Controls.Add(this.tpgTicketIdentification);
             this.tabCtrlCoderSimulator.Controls.Add(this.tpgCoderEvents);
             this.tabCtrlCoderSimulator.Controls.Add(this.tpgCoderProps);
-            this.tabCtrlCoderSimulator.Controls.Add(this.tpgBehavior);
             resources.ApplyResources(this.tabCtrlCoderSimulator, "tabCtrlCoderSimulator");
             this.tabCtrlCoderSimulator.Multiline = true;
             this.tabCtrlCoderSimulator.Name = "tabCtrlCoderSimulator";
             this.tabCtrlCoderSimulator.SelectedIndex = 0;
             // 
-            // tpgTicketImprints
+            // tpgTicketImprint
             // 
-            this.tpgTicketImprints.BackColor = System.Drawing.Color.DarkKhaki;
-            this.tpgTicketImprints.Controls.Add(this.pnlTicketImprint);
-            resources.ApplyResources(this.tpgTicketImprints, "tpgTicketImprints");
-            this.tpgTicketImprints.Name = "tpgTicketImprints";
-            this.tpgTicketImprints.UseVisualStyleBackColor = true;
+            this.tpgTicketImprint.BackColor = System.Drawing.Color.DarkKhaki;
+            this.tpgTicketImprint.Controls.Add(this.pnlTicketImprint);
+            resources.ApplyResources(this.tpgTicketImprint, "tpgTicketImprint");
+            this.tpgTicketImprint.Name = "tpgTicketImprint";
+            this.tpgTicketImprint.UseVisualStyleBackColor = true;
             // 
             // pnlTicketImprint
             // 
             this.pnlTicketImprint.AllowDrop = true;
             this.pnlTicketImprint.BackColor = System.Drawing.Color.LightGray;
             resources.ApplyResources(this.pnlTicketImprint, "pnlTicketImprint");
-            this.pnlTicketImprint.Controls.Add(this.btnPreviousImprint, 0, 0);
-            this.pnlTicketImprint.Controls.Add(this.btnNextImprint, 2, 0);
-            this.pnlTicketImprint.Controls.Add(this.lblImprintIndicator, 1, 0);
             this.pnlTicketImprint.Controls.Add(this.pbxTicketImprint, 0, 1);
+            this.pnlTicketImprint.Controls.Add(this.lsbActions, 0, 0);
             this.pnlTicketImprint.Name = "pnlTicketImprint";
             this.pnlTicketImprint.DragDrop += new System.Windows.Forms.DragEventHandler(this.pnlTicketImprint_DragDrop);
             this.pnlTicketImprint.DragEnter += new System.Windows.Forms.DragEventHandler(this.pnlTicketImprint_DragEnter);
             this.pnlTicketImprint.QueryContinueDrag += new System.Windows.Forms.QueryContinueDragEventHandler(this.pnlTicketImprint_QueryContinueDrag);
-            // 
-            // btnPreviousImprint
-            // 
-            resources.ApplyResources(this.btnPreviousImprint, "btnPreviousImprint");
-            this.btnPreviousImprint.Name = "btnPreviousImprint";
-            this.btnPreviousImprint.UseVisualStyleBackColor = true;
-            this.btnPreviousImprint.Click += new System.EventHandler(this.btnPreviousImprint_Click);
-            // 
-            // btnNextImprint
-            // 
-            resources.ApplyResources(this.btnNextImprint, "btnNextImprint");
-            this.btnNextImprint.Name = "btnNextImprint";
-            this.btnNextImprint.UseVisualStyleBackColor = true;
-            this.btnNextImprint.Click += new System.EventHandler(this.btnNextImprint_Click);
-            // 
-            // lblImprintIndicator
-            // 
-            resources.ApplyResources(this.lblImprintIndicator, "lblImprintIndicator");
-            this.lblImprintIndicator.Name = "lblImprintIndicator";
-            // 
-            // tpgActions
-            // 
-            this.tpgActions.Controls.Add(this.lsbActions);
-            resources.ApplyResources(this.tpgActions, "tpgActions");
-            this.tpgActions.Name = "tpgActions";
-            this.tpgActions.UseVisualStyleBackColor = true;
-            // 
-            // lsbActions
-            // 
-            this.lsbActions.ContextMenuStrip = this.menuLsbActionContext;
-            resources.ApplyResources(this.lsbActions, "lsbActions");
-            this.lsbActions.FormattingEnabled = true;
-            this.lsbActions.Name = "lsbActions";
             // 
             // tpgTicketIdentification
             // 
@@ -387,22 +172,6 @@ namespace TorvoZo.Oss.Devices
             this.tpgTicketIdentification.Name = "tpgTicketIdentification";
             this.tpgTicketIdentification.UseVisualStyleBackColor = true;
             // 
-            // btnUseRandSerialNumber
-            // 
-            resources.ApplyResources(this.btnUseRandSerialNumber, "btnUseRandSerialNumber");
-            this.btnUseRandSerialNumber.Checked = true;
-            this.btnUseRandSerialNumber.Name = "btnUseRandSerialNumber";
-            this.btnUseRandSerialNumber.TabStop = true;
-            this.btnUseRandSerialNumber.UseVisualStyleBackColor = true;
-            this.btnUseRandSerialNumber.CheckedChanged += new System.EventHandler(this.btnUseRandSerialNumber_CheckedChanged);
-            // 
-            // btnUseFixSerialNumber
-            // 
-            resources.ApplyResources(this.btnUseFixSerialNumber, "btnUseFixSerialNumber");
-            this.btnUseFixSerialNumber.Name = "btnUseFixSerialNumber";
-            this.btnUseFixSerialNumber.UseVisualStyleBackColor = true;
-            this.btnUseFixSerialNumber.CheckedChanged += new System.EventHandler(this.btnUseFixSerialNumber_CheckedChanged);
-            // 
             // tbxRandChipId
             // 
             resources.ApplyResources(this.tbxRandChipId, "tbxRandChipId");
@@ -419,6 +188,7 @@ namespace TorvoZo.Oss.Devices
             resources.ApplyResources(this.tbxFixChipId, "tbxFixChipId");
             this.tbxFixChipId.Name = "tbxFixChipId";
             this.tbxFixChipId.TextChanged += new System.EventHandler(this.tbxFixChipId_TextChanged);
+            this.tbxFixChipId.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbxFixChipId_KeyPress);
             // 
             // tbxRandSerialNumber
             // 
@@ -441,6 +211,7 @@ namespace TorvoZo.Oss.Devices
             resources.ApplyResources(this.tbxFixSerialNumber, "tbxFixSerialNumber");
             this.tbxFixSerialNumber.Name = "tbxFixSerialNumber";
             this.tbxFixSerialNumber.TextChanged += new System.EventHandler(this.tbxFixSerialNumber_TextChanged);
+            this.tbxFixSerialNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbxFixSerialNumber_KeyPress);
             // 
             // lblFixSerialNumber
             // 
@@ -449,12 +220,41 @@ namespace TorvoZo.Oss.Devices
             // 
             // tpgCoderEvents
             // 
+            this.tpgCoderEvents.Controls.Add(this.grbTicketDetected);
             this.tpgCoderEvents.Controls.Add(this.gbxTicketRemoved);
             this.tpgCoderEvents.Controls.Add(this.gbxTicketInserted);
             this.tpgCoderEvents.Controls.Add(this.grbPowerState);
             resources.ApplyResources(this.tpgCoderEvents, "tpgCoderEvents");
             this.tpgCoderEvents.Name = "tpgCoderEvents";
             this.tpgCoderEvents.UseVisualStyleBackColor = true;
+            // 
+            // grbTicketDetected
+            // 
+            resources.ApplyResources(this.grbTicketDetected, "grbTicketDetected");
+            this.grbTicketDetected.Controls.Add(this.lblTicketDectedPosition);
+            this.grbTicketDetected.Controls.Add(this.cmbTicketDectedPosition);
+            this.grbTicketDetected.Controls.Add(this.btnRaiseTicketDetected);
+            this.grbTicketDetected.Name = "grbTicketDetected";
+            this.grbTicketDetected.TabStop = false;
+            // 
+            // lblTicketDectedPosition
+            // 
+            resources.ApplyResources(this.lblTicketDectedPosition, "lblTicketDectedPosition");
+            this.lblTicketDectedPosition.Name = "lblTicketDectedPosition";
+            // 
+            // cmbTicketDectedPosition
+            // 
+            resources.ApplyResources(this.cmbTicketDectedPosition, "cmbTicketDectedPosition");
+            this.cmbTicketDectedPosition.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbTicketDectedPosition.FormattingEnabled = true;
+            this.cmbTicketDectedPosition.Name = "cmbTicketDectedPosition";
+            // 
+            // btnRaiseTicketDetected
+            // 
+            resources.ApplyResources(this.btnRaiseTicketDetected, "btnRaiseTicketDetected");
+            this.btnRaiseTicketDetected.Name = "btnRaiseTicketDetected";
+            this.btnRaiseTicketDetected.UseVisualStyleBackColor = true;
+            this.btnRaiseTicketDetected.Click += new System.EventHandler(this.btnRaiseTicketDetected_Click);
             // 
             // gbxTicketRemoved
             // 
@@ -543,86 +343,6 @@ namespace TorvoZo.Oss.Devices
             this.tpgCoderProps.Name = "tpgCoderProps";
             this.tpgCoderProps.UseVisualStyleBackColor = true;
             // 
-            // tpgBehavior
-            // 
-            this.tpgBehavior.Controls.Add(this.gbxBehaviours);
-            this.tpgBehavior.Controls.Add(this.gbxRaiseException);
-            resources.ApplyResources(this.tpgBehavior, "tpgBehavior");
-            this.tpgBehavior.Name = "tpgBehavior";
-            this.tpgBehavior.UseVisualStyleBackColor = true;
-            // 
-            // gbxBehaviours
-            // 
-            resources.ApplyResources(this.gbxBehaviours, "gbxBehaviours");
-            this.gbxBehaviours.Controls.Add(this.btnResetBehaviour);
-            this.gbxBehaviours.Controls.Add(this.lblBehaviours);
-            this.gbxBehaviours.Controls.Add(this.cmbBehaviours);
-            this.gbxBehaviours.Name = "gbxBehaviours";
-            this.gbxBehaviours.TabStop = false;
-            // 
-            // btnResetBehaviour
-            // 
-            resources.ApplyResources(this.btnResetBehaviour, "btnResetBehaviour");
-            this.btnResetBehaviour.Name = "btnResetBehaviour";
-            this.btnResetBehaviour.UseVisualStyleBackColor = true;
-            // 
-            // lblBehaviours
-            // 
-            resources.ApplyResources(this.lblBehaviours, "lblBehaviours");
-            this.lblBehaviours.Name = "lblBehaviours";
-            // 
-            // cmbBehaviours
-            // 
-            resources.ApplyResources(this.cmbBehaviours, "cmbBehaviours");
-            this.cmbBehaviours.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbBehaviours.FormattingEnabled = true;
-            this.cmbBehaviours.Name = "cmbBehaviours";
-            this.cmbBehaviours.SelectedIndexChanged += new System.EventHandler(this.cmbBehaviours_SelectedIndexChanged);
-            // 
-            // gbxRaiseException
-            // 
-            resources.ApplyResources(this.gbxRaiseException, "gbxRaiseException");
-            this.gbxRaiseException.Controls.Add(this.cbxRaiseException);
-            this.gbxRaiseException.Controls.Add(this.lblError);
-            this.gbxRaiseException.Controls.Add(this.cmbExceptionError);
-            this.gbxRaiseException.Controls.Add(this.lblMethodName);
-            this.gbxRaiseException.Controls.Add(this.cmbMethodName);
-            this.gbxRaiseException.Name = "gbxRaiseException";
-            this.gbxRaiseException.TabStop = false;
-            // 
-            // cbxRaiseException
-            // 
-            resources.ApplyResources(this.cbxRaiseException, "cbxRaiseException");
-            this.cbxRaiseException.Name = "cbxRaiseException";
-            this.cbxRaiseException.UseVisualStyleBackColor = true;
-            this.cbxRaiseException.CheckedChanged += new System.EventHandler(this.cbxRaiseException_CheckedChanged);
-            // 
-            // lblError
-            // 
-            resources.ApplyResources(this.lblError, "lblError");
-            this.lblError.Name = "lblError";
-            // 
-            // cmbExceptionError
-            // 
-            resources.ApplyResources(this.cmbExceptionError, "cmbExceptionError");
-            this.cmbExceptionError.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbExceptionError.FormattingEnabled = true;
-            this.cmbExceptionError.Name = "cmbExceptionError";
-            this.cmbExceptionError.SelectedIndexChanged += new System.EventHandler(this.cmbExceptionError_SelectedIndexChanged);
-            // 
-            // lblMethodName
-            // 
-            resources.ApplyResources(this.lblMethodName, "lblMethodName");
-            this.lblMethodName.Name = "lblMethodName";
-            // 
-            // cmbMethodName
-            // 
-            resources.ApplyResources(this.cmbMethodName, "cmbMethodName");
-            this.cmbMethodName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbMethodName.FormattingEnabled = true;
-            this.cmbMethodName.Name = "cmbMethodName";
-            this.cmbMethodName.SelectedIndexChanged += new System.EventHandler(this.cmbMethodName_SelectedIndexChanged);
-            // 
             // menuMain
             // 
             this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -641,8 +361,8 @@ namespace TorvoZo.Oss.Devices
             this.mniDataCarrierClear,
             this.mniDataCarrierSeparator1,
             this.mniDataCarrierAutoSave,
-            this.mniDataCarrierSeparator3,
-            this.mniDataCarrierSaveImprint,
+            this.toolStripMenuItem1,
+            this.saveImprintToolStripMenuItem,
             this.mniDataCarrierSeparator2,
             this.mniDataCarrierPrint,
             this.mniDataCarrierPrintPreview});
@@ -678,16 +398,16 @@ namespace TorvoZo.Oss.Devices
             resources.ApplyResources(this.mniDataCarrierAutoSave, "mniDataCarrierAutoSave");
             this.mniDataCarrierAutoSave.Click += new System.EventHandler(this.mniDataCarrierAutoSave_Click);
             // 
-            // mniDataCarrierSeparator3
+            // toolStripMenuItem1
             // 
-            this.mniDataCarrierSeparator3.Name = "mniDataCarrierSeparator3";
-            resources.ApplyResources(this.mniDataCarrierSeparator3, "mniDataCarrierSeparator3");
+            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+            resources.ApplyResources(this.toolStripMenuItem1, "toolStripMenuItem1");
             // 
-            // mniDataCarrierSaveImprint
+            // saveImprintToolStripMenuItem
             // 
-            this.mniDataCarrierSaveImprint.Name = "mniDataCarrierSaveImprint";
-            resources.ApplyResources(this.mniDataCarrierSaveImprint, "mniDataCarrierSaveImprint");
-            this.mniDataCarrierSaveImprint.Click += new System.EventHandler(this.saveImprintToolStripMenuItem_Click);
+            this.saveImprintToolStripMenuItem.Name = "saveImprintToolStripMenuItem";
+            resources.ApplyResources(this.saveImprintToolStripMenuItem, "saveImprintToolStripMenuItem");
+            this.saveImprintToolStripMenuItem.Click += new System.EventHandler(this.saveImprintToolStripMenuItem_Click);
             // 
             // mniDataCarrierSeparator2
             // 
@@ -709,10 +429,17 @@ namespace TorvoZo.Oss.Devices
             // mniEvents
             // 
             this.mniEvents.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mniEventsRaiseTicketDetected,
             this.mniEventsRaiseTicketInserted,
             this.mniEventsRaiseTicketRemoved});
             this.mniEvents.Name = "mniEvents";
             resources.ApplyResources(this.mniEvents, "mniEvents");
+            // 
+            // mniEventsRaiseTicketDetected
+            // 
+            this.mniEventsRaiseTicketDetected.Name = "mniEventsRaiseTicketDetected";
+            resources.ApplyResources(this.mniEventsRaiseTicketDetected, "mniEventsRaiseTicketDetected");
+            this.mniEventsRaiseTicketDetected.Click += new System.EventHandler(this.mniEventsRaiseTicketDetected_Click);
             // 
             // mniEventsRaiseTicketInserted
             // 
@@ -739,12 +466,23 @@ namespace TorvoZo.Oss.Devices
             resources.ApplyResources(this.mniOptionsReadWrittenDataCarrier, "mniOptionsReadWrittenDataCarrier");
             this.mniOptionsReadWrittenDataCarrier.Click += new System.EventHandler(this.mniOptionsReadWrittenDataCarrier_Click);
             // 
-            // lblExceptionError
+            // btnUseFixSerialNumber
             // 
-            resources.ApplyResources(this.lblExceptionError, "lblExceptionError");
-            this.lblExceptionError.Name = "lblExceptionError";
+            resources.ApplyResources(this.btnUseFixSerialNumber, "btnUseFixSerialNumber");
+            this.btnUseFixSerialNumber.Name = "btnUseFixSerialNumber";
+            this.btnUseFixSerialNumber.UseVisualStyleBackColor = true;
+            this.btnUseFixSerialNumber.CheckedChanged += new System.EventHandler(this.btnUseFixSerialNumber_CheckedChanged);
             // 
-            // $this
+            // btnUseRandSerialNumber
+            // 
+            resources.ApplyResources(this.btnUseRandSerialNumber, "btnUseRandSerialNumber");
+            this.btnUseRandSerialNumber.Checked = true;
+            this.btnUseRandSerialNumber.Name = "btnUseRandSerialNumber";
+            this.btnUseRandSerialNumber.TabStop = true;
+            this.btnUseRandSerialNumber.UseVisualStyleBackColor = true;
+            this.btnUseRandSerialNumber.CheckedChanged += new System.EventHandler(this.btnUseRandSerialNumber_CheckedChanged);
+            // 
+            // CoderSimulatorForm
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -760,27 +498,78 @@ namespace TorvoZo.Oss.Devices
             this.menuLsbActionContext.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pbxTicketImprint)).EndInit();
             this.tabCtrlCoderSimulator.ResumeLayout(false);
-            this.tpgTicketImprints.ResumeLayout(false);
+            this.tpgTicketImprint.ResumeLayout(false);
             this.pnlTicketImprint.ResumeLayout(false);
-            this.pnlTicketImprint.PerformLayout();
-            this.tpgActions.ResumeLayout(false);
             this.tpgTicketIdentification.ResumeLayout(false);
             this.tpgTicketIdentification.PerformLayout();
             this.tpgCoderEvents.ResumeLayout(false);
+            this.grbTicketDetected.ResumeLayout(false);
             this.gbxTicketRemoved.ResumeLayout(false);
             this.gbxTicketInserted.ResumeLayout(false);
             this.grbPowerState.ResumeLayout(false);
             this.grbPowerState.PerformLayout();
             this.tpgCoderProps.ResumeLayout(false);
-            this.tpgBehavior.ResumeLayout(false);
-            this.gbxBehaviours.ResumeLayout(false);
-            this.gbxRaiseException.ResumeLayout(false);
             this.menuMain.ResumeLayout(false);
             this.menuMain.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
-
         }
-		#endregion
-	}
+
+        #endregion
+
+        private System.Windows.Forms.ListBox lsbActions;
+        private System.Windows.Forms.PictureBox pbxTicketImprint;
+        private System.Windows.Forms.PropertyGrid tbgCoderProperties;
+        private System.Windows.Forms.TabControl tabCtrlCoderSimulator;
+        private System.Windows.Forms.TabPage tpgTicketImprint;
+        private System.Windows.Forms.TabPage tpgCoderProps;
+        private System.Windows.Forms.MenuStrip menuMain;
+        private System.Windows.Forms.ToolStripMenuItem mniOptions;
+        private System.Windows.Forms.ToolStripMenuItem mniOptionsReadWrittenDataCarrier;
+        private System.Windows.Forms.TableLayoutPanel pnlTicketImprint;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrier;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierSave;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierLoad;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierClear;
+        private System.Windows.Forms.TabPage tpgTicketIdentification;
+        private System.Windows.Forms.TextBox tbxFixSerialNumber;
+        private System.Windows.Forms.Label lblFixSerialNumber;
+        private System.Windows.Forms.ToolStripSeparator mniDataCarrierSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierAutoSave;
+        private System.Windows.Forms.TextBox tbxFixChipId;
+        private System.Windows.Forms.Label lblFixChipId;
+        private System.Windows.Forms.ContextMenuStrip menuLsbActionContext;
+        private System.Windows.Forms.ToolStripMenuItem clearToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripSeparator mniDataCarrierSeparator2;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierPrint;
+        private System.Windows.Forms.ToolStripMenuItem mniDataCarrierPrintPreview;
+        private System.Windows.Forms.TabPage tpgCoderEvents;
+        private System.Windows.Forms.ToolStripMenuItem mniEvents;
+        private System.Windows.Forms.ToolStripMenuItem mniEventsRaiseTicketInserted;
+        private System.Windows.Forms.ToolStripMenuItem mniEventsRaiseTicketRemoved;
+        private System.Windows.Forms.GroupBox grbPowerState;
+        private System.Windows.Forms.RadioButton btnPowerStateOffline;
+        private System.Windows.Forms.RadioButton btnPowerStateOnline;
+        private System.Windows.Forms.GroupBox gbxTicketRemoved;
+        private System.Windows.Forms.Label lblTicketRemovedPosition;
+        private System.Windows.Forms.ComboBox cmbTicketRemovedPosition;
+        private System.Windows.Forms.Button btnRaiseTicketRemoved;
+        private System.Windows.Forms.GroupBox gbxTicketInserted;
+        private System.Windows.Forms.Label lblTicketInsertedPosition;
+        private System.Windows.Forms.ComboBox cmbTicketInsertedPosition;
+        private System.Windows.Forms.Button btnRaiseTicketInserted;
+        private System.Windows.Forms.ToolStripMenuItem saveImprintToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+        private System.Windows.Forms.GroupBox grbTicketDetected;
+        private System.Windows.Forms.Label lblTicketDectedPosition;
+        private System.Windows.Forms.ComboBox cmbTicketDectedPosition;
+        private System.Windows.Forms.Button btnRaiseTicketDetected;
+        private System.Windows.Forms.ToolStripMenuItem mniEventsRaiseTicketDetected;
+        private System.Windows.Forms.TextBox tbxRandChipId;
+        private System.Windows.Forms.Label lblRandChipId;
+        private System.Windows.Forms.TextBox tbxRandSerialNumber;
+        private System.Windows.Forms.Label lblRandSerialNumber;
+        private System.Windows.Forms.RadioButton btnUseRandSerialNumber;
+        private System.Windows.Forms.RadioButton btnUseFixSerialNumber;
+    }
 }
