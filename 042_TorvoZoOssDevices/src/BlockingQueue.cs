@@ -1,117 +1,131 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
 namespace TorvoZo.Oss.Devices
 {
-    /// <summary>
-    /// These members hide the Queue&lt;T&gt; ones rather than overriding them. Calls through a
-    /// Queue&lt;T&gt; reference skip the lock and the blocking.
-    /// </summary>
-    public class BlockingQueue<T> : Queue<T>
-    {
-        private bool _open;
-        private object _syncRoot = new object();
 
-        public BlockingQueue(IEnumerable<T> collection)
-            : base(collection)
-        {
-            _open = true;
-        }
+	/// <summary>
+	/// Every operation that is overridden locks SyncRoot. The inherited members that are not
+	/// overridden do not.
+	/// </summary>
+	public class BlockingQueue<T> : Queue<T>
+	{
+		private bool     _open;
+		private Object   _syncRoot = new Object();
 
-        public BlockingQueue(int capacity)
-            : base(capacity)
-        {
-            _open = true;
-        }
+		public BlockingQueue( IEnumerable<T> collection ) : base( collection )
+		{
+			_open = true;
+		}
 
-        public BlockingQueue()
-        {
-            _open = true;
-        }
+		public BlockingQueue( Int32 capacity ) : base( capacity )
+		{
+			_open = true;
+		}
 
-        /// <summary>
-        /// Wakes any waiters if the queue is collected while they still wait.
-        /// </summary>
-        ~BlockingQueue()
-        {
-            Close();
-        }
+		public BlockingQueue()
+		{
+			_open = true;
+		}
 
-        public object SyncRoot
-        {
-            get { return _syncRoot; }
-        }
+		~BlockingQueue()
+		{
+			Close();
+		}
 
-        public bool Closed
-        {
-            get { return !_open; }
-        }
+		public Object SyncRoot
+		{
+			get
+			{
+				return _syncRoot;
+			}
+		}
 
-        public void Clear()
-        {
-            lock (_syncRoot) { base.Clear(); }
-        }
+		public Boolean Closed
+		{
+			get
+			{
+				return !_open;
+			}
+		}
 
-        public void Close()
-        {
-            lock (_syncRoot)
-            {
-                _open = false;
-                base.Clear();
-                // Queued items are discarded, and every waiter wakes and throws
-                // InvalidOperationException.
-                Monitor.PulseAll(_syncRoot);
-            }
-        }
+		public new void Clear()
+		{
+			lock ( _syncRoot )
+			  base.Clear();
+		}
 
-        public T Dequeue()
-        {
-            return Dequeue(-1);
-        }
+		/// <summary>
+		/// Clears the pending items and wakes all waiters. They then throw
+		/// InvalidOperationException until Open is called.
+		/// </summary>
+		public void Close()
+		{
+			lock ( _syncRoot )
+			{
+				_open = false;
 
-        public T Dequeue(TimeSpan timeout)
-        {
-            return Dequeue(Convert.ToInt32(timeout.TotalMilliseconds));
-        }
+				// Allow all blocked threads to wake up
+				base.Clear();
+				Monitor.PulseAll( _syncRoot );
+			}
+		}
 
-        /// <summary>
-        /// Timeout is in milliseconds, and -1 waits forever. Each wakeup restarts the full timeout,
-        /// so the total wait can exceed it.
-        /// </summary>
-        public T Dequeue(int timeout)
-        {
-            lock (_syncRoot) {
-                // A loop, not an if: a woken thread may find the item already taken.
-                while (_open && Count == 0) {
-                    if (!Monitor.Wait(_syncRoot, timeout)) {
-                        throw new TimeoutException();
-                    }
-                }
-                if (_open) {
-                    return base.Dequeue();
-                }
-                else {
-                    throw new InvalidOperationException();
-                }
-            }
-        }
+		/// <summary>
+		/// A timeout of -1 waits with no limit.
+		/// </summary>
+		public new T Dequeue()
+		{
+			return Dequeue( -1 );
+		}
 
-        public void Enqueue(T item)
-        {
-            lock (_syncRoot)
-            {
-                base.Enqueue(item);
-                // Pulse wakes one waiter, one for each item added.
-                Monitor.Pulse(_syncRoot);
-            }
-        }
+		public T Dequeue( TimeSpan timeout )
+		{
+			return Dequeue( Convert.ToInt32( timeout.TotalMilliseconds ) );
+		}
 
-        public void Open()
-        {
-            // Reopening does not bring back items that Close discarded.
-            lock (_syncRoot) { _open = true; }
-        }
-    }
+		public T Dequeue( Int32 timeout )
+		{
+			lock ( _syncRoot )
+			{
+				// Loops because a wake-up can find the queue still empty. Monitor.Wait returns
+				// false when the timeout elapses.
+				while ( ( _open ) && ( this.Count == 0 ) )
+				{
+					if ( !Monitor.Wait( _syncRoot, timeout ) )
+					{
+						throw new TimeoutException();
+					}
+				}
+				// Reached when the queue is closed, including while a thread was waiting.
+				if ( _open )
+				{
+					return base.Dequeue();
+				}
+				else
+				{
+					throw new InvalidOperationException();
+				}
+			}
+		}
+
+		public new void Enqueue( T item )
+		{
+			lock ( _syncRoot )
+			{
+				base.Enqueue( item );
+				// Wakes a single waiting consumer for each item added.
+				Monitor.Pulse( _syncRoot );
+			}
+		}
+
+		public void Open()
+		{
+			lock ( _syncRoot )
+			{
+				_open = true;
+			}
+		}
+	}
 }

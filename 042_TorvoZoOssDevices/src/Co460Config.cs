@@ -1,530 +1,712 @@
 using System;
 using System.Text;
+
 using System.Xml.Serialization;
+
 using TorvoZo.Communications;
-using TorvoZo.Oss.Common;
 
 namespace TorvoZo.Oss.Devices
 {
-   /// <summary>
-   /// Abstract base for the two USB coder configurations. The XmlInclude attributes let
-   /// XmlSerializer read and write either derived type through a Co460Config reference, so a new
-   /// subclass needs its own XmlInclude here.
-   /// </summary>
-   [XmlInclude(typeof(CoderBasicConfig))]
-   [XmlInclude(typeof(CoderUnlimitedConfig))]
-   [Serializable]
-   public abstract class Co460Config : DeviceConfig
-   {
+  /// <summary>
+  /// Implements configuration for <see cref="Co460Device"/> based devices.
+  /// </summary>
+  [Serializable]
+  [XmlInclude(typeof(CoderBasicConfig))]
+  [XmlInclude(typeof(CoderUnlimitedConfig))]
+  public abstract class Co460Config : DeviceConfig
+  {
+    [Flags]
+    public enum BarcodeReaders
+    {
       /// <summary>
-      /// Flags enum where All equals CrossWise | LengthWise (0x01 | 0x02 = 0x03). A new reader
-      /// needs its own bit, and All must be widened to include it.
+      /// Flags, so All (0x03) selects both readers.
       /// </summary>
-      [Flags]
-      public enum BarcodeReaders
-      {
-         CrossWise = 0x01,
-         LengthWise = 0x02,
-         All = 0x03
-      }
+      CrossWise = 0x01,
+      LengthWise = 0x02,
+      All = CrossWise | LengthWise
+    }
 
-      public enum ImprintOrientation
-      {
-         Native = 0,
-         Reversed = 1
-      }
+    /// <summary>
+    /// Complete <see cref="UsbDeviceInfo"/> info with device specific settings.
+    /// <para>Overload this method in derived classes</para>
+    /// </summary>
+    protected abstract void CompleteUsbDeviveInfo();
 
-#pragma warning disable 612,618
+    /// <summary>
+    /// Shared with derived configs, which fill in vendor, product and driver after the base
+    /// constructor.
+    /// </summary>
+    protected UsbDeviceInfo _usbDeviceInfo = new UsbDeviceInfo();
+
+    /// <summary>
+    /// reference to <see cref="UsbDeviceInfo"/> info
+    /// </summary>
+    public UsbDeviceInfo UsbDeviceInfo
+    {
+      get
+      {
+        return _usbDeviceInfo;
+      }
+    }
+
+    /// <summary>
+    /// ignore the constraint that either the whole barcode or the last 10 bytes are fixed length
+    /// </summary>
+    private bool _ignoreFixedBarcodeLength = true;
+    public bool IgnoreFixedBarcodeLength
+    {
+      get
+      {
+        return _ignoreFixedBarcodeLength;
+      }
+      set
+      {
+        _ignoreFixedBarcodeLength = value;
+      }
+    }
+
+    ///<summary>
+    ///define the 1st length value for CL/LL/LR barcode readers to be used with fixed length barcodes
+    ///</summary>
+    private byte _barcodeFixLength1 = 2;
+    public byte BarcodeFixLength1
+    {
+      get
+      {
+        return _barcodeFixLength1;
+      }
+      set
+      {
+        _barcodeFixLength1 = value;
+      }
+    }
+
+    ///<summary>
+    ///define the 2nd length value for CL/LL/LR barcode readers to be used with fixed length barcodes
+    ///</summary>
+    private byte _barcodeFixLength2 = 4;
+    public byte BarcodeFixLength2
+    {
+      get
+      {
+        return _barcodeFixLength2;
+      }
+      set
+      {
+        _barcodeFixLength2 = value;
+      }
+    }
+
+    ///<summary>
+    ///define the 3rd length value for CL/LL/LR barcode readers to be used with fixed length barcodes
+    ///</summary>
+    private byte _barcodeFixLength3 = 20;
+    public byte BarcodeFixLength3
+    {
+      get
+      {
+        return _barcodeFixLength3;
+      }
+      set
+      {
+        _barcodeFixLength3 = value;
+      }
+    }
+
+    /// <summary>
+    /// determines the interval between two automatic stacker cleaning sessions.
+    /// </summary>
+    private int _stackerCleaningInterval = 50;
+    [Obsolete("do not use any more")]
+    public int StackerCleaningInterval
+    {
+      get
+      {
+        return _stackerCleaningInterval;
+      }
+      set
+      {
+        if (value < 1)
+        {
+          // Accepts 1 to 255 inclusive; both bounds give the same message.
+          throw new ArgumentOutOfRangeException("value", "valid range is 1 to 255");
+        }
+        if (value > 255)
+        {
+          throw new ArgumentOutOfRangeException("value", "valid range is 1 to 255");
+        }
+        _stackerCleaningInterval = value;
+      }
+    }
+
+    private bool _useInfraredLed;
+    public bool UseInfraredLed
+    {
+      get
+      {
+        return _useInfraredLed;
+      }
+      set
+      {
+        _useInfraredLed = value;
+      }
+    }
+
+    private bool _highSpeedEject;
+    public bool HighSpeedEject
+    {
+      get
+      {
+        return _highSpeedEject;
+      }
+      set
+      {
+        _highSpeedEject = value;
+      }
+    }
+
+    /// <summary>
+    /// possible values used by DX shutter function
+    /// </summary>
+    /// defines the behavior of the shutter of a CO460.
+    public enum ShutterState
+    {
+      /// <summary>the shutter is automatically opened and closed, 1s feeding timeout is used</summary>
+      Automatic = 0,
+      /// <summary>the shutter is permanently open</summary>
+      PermanentOpen = 1,
+    }
+    /// <summary>
+    /// Defaults to permanently open, not automatic.
+    /// </summary>
+    private ShutterState _shutterState = ShutterState.PermanentOpen;
+
+    /// <summary>
+    /// determines the behavior of the shutter.
+    /// </summary>
+    public ShutterState ShutterBehavior
+    {
+      get
+      {
+        return _shutterState;
+      }
+      set
+      {
+        _shutterState = value;
+      }
+    }
+
+    private bool _cleanOutOnReconnect = false;
+    public bool CleanOutOnReconnect
+    {
+      get
+      {
+        return _cleanOutOnReconnect;
+      }
+      set
+      {
+        _cleanOutOnReconnect = value;
+      }
+    }
+
+    [Flags]
+    public enum CleanOutOptions
+    {
       /// <summary>
-      /// The vendor and product ids here equal the literals set in CoderBasicConfig and
-      /// CoderUnlimitedConfig, so any change must be made in both places.
+      /// Zero value, so it cannot be tested with HasFlag; compare for equality instead.
       /// </summary>
-      [Obsolete("use class 'UsbConstants' instead!")]
-      public static class Constants
+      AllTickets = 0,
+      MainTicketPathOnly = 0x01
+    }
+    private CleanOutOptions _cleanOutOption = CleanOutOptions.MainTicketPathOnly;
+    public CleanOutOptions CleanOutOnReconnectOptions
+    {
+      get
       {
-         public const string UsbCommInterface = "comm";
-         public const string UsbTraceInterface = "trace";
-         public const string TorvozoVendorId = "1411";
-         public const string TorvozoCoderUnlimitedId = "0001";
-         public const string TorvozoCoderBasicId = "0009";
-         public static readonly Guid StandardUsbDriverGuid = new Guid("CB77E7C6-025A-41f0-9782-32B28FB20E35");
-         public static readonly Guid WinUsbDriverGuid = new Guid("51B65163-290C-4BCD-BFF9-08E93CA99ADB");
+        return _cleanOutOption;
       }
-#pragma warning restore 612,618
-
-      /// <summary>
-      /// Derived constructors set vendor, product and driver GUID on this object only after the
-      /// base constructor has already built CommConfigs from it.
-      /// </summary>
-      protected UsbDeviceInfo _usbDeviceInfo = new UsbDeviceInfo();
-      /// <summary>
-      /// These defaults apply whenever a setter is never called, including properties absent from
-      /// deserialized XML. Each lies inside its setter's range: 100 and 90 in 50..150, 3 in 1..4,
-      /// 50 in 1..255.
-      /// </summary>
-      VerifyFlags _verify = VerifyFlags.All;
-      int _manualFeedTimeout = 7000;
-      TicketPosition _ejectPosition = TicketPosition.FrontTray;
-      int _printIntensityPercent = 100;
-      int _eraseIntensityPercent = 90;
-      int _printAndErasePressure = 3;
-      TicketEraseMode _eraseMode = TicketEraseMode.Standard;
-      int _stackerCleaningInterval = 50;
-      BarcodeReaders _barcodeReaders = BarcodeReaders.All;
-      ImprintOrientation _imprintRotation = ImprintOrientation.Reversed;
-      bool _useInfraredLed;
-      /// <summary>
-      /// Defaults to true, so every constructor that takes no secureComm argument includes the
-      /// security protocol config.
-      /// </summary>
-      bool _secureComm = true;
-      int _messageBufferSize = 1024;
-      bool _autoRotateBarcodeImprint;
-      bool _highSpeedEject;
-      bool _cleanOutOnReconnect;
-
-      /// <summary>
-      /// Needs a non-empty serial number; both null and "" throw ArgumentNullException.
-      /// </summary>
-      protected Co460Config(string name, string description, string deviceSerialNr, bool secureComm)
-         : base(name, description)
+      set
       {
-         if (string.IsNullOrEmpty(deviceSerialNr))
-         {
-            throw new ArgumentNullException("deviceSerialNr");
-         }
-
-         // Serial number and secureComm must be stored before CreateCommConfigCollection runs, so
-         // the collection is built from them.
-         _usbDeviceInfo.SerialNumber = deviceSerialNr;
-         _secureComm = secureComm;
-         CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+        _cleanOutOption = value;
       }
+    }
 
-      protected Co460Config(string name, string description)
-         : base(name, description)
+    private TicketPosition _cleanOutEjectPosition = TicketPosition.FrontTray;
+    public TicketPosition CleanOutOnReconnectEjectPosition
+    {
+      get
       {
-         CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+        return _cleanOutEjectPosition;
       }
-
-      protected Co460Config(string name)
-         : base(name)
+      set
       {
-         CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+        // Only Front, FrontTray and Retract are allowed; any other value becomes FrontTray and is
+        // only traced, not thrown.
+        if (value == TicketPosition.Front || value == TicketPosition.FrontTray || value == TicketPosition.Retract)
+        {
+          _cleanOutEjectPosition = value;
+        }
+        else
+        {
+          _cleanOutEjectPosition = TicketPosition.FrontTray;
+          TorvoZo.Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "CleanOutOnReconnectEjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
+        }
       }
+    }
 
-      /// <summary>
-      /// Reached through the public parameterless derived constructors that XmlSerializer needs.
-      /// The serial number stays as UsbDeviceInfo starts until DeviceSerialNumber is set.
-      /// </summary>
-      protected Co460Config()
+    private bool _treatTphErrorAsWarning;
+    public bool TreatTphErrorAsWarning
+    {
+      get
       {
-         CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+        return _treatTphErrorAsWarning;
       }
-
-      /// <summary>
-      /// Changing fields through this reference does not rebuild CommConfigs. The UsbDriverGuid and
-      /// DeviceSerialNumber setters do.
-      /// </summary>
-      public UsbDeviceInfo UsbDeviceInfo
+      set
       {
-         get { return _usbDeviceInfo; }
+        _treatTphErrorAsWarning = value;
       }
+    }
 
-      public VerifyFlags Verify
+    private bool _reconfigureOnInitialize = false;
+    public bool ReconfigureOnInitialize
+    {
+      get
       {
-         get { return _verify; }
-         set { _verify = value; }
+        return _reconfigureOnInitialize;
       }
-
-      /// <summary>
-      /// Derived from Verify only. XmlIgnore keeps these flag views out of the XML, and VerifyBll
-      /// tests the RFID bit.
-      /// </summary>
-      [XmlIgnore]
-      public bool VerifyBll
+      set
       {
-         get { return ((_verify & VerifyFlags.RFID) != 0); }
+        _reconfigureOnInitialize = value;
       }
+    }
 
-      [XmlIgnore]
-      public bool VerifyBarcode
+    private VerifyFlags _verify = VerifyFlags.All;
+    public VerifyFlags Verify
+    {
+      get
       {
-         get { return ((_verify & VerifyFlags.Barcode) != 0); }
+        return _verify;
       }
-
-      [XmlIgnore]
-      public bool VerifyMagnet
+      set
       {
-         get { return ((_verify & VerifyFlags.Magnetic) != 0); }
+        _verify = value;
       }
-
-      /// <summary>
-      /// Must be greater than zero, with no upper bound here. Zero throws ArgumentNullException and
-      /// negatives throw ArgumentOutOfRangeException.
-      /// </summary>
-      public int ManualFeedTimeout
+    }
+    /// <summary>
+    /// Computed from Verify and not serialized, so it cannot drift from it.
+    /// </summary>
+    [XmlIgnore]
+    public bool VerifyBll
+    {
+      get
       {
-         get
-         {
-            return _manualFeedTimeout;
-         }
-         set
-         {
-            if (value == 0)
-            {
-               throw new ArgumentNullException("value", "ManualFeedTimeout must be greater than 0!");
-            }
-            if (value < 0)
-            {
-               throw new ArgumentOutOfRangeException("value", "ManualFeedTimeout must be greater than 0!");
-            }
-            _manualFeedTimeout = value;
-         }
+        return (_verify & VerifyFlags.RFID) != 0;
       }
-
-      /// <summary>
-      /// Only Front, FrontTray and Retract are accepted; any other TicketPosition throws
-      /// ArgumentException.
-      /// </summary>
-      public TicketPosition EjectPosition
+    }
+    [XmlIgnore]
+    public bool VerifyBarcode
+    {
+      get
       {
-         get
-         {
-            return _ejectPosition;
-         }
-         set
-         {
-            if (value != TicketPosition.Front
-               && value != TicketPosition.FrontTray
-               && value != TicketPosition.Retract)
-            {
-               throw new ArgumentException("invalid value for EjectPosition!", "value");
-            }
-            _ejectPosition = value;
-         }
+        return (_verify & VerifyFlags.Barcode) != 0;
       }
-
-      /// <summary>
-      /// Inclusive range 50..150, so 50 and 150 are both accepted.
-      /// </summary>
-      public int PrintIntensityPercent
+    }
+    [XmlIgnore]
+    public bool VerifyMagnet
+    {
+      get
       {
-         get
-         {
-            return _printIntensityPercent;
-         }
-         set
-         {
-            if (value < 50)
-            {
-               throw new ArgumentOutOfRangeException("value", "PrintIntensityPercent is out of valid range (50 to 150)!");
-            }
-            if (value > 150)
-            {
-               throw new ArgumentOutOfRangeException("value", "PrintIntensityPercent is out of valid range (50 to 150)!");
-            }
-            _printIntensityPercent = value;
-         }
+        return (_verify & VerifyFlags.Magnetic) != 0;
       }
+    }
 
-      public int EraseIntensityPercent
+    private int _manualFeedTimeout = 7000;
+    public int ManualFeedTimeout
+    {
+      get
       {
-         get
-         {
-            return _eraseIntensityPercent;
-         }
-         set
-         {
-            if (value < 50)
-            {
-               throw new ArgumentOutOfRangeException("value", "EraseIntensityPercent is out of valid range (50 to 150)!");
-            }
-            if (value > 150)
-            {
-               throw new ArgumentOutOfRangeException("value", "EraseIntensityPercent is out of valid range (50 to 150)!");
-            }
-            _eraseIntensityPercent = value;
-         }
+        return _manualFeedTimeout;
       }
-
-      /// <summary>
-      /// Inclusive range 1..4. It appears as ThermoHeadPressure in the extended string.
-      /// </summary>
-      public int PrintAndErasePressure
+      set
       {
-         get
-         {
-            return _printAndErasePressure;
-         }
-         set
-         {
-            if (value < 1)
-            {
-               throw new ArgumentOutOfRangeException("value", "PrintAndErasePressure is out of valid range (1 to 4)!");
-            }
-            if (value > 4)
-            {
-               throw new ArgumentOutOfRangeException("value", "PrintAndErasePressure is out of valid range (1 to 4)!");
-            }
-            _printAndErasePressure = value;
-         }
+        // Zero throws ArgumentNullException and negative values throw ArgumentOutOfRangeException,
+        // so callers must catch both.
+        if (value == 0)
+        {
+          throw new ArgumentNullException("value", "ManualFeedTimeout must be greater than 0!");
+        }
+        if (value < 0)
+        {
+          throw new ArgumentOutOfRangeException("value", "ManualFeedTimeout must be greater than 0!");
+        }
+        _manualFeedTimeout = value;
       }
+    }
 
-      public TicketEraseMode EraseMode
+    private TicketPosition _ejectPosition = TicketPosition.FrontTray;
+    /// <summary>
+    /// default ticket exit position
+    /// </summary>
+    public TicketPosition EjectPosition
+    {
+      get
       {
-         get
-         {
-            return _eraseMode;
-         }
-         set
-         {
-            _eraseMode = value;
-         }
+        return _ejectPosition;
       }
-
-      /// <summary>
-      /// Inclusive range 1..255.
-      /// </summary>
-      public int StackerCleaningInterval
+      set
       {
-         get
-         {
-            return _stackerCleaningInterval;
-         }
-         set
-         {
-            if (value < 1)
-            {
-               throw new ArgumentOutOfRangeException("value", "valid range is 1 to 255");
-            }
-            if (value > 255)
-            {
-               throw new ArgumentOutOfRangeException("value", "valid range is 1 to 255");
-            }
-            _stackerCleaningInterval = value;
-         }
+        // Same rule as the clean-out position: other positions silently become FrontTray.
+        if (value == TicketPosition.Front || value == TicketPosition.FrontTray || value == TicketPosition.Retract)
+        {
+          _ejectPosition = value;
+        }
+        else
+        {
+          _ejectPosition = TicketPosition.FrontTray;
+          TorvoZo.Common.Trace.Trace.Write(string.Format("Co460Config.{0} - invalid value {1} specified!", "EjectPosition", value), System.Diagnostics.TraceLevel.Info, "Co460", "CDL");
+        }
       }
+    }
 
-      public bool UseInfraredLed
+    private int _printIntensityPercent = 100;
+    public int PrintIntensityPercent
+    {
+      get
       {
-         get
-         {
-            return _useInfraredLed;
-         }
-         set
-         {
-            _useInfraredLed = value;
-         }
+        return _printIntensityPercent;
       }
-
-      public BarcodeReaders BarcodeReaderUsage
+      set
       {
-         get
-         {
-            return _barcodeReaders;
-         }
-         set
-         {
-            _barcodeReaders = value;
-         }
+        // Range 50 to 150 inclusive; for example 150 passes and 151 throws.
+        if (value < 50)
+        {
+          throw new ArgumentOutOfRangeException("value", "PrintIntensityPercent is out of valid range (50 to 150)!");
+        }
+        if (value > 150)
+        {
+          throw new ArgumentOutOfRangeException("value", "PrintIntensityPercent is out of valid range (50 to 150)!");
+        }
+        _printIntensityPercent = value;
       }
+    }
 
-      public bool AutoRotateBarcodeImprint
+    private int _eraseIntensityPercent = 90;
+    public int EraseIntensityPercent
+    {
+      get
       {
-         get
-         {
-            return _autoRotateBarcodeImprint;
-         }
-         set
-         {
-            _autoRotateBarcodeImprint = value;
-         }
+        return _eraseIntensityPercent;
       }
-
-      public bool HighSpeedEject
+      set
       {
-         get
-         {
-            return _highSpeedEject;
-         }
-         set
-         {
-            _highSpeedEject = value;
-         }
+        if (value < 50)
+        {
+          throw new ArgumentOutOfRangeException("value", "EraseIntensityPercent is out of valid range (50 to 150)!");
+        }
+        if (value > 150)
+        {
+          throw new ArgumentOutOfRangeException("value", "EraseIntensityPercent is out of valid range (50 to 150)!");
+        }
+        _eraseIntensityPercent = value;
       }
+    }
 
-      /// <summary>
-      /// Internal, so XmlSerializer neither writes nor reads it. A deserialized config always
-      /// starts with Reversed.
-      /// </summary>
-      internal ImprintOrientation ImprintDirection
+    private int _printAndErasePressure = 3;
+    public int PrintAndErasePressure
+    {
+      get
       {
-         get
-         {
-            return _imprintRotation;
-         }
-         set
-         {
-            _imprintRotation = value;
-         }
+        return _printAndErasePressure;
       }
-
-      public bool CleanOutOnReconnect
+      set
       {
-         get
-         {
-            return _cleanOutOnReconnect;
-         }
-         set
-         {
-            _cleanOutOnReconnect = value;
-         }
+        if (value < 1)
+        {
+          throw new ArgumentOutOfRangeException("value", "PrintAndErasePressure is out of valid range (1 to 4)!");
+        }
+        if (value > 4)
+        {
+          throw new ArgumentOutOfRangeException("value", "PrintAndErasePressure is out of valid range (1 to 4)!");
+        }
+        _printAndErasePressure = value;
       }
+    }
 
-      /// <summary>
-      /// Get or Set the GUID of the USB Device-Driver (usually WinUSB)
-      /// </summary>
-      public Guid UsbDriverGuid
+    private TicketEraseMode _eraseMode = TicketEraseMode.Standard;
+    public TicketEraseMode EraseMode
+    {
+      get
       {
-         get
-         {
-            return _usbDeviceInfo.DriverGuid;
-         }
-         // Each setter feeding CreateCommConfigCollection rebuilds CommConfigs from the current
-         // fields. A new setting used there needs the same rebuild.
-         set
-         {
-            _usbDeviceInfo.DriverGuid = value;
-            CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
-         }
+        return _eraseMode;
       }
-
-      /// <summary>
-      /// Get or Set the Serialnumber of the USB-Device
-      /// </summary>
-      public string DeviceSerialNumber
+      set
       {
-         get
-         {
-            return _usbDeviceInfo.SerialNumber;
-         }
-         // Only null is rejected here, while the constructor also rejects an empty string.
-         set
-         {
-            if (value == null)
-            {
-               throw new ArgumentNullException("value", "DeviceSerialNumber must not be null!");
-            }
-
-            _usbDeviceInfo.SerialNumber = value;
-            CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
-         }
+        _eraseMode = value;
       }
+    }
 
-      public bool SecureCommunication
+    public enum ImprintOrientation
+    {
+      Native = 0x00,
+      Reversed = 0x01
+    }
+    /// <summary>
+    /// Defaults to Reversed; internal, so it is not part of the serialized public settings.
+    /// </summary>
+    private ImprintOrientation _imprintRotation = ImprintOrientation.Reversed;
+    internal ImprintOrientation ImprintDirection
+    {
+      get
       {
-         get
-         {
-            return _secureComm;
-         }
-         set
-         {
-            _secureComm = value;
-            CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
-         }
+        return _imprintRotation;
       }
-
-      public int CommunicationBufferSize
+      set
       {
-         get
-         {
-            return _messageBufferSize;
-         }
-         set
-         {
-            _messageBufferSize = value;
-            CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
-         }
+        _imprintRotation = value;
       }
+    }
 
-      /// <summary>
-      /// Order is USB transport, then device protocol, then the security protocol last. With
-      /// secureComm false the collection holds two entries.
-      /// </summary>
-      private static CommunicationConfigCollection CreateCommConfigCollection(
-         UsbDeviceInfo usbDeviceInfo, bool secureComm, int msgBufferSize)
+    /// <summary>
+    /// Backs both AutoRotateImprint and the obsolete alias, so they always agree.
+    /// </summary>
+    private bool _autoRotateImprint;
+    /// <summary>
+    /// Obsolete!
+    /// </summary>
+    [Obsolete("use property 'Co460Config.AutoRotateImprint' instead!")]
+    public bool AutoRotateBarcodeImprint
+    {
+      get
       {
-         CommunicationConfigCollection commConfigs = new CommunicationConfigCollection();
-         commConfigs.Add(new UsbCommunicationConfig(usbDeviceInfo));
-         commConfigs.Add(new TorvoZoUsbDeviceProtocolConfig(msgBufferSize));
-         if (secureComm)
-         {
-            commConfigs.Add(new TorvoZoSecurityProtocolConfig());
-         }
-         return commConfigs;
+        return _autoRotateImprint;
       }
-
-      /// <summary>
-      /// Appends coder settings after the base text. Some labels differ from the property names:
-      /// ThermoHeadPressure, DefaultEjectPosition and ManualFeedingTime.
-      /// </summary>
-      protected override string CreateExtendedString()
+      set
       {
-         StringBuilder builder = new StringBuilder();
-         builder.Append(base.CreateExtendedString());
-
-         builder.Append(", UsbDriverGuid=");
-         builder.Append(UsbDriverGuid.ToString());
-
-         builder.Append(", DeviceSerialNumber=");
-         builder.Append(DeviceSerialNumber);
-
-         builder.Append(", SecureComm=");
-         builder.Append(SecureCommunication.ToString());
-
-         builder.Append(", CommBufferSize=");
-         builder.Append(CommunicationBufferSize.ToString());
-
-         builder.Append(", ThermoHeadPressure=");
-         builder.Append(PrintAndErasePressure.ToString());
-
-         builder.Append(", PrintIntensity=");
-         builder.Append(PrintIntensityPercent.ToString());
-         builder.Append("%");
-
-         builder.Append(", EraseIntensity=");
-         builder.Append(EraseIntensityPercent.ToString());
-         builder.Append("%");
-
-         builder.Append(", DefaultEjectPosition=");
-         builder.Append(EjectPosition.ToString());
-
-         builder.Append(", StackerCleaningInterval=");
-         builder.Append(StackerCleaningInterval.ToString());
-
-         builder.Append(", BarcodeReader=");
-         builder.Append(BarcodeReaderUsage.ToString());
-
-         builder.Append(", ImprintDirection=");
-         builder.Append(ImprintDirection.ToString());
-
-         builder.Append(", AutoRotateBarcodeImprint=");
-         builder.Append(AutoRotateBarcodeImprint.ToString());
-
-         builder.Append(", CleanOutOnReconnect=");
-         builder.Append(CleanOutOnReconnect.ToString());
-
-         builder.Append(", InfraredLED=");
-         builder.Append(UseInfraredLed.ToString());
-
-         builder.Append(", DataVerification=");
-         builder.Append(Verify.ToString());
-
-         builder.Append(", ManualFeedingTime=");
-         builder.Append(ManualFeedTimeout.ToString());
-
-         return builder.ToString();
+        _autoRotateImprint = value;
       }
-   }
+    }
+    public bool AutoRotateImprint
+    {
+      get
+      {
+        return _autoRotateImprint;
+      }
+      set
+      {
+        _autoRotateImprint = value;
+      }
+    }
+
+    private BarcodeReaders _barcodeReaders = BarcodeReaders.All;
+    [Obsolete("do not use any more!")]
+    public BarcodeReaders BarcodeReaderUsage
+    {
+      get
+      {
+        return _barcodeReaders;
+      }
+      set
+      {
+        _barcodeReaders = value;
+      }
+    }
+
+    #region UsbDeviceInfo
+    public Guid UsbDriverGuid
+    {
+      get
+      {
+        // Unboxing cast: throws if DriverGuid has not been set, as in a bare base config.
+        return (Guid)_usbDeviceInfo.DriverGuid;
+      }
+    }
+
+    public string DeviceSerialNumber
+    {
+      get
+      {
+        return _usbDeviceInfo.SerialNumber;
+      }
+      set
+      {
+        // Null is rejected, but the empty string is accepted here, unlike the constructor.
+        if (value == null)
+        {
+          throw new ArgumentNullException("value", "DeviceSerialNumber must not be null!");
+        }
+        // set the serial number for the device
+        _usbDeviceInfo.SerialNumber = value;
+        // recreate comm config collection
+        CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+      }
+    }
+    #endregion UsbDeviceInfo
+
+    #region COM properties
+
+    private bool _secureComm = true;
+    public bool SecureCommunication
+    {
+      get
+      {
+        return _secureComm;
+      }
+      set
+      {
+        // set communication mode
+        _secureComm = value;
+        // recreate comm config collection
+        CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+      }
+    }
+
+    private int _messageBufferSize = 2048;
+    public int CommunicationBufferSize
+    {
+      get
+      {
+        return _messageBufferSize;
+      }
+      set
+      {
+        // set buffer size
+        _messageBufferSize = value;
+        // recreate comm config collection
+        CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+      }
+    }
+
+    /// <summary>
+    /// Creates the USB, protocol and (optionally) security communication configs.
+    /// </summary>
+    protected static CommunicationConfigCollection CreateCommConfigCollection(UsbDeviceInfo usbDeviceInfo, bool secureComm, int msgBufferSize)
+    {
+      // create the communication config
+      CommunicationConfigCollection col = new CommunicationConfigCollection();
+
+      // Add physical communication config 
+      col.Add(new UsbCommunicationConfig(usbDeviceInfo));
+      // Add protocol communication config
+      col.Add(new TorvoZoUsbDeviceProtocolConfig(msgBufferSize));
+      // Does Device require secure communication over USB?
+      if (secureComm)
+        // YES -> add SecurityProtocolConfig (must be added last!)
+        col.Add(new TorvoZoSecurityProtocolConfig());
+      // done
+      return col;
+    }
+    #endregion COM properties
+ 
+    #region CTOR
+    protected Co460Config(string name, string description, string deviceSerialNr, bool secureComm)
+      : base(name, description)
+    {
+      // The constructor rejects an empty serial number, while the property setter allows it.
+      if (string.IsNullOrEmpty(deviceSerialNr))
+      {
+        throw new ArgumentNullException("deviceSerialNr");
+      }
+      // The derived CompleteUsbDeviveInfo then overwrites this value, so the given serial is not
+      // kept.
+      _usbDeviceInfo.SerialNumber = deviceSerialNr;
+      _secureComm = secureComm;
+      // modify defaults
+      this.CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+    }
+    protected Co460Config(string name, string description) 
+      : base(name, description)
+    {
+      // modify defaults
+      this.CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+    }
+    protected Co460Config(string name) 
+      : base(name)
+    {
+      // modify defaults
+      this.CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+    }
+    protected Co460Config() 
+    {
+      // modify defaults
+      this.CommConfigs = CreateCommConfigCollection(_usbDeviceInfo, _secureComm, _messageBufferSize);
+    }
+    #endregion CTOR
+
+    /// <summary>
+    /// Appends current <see cref="Co460Config"/> info to a human readable string.
+    /// </summary>
+    protected override string CreateExtendedString()
+    {
+      StringBuilder sb = new StringBuilder();
+      sb.Append(base.CreateExtendedString());
+      sb.Append(", DeviceSerialNumber=");
+      sb.Append(this.DeviceSerialNumber);
+      sb.Append(", SecureComm=");
+      sb.Append(this.SecureCommunication.ToString());
+      sb.Append(", CommBufferSize=");
+      sb.Append(this.CommunicationBufferSize.ToString());
+      sb.Append(", ThermoHeadPressure=");
+      sb.Append(this.PrintAndErasePressure.ToString());
+      sb.Append(", PrintIntensity=");
+      sb.Append(this.PrintIntensityPercent.ToString());
+      sb.Append("%");
+      sb.Append(", EraseIntensity=");
+      sb.Append(this.EraseIntensityPercent.ToString());
+      sb.Append("%");
+      // The opening quote after Verify is never closed in the output.
+      sb.Append(", Verify=\"");
+      sb.Append(this.Verify.ToString());
+
+      sb.Append(", IgnoreFixedBarcodeLength=");
+      sb.Append(this.IgnoreFixedBarcodeLength.ToString());
+      sb.Append(", BarcodeFixLength1=");
+      sb.Append(this.BarcodeFixLength1.ToString());
+      sb.Append(", BarcodeFixLength2=");
+      sb.Append(this.BarcodeFixLength2.ToString());
+      sb.Append(", BarcodeFixLength3=");
+      sb.Append(this.BarcodeFixLength3.ToString());
+
+      sb.Append(", UseInfraredLED=");
+      sb.Append(this.UseInfraredLed.ToString());
+      sb.Append(", TreatTphErrorAsWarning=");
+      sb.Append(this.TreatTphErrorAsWarning.ToString());
+
+      sb.Append(", ImprintDirection=");
+      sb.Append(this.ImprintDirection.ToString());
+      sb.Append(", AutoRotateImprint=");
+      sb.Append(this.AutoRotateImprint.ToString());
+
+      sb.Append(", CleanOutOnReconnect=");
+      sb.Append(this.CleanOutOnReconnect.ToString());
+      sb.Append(", CleanOutOnReconnectOptions=");
+      sb.Append(this.CleanOutOnReconnectOptions.ToString());
+      sb.Append(", CleanOutOnReconnectEjectPosition=");
+      sb.Append(this.CleanOutOnReconnectEjectPosition.ToString());
+
+      sb.Append(", ReconfigureOnInitialize=");
+      sb.Append(this.ReconfigureOnInitialize.ToString());
+
+      sb.Append(", ManualFeedingTime=");
+      sb.Append(this.ManualFeedTimeout.ToString());
+      sb.Append(", DefaultEjectPosition=");
+      sb.Append(this.EjectPosition.ToString());
+
+      return sb.ToString();
+    }
+
+    /// <see cref="Object.ToString"/>
+    public override string ToString()
+    {
+      // new string builder
+      StringBuilder sb = new StringBuilder();
+      // The short form has only the base text plus the serial number, when one is set.
+      sb.Append(base.CreateExtendedString());
+      if (!string.IsNullOrEmpty(this.DeviceSerialNumber))
+      {
+        sb.Append(", DeviceSerialNumber=");
+        sb.Append(this.DeviceSerialNumber);
+      }
+      return sb.ToString();
+    }
+  }
 }

@@ -1,233 +1,336 @@
-using System;
-using TorvoZo.Common.Trace;
-using TorvoZo.Oss.Common;
-using TorvoZo.Oss.DataCarriers;
-using TraceLevel = System.Diagnostics.TraceLevel;
-
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Defines the CoderLight device
-	/// </summary>
-	public class CoderLight : Opos
-	{
-		#region ComponentId Enumeration
-		/// <summary>
-		/// Main takes the implicit value 0 and Keydetector is fixed at 31, so members inserted
-		/// before Keydetector do not change its value.
-		/// </summary>
-		public enum ComponentId
-		{
-			Main,
-			Keydetector = 31
-		}
-		#endregion
+  using System;
+  using System.Collections.Generic;
+  using System.Diagnostics;
 
-		/// <summary>
-		/// Constructor. Not public.
-		/// </summary>
-		private CoderLight()
-		{
-		}
+  using TorvoZo.Communications;
+  using TorvoZo.Common;
+  using Trace = TorvoZo.Common.Trace.Trace;
 
-		/// <summary>
-		/// Constructor
-		/// </summary>
-		public CoderLight(TorvoZo.Communications.Communication comm)
-            : base(comm)
-		{
-		}
+  /// <summary>
+  /// Type class for OPOS devices (extended by "classic/diamond" coder).
+  /// </summary>
+  public class CoderLight : Opos
+  {
+    #region Ctor
+    /// <summary>
+    /// Private, so every instance is built from a Communication or a DeviceConfig.
+    /// </summary>
+    private CoderLight()
+    {
+    }
 
-		#region  Overrides
+    public CoderLight(Communication comm)
+      : base(comm)
+    {
+    }
 
-        public override string TraceGroup
+    public CoderLight(DeviceConfig config)
+      : base(config)
+    {
+    }
+    #endregion
+
+
+    public enum ComponentId
+    {
+      Main = 0,
+      /// <summary>
+      /// Component ids are wire values, so do not renumber them.
+      /// </summary>
+      Keydetector = 31
+    }
+
+    private CoderLightConfig MyConfig
+    {
+      get
+      {
+        // This cast is safe only after ApplyConfig has rejected other config types.
+        return (CoderLightConfig)DeviceConfig;
+      }
+    }
+
+    public override void ApplyConfig(DeviceConfig config)
+    {
+      if (config == null)
+      {
+        throw new System.ArgumentNullException("config", "config must not be a null instance");
+      }
+
+      if (!(config is CoderLightConfig))
+      {
+        // Rejected here so that the cast in MyConfig can never fail.
+        throw new System.InvalidOperationException("no appropriate device config");
+      }
+
+      base.ApplyConfig(config);
+    }
+
+    private static Communication CreateCommunicationStack(CoderLightConfig config)
+    {
+      if (config == null)
+      {
+        throw new ArgumentNullException("config");
+      }
+
+      Communication comm = null;
+
+      // "(auto)" triggers a USB search by vendor and product ID. If no port is found, the literal
+      // PortName is used as a fallback.
+      if (config.PortName.Equals("(auto)", StringComparison.OrdinalIgnoreCase))
+      {
+        // Try to find the VCPContainer on vendor ID 1411 and product ID 19
+        string com = UsbDeviceEnumerator.FindConnectedComPortNameByID("VID_1411&PID_0019", true);
+
+        if (!String.IsNullOrEmpty(com))
         {
-            get { return "CoderLight"; }
+          comm = CreateCommunicationStack(com);
         }
+      }
 
-		protected override DeviceTypeInformation CreateTypeInformation()
-		{
-            return new DeviceTypeInformation("CoderLight", "Main", "Opos");
-		}
+      if (comm == null)
+      {
+        comm = CreateCommunicationStack(config.PortName);
+      }
 
-        /// <summary>
-        /// Each entry is added only when its version info is present, so the list can be empty. The
-        /// main application uses the fixed file prefix "CL". The RFID entries take their prefix
-        /// from Bll4Device.
-        /// </summary>
-        protected override System.Collections.Generic.IList<VersionInfo> CreateVersionInfoCollection()
-		{
-            System.Collections.Generic.List<VersionInfo> versionInfoCollection = new System.Collections.Generic.List<VersionInfo>();
+      return comm;
+    }
 
-			if (ApplicationVersionInfo != null)
-			{
-				versionInfoCollection.Add(new VersionInfo(
-					"CoderLight",
-					"Main",
-					ApplicationVersionInfo.BoardId,
-					"Appl" /* Please don't translate */, 
-					ApplicationVersionInfo.FwVersion,
-					"CL",
-					"o60"));
-			}
-			
-            if (Bll4Device.BootloaderVersionInfo != null)
-            {
-                string fwFilePrefix = Bll4Device.CreateFirmwareFilePrefix(Bll4Device.BootloaderVersionInfo);
-                versionInfoCollection.Add(new VersionInfo(
-                    "CoderLight",
-                    "RFID",
-                    Bll4Device.BootloaderVersionInfo.BoardId,
-                    "Boot" /* Please don't translate */,
-                    Bll4Device.BootloaderVersionInfo.FwVersion,
-                    fwFilePrefix,
-                    "b70"));
-            }
-
-            if (Bll4Device.ApplicationVersionInfo != null)
-            {
-                string fwFilePrefix = Bll4Device.CreateFirmwareFilePrefix(Bll4Device.ApplicationVersionInfo);
-                versionInfoCollection.Add(new VersionInfo(
-                    "CoderLight",
-                    "RFID",
-                    Bll4Device.ApplicationVersionInfo.BoardId,
-                    "Appl" /* Please don't translate */,
-                    Bll4Device.ApplicationVersionInfo.FwVersion,
-                    fwFilePrefix,
-                    "o70"));
-            }
-
-            if (Bll4Device.ScriptPackageVersionInfo != null)
-            {
-                // The script package supplies its own prefix instead of one built by
-                // CreateFirmwareFilePrefix.
-                string fwFilePrefix = Bll4Device.ScriptPackageVersionInfo.PackagePrefix;
-                versionInfoCollection.Add(new VersionInfo(
-                    "CoderLight",
-                    "RFID",
-                    Bll4Device.ScriptPackageVersionInfo.BoardId,
-                    "Script",
-                    Bll4Device.ScriptPackageVersionInfo.FwVersion,
-                    fwFilePrefix,
-                    "p70"));
-            }
-
-			return versionInfoCollection;
-		}
-
-        /// <summary>
-        /// Null and empty serial numbers are left out, so the list is empty when neither the main
-        /// device nor Bll4Device reports one.
-        /// </summary>
-        protected override System.Collections.Generic.IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+    public override void Connect()
+    {
+      lock (Synchronizer)
+      {
+        // Without a config, the current communication stack is kept.
+        if (MyConfig != null)
         {
-            System.Collections.Generic.List<SerialNumberInfo> serialNumberInfoCollection = new System.Collections.Generic.List<SerialNumberInfo>();
-
-			if (!string.IsNullOrEmpty(this.SerialNumber))
-			{
-				serialNumberInfoCollection.Add(
-					new SerialNumberInfo("CoderLight", "Main", this.SerialNumber));
-			}
-            if (!string.IsNullOrEmpty(Bll4Device.SerialNumber))
-            {
-                serialNumberInfoCollection.Add(
-                    new SerialNumberInfo("CoderLight", "RFID", Bll4Device.SerialNumber));
-            }
-			
-            return serialNumberInfoCollection;
+          // The stack is rebuilt on each Connect, so port changes in the config take effect.
+          Communication comm = CreateCommunicationStack(MyConfig);
+          ApplyNewCommunicationStack(comm);
         }
 
-		public override string GetPrinterTypeName()
-		{
-			return "Coder Light";
-		}
+        ConnectImpl();
+        Trace.Write("CoderLight.Connect() finished - " + VersionString, TraceLevel.Info, TraceGroup, "CDL");
+      }
+    }
+
+    public override void ConnectImpl()
+    {
+      // Connect creates an underlying OposDevice and opens it and does it.
+      ConnectToOposDevice();
+    }
+
+    public override string TraceGroup
+    {
+      get
+      {
+        return "CoderLight";
+      }
+    }
 
 
-		protected override void CheckOposDeviceType()
-		{
-			// Any connected device whose reported OPOS type is not CoderLight is rejected with
-			// DeviceConnectError.
-			if ( this.OposDeviceType != (int)DeviceFactory.OposDevice.CoderLight)
-				throw new DeviceException(DeviceErrorCode.DeviceConnectError, "Physical device is not a CoderLight device!");
-		}
+    //------------------------------------------------------------------------
+    // protected methods
+    //------------------------------------------------------------------------
 
-		protected override string GetBLLVersion()
-		{
-			return this.GetPrinterVersion(VersionRequest.BllVersion);
-		}
-		#endregion Overrides
+    protected override DeviceTypeInformation CreateTypeInformation()
+    {
+      return new DeviceTypeInformation("CoderLight", "Main", "Opos");
+    }
 
-		#region Public functions
+    protected override IList<VersionInfo> CreateVersionInfoCollection()
+    {
+      List<VersionInfo> list = new List<VersionInfo>();
 
-		public override void EjectTicket()
-		{
-			// MatchCode O
-			byte[] buffer = { (byte)ActiveMfCommandCodes.SetIdleScreen, (byte)'O' };
-			// The lock is held for the whole command, so no other command sharing Synchronizer can
-			// interleave with it on the line.
-			lock ( this.Synchronizer )
-				Command(buffer);
-		}
+      if (ApplicationVersionInfo != null)
+      {
+        list.Add(new VersionInfo(
+          "CoderLight", "Main",
+          ApplicationVersionInfo.BoardId,
+          "Appl",
+          ApplicationVersionInfo.FwVersion,
+          "CL",
+          "o60"));
+      }
 
-		public override void EnterBoot()
-		{
-			Trace.Write("CoderLight.EnterBoot() entered", TraceLevel.Verbose, "CoderLight", "CDL");
-			byte[] buffer = { (byte)ExecuteSubdeviceCommands.EnterBoot };
+      // The RFID sub-device versions are listed only if they were read.
+      if (Bll4Device.BootloaderVersionInfo != null)
+      {
+        string prefix = Bll4Device.CreateFirmwareFilePrefix(Bll4Device.BootloaderVersionInfo);
 
-			lock ( this.Synchronizer )
-			{
-				// Unlike the other commands here, this one writes the protocol message directly,
-				// with 3000 ms to write and 1000 ms to read a reply.
-				byte[] msgBuffer = OposIO.CreateProtocolMessage(buffer, false);
-				this._msgComm.WriteCommunication(msgBuffer, msgBuffer.Length, 3000);
-				byte[] response = _msgComm.ReadCommunication(1000);
-				// Any non-empty reply counts as success, and its content is not inspected. Only a
-				// missing reply raises MessageNoResponse.
-				if ( response.Length == 0)
-					throw new DeviceException(DeviceErrorCode.MessageNoResponse);
-			}
-			Trace.Write("CoderLight.EnterBoot() finished", TraceLevel.Verbose, "CoderLight", "CDL");
-		}
+        list.Add(new VersionInfo(
+          "CoderLight", "RFID",
+          Bll4Device.BootloaderVersionInfo.BoardId,
+          "Boot",
+          Bll4Device.BootloaderVersionInfo.FwVersion,
+          prefix,
+          "b70"));
+      }
 
-        /// <summary>
-        /// Changes RDT or Print keyboard between Boot and Application as subdevice
-        /// </summary>
-        /// <param name="exit">True, if you want to leave boot and enter the Application, false if you want to enter boot</param>
-		public override void SubdeviceBoot( bool exit )
-		{
-			Trace.Write("CoderLight.SubDeviceBoot() enterd - " + (exit ? "Exit" : "Enter"), TraceLevel.Verbose, "CoderLight", "CDL");
-            // This is a two-byte command: the sub-device manager code, then ExitBoot when exit is
-            // true, otherwise EnterBoot.
-            byte[] buffer = { 
-				(byte)SubdeviceCommands.SubMgrCommand, 
-				(byte)(exit ? SubdeviceSubCommands.ExitBoot : SubdeviceSubCommands.EnterBoot) };
+      if (Bll4Device.ApplicationVersionInfo != null)
+      {
+        string prefix = Bll4Device.CreateFirmwareFilePrefix(Bll4Device.ApplicationVersionInfo);
 
-			lock ( this.Synchronizer )
-				this.Command(buffer);
-			Trace.Write("CoderLight.SubDeviceBoot() finished", TraceLevel.Verbose, "CoderLight", "CDL");
+        list.Add(new VersionInfo(
+          "CoderLight", "RFID",
+          Bll4Device.ApplicationVersionInfo.BoardId,
+          "Appl",
+          Bll4Device.ApplicationVersionInfo.FwVersion,
+          prefix,
+          "o70"));
+      }
+
+      if (Bll4Device.ScriptPackageVersionInfo != null)
+      {
+        string name = Bll4Device.ScriptPackageVersionInfo.PackagePrefix;
+
+        list.Add(new VersionInfo(
+          "CoderLight", "RFID",
+          Bll4Device.ScriptPackageVersionInfo.BoardId,
+          "Script",
+          Bll4Device.ScriptPackageVersionInfo.PackageVersion,
+          name,
+          "p70"));
+      }
+
+      return list;
+    }
+
+    protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+    {
+      List<SerialNumberInfo> list = new List<SerialNumberInfo>();
+
+      // Empty serial numbers are left out of the list.
+      if (!String.IsNullOrEmpty(SerialNumber))
+      {
+        list.Add(new SerialNumberInfo(
+          "CoderLight", "Main",
+          SerialNumber));
+      }
+
+
+      if (!String.IsNullOrEmpty(Bll4Device.SerialNumber))
+      {
+        list.Add(new SerialNumberInfo(
+          "CoderLight", "RFID",
+          Bll4Device.SerialNumber));
+
+      }
+      
+      return list;
+    }
+
+    public override string GetPrinterTypeName()
+    {
+      return "Coder Light";
+    }
+
+    protected override void CheckOposDeviceType()
+    {
+      // Type 1 identifies a CoderLight; connecting to any other device fails.
+      if (OposDeviceType != 1)
+      {
+        throw new DeviceException(DeviceErrorCode.DeviceConnectError, "Physical device is not a CoderLight device!");
+      }
+    }
+
+    protected override string GetBLLVersion()
+    {
+      return GetPrinterVersion(VersionRequest.BllVersion);
+    }
+
+    /// <summary>
+    /// Eject a valid ticket from the ticket chute.
+    /// </summary>
+    public override void EjectTicket()
+    {
+      //                        Opcode    ObjId    
+      byte[] command = new byte[] { (byte)'@', (byte)'O' };
+
+      // The lock keeps commands from interleaving with other traffic on the shared port.
+      lock (Synchronizer)
+      {
+        Command(command);
+      }
+    }
+
+    /// <summary>
+    /// activates boot mode
+    /// </summary>
+    public override void EnterBoot()
+    {
+      Trace.Write("CoderLight.EnterBoot() entered", TraceLevel.Verbose, "CoderLight", "CDL");
+
+      //                        Opcode     
+      byte[] command = new byte[] { (byte)'d' };
+
+      lock (Synchronizer)
+      {
+        // This sends a raw message instead of calling Command, because the device reboots and only
+        // some reply is expected. Any non-empty reply is accepted.
+        byte[] message = OposIO.CreateProtocolMessage(command, false);
+        // The write timeout is 3000 ms and the read timeout is 1000 ms.
+        _msgComm.WriteCommunication(message, message.Length, 3000);
+        byte[] recData = _msgComm.ReadCommunication(1000);
+
+        if (recData.Length == 0)
+        {
+          // An empty reply is treated as the device not answering.
+          throw new DeviceException(DeviceErrorCode.MessageNoResponse);
         }
+      }
 
-        /// <summary>
-        /// Sends data to actual subdevice
-        /// </summary>
-        /// <param name="data">Array of bytes containing firmware data</param>
-		public override void SubdeviceDownload(byte[] data)
-		{
-			if ( data == null)
-				throw new ArgumentNullException("data");
+      Trace.Write("CoderLight.EnterBoot() finished", TraceLevel.Verbose, "CoderLight", "CDL");
+    }
 
-			// Two header bytes precede the payload. For example, 512 bytes of firmware give a
-			// 514-byte command, and an empty array sends only the header.
-			byte[] buffer = new byte[data.Length + 2];
-            buffer[(int)SubdeviceDataIndex.SubdeviceCommand] = (byte)SubdeviceCommands.SubMgrCommand;
-            buffer[(int)SubdeviceDataIndex.SubdeviceSubCommand] = (byte)SubdeviceSubCommands.DownLoadData;
-			// The payload starts at offset 2, so the header slots named by SubdeviceDataIndex must
-			// sit at 0 and 1 or the copy overwrites them.
-			Array.Copy(data, 0, buffer, 2, data.Length);
+    /// <summary>
+    /// activates/deactivates boot mode of CT
+    /// </summary>
+    /// <param name="exit">
+    /// false: should reboot into BootLoader
+    /// true:  boot loader should start application 
+    /// </param>
+    public override void SubdeviceBoot(bool exit)
+    {
+      // exit=true sends start mode 0x02 (run the application); false sends 0x00 (stay in the boot
+      // loader).
+      Trace.Write("CoderLight.SubDeviceBoot() enterd - " + (exit ? "Exit" : "Enter"), TraceLevel.Verbose, "CoderLight", "CDL");
 
-			lock ( this.Synchronizer )
-				this.Command(buffer);
-		}
-		#endregion
-	}
+      //                        Opcode     Start mode
+      byte[] command = new byte[] { 0x05, (byte)(exit ? 0x02 : 0x00) };
+
+      lock (Synchronizer)
+      {
+        Command(command);
+      }
+
+      Trace.Write("CoderLight.SubDeviceBoot() finished", TraceLevel.Verbose, "CoderLight", "CDL");
+    }
+
+    /// <summary>
+    /// send firmware package to CT
+    /// </summary>
+    /// <param name="data">package to send</param>
+    public override void SubdeviceDownload(byte[] data)
+    {
+      if (data == null)
+      {
+        throw new ArgumentNullException("data");
+      }
+
+      // Two bytes are reserved for opcode 0x05 and subop 0x01 ahead of the package.
+      byte[] command = new byte[data.Length + 2];
+
+      //                 Opcode     Subop      Data
+      command[0] = 0x05;
+      command[1] = 0x01;
+      // The package is copied unchanged after the 2-byte header.
+      Array.Copy(data, 0, command, 2, data.Length);
+
+      lock (Synchronizer)
+      {
+        Command(command);
+      }
+    }
+  }
 }

@@ -2,242 +2,246 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
-using TorvoZo.Oss.Common;
+using TorvoZo.Common.Trace;
 using TorvoZo.Communications;
+using TorvoZo.Oss.DataCarriers;
+using Trace = TorvoZo.Common.Trace;
 
 namespace TorvoZo.Oss.Devices
 {
-  #region class CoderSimulator
-
-  /// <summary>
-  /// Base class for the simulation of a CO460
-  /// </summary>
-  internal class CoderSimulator : BaseDevice
-  {
-    #region Construction
-
     /// <summary>
-    /// The private parameterless constructor blocks creating a simulator without a communication
-    /// object.
+    /// Simulated coder device that reports fixed version and serial data and connects through a
+    /// dummy communication link.
     /// </summary>
-    CoderSimulator() { }
+    internal class CoderSimulator : BaseDevice
+    {
+        #region Constructors
 
-
-    /// <summary>
-    /// Create an instance of a CO460 simulation with an already existing
-    /// communication  interface.
-    /// </summary>
-    /// <param name="comm">
-    /// Communication <see cref="Communication"/> object over which to attach to
-    /// the CO460 simulation
-    /// </param>
-    public CoderSimulator(Communication comm)
-      : base(comm) {
-
-      // Version informaion
-      Version assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
-      Version deviceVersion = new Version(
-        assemblyVersion.Major,
-        assemblyVersion.Minor,
-        assemblyVersion.Build);
-      string serialNumber = "47110815";
-      // This runs after base(comm), so a serial number the base already holds replaces the fixed
-      // one. The fixed value is used only when that number is null or empty.
-      if(string.IsNullOrEmpty(SerialNumber) == false) {
-        serialNumber = SerialNumber;
-      }
-      DateTime prodTimestamp = new DateTime(2011, 4, 1);
-      // The result has the form "2.3.4 / " plus the production date. The date part follows the
-      // current culture's short date pattern, so the text differs between machines.
-      string fileDescription = deviceVersion.ToString() + " / " + prodTimestamp.ToShortDateString();
-
-      DeviceTypeInformation tpi = CreateTypeInformation();
-      ApplyVersionInformation("CoderSimulator", "SD007", serialNumber, deviceVersion, prodTimestamp,
-        fileDescription, tpi, false);
-    }
-    #endregion
-
-    #region methods
-    /// <summary>
-    /// Trace group to separate the traces a little bit more
-    /// </summary>
-    public override string TraceGroup {
-      get { return "CoderSimulator"; }
-    }
-    protected override DeviceTypeInformation CreateTypeInformation() {
-      return new DeviceTypeInformation("CoderSimulator", "Main", "CO460");
-    }
-
-    /// <summary>
-    /// Only the Main entry follows SerialNumber; the RFID, barcode and magnet serial numbers are
-    /// fixed.
-    /// </summary>
-    protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection() {
-      return new List<SerialNumberInfo>(new[]
-      {
-        new SerialNumberInfo("CoderSimulator", "Main", SerialNumber),
-        new SerialNumberInfo("CoderSimulator", "RFID", "4711"),
-        new SerialNumberInfo("CoderSimulator", "Barcode", "0815"),
-        new SerialNumberInfo("CoderSimulator", "Magnet", "1234")
-      });
-    }
-    /// <summary>
-    /// Only the Main entry follows the Version property; every other version is fixed.
-    /// </summary>
-    protected override IList<VersionInfo> CreateVersionInfoCollection() {
-      return new List<VersionInfo>(new[]
-      {
-        new VersionInfo("CoderSimulator", "Main", "SD007", "Appl", Version, "CS", "p70"),
-        new VersionInfo("CoderSimulator", "RFID", "SD805", "Boot", new Version(1, 0, 6), "KD", "b70"),
-        new VersionInfo("CoderSimulator", "RFID", "SD805", "Appl", new Version(1, 2, 14), "KD", "p70"),
-        new VersionInfo("CoderSimulator", "RFID", "SD805", "Script", new Version(1, 2, 3), "__INVA", "p70"),
-        new VersionInfo("CoderSimulator", "Barcode", "", "Appl", new Version(1, 1, 0), "BC", "p70"),
-        new VersionInfo("CoderSimulator", "Magnet", "", "Appl", new Version(2, 2, 0), "MG", "p70")
-      });
-    }
-
-    /// <summary>
-    /// Every simulator instance returns the same ID, so this cannot tell two simulators apart.
-    /// </summary>
-    public override ulong CreateUniqueID() {
-      return 314159265358UL;
-    }
-
-    /// <summary>
-    /// This always reports alive, without checking the communication.
-    /// </summary>
-    public override bool IsAlive() {
-      return true;
-    }
-
-    public override void Connect() {
-      // Connect and Disconnect share this lock. Disconnect is called from inside it on failure,
-      // which works because C# lock is re-entrant on the same thread.
-      lock(Synchronizer) {
-        TorvoZo.Common.Trace.Trace.Write("CoderSimulator.Connect() entered",
-          TraceLevel.Verbose, "CoderSimulator", "CDL");
-        try {
-          Communication.Connect();
-          // State changes only after Communication.Connect succeeds. If that call throws, the
-          // states are left to Disconnect below.
-          SetDeviceState(DeviceState.Normal);
-          SetConnectionState(ConnectionState.Connected);
+        private CoderSimulator()
+        {
         }
-        catch (Exception ex) {
-          TorvoZo.Common.Trace.Trace.WriteException(
-            "CoderSimulator.Connect(): Error when connecting to CoderSimulator",
-            ex, "CoderSimulator", "CDL");
-          // Ensure that various stuff is cleaned up
-          Disconnect();
-          // Disconnect swallows its own errors, so the wrapped exception is always the original
-          // connect failure.
-          throw new DeviceException(DeviceErrorCode.DeviceConnectError, ex);
+
+        public CoderSimulator(Communication comm)
+            : base(comm)
+        {
+            var versionFull = Assembly.GetExecutingAssembly().GetName().Version;
+            var version = new Version(versionFull.Major, versionFull.Minor, versionFull.Build);
+            string serialNumber = @"47110815";
+            // The simulator's default serial number is used only when the base class has none set.
+            if (!string.IsNullOrEmpty(SerialNumber))
+            {
+                serialNumber = SerialNumber;
+            }
+            DateTime date = new DateTime(2011, 4, 1);
+            // The reported version string joins the version with the short date, e.g. "3.4.5 / "
+            // plus the date formatted for the current culture.
+            string versionString = version.ToString() + " / " + date.ToShortDateString();
+
+            DeviceTypeInformation typeInfo = CreateTypeInformation();
+            ApplyVersionInformation("CoderSimulator", "SD007", serialNumber, version, date, versionString, typeInfo, false);
         }
-        TorvoZo.Common.Trace.Trace.Write("CoderSimulator.Connect() finished",
-          TraceLevel.Verbose, "CoderSimulator", "CDL");
-      }
-    }
-    public override void Disconnect() {
-      lock(Synchronizer) {
-        TorvoZo.Common.Trace.Trace.Write("CoderSimulator.Disconnect() entered",
-          TraceLevel.Verbose, "CoderSimulator", "CDL");
-        try {
-          // If this throws, the state setters below are skipped and the previous states remain.
-          Communication.Disconnect();
-          SetDeviceState(DeviceState.Unknown);
-          SetConnectionState(ConnectionState.Disconnected);
+
+        public CoderSimulator(DeviceConfig config)
+            : base(config)
+        {
+            // Same version and serial setup as the communication constructor, kept in step so both
+            // paths report identical data.
+            var versionFull = Assembly.GetExecutingAssembly().GetName().Version;
+            var version = new Version(versionFull.Major, versionFull.Minor, versionFull.Build);
+            string serialNumber = @"47110815";
+            if (!string.IsNullOrEmpty(SerialNumber))
+            {
+                serialNumber = SerialNumber;
+            }
+            DateTime date = new DateTime(2011, 4, 1);
+            string versionString = version.ToString() + " / " + date.ToShortDateString();
+
+            DeviceTypeInformation typeInfo = CreateTypeInformation();
+            ApplyVersionInformation("CoderSimulator", "SD007", serialNumber, version, date, versionString, typeInfo, false);
         }
-        catch { }
-        TorvoZo.Common.Trace.Trace.Write("CoderSimulator.Disconnect() finished",
-          TraceLevel.Verbose, "CoderSimulator", "CDL");
-      }
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// This cast throws if the stored config is of another type, which ApplyConfig prevents for
+        /// configs passed through it.
+        /// </summary>
+        private CoderSimulatorConfig MyConfig => (CoderSimulatorConfig)DeviceConfig;
+
+        #endregion
+
+        #region BaseDevice-Implementation
+
+        public override void ApplyConfig(DeviceConfig config)
+        {
+            if (config == null)
+                throw new ArgumentNullException("config", "config must not be a null instance");
+
+            // Only CoderSimulatorConfig (or a subclass) is accepted, because MyConfig casts to
+            // that type.
+            if ((config is CoderSimulatorConfig) == false)
+                throw new InvalidOperationException("no appropriate device config");
+
+            base.ApplyConfig(config);
+        }
+
+        /// <inheritdoc/>
+        public override string TraceGroup { get { return "CoderSimulator"; } }
+
+        protected override DeviceTypeInformation CreateTypeInformation()
+        {
+            return new DeviceTypeInformation("CoderSimulator", "Main", "CO460");
+        }
+
+        protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+        {
+            // The main entry takes the device serial number. The RFID, barcode and magnet entries
+            // always report fixed values.
+            var serialNumber = new List<SerialNumberInfo>()
+            {
+                new SerialNumberInfo("CoderSimulator", "Main", SerialNumber),
+                new SerialNumberInfo("CoderSimulator", "RFID", "4711"),
+                new SerialNumberInfo("CoderSimulator", "Barcode", "0815"),
+                new SerialNumberInfo("CoderSimulator", "Magnet", "1234"),
+            };
+
+            return serialNumber;
+        }
+
+        protected override IList<VersionInfo> CreateVersionInfoCollection()
+        {
+            var versionInfo = new List<VersionInfo>()
+            {
+                new VersionInfo("CoderSimulator", "Main", "SD007", "Appl", Version, "CS", "p70"),
+                new VersionInfo("CoderSimulator", "RFID", "SD805", "Boot", new Version(1, 0, 6), "KD", "b70"),
+                new VersionInfo("CoderSimulator", "RFID", "SD805", "Appl", new Version(1, 2,14), "KD", "p70"),
+                new VersionInfo("CoderSimulator", "RFID", "SD805", "Script", new Version(1, 2, 3), "__INVA", "p70"),
+                new VersionInfo("CoderSimulator", "Barcode", String.Empty, "Appl", new Version(1, 1, 0), "BC", "p70"),
+                new VersionInfo("CoderSimulator", "Magnet", String.Empty, "Appl", new Version(2, 2, 0), "MG", "p70"),
+            };
+
+            return versionInfo;
+        }
+
+        public override ulong CreateUniqueID()
+        {
+            // The ID depends only on the machine name, so every simulator on the same machine gets
+            // the same ID.
+            var coderSimulatorIndentification = "TorvoZo.CoderSimulator " + Environment.MachineName;
+            return CRC64.Compute(System.Text.Encoding.ASCII.GetBytes(coderSimulatorIndentification));
+        }
+
+        #endregion
+
+
+        public override bool IsAlive()
+        {
+            return true;
+        }
+
+
+        #region Connections
+
+        private static CommunicationConfigCollection CreateCommConfigCollection(string deviceId)
+        {
+            var configs = new CommunicationConfigCollection();
+
+            var cfg = new DummyCommunicationConfig();
+            cfg.Identification = deviceId;
+
+            configs.Add(cfg);
+
+            return configs;
+        }
+
+        protected static Communication CreateCommunicationStack(CoderSimulatorConfig config)
+        {
+            if (config == null)
+                throw new ArgumentNullException("config");
+
+            return CommunicationFactory.CreateCommunicationStack(CreateCommConfigCollection(config.DeviceId));
+        }
+
+        protected void ApplyNewCommunicationStack(Communication comm)
+        {
+            if (comm == null)
+                throw new ArgumentNullException("comm");
+
+            // The old stack is disposed before the new one is assigned, so no two stacks stay open
+            // at once.
+            lock (Synchronizer)
+            {
+                if (Communication != null)
+                {
+                    Communication.Dispose();
+                    Communication = null;
+                }
+
+                // Apply the new communication stack
+                Communication = comm;
+            }
+        }
+
+        public override void Connect()
+        {
+            lock (Synchronizer)
+            {
+                ConnectImpl();
+                Trace.Trace.Write("CoderSimulator.Connect() finished - " + VersionString, TraceLevel.Info, TraceGroup, "CDL");
+            }
+        }
+
+        public override void ConnectImpl()
+        {
+            lock (Synchronizer)
+            {
+                Trace.Trace.Write(@"CoderSimulator.Connect() entered", TraceLevel.Verbose, "CoderSimulator", "CDL");
+
+                try
+                {
+                    // With no config, the existing Communication is reused; if that is null too,
+                    // Connect throws and the catch turns it into a DeviceException.
+                    if (MyConfig != null)
+                    {
+                        var comm = CreateCommunicationStack(MyConfig);
+                        ApplyNewCommunicationStack(comm);
+                    }
+
+                    Communication.Connect();
+                    SetDeviceState(DeviceState.Normal);
+                    SetConnectionState(ConnectionState.Connected);
+                }
+                catch (Exception ex)
+                {
+                    Trace.Trace.WriteException(@"CoderSimulator.Connect(): " + @"Error when connecting to CoderSimulator", ex, "CoderSimulator", "CDL");
+                    // Disconnect is called before rethrowing, so a failed connect leaves the
+                    // device in the disconnected state.
+                    Disconnect();
+                    throw new DeviceException(DeviceErrorCode.DeviceConnectError, ex);
+                }
+
+                Trace.Trace.Write(@"CoderSimulator.Connect() finished", TraceLevel.Verbose, "CoderSimulator", "CDL");
+            }
+        }
+
+        public override void Disconnect()
+        {
+            lock (Synchronizer)
+            {
+                try
+                {
+                    Communication.Disconnect();
+                    SetDeviceState(DeviceState.Unknown);
+                    SetConnectionState(ConnectionState.Disconnected);
+                }
+                catch
+                {
+                    // nothing to do...
+                }
+            }
+        }
+
+        #endregion
     }
-
-    #endregion
-  }
-  #endregion
-
-  #region class CoderSimulatorConsole
-
-  /// <summary>
-  /// CO sim to print what cards would be encoded.
-  /// </summary>
-  public class CoderSimulatorConsole : CoderSimulatorDevice
-  {
-    /// <summary>
-    /// Creates an instance of this class.
-    /// </summary>
-    public CoderSimulatorConsole() {
-      // intentionally empty
-    }
-
-    /// <summary>
-    /// Initializes a new instance of the <see cref="CoderSimulatorConsole"/> class.
-    /// </summary>
-    /// <param name="config">The configuration.</param>
-    public CoderSimulatorConsole(CoderSimulatorConsoleConfig config) : base(config) {
-      // intentionally empty
-    }
-
-    /// <summary>
-    /// Creates a default configuration instance
-    /// </summary>
-    protected override DeviceConfig CreateDefaultConfig() {
-      return new CoderSimulatorConsoleConfig();
-    }
-
-    /// <summary>
-    /// Begins the device initialize.
-    /// </summary>
-    /// <param name="deviceInitOptions">The <see cref="Oss.Devices.DeviceInitializeOptions"/> instance
-    /// containing the event data.</param>
-    /// <param name="finishedCallback">The <see cref="System.AsyncCallback"/> instance
-    /// containing the event data.</param>
-    /// <returns>
-    /// The <see cref="System.IAsyncResult"/> instance.
-    /// </returns>
-    public override IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions, AsyncCallback finishedCallback) {
-      return base.BeginInitialize(deviceInitOptions, finishedCallback);
-    }
-
-    /// <summary>
-    /// Initialize the device using the specified device init options.
-    /// </summary>
-    /// <param name="deviceInitOptions">The device init options.</param>
-    public override void Initialize(DeviceInitializeOptions deviceInitOptions) {
-      base.Initialize(deviceInitOptions);
-    }
-
-    /// <summary>
-    /// Shuts down this instance.
-    /// </summary>
-    public override void Shutdown() {
-      base.Shutdown();
-    }
-
-    /// <summary>
-    /// Allow working on device
-    /// </summary>
-    protected override void OnDeviceClaimed() {
-      base.OnDeviceClaimed();
-    }
-
-    /// <summary>
-    /// Disallow working on device
-    /// </summary>
-    protected override void OnDeviceReleased() {
-      base.OnDeviceReleased();
-    }
-
-    protected override void WriteDataCarrierImpl(TorvoZo.Oss.DataCarriers.DataCarrier dataCarrier) {
-      // The null check comes before the base write. The console line is printed only after the
-      // base write returns without throwing.
-      if (dataCarrier == null) {
-        throw new ArgumentNullException("dataCarrier");
-      }
-      base.WriteDataCarrierImpl(dataCarrier);
-      Console.WriteLine("Write DataCarrier " + dataCarrier.Identification.ToString());
-    }
-  }
-  #endregion
 }

@@ -1,205 +1,106 @@
-using System;
-using System.Collections.Generic;
-using System.Threading;
-using System.Windows.Forms;
-
 namespace TorvoZo.Oss.Devices
 {
-    /// <summary>
-    /// Represents a generic device.
-    /// </summary>
-    /// <remarks>
-    /// <para>
-    /// For more information about the concept of devices in the TorvoZo OSS please refer to the opening
-    /// remarks for the <see cref="IDevice"/> interface.  The information in those remarks is crucial
-    /// to understand your role as implementer of this class.
-    /// </para>
-    /// <para>
-    /// We recommended that device implementers derive from this class (and not directly from the
-    /// <see cref="IDevice"/> interface) because <see cref="Device"/> already contains several
-    /// default contributions to the <see cref="IDevice"/> base.
-    /// </para>
-    /// <para>
-    /// When implementing (deriving from) the class bear the following in mind:
-    /// </para>
-    /// <list type="bullet">
-    /// <item>
-    /// <term>Error Reporting</term>
-    /// <description>
-    /// Please report all failures by throwing corresponding exceptions.  The exception should be derived
-    /// from <see cref="TorvoZo.Oss.Common.DeviceException"/> (if an error in the device occurs) 
-    /// or appropriate other exception types in all other cases.  Out-parameters or return values should
-    /// not be used for the exceptional cases.
-    /// </description>
-    /// </item>
-    /// <item>
-    /// <term>Method Overloads</term>
-    /// <description>
-    /// For some methods we recommend convenience overloads if possible.  The <see cref="Initialize()"/>
-    /// method is a good example.  Please understand that those overloads are not necessary part of the
-    /// interface and only mentioned because we recommended it.  For this reason those methods should
-    /// never be declared as virtual.
-    /// </description>
-    /// </item>
-    /// <item>
-    /// <term>Multi-Threading</term>
-    /// <description>
-    /// Since access to a device may be qualified with feature accessors, there exists a certain degree of complexity
-    /// that may be difficult to understand and subtle errors in multi-thread synchronization can easily occur.
-    /// Therefore we recommend to read the literature and follow the corresponding best-practices.
-    /// In addition, a few guidelines can be set up that should allow a developer to
-    /// synchronize his probably complex multi-thread device code correctly.
-    /// </description>
-    /// </item>
-    /// <item>
-    /// <term>Diagnostics/Tracing</term>
-    /// <description>
-    /// If possible a device should forward error conditions and other remarkable events from the device in form
-    /// of error events and state change notifications.  Otherwise extensive tracing should also lead to additional
-    /// insight and be extremely helpful for diagnostics.
-    /// </description>
-    /// </item>
-    /// </list>
-    /// </remarks>
-    /// <seealso cref="IDevice"/>
-    /// <seealso cref="DeviceSO"/>
-    public abstract class Device : IDevice, IVersionInfoProvider, IStateful, IDisposable
-    {
+    using System;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using TorvoZo.Common.Trace;
+    using TorvoZo.Oss.Common;
+    using TorvoZo.Oss.DataCarriers;
 
-        #region Constructor
+    /// <summary>
+    /// Defines the common members of a device.
+    /// </summary>
+    public abstract class Device : IDevice
+    {
+        #region Construction and Destruction
+
         /// <summary>
-        /// Constructs a new device base object.
+        /// Initializes a new instance of the <see cref="Device"/> class.
         /// </summary>
         protected Device()
         {
-            // CreateDefaultConfig is abstract and runs from this base constructor, so the derived
-            // override executes before the derived constructor body. It must not rely on state
-            // that body sets. Configuration starts non-null only if the override returns non-null.
-            _config = this.CreateDefaultConfig();
+            // CreateDefaultConfig is a virtual call made from the base constructor. An override
+            // therefore runs before the derived constructor body and must not rely on fields that
+            // body sets.
+            _config = CreateDefaultConfig();
         }
-        #endregion
 
 
-        #region Events
+        private bool _disposed;
+
 
         /// <summary>
-        /// Called when the state changes.
+        /// Gets a value indicating whether this object instance has been disposed.
         /// </summary>
-        /// <remarks>
-        /// <para>
-        /// The object which changes its state contains a property <see cref="IStateful.State"/> which
-        /// represents the state of this object.  A change of the state has to be reported by raising
-        /// the <see cref="StateChanged"/> event.
-        /// </para>
-        /// </remarks>
-        private EventHandler<StateChangedEventArgs> StateChanged_event;
-        /// <summary>
-        /// Occurs when the state changes.
-        /// </summary>
-        public event EventHandler<StateChangedEventArgs> StateChanged
+        protected bool Disposed
         {
-            // This is a lock-free subscribe. The current delegate is read and combined into a new
-            // delegate, and the result is published only if the field still holds the instance
-            // that was read. If another thread changed it in between, the loop retries with the
-            // fresh value, so concurrent adds and removes are never lost.
-            add
-            {
-                EventHandler<StateChangedEventArgs> originalValue;
-                EventHandler<StateChangedEventArgs> computedValue;
-
-                do
-                {
-                    // The field is read once into a local so that the compare-exchange tests
-                    // exactly the instance that was combined.
-                    originalValue = StateChanged_event;
-                    computedValue = (EventHandler<StateChangedEventArgs>)System.Delegate.Combine(originalValue, value);
-                }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<StateChangedEventArgs>>(ref StateChanged_event, computedValue, originalValue));
-            }
-            // Same retry scheme for unsubscribe. Delegate.Remove returns null once the last
-            // handler is gone, so the field returns to null. Removing a handler that was never
-            // added leaves the delegate unchanged.
-            remove
-            {
-                EventHandler<StateChangedEventArgs> originalValue;
-                EventHandler<StateChangedEventArgs> computedValue;
-
-                do
-                {
-                    originalValue = StateChanged_event;
-                    computedValue = (EventHandler<StateChangedEventArgs>)System.Delegate.Remove(originalValue, value);
-                }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<StateChangedEventArgs>>(ref StateChanged_event, computedValue, originalValue));
-            }
+            get { return _disposed; }
         }
+
+
         /// <summary>
-        /// Raises the <see cref="StateChanged"/> event.
+        /// Public implementation of Dispose pattern callable by consumers.
         /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
+        public void Dispose()
+        {
+            // SuppressFinalize comes after Dispose(true), so if disposal throws, the finalizer
+            // still gets a chance to run.
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+
+        /// <summary>
+        /// Protected implementation of Dispose pattern.
+        /// </summary>
+        /// <param name="disposing">
+        /// <see langword="true"/> to dispose managed objects and unregister from resources;
+        /// <see langword="false"/> to only dispose unmanaged resources.</param>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!_disposed)
+            {
+            }
+            // The flag is set on every call, so Disposed becomes true with the first call and
+            // stays true.
+            _disposed = true;
+        }
+
+
+        /// <summary>
+        /// <see cref="Dispose(bool)"/>
+        /// </summary>
+        ~Device()
+        {
+            // Runs on the finalizer thread. Overrides of Dispose(bool) must not touch other
+            // managed objects when disposing is false.
+            Dispose(false);
+        }
+
+        #endregion Construction and Destruction
+
+
+        #region 'State Changed' Event
+
+        /// <summary>
+        /// Raised when the state of the device is changed.
+        /// </summary>
+        public event EventHandler<StateChangedEventArgs> StateChanged;
+
+
+        /// <summary>
+        /// Invokes the <see cref="StateChanged"/> event asynchronously.
+        /// </summary>
         protected virtual void OnStateChanged(StateChangedEventArgs args)
         {
-            // The delegate value is taken at call time. A handler removed while this call is
-            // running can still be invoked this time.
-            EventsHelper.Fire(StateChanged_event, this, args);
+            // Use "Fire and Forget" to avoid lock situations between this device and the subscriber,
+            //  especially in situations when a listener calls methods on this device.
+            EventsHelper.FireAsync<StateChangedEventArgs>(StateChanged, this, args);
         }
+        #endregion 'State Changed' Event
 
 
-
-        /// <summary>
-        /// Called when a notify is sent from device.
-        /// </summary>
-        private EventHandler<NotifySentEventArgs> NotifySent_event;
-        /// <summary>
-        /// Occurs when a notify is sent from device.
-        /// </summary>
-        public event EventHandler<NotifySentEventArgs> NotifySent
-        {
-            // Same compare-exchange retry loop as StateChanged, so concurrent subscriptions from
-            // different threads cannot drop each other.
-            add
-            {
-                EventHandler<NotifySentEventArgs> originalValue;
-                EventHandler<NotifySentEventArgs> computedValue;
-
-                do
-                {
-                    originalValue = NotifySent_event;
-                    computedValue = (EventHandler<NotifySentEventArgs>)System.Delegate.Combine(originalValue, value);
-                }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<NotifySentEventArgs>>(ref NotifySent_event, computedValue, originalValue));
-            }
-            // Same unsubscribe loop as StateChanged; the field becomes null after the last handler
-            // is removed.
-            remove
-            {
-                EventHandler<NotifySentEventArgs> originalValue;
-                EventHandler<NotifySentEventArgs> computedValue;
-
-                do
-                {
-                    originalValue = NotifySent_event;
-                    computedValue = (EventHandler<NotifySentEventArgs>)System.Delegate.Remove(originalValue, value);
-                }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<NotifySentEventArgs>>(ref NotifySent_event, computedValue, originalValue));
-            }
-        }
-        /// <summary>
-        /// Raises the <see cref="NotifySent"/> event.
-        /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
-        protected virtual void OnNotifySent(NotifySentEventArgs args)
-        {
-            // Passes the delegate as it stands at call time, the same as OnStateChanged.
-            EventsHelper.Fire(NotifySent_event, this, args);
-        }
-
-
+        #region 'Error Detected' Event
 
         /// <summary>
         /// Called when an error in the device is detected.
@@ -221,7 +122,7 @@ namespace TorvoZo.Oss.Devices
                     originalValue = ErrorDetected_event;
                     computedValue = (EventHandler<ErrorDetectedEventArgs>)System.Delegate.Combine(originalValue, value);
                 }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
+                while (originalValue != System.Threading.Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
             }
             // Same unsubscribe loop as StateChanged.
             remove
@@ -234,7 +135,7 @@ namespace TorvoZo.Oss.Devices
                     originalValue = ErrorDetected_event;
                     computedValue = (EventHandler<ErrorDetectedEventArgs>)System.Delegate.Remove(originalValue, value);
                 }
-                while (originalValue != Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
+                while (originalValue != System.Threading.Interlocked.CompareExchange<EventHandler<ErrorDetectedEventArgs>>(ref ErrorDetected_event, computedValue, originalValue));
             }
         }
         /// <summary>
@@ -244,7 +145,7 @@ namespace TorvoZo.Oss.Devices
         /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
         /// is passed.
         /// </param>
-        protected virtual DialogResult OnErrorDetected(ErrorDetectedEventArgs args)
+        protected virtual System.Windows.Forms.DialogResult OnErrorDetected(ErrorDetectedEventArgs args)
         {
             // Handlers answer by setting args.DialogResult.
             EventsHelper.Fire(ErrorDetected_event, this, args);
@@ -253,596 +154,956 @@ namespace TorvoZo.Oss.Devices
             // unchanged.
             return args.DialogResult;
         }
-        #endregion
-
-
-        #region IDisposable interface
-
-        /// <summary>
-        /// Ensures that all managed and unmanaged resources are released before the
-        /// device is destroyed.
-        /// </summary>
-        public void Dispose()
-        {
-            // Dispose(true) runs first and SuppressFinalize second, so the finalizer no longer
-            // runs Dispose(false) on an object already cleaned up. If Dispose(true) throws,
-            // suppression is skipped and the finalizer still runs later.
-            this.Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        /// <summary>
-        /// Derived classes override this method to dispose their data
-        /// </summary>
-        /// <param name="disposing">If true, the method has been called directly or indirectly by
-        /// a user's code. Managed and unmanaged resources can be disposed. If
-        /// false, the method has been called by the runtime from inside the
-        /// finalizer and you should not reference other objects. Only unmanaged
-        /// resources can be disposed in that case</param>
-        protected virtual void Dispose(bool disposing)
-        {
-            if (!_disposed)
-            {
-            }
-            // The flag is set on every call, including repeated calls and the call from the
-            // finalizer. An override that checks Disposed has to do so before calling
-            // base.Dispose, because this line sets it.
-            _disposed = true;
-        }
-
-        /// <summary>
-        /// Gets a value indicating whether this <see cref="Device"/> has been disposed.
-        /// </summary>
-        protected bool Disposed { get { return _disposed; } }
-
-        /// <summary>
-        /// Becomes true after the first Dispose call and never goes back to false.
-        /// </summary>
-        private bool _disposed = false;
-
-        /// <summary>
-        /// Finalizes this instance.
-        /// </summary>
-        ~Device()
-        {
-            // False tells overrides they are running on the finalizer thread. Other managed
-            // objects may already be finalized, so only unmanaged resources may be touched.
-            this.Dispose(false);
-        }
 
         #endregion
 
-
-        #region Configuration
+        #region 'Notify Sent' Event
 
         /// <summary>
-        /// Creates default configuration for the device.
+        /// Raised when a notify has been sent to the device.
         /// </summary>
-        /// <remarks>
-        /// Derived classes are not responsible for maintaining default configurations.
-        /// </remarks>
-        /// <returns>Returns a new, default configuration.</returns>
-        protected abstract DeviceConfig CreateDefaultConfig();
+        public event EventHandler<NotifySentEventArgs> NotifySent;
 
-        
+
         /// <summary>
-        /// Device configuration on which device initialization determines.
+        /// Invokes the <see cref="NotifySent"/> event asynchronously.
         /// </summary>
-        /// <value>A device configuration that has to be listed on <see cref="Initialize()"/>.</value>
-        /// <remarks>
-        /// Use this property to retrieve and setup a device's configuration.
-        /// </remarks>
-        /// <exception cref="System.ArgumentNullException">
-        /// If <paramref name="value"/> is a null reference (Nothing in Visual Basic).
-        /// </exception>
-        public DeviceConfig Configuration
+        protected virtual void OnNotifySent(NotifySentEventArgs args)
         {
-            get { return _config; }
-            set 
-            {
-                // Rejecting null means that once set, Configuration is never null again. Before
-                // that it holds whatever CreateDefaultConfig returned.
-                if (value == null) throw new ArgumentNullException("value");
-                _config = value; 
-            }
-        }
-        
-        private DeviceConfig _config;
-        #endregion
+            // Set source member of the args
+            // for the unwary
+            args.Source = this;
 
-
-        #region IDevice Members
-
-        /// <summary>Trace group string that identifies traces from the device as described in the TRACE class.</summary>
-        /// <remarks>
-        /// <para>
-        /// Overwrite this property to serve a unique name for the device group tracing.  The property
-        /// will be used to compute the actual trace strings.  Refer to the security offerings of .NET to
-        /// prevent use of unnecessary trace information.
-        /// </para>
-        /// </remarks>
-        protected abstract string TraceGroup { get; }
-
-        /// <summary>
-        /// <para>
-        /// Gets the name of the device, as assigned to the device at installation time.  A
-        /// port name usually is templated like this: <c>"Skiway2Taxi0"</c>.
-        /// </para>
-        /// <para> Typically, the part before the instance number is 'COM', 'LPT', 'USB' or 'Lamp' or based on one of these.</para>
-        /// <para> This name can be used for I/O resource related operations like 
-        /// <c>CreateFile()</c> or <c>DeleteFile()</c> </para>
-        /// </summary>
-        /// 
-        /// <seealso cref="Name"/>
-        public virtual string PortName
-        {
-            // The base has no port and returns an empty string. A device that opens an I/O
-            // resource has to override this.
-            get { return string.Empty; }
+            // Use "fire and forget" to avoid lock situations between this device and the subscriber,
+            //  especially in situations when a listener calls methods on this device.
+            EventsHelper.FireAsync<NotifySentEventArgs>(NotifySent, this, args);
         }
 
         /// <summary>
-        /// Name is empty only until the first successful assignment, because the setter rejects
-        /// empty values.
+        /// Raise the <see cref="NotifySent"/> event.
         /// </summary>
-        private string _name = string.Empty;
-
-        /// <summary>
-        /// Gets or sets the name of the device in the device manager.
-        /// </summary>
-        /// <value>The name of the device.</value>
-        public virtual string Name
+        /// <param name="args">The eventarguments to send with the event.</param>
+        internal void RaiseNotifySent(NotifySentEventArgs args)
         {
-            get { return _name; }
-            set 
-            {
-                // Both null and the empty string are rejected, and both with
-                // ArgumentNullException.
-                if (string.IsNullOrEmpty(value)) throw new ArgumentNullException("value");
-                _name = value; 
-            }
+            // Lets code in this assembly raise NotifySent through the virtual OnNotifySent, so
+            // overrides and the Source assignment apply.
+            OnNotifySent(args);
         }
 
+        #endregion 'Notify Sent' Event
 
+
+        #region 'Fault' Event
 
         /// <summary>
-        /// Called when a fault appeared on the current device.
+        /// Occurs when a fault has appeared
         /// </summary>
         public event EventHandler<IncidentEventArgs<DeviceFault>> FaultAppeared;
 
+
         /// <summary>
-        /// Called when a fault disappeared on the current device.
+        /// Calls the <see cref="FaultAppeared"/> event.
+        /// </summary>
+        /// <param name="args">The event's arguments.</param>
+        protected virtual void OnFaultAppeared(IncidentEventArgs<DeviceFault> args)
+        {
+            // Unlike StateChanged and NotifySent, fault and warning events are raised
+            // synchronously. Handlers run on the raising thread, and this method returns only
+            // after they have finished.
+            EventsHelper.Fire<IncidentEventArgs<DeviceFault>>(FaultAppeared, this, args);
+        }
+
+
+        /// <summary>
+        /// Sinks a fault appeared event and rethrows it via the
+        /// <see cref="FaultAppeared"/> event.
+        /// </summary>
+        protected void DeviceSO_FaultAppeared(object sender, IncidentEventArgs<DeviceFault> args)
+        {
+            // Lets this device subscribe to another source's FaultAppeared event and pass it on.
+            // The original sender is dropped, and this device becomes the sender.
+            OnFaultAppeared(args);
+        }
+
+        #endregion 'Fault' Event
+
+
+        #region 'FaultDisappeared' Event
+
+        /// <summary>
+        /// Occurs when a fault has disappeared
         /// </summary>
         public event EventHandler<IncidentEventArgs<DeviceFault>> FaultDisappeared;
 
+
         /// <summary>
-        /// Called when a warning appeared on the current device.
+        /// Calls the <see cref="FaultDisappeared"/> event.
+        /// </summary>
+        /// <param name="args">The event's arguments.</param>
+        protected virtual void OnFaultDisappeared(IncidentEventArgs<DeviceFault> args)
+        {
+            EventsHelper.Fire<IncidentEventArgs<DeviceFault>>(FaultDisappeared, this, args);
+        }
+
+
+        protected void DeviceSO_FaultDisappeared(object sender, IncidentEventArgs<DeviceFault> args)
+        {
+            // Passes on another source's FaultDisappeared event with this device as sender.
+            OnFaultDisappeared(args);
+        }
+
+        #endregion 'FaultDisappeared' Event
+
+
+        #region 'WarningAppeared' Event
+
+        /// <summary>
+        /// Occurs when a warning has occurred.
         /// </summary>
         public event EventHandler<IncidentEventArgs<DeviceWarning>> WarningAppeared;
 
+
         /// <summary>
-        /// Called when a warning disappeared on the current device.
+        /// Calls the <see cref="WarningAppeared"/> event.
+        /// </summary>
+        /// <param name="args">The event's arguments.</param>
+        protected virtual void OnWarningAppeared(IncidentEventArgs<DeviceWarning> args)
+        {
+            EventsHelper.Fire<IncidentEventArgs<DeviceWarning>>(WarningAppeared, this, args);
+        }
+
+
+        protected void DeviceSO_WarningAppeared(object sender, IncidentEventArgs<DeviceWarning> args)
+        {
+            // Passes on another source's WarningAppeared event with this device as sender.
+            OnWarningAppeared(args);
+        }
+
+        #endregion 'WarningAppeared' Event
+
+
+        #region 'WarningDisappeared' Event
+
+        /// <summary>
+        /// Occurs when a warning has disappeared
         /// </summary>
         public event EventHandler<IncidentEventArgs<DeviceWarning>> WarningDisappeared;
 
 
-
         /// <summary>
-        /// Raises the <see cref="FaultAppeared"/> event, if a fault appeared.
+        /// Calls the <see cref="WarningDisappeared"/> event.
         /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
-        protected void OnFaultAppeared(IncidentEventArgs<DeviceFault> args)
+        /// <param name="args">The event's arguments.</param>
+        protected virtual void OnWarningDisappeared(IncidentEventArgs<DeviceWarning> args)
         {
-            // This device is passed as the sender, so handlers of the DeviceSO_ forwarders below
-            // see this object rather than the device that raised the original event. The event
-            // value is taken at call time.
-            EventsHelper.Fire(FaultAppeared, this, args);
+            EventsHelper.Fire<IncidentEventArgs<DeviceWarning>>(WarningDisappeared, this, args);
         }
 
-        /// <summary>
-        /// Called when a fault is detected.
-        /// </summary>
-        /// <param name="sender">The sender.</param>
-        /// <param name="args">The <see cref="IncidentEventArgs{DeviceFault}"/> instance containing the event data.</param>
-        protected void DeviceSO_FaultAppeared(object sender, IncidentEventArgs<DeviceFault> args)
-        {
-            // just redirect the event
-            OnFaultAppeared(args);
-        }
 
-        /// <summary>
-        /// Raises the <see cref="FaultDisappeared"/> event, if a fault was appeared ago.
-        /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
-        protected void OnFaultDisappeared(IncidentEventArgs<DeviceFault> args)
-        {
-            // Same sender replacement and call-time delegate value as OnFaultAppeared.
-            EventsHelper.Fire(FaultDisappeared, this, args);
-        }
-
-        /// <summary>
-        /// Called when a fault disappeared.
-        /// </summary>
-        /// <param name="sender">The sender.</param>
-        /// <param name="args">The <see cref="IncidentEventArgs{DeviceFault}"/> instance containing the event data.</param>
-        protected void DeviceSO_FaultDisappeared(object sender, IncidentEventArgs<DeviceFault> args)
-        {
-            // just redirect the event
-            OnFaultDisappeared(args);
-        }
-
-        /// <summary>
-        /// Raises the <see cref="WarningAppeared"/> event, if a warning appeared.
-        /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
-        protected void OnWarningAppeared(IncidentEventArgs<DeviceWarning> args)
-        {
-            // Same sender replacement and call-time delegate value as OnFaultAppeared.
-            EventsHelper.Fire(WarningAppeared, this, args);
-        }
-
-        /// <summary>
-        /// Called when a warning is detected.
-        /// </summary>
-        /// <param name="sender">The sender.</param>
-        /// <param name="args">The <see cref="IncidentEventArgs&lt;DeviceWarning&gt;"/> instance containing the event data.</param>
-        protected void DeviceSO_WarningAppeared(object sender, IncidentEventArgs<DeviceWarning> args)
-        {
-            // just redirect the event
-            OnWarningAppeared(args);
-        }
-
-        /// <summary>
-        /// Raises the <see cref="WarningDisappeared"/> event, if a warning was appeared ago.
-        /// </summary>
-        /// <param name="args">
-        /// Event arguments.  The <see cref="System.EventArgs.Empty"/> object is used, if no argument
-        /// is passed.
-        /// </param>
-        protected void OnWarningDisappeared(IncidentEventArgs<DeviceWarning> args)
-        {
-            // Same sender replacement and call-time delegate value as OnFaultAppeared.
-            EventsHelper.Fire(WarningDisappeared, this, args);
-        }
-
-        /// <summary>
-        /// Called when a warning disappeard.
-        /// </summary>
-        /// <param name="sender">The sender.</param>
-        /// <param name="args">The <see cref="IncidentEventArgs&lt;DeviceWarning&gt;"/> instance containing the event data.</param>
         protected void DeviceSO_WarningDisappeared(object sender, IncidentEventArgs<DeviceWarning> args)
         {
-            // just redirect the event
+            // Passes on another source's WarningDisappeared event with this device as sender.
             OnWarningDisappeared(args);
         }
 
+        #endregion 'WarningDisappeared' Event
 
 
-        /// <summary>
-        /// Gets the device's current power saving state.
-        /// </summary>
-        /// <value>
-        /// One value from the <see cref="PowerState"/> enumeration.  The default value is
-        /// <see cref="TorvoZo.Oss.Devices.PowerState.Normal"/>.
-        /// </value>
-        public abstract PowerState PowerState { get; }
-
-
+        #region Public Method Implementations
 
         /// <summary>
-        ///  <para>
-        /// 	Checks if the device is really online; used by a back-end instance in order to
-        ///     provide <see cref="IsOnline()"/> implementation
-        ///   </para>
+        /// Initializes the device with exclusive access by default.
         /// </summary>
-        /// <returns>true, if device is online, false otherwise</returns>
-        /// <remarks> Normally this method should not be called by a front-end.
-        /// </remarks>
-        public abstract bool IsOnline();
-
-
-        /// <summary>
-        /// Gets a value indicating whether the device is busy.
-        /// </summary>
-        /// <value>
-        /// True if the device is busy.  Returns false, if the value cannot be computed.
-        /// </value>
-        /// <remarks>
-        /// <para>
-        /// Overwrite this property to implement the correct device busy detection mechanism.
-        /// </para>
-        /// </remarks>
-        public abstract DeviceBusyState DeviceBusyState { get; }
-
-        /// <summary> Status of the device
-        /// </summary>
-        /// <value>A value combining all current bits that coded a faults and warnings</value>
-        /// <remarks> Not elegant but for the testtool it should be sufficient </remarks>
-        /// <seealso cref="TorvoZo.Oss.Devices.DeviceState"/>
-        public abstract DeviceState DeviceState { get; }
-
-        /// <summary>
-        /// Gets a collection of faults already occured.
-        /// </summary>
-        /// <value>A collection of device faults.</value>
-        public abstract ICollection<DeviceFault> Faults { get; }
-
-        /// <summary>
-        /// Gets a collection of warnings already occured.
-        /// </summary>
-        /// <value>A collection of device warnings.</value>
-        public abstract ICollection<DeviceWarning> Warnings { get; }
-
-
-        #region Init, Bring Online / Switch on
-
-        /// <summary>
-        /// Initializes the device with the given options.
-        /// </summary>
-        /// <param name="deviceInitOptions">Options for the device initialization.</param>
-        public abstract void Initialize(DeviceInitializeOptions deviceInitOptions);
-
-        /// <summary>
-        /// Shuts the device down.
-        /// </summary>
-        public abstract void Shutdown();
-
-        /// <summary>
-        /// Starts the initialization process asynchronously.
-        /// </summary>
-        /// <param name="deviceInitOptions">Options for the device initialization.</param>
-        /// <param name="finishedCallback">Called when the initialization has finished.</param>
-        /// <returns>Returns an <see cref="IAsyncResult"/> for the asynchronous operation.</returns>
-        public abstract IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions, AsyncCallback finishedCallback);
-
-        /// <summary>
-        /// Completes an asynchronous initialization.
-        /// </summary>
-        /// <param name="ar">The result returned by <see cref="BeginInitialize()"/>.</param>
-        public abstract void EndInitialize(IAsyncResult ar);
-
-        /// <summary>
-        /// Determines whether the device is initialized.
-        /// </summary>
-        /// <returns>true, if the device is initialized.</returns>
-        public abstract bool IsInitialized();
-
-        /// <summary>
-        /// Checks that the device is initialized.
-        /// </summary>
-        public abstract void CheckInitialized();
-
-        /// <summary>
-        /// Waits until the device is initialized.
-        /// </summary>
-        /// <param name="timeout">The time to wait.</param>
-        /// <returns>true, if the device got initialized in time.</returns>
-        public abstract bool WaitUntilInitialized(int timeout);
-
-        /// <summary>
-        /// Determines whether the device is alive.
-        /// </summary>
-        /// <returns>true, if the device is alive.</returns>
-        public abstract bool IsAlive();
-
-        /// <summary>
-        /// Activates the keep alive service.
-        /// </summary>
-        public abstract void ActivateKeepAliveService();
-
-        /// <summary>
-        /// Deactivates the keep alive service.
-        /// </summary>
-        public abstract void DeactivateKeepAliveService();
-
-        /// <summary>
-        /// Steers the device to standard init if a configuration exists
-        /// - use the config settings for option flags
-        /// </summary>
-        /// <seealso cref="CreateDefaultConfig"/>
-        public void Initialize()
+        public virtual void Initialize()
         {
-            // Only exclusive access is requested and keep-alive stays off. BeginInitialize() does
-            // the reverse and requests only EnableKeepAlive.
-            DeviceInitializeOptions deviceInitOptions = DeviceInitializeOptions.ExclusiveAccess;
-            this.Initialize(deviceInitOptions);
-        }
-
-        /// <summary>
-        /// Steers the device to standard init if a configuration exists
-        /// - use the config settings for option flags
-        /// </summary>
-        /// <seealso cref="CreateDefaultConfig"/>
-        public void Initialize(bool activateKeepAlive)
-        {
-            DeviceInitializeOptions deviceInitOptions = DeviceInitializeOptions.ExclusiveAccess;
-            // Exclusive access is always requested; keep-alive is added as an extra flag only when
-            // asked for.
-            if (activateKeepAlive)
-            {
-                deviceInitOptions |= DeviceInitializeOptions.EnableKeepAlive;
-            }
+            var deviceInitOptions = DeviceInitializeOptions.ExclusiveAccess;
+            // Default start-up requests exclusive access without keep alive.
             Initialize(deviceInitOptions);
         }
 
+
         /// <summary>
-        /// Starts the initialization process asynchronously within a thread owned by the device object.
+        /// Initializes the device with exclusive access.
         /// </summary>
-        /// <remarks>
-        /// <para>
-        /// After the method returns, the returned <see cref="IAsyncResult"/> must be used
-        /// to wait until the initialization completes and finally <see cref="EndInitialize"/>
-        /// must be called.
-        /// </para>
-        /// </remarks>
-        /// <returns>
-        /// Returns an <see cref="IAsyncResult"/> interface that may be used to wait for the
-        /// asynchronous operation by using the <see cref="IAsyncResult.AsyncWaitHandle"/> object.
-        /// </returns>
-        public IAsyncResult BeginInitialize()
+        /// <param name="activateKeepAlive">If <c>false</c> the keep alive service won't be activated.</param>
+        public virtual void Initialize(bool activateKeepAlive)
         {
-            // Passes EnableKeepAlive alone, without ExclusiveAccess, and no callback. The caller
-            // has to wait on the returned IAsyncResult and then call EndInitialize.
+            var deviceInitOptions = DeviceInitializeOptions.ExclusiveAccess;
+
+            if (activateKeepAlive)
+            {
+                // The options are flags, so keep alive is added on top of exclusive access.
+                deviceInitOptions = deviceInitOptions | DeviceInitializeOptions.EnableKeepAlive;
+            }
+
+            Initialize(deviceInitOptions);
+        }
+
+
+        #region BeginXXX Members
+
+        /// <summary>
+        /// Begins the asynchronous initialization with keep alive enabled.
+        /// </summary>
+        /// <returns>AsyncResult as <see cref="IAsyncResult"/>.</returns>
+        public virtual IAsyncResult BeginInitialize()
+        {
+            // This default differs from the synchronous Initialize(): it enables keep alive and
+            // does not request exclusive access. No completion callback is passed.
             return BeginInitialize(DeviceInitializeOptions.EnableKeepAlive, null);
         }
-      
+
 
         /// <summary>
-        /// Starts the initialization process asynchronously within a thread owned by the device object.
+        /// Begins the async initialization with the given options.
         /// </summary>
-        /// <param name="deviceInitOptions">Options for the device initialization.</param>
-        /// <remarks>
-        /// <para>
-        /// After the method returns, the returned <see cref="IAsyncResult"/> must be used
-        /// to wait until the initialization completes and finally <see cref="EndInitialize"/>
-        /// must be called.
-        /// </para>
-        /// </remarks>
-        /// <returns>
-        /// Returns an <see cref="IAsyncResult"/> interface that may be used to wait for the
-        /// asynchronous operation by using the <see cref="IAsyncResult.AsyncWaitHandle"/> object.
-        /// </returns>
-        public IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions)
+        /// <param name="deviceInitOptions">Device initialization flags.</param>
+        /// <returns>AsyncResult as <see cref="IAsyncResult"/></returns>
+        public virtual IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions)
         {
-            // No callback is registered, so completion can only be observed through the returned
-            // IAsyncResult.
             return BeginInitialize(deviceInitOptions, null);
         }
-        
-        #endregion
+
+        #endregion BeginXXX Members
 
 
-        #region Claim / Acquire / Grap / Get / Take / Lock it for my own use
-
-        /// <summary>
-        /// Claims the device for exclusive use by the current client.
-        /// </summary>
-        /// <param name="timeout">The time to wait for the claim.</param>
-        /// <returns>True, if claim succeded</returns>
-        public abstract bool Claim(int timeout);
+        #region Claim Methods
 
         /// <summary>
-        /// Releases the claimed device.
+        /// See <see cref="IDevice.Claim(int)"/>.
+        ///
+        /// This overload passes a default value of 7500 ms for the timeout
+        /// parameter.
         /// </summary>
-        public abstract void Release();
-
-        /// <summary>
-        /// Determines whether the device is claimed.
-        /// </summary>
-        /// <returns>true, if the device is claimed.</returns>
-        public abstract bool IsClaimed();
-
-        /// <summary>
-        /// Checks that the device is claimed.
-        /// </summary>
-        public abstract void CheckClaimed();
-
-        /// <summary>
-        /// Checks that the device is initialized, ready and claimed.
-        /// </summary>
-        public abstract void CheckInitializedAndReadyAndClaimed();
-
-        /// <summary>
-        /// Claims, acquires, grabs, gets, takes and locks the device for exclusive use by the current client.
-        /// </summary>
-        /// <returns>True, if claim succeded</returns>
         public virtual bool Claim()
         {
-            // Uses a fixed timeout of 7500 in the units Claim(int) takes. The method is virtual,
-            // so a derived device can choose another default.
-            return Claim(7500);
+            // 7500 ms is used when the caller gives no timeout.
+            const int defaultTimeout = 7500;
+
+            return Claim(defaultTimeout);
         }
 
-        /// <summary> When overridden in a derived class, this method handles the device being claimed.
+        #endregion Claim Methods
+
+
+        /// <summary>
+        /// Called after the device has been claimed successfully.
         /// </summary>
-        /// <remarks> The default implementation is empty and should be overriden.</remarks>        
+        /// <remarks>
+        /// It's up to the developer of the derived device to be aware that this method
+        /// might be called under different thread conditions, e.g. a WinForms application,
+        /// and may or may not invoking a WinForms control in order to avoid
+        /// InvalidOperationException.
+        /// </remarks>
         protected virtual void OnDeviceClaimed()
         {
         }
-        /// <summary> When overridden in a derived class, this method handles the devices releasing.
+
+
+        /// <summary>
+        /// Called after the device has been released
         /// </summary>
-        /// <remarks> The default implementation is empty and should be overriden.</remarks>        
+        /// <remarks>
+        /// It's up to the developer of the derived device to be aware that this method
+        /// might be called under different thread conditions, e.g. a WinForms application,
+        /// and may or may not invoking a WinForms control in order to avoid
+        /// InvalidOperationException.
+        /// </remarks>
         protected virtual void OnDeviceReleased()
         {
         }
-        #endregion
+
+        #endregion Public Method Implementations
 
 
-        #region Device information
+        #region Protected properties
 
         /// <summary>
-        /// Gets the type of the device.
+        /// Gets the poor-man's trace group for this device.
+        /// </summary>
+        /// <remarks>
+        /// How to implement this "poor-man's trace group":
+        ///   <code>
+        ///     protected override string TraceGroup
+        ///     {
+        ///        get { return this.Tracing.TraceName; }
+        ///     }
+        ///   </code>
+        /// </remarks>
+        protected abstract string TraceGroup { get; }
+
+        #endregion Protected properties
+
+
+        #region Start/Stop Read Ticket Impl
+
+        /// <summary>
+        /// Helper method for starting an asynchronous read ticket procedure on the device.
+        /// If an asynchronous Read Ticket operation is already running, this method will
+        /// return this operation again <b>without doing anything</b>.
+        /// If the read operation is ended, either successful or with an error, the
+        /// derived implementing class is resposible to call the overload
+        /// StopReadTicketImpl(DataCarrierReadEventArgs errArgs) in order to inform this
+        /// base class about possible exceptions occured during read ticket.
+        /// </summary>
+        /// <param name="device">
+        /// The device which should be used for reading the Ticket. This is usually
+        /// 'this' in the device's implementation.
+        /// </param>
+        /// <param name="feedParams">The feed parameters to be passed to the ticket reader.</param>
+        /// <param name="readParams">The read parameters to be used for reading the ticket.</param>
+        /// <param name="traceGroup">The device's traceGroup used for logging.</param>
+        /// <param name="finishedCallback">The callback to be called asynchronously after the read operation has finished.</param>
+        /// <returns>
+        /// The running read ticket task which could be used to wait for it to finish.
+        /// </returns>
+        protected Task<DataCarrier> StartSingleReadTicketImpl(Device device,
+                                                              TicketFeedParams feedParams,
+                                                              DataCarrierReadParams readParams,
+                                                              string traceGroup,
+                                                              Action<DataCarrierReadEventArgs> finishedCallback)
+        {
+            if (device == null) { throw new ArgumentNullException("device"); }
+            if (feedParams == null) { throw new ArgumentNullException("feedParams"); }
+            if (readParams == null) { throw new ArgumentNullException("readParams"); }
+            // An empty traceGroup is rejected too, with ArgumentNullException.
+            if (string.IsNullOrEmpty(traceGroup)) { throw new ArgumentNullException("traceGroup"); }
+
+            Trace.Write("Device.StartReadTicketImpl() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            // The parameter is typed as Device, so the reader capability can only be checked at
+            // run time.
+            if (!(device is IDataCarrierReader))
+            { throw new InvalidOperationException("device is not a data carrier reader!"); }
+            // The busy check runs before the lock, and only Idle is accepted. Any other state
+            // throws DeviceBusy before the stored task is looked at.
+            if (device.DeviceBusyState != DeviceBusyState.Idle)
+            { throw new DeviceException(DeviceErrorCode.DeviceBusy); }
+
+            lock (_readTaskSynchronizer)
+            {
+                // _readTask is cleared only by DisposeTaskAndCancelTokenSource. Until that runs,
+                // every call returns the earlier task, finished or not, and ignores the new
+                // arguments, including the callback.
+                if (_readTask == null)
+                {
+                    // The event is handed to the new task, and StopReadTicketImpl waits on it. It
+                    // has to be reset before the task exists. Otherwise a signal left over from
+                    // the previous read would make the next stop return at once.
+                    _readTaskFinished.Reset();
+                    var cancelTokenSrc = new CancellationTokenSource();
+                    var readTask = DataCarrierReaderTaskFactory.CreateSingleReadTicketTask(cancelTokenSrc.Token,
+                                                                                           device,
+                                                                                           feedParams,
+                                                                                           readParams,
+                                                                                           _readTaskFinished,
+                                                                                           traceGroup,
+                                                                                           finishedCallback,
+                                                                                           true);  // <- 'StopReadTicketImpl' takes care of CancellationTokenSource.
+                    // The task and its token source are stored together under the lock, so
+                    // StopReadTicketImpl and DisposeTaskAndCancelTokenSource always see a matching
+                    // pair.
+                    _readTask = readTask;
+                    _readTaskCancelTokenSource = cancelTokenSrc;
+                    // Task.Start throws InvalidOperationException on a task that is already
+                    // started, so the factory has to return a task that is not yet running. The
+                    // lock is still held here, so any code on the task that takes
+                    // _readTaskSynchronizer waits until this method leaves the lock.
+                    readTask.Start();
+
+                    // This ugly line is necessary *on some systems* (e.g Samsungslate with "Windows 7 Professional" :-), to
+                    //  achieve for the first try to initialise the Task<> member '_readTask' residing "in the context".
+                    System.Threading.Thread.Sleep(1);
+                }
+            }
+
+            Trace.Write("Device.StartReadTicketImpl() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            return _readTask;
+        }
+
+
+        /// <summary>
+        /// Helper method for starting an asynchronous read ticket procedure on the device.
+        /// If an asynchronous Read Ticket operation is already running, this method will
+        /// return this operation again <b>without doing anything</b>.
+        /// If the read operation is ended, either successful or with an error, the
+        /// derived implementing class is resposible to call the overload
+        /// StopReadTicketImpl(DataCarrierReadEventArgs errArgs) in order to inform this
+        /// base class about possible exceptions occured during read ticket.
+        /// </summary>
+        /// <param name="device">
+        /// The device which should be used for reading the Ticket. This is usually
+        /// 'this' in the device's implementation.
+        /// </param>
+        /// <param name="feedParams">The feed parameters to be passed to the ticket reader.</param>
+        /// <param name="readParams">The read parameters to be used for reading the ticket.</param>
+        /// <param name="traceGroup">The device's traceGroup used for logging.</param>
+        /// <param name="cancelToken">task cancellation token source</param>
+        /// <param name="finishedCallback">The callback to be called asynchronously after the read operation has finished.</param>
+        /// <returns>
+        /// The running read ticket task which could be used to wait for it to finish.
+        /// </returns>
+        protected Task<DataCarrier> StartSingleReadTicketImpl(Device device,
+                                                              TicketFeedParams feedParams,
+                                                              DataCarrierReadParams readParams,
+                                                              string traceGroup,
+                                                              CancellationToken cancelToken,
+                                                              Action<DataCarrierReadEventArgs> finishedCallback)
+        {
+            if (device == null) { throw new ArgumentNullException("device"); }
+            if (feedParams == null) { throw new ArgumentNullException("feedParams"); }
+            if (readParams == null) { throw new ArgumentNullException("readParams"); }
+            // An empty traceGroup is rejected too, with ArgumentNullException.
+            if (string.IsNullOrEmpty(traceGroup)) { throw new ArgumentNullException("traceGroup"); }
+
+            Trace.Write("Device.StartReadTicketImpl() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            if (!(device is IDataCarrierReader))
+            { throw new InvalidOperationException("device is not a data carrier reader!"); }
+            // Only Idle is accepted. Any other state throws DeviceBusy before the stored task is
+            // looked at.
+            if (device.DeviceBusyState != DeviceBusyState.Idle)
+            { throw new DeviceException(DeviceErrorCode.DeviceBusy); }
+
+            lock (_readTaskSynchronizer)
+            {
+                if (_readTask == null)
+                {
+                    _readTaskFinished.Reset();
+                    // The caller owns this token and its source. No source is stored, so
+                    // _readTaskCancelTokenSource stays as it was and StopReadTicketImpl cannot
+                    // cancel this read.
+                    var readTask = DataCarrierReaderTaskFactory.CreateSingleReadTicketTask(cancelToken,
+                                                                                           device,
+                                                                                           feedParams,
+                                                                                           readParams,
+                                                                                           _readTaskFinished,
+                                                                                           traceGroup,
+                                                                                           finishedCallback,
+                                                                                           true);
+                    _readTask = readTask;
+                    readTask.Start();
+
+                    // This ugly line is necessary *on some systems* (e.g Samsungslate with "Windows 7 Professional" :-), to
+                    //  achieve for the first try to initialise the Task<> member '_readTask' residing "in the context".
+                    System.Threading.Thread.Sleep(1);
+                }
+            }
+
+            Trace.Write("Device.StartReadTicketImpl() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            return _readTask;
+        }
+
+
+        /// <summary>
+        /// Helper method for starting an asynchronous read ticket procedure on the device.
+        /// If an asynchronous Read Ticket operation is already running, this method will
+        /// return this operation again <b>without doing anything</b>.
+        /// If the read operation is ended, either successful or with an error, the
+        /// derived implementing class is resposible to call the overload
+        /// StopReadTicketImpl(DataCarrierReadEventArgs errArgs) in order to inform this
+        /// base class about possible exceptions occured during read ticket.
+        /// </summary>
+        /// <param name="device">
+        /// The device which should be used for reading the Ticket. This is usually
+        /// 'this' in the device's implementation.
+        /// </param>
+        /// <param name="feedParams">The feed parameters to be passed to the ticket reader.</param>
+        /// <param name="readParams">
+        /// The read parameters to be used for reading the ticket.
+        /// <b>NOTE:</b> Handling of the different properties of <paramref name="readParams"/>
+        /// argument for the continuous read operation is treated as follows:
+        /// <ul>
+        /// <li>Technology: used as the given value</li>
+        /// <li>ReadOption: used as the given value</li>
+        /// <li>AllowedRfidTicketManufacturersCheckAlgorithm: used as the given value</li>
+        /// <li>Iso14443AUidStandard: used as the given value</li>
+        /// <li>SecureReadOption: used as the given value</li>
+        /// <li>CreateOnly: will always be treated as <c>false</c></li>
+        /// <li>Eject: will always be treated as <c>true</c></li>
+        /// <li>RetriesOnError: will always be treated as <c>0</c></li> 
+        /// </ul>
+        /// </param>
+        /// <param name="traceGroup">The device's traceGroup used for logging.</param>
+        /// <param name="finishedCallback">The callback to be called asynchronously after the read operation has finished.</param>
+        /// <returns>
+        /// The running read ticket task which could be used to wait for it to finish.
+        /// </returns>
+        protected Task<DataCarrier> StartContinuousReadTicketImpl(Device device,
+                                                                  TicketFeedParams feedParams,
+                                                                  DataCarrierReadParams readParams,
+                                                                  string traceGroup,
+                                                                  Action<DataCarrierReadEventArgs> finishedCallback)
+        {
+            if (device == null) { throw new ArgumentNullException("device"); }
+            if (feedParams == null) { throw new ArgumentNullException("feedParams"); }
+            if (readParams == null) { throw new ArgumentNullException("readParams"); }
+            // An empty traceGroup is rejected too, with ArgumentNullException.
+            if (string.IsNullOrEmpty(traceGroup)) { throw new ArgumentNullException("traceGroup"); }
+            // Unlike the single-read overloads, the continuous read requires a callback.
+            if (finishedCallback == null) { throw new ArgumentNullException("finishedCallback"); }
+            Trace.Write("Device.StartContinuousReadTicketImpl() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            if (!(device is IDataCarrierReader))
+            { throw new InvalidOperationException("device is not a data carrier reader!"); }
+            // Only Idle is accepted. Any other state throws DeviceBusy before the stored task is
+            // looked at.
+            if (device.DeviceBusyState != DeviceBusyState.Idle)
+            { throw new DeviceException(DeviceErrorCode.DeviceBusy); }
+
+            // NOTE: The given 'readParams' argument will/has to be handled according to the description for this method
+            //       for the continuous read operation.
+            var contReadParams = new DataCarrierReadParams();
+            // A fresh object is filled so that the caller's readParams is never modified.
+            // ReadPositions is carried over as well. Fields not assigned here keep the defaults of
+            // DataCarrierReadParams.
+            contReadParams.AllowedRfidTicketManufacturersCheckAlgorithm = readParams.AllowedRfidTicketManufacturersCheckAlgorithm;
+            contReadParams.Iso14443AUidStandard = readParams.Iso14443AUidStandard;
+            contReadParams.SecureReadOptions = readParams.SecureReadOptions;
+            contReadParams.ReadPositions = readParams.ReadPositions;
+            contReadParams.ReadOption = readParams.ReadOption;
+            contReadParams.Technology = readParams.Technology;
+
+            // Definitely fixed values (cf. NOTE on method description!)
+            contReadParams.CreateOnly = false;
+            contReadParams.Eject = true;
+            contReadParams.RetriesOnError = 0;
+
+            lock (_readTaskSynchronizer)
+            {
+                if (_readTask == null)
+                {
+                    // Reset before the task exists, so a stop waits for this read's signal and not
+                    // one left from an earlier read.
+                    _readTaskFinished.Reset();
+                    var cancelTokenSrc = new CancellationTokenSource();
+                    var readTask = DataCarrierReaderTaskFactory.CreateContinuousReadTicketTask(cancelTokenSrc.Token,
+                                                                                               device,
+                                                                                               feedParams,
+                                                                                               contReadParams,
+                                                                                               _readTaskFinished,
+                                                                                               traceGroup,
+                                                                                               finishedCallback,
+                                                                                               true);  // <- 'StopReadTicketImpl' takes care of CancellationTokenSource.
+                    _readTask = readTask;
+                    // Stored so that StopReadTicketImpl can cancel the continuous read and
+                    // DisposeTaskAndCancelTokenSource can dispose the source.
+                    _readTaskCancelTokenSource = cancelTokenSrc;
+                    readTask.Start();
+
+                    // This ugly line is necessary *on some systems* (e.g Samsungslate with "Windows 7 Professional" :-), to
+                    //  achieve for the first try to initialise the Task<> member '_readTask' residing "in the context".
+                    System.Threading.Thread.Sleep(1);
+                }
+            }
+
+            Trace.Write("Device.StartContinuousReadTicketImpl() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            return _readTask;
+        }
+
+
+        #region These methods are for internal use only and release it(!) from resource managing (s. 'Release()').
+
+        /// <summary>
+        /// Releases the read task and, if present, its token source, so the next Start call can
+        /// begin a new read. A read started with a caller-supplied token has no source stored here.
+        /// </summary>
+        internal void DisposeTaskAndCancelTokenSource(string traceGroup)
+        {
+            Trace.Write("Device.DisposeTaskAndCancelTokenSource() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            lock (_readTaskSynchronizer)
+            {
+                if (_readTask != null)
+                {
+                    // Task.Dispose throws InvalidOperationException unless the task has completed,
+                    // so this must only be called after the read has ended. Clearing _readTask is
+                    // what lets the next Start call create a new task.
+                    _readTask.Dispose();
+                    _readTask = null;
+                }
+                if (_readTaskCancelTokenSource != null)
+                {
+                    // Disposing the source does not cancel it. Cancellation happens only in
+                    // StopReadTicketImpl.
+                    _readTaskCancelTokenSource.Dispose();
+                    _readTaskCancelTokenSource = null;
+                }
+            }
+            Trace.Write("Device.DisposeTaskAndCancelTokenSource() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+        }
+
+
+        protected bool StopReadTicketImpl(string traceGroup, int waitTime = 1000)
+        {
+            Trace.Write("Device.StopReadTicketImpl() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+            bool result = true;
+
+            bool taskRunning = false;
+            lock (_readTaskSynchronizer)
+            {
+                // A non-null _readTask only means a read was started and has not been disposed
+                // yet. If that read has already ended, the event is still set, so the wait below
+                // returns true at once.
+                taskRunning = (_readTask != null);
+                if (_readTaskCancelTokenSource != null)
+                {
+                    // Only a read started with an internally created token source can be cancelled
+                    // here. For a read started with a caller-supplied token nothing is cancelled.
+                    // The wait below then ends only when that task finishes on its own or waitTime
+                    // runs out.
+                    _readTaskCancelTokenSource.Cancel();
+                }
+            }
+
+            if (taskRunning)
+            { result = _readTaskFinished.WaitOne(waitTime); }
+
+            Trace.Write("Device.StopReadTicketImpl() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Runs the blocking stop on a thread-pool thread, so the caller is not held for up to
+        /// waitTime. The default of 3000 ms is longer than the 1000 ms of the synchronous version.
+        /// </summary>
+        protected Task<bool> StopReadTicketAsyncImpl(string traceGroup, int waitTime = 3000)
+        {
+            Trace.Write("Device.StopReadTicketAsyncImpl() entered", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            var task = Task.Run(() =>
+            {
+                return StopReadTicketImpl(traceGroup, waitTime);
+            });
+
+            // This is logged as soon as the stop is queued, before it has actually completed.
+            Trace.Write("Device.StopReadTicketAsyncImpl() finished", System.Diagnostics.TraceLevel.Verbose, traceGroup, "CDL");
+
+            return task;
+        }
+
+
+        /// <summary>
+        /// Reads the field under the lock to get a consistent snapshot. The value is null when no
+        /// read has been started or the last one was disposed, and it may be a task that has
+        /// already finished.
+        /// </summary>
+        protected Task<DataCarrier> ReadTicketAsyncOperationImpl
+        {
+            get
+            {
+                lock (_readTaskSynchronizer)
+                {
+                    return _readTask;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Uses a wait of 1000 ms. Any exception is swallowed and the boolean result is dropped, so
+        /// the caller carries on whether or not the read stopped in time.
+        /// </summary>
+        internal void EndStillRunningAsyncReadTicketOperation()
+        {
+            try
+            { StopReadTicketImpl(TraceGroup, 1000); }
+            catch
+            { /* nop */ }
+        }
+
+        #endregion
+
+        #endregion Start/Stop Read Ticket Impl
+
+
+        private DeviceConfig _config;
+
+        /// <summary>
+        /// Non-null from the start of a read until DisposeTaskAndCancelTokenSource runs. It is
+        /// guarded by _readTaskSynchronizer.
+        /// </summary>
+        private Task<DataCarrier> _readTask;
+        /// <summary>
+        /// Set only for reads started with an internally created token. It may be null while
+        /// _readTask is not.
+        /// </summary>
+        private CancellationTokenSource _readTaskCancelTokenSource;
+
+        private readonly Synchronizer _readTaskSynchronizer = new Synchronizer();
+        /// <summary>
+        /// Starts unsignalled. It is reset at each read start and handed to the read task.
+        /// </summary>
+        private readonly ManualResetEvent _readTaskFinished = new ManualResetEvent(false);
+
+
+        /// <summary>
+        /// Called from the base constructor, before any derived constructor body has run.
+        /// </summary>
+        protected abstract DeviceConfig CreateDefaultConfig();
+
+        #region IDevice Members
+
+        /// <summary>
+        /// See <see cref="IDevice.Configuration"/>.
+        /// </summary>
+        public virtual DeviceConfig Configuration
+        {
+            get { return _config; }
+            set
+            {
+                if (value == null)
+                { throw new ArgumentNullException("value"); }
+
+                // Null is rejected, so a value set here is never null.
+                _config = value;
+            }
+        }
+
+
+        /// <summary>
+        /// Returns the port name of the device if the device's
+        /// connection is port-based, an empty string otherwise.
+        /// </summary>
+        /// <value>The name of the port.</value>
+        public virtual string PortName
+        {
+            // Devices without a port keep this empty string. Port-based devices override it.
+            get { return string.Empty; }
+        }
+
+
+        /// <summary>
+        /// Returns the polling state of the reader module.
+        /// </summary>
+        public abstract PowerState PowerState { get; }
+
+
+        /// <summary>
+        /// See <see cref="IDevice.IsOnline"/>.
+        /// </summary>
+        public abstract bool IsOnline();
+
+
+        ///<summary>
+        /// Returns the busy state of the device.
+        ///</summary>
+        public abstract DeviceBusyState DeviceBusyState { get;}
+
+
+        /// <summary>
+        /// See <see cref="IDevice.SetDeviceBusyState"/>.
+        /// </summary>
+        /// <param name="newState">
+        /// The new busy state of the device.
+        /// </param>
+        public abstract void SetDeviceBusyState(DeviceBusyState newState);
+
+
+        ///<summary>
+        ///Returns the state of the device.
+        ///</summary>
+        public abstract DeviceState DeviceState { get; }
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Faults"/>.
+        /// </summary>
+        public abstract System.Collections.Generic.ICollection<DeviceFault> Faults { get; }
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Warnings"/>.
+        /// </summary>
+        public abstract System.Collections.Generic.ICollection<DeviceWarning> Warnings { get; }
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Initialize(DeviceInitializeOptions)"/>.
+        /// </summary>
+        public abstract void Initialize(DeviceInitializeOptions deviceInitOptions);
+
+
+        /// <summary>
+        /// Shuts down the device.
+        /// </summary>
+        /// <remarks>
+        /// This method deviates from now on from Dispose() by not throwing exceptions in
+        /// any case. It is intended to be the equivalent of the Dispose method for a
+        /// non-compliant programming interface in the sense that it does what Dispose
+        /// would have done but still leaves the device instance in a state that allows to
+        /// bring it back to life.
+        /// </remarks>
+        public abstract void Shutdown();
+
+
+        public abstract IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions, AsyncCallback finishedCallback);
+
+
+        public abstract void EndInitialize(IAsyncResult ar);
+
+
+        /// <summary>
+        /// See <see cref="IDevice.IsInitialized"/>.
+        /// </summary>
+        public abstract bool IsInitialized();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.CheckInitialized"/>.
+        /// </summary>
+        public abstract void CheckInitialized();
+
+
+        public abstract bool WaitUntilInitialized(int timeout);
+
+
+        /// <summary>
+        /// See <see cref="IDevice.IsAlive"/>.
+        /// </summary>
+        public abstract bool IsAlive();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.ActivateKeepAliveService"/>.
+        /// </summary>
+        public abstract void ActivateKeepAliveService();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.DeactivateKeepAliveService"/>.
+        /// </summary>
+        public abstract void DeactivateKeepAliveService();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Claim(int)"/>.
+        /// </summary>
+        public abstract bool Claim(int timeout);
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Release"/>.
+        /// </summary>
+        public abstract void Release();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.IsClaimed"/>.
+        /// </summary>
+        public abstract bool IsClaimed();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.CheckClaimed"/>.
+        /// </summary>
+        public abstract void CheckClaimed();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.CheckInitializedAndOnlineAndClaimed"/>.
+        /// </summary>
+        public abstract void CheckInitializedAndOnlineAndClaimed();
+
+
+        /// <summary>
+        /// Returns the internal name, i.e. the device's type.
         /// </summary>
         public abstract string DeviceType { get; }
 
+
         /// <summary>
-        /// Gets the board id of the device.
+        /// See <see cref="IDevice.BoardId"/>.
         /// </summary>
         public abstract string BoardId { get; }
 
+
         /// <summary>
-        /// Gets the version of the device.
+        /// See <see cref="IDevice.Version"/>.
         /// </summary>
         public abstract Version Version { get; }
 
+
         /// <summary>
-        /// Gets the version date of the device.
+        /// See <see cref="IDevice.VersionDate"/>.
         /// </summary>
         public abstract DateTime VersionDate { get; }
 
+
         /// <summary>
-        /// Gets the version of the device as text.
+        /// See <see cref="IDevice.VersionString"/>.
         /// </summary>
         public abstract string VersionString { get; }
 
+
         /// <summary>
-        /// Gets the serial number of the device.
+        /// See <see cref="IDevice.SerialNumber"/>.
         /// </summary>
         public abstract string SerialNumber { get; }
 
+
         /// <summary>
-        /// Gets the type information of the device.
+        /// See <see cref="IDevice.TypeInformation"/>.
         /// </summary>
         public abstract DeviceTypeInformation TypeInformation { get; }
 
-        /// <summary>
-        /// Gets the serial number information of the device.
-        /// </summary>
-        public abstract IList<SerialNumberInfo> SerialNumberInfo { get; }
 
         /// <summary>
-        /// Gets the version information of the device.
+        /// See <see cref="IDevice.SerialNumberInfo"/>.
         /// </summary>
-        public abstract IList<VersionInfo> VersionInfo { get; }
+        public abstract System.Collections.Generic.IList<SerialNumberInfo> SerialNumberInfo { get; }
+
 
         /// <summary>
-        /// Gets the unique id of the device.
+        /// See <see cref="IDevice.VersionInfo"/>.
+        /// </summary>
+        public abstract System.Collections.Generic.IList<VersionInfo> VersionInfo { get; }
+
+
+        /// <summary>
+        /// See <see cref="IDevice.UniqueId"/>.
         /// </summary>
         public abstract ulong UniqueId { get; }
 
+
         /// <summary>
-        /// Gets the capabilities of the device.
+        /// See <see cref="IDevice.Capabilities"/>.
         /// </summary>
         public abstract DeviceCapabilities Capabilities { get; }
 
-        /// <summary>
-        /// Determines whether the device supports the given interface.
-        /// </summary>
-        /// <param name="interfaceType">The interface type.</param>
-        /// <returns>true, if the interface is supported.</returns>
+
         public abstract bool SupportsInterface(Type interfaceType);
 
-        #endregion
 
+        public abstract string RetrieveXmlData();
+
+
+        /// <summary>
+        /// See <see cref="IDevice.Name"/>.
+        /// </summary>
+        public virtual string Name
+        {
+            get { return _name; }
+            set
+            {
+                // Empty is rejected as well as null, and the backing field starts as an empty
+                // string, so Name never returns null.
+                if (string.IsNullOrEmpty(value))
+                { throw new ArgumentNullException("value"); }
+                _name = value;
+            }
+        }
+
+
+        /// <summary>
+        /// Backing member for <see cref="Name"/> property.
+        /// </summary>
+        private string _name = string.Empty;
         #endregion
     }
 }

@@ -1,702 +1,694 @@
-#define CODE_ANALYSIS
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.Text;
+
+using TorvoZo.Common.Trace;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Oss.DataCarriers;
+using TorvoZo.Oss.Devices.Barcodes;
+
+using DataCarrier = TorvoZo.Oss.DataCarriers.DataCarrier;
+using BarcodeSymbology = TorvoZo.Oss.Common.Identifications.BarcodeSymbology;
+using Trace = TorvoZo.Common.Trace.Trace;
 
 namespace TorvoZo.Oss.Devices
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.Collections.Specialized;
-    using System.ComponentModel;
-    using System.Diagnostics;
-    using System.Diagnostics.CodeAnalysis;
-    using System.Drawing;
-    using System.Drawing.Imaging;
-    using System.Globalization;
-    using System.IO;
-    using System.Security.Cryptography;
-    using System.Text;
-    using TorvoZo.Common.Trace;
-    using TorvoZo.Oss.Common;
-    using TorvoZo.Oss.Common.Identifications;
-    using TorvoZo.Oss.Common.Time;
-    using TorvoZo.Oss.DataCarriers;
-    using Trace = TorvoZo.Common.Trace.Trace;
-
     /// <summary>
-    /// provides some usful device helper methods
+    /// Provides various device support methods.
     /// </summary>
-    public sealed class DeviceHelper
+    public static class DeviceHelper
     {
         /// <summary>
-        /// the current imprint session
+        /// Converts the point given in millimeter to the device specific point rounded towards the closest integer number.
         /// </summary>
-        private static string _session = string.Empty;
-
-        /// <summary>
-        /// extract the concrete product definition parameters from the specified param list
-        /// </summary>
-        /// <typeparam name="T">concreate type of product parameters object</typeparam>
-        /// <param name="paramsList">the param list</param>
-        /// <returns>product specific parameters</returns>
-        [SuppressMessage("Microsoft.Design", "CA1004:GenericMethodsShouldProvideTypeParameter")]
-        [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId="params")]
-        public static T ExtractParams<T>(ProductionParamsBase[] paramsList) where T : ProductionParamsBase
+        /// <param name="pointMM">Point given in millimeter.</param>
+        /// <param name="printingCaps">Device data about printing capabilities.</param>
+        /// <returns>Device specific point.</returns>
+        public static Point ConvertToDevicePoint(PointF pointMM, TicketPrinterCapabilities printingCaps)
         {
-            T specificDeviceDescription = null;
-            if (paramsList != null)
-            {
-                // Returns the first entry that is a T or derives from T. Null entries are passed
-                // over because 'as' yields null. A null list or no match gives null.
-                foreach (ProductionParamsBase productionParams in paramsList)
-                {
-                    specificDeviceDescription = productionParams as T;
-                    if (specificDeviceDescription != null)
-                    {
-                        break;
-                    }
-                }
-            }
+            if (printingCaps == null)
+                throw new ArgumentNullException("printingCaps");
 
-            return specificDeviceDescription;
+            int x = Convert.ToInt32(pointMM.X * printingCaps.HorizontalResolution / 25.4f);
+            int y = Convert.ToInt32(pointMM.Y * printingCaps.HorizontalResolution / 25.4f);
+            return new Point(x, y);
         }
 
         /// <summary>
-        /// comparer for com port names
+        /// Converts the point given in millimeter to the device specific point rounded towards the closest integer number.
         /// </summary>
-        /// <param name="comPort1">port 1</param>
-        /// <param name="comPort2">port 2</param>
-        /// <returns>the order</returns>
+        /// <param name="x">Point given in millimeter (x value).</param>
+        /// <param name="y">Point given in millimeter (y value).</param>
+        /// <param name="printingCaps">Device data about printing capabilities.</param>
+        /// <returns>Device specific point.</returns>
+        public static Point ConvertToDevicePoint(float x, float y, TicketPrinterCapabilities printingCaps)
+        {
+            if (printingCaps == null)
+                throw new ArgumentNullException("printingCaps");
+
+            int xx = Convert.ToInt32(x * printingCaps.HorizontalResolution / 25.4f);
+            int yy = Convert.ToInt32(y * printingCaps.HorizontalResolution / 25.4f);
+            return new Point(xx, yy);
+        }
+
+        /// <summary>
+        /// Converts the size given in millimeter to the device size rounded towards the closest integer number.
+        /// </summary>
+        /// <param name="width">Width given in millimeter.</param>
+        /// <param name="height">Height given in millimeter.</param>
+        /// <param name="printingCaps">Device data about printing capabilities.</param>
+        /// <returns>Device specific size.</returns>
+        public static Size ConvertToDeviceSize(float width, float height, TicketPrinterCapabilities printingCaps)
+        {
+            if (printingCaps == null)
+                throw new ArgumentNullException("printingCaps");
+
+            int x = Convert.ToInt32(width * printingCaps.HorizontalResolution / 25.4f);
+            int y = Convert.ToInt32(height * printingCaps.HorizontalResolution / 25.4f);
+            return new Size(x, y);
+        }
+
+
+        /// <summary>
+        /// Creates a data carrier with an empty identification that matches the specified ticket media type (reference index 0).
+        /// </summary>
+        /// <param name="ticketMediaType">Type of the ticket medium.</param>
+        /// <returns>Data carrier that contains an ID that does not contain any meaningful information.</returns>
+        public static Oss.DataCarriers.DataCarrier CreateEmptyDataCarrier(TicketMediaType ticketMediaType)
+        {
+            // create an empty RFID ticket identification as default value (should never happen)
+            DataCarrier dataCarrier = new DataCarrier(new Oss.Common.Identifications.RfidTicketIdentification(0), DataCarrierReadWritePosition.InternalAntenna);
+
+            if (ticketMediaType == TicketMediaType.Barcode)
+            {
+                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyBarcodeTicketIdentification(), DataCarrierReadWritePosition.BarcodeScanner);
+            }
+            else if (ticketMediaType == TicketMediaType.Magnetic)
+            {
+                dataCarrier = new DataCarrier(Oss.Common.Identifications.IdentificationHelper.CreateEmptyMagnetTicketIdentification(), DataCarrierReadWritePosition.MagnetReader);
+            }
+            return dataCarrier;
+        }
+
+
+
+        /// <summary>
+        /// Extracts the params specified by the specified production params type.
+        /// </summary>
+        /// <typeparam name="T">Specified subtype of <see cref="ProductionParamsBase"/>.</typeparam>
+        /// <param name="paramsList">The list of production paramater objects, from which to extract the parameter of the specified sub type.</param>
+        public static T ExtractParams<T>(ProductionParamsBase[] paramsList) where T : ProductionParamsBase
+        {
+            T result;
+            result = null;
+            if (paramsList != null)
+            {
+                foreach (ProductionParamsBase iterParam in paramsList)
+                {
+                    result = iterParam as T;
+                    if (result != null)
+                        break;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// COM port number comparison.
+        /// </summary>
+        /// <param name="comPort1">1st COM port as string.</param>
+        /// <param name="comPort2">2nd COM port as string.</param>
+        /// <returns>
+        /// Less than zero: 1st COM port less equal than 2nd one.<br/>
+        /// 0: 1st COM port equal to 2nd one.<br/>
+        /// Greater than zero: 1st COM port greater equal than 2nd one.
+        /// </returns>
         public static int ComPortNameSorter(string comPort1, string comPort2)
         {
-            string port1 = comPort1;
-            string port2 = comPort2;
+            string num1 = comPort1;
+            string num2 = comPort2;
             try
             {
-                // Names starting with "COM" compare by their number, so "COM2" sorts before
-                // "COM10"; a plain string comparison would put "COM10" first.
                 if (comPort1.IndexOf("COM") == 0)
-                {
-                    port1 = comPort1.Substring(3);
-                }
+                    num1 = comPort1.Substring(3);
                 if (comPort2.IndexOf("COM") == 0)
-                {
-                    port2 = comPort2.Substring(3);
-                }
-                int port1Value = 0;
-                if (!int.TryParse(port1, out port1Value))
-                {
-                    // If either number part is not an integer, the full original names are
-                    // compared as strings, for example "COM1" against "LPT1".
+                    num2 = comPort2.Substring(3);
+                int result1 = 0;
+                if (!int.TryParse(num1, out result1))
                     return comPort1.CompareTo(comPort2);
-                }
-
-                int port2Value = 0;
-                if (!int.TryParse(port2, out port2Value))
-                {
+                int result2 = 0;
+                if (!int.TryParse(num2, out result2))
                     return comPort1.CompareTo(comPort2);
-                }
-
-                return port1Value.CompareTo(port2Value);
+                return result1.CompareTo(result2);
             }
             catch
             {
-                // A null name throws inside the try, and the pair is reported as equal.
                 return 0;
             }
         }
 
         /// <summary>
-        /// byte array comparison
+        /// Creates the magnetic identification.
         /// </summary>
-        /// <param name="data1">first array</param>
-        /// <param name="data2">2nd array</param>
-        /// <returns>true when data is equal</returns>
-        /// <remarks>caller should care about exceptions!</remarks>
-        [Obsolete("use method 'ByteArraysAreEqual()' instead!")]
-        public static bool ByteArrayAreEqual(byte[] data1, byte[] data2)
-        {
-            return ByteArraysAreEqual(data1, data2);
-        }
-
-        /// <summary>
-        /// byte array comparison
-        /// </summary>
-        /// <param name="data1">first array</param>
-        /// <param name="data2">2nd array</param>
-        /// <returns>true when data is equal</returns>
-        /// <remarks>caller should care about exceptions!</remarks>
-        public static bool ByteArraysAreEqual(byte[] data1, byte[] data2)
-        {
-// ReSharper disable PossibleNullReferenceException
-            if (data1.Length != data2.Length)
-            {
-                return false;
-            }
-
-            // Null arrays throw NullReferenceException. Two empty arrays are equal. The loop stops
-            // at the first differing byte.
-            for (int cnt = 0; cnt < data1.Length; cnt++)
-            {
-                if (data1[cnt] != data2[cnt])
-                {
-                    return false;
-                }
-            }
-
-            return true;
-// ReSharper restore PossibleNullReferenceException
-        }
-
-        /// <summary>
-        /// identification-string from magnetic data
-        /// </summary>
-        /// <param name="magneticData">the magnetic data</param>
-        /// <returns>the identification string</returns>
-        /// <remarks>result was renamed from 'ticket id' to 'identification'</remarks>
+        /// <param name="magneticData">The magnetic data.</param>
         public static string CreateMagneticIdentification(byte[] magneticData)
         {
-            // Crypt is handed this copy, so magneticData itself is never passed to it. A null
-            // magneticData throws NullReferenceException here.
-            byte[] data = new byte[magneticData.Length];
+            byte[] idBytes = new byte[magneticData.Length];
+            Array.Copy(magneticData, idBytes, idBytes.Length);
 
-            Array.Copy(magneticData, data, magneticData.Length);
-
+            // encrypt magnetic ID
             RC4 rc4 = new RC4();
+            rc4.Init(Encoding.ASCII.GetBytes("MAGNETIC_ID_ENCRYPTION_KEY_PLACEHOLDER"));
+            rc4.Crypt(ref idBytes, 0, idBytes.Length);
+            idBytes = ExpandToAscii(idBytes);
 
-            // RC4 output depends only on key and data. The same magnetic data therefore yields the
-            // same identification only while these key bytes stay unchanged; changing them changes
-            // every identification.
-            rc4.Init(Encoding.ASCII.GetBytes("<ID_GENERATION_KEY>"));
-            rc4.Crypt(ref data, 0, data.Length);
-
-            // The identification is the hex text of the encrypted bytes, so it has two characters
-            // for every byte of magneticData.
-            data = ExpandToAscii(data);
-
-            string identification = Encoding.ASCII.GetString(data);
-
-            return identification;
+            return Encoding.ASCII.GetString(idBytes);
         }
 
         /// <summary>
-        /// expands the byte array to its ascii reprentation
-        /// this means that each incomming byte value is expanded
-        /// to its ascii value representation
+        /// Expands the high and low nibbles of given binary data to separate hex characters.
         /// </summary>
-        /// <param name="data">the incomming data</param>
-        /// <returns>the expanded data representations</returns>
-        /// <example>
-        /// the input string "{I{T" after RC4 encoding was "52151EAF"
-        /// if "{I{T" is directly interpreted by the string encoding, the result
-        /// is "-103123" but in processing the ticket id generation we NEED the 
-        /// result "{I{T". "52151EAF" is done by this function
-        /// </example>
+        /// <param name="data">The data.</param>
+        /// <returns>Expanded binary data in BCD format.</returns>
+        /// <example>Binary data AB 79 is expanded ASCII "AB79".</example>
         public static byte[] ExpandToAscii(byte[] data)
         {
-            int iBuf2;
-            int iCounter;
-
-            // The output is always twice the input length; an empty input gives an empty output.
-            byte[] outdata = new byte[data.Length * 2];
-
-            for (iCounter = 0; iCounter < data.Length; iCounter++)
+            int j, idx;
+            byte[] list = new byte[data.Length * 2];
+            for (j = 0; j < data.Length; j++)
             {
-                iBuf2 = iCounter * 2;
-                // Each input byte becomes two uppercase hex digit characters, high nibble first.
-                // Nibbles 0 to 9 map to 0x30..0x39 ('0'..'9'). Nibbles 10 to 15 land on
-                // 0x3A..0x3F, and adding 7 moves them to 'A'..'F'. Example: 0x5A gives '5' (0x35)
-                // and 'A' (0x3A + 7 = 0x41).
-                outdata[iBuf2] = (byte)((data[iCounter] >> 4) + 0x30);
-                outdata[iBuf2] = (byte)((outdata[iBuf2] > 0x39) ? outdata[iBuf2] + 7 : outdata[iBuf2]);
-
-                iBuf2++;
-                outdata[iBuf2] = (byte)((data[iCounter] & 0x0f) + 0x30);
-                outdata[iBuf2] = (byte)((outdata[iBuf2] > 0x39) ? outdata[iBuf2] + 7 : outdata[iBuf2]);
+                idx = j * 2;
+                list[idx] = (byte)(((data[j] >> 4) & 0x0F) + 0x30);
+                list[idx] = (byte)(list[idx] > '9' ? list[idx] + 0x07 : list[idx]);
+                idx++;
+                list[idx] = (byte)((data[j] & 0x0F) + 0x30);
+                list[idx] = (byte)(list[idx] > '9' ? list[idx] + 0x07 : list[idx]);
             }
-
-            return outdata;
+            return list;
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386]
+        /// Shrinks the high and low nibbles of given binary data to one ASCII byte.
         /// </summary>
-        /// <param name="result">the data carrier result</param>
-        /// <param name="readParams">the read params</param>
-        /// <exception cref="ArgumentNullException">when one arguments is null</exception>
+        /// <param name="expandedTelegram">The expanded telegram.</param>
+        /// <returns>Shrinked ascii bytes to the correct values.</returns>
+        /// <example>Binary data AB 79 is expanded ASCII "AB79".</example>
+        public static byte[] ShrinkFromAscii(byte[] expandedTelegram)
+        {
+            byte h, l;
+            byte[] list = new byte[expandedTelegram.Length / 2];
+            int i = 0, j = 0;
+            while (i < expandedTelegram.Length)
+            {
+                h = (byte)(expandedTelegram[i++] - 0x30);
+                h = (byte)((h > 9) ? (h - 0x07) : h);
+                h <<= 4;
+                l = (byte)(expandedTelegram[i++] - 0x30);
+                l = (byte)((l > 9) ? (l - 0x07) : l);
+                h += l;
+                list[j] = h;
+                j++;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Attaches the specified data carrier write parameters to the data carrier read result.
+        /// </summary>
+        /// <param name="result">Result of reading a data carrier.</param>
+        /// <param name="readParams">Read context which should be attached to the result.</param>
         public static void AttachReadingContextToDataCarrier(DataCarrierReadResult result, DataCarrierReadParams readParams)
         {
             if (result == null)
-            {
                 throw new ArgumentNullException("result");
-            }
 
-            // A result without a data carrier is left alone without error. A null readParams
-            // clears any context stored earlier.
             if (result.DataCarrier != null)
+                AttachReadingContextToDataCarrier(result.DataCarrier, readParams);
+        }
+
+        /// <summary>
+        /// Attaches the specified data carrier write parameters to the specified data carrier.
+        /// Data carrier write stages shall not re-read 7-bit data because data from a wrong issuer may have been written by the preceeding production stage.
+        /// The exemption is that data to be written are empty. In this case, the data carrier is treated like a non-intelligent data carrier, which ignores any re-read data.
+        /// </summary>
+        /// <param name="dataCarrier">Objekt of read/write params.</param>
+        /// <param name="readParams">The data container to be filled by the device with read data.</param>
+        public static void AttachReadingContextToDataCarrier(DataCarrier dataCarrier, DataCarrierReadParams readParams)
+        {
+            if (dataCarrier == null)
+                throw new ArgumentNullException("dc");
+
+            if (readParams != null)
             {
-                result.DataCarrier.UserData = readParams;
+                DataCarrierReadParams readParams2 = new DataCarrierReadParams();
+                readParams2.ReadPositions = readParams.ReadPositions;
+                readParams2.ReadOption = readParams.ReadOption;
+                readParams2.Technology = readParams.Technology;
+                readParams2.Iso14443AUidStandard = readParams.Iso14443AUidStandard;
+                readParams2.SecureReadOptions = readParams.SecureReadOptions;
+                readParams2.AllowedRfidTicketManufacturersCheckAlgorithm = AllowedManufacturersCheckAlgorithm.NoCheck;
+                readParams2.UseRfidOrientationBarcode = false;
+                readParams2.RetriesOnError = 0;                 // readParams better set as non-retriable as reading to avoid message doubling
+                readParams2.CreateOnly = false;
+                readParams2.Eject = false;                      // normally we don't want to eject, but keep the ticket for subsequent write operation
+                // if the read position is undefined, use this device's default position(s) for reading
+                if (dataCarrier != null && dataCarrier.ReadPosition != DataCarrierReadWritePosition.None)
+                {
+                    //we return results from the position where it was read
+                    readParams2.ReadPositions = new DataCarrierReadWritePosition[] { dataCarrier.ReadPosition };
+                }
+                dataCarrier.UserData = readParams2;
             }
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386]
+        /// Extracts user data from the message and casts it into a data reader params object.
         /// </summary>
-        /// <param name="dc">the data carrier</param>
-        /// <param name="readParams">the read params</param>
-        /// <exception cref="ArgumentNullException">when one arguments is null</exception>
-        public static void AttachReadingContextToDataCarrier(DataCarrier dc, DataCarrierReadParams readParams)
+        /// <param name="dc">Identification read from the read/write data carrier.</param>
+        /// <returns>The extracted data container from the message or null if no user data were specified specified.</returns>
+        public static DataCarrierReadParams ExtractReadingContextFromDataCarrier(Oss.DataCarriers.DataCarrier dc)
         {
             if (dc == null)
-            {
                 throw new ArgumentNullException("dc");
-            }
 
-            // A null readParams clears any context stored earlier.
-            dc.UserData = readParams;
-        }
-
-        /// <summary>
-        /// added: request from fare collection [VS-5386]
-        /// </summary>
-        /// <param name="dc">the data carrier</param>
-        /// <returns>the reaading context</returns>
-        /// <exception cref="ArgumentNullException">when one arguments is null</exception>
-        public static DataCarrierReadParams ExtractReadingContextFromDataCarrier(DataCarrier dc)
-        {
-            if (dc == null)
-            {
-                throw new ArgumentNullException("dc");
-            }
-
-            DataCarrierReadParams readParams = null;
+            DataCarrierReadParams dReaderParams = null;
             if (dc.UserData != null)
-            {
-                // UserData of another type yields null instead of throwing.
-                readParams = dc.UserData as DataCarrierReadParams;
-            }
-
-            return readParams;
+                dReaderParams = (dc.UserData as DataCarrierReadParams);
+            return dReaderParams;
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386] - sample VS-4433
+        /// Create dataReaderParams from passed dataCarrier.
         /// </summary>
-        /// <param name="dc">the data carrier</param>
-        /// <returns>the reaading context</returns>
-        /// <exception cref="ArgumentNullException">when one arguments is null</exception>
+        /// <param name="dc">Identification read from the read/write data carrier.</param>
+        /// <returns>The created dataReaderParam.</returns>
         public static DataCarrierReadParams CreateDataCarrierReadParams(DataCarrier dc)
         {
             if (dc == null)
-            {
                 throw new ArgumentNullException("dc");
-            }
 
-            DataCarrierReadParams readParams = new DataCarrierReadParams();
-            // The read position always comes from the carrier itself.
-            readParams.ReadPositions = new[] { dc.ReadPosition };
-
-            // check userdata of carrier in order to get more params for the next read process
-            if (dc.UserData != null && dc.UserData is DataCarrierReadParams)
+            DataCarrierReadParams dataReaderParams = new  DataCarrierReadParams();
+            dataReaderParams.ReadPositions = new DataCarrierReadWritePosition[] { dc.ReadPosition };
+            if (dc.UserData !=null && dc.UserData is DataCarrierReadParams)
             {
-                // Technology and both read options come from a context stored by
-                // AttachReadingContextToDataCarrier. Without one they keep the defaults of a new
-                // DataCarrierReadParams.
-                DataCarrierReadParams usersProps = (DataCarrierReadParams)dc.UserData;
-                readParams.Technology = usersProps.Technology;
-                readParams.ReadOption = usersProps.ReadOption;
-                readParams.SecureReadOptions = usersProps.SecureReadOptions;
+                DataCarrierReadParams userDataParams = (DataCarrierReadParams)dc.UserData;
+                dataReaderParams.Technology = userDataParams.Technology;
+                dataReaderParams.ReadOption = userDataParams.ReadOption;
+                dataReaderParams.SecureReadOptions = userDataParams.SecureReadOptions;
             }
-
-            return readParams;
+            return dataReaderParams;
         }
 
         /// <summary>
-        /// It checks whether a array contains a specified element and returns true
-        /// if the element is included in array.
+        /// Byte array compare function.
         /// </summary>
-        /// <typeparam name="T">type of array elements</typeparam>
-        /// <param name="array">the array which will be checked</param>
-        /// <param name="element">the element which should be contained</param>
-        /// <returns>true when the array contains the element otherwise fals</returns>
+        /// <param name="data1">First byte array.</param>
+        /// <param name="data2">Second byte array.</param>
+        /// <returns>True if both byte arrays are equal.</returns>
+        public static bool ByteArraysAreEqual(byte[] data1, byte[] data2)
+        {
+            if (data1.Length != data2.Length)
+                return false;
+
+            for (int i = 0; i < data1.Length; ++i)
+            {
+                if (data1[i] != data2[i])
+                    return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Determines whether [the array contains the given element] [the specified array].
+        /// </summary>
+        /// <typeparam name="T">Generic type</typeparam>
+        /// <param name="array">The array.</param>
+        /// <param name="element">The element.</param>
+        /// <returns>True if [the array contains the given element] [the specified array]; otherwise, false.</returns>
         public static bool ArrayContainsElement<T>(T[] array, T element)
         {
-            bool contains = false;
-
-            // ReSharper disable ForCanBeConvertedToForeach
-// ReSharper disable LoopCanBeConvertedToQuery
+            bool result = false;
             foreach (T item in array)
             {
-                // A null array or a null item of reference type throws NullReferenceException. The
-                // search stops at the first match.
                 if (item.Equals(element))
                 {
-                    contains = true;
+                    result = true;
                     break;
                 }
             }
-
-// ReSharper restore LoopCanBeConvertedToQuery
-// ReSharper restore ForCanBeConvertedToForeach
-            return contains;
+            return result;
         }
 
         /// <summary>
-        /// CFR VS-6339: calculate the needed width of an I2 of 5 barcode
+        /// Calculates the width of the I2/5 barcode.
         /// </summary>
-        /// <param name="barcode">the barcode</param>
-        /// <returns>the calculated width in [inch]</returns>
+        /// <param name="barcode">The barcode.</param>
+        /// <returns>The width of the I2/5 barcode.</returns>
         public static float CalculateI2Of5BarcodeWidth(string barcode)
         {
-            // An empty barcode is rejected with ArgumentNullException just like null.
             if (string.IsNullOrEmpty(barcode))
-            {
                 throw new ArgumentNullException("barcode");
-            }
 
-            float narrowBarWidth = 0.254F; // [mm] => [inch] = 0.254
-            float ratio = 7.0F / 3.0F; 
-            return DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcode.Length, narrowBarWidth, ratio);
+            // default values taken from SR stamped ticket standard
+            float barWidthNarrow = 0.254f; // INCH_0_0100 (see item 12.3.2.2 d))
+            float multipleWideToNarrowRatio = 2.3333333f; // default ratio taken from reference design
+
+            return DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcode.Length, barWidthNarrow, multipleWideToNarrowRatio);
         }
 
         /// <summary>
-        /// Make a long value from two uint values
+        /// Generates an ulong out of two uints
         /// </summary>
-        /// <param name="lowVal">lower uint</param>
-        /// <param name="highVal">upper uint</param>
-        /// <returns>ulong value</returns>
-        [SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "ulong")]
         public static ulong MakeULong(uint lowVal, uint highVal)
         {
-            // The cast to ulong must come before the shift. C# masks a uint shift count to five
-            // bits, so shifting a uint by 32 would shift by 0 and mix highVal into the low half.
-            // Example: low 0x00000001 and high 0x00000002 give 0x0000000200000001.
-            ulong newVal = ((ulong)highVal << 32) | lowVal;
-            return newVal;
+            return (ulong)lowVal | (ulong)highVal << 32;
         }
 
         /// <summary>
-        /// extracts the version from firmware filename
+        /// Extracts the version information from firmware file name.
         /// </summary>
-        /// <param name="fullFileName">the full name</param>
-        /// <param name="prefix">the file prefix</param>
-        /// <param name="extension">the file extension</param>
-        /// <returns>the version</returns>
-        /// <exception cref="ArgumentException">when extracting fails</exception>
+        /// <param name="fullFileName">The full pathname to the firmware file.</param>
+        /// <param name="prefix">Prefix of the firmware file name that shall be checked for.</param>
+        /// <param name="extension">The extension of the firmware file name that shall be checked for.</param>
+        /// <returns>Version that was extracted for the specified firmware file or
+        /// <see langword="null"/> if file name has not been recognized.</returns>
         public static Version GetVersionFromFirmwareFileName(string fullFileName, string prefix, string extension)
         {
             if (string.IsNullOrEmpty(fullFileName))
-            {
                 throw new ArgumentNullException("fullFileName");
-            }
 
             if (prefix == null)
-            {
                 throw new ArgumentNullException("prefix");
-            }
 
             if (string.IsNullOrEmpty(extension))
-            {
                 throw new ArgumentNullException("extension");
-            }
 
-            // format: zzzzzz...zzzzzzxx??
-            Version version = null;
+            Version fileVersion = null;
+
             if (extension.Equals(".p70", StringComparison.OrdinalIgnoreCase))
             {
-                // The .p70 branch never looks at prefix and does not compare the file's own
-                // extension. It always reads the version from characters 6 to 11 of the file name,
-                // so the name needs at least 12 characters before the extension. Example:
-                // "ABCDEF010203.p70" gives 1.2.3.
-                string fileName1 = Path.GetFileName(fullFileName);
-                int nameLength = fileName1.Length - 6 - extension.Length;
-                if (nameLength < 6)
+                string fileName = System.IO.Path.GetFileName(fullFileName);
+
+                // p70 file naming conventions
+                // BARbi_xx_yy_zz.P70
+                // 012345678901234567890
+                //            1
+                // determine file name request parameters
+                // 1st check length
+                if (fileName.Length - 6 - extension.Length < 6)
                 {
-                    // Too short for three two-digit fields. A null result makes
-                    // CollectFirmwareUpdateImpl skip the file.
+                    // file name is too short
                     return null;
                 }
 
-                int start = 6;
+                int Xpos = 6;
+                string AA = fileName.Substring(Xpos, 2);
+                string BB = fileName.Substring(Xpos + 2, 2);
+                string CC = fileName.Substring(Xpos + 4, 2);
 
-                string subStr1 = fileName1.Substring(start, 2);
-                string subStr2 = fileName1.Substring(start + 2, 2);
-                string subStr3 = fileName1.Substring(start + 4, 2);
+                fileVersion = new Version(int.Parse(AA, CultureInfo.InvariantCulture),
+                    int.Parse(BB, CultureInfo.InvariantCulture), int.Parse(CC, CultureInfo.InvariantCulture));
+            }
+            else if (extension.Equals(".bin", StringComparison.OrdinalIgnoreCase))
+            {
+                string fileName = System.IO.Path.GetFileName(fullFileName);
 
-                version = new Version(int.Parse(subStr1, CultureInfo.InvariantCulture), int.Parse(subStr2, CultureInfo.InvariantCulture), int.Parse(subStr3, CultureInfo.InvariantCulture));
+                //E.g. P3.KASSE.247.10.092_misc.bin
+                //or   P3.KASSE.247.10.092.bin
+                var versionInfo = fileName.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries)[0];
+                fileVersion = PrintAtHomeReader.CreateVersionFromVersionInfo(versionInfo);
             }
             else
             {
-                string fileName = Path.GetFileName(fullFileName);
-                // Expected layout: prefix, then three two-digit fields, then anything, then
-                // extension. Example with prefix "FW_" and extension ".bin": "FW_010203.bin" gives
-                // 1.2.3, and so does "FW_010203_beta.bin".
-                int nameLength = fileName.Length - prefix.Length - extension.Length;
-                if (nameLength < 6)
+
+                string fileName = System.IO.Path.GetFileName(fullFileName);
+
+                // file naming conventions (prefix id determined by caller)
+                // BaaCCCDDD.bin
+                // 0         1
+                // 012345678901234567890
+                // determine file name request parameters
+                // 1st check length
+                if (fileName.Length - prefix.Length - extension.Length < 6)
                 {
+                    // file name is too short
                     return null;
                 }
 
+                // 2nd check prefix
                 if (!prefix.Equals(fileName.Substring(0, prefix.Length), StringComparison.OrdinalIgnoreCase))
                 {
+                    // file name does not begin with correct prefix
                     return null;
                 }
 
-                // Path.GetExtension returns only the last extension with its dot. extension must
-                // therefore include the dot and cannot span two extensions.
-                if (!extension.Equals(Path.GetExtension(fileName), StringComparison.OrdinalIgnoreCase))
+                // 3rd check extension
+                if (!extension.Equals(System.IO.Path.GetExtension(fileName), StringComparison.OrdinalIgnoreCase))
                 {
+                    // file name does not have correct extension
                     return null;
                 }
 
-                int pos = prefix.Length;
-                // Only the length, prefix and extension checks return null. A field that int.Parse
-                // cannot read, such as "0A", throws FormatException to the caller.
-                string subStr1 = fileName.Substring(pos, 2);
-                string subStr2 = fileName.Substring(pos + 2, 2);
-                string subStr3 = fileName.Substring(pos + 4, 2);
+                int cccpos = prefix.Length;
+                string BB = fileName.Substring(cccpos, 2);
+                string CC = fileName.Substring(cccpos + 2, 2);
+                string DD = fileName.Substring(cccpos + 4, 2);
 
-                version = new Version(int.Parse(subStr1, CultureInfo.InvariantCulture), int.Parse(subStr2, CultureInfo.InvariantCulture), int.Parse(subStr3, CultureInfo.InvariantCulture));
+                fileVersion = new Version(int.Parse(BB, CultureInfo.InvariantCulture),
+                    int.Parse(CC, CultureInfo.InvariantCulture), int.Parse(DD, CultureInfo.InvariantCulture));
+
             }
-
-            return version;
+            return fileVersion;
         }
 
+
+
         /// <summary>
-        /// creates the complete device serial number from all serial numbers
-        /// if the board contains only one serial number it will be returned. if the
-        /// board contains more than one serial number the component category and
-        /// the serial number are concatenated
+        /// Creates a device serial number taken from a serial number info list.
         /// </summary>
-        /// <param name="serialNumberInfoList">the whole serial number list</param>
-        /// <returns>the complete device serial number</returns>
+        /// <param name="serialNumberInfoList">List with serial number infos.</param>
+        /// <returns>Composite serial number.</returns>
         public static string CreateCompleteDeviceSerialNumber(IList<SerialNumberInfo> serialNumberInfoList)
         {
             if (serialNumberInfoList == null)
-            {
                 throw new ArgumentNullException("serialNumberInfoList");
-            }
 
-            string deviceSerialNumber = "0000";
-            // An empty list takes the else branch and returns an empty string, so "0000" is never
-            // returned.
+            string completeSerialNumber = "0000";
+
             if (serialNumberInfoList.Count == 1)
             {
-                deviceSerialNumber = serialNumberInfoList[0].SerialNumber;
+                completeSerialNumber = serialNumberInfoList[0].SerialNumber;
             }
             else
             {
-                // Each entry becomes "category-serial", with entries joined by single spaces.
-                // Example: ("A", "123") and ("B", "456") give "A-123 B-456".
-                StringBuilder sb = new StringBuilder();
-                foreach (SerialNumberInfo info in serialNumberInfoList)
+                // construct device serial number
+                StringBuilder serialNumberBuilder = new StringBuilder();
+
+                foreach (SerialNumberInfo serialNumberInfo in serialNumberInfoList)
                 {
-                    sb.Append(info.ComponentCategory);
-                    sb.Append("-");
-                    sb.Append(info.SerialNumber);
-                    sb.Append(" ");
+                    serialNumberBuilder.Append(serialNumberInfo.ComponentCategory);
+                    serialNumberBuilder.Append("-");
+                    serialNumberBuilder.Append(serialNumberInfo.SerialNumber);
+                    serialNumberBuilder.Append(" ");
                 }
-
-                deviceSerialNumber = sb.ToString().Trim();
+                completeSerialNumber = serialNumberBuilder.ToString().Trim();
             }
-
-            return deviceSerialNumber;
+            return completeSerialNumber;
         }
 
         /// <summary>
-        /// creates the device version string (may contains more than one firmware)
+        /// Creates the device version string taken from a version info list.
         /// </summary>
-        /// <param name="versionInfoList">the version info list</param>
-        /// <returns>the device version string</returns>
-        /// <exception cref="ArgumentNullException">if one parameter is null</exception>
+        /// <param name="versionInfoList">List with version infos.</param>
+        /// <returns>Composite version string.</returns>
         public static string CreateDeviceVersionString(IList<VersionInfo> versionInfoList)
         {
             if (versionInfoList == null)
-            {
                 throw new ArgumentNullException("versionInfoList");
-            }
 
-            // An empty list returns this placeholder text, not an empty string.
             string deviceVersionString = "(no version info)";
+
+            // create version strings of all device components
             if (versionInfoList.Count > 0)
             {
-                bool writeCategory = false;
-                var firstCat = versionInfoList[0].ComponentCategory;
-                // Category labels are written only when the list holds at least two different
-                // component categories. A single-category list gives bare text such as "App 1.2
-                // Boot 0.9".
-                for (int cnt = 1; cnt < versionInfoList.Count; cnt++)
+                // needed to distinguish between sop-board and non-sop-board devices
+                bool forceDisplayOfComponentCategory = false;
+                string firstCategory = versionInfoList[0].ComponentCategory;
+                for (int i = 1; i < versionInfoList.Count; ++i)
                 {
-                    if (versionInfoList[cnt].ComponentCategory != firstCat)
+                    if (versionInfoList[i].ComponentCategory != firstCategory)
                     {
-                        writeCategory = true;
+                        forceDisplayOfComponentCategory = true;
                         break;
                     }
                 }
 
-                StringBuilder sb = new StringBuilder();
-                string category = string.Empty;
+                StringBuilder versionStringBuilder = new StringBuilder();
+                string lastComponentCategory = string.Empty;
                 foreach (VersionInfo versionInfo in versionInfoList)
                 {
-                    // A label is written whenever the category differs from the previous entry, so
-                    // an unsorted list repeats labels. Example: (Main, App, 1.2), (Main, Boot,
-                    // 0.9), (Io, App, 2.0) gives "Main: App 1.2 Boot 0.9   Io: App 2.0". An empty
-                    // category met before any other gets no label, because category starts empty.
-                    if (writeCategory && versionInfo.ComponentCategory != category)
+                    if (forceDisplayOfComponentCategory && versionInfo.ComponentCategory != lastComponentCategory)
                     {
-                        sb.Append("  ");
-                        sb.Append(versionInfo.ComponentCategory);
-                        sb.Append(": ");
-                        category = versionInfo.ComponentCategory;
+                        versionStringBuilder.Append("  ");
+                        versionStringBuilder.Append(versionInfo.ComponentCategory);
+                        versionStringBuilder.Append(": ");
+                        lastComponentCategory = versionInfo.ComponentCategory;
                     }
 
-                    sb.Append(versionInfo.FirmwareCategory);
-                    sb.Append(" ");
-                    // Only entries whose firmware category is exactly "Script" (ordinal,
-                    // case-sensitive) carry their file prefix between category and version.
-                    if (versionInfo.FirmwareCategory == "Script") // [VS-23573]
+                    versionStringBuilder.Append(versionInfo.FirmwareCategory);
+                    versionStringBuilder.Append(" ");
+                    if (versionInfo.FirmwareCategory == "Script")
                     {
-                        sb.Append(versionInfo.FirmwareFilePrefix);
-                        sb.Append(" ");
+                        versionStringBuilder.Append(versionInfo.FirmwareFilePrefix);
+                        versionStringBuilder.Append(" ");
                     }
-
-                    sb.Append(versionInfo.FirmwareVersion);
-                    sb.Append(" ");
+                    versionStringBuilder.Append(versionInfo.FirmwareVersion);
+                    versionStringBuilder.Append(" ");
                 }
-
-                deviceVersionString = sb.ToString();
+                deviceVersionString = versionStringBuilder.ToString();
                 deviceVersionString = deviceVersionString.Trim();
             }
-
             return deviceVersionString;
         }
 
         /// <summary>
-        /// the firmware file will be searched including the required firmware version
+        /// Collect firmware update information.
         /// </summary>
-        /// <param name="deviceType">the device type</param>
-        /// <param name="filePrefix">the file prefix</param>
-        /// <param name="fileExtension">the file extension</param>
-        /// <param name="directoryName">the folder in that the firmware files are</param>
-        /// <param name="searchOption">the search option (subfolders yes / no)</param>
-        /// <param name="installedFirmwareVersion">the installed firmware version</param>
-        /// <returns>the firmware updates collection</returns>
-        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string deviceType, string filePrefix, string fileExtension, string directoryName, SearchOption searchOption, Version installedFirmwareVersion)
+        /// <param name="deviceType">Device type as string.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="filePrefix">File name prefix.</param>
+        /// <param name="fileVersionFilter">File version filter.</param>
+        /// <param name="fileExtension">File name extension.</param>
+        /// <param name="searchOption">Search option.</param>
+        /// <param name="mimimumFileVersion">Minimum version that the firmware file must have.</param>
+        /// <param name="installedFirmwareVersion">Version of device's installed firmware.</param>
+        /// <returns>FirmwareUpdate collection.</returns>
+        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string deviceType, string directoryName, string filePrefix, string fileVersionFilter, string fileExtension, System.IO.SearchOption searchOption, Version mimimumFileVersion, Version installedFirmwareVersion)
         {
-            // The default version filter is six single-character wildcards for the three two-digit
-            // fields, followed by anything.
-            return CollectFirmwareUpdateImpl(deviceType, null, filePrefix, "??????*", fileExtension, directoryName, searchOption, installedFirmwareVersion);
+            return CollectFirmwareUpdateImpl(deviceType, null, directoryName, filePrefix, fileVersionFilter, fileExtension, searchOption, mimimumFileVersion, installedFirmwareVersion);
         }
 
         /// <summary>
-        /// the firmware file will be searched including the required firmware version
+        /// Collect firmware update information without version filter.
         /// </summary>
-        /// <param name="description">the device description</param>
-        /// <param name="filePrefix">the file prefix</param>
-        /// <param name="versionFilter">the version filter</param>
-        /// <param name="fileExtension">the file extension</param>
-        /// <param name="directoryName">the folder in that the firmware files are</param>
-        /// <param name="searchOption">the search option (subfolders yes / no)</param>
-        /// <param name="installedFirmwareVersion">the installed firmware version</param>
-        /// <returns>the firmware updates collection</returns>
-        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string description, string filePrefix, string versionFilter, string fileExtension, string directoryName, SearchOption searchOption, Version installedFirmwareVersion)
+        /// <param name="deviceType">Device type as string.</param>
+        /// <param name="filePrefix">File name prefix.</param>
+        /// <param name="fileExtension">File name extension.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="searchOption">Search option.</param>
+        /// <param name="installedFirmwareVersion">Version of device's installed firmware.</param>
+        /// <returns>FirmwareUpdate collection.</returns>
+        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string deviceType, string filePrefix, string fileExtension,
+            string directoryName, System.IO.SearchOption searchOption, Version installedFirmwareVersion)
         {
-            return CollectFirmwareUpdateImpl(description, null, filePrefix, versionFilter, fileExtension, directoryName, searchOption, installedFirmwareVersion);
+            return CollectFirmwareUpdateImpl(deviceType, null, directoryName, filePrefix, "??????*", fileExtension, searchOption, new Version(0, 0, 0), installedFirmwareVersion);
         }
 
         /// <summary>
-        /// the firmware file will be searched including the required firmware version
+        /// Collect firmware update information without version filter.
         /// </summary>
-        /// <param name="subDeviceType">the sub device type</param>
-        /// <param name="subDeviceId">the sub device id</param>
-        /// <param name="filePrefix">the file prefix</param>
-        /// <param name="versionFilter">the version filter</param>
-        /// <param name="fileExtension">the file extension</param>
-        /// <param name="directoryName">the folder in that the firmware files are</param>
-        /// <param name="searchOption">the search option (subfolders yes / no)</param>
-        /// <param name="installedFirmwareVersion">the installed firmware version</param>
-        /// <returns>the firmware updates collection</returns>
-        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string subDeviceType, int subDeviceId, string filePrefix, string versionFilter, string fileExtension, string directoryName, SearchOption searchOption, Version installedFirmwareVersion)
+        /// <param name="description">Description.</param>
+        /// <param name="filePrefix">File name prefix.</param>
+        /// <param name="versionFilter">File version filter.</param>
+        /// <param name="fileExtension">File name extension.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="searchOption">Search option.</param>
+        /// <param name="installedFirmwareVersion">Version of device's installed firmware.</param>
+        /// <returns>FirmwareUpdate collection.</returns>
+        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string description, string filePrefix, string versionFilter, string fileExtension,
+            string directoryName, System.IO.SearchOption searchOption, Version installedFirmwareVersion)
         {
-            return CollectFirmwareUpdateImpl(subDeviceType, subDeviceId, filePrefix, versionFilter, fileExtension, directoryName, searchOption, installedFirmwareVersion);
+            return CollectFirmwareUpdateImpl(description, null, directoryName, filePrefix, versionFilter, fileExtension, searchOption, new Version(0, 0, 0), installedFirmwareVersion);
         }
 
         /// <summary>
-        /// the firmware file will be searched including the required firmware version
+        /// Collect firmware update information with sub device id.
         /// </summary>
-        /// <param name="subDeviceType">the sub device type</param>
-        /// <param name="subDeviceId">the sub device id</param>
-        /// <param name="filePrefix">the file prefix</param>
-        /// <param name="fileExtension">the file extension</param>
-        /// <param name="directoryName">the folder in that the firmware files are</param>
-        /// <param name="searchOption">the search option (subfolders yes / no)</param>
-        /// <param name="installedFirmwareVersion">the installed firmware version</param>
-        /// <returns>the firmware updates collection</returns>
-        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string subDeviceType, int subDeviceId, string filePrefix, string fileExtension, string directoryName, SearchOption searchOption, Version installedFirmwareVersion)
+        /// <param name="subDeviceType">Sub Device Type as string, e.g. "LCD", "Payment device", "COIN", "BILL"</param>
+        /// <param name="subDeviceId">Id of sub device</param>
+        /// <param name="filePrefix">File name prefix.</param>
+        /// <param name="versionFilter">File version filter.</param>
+        /// <param name="fileExtension">File name extension.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="searchOption">Search option.</param>
+        /// <param name="installedFirmwareVersion">Version of device's installed firmware.</param>
+        /// <returns>FirmwareUpdate collection.</returns>
+        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string subDeviceType, int subDeviceId, string filePrefix,
+            string versionFilter, string fileExtension, string directoryName, System.IO.SearchOption searchOption, Version installedFirmwareVersion)
         {
-            return CollectFirmwareUpdateImpl(subDeviceType, subDeviceId, filePrefix, "??????*", fileExtension, directoryName, searchOption, installedFirmwareVersion);
+            return CollectFirmwareUpdateImpl(subDeviceType, subDeviceId, directoryName, filePrefix, versionFilter, fileExtension, searchOption, new Version(0, 0, 0), installedFirmwareVersion);
         }
 
         /// <summary>
-        /// the firmware file will be searched including the required firmware version
+        /// Collect firmware update information without version filter.
         /// </summary>
-        /// <param name="description">the device type</param>
-        /// <param name="subDeviceId">the sub device id</param>
-        /// <param name="filePrefix">the file prefix</param>
-        /// <param name="versionFilter">the version filter</param>
-        /// <param name="fileExtension">the file extension</param>
-        /// <param name="directoryName">the folder in that the firmware files are</param>
-        /// <param name="searchOption">the search option (subfolders yes / no)</param>
-        /// <param name="deviceFirmwareVersion">the device firmware version</param>
-        /// <returns>the firmware updates collection</returns>
-        private static Collection<FirmwareUpdate> CollectFirmwareUpdateImpl(string description, int? subDeviceId, string filePrefix, string versionFilter, string fileExtension, string directoryName, SearchOption searchOption, Version deviceFirmwareVersion)
+        /// <param name="subDeviceType">Sub Device Type as string, e.g. "LCD", "Payment device", "COIN", "BILL"</param>
+        /// <param name="subDeviceId">Id of sub device</param>
+        /// <param name="filePrefix">File name prefix.</param>
+        /// <param name="fileExtension">File name extension.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="searchOption">Search option.</param>
+        /// <param name="installedFirmwareVersion">Version of device's installed firmware.</param>
+        /// <returns>FirmwareUpdate collection.</returns>
+        public static Collection<FirmwareUpdate> CollectFirmwareUpdate(string subDeviceType, int subDeviceId, string filePrefix,
+            string fileExtension, string directoryName, System.IO.SearchOption searchOption, Version installedFirmwareVersion)
+        {
+            return CollectFirmwareUpdateImpl(subDeviceType, subDeviceId, directoryName, filePrefix, "??????*", fileExtension, searchOption, new Version(0, 0, 0), installedFirmwareVersion);
+        }
+
+        /// <summary>
+        /// Collects the firmware update.
+        /// </summary>
+        /// <param name="description">Device type as string.</param>
+        /// <param name="subDeviceId">Devices sub device id e.g. LCD Panel.</param>
+        /// <param name="directoryName">Directory that contains the firmware files.</param>
+        /// <param name="filePrefix">Prefix of update files that shall be collected.</param>
+        /// <param name="versionFilter">File version mast that shall be used for file collection.</param>
+        /// <param name="fileExtension">File extension of update files that shall be collected.</param>
+        /// <param name="searchOption">Search option, one if <see cref="System.IO.SearchOption.AllDirectories"/> or <see cref="System.IO.SearchOption.TopDirectoryOnly"/> </param>
+        /// <param name="minimumFileVersion">Minimal file version of files that should be considered.</param>
+        /// <param name="deviceFirmwareVersion">Current firmware version of the device that comes with this firmware update related to the filtering purpose.</param>
+        private static Collection<FirmwareUpdate> CollectFirmwareUpdateImpl(string description, int? subDeviceId, string directoryName, string filePrefix, string versionFilter, string fileExtension,
+            System.IO.SearchOption searchOption, Version minimumFileVersion, Version deviceFirmwareVersion)
         {
             if (string.IsNullOrEmpty(description))
-            {
                 throw new ArgumentNullException("deviceType");
-            }
-
-            if (filePrefix == null)
-            {
-                throw new ArgumentNullException("filePrefix");
-            }
-
-            if (versionFilter == null)
-            {
-                throw new ArgumentNullException("versionFilter");
-            }
-
-            if (string.IsNullOrEmpty(fileExtension))
-            {
-                throw new ArgumentNullException("fileExtension");
-            }
-
             if (string.IsNullOrEmpty(directoryName))
-            {
                 throw new ArgumentNullException("directoryName");
-            }
+            if (filePrefix == null)
+                throw new ArgumentNullException("filePrefix");
+            if (versionFilter == null)
+                throw new ArgumentNullException("versionFilter");
+            if (string.IsNullOrEmpty(fileExtension))
+                throw new ArgumentNullException("fileExtension");
+            if (minimumFileVersion == null)
+                throw new ArgumentNullException("minimumFileVersion");
+            if (deviceFirmwareVersion == null)
+                throw new ArgumentNullException("deviceFirmwareVersion");
 
             Collection<FirmwareUpdate> firmwareUpdates = new Collection<FirmwareUpdate>();
+            string searchPattern = filePrefix + versionFilter + fileExtension;
 
-            // Example: "FW_" + "??????*" + ".bin" gives the pattern "FW_??????*.bin".
-            string fileFilter = filePrefix + versionFilter + fileExtension;
+            string[] fileNames = System.IO.Directory.GetFiles(directoryName, searchPattern, searchOption);
+            Array.Sort<string>(fileNames);
 
-            // A missing folder throws DirectoryNotFoundException; a folder without matches yields
-            // an empty collection.
-            string[] fullFileNames = Directory.GetFiles(directoryName, fileFilter, searchOption);
-            // With fixed-width two-digit fields, name order within one folder equals version
-            // order, for example FW_010203 before FW_011000. Across subfolders, paths sort by
-            // folder first.
-            Array.Sort(fullFileNames); //// ATTENTION: needed to sort for select the highest version!!!
-            foreach (string fullFileName in fullFileNames)
+            // create FirmwareUpdate collection
+            foreach (var fileName in fileNames)
             {
-                // Names that do not fit the layout give null and are dropped. A non-numeric
-                // version field throws FormatException out of this method.
-                Version fileVersion = GetVersionFromFirmwareFileName(fullFileName, filePrefix, fileExtension);
-                if (fileVersion != null)
+                Version fileVersion = DeviceHelper.GetVersionFromFirmwareFileName(fileName, filePrefix, fileExtension);
+                // check file version (must not be null and must be greater than specified minimum file version
+                if (fileVersion != null && fileVersion >= minimumFileVersion)
                 {
-                    FirmwareUpdate fwu = new FirmwareUpdate(description, subDeviceId, deviceFirmwareVersion, fullFileName, fileVersion);
-
-                    firmwareUpdates.Add(fwu);
+                    FirmwareUpdate firmwareUpdate = new FirmwareUpdate(description, subDeviceId, deviceFirmwareVersion, fileName, fileVersion);
+                    firmwareUpdates.Add(firmwareUpdate);
                 }
             }
 
@@ -704,594 +696,497 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// filters a sorted firmware update list --> take the highest one, that is greater
-        /// than the device sw-version
+        /// Filters FirmwareUpdates to be stored in the filteredFirmwareUpdates collection.
+        /// Is filtering out those with file version lower than installed firmware version.
         /// </summary>
-        /// <param name="allFirmwareUpdates">the sorted firmware update list</param>
-        /// <returns>the filtered firmware update list</returns>
-        /// <remarks>when there is no firmware file with higher version then the device ff-version
-        /// the result will be an emptyzy list
-        /// </remarks>
+        /// <param name="allFirmwareUpdates">Stores all the FirmwareUpdates.</param>
+        /// <returns>FirmwareUpdates to be updated.</returns>
         public static Collection<FirmwareUpdate> FilterFirmwareUpdates(Collection<FirmwareUpdate> allFirmwareUpdates)
         {
             return FilterFirmwareUpdates(allFirmwareUpdates, false);
         }
 
         /// <summary>
-        /// filters a sorted firmware update list --> take the highest one, that is greater
-        /// than the device sw-version
+        /// Filters FirmwareUpdates to be stored in the filteredFirmwareUpdate collection.
+        /// Is filtering out those with file version lower or equal than installed firmware version.
         /// </summary>
-        /// <param name="allFirmwareUpdates">the sorted firmware update list</param>
-        /// <param name="useDirectoryVersion">true means: the select algorithm selects the highest version in list and use this as active firmware version</param>
-        /// <returns>the filtered firmware update list</returns>
+        /// <param name="allFirmwareUpdates">Stores all the FirmwareUpdates.</param>
+        /// <param name="useDirectoryVersion">Indicates, whether the firmware folder only shall be checked for updated files.</param>
+        /// <returns>FirmwareUpdates to be updated.</returns>
         public static Collection<FirmwareUpdate> FilterFirmwareUpdates(Collection<FirmwareUpdate> allFirmwareUpdates, bool useDirectoryVersion)
         {
-            Collection<FirmwareUpdate> filtered = new Collection<FirmwareUpdate>();
+            Collection<FirmwareUpdate> firmwareUpdateCollection = new Collection<FirmwareUpdate>();
+            FirmwareUpdate highestFirmwareUpdate = null;
 
-            FirmwareUpdate bestVersion = null;
-
-            // A null collection throws NullReferenceException here.
-            foreach (FirmwareUpdate fu in allFirmwareUpdates)
+            // find firmware updates with a higher version than currently installed version is and find highest version of available updates
+            foreach (FirmwareUpdate firmwareUpdate in allFirmwareUpdates)
             {
-                // In normal mode only files newer than the installed version are candidates.
-                if (!useDirectoryVersion && fu.FileVersion > fu.InstalledFirmwareVersion)
+                // check whether file version is higher than the current installed firmware version of device
+                if (!useDirectoryVersion && firmwareUpdate.FileVersion > firmwareUpdate.InstalledFirmwareVersion)
                 {
-                    // The strict comparison keeps the first of several equal versions; list order
-                    // matters only for such ties.
-                    if (bestVersion == null || fu.FileVersion > bestVersion.FileVersion)
-                    {
-                        bestVersion = fu;
-                    }
+                    if (highestFirmwareUpdate == null || firmwareUpdate.FileVersion > highestFirmwareUpdate.FileVersion)
+                        highestFirmwareUpdate = firmwareUpdate;
                 }
                 else if (useDirectoryVersion)
                 {
-                    if (bestVersion == null || fu.FileVersion > bestVersion.FileVersion)
-                    {
-                        bestVersion = fu;
-                    }
+                    if (highestFirmwareUpdate == null || firmwareUpdate.FileVersion > highestFirmwareUpdate.FileVersion)
+                        highestFirmwareUpdate = firmwareUpdate;
                 }
             }
 
-            // A best version equal to the installed one is never returned, so the result holds
-            // zero or one entry.
-            if (bestVersion != null && bestVersion.FileVersion != bestVersion.InstalledFirmwareVersion)
+            if (highestFirmwareUpdate != null && highestFirmwareUpdate.FileVersion != highestFirmwareUpdate.InstalledFirmwareVersion)
             {
-                filtered.Add(bestVersion);
+                firmwareUpdateCollection.Add(highestFirmwareUpdate);
             }
 
-            return filtered;
+            return firmwareUpdateCollection;
         }
 
         /// <summary>
-        /// returns the highest version available in the list or null
+        /// Extracts the highest firmware update.
         /// </summary>
-        /// <param name="allFirmwareUpdates">list of firmware updates</param>
-        /// <returns>the highes firmware update or null</returns>
+        /// <param name="allFirmwareUpdates">All firmware updates.</param>
+        /// <returns>Firmware update collection which contains highest firmware update.</returns>
         public static FirmwareUpdate ExtractHighestFirmwareUpdate(Collection<FirmwareUpdate> allFirmwareUpdates)
         {
             if (allFirmwareUpdates == null)
-            {
                 throw new ArgumentNullException("allFirmwareUpdates");
-            }
 
             FirmwareUpdate highestFirmwareUpdate = null;
-
-            // Starting at 0.0.0 with a strict comparison means an entry with version 0.0.0 is
-            // never returned. An empty list, or one holding only 0.0.0 entries, yields null.
-            Version highestVersion = new Version(0, 0, 0);
-            foreach (FirmwareUpdate fu in allFirmwareUpdates)
+            // find firmware updates with a higher version than currently installed version is and find highest version of available updates
+            Version firmwareVersion = new Version(0, 0, 0);
+            foreach (FirmwareUpdate firmwareUpdate in allFirmwareUpdates)
             {
-                if (fu.FileVersion > highestVersion)
+                if (firmwareUpdate.FileVersion > firmwareVersion)
                 {
-                    highestVersion = fu.FileVersion;
-                    highestFirmwareUpdate = fu;
+                    firmwareVersion = firmwareUpdate.FileVersion;
+                    highestFirmwareUpdate = firmwareUpdate;
                 }
             }
-
             return highestFirmwareUpdate;
         }
 
         /// <summary>
-        /// tests the specified bit
+        /// Tests whether a specified bit in a <see cref="long"/> (64-bit integer) is set.
         /// </summary>
-        /// <param name="value">the long value</param>
-        /// <param name="bitNumber">the bit number</param>
-        /// <returns>true when set otherwise false</returns>
-        /// <exception cref="ArgumentOutOfRangeException">when the given bit number exceeds the range of the value type</exception>
+        /// <param name="value">Value to be checked for bit setting.</param>
+        /// <param name="bitNumber">Number of bit to be checked for.</param>
+        /// <returns>True if bit is set, false otherwise.</returns>
+        /// <remarks>If the specified bit number exceeds the valid range of bits of the KST integer, typically 0-63,
+        /// an exception of type <see cref="ArgumentOutOfRangeException"/> is thrown.</remarks>
         public static bool TestBit(long value, int bitNumber)
         {
             if (bitNumber > 63)
             {
                 throw new ArgumentOutOfRangeException("bitNumber", "bit number exceeds the range of the value");
             }
-
-            // Bit 0 is the least significant bit. The 0x01L literal keeps the shift in 64 bits so
-            // the sign bit is reachable: TestBit(-1L, 63) is true.
-            return !((value & (0x01L << bitNumber)) == 0);
+            return ((value & ((long)1 << bitNumber)) != 0);
         }
 
         /// <summary>
-        /// tests the specified bit
+        /// Tests whether a specified bit in a 16 bit <see cref="short"/> integer is set.
         /// </summary>
-        /// <param name="value">the long value</param>
-        /// <param name="bitNumber">the bit number</param>
-        /// <returns>true when set otherwise false</returns>
-        /// <exception cref="ArgumentOutOfRangeException">when the given bit number exceeds the range of the value type</exception>
+        /// <param name="value">Value to be checked for bit setting.</param>
+        /// <param name="bitNumber">Number of bit to be checked for.</param>
+        /// <returns>True if bit is set, false otherwise.</returns>
+        /// <remarks>If the specified bit number exceeds the valid range of bits of the KST integer, typically 0-15, an exception of type <see cref="ArgumentOutOfRangeException"/> is thrown.</remarks>
         public static bool TestBit(short value, int bitNumber)
         {
             if (bitNumber > 31)
             {
                 throw new ArgumentOutOfRangeException("bitNumber", "bit number exceeds the range of the value");
             }
-
-            return !((value & (0x01 << bitNumber)) == 0);
+            return ((value & (1 << bitNumber)) != 0);
         }
 
         /// <summary>
-        /// tests the specified bit
+        /// Tests whether a specified bit in a 8 bit <see cref="byte"/> is set.
         /// </summary>
-        /// <param name="value">the long value</param>
-        /// <param name="bitNumber">the bit number</param>
-        /// <returns>true when set otherwise false</returns>
-        /// <exception cref="ArgumentOutOfRangeException">when the given bit number exceeds the range of the value type</exception>
+        /// <param name="value">Value to be checked for bit setting.</param>
+        /// <param name="bitNumber">Number of bit to be checked for.</param>
+        /// <returns>True if bit is set, false otherwise.</returns>
         public static bool TestBit(byte value, int bitNumber)
         {
             if (bitNumber > 7)
             {
                 throw new ArgumentOutOfRangeException("bitNumber", "bit number exceeds the range of the value");
             }
-
-            // Example: TestBit(0x80, 7) is true and TestBit(0x80, 6) is false.
-            return !((value & (0x01 << bitNumber)) == 0);
+            return ((value & (1 << bitNumber)) != 0);
         }
 
         /// <summary>
-        /// sets the bit at the specified position
+        /// Sets the specified bit set inside an unsigned byte value.
         /// </summary>
-        /// <param name="value">the value container</param>
-        /// <param name="bitNumber">the bit number where the bit will be set</param>
-        /// <exception cref="ArgumentException">when the position is greater than 8</exception>
-        [SuppressMessage("Microsoft.Design", "CA1045:DoNotPassTypesByReference", MessageId = "0#")]
+        /// <param name="value">The value.</param>
+        /// <param name="bitNumber">The bit number.</param>
         public static void SetBit(ref byte value, int bitNumber)
         {
             if (bitNumber > 7)
             {
                 throw new ArgumentException("Position out of range", "bitNumber");
             }
-
-            // The shift happens in int and is then narrowed; for bits 0 to 7 the mask runs from
-            // 0x01 to 0x80.
-            byte mask = (byte)(0x01 << bitNumber);
-
-            value = (byte)(value | mask);
+            byte argument = (byte)(((byte)1) << bitNumber);
+            value = (byte)(value | argument);
         }
 
         /// <summary>
-        /// flips the bit at the specified position
+        /// Flips the bit that has been specified as bit number (parameter).
         /// </summary>
-        /// <param name="value">the value container</param>
-        /// <param name="bitNumber">the bit number where the bit will be set</param>
-        /// <exception cref="ArgumentException">when the position is greater than 8</exception>
-        [SuppressMessage("Microsoft.Design", "CA1045:DoNotPassTypesByReference", MessageId = "0#")]
+        /// <param name="value">Bit value to flip.</param>
+        /// <param name="bitNumber">Number of bit (relates to parameter <paramref name="value"/>) to flip.</param>
+        /// <exception cref="System.ArgumentException">bitNumber specifies a bit number that is not inside byte</exception>
         public static void FlipBit(ref byte value, int bitNumber)
         {
             if (bitNumber > 7)
             {
                 throw new ArgumentException("Position out of range", "bitNumber");
             }
-
-            byte mask = (byte)(0x01 << bitNumber);
-
-            // XOR toggles the bit. Example: 0x0F with bit 2 gives 0x0B, and a second call restores
-            // 0x0F.
-            value = (byte)(value ^ mask);
+            byte argument = (byte)(((byte)1) << bitNumber);
+            value = (byte)(value ^ argument);
         }
 
         /// <summary>
-        /// clears the bit at the specified position
+        /// Clears the specified bit set inside an unsigned byte value.
         /// </summary>
-        /// <param name="value">the value container</param>
-        /// <param name="bitNumber">the bit number where the bit will be set</param>
-        /// <exception cref="ArgumentException">when the position is greater than 8</exception>
-        [SuppressMessage("Microsoft.Design", "CA1045:DoNotPassTypesByReference", MessageId = "0#")]
+        /// <param name="value">The value.</param>
+        /// <param name="bitNumber">The bit number.</param>
         public static void ClearBit(ref byte value, int bitNumber)
         {
             if (bitNumber > 7)
             {
                 throw new ArgumentException("Position out of range", "bitNumber");
             }
-
-            byte mask = (byte)(0x01 << bitNumber);
-
-            // ~ on a byte yields an int, hence the cast back. Example: 0x0F with bit 2 gives mask
-            // 0x04, ~mask 0xFB, result 0x0B.
-            value = (byte)(value & (byte)~mask);
+            byte negatedValue = (byte)~(((byte)1) << bitNumber);
+            value = (byte)(value & negatedValue);
         }
 
         /// <summary>
-        /// calculates the checksum
+        /// Calculates the checksum of a one's complemented sum of a data block.
         /// </summary>
-        /// <param name="buffer">the data buffer</param>
-        /// <param name="start">the calculation start position</param>
-        /// <param name="length">the calculation end position</param>
-        /// <returns>the checksum</returns>
-        /// <remarks>
-        /// -------------------------------------------------------------------------------------------------------
-        /// ATTENTION:
-        /// 1) calculation without caring about overflows!!!
-        /// 2) the whole computation is done in integer: mod to cast it into a byte is done at the end
-        /// -------------------------------------------------------------------------------------------------------
-        /// </remarks>
+        /// <param name="buffer">byte array with data to be checked.</param>
+        /// <param name="start">position of first date byte in array to be checked.</param>
+        /// <param name="length">number of bytes to be checked.</param>
+        /// <returns>Calculated sum byte.</returns>
         public static byte CalculateChecksum(byte[] buffer, int start, int length)
         {
-            int checkSum = 0;
-            // length is the number of bytes taken from start, and start + length must stay within
-            // buffer. The int sum cannot overflow below about 8.4 million bytes (int.MaxValue /
-            // 255).
-            for (int cnt = 0; cnt < length; cnt++)
+            int sum = 0;
+            for (int i = 0; i < length; i++)
             {
-                checkSum += buffer[start + cnt];
+                sum += buffer[start + i];
             }
-
-            // The low byte of the sum is inverted. Example: 0x10 + 0x20 + 0xF0 = 0x120, low byte
-            // 0x20, result 0xDF. A length of 0 gives 0xFF.
-            byte crc = (byte)(checkSum % 256);
-            crc = (byte)~crc;
-
-            return crc;
+            return (byte)(~(byte)(sum % 256));
         }
 
         /// <summary>
-        /// calculates the checksum
+        /// Calculates the checksum of a one's complemented sum of a data block.
         /// </summary>
-        /// <param name="buffer">the data buffer</param>
-        /// <param name="start">the calculation start position</param>
-        /// <param name="length">the calculation end position</param>
-        /// <returns>the checksum</returns>
-        /// <remarks>
-        /// -------------------------------------------------------------------------------------------------------
-        /// ATTENTION:
-        /// 1) calculation without caring about overflows!!!
-        /// 2) the whole computation is done in integer: mod to cast it into a byte is done at the end
-        /// -------------------------------------------------------------------------------------------------------
-        /// </remarks>
-        [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
-        public static byte CalculateChecksum(List<byte> buffer, int start, int length)
+        /// <param name="buffer">byte array with data to be checked.</param>
+        /// <param name="start">position of first date byte in array to be checked.</param>
+        /// <param name="length">number of bytes to be checked.</param>
+        /// <returns>Calculated sum byte.</returns>
+        public static byte CalculateChecksum(System.Collections.Generic.List<byte> buffer, int start, int length)
         {
-            // Same rule as the array overload: a byte count from start, with the low byte of the
-            // sum inverted.
-            int checkSum = 0;
-            for (int cnt = 0; cnt < length; cnt++)
+            int sum = 0;
+            for (int i = 0; i < length; i++)
             {
-                checkSum += buffer[start + cnt];
+                sum += buffer[start + i];
             }
-
-            byte crc = (byte)(checkSum % 256);
-            crc = (byte)~crc;
-
-            return crc;
+            return (byte)(~(byte)(sum % 256));
         }
 
+
+
+        const string DEFAULT_TRACE_GROUP = "CDL-Comm";
+
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of the complete input buffer starting with offset 0.
         /// </summary>
-        /// <param name="message">the message to dump</param>
+        /// <param name="message">The message to be traced.</param>
         public static void TraceData(byte[] message)
         {
-            // Defaults: at most 8 lines in the group "CDL-Comm". A null message throws
-            // NullReferenceException.
-            TraceData(message, 0, message.Length, 8, "CDL-Comm");
+            TraceData(message, 0, message.Length, 8, DEFAULT_TRACE_GROUP);
         }
 
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of the complete input buffer starting with offset 0.
         /// </summary>
-        /// <param name="message">the message to dump</param>
-        /// <param name="traceGroup">the trace group</param>
+        /// <param name="message">The message to be traced.</param>
+        /// <param name="traceGroup">Assigns the message data to the specified trace group.</param>
         public static void TraceData(byte[] message, string traceGroup)
         {
             TraceData(message, 0, message.Length, 8, traceGroup);
         }
 
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of the input buffer using the specified number of bytes starting with offset 0.
         /// </summary>
-        /// <param name="message">the message to dump</param>
-        /// <param name="size">the message size to dump</param>
+        /// <param name="message">The message to be traced.</param>
+        /// <param name="size">Number of bytes to be traced.</param>
         public static void TraceData(byte[] message, int size)
         {
-            TraceData(message, 0, size, 8, "CDL-Comm");
+            TraceData(message, 0, size, 8, DEFAULT_TRACE_GROUP);
         }
 
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of the input buffer using the specified number of bytes starting with offset 0.
         /// </summary>
-        /// <param name="message">the message to dump</param>
-        /// <param name="size">the message size to dump</param>
-        /// <param name="traceGroup">the trace group</param>
+        /// <param name="message">The message to be traced.</param>
+        /// <param name="size">Number of bytes to be traced.</param>
+        /// <param name="traceGroup">Assigns the message data to the specified trace group.</param>
         public static void TraceData(byte[] message, int size, string traceGroup)
         {
             TraceData(message, 0, size, 8, traceGroup);
         }
 
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of the input buffer using the specified number of bytes starting with the given offset.
         /// </summary>
-        /// <param name="message">the message to dump</param>
-        /// <param name="offset">an offset in the buffer</param>
-        /// <param name="size">the message size to dump</param>
+        /// <param name="message">The message to be traced.</param>
+        /// <param name="offset">Offset inside buffer where trace output shall be started.</param>
+        /// <param name="size">Number of bytes to be traced.</param>
         public static void TraceData(byte[] message, int offset, int size)
         {
-            TraceData(message, offset, size, 8, "CDL-Comm");
+            TraceData(message, offset, size, 8, DEFAULT_TRACE_GROUP);
         }
 
         /// <summary>
-        /// dump a received or sent message to the trace
+        /// Dump output of array of bytes using the specified number of bytes starting with the given offset.
         /// </summary>
-        /// <param name="message">the message to dump</param>
-        /// <param name="offset">an offset in the buffer</param>
-        /// <param name="size">the message size to dump</param>
-        /// <param name="maxTraceLines">the maximum of display lines (one line: 32 bytes)</param>
-        /// <param name="group">the trace group</param>
+        /// <param name="message">The message to be traced.</param>
+        /// <param name="offset">Offset inside message where trace output shall be started.</param>
+        /// <param name="size">Number of bytes to be traced.</param>
+        /// <param name="maxTraceLines">Number of rows to be traced.</param>
+        /// <param name="group">Output of data assigned to trace group.</param>
         public static void TraceData(byte[] message, int offset, int size, int maxTraceLines, string group)
         {
-            // offset + size must stay within message; both loops index message directly and throw
-            // IndexOutOfRangeException past its end.
-            const int BytesInLine = 32;
-            int traceLines;
-            int bufferIndex;
-            int byteCounter;
+            const int BYTES_PER_LINE = 32;
 
-            // One line is about 152 characters: 15 for the address, 100 for the hex pane and 37
-            // for the text pane. The fixed maximum of 256 makes Append throw if a line is ever
-            // made longer than that.
-            StringBuilder traceMessage = new StringBuilder(256, 256);
+            StringBuilder sbData = new StringBuilder(256, 256);
 
-            // This rounds up, so a partial last line counts: 33 bytes give 2 lines, and 0 bytes
-            // give 0 lines and nothing is traced.
-            traceLines = (size + (BytesInLine - 1)) / BytesInLine;
-            bufferIndex = 0;
-            int halfTraceLines = maxTraceLines / 2;
-            int showUntil = 0;
+            // lines are 32 bytes => round to next multiple of 32
+            // e.g. 33 -> 2
 
-            while (bufferIndex < size)
+            var numLines = ((size + BYTES_PER_LINE - 1) / BYTES_PER_LINE);
+
+            // for time being: data are traced with HEX ASCII as well as ASCII.
+
+            int pos = 0;
+            int curLineNoToTrace = 0;
+            int maxTraceLinesBefore = maxTraceLines / 2;
+            while (pos < size)
             {
-                traceMessage.Length = 0;
-                // The address includes offset, shown in hex and in decimal, so it matches
-                // positions in the whole buffer rather than in the dumped part.
-                traceMessage.Append(string.Format(CultureInfo.InvariantCulture, "\t{0,4:X4}H ({1,5:d}):", offset + bufferIndex, offset + bufferIndex));
-                for (byteCounter = 0; byteCounter < BytesInLine; byteCounter++)
+                // Create complete trace line of hex data in RAM as string.
+
+                sbData.Length = 0;
+                sbData.Append(string.Format(CultureInfo.InvariantCulture, "\t{0,4:X4}H ({1,5:d}):", offset + pos, offset + pos));
+
+                int i = 0;
+                while (i < BYTES_PER_LINE)
                 {
-                    if (((bufferIndex + byteCounter) < size))
+                    if (pos + i < size)
                     {
-                        traceMessage.Append(string.Format(CultureInfo.InvariantCulture, " {0,02:X2}", message[offset + bufferIndex + byteCounter]));
+                        sbData.Append(string.Format(CultureInfo.InvariantCulture, " {0,02:X2}", message[offset + pos + i]));
                     }
                     else
                     {
-                        // Padding keeps the text pane in the same column when the last line is
-                        // short.
-                        traceMessage.Append("   ");
+                        sbData.Append("   ");
                     }
-
-                    if (((byteCounter + 1) % 8) == 0)
-                    {
-                        traceMessage.Append(" ");
-                    }
+                    if ((++i) % 8 == 0)
+                        sbData.Append(" ");
                 }
 
-                traceMessage.Append(" ");
-                for (byteCounter = 0; byteCounter < BytesInLine && ((bufferIndex + byteCounter) < size); byteCounter++)
+                // append ASCII data part
+                sbData.Append(" ");
+                int j = 0;
+                while (j < BYTES_PER_LINE && pos + j < size)
                 {
-                    byte readValue = message[offset + bufferIndex + byteCounter];
-                    // Bytes below 0x20 and from 0x80 upward are shown as '.', so the text pane
-                    // holds only printable ASCII.
-                    traceMessage.Append((char)((readValue < 0x20 || readValue >= 0x80) ? 0x2E : readValue));
-
-                    if (((byteCounter + 1) % 8) == 0)
-                    {
-                        traceMessage.Append(" ");
-                    }
+                    byte index = message[offset + pos + j];
+                    if (index >= 32 && index < 128)
+                        sbData.Append((char)index);
+                    else
+                        sbData.Append('.');
+                    if ((++j) % 8 == 0)
+                        sbData.Append(" ");
                 }
 
-                Trace.Write(traceMessage.ToString(), TraceLevel.Verbose, group, "CDL");
-                if (++showUntil > halfTraceLines && showUntil + halfTraceLines < traceLines)
+                // debugging log HEX and ASCII mixed
+                Trace.Write(sbData.ToString(), TraceLevel.Verbose, group, "CDL");
+                // guarantee first line and last block to be printed.
+                if (++curLineNoToTrace > maxTraceLinesBefore && curLineNoToTrace + maxTraceLinesBefore < numLines)
                 {
-                    showUntil = traceLines - halfTraceLines;
-                    // bufferIndex is set one line short because the increment at the end of the
-                    // loop adds the missing BytesInLine. The next line written therefore starts at
-                    // byte (traceLines - halfTraceLines) * 32.
-                    bufferIndex = (showUntil - 1) * BytesInLine;
-
+                    // just a migration of Lines gap without need to go to start more often, to maintain assuming FIFO
+                    curLineNoToTrace = numLines - maxTraceLinesBefore;
+                    // as the increment is done too, the difference of 1 between pos and Line must NOT be repeated here.
+                    pos = (curLineNoToTrace - 1) * BYTES_PER_LINE;
                     Trace.Write("...", TraceLevel.Verbose, group, "CDL");
                 }
 
-                bufferIndex += BytesInLine;
+                pos += BYTES_PER_LINE;
             }
         }
 
         /// <summary>
-        /// traces the exception -> content and inner content
+        /// Traces exception message to output window.
         /// </summary>
-        /// <param name="message">message text</param>
-        /// <param name="exc">exception</param>
-        /// <param name="group">trace group</param>
-        /// <param name="category">trace category</param>
-        /// <exception cref="ArgumentNullException">if the passed exception is null</exception>
+        /// <param name="message">Message to be prefixed to the exception text.</param>
+        /// <param name="exc">Exception that has occurred.</param>
+        /// <param name="group">Trace group that shall be used.</param>
+        /// <param name="category">Category that shall be used.</param>
         public static void TraceException(string message, Exception exc, string group, string category)
         {
             if (exc == null)
-            {
                 throw new ArgumentNullException("exc");
-            }
 
-            // Two entries are written, both at Error level: a summary with type and source, then
-            // the full message chain.
             Trace.Write(string.Format(CultureInfo.InvariantCulture, "{0}: {1} occurred: source: {2} msg: {3}", message, exc.GetType(), exc.Source, exc.Message), TraceLevel.Error, group, category);
-            string errorMessage = CreateErrorMessage(exc);
-            Trace.Write(errorMessage, TraceLevel.Error, group, category);
+            Trace.Write(CreateErrorMessage(exc), TraceLevel.Error, group, category);
         }
 
         /// <summary>
-        /// traces the device firmware version
+        /// Traces device version info to output window.
         /// </summary>
-        /// <param name="device">the device</param>
-        /// <param name="level">the trace level</param>
-        /// <param name="group">the trace group</param>
-        /// <param name="assembly">the assembly</param>
+        /// <param name="device">Device to be traced.</param>
+        /// <param name="level">Trace level that shall be used.</param>
+        /// <param name="group">Trace group that shall be used.</param>
+        /// <param name="assembly">Assembly that shall be used.</param>
         public static void TraceDeviceVersionInfo(Bll4BaseDevice device, TraceLevel level, string group, string assembly)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("BLL4-Device: ");
-            // A null device throws NullReferenceException, and null VersionInfo makes
-            // CreateDeviceVersionString throw ArgumentNullException. The entry is always written
-            // at Info level.
             sb.Append(device.BoardId);
             sb.Append(" / ");
-            sb.Append(device.VersionString);
+            sb.Append(device.Version.ToString());
+
+            // display version string
+            sb.Append(" / ");
+            sb.Append(device.VersionString);   // deviceVersion;
+
+            // display detailed version info
             sb.Append(" / ");
             sb.Append(DeviceHelper.CreateDeviceVersionString(device.VersionInfo));
+
             Trace.Write(sb.ToString(), TraceLevel.Info, group, assembly);
         }
 
         /// <summary>
-        /// traces the device firmware version
+        /// Traces device version info to output window.
         /// </summary>
-        /// <param name="device">the device</param>
-        /// <param name="level">the trace level</param>
-        /// <param name="group">the trace group</param>
-        /// <param name="assembly">the assembly</param>
+        /// <param name="device">Devce to be traced.</param>
+        /// <param name="level">Trace level that shall be used.</param>
+        /// <param name="group">Trace group that shall be used.</param>
+        /// <param name="assembly">Assembly that shall be used.</param>
         public static void TraceDeviceVersionInfo(BaseDevice device, TraceLevel level, string group, string assembly)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("Device: ");
             sb.Append(device.DeviceType);
             sb.Append(" / ");
-            sb.Append(device.VersionString);
+            sb.Append(device.Version.ToString());
+
+            // display version string
+            sb.Append(" / ");
+            sb.Append(device.VersionString);   // deviceVersion;
+
+            // display detailed version info
             sb.Append(" / ");
             sb.Append(DeviceHelper.CreateDeviceVersionString(device.VersionInfo));
+
             Trace.Write(sb.ToString(), TraceLevel.Info, group, assembly);
         }
 
         /// <summary>
-        /// creates the complete error message from an exception
+        /// Creates the error message.
         /// </summary>
-        /// <param name="exc">the exception</param>
-        /// <returns>the complete message</returns>
-        /// <exception cref="ArgumentNullException">when the exception is null</exception>
+        /// <param name="exc">The exception.</param>
         public static string CreateErrorMessage(Exception exc)
         {
             if (exc == null)
-            {
                 throw new ArgumentNullException("exc");
-            }
 
             StringBuilder sb = new StringBuilder();
             sb.Append(exc.Message);
+
             while (exc.InnerException != null)
             {
-                // The outer message comes first, then each inner exception's message on its own
-                // line, innermost last. Reassigning exc affects only the local variable.
                 sb.Append(Environment.NewLine);
                 sb.Append(exc.InnerException.Message);
-
                 exc = exc.InnerException;
             }
-
             return sb.ToString();
         }
 
         /// <summary>
-        /// converts the byte array to a trace string
+        /// Converts byte array to hex ASCII formatted string.
         /// </summary>
-        /// <param name="buffer">the input buffer</param>
-        /// <returns>the result string</returns>
+        /// <param name="buffer">Buffer with data to be converted.</param>
+        /// <returns>Data converted to hex ASCII formatted string.</returns>
         public static string ConvertByteArrayToHexString(byte[] buffer)
         {
             return ConvertByteArrayToHexString(buffer, 0, buffer.Length);
         }
 
         /// <summary>
-        /// converts the byte array to a trace string
+        /// Converts byte array to hex ASCII formatted string.
         /// </summary>
-        /// <param name="buffer">the input buffer</param>
-        /// <param name="start">start position in input buffer</param>
-        /// <param name="length">valid bytes in input buffer</param>
-        /// <returns>the result string</returns>
+        /// <param name="buffer">Buffer with data to be converted.</param>
+        /// <param name="start">Start position of data to be converted.</param>
+        /// <param name="length">Length of data to be converted.</param>
+        /// <returns>Data converted to hex ASCII formatted string.</returns>
         public static string ConvertByteArrayToHexString(byte[] buffer, int start, int length)
         {
             StringBuilder sb = new StringBuilder();
-            for (int idx = 0; idx < length; idx++)
+            for (int i = 0; i < length; i++)
             {
-                // Each byte becomes two uppercase digits, with single spaces between and none
-                // trailing. Example: {0x9A, 0x48, 0x1B} gives "9A 48 1B", and an empty range gives
-                // "". ConvertHexStringToByteArray reads this format back.
-                sb.Append(string.Format(CultureInfo.InvariantCulture, "{0,02:X2}", buffer[start + idx]));
-                if (idx < length - 1)
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "{0,02:X2}", (int)(buffer[start + i])));
+                if (i < length - 1)
                 {
                     sb.Append(" ");
                 }
             }
-
             return sb.ToString();
         }
 
         /// <summary>
-        /// convert a hex string  (input sample: "9A 48 1B 3C") to a byte array
+        /// Converts string to byte array, where each byte in the string is treated as two hexadecimal characters.
         /// </summary>
-        /// <param name="str">the string representation of bbyte values in hextecimal</param>
-        /// <returns>the byte array</returns>
-        /// <exception cref="ArgumentNullException">when the string parameter is null</exception>
-        /// <exception cref="FormatException">may be the format exception</exception>
+        /// <param name="str">data string to be converted.</param>
+        /// <returns>Byte array.</returns>
         public static byte[] ConvertHexStringToByteArray(string str)
         {
             if (str == null)
-            {
                 throw new ArgumentNullException("str");
-            }
 
-            List<byte> byteList = new List<byte>();
-            string parameterList = str;
-            parameterList = parameterList.Trim();
-            // Only spaces separate tokens, and runs of spaces are fine. Tabs or commas stay inside
-            // a token and make byte.Parse throw FormatException, as does a "0x" prefix. Values
-            // above FF throw OverflowException. Blank input yields an empty array.
-            string[] splittedStrings = parameterList.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-
-            foreach (string splittedParam in splittedStrings)
+            List<byte> buffer = new List<byte>();
+            string[] items = str.Trim().Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string item in items)
             {
-                byteList.Add(byte.Parse(splittedParam, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture));
+                buffer.Add(byte.Parse(item, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture));
             }
-
-            return byteList.ToArray();
+            return buffer.ToArray();
         }
 
         /// <summary>
-        /// converts a byte array to a display message
+        /// Converts specified byte array to hex ASCII formatted string.
         /// </summary>
-        /// <param name="data">the data</param>
-        /// <returns>the display string</returns>
+        /// <param name="data">Buffer with data to be converted.</param>
+        /// <returns>Data converted to hex ASCII formatted string.</returns>
         public static string ByteArrayToDisplayString(byte[] data)
         {
             return DataCarrierHelper.ByteArrayToDisplayString(data);
         }
 
         /// <summary>
-        /// restricts the value to the specified limits
+        /// Restricts the value to range.
         /// </summary>
-        /// <param name="val">the value</param>
-        /// <param name="minVal">min value</param>
-        /// <param name="maxVal">max value</param>
-        /// <returns>the restricted value</returns>
+        /// <param name="val">The value.</param>
+        /// <param name="minVal">The min value.</param>
+        /// <param name="maxVal">The max value.</param>
         public static int RestrictValueToRange(int val, int minVal, int maxVal)
         {
-            // minVal is tested first. If minVal > maxVal, values below minVal return minVal and
-            // every other value above maxVal returns maxVal.
             if (val < minVal)
             {
                 return minVal;
             }
-
-            if (val > maxVal)
+            else if (val > maxVal)
             {
                 return maxVal;
             }
@@ -1300,188 +1195,194 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// swaps two bytes (start and count) inside the given Array
+        /// Swap sequence of bytes.
         /// </summary>
-        /// <param name="data">the array</param>
-        /// <param name="offset">the offset to the start position</param>
-        /// <param name="count">the number of bytes to swap</param>
-        /// <remarks>
-        /// give 0x12 0x34 -> result 0x34 0x12
-        /// give 0x34 0x56 -> result 0x56 0x34
-        /// give 0x12 0x34 0x56 0x78 -> result 0x78 0x56 0x34 0x12
-        /// give 0xFF 0x00 -> result 0x00 0xFF
-        /// </remarks>
+        /// <param name="data">Array of bytes.</param>
+        /// <param name="offset">Start offset.</param>
+        /// <param name="count">Number of bytes.</param>
         public static void SwapBytes(byte[] data, int offset, int count)
         {
-           int goUp = offset;
-           int end = goUp + count - 1;
+            // swap first and last, 2nd and "...", and so on
+            int first = offset;
+            int last = first + count - 1;
+            while (first < last)
+            {
+                byte swap = data[last];
+                data[last] = data[first];
+                data[first] = swap;
 
-           // Reverses count bytes in place starting at offset. A count of 0 or 1 leaves data
-           // unchanged, and an odd count leaves the middle byte in place.
-           while (goUp < end)
-           {
-              byte swapHelper = data[end];
-              data[end] = data[goUp];
-              data[goUp] = swapHelper;
-              ++goUp;
-              --end;
-           }
+                first++;
+                last--;
+            }
+            return;
         }
 
         /// <summary>
-        /// reverse the byte order of a byte buffer
+        /// Reverses the order of a given number of bytes as a copy.
         /// </summary>
-        /// <param name="data">the byte buffer</param>
-        /// <param name="start">start position of the byte buffer</param>
-        /// <param name="count">length of the byte buffer</param>
-        /// <returns>the reversed bytes</returns>
+        /// <param name="data">Array with bytes to be reversed.</param>
+        /// <param name="start">Offset of first byte.</param>
+        /// <param name="count">Number of bytes to be reversed.</param>
+        /// <returns>Byte array with reversed bytes.</returns>
         public static byte[] ReverseByteOrder(byte[] data, int start, int count)
         {
-            // Writes into a new array and leaves data unchanged. Example: {1, 2, 3, 4} with start
-            // 1 and count 2 gives {3, 2}.
             byte[] result = new byte[count];
-            int readPosition = start + count - 1;
-            for (int idx = 0; idx < count; idx++)
+            int pos = start + count - 1;
+            for (int i = 0; i < count; i++)
             {
-                result[idx] = data[readPosition--];
+                result[i] = data[pos--];
             }
-
             return result;
         }
 
+
         /// <summary>
-        /// resizes a bitmap to the desired resolution 300x300 DPI -> 203x203 DPI
+        /// Resize bmp to new size with given dpi.
         /// </summary>
-        /// <param name="bmp">passed Bitmap which will be resized</param>
-        /// <param name="width">desired new width</param>
-        /// <param name="height">desired new height</param>
-        /// <param name="dpiX">x resolution</param>
-        /// <param name="dpiY">y resolution</param>
-        /// <returns>resized Bitmap</returns>
-        [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters")]
-        [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
+        /// <param name="bmp">Bitmap to be resized.</param>
+        /// <param name="width">New width.</param>
+        /// <param name="height">New height.</param>
+        /// <param name="dpiX">Horizontal resolution.</param>
+        /// <param name="dpiY">Vertical resolution.</param>
+        /// <returns>New bitmap.</returns>
         public static Bitmap ResizeImage(Bitmap bmp, int width, int height, float dpiX, float dpiY)
         {
             if (bmp == null)
-            {
                 throw new ArgumentNullException("bmp");
-            }
 
-            // The result is always 24 bit with no alpha and is cleared to white, so transparent
-            // source areas come out white. The caller owns and must dispose the returned bitmap;
-            // bmp is not changed.
-            Bitmap bitmapRet = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            bitmapRet.SetResolution(dpiX, dpiY);
-
-            using (Graphics g = Graphics.FromImage(bitmapRet))
+            Bitmap newBitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            newBitmap.SetResolution(dpiX, dpiY);
+            using (Graphics g = Graphics.FromImage(newBitmap))
             {
                 g.Clear(Color.White);
                 g.DrawImage(bmp, 0, 0, width, height);
             }
-
-            return bitmapRet;
+            return newBitmap;
         }
 
         /// <summary>
-        /// resizes a bitmap to the desired resolution 300x300 DPI -> 203x203 DPI
+        /// Resize bmp to new size.
         /// </summary>
-        /// <param name="bmp">passed Bitmap which will be resized</param>
-        /// <param name="newSize">desired new size</param>
-        /// <returns>resized Bitmap</returns>
-        [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
-        [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters")]
+        /// <param name="bmp">Bitmap to be resized.</param>
+        /// <param name="newSize">New size.</param>
+        /// <returns>New bitmap.</returns>
         public static Bitmap ResizeImage(Bitmap bmp, Size newSize)
         {
             if (bmp == null)
-            {
                 throw new ArgumentNullException("bmp");
-            }
 
-            // Unlike the other overload, no resolution is set here.
-            Bitmap bitmapRet = new Bitmap(newSize.Width, newSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-
-            using (Graphics g = Graphics.FromImage(bitmapRet))
+            Bitmap newBitmap = new Bitmap(newSize.Width, newSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(newBitmap))
             {
                 g.Clear(Color.White);
                 g.DrawImage(bmp, 0, 0, newSize.Width, newSize.Height);
             }
-
-            return bitmapRet;
+            return newBitmap;
         }
 
         /// <summary>
-        /// crop a bitmap
+        /// Crops the image.
         /// </summary>
-        /// <param name="bmp">passed Bitmap which will be cut out</param>
-        /// <param name="newPoint">desired new start point</param>
-        /// <param name="newSize">desired new size</param>
-        /// <returns>cromped Bitmap</returns>
-        [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
-        [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters")]
-        public Bitmap CropImage(Bitmap bmp, Point newPoint, Size newSize)
+        /// <param name="bmp">The BMP.</param>
+        /// <param name="newPoint">The new point.</param>
+        /// <param name="newSize">New size.</param>
+        public static Bitmap CropImage(Bitmap bmp, Point newPoint, Size newSize)
         {
-            Bitmap bitmapRet = new Bitmap(newSize.Width, newSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-
-            using (Graphics g = Graphics.FromImage(bitmapRet))
+            Bitmap newBitmap = new Bitmap(newSize.Width, newSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(newBitmap))
             {
                 g.Clear(Color.White);
                 g.DrawImage(bmp, 0, 0, new Rectangle(newPoint.X, newPoint.Y, newSize.Width, newSize.Height), GraphicsUnit.Pixel);
             }
-
-            return bitmapRet;
+            return newBitmap;
         }
 
         /// <summary>
-        /// rotates the image 180°
+        /// Rotates the image 180°.
         /// </summary>
-        /// <param name="image">image instance</param>
-        /// <exception cref="ArgumentNullException">when the image instance is null</exception>
-        internal static void RotateImage(Image image)
+        /// <param name="image">The image.</param>
+        /// <exception cref="T:System.ArgumentNullException">if image is null</exception>
+        public static void RotateImage(Image image)
         {
             if (image == null)
-            {
                 throw new ArgumentNullException("image");
-            }
 
-            // Rotates the passed image itself; no copy is made.
             image.RotateFlip(RotateFlipType.Rotate180FlipNone);
         }
 
+
+
         /// <summary>
-        /// dither a bitmap file
+        /// Private structure to hold color information from image.
         /// </summary>
-        /// <param name="bitmap">the bitmap file</param>
-        /// <param name="traceGroup">trace group</param>
-        public static void DitherBitmap(Bitmap bitmap, string traceGroup)
+        private struct ColorData
         {
-            if (bitmap == null)
+            byte _blue;
+            byte _green;
+            byte _red;
+
+            public byte Blue { get => _blue; set => _blue = value; }
+            public byte Green { get => _green; set => _green = value; }
+            public byte Red { get => _red; set => _red = value; }
+
+            public static bool operator ==(ColorData a, ColorData b)
             {
-                throw new ArgumentNullException("bitmap");
+                return ((a._blue == b._blue) && (a._green == b._green) && (a._red == b._red));
             }
 
-            Trace.Write("DeviceHelper.DitherBitmap()", TraceLevel.Verbose, traceGroup, "CDL");
-            DateTime startTime = DateTime.Now;
-            // A bitmap that is already 1 bit indexed is left untouched; the elapsed time is traced
-            // either way.
-            if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
+            public static bool operator !=(ColorData a, ColorData b)
             {
-                BitmapDither.FloydSteinbergDither(bitmap, 1);
+                return !(a == b);
             }
 
-            Trace.Write("### DeviceHelper.DitherBitmap() takes " + TimeHelper.GetElapsedTime(startTime), TraceLevel.Verbose, traceGroup, "CDL");
+            public override bool Equals(Object obj)
+            {
+                // Check for null values and compare run-time types.
+                if (obj == null)
+                    return false;
+
+                if (!(obj is ColorData))
+                    return false;
+
+                return _blue == ((ColorData)obj)._blue && _green == ((ColorData)obj)._green && _red == ((ColorData)obj)._red;
+            }
+
+            public override int GetHashCode()
+            {
+                return base.GetHashCode();
+            }
         }
 
         /// <summary>
-        /// calculate the difference of two bitmaps
+        /// Dithers the bitmap to get a valid bitmap.
         /// </summary>
-        /// <param name="bitmap1">first bitmap</param>
-        /// <param name="bitmap2">second bitmap</param>
-        /// <param name="rect">rectangle in bitmaps to check (must be in bounds of bitmaps)</param>
-        /// <returns>array with the difference values for every line</returns>
-        /// <remarks>
-        /// Must be optimized for performance. Used trick: cast image pointer to a struct. This
-        /// enables the compare of three components at once with an '==' operator..
-        /// </remarks>
+        /// <param name="bitmap">The bitmap.</param>
+        /// <param name="traceGroup">the trace Group</param>
+        public static void DitherBitmap(Bitmap bitmap, string traceGroup)
+        {
+            if (bitmap == null)
+                throw new ArgumentNullException("bitmap");
+
+            Trace.Write("DeviceHelper.DitherBitmap()", TraceLevel.Verbose, traceGroup, "CDL");
+            // only convert bitmap if it is not already in bb 1bpp format
+            DateTime startTime = DateTime.Now;
+            if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
+            {
+                Common.BitmapDither.FloydSteinbergDither(bitmap, 1);
+            }
+
+            Trace.Write("### DeviceHelper.DitherBitmap() takes " + Common.Time.TimeHelper.GetElapsedTime(startTime),
+                TraceLevel.Verbose, traceGroup, "CDL");
+        }
+
+        /// <summary>
+        /// Perform a pseudo-subtraction of two bitmaps using unsafe pointer arithmetic.
+        /// The first and second bitmaps can have defined rectangles to retrieve values from
+        /// </summary>
+        /// <param name="bitmap1">The first bitmap.</param>
+        /// <param name="bitmap2">The second bitmap.</param>
+        /// <param name="rect">The rect from which to extract the bitmap data.</param>
+        /// <returns>The per row subtracted bitmap.</returns>
         public static unsafe int[] CalculateDifferenceOfBitmaps(Bitmap bitmap1, Bitmap bitmap2, Rectangle rect)
         {
             if (rect.Height == 0)
@@ -1489,80 +1390,69 @@ namespace TorvoZo.Oss.Devices
                 throw new InvalidOperationException("Height of defined rectangle must be greater than null!");
             }
 
-            int[] linesDifferences = new int[rect.Height];
+            int[] deviationsPerLine = new int[rect.Height];
 
-            BitmapData bitmapData1 = null;
-            BitmapData bitmapData2 = null;
-
-            // Both bitmaps are locked as 24 bit RGB whatever their own pixel format, so pixels are
-            // compared by color. rect must lie inside both bitmaps, since the pointer arithmetic
-            // below is not bounds-checked.
+            BitmapData firstBitmapData = null;
+            BitmapData secondBitmapData = null;
             try
             {
-                ////* Format24bppRgb */
-                bitmapData1 = bitmap1.LockBits(new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                firstBitmapData = bitmap1.LockBits(new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                var firstBitmapPointer = firstBitmapData.Scan0;
+                var firstBitmapStride = firstBitmapData.Stride;
+                var firstBitmapColorStride = firstBitmapData.Stride / firstBitmapData.Width;
 
-                IntPtr scan01 = bitmapData1.Scan0;
-                int stride1 = bitmapData1.Stride;
-                int nOffset1 = bitmapData1.Stride / bitmapData1.Width;
+                ColorData* firstBitmapColorData;
+                ColorData* firstBitmapDataStart = (ColorData*)firstBitmapPointer.ToPointer();
+                firstBitmapColorData = firstBitmapDataStart;
 
-                PixelData* p1 = (PixelData*)scan01.ToPointer();
-                PixelData* curPos1 = p1;
+                secondBitmapData = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                var secondBitmapPointer = secondBitmapData.Scan0;
+                var secondBitmapStride = secondBitmapData.Stride;
+                var secondBitmapColorStride = secondBitmapData.Stride / secondBitmapData.Width;
 
-                ////* Format24bppRgb */
-                bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                ColorData* secondBitmapColorData;
+                ColorData* secondBitmapDataStart = (ColorData*)secondBitmapPointer.ToPointer();
+                secondBitmapColorData = secondBitmapDataStart;
 
-                IntPtr scan02 = bitmapData2.Scan0;
-                int stride2 = bitmapData2.Stride;
-                int nOffset2 = bitmapData2.Stride / bitmapData2.Width;
-
-                PixelData* p2 = (PixelData*)scan02.ToPointer();
-                PixelData* curPos2 = p2;
-
+                //// Iterate through the image using the pointer arithmetic, scanning every GreyColor and saving it into every pointer
                 for (int y = rect.Top; y < rect.Bottom; y++)
                 {
                     for (int x = rect.Left; x < rect.Right; x++)
                     {
-                        curPos1 = (PixelData*)((byte*)p1 + ((stride1 * y) + (nOffset1 * x)));
-                        curPos2 = (PixelData*)((byte*)p2 + ((stride2 * y) + (nOffset2 * x)));
-                        if (*curPos1 != *curPos2)
+                        firstBitmapColorData = (ColorData*)((byte*)firstBitmapDataStart + firstBitmapStride * y + firstBitmapColorStride * x);
+                        secondBitmapColorData = (ColorData*)((byte*)secondBitmapDataStart + secondBitmapStride * y + secondBitmapColorStride * x);
+
+                        if (*firstBitmapColorData != *secondBitmapColorData)
                         {
-                            // Counts every differing pixel in the row; index 0 of the result is
-                            // rect.Top.
-                            ++linesDifferences[y - rect.Top];
+                            deviationsPerLine[y - rect.Top]++;
                         }
                     }
                 }
             }
             finally
             {
-                // Unlocking in finally releases the first bitmap even when locking the second one
-                // or the comparison throws.
-                if (bitmapData1 != null)
+                if (firstBitmapData != null)
                 {
-                    bitmap1.UnlockBits(bitmapData1);
+                    bitmap1.UnlockBits(firstBitmapData);
                 }
 
-                if (bitmapData2 != null)
+                if (secondBitmapData != null)
                 {
-                    bitmap2.UnlockBits(bitmapData2);
+                    bitmap2.UnlockBits(secondBitmapData);
                 }
             }
 
-            return linesDifferences;
+            return deviationsPerLine;
         }
 
         /// <summary>
-        /// calculate the difference of two bitmaps
+        /// Performs a pseudo-subtraction of two bitmaps using unsafe pointer arithmetic.
+        /// The first and second bitmaps can have defined rectangles to retrieve values from
         /// </summary>
-        /// <param name="bitmap1">first bitmap</param>
-        /// <param name="bitmap2">second bitmap</param>
-        /// <param name="rect">rectangle in bitmaps to check (must be in bounds of bitmaps)</param>
-        /// <returns>array with the difference values for every line</returns>
-        /// <remarks>
-        /// Must be optimized for performance. Used trick: cast image pointer to a struct. This
-        /// enables the compare of three components at once (alpha channel ignored) with an '==' operator..
-        /// </remarks>
+        /// <param name="bitmap1">The first bitmap.</param>
+        /// <param name="bitmap2">The second bitmap.</param>
+        /// <param name="rect">The rect from which to extract the bitmap data.</param>
+        /// <returns>The literal truth value for each line of the bitmap, if there is any difference.</returns>
         public static unsafe int[] CheckLineDifferencesOfBitmaps(Bitmap bitmap1, Bitmap bitmap2, Rectangle rect)
         {
             if (rect.Height == 0)
@@ -1570,46 +1460,42 @@ namespace TorvoZo.Oss.Devices
                 throw new InvalidOperationException("Height of defined rectangle must be greater than null!");
             }
 
-            int[] linesDifferences = new int[rect.Height];
+            int[] deviationsPerLine = new int[rect.Height];
 
-            BitmapData bitmapData1 = null;
-            BitmapData bitmapData2 = null;
-
-            // Locked as 32 bit, so each pixel occupies four bytes and PixelData reads only the
-            // first three.
+            BitmapData firstBitmapData = null;
+            BitmapData secondBitmapData = null;
             try
             {
-                ////* Format32bppRgb */
-                bitmapData1 = bitmap1.LockBits(new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                firstBitmapData = bitmap1.LockBits(new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                var firstBitmapPointer = firstBitmapData.Scan0;
+                var firstBitmapStride = firstBitmapData.Stride;
+                var firstBitmapColorStride = firstBitmapData.Stride / firstBitmapData.Width;
 
-                IntPtr scan01 = bitmapData1.Scan0;
-                int stride1 = bitmapData1.Stride;
-                int nOffset1 = stride1 / bitmapData1.Width;
+                ColorData* firstBitmapColorData;
+                ColorData* firstBitmapDataStart = (ColorData*)firstBitmapPointer.ToPointer();
+                firstBitmapColorData = firstBitmapDataStart;
 
-                PixelData* p1 = (PixelData*)scan01.ToPointer();
-                PixelData* curPos1 = p1;
+                secondBitmapData = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                var secondBitmapPointer = secondBitmapData.Scan0;
+                var secondBitmapStride = secondBitmapData.Stride;
+                var secondBitmapColorStride = secondBitmapData.Stride / secondBitmapData.Width;
 
-                ////* Format32bppRgb */
-                bitmapData2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                ColorData* secondBitmapColorData;
+                ColorData* secondBitmapDataStart = (ColorData*)secondBitmapPointer.ToPointer();
+                secondBitmapColorData = secondBitmapDataStart;
 
-                IntPtr scan02 = bitmapData2.Scan0;
-                int stride2 = bitmapData2.Stride;
-                int nOffset2 = stride2 / bitmapData2.Width;
-
-                PixelData* p2 = (PixelData*)scan02.ToPointer();
-                PixelData* curPos2 = p2;
-
+                // Iterate through the image using the pointer arithmetic, scanning every GreyColor and saving it into every pointer
                 for (int y = rect.Top; y < rect.Bottom; y++)
                 {
                     for (int x = rect.Left; x < rect.Right; x++)
                     {
-                        curPos1 = (PixelData*)((byte*)p1 + ((stride1 * y) + (nOffset1 * x)));
-                        curPos2 = (PixelData*)((byte*)p2 + ((stride2 * y) + (nOffset2 * x)));
-                        if (*curPos1 != *curPos2)
+                        firstBitmapColorData = (ColorData*)((byte*)firstBitmapDataStart + firstBitmapStride * y + firstBitmapColorStride * x);
+                        secondBitmapColorData = (ColorData*)((byte*)secondBitmapDataStart + secondBitmapStride * y + secondBitmapColorStride * x);
+
+                        // if there is at least one pixel that is different in both bitmaps, then we set this row as different:
+                        if (*firstBitmapColorData != *secondBitmapColorData)
                         {
-                            // Each row gets only a 0/1 flag, and the scan leaves the row at its
-                            // first difference. This is cheaper than counting but gives no amount.
-                            linesDifferences[y - rect.Top] = 1;
+                            deviationsPerLine[y - rect.Top] = 1;
                             break;
                         }
                     }
@@ -1617,123 +1503,87 @@ namespace TorvoZo.Oss.Devices
             }
             finally
             {
-                if (bitmapData1 != null)
+                if (firstBitmapData != null)
                 {
-                    bitmap1.UnlockBits(bitmapData1);
+                    bitmap1.UnlockBits(firstBitmapData);
                 }
 
-                if (bitmapData2 != null)
+                if (secondBitmapData != null)
                 {
-                    bitmap2.UnlockBits(bitmapData2);
+                    bitmap2.UnlockBits(secondBitmapData);
                 }
             }
 
-            return linesDifferences;
+            return deviationsPerLine;
         }
 
         /// <summary>
-        /// checks whether the bll4 device contains outdated config records and if so
-        /// it updates these records
+        /// Checks and updates config record collection.
         /// </summary>
-        /// <param name="config">the config</param>
-        /// <param name="bll4Device">the bll4 device object</param>
-        /// <param name="traceGroup">trace-group</param>
-        /// <exception cref="ArgumentNullException">when config or bll4 device is null</exception>
+        /// <param name="config">The config.</param>
+        /// <param name="bll4Device">The BLL4 device.</param>
+        /// <param name="traceGroup">The trace group.</param>
+        /// <exception cref="System.ArgumentNullException">Exception thrown if parameters <paramref name="config"/> or <paramref name="bll4Device"/> are null.</exception>
         internal static void CheckAndUpdateConfigRecordCollection(DeviceConfig config, Bll4 bll4Device, string traceGroup)
         {
             if (config == null)
-            {
                 throw new ArgumentNullException("config");
-            }
 
             if (bll4Device == null)
-            {
                 throw new ArgumentNullException("bll4Device");
-            }
 
-            Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() entered", TraceLevel.Verbose, traceGroup, "CDL");
-            // With None the method returns right after the "entered" trace, so "finished" is not
-            // traced.
+            Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() entered", TraceLevel.Verbose,
+                traceGroup, "CDL");
+
             if (config.ConfigRecordsUpdateOption == ConfigRecordsUpdateOption.None)
-            {
                 return;
-            }
 
-            bool updateRecords = (config.ConfigRecordsUpdateOption & ConfigRecordsUpdateOption.Update) != 0;
-            bool clearRecords = (config.ConfigRecordsUpdateOption & ConfigRecordsUpdateOption.Clear) != 0;
+            bool update = (config.ConfigRecordsUpdateOption & ConfigRecordsUpdateOption.Update) != 0;
 
-            // in case of clear option, wipe out all old config records regardless if any new are defined for the update
-            // ==> clear config records is a separate user option not forced by update option
-            if (clearRecords)
-            {
-                // Clearing runs before the update, so with both flags set the device ends up with
-                // exactly the configured records.
+            if ((config.ConfigRecordsUpdateOption & ConfigRecordsUpdateOption.Clear) != 0)
                 bll4Device.ClearConfigRecords();
-            }
 
-            // Update with an empty list sends nothing. Without the Clear flag, the old records
-            // then stay on the device.
-            if (updateRecords && config.ConfigRecords.Count > 0)
+            // Update config records if there are some
+            if (update && ((config.ConfigRecords.Count) > 0))
             {
-                Trace.Write(
-                    "DeviceHelper.CheckAndUpdateConfigRecordCollection() - update the list of config records ...",
-                    TraceLevel.Info,
-                    traceGroup,
-                    "CDL");
+                Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() - update the list of config records ...", TraceLevel.Info, traceGroup, "CDL");
 
                 bll4Device.SetConfigRecords(config.ConfigRecords.ToArray());
 
-                Trace.Write(
-                    "DeviceHelper.CheckAndUpdateConfigRecordCollection() - update the list of config records successfully finished",
-                    TraceLevel.Info,
-                    traceGroup,
-                    "CDL");
+                Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() - update the list of config records successfully finished", TraceLevel.Info, traceGroup, "CDL");
             }
 
             Trace.Write("DeviceHelper.CheckAndUpdateConfigRecordCollection() finished", TraceLevel.Verbose, traceGroup, "CDL");
         }
 
         /// <summary>
-        /// checks whether the bll4 device contains outdated chip ids and if so
-        /// it updates these records
+        /// Checks and updates chip id collection.
         /// </summary>
-        /// <param name="config">the config</param>
-        /// <param name="bll4Device">the bll4 device object</param>
-        /// <param name="traceGroup">trace-group</param>
-        /// <exception cref="ArgumentNullException">when config or bll4 device is null</exception>
-        internal static void CheckAndUpdateChipIdCollection(DeviceConfig config, Bll4 bll4Device, string traceGroup)
+        /// <param name="config">The config.</param>
+        /// <param name="bll4Device">The BLL4 device.</param>
+        /// <param name="traceGroup">The trace group.</param>
+        /// <exception cref="System.ArgumentNullException">Exception thrown if parameters <paramref name="config"/> or <paramref name="bll4Device"/> are null.</exception>
+        public static void CheckAndUpdateChipIdCollection(DeviceConfig config, Bll4 bll4Device, string traceGroup)
         {
             if (config == null)
-            {
                 throw new ArgumentNullException("config");
-            }
 
             if (bll4Device == null)
-            {
                 throw new ArgumentNullException("bll4Device");
-            }
 
-            Trace.Write("DeviceHelper.CheckAndUpdateChipIdCollection() entered", TraceLevel.Verbose, traceGroup, "CDL");
+            Trace.Write("DeviceHelper.CheckAndUpdateChipIdCollection() entered", TraceLevel.Verbose,
+                traceGroup, "CDL");
+
             if (config.ChipIdsUpdateOption == ChipIdsUpdateOption.None)
-            {
                 return;
-            }
 
-            bool updateRecords = (config.ChipIdsUpdateOption & ChipIdsUpdateOption.Update) != 0;
-            bool clearRecords = (config.ChipIdsUpdateOption & ChipIdsUpdateOption.Clear) != 0;
+            bool update = (config.ChipIdsUpdateOption & ChipIdsUpdateOption.Update) != 0;
 
-            // in case of clear option, wipe out all old chip ids regardless if any new are defined for the update
-            // ==> clear chip ids is a separate user option not forced by update option
-            if (clearRecords)
-            {
-                // Clearing runs before the update, so with both flags set the device ends up with
-                // exactly the configured chip ids.
+            if ((config.ChipIdsUpdateOption & ChipIdsUpdateOption.Clear) != 0)
                 bll4Device.ClearChipIds();
-            }
 
-            // Update with an empty list sends nothing. Without the Clear flag, the old chip ids
-            // then stay on the device.
-            if (updateRecords && config.ChipIds.Count > 0)
+            // Update chip ids if there are some
+            if (update && (config.ChipIds.Count > 0))
             {
                 Trace.Write("DeviceHelper.CheckAndUpdateChipIdCollection() - update the list of chip ids ...", TraceLevel.Info, traceGroup, "CDL");
 
@@ -1746,68 +1596,60 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// checks whether the bll4 device contains outdated chip ids and if so
-        /// it updates these records
+        /// Checks and update permission table.
         /// </summary>
-        /// <param name="config">the config</param>
-        /// <param name="bll4Device">the bll4 device object</param>
-        /// <param name="deviceSerialNumber">serial number of device, maybe used to calculate permission table</param>
-        /// <param name="traceGroup">the trace group</param>
-        /// <exception cref="ArgumentNullException">when the config or bll4 device is null</exception>
-        internal static void CheckAndUpdatePermissionTable(DeviceConfig config, Bll4 bll4Device, string deviceSerialNumber, string traceGroup)
+        /// <param name="config">The config.</param>
+        /// <param name="bll4Device">The bll4Device.</param>
+        /// <param name="deviceSerialNumber">The device serial number.</param>
+        /// <param name="traceGroup">The trace group.</param>
+        /// <exception cref="System.ArgumentNullException">Exception thrown if parameters <paramref name="config"/> or <paramref name="bll4Device"/> are null.</exception>
+        public static void CheckAndUpdatePermissionTable(DeviceConfig config, Bll4 bll4Device,
+            string deviceSerialNumber, string traceGroup)
         {
             if (config == null)
-            {
                 throw new ArgumentNullException("config");
-            }
 
             if (bll4Device == null)
-            {
                 throw new ArgumentNullException("bll4Device");
-            }
 
-            Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() entered", TraceLevel.Verbose, traceGroup, "CDL");
-            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.None)
-            {
+            Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() entered", TraceLevel.Verbose,
+                traceGroup, "CDL");
+
+            if (config.PermissionTableUpdateOption == PermissionTableUpdateOption.NoChange)
                 return;
-            }
 
-            bool updateRecords = (config.PermissionTableUpdateOption & PermissionTableUpdateOption.Update) != 0;
-            bool clearRecords = (config.PermissionTableUpdateOption & PermissionTableUpdateOption.Clear) != 0;
+            // evaluate table update option
+            bool update = (config.PermissionTableUpdateOption & PermissionTableUpdateOption.Update) != 0;
 
-            // in case of clear option, wipe out all old permission table entries regardless if any new are defined for the update
-            // ==> clear entries is a separate user option not forced by update option
-            if (clearRecords)
-            {
+            // evaluate whether the table shall be cleared first
+            if ((config.PermissionTableUpdateOption & PermissionTableUpdateOption.Clear) != 0)
                 bll4Device.ClearPermissionTable();
-            }
 
-            if (updateRecords)
+            // Update permission table if there are some entries
+            if (update)
             {
-                // The table either comes straight from the config or is built from
-                // AccessSystemConfig; CreatePermissionTable below makes the same choice, and the
-                // two must stay in step.
-                Bll4PermissionTable permissionTable = new Bll4PermissionTable();
+                // create empty permission table
+                Bll4PermissionTable bll4PermissionTable = new Bll4PermissionTable();
+
+                // create bll4 permission table from permission list
                 if (config.AccessSystemConfig == AccessSystemConfig.PermissionTable)
                 {
-                    permissionTable = config.PermissionTable;
+                    // use the already specified permission table
+                    bll4PermissionTable = config.PermissionTable;
                 }
                 else
                 {
-                    permissionTable = Bll4.CreatePermissionTable(config.AccessSystemConfig);
+                    // create permission table with access system configuration
+                    bll4PermissionTable = Bll4.CreatePermissionTable(config.AccessSystemConfig);
                 }
 
-                // An empty table is never sent. Without the Clear flag, the old entries then stay
-                // on the device.
-                if (permissionTable.GetEntries().Count > 0)
+                if (bll4PermissionTable.GetEntries().Count > 0)
                 {
                     Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() - update bll4 permission table ...", TraceLevel.Info, traceGroup, "CDL");
-                    bll4Device.SetPermissionTable(permissionTable, false);
-                    Trace.Write(
-                        "DeviceHelper.CheckAndUpdatePermissionTable() - update of bll4 permission table successfully finished",
-                        TraceLevel.Info,
-                        traceGroup,
-                        "CDL");
+
+                    bll4Device.SetPermissionTable(bll4PermissionTable, false);
+
+                    Trace.Write("DeviceHelper.CheckAndUpdatePermissionTable() - update of bll4 permission table successfully finished", TraceLevel.Info, traceGroup, "CDL");
                 }
             }
 
@@ -1815,74 +1657,57 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// creates permission table
+        /// Creates the permission table.
         /// </summary>
-        /// <param name="deviceConfig">the device config</param>
-        /// <returns>the permission table</returns>
+        /// <param name="deviceConfig">The device config.</param>
         public static Bll4PermissionTable CreatePermissionTable(DeviceConfig deviceConfig)
         {
-            Bll4PermissionTable permissionTable = new Bll4PermissionTable();
-            // A null deviceConfig throws NullReferenceException.
+            // create empty permission table
+            Bll4PermissionTable bll4PermissionTable = new Bll4PermissionTable();
+
+            // create bll4 permission table from permission list
             if (deviceConfig.AccessSystemConfig == AccessSystemConfig.PermissionTable)
             {
-                permissionTable = deviceConfig.PermissionTable;
+                // use the already specified permission table
+                bll4PermissionTable = deviceConfig.PermissionTable;
             }
             else
             {
-                permissionTable = Bll4.CreatePermissionTable(deviceConfig.AccessSystemConfig);
+                // create permission table with access system configuration
+                bll4PermissionTable = Bll4.CreatePermissionTable(deviceConfig.AccessSystemConfig);
             }
-
-            return permissionTable;
+            return bll4PermissionTable;
         }
 
         /// <summary>
-        /// reset the device user config
+        /// Gets the last connection from properties.
         /// </summary>
-        [Obsolete("do not use any more!!!")]
-        public static void ResetDeviceUserSettings()
-        {
-        }
-
-        /// <summary>
-        /// extracts the last connection from device user property dictionary
-        /// </summary>
-        /// <param name="deviceUserProps">the device user properties</param>
-        /// <returns>the last used connection (may be null: see remarks)</returns>
-        /// <remarks>
-        /// when managed by Device framework this will be != null. But when managed by any other tool
-        /// e.g. Device Test Framework this may be null.
-        /// </remarks>
+        /// <param name="deviceUserProps">The device user props.</param>
         public static string GetLastConnectionFromProperties(StringDictionary deviceUserProps)
         {
-            string lastConnection = null;
-            // StringDictionary keys are case-insensitive. A null dictionary or a missing key
-            // yields null.
-            if (deviceUserProps != null && deviceUserProps.ContainsKey("LastConnection"))
+            string? lastConnection = null;
+            if (deviceUserProps != null)
             {
-                lastConnection = deviceUserProps["LastConnection"];
+                if (deviceUserProps.ContainsKey("LastConnection"))
+                {
+                    lastConnection = deviceUserProps["LastConnection"];
+                }
             }
 
             return lastConnection;
         }
 
         /// <summary>
-        /// sets the current connection to device user property dictionary
+        /// Sets the last connection to properties if available.
         /// </summary>
-        /// <param name="deviceUserProps">the device user properties</param>
-        /// <param name="currentConnection">the current used connection</param>
-        /// <remarks>
-        /// when managed by Device framework this will be set by framework. But when managed by any other tool
-        /// e.g. Device Test Framework this must be set to keep the user properties in sync.
-        /// </remarks>
+        /// <param name="deviceUserProps">The device user props.</param>
+        /// <param name="currentConnection">The current connection.</param>
         public static void SetCurrentConnectionToProperties(StringDictionary deviceUserProps, string currentConnection)
         {
-            // A null or empty connection leaves the stored value unchanged.
-            if (deviceUserProps != null && !string.IsNullOrEmpty(currentConnection))
+            if (deviceUserProps != null && !String.IsNullOrEmpty(currentConnection))
             {
                 if (deviceUserProps.ContainsKey("LastConnection"))
                 {
-                    // An existing key is overwritten through the indexer, because Add throws
-                    // ArgumentException for a key that is already present.
                     deviceUserProps["LastConnection"] = currentConnection;
                 }
                 else
@@ -1893,152 +1718,165 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// saves the imprint to a file
+        /// Creates a resulting imprint from gathered imprints.
         /// </summary>
-        /// <param name="imprint">the imprint</param>
-        public static void SaveImprintToFile(Bitmap imprint)
+        /// <param name="printingCaps">The printing caps.</param>
+        /// <param name="imprints">The imprints list.</param>
+        /// <param name="barcodeLayers">The barcode layers list.</param>
+        /// <param name="printTicketBorder">if set to <c>true</c> [print ticket border].</param>
+        /// <returns>
+        /// Resulting print image created from imprints list.
+        /// </returns>
+        /// <exception cref="T:System.ArgumentNullException">Exception thrown if the parameter <paramref name="printingCaps"/> is null.</exception>
+        public static Bitmap CreateResultingImprint(TicketPrinterCapabilities printingCaps, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
         {
+            if (printingCaps == null)
+            {
+                throw new ArgumentNullException("printingCaps");
+            }
+
+            return CreateResultingImprint(printingCaps.PrintableArea, printingCaps.PrintableResolution, imprints, barcodeLayers, printTicketBorder);
         }
 
         /// <summary>
-        /// dlls not usefullled for the user
+        /// Creates a resulting imprint from gathered imprints.
         /// </summary>
-        private DeviceHelper()
+        /// <param name="targetSize">Target size to select.</param>
+        /// <param name="targetResolution">Target resolution.</param>
+        /// <param name="imprints">The imprints.</param>
+        /// <param name="barcodeLayers">The barcode layers.</param>
+        /// <param name="printTicketBorder">if set to <c>true</c> [print ticket border].</param>
+        /// <returns>
+        /// Resulting print image created from imprints list.
+        /// </returns>
+        public static Bitmap CreateResultingImprint(SizeF targetSize, Barcodes.BarcodeGenerator.Resolution targetResolution, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, bool printTicketBorder)
         {
-        }
+            if (targetResolution == null)
+                throw new ArgumentNullException("targetResolution");
 
-        /// <summary>
-        /// Pixel data for comparing the pixels
-        /// </summary>
-        private struct PixelData
-        {
-            /// <summary>
-            /// Color-Value in bitmap for 'Blue'
-            /// </summary>
-            private byte _blue;
+            int pixelWidth = Convert.ToInt32(targetSize.Width / 25.4f * targetResolution.X);
+            int pixelHeight = Convert.ToInt32(targetSize.Height / 25.4f * targetResolution.X);
+            float targetResolutionX = targetResolution.X;
+            float targetResolutionY = targetResolution.Y;
 
-            /// <summary>
-            /// Color-Value in bitmap for 'Green'
-            /// </summary>
-            private byte _green;
+            var resultingImprint = new Bitmap(pixelWidth, pixelHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            resultingImprint.SetResolution(targetResolutionX, targetResolutionY);
 
-            /// <summary>
-            /// Color-Value in bitmap for 'Red'
-            /// </summary>
-            private byte _red;
-
-            #region Properties
-            /// <summary>
-            /// Gets or sets the value for blue
-            /// </summary>
-            public byte Blue
+            using (var keyAttributes = new System.Drawing.Imaging.ImageAttributes())
+            using (var gfx = Graphics.FromImage(resultingImprint))
             {
-                get
+                // set a color key for the image attributes to keep white color transparent for drawing
+                keyAttributes.SetColorKey(System.Drawing.Color.White, System.Drawing.Color.White);
+
+                gfx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+
+                gfx.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                gfx.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+
+                gfx.Clear(Color.White);
+
+                if (imprints != null && imprints.Count > 0)
                 {
-                    return this._blue;
+                    // set graphics units for paint processing to pixels
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+
+                    // draw every image of imprint list one over the other
+                    foreach (Bitmap img in imprints)
+                    {
+                        gfx.DrawImage(img, new System.Drawing.Rectangle(0, 0, pixelWidth, pixelHeight), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, keyAttributes);
+                    }
                 }
 
-                set
+                // print ticket border only for development and test purposes!
+                if (printTicketBorder)
                 {
-                    this._blue = value;
+                    // paint ticket border as indicator on the ticket
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+                    gfx.DrawRectangle(Pens.Black, 0, 0, pixelWidth - 1, pixelHeight - 1);
                 }
+
+                // print barcodes
+                if (barcodeLayers != null && barcodeLayers.Count > 0)
+                {
+                    // paint barcode data
+                    gfx.PageUnit = GraphicsUnit.Pixel;
+
+                    foreach (BarcodeLayer barcodeLayer in barcodeLayers)
+                    {
+                        if (barcodeLayer.Data.Length == 0)
+                        {
+                            // ignore barcode with empty data
+                        }
+                        else
+                        {
+                            BarcodeSymbology barcodeSymbology = barcodeLayer.BarcodeSymbology;
+
+                            Barcodes.BarcodeGenerator.Resolution resolution = new Barcodes.BarcodeGenerator.Resolution(targetResolutionX, targetResolutionY);
+
+                            PointF position = new PointF(1, 63);
+                            SizeF size = new SizeF(53f, 10f);
+                            float angle = 0;
+                            StringAlignment alignmnet = StringAlignment.Center;
+
+                            if (barcodeLayer.WritePosition != null)
+                            {
+                                BarcodePosition barcodePosition = barcodeLayer.WritePosition;
+
+                                if (!(barcodePosition.X == 0 && barcodePosition.Y == 0))
+                                {
+                                    position = new PointF(barcodePosition.X, barcodePosition.Y);
+                                }
+
+                                if (barcodePosition.Width != 0 && barcodePosition.Height != 0)
+                                {
+                                    size = new SizeF(barcodePosition.Width, barcodePosition.Height);
+                                }
+
+                                angle = barcodePosition.Angle;
+
+                                alignmnet = barcodePosition.Alignment;
+                            }
+
+                            // convert position from millimeter to pixel
+                            Point barcodePixelPoint = new Point();
+                            barcodePixelPoint.X = (int)(targetResolutionX * (position.X / 25.4f));
+                            barcodePixelPoint.Y = (int)(targetResolutionY * (position.Y / 25.4f));
+
+                            // convert size from millimeter to pixel.
+                            Size barcodePixelSize = new Size();
+                            barcodePixelSize.Width = (int)(targetResolutionX * (size.Width / 25.4f));
+                            barcodePixelSize.Height = (int)(targetResolutionY * (size.Height / 25.4f));
+
+                            // create barcode image pixel rectangle
+                            Rectangle barcodePixelRect = new Rectangle();
+                            barcodePixelRect.X = barcodePixelPoint.X;
+                            barcodePixelRect.Y = barcodePixelPoint.Y;
+                            barcodePixelRect.Width = barcodePixelSize.Width;
+                            barcodePixelRect.Height = barcodePixelSize.Height;
+
+                            string barcodeString = Encoding.ASCII.GetString(barcodeLayer.GetData());
+                            Barcodes.BarcodeGenerator barcodeGenerator = new Barcodes.BarcodeGenerator();
+
+                            if (barcodeSymbology == BarcodeSymbology.Interleaved_2Of5)
+                            {
+                                using (Image barcodeImage = barcodeGenerator.EncodeInterleaved2of5(barcodeString, resolution, size, alignmnet))
+                                {
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.TopLeft);
+                                }
+                            }
+                            else if (barcodeSymbology == BarcodeSymbology.Code_128)
+                            {
+                                using (Image barcodeImage = barcodeGenerator.EncodeCode128(barcodeString, resolution, size, alignmnet))
+                                {
+                                    GraphicsHelper.DrawBitmap(gfx, barcodeImage, barcodePixelRect, angle, RotationMode.TopLeft);
+                                }
+                            }
+                        }
+                    }
+                }
+
+                return resultingImprint;
             }
-
-            /// <summary>
-            /// Gets or sets the value for green
-            /// </summary>
-            public byte Green
-            {
-                get
-                {
-                    return this._green;
-                }
-
-                set
-                {
-                    this._green = value;
-                }
-            }
-
-            /// <summary>
-            /// Gets or sets the value for red
-            /// </summary>
-            public byte Red
-            {
-                get
-                {
-                    return this._red;
-                }
-
-                set
-                {
-                    this._red = value;
-                }
-            }
-
-            #endregion Properties
-
-            #region Operations
-            /// <summary>
-            /// checks for '=='
-            /// </summary>
-            /// <param name="a">a struct</param>
-            /// <param name="b">b struct</param>
-            /// <returns>true when the color rgb values are equal</returns>
-            public static bool operator ==(PixelData a, PixelData b)
-            {
-                // Only the three color bytes are compared. The fields are declared blue, green,
-                // red because GDI+ lays out 24 and 32 bit pixels in memory as B, G, R (then A),
-                // and the struct is laid over those bytes by pointer. In 32 bit data the fourth
-                // byte is never read.
-                bool result = (a._blue == b._blue) && (a._green == b._green) && (a._red == b._red);
-                return result;
-            }
-
-            /// <summary>
-            /// checks for '!='
-            /// </summary>
-            /// <param name="a">a struct</param>
-            /// <param name="b">b struct</param>
-            /// <returns>true when the color rgb values are unequal</returns>
-            public static bool operator !=(PixelData a, PixelData b)
-            {
-                return !(a == b);
-            }
-
-            /// <summary>
-            /// overriden object equals
-            /// </summary>
-            /// <param name="obj">the possible PixelData to compare with</param>
-            /// <returns>true when equal</returns>
-            public override bool Equals(object obj)
-            {
-                if (obj == null)
-                {
-                    return false;
-                }
-
-                if (!(obj is PixelData))
-                {
-                    return false;
-                }
-
-                // Uses the same three-byte rule as ==. Anything that is not a PixelData, including
-                // null, is unequal.
-                bool result = (this._blue == ((PixelData)obj)._blue) && (this._green == ((PixelData)obj)._green) && (this._red == ((PixelData)obj)._red);
-                return result;
-            }
-
-            /// <summary>
-            /// overriden hash code calculation
-            /// </summary>
-            /// <returns>the hash code</returns>
-            public override int GetHashCode()
-            {
-                return base.GetHashCode();
-            }
-
-            #endregion Operations
         }
     }
-}
+} // end of namespace

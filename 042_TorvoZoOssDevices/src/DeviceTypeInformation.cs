@@ -3,56 +3,15 @@ using System;
 namespace TorvoZo.Oss.Devices
 {
     /// <summary>
-    /// Marked serializable, so the three private fields are what gets serialized. Renaming them
-    /// breaks data stored by binary serialization.
+    /// Device type, subtype and Ski370 equivalent type as plain strings. Each starts as an empty
+    /// string, so the parameterless constructor never leaves null.
     /// </summary>
-    [Serializable()]
+    [Serializable]
     public class DeviceTypeInformation
     {
-        /// <summary>
-        /// Each value starts as an empty string, and the setters refuse null.
-        /// </summary>
         private string _type = String.Empty;
-        public string Type
-        {
-            get { return _type; }
-            set
-            {
-                if (value == null)
-                {
-                    throw new ArgumentNullException("value");
-                }
-                _type = value;
-            }
-        }
-
-        private string _subType = String.Empty;
-        public string SubType
-        {
-            get { return _subType; }
-            set
-            {
-                if (value == null)
-                {
-                    throw new ArgumentNullException("value");
-                }
-                _subType = value;
-            }
-        }
-
-        private string _ski370EquivalentType = String.Empty;
-        public string Ski370EquivalentType
-        {
-            get { return _ski370EquivalentType; }
-            set
-            {
-                if (value == null)
-                {
-                    throw new ArgumentNullException("value");
-                }
-                _ski370EquivalentType = value;
-            }
-        }
+        private string _subType = string.Empty;
+        private string _ski370EquivalentType = string.Empty;
 
         public DeviceTypeInformation()
         {
@@ -65,11 +24,62 @@ namespace TorvoZo.Oss.Devices
             _ski370EquivalentType = ski370EquivalentType;
         }
 
+        public string Type
+        {
+            get
+            {
+                return (_type);
+            }
+            set
+            {
+                // Null is rejected. Use String.Empty for no value.
+                if (value == null)
+                {
+                    throw new ArgumentNullException(nameof(value));
+                }
+                _type = value;
+            }
+        }
+
+        public string SubType
+        {
+            get
+            {
+                return (_subType);
+            }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException(nameof(value));
+                }
+                _subType = value;
+            }
+        }
+
+        public string Ski370EquivalentType
+        {
+            get
+            {
+                return (_ski370EquivalentType);
+            }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException(nameof(value));
+                }
+                _ski370EquivalentType = value;
+            }
+        }
+
+        /// <summary>
+        /// Joins the fields with " / ". For example "A", "B", "C" gives "DeviceTypeInformation {A /
+        /// B / C}".
+        /// </summary>
         public override string ToString()
         {
-            // Example: type "A", sub type "B" and equivalent "C" give "DeviceTypeInformation {A /
-            // B / C}".
-            return "DeviceTypeInformation {" + _type + " / " + _subType + " / " + _ski370EquivalentType + "}";
+            return ("DeviceTypeInformation {" + _type + " / " + _subType + " / " + _ski370EquivalentType + "}");
         }
     }
 }

@@ -8,8 +8,19 @@ namespace TorvoZo.Oss.Devices
             Download,
             Reconnect,
             Exit,
-            ManualSwitchOn
-        }
+            ManualSwitchOn  // special state for ticket printers (download to printer, manually switch on and finally download a second time (second time we transfer made changed that occured when power was switched off))
+        };
+
+        /// <summary>
+        /// Each MIN is where a state starts on the overall scale, and each Range is the share of
+        /// 100 it spans. Keep the spans contiguous and summing to 100 when changing them.
+        /// </summary>
+        private const double ENTER_PERCENTAGE_MIN = 0d;
+        private const double RangeUntilEnterFinished = 0.1;
+        private const double MIN_DOWNLOAD_PERCENTAGE = 10d;
+        private const double RangeUntilDownloadFinished = 0.8;
+        private const double RECONNECT_PERCENTAGE_MIN = 90d;
+        private const double RangeUntilReconnectFinished = 0.1;
 
         private readonly State _state;
         private readonly double _statePercentage;
@@ -20,7 +31,8 @@ namespace TorvoZo.Oss.Devices
             _statePercentage = percentage;
         }
 
-        public DownloadNotifyEventArgs(object source, State state, double percentage) : base(source)
+        public DownloadNotifyEventArgs(object source, State state, double percentage)
+            : base(source)
         {
             _state = state;
             _statePercentage = percentage;
@@ -28,40 +40,61 @@ namespace TorvoZo.Oss.Devices
 
         public State DownloadState
         {
-            get { return _state; }
+            get
+            {
+                return _state;
+            }
         }
 
         public double StatePercentage
         {
-            get { return _statePercentage; }
+            get
+            {
+                return _statePercentage;
+            }
         }
 
+        /// <summary>
+        /// Maps the per-state percentage onto one overall 0–100 scale, assuming StatePercentage
+        /// runs 0 to 100. Enter covers 0–10, Download 10–90 and Reconnect 90–100. Example: Download
+        /// at 50 gives 10 + 50 × 0.8 = 50.
+        /// </summary>
         public double PercentageDone
         {
             get
             {
-                double total = 0;
+                double done = 0;
 
-                // Phases map to overall bands, Enter 0–10, Download 10–90 and Reconnect 90–100,
-                // when the phase value runs 0–100; e.g. Download at 50 gives 10 + 40 = 50.
+                // Exit always reports 100. States without a case here, such as ManualSwitchOn,
+                // report 0.
                 switch (_state)
                 {
                     case State.Enter:
-                        total = 0 + _statePercentage*0.1;
-                        break;
+                        {
+                            done = ENTER_PERCENTAGE_MIN + (_statePercentage * RangeUntilEnterFinished);
+                            break;
+                        }
+
                     case State.Download:
-                        total = 10 + (_statePercentage*0.8);
-                        break;
+                        {
+                            done = MIN_DOWNLOAD_PERCENTAGE + (_statePercentage * RangeUntilDownloadFinished);
+                            break;
+                        }
+
                     case State.Reconnect:
-                        total = 90 + (_statePercentage*0.1);
-                        break;
-                    // Exit reports 100 whatever its phase percentage.
+                        {
+                            done = RECONNECT_PERCENTAGE_MIN + (_statePercentage * RangeUntilReconnectFinished);
+                            break;
+                        }
+
                     case State.Exit:
-                        total = 100;
-                        break;
+                        {
+                            done = 100;
+                            break;
+                        }
                 }
-                // ManualSwitchOn matches no case and yields 0.
-                return total;
+
+                return done;
             }
         }
     }

@@ -1,144 +1,225 @@
 using System;
-using System.IO.Ports;
 
-namespace TorvoZo.Oss.Devices
+namespace TorvoZo.Oss.Devices 
 {
-	/// <summary>
-	/// The Light1, Light2 and Mode setters raise their change events on every set, with handlers
-	/// running under the instance lock.
-	/// </summary>
-	[Serializable()]
-	public class LightAction : DeviceAction, ICloneable
-	{
-		private LightColor light1;
-		
-		[NonSerialized()]
-		private EventHandler light1Changed;
+    /// <summary>
+    /// This class describes a light action which can be executed on an Fal3xx driver. A light
+    /// action contains the settings for controlling the lights of the driver.
+    /// 
+    /// Light actions are identified by a name and contains the light mode; this mode defines
+    /// the behavior of the lights.
+    /// </summary>
+    [Serializable]
+    public class LightAction : DeviceAction, ICloneable
+    {
+        private LightColor light1;
+        private LightColor light2;
+        /// <summary>
+        /// Constructors without a mode or colors leave these at the zero value of their type.
+        /// </summary>
+        private LightMode mode;
 
-		private LightColor light2;
-		
-		[NonSerialized()]
-		private EventHandler light2Changed;
+        /// <summary>
+        /// Light action constructor.
+        /// </summary>
+        /// <param name="description">Defines the description of the action.</param>
+        public LightAction( string description )
+            : base( description )
+        {
+        }
 
-		private LightMode mode;
-		
-		[NonSerialized()]
-		private EventHandler modeChanged;
+        /// <summary>
+        /// Light action constructor.
+        /// </summary>
+        /// <param name="name">Defines the name of the action.</param>
+        /// <param name="description">Defines the description of the action.</param>
+        public LightAction( string name, string description )
+            : base( name, description )
+        {
+        }
 
-		public event EventHandler Light1Changed
-		{
-			add    { lock (this) { light1Changed += value; } }	
-			remove { lock (this) { light1Changed -= value; } }
-		}
+        /// <summary>
+        /// Light action constructor.
+        /// </summary>
+        /// <param name="description">Defines the name of the action.</param>
+        /// <param name="mode">Defines the behavior of the lights.</param>
+        /// <param name="light1"><see cref="LightColor"/> of light1.</param>
+        public LightAction( string description, LightMode mode, LightColor light1 )
+            : base( description )
+        {
+            this.mode = mode;
+            this.light1 = light1;
+            // The one-light form sets light 2 to None explicitly.
+            this.light2 = LightColor.None;
+        }
 
-		public event EventHandler Light2Changed
-		{
-			add    { lock (this) { light2Changed += value; } }	
-			remove { lock (this) { light2Changed -= value; } }
-		}
+        /// <summary>
+        /// Light action constructor.
+        /// </summary>
+        /// <param name="description">Defines the name of the action.</param>
+        /// <param name="mode">Defines the behavior of the lights.</param>
+        /// <param name="light1">Color of light1</param>
+        /// <param name="light2">Color of light2</param>
+        public LightAction( string description, LightMode mode, LightColor light1, LightColor light2 )
+            : base( description )
+        {
+            this.mode = mode;
+            this.light1 = light1;
+            this.light2 = light2;
+        }
 
-		public event EventHandler ModeChanged
-		{
-			add    { lock (this) { modeChanged += value; } }	
-			remove { lock (this) { modeChanged -= value; } }
-		}
+        /// <summary>
+        /// <see cref="LightColor">Color</see> of light1.
+        /// </summary>
+        public LightColor Light1
+        {
+            get
+            {
+                lock (Synchronizer)
+                {
+                    return light1;
+                }
+            }
+            set
+            {
+                lock (Synchronizer)
+                {
+                    // Light1Changed is raised inside the lock on every set, even if the color is
+                    // unchanged.
+                    light1 = value;
+                    OnLight1Changed(new EventArgs());
+                }
+            }
+        }
 
-		/// <summary>
-		/// Constructors without colors leave light1, light2 and mode at the default values of their
-		/// enums.
-		/// </summary>
-		public LightAction(string description) : base(description)
-		{
-		}
+        /// <summary>
+        /// Invocation of this event is triggered on each color change of light 1 of this light action.
+        /// </summary>
+        public event EventHandler Light1Changed;
 
-		public LightAction(string name, string description) : base(name, description)
-		{
-		}
+        /// <summary>
+        /// Overridable event raiser of the Light1Changed event.
+        /// </summary>
+        protected void OnLight1Changed(System.EventArgs e)
+        {
+            if (Light1Changed != null) 
+                Light1Changed(this, e);
+        }
 
-		/// <summary>
-		/// With a single color given, the second light is set to LightColor.None.
-		/// </summary>
-		public LightAction(string description, LightMode mode, LightColor light1) : base(description)
-		{
-			this.mode = mode;
-			this.light1 = light1;
-			this.light2 = LightColor.None;
-		}
+        /// <summary>
+        /// <see cref="LightColor">Color</see> of light2.
+        /// </summary>
+        public LightColor Light2
+        {
+            get
+            {
+                lock (Synchronizer)
+                {
+                    return light2;
+                }
+            }
+            set
+            {
+                lock (Synchronizer)
+                {
+                    light2 = value;
+                    OnLight2Changed(new EventArgs());
+                }
+            }
+        }
 
-		public LightAction(string description, LightMode mode, LightColor light1, LightColor light2) : base(description)
-		{
-			this.mode = mode;
-			this.light1 = light1;
-			this.light2 = light2;
-		}
+        /// <summary>
+        /// Invocation of this event is triggered on each color change of light 2 of this light action.
+        /// </summary>
+        public event EventHandler Light2Changed;
 
-		public LightColor Light1
-		{
-			get { lock (this) { return light1; } }
-			set	{ lock (this) { light1 = value; OnLight1Changed(EventArgs.Empty); } }
-		}
+        /// <summary>
+        /// Overridable event raiser of the Light2Changed event.
+        /// </summary>
+        protected void OnLight2Changed(System.EventArgs e)
+        {
+            if (Light2Changed != null) 
+                Light2Changed(this, e);
+        }
 
-		public LightColor Light2
-		{
-			get { lock (this) { return light2; } }
-			set	{ lock (this) { light2 = value; OnLight2Changed(EventArgs.Empty); } }
-		}
+        /// <summary>
+        /// <see cref="LightMode">Mode</see> of the lights.
+        /// </summary>
+        public LightMode Mode
+        {
+            get
+            {
+                lock (Synchronizer)
+                {
+                    return mode;
+                }
+            }
+            set
+            {
+                lock (Synchronizer)
+                {
+                    // ModeChanged is raised inside the lock on every set.
+                    mode = value;
+                    OnModeChanged(new EventArgs());
+                }
+            }
+        }
 
-		public LightMode Mode
-		{
-			get { lock (this) { return mode; } }
-			set	{ lock (this) { mode = value; OnModeChanged(EventArgs.Empty); } }
-		}
+        /// <summary>
+        /// Invocation of this event is triggered on each mode change of this light action.
+        /// </summary>
+        public event EventHandler ModeChanged;
 
-		protected void OnLight1Changed(EventArgs e)
-		{
-			if (light1Changed != null) light1Changed(this, e);
-		}
-		
-		protected void OnLight2Changed(EventArgs e)
-		{
-			if (light2Changed != null) light2Changed(this, e);
-		}
+        /// <summary>
+        /// Overridable event raiser of the ModeChanged event.
+        /// </summary>
+        protected void OnModeChanged(System.EventArgs e)
+        {
+            if (ModeChanged != null) 
+                ModeChanged(this, e);
+        }
 
-		protected void OnModeChanged(EventArgs e)
-		{
-			if (modeChanged != null) modeChanged(this, e);
-		}
+        /// <summary>
+        ///     Copy the contents of <paramref name="lightAction"/> into this object.
+        /// </summary>
+        /// <param name="lightAction"></param>
+        public void Copy(LightAction lightAction)
+        {
+            if (lightAction == null)
+                throw new ArgumentNullException("lightAction");
 
-		/// <summary>
-		/// Light and mode fields are assigned directly, so Light1Changed, Light2Changed and
-		/// ModeChanged do not fire; the Name and Description setters still raise their events. The
-		/// id is not copied.
-		/// </summary>
-		public void Copy(LightAction lightAction)
-		{
-			if (lightAction == null) throw new ArgumentNullException("lightAction");
-		
-			this.light1 = lightAction.Light1;
-			this.light2 = lightAction.Light2;
-			this.mode = lightAction.Mode;
-			this.Name = lightAction.Name;
-			this.Description = lightAction.Description;
-		}
+            // Fields are written directly, so Light1Changed, Light2Changed and ModeChanged are not
+            // raised. Each getter on the source takes its lock separately, so the three values are
+            // not read as one snapshot.
+            this.light1 = lightAction.Light1;
+            this.light2 = lightAction.Light2;
+            this.mode = lightAction.Mode;
+            // Name and Description go through their properties and raise NameChanged and
+            // DescriptionChanged.
+            this.Name = lightAction.Name;
+            this.Description = lightAction.Description;
+        }
 
-		#region IClonable Members
+        #region ICloneable Members
 
-		/// <summary>
-		/// The clone is a new instance, so its GetId differs from this one.
-		/// </summary>
-		public object Clone()
-		{
-			LightAction clone = new LightAction(String.Empty, String.Empty);
+        /// <summary>
+        /// ICloneable method.
+        /// </summary>
+        /// <returns>The cloned object.</returns>
+        public object Clone()
+        {
+            // The empty strings passed to the constructor are overwritten by the initializer; the
+            // clone gets a new ID from GetId.
+            return new LightAction("", "")
+            {
+                light1 = this.light1,
+                light2 = this.light2,
+                mode = this.mode,
+                Name = this.Name,
+                Description = this.Description,
+            };
+        }
 
-			clone.light1 = this.light1;
-			clone.light2 = this.light2;
-			clone.mode = this.mode;
-			clone.Name = this.Name;
-			clone.Description = this.Description;
-			
-			return clone;
-		}
-
-		#endregion
-	}
+        #endregion
+    }
 }

@@ -2,21 +2,24 @@ using System;
 
 namespace TorvoZo.Oss.Devices
 {
+    /// <summary>
+    /// Base for device notifications. Timestamp is local time, taken when the args are created.
+    /// </summary>
     public class NotifySentEventArgs : EventArgs
     {
-        private readonly DateTime time;
-        private readonly object source;
+        public DateTime Timestamp { get; set; } = DateTime.Now;
+
+        public object Source { get; set; }
 
         public NotifySentEventArgs()
         {
-            // Timestamp is local time taken at construction; source stays null here.
-            this.time = DateTime.Now;
+            Timestamp = DateTime.Now;
         }
 
         public NotifySentEventArgs(object source)
         {
-            this.time = DateTime.Now;
-            this.source = source;
+            Timestamp = DateTime.Now;
+            Source = source;
         }
     }
 }

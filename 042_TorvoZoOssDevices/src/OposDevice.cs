@@ -1,1114 +1,1590 @@
-using FileIO = System.IO.File;
-using System;
-using System.Collections.ObjectModel;
-using System.Diagnostics.CodeAnalysis;
-using System.IO;
-using TorvoZo.Communications;
 using TorvoZo.Common.Trace;
-using TorvoZo.Common.Workaround;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Ticketing;
-using System.Collections.Generic;
-using System.Windows.Forms;
 using TorvoZo.Oss.DataCarriers;
-using System.Drawing;
-using TraceLevel = System.Diagnostics.TraceLevel;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Diagnostics; // TraceLevel
+using System.IO;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Base class for OPOS compliant devices
-	/// </summary>
-	public abstract class OposDevice : ClientDevice,
-		IThermoPrinter, IThermoEraser, IThermoHead, ITicketPrinter,
-		ITicketEraser, ITicketPositioner, ITicketProducer, ITicketPrinterDevice,
-		IDataCarrierReader, IDataCarrierWriter, ITicketPrinter2, IUpdatable,
-        IRFIDReader, IBll4Configurator
+    /// <summary>
+    /// Client-side facade for the OPOS device. Each member checks the device state first and then
+    /// delegates to the attached OposDeviceSO. Queries check only that the device is initialized.
+    /// Operations that drive the hardware check that it is claimed. Firmware lookups also check
+    /// that it is online.
+    /// </summary>
+    public abstract class OposDevice : ClientDevice,
+                                       IDataCarrierReader,
+                                       IDataCarrierWriter,
+                                       ITicketPrinter,
+                                       ITicketPrinterDevice,
+                                       IThermoPrinter,
+                                       IThermoHead,
+                                       ITicketEraser,
+                                       IThermoEraser,
+                                       ITicketPositioner,
+                                       ITicketProducer,
+                                       ITicketPrinter2,
+                                       IUpdatable,
+                                       IBll4Configurator,
+                                       IRFIDReader
     {
+        #region Construction and destruction
+
         /// <summary>
-        /// This event is raised after data carrier was read successful
+        /// Initializes a new instance of the <see cref="OposDevice"/> class.
         /// </summary>
-        public event EventHandler<TorvoZo.Oss.Devices.DataCarrierReadEventArgs> DataCarrierRead;
-        /// <summary>
-        /// This event is raised after data carrier was written successful
-        /// </summary>
-        public event EventHandler<DataCarrierWriteEventArgs> DataCarrierWritten;
-        /// <summary>
-		/// This event is raised regularly while updating the firmware. 
-		/// </summary>
-		public event EventHandler<FirmwareUpdateChangedEventArgs> FirmwareUpdateChanged;
-
-		protected OposDevice()
-		{
-		}
-
-		#region Dispose Pattern
-		/// <summary>
-		/// Releases the resources used by this device instance
-		/// </summary>
-		/// <param name="disposing">when true, this method has been called by a direct or indirect call to Dispose(). 
-		/// When false, this method has been called by the runtime from inside the finalizer.</param>
-		protected override void Dispose(bool disposing)
-		{
-			// Shutdown runs only on an explicit Dispose and only the first time. It is skipped on
-			// the finalizer path, where other managed objects may already be finalized.
-			// base.Dispose is in finally, so it still runs if Shutdown throws.
-			try
-			{
-				if ( !this.Disposed )
-				{
-					if ( disposing )
-					{
-						// dispose managed ressources here ! 
-						// (this method is called by Dispose())
-						this.Shutdown();
-					}
-				}
-			}
-			finally
-			{
-				base.Dispose(disposing);
-			}
-		}
-		#endregion
-
-		/// <summary>
-		/// The cast is redone on every access. It throws InvalidCastException if DeviceSO is some
-		/// other type and yields null if DeviceSO is null. OnDeviceAttach rejects anything but
-		/// OposDeviceSO.
-		/// </summary>
-		protected OposDeviceSO SO
-		{
-			get { return (OposDeviceSO)this.DeviceSO; }
-		}
-        
-		[SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]        
-		protected override void OnDeviceAttach(DeviceSO deviceSO)
-		{
-			// Both checks run before base.OnDeviceAttach, so a null or wrongly typed service
-			// object never reaches the base class.
-			if ( deviceSO == null)
-				throw new ArgumentNullException("deviceSO");
-
-			if ( !(deviceSO is OposDeviceSO))
-				throw new InvalidOperationException("Wrong device type, must be of type 'OposDeviceSO'");
-
-			base.OnDeviceAttach(deviceSO);
-			OposDeviceSO svo = (OposDeviceSO)deviceSO;
-			svo.DataCarrierRead += this.DeviceSO_DataCarrierRead;
-		}
-
-		[SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-		protected override void OnDeviceDetach(DeviceSO deviceSO)
-		{
-			// The object is validated the same way as on attach, and before the base class
-			// detaches anything.
-			if (deviceSO == null)
-				throw new ArgumentNullException("deviceSO");
-
-			if ( !(deviceSO is OposDeviceSO))
-				throw new InvalidOperationException("Wrong device type, must be of type 'OposDeviceSO'");
-
-			OposDeviceSO svo = (OposDeviceSO)deviceSO;		
-			svo.DataCarrierRead -= this.DeviceSO_DataCarrierRead;
-			base.OnDeviceDetach(deviceSO);
-		}
-
-		protected override void OnDeviceClaimed()
-		{
-			base.OnDeviceClaimed();
-		}
-
-		protected override void OnDeviceReleased()
-		{
-			base.OnDeviceReleased();
-		}
-		
-        /// <summary>
-        /// Re-raises the service object's event with this device as sender, so subscribers never
-        /// see the service object.
-        /// </summary>
-        private void DeviceSO_DataCarrierRead(object sender, TorvoZo.Oss.Devices.DataCarrierReadEventArgs args)
+        protected OposDevice()
         {
-            this.OnDataCarrierRead(args);
         }
 
         /// <summary>
-        /// Same forwarding as for reads, with this device as sender.
+        /// Releases the unmanaged resources and performs other cleanup operations before the
+        /// instance is reclaimed by garbage collection.
         /// </summary>
-        private void DeviceSO_DataCarrierWritten(object sender, DataCarrierWriteEventArgs args)
+        /// <param name="disposing">
+        /// <see langword="true"/> to release both managed and unmanaged resources; otherwise,
+        /// <see langword="false"/>.
+        /// </param>
+        protected override void Dispose(bool disposing)
         {
-            this.OnDataCarrierWritten(args);
+            // Shutdown is only called for an explicit dispose and only once. base.Dispose always
+            // runs, even if Shutdown throws.
+            try
+            {
+                if (!Disposed)
+                {
+                    if (disposing)
+                    {
+                        Shutdown(); // ensure that the state machine is off
+                    }
+                }
+            }
+            finally
+            {
+                // Release the unmanaged memory
+                base.Dispose(disposing);
+            }
+        }
+        #endregion Construction and destruction
+
+        #region DeviceSO handling
+
+        #region Public methods
+
+        /// <summary>
+        /// The cast does not fail for an attached server object, because OnDeviceAttach accepts
+        /// only OposDeviceSO instances.
+        /// </summary>
+        protected OposDeviceSO SO
+        {
+            get
+            {
+                return (OposDeviceSO)DeviceSO;
+            }
+        }
+        #endregion Public methods
+
+        #region Events and event handler
+
+        /// <summary>
+        /// Called whenever the device has been attached to the server object. For independence
+        /// reasons the device server object will not raise any events before this event is called.
+        /// </summary>
+        /// <param name="deviceSO">The device server object which has been attached.</param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
+        protected override void OnDeviceAttach(DeviceSO deviceSO)
+        {
+            if (deviceSO == null)
+            {
+                throw new ArgumentNullException("deviceSO");
+            }
+            // The type check is what makes the cast in the SO property valid. Without it, a wrong
+            // server object would only fail later, on its first use.
+            if (!(deviceSO is OposDeviceSO))
+            {
+                throw new InvalidOperationException(
+                    "Wrong device type, must be of type 'OposDeviceSO'");
+            }
+
+            // call the base implementation
+            base.OnDeviceAttach(deviceSO);
         }
 
         /// <summary>
-        /// Determines the antenna position that makes possible to write a single data carrier with no table or queue.
+        /// Called whenever the device has been detached to the server object. For independence
+        /// reasons the device server object will not raise any events before this event is called.
         /// </summary>
-        /// <param name="ticketMediaType">The type of the ticket (in queue if any)</param>
-        /// <returns>An amount of ReadWritePosition that describes antennas on which the data carrier could be read/written</returns>
-        public DataCarrierReadWritePosition[] DetermineSingleReadPosition(TicketMediaType ticketMediaType)
+        /// <param name="deviceSO">The device server object which has been detached.</param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
+        protected override void OnDeviceDetach(DeviceSO deviceSO)
         {
-            // This query needs only an initialized device, not a claim, unlike the read and write
-            // calls below.
-            this.CheckInitialized();
-            return this.SO.DetermineSingleReadPosition(ticketMediaType);
+            if (deviceSO == null)
+            {
+                throw new ArgumentNullException("deviceSO");
+            }
+            if (!(deviceSO is OposDeviceSO))
+            {
+                throw new InvalidOperationException(
+                    "Wrong device type, must be of type 'OposDeviceSO'");
+            }
+
+            // call the base implementation
+            base.OnDeviceDetach(deviceSO);
+        }
+
+
+        /// <summary>
+        /// Called whenever the device has been claimed.
+        /// </summary>
+        protected override void OnDeviceClaimed()
+        {
+            base.OnDeviceClaimed();
         }
 
         /// <summary>
-        /// Reads the ticket in the specified position, which is automatically opened. 
-        /// This method returns the result and raises the DataCarrierRead event.
+        /// Called whenever the device has been released.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="feedParams">Describes how to open the ticket before reading</param>
-        /// <param name="readParams">Describes the desired type of ticket content</param>        
-        /// <param name="timeout">The time in milliseconds within the ticket must been read</param>
-        /// <returns>The content of the ticket</returns>
-        public DataCarrierReadResult ReadDataCarrier(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout)
+        protected override void OnDeviceReleased()
         {
-            // The claim is checked before the service object is touched, so an unclaimed device
-            // throws without any I/O.
-            this.CheckClaimed();
-            return this.SO.ReadDataCarrier(feedParams, readParams, timeout);
+            base.OnDeviceReleased();
+        }
+        #endregion Events and event handler
+
+        #endregion DeviceSO handling
+
+        #region IDataCarrierReader Member
+
+        /// <summary>
+        /// Determines the ideal read position of the specified type of media.
+        /// </summary>
+        /// <exception cref="DataCarrierException" />
+        public DataCarrierReadWritePosition[] DetermineSingleReadPosition(
+            TicketMediaType ticketMediaType)
+        {
+            CheckInitialized();
+
+            return SO.DetermineSingleReadPosition(ticketMediaType);
         }
 
         /// <summary>
-        /// Reads the ticket in the specified position, which is automatically opened. 
-        /// This method returns the result and raises the DataCarrierRead event.
+        /// Reads data carriers connected using the default parameters for this reader.
         /// </summary>
-        /// <param name="readParams">Describes the desired type of ticket content</param>        
-        /// <param name="timeout">The time in milliseconds within the ticket must been read</param>
-        /// <returns>The content of the ticket</returns>
+        /// <param name="feedParams">
+        /// Parameter specifying the feed operation to be performed before connecting
+        /// to the data carrier.
+        /// </param>
+        /// <param name="readParams">
+        /// Parameter specifying data carriers to be connected.
+        /// </param>
+        /// <param name="timeout">
+        /// Maximum amount of time in milliseconds to wait until the data carrier is inserted (or
+        /// the feed operation is finished).
+        /// </param>
+        /// <returns>
+        /// The objects returned represent those data carriers which have been connected
+        /// during the operation.
+        /// </returns>
+        /// <exception cref="DataCarrierReaderException" />
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentOutOfRangeException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
+        public DataCarrierReadResult ReadDataCarrier(
+            TicketFeedParams feedParams, DataCarrierReadParams readParams,
+            int timeout)
+        {
+            CheckClaimed();
+
+            // The result is marked with this device so that receivers know which reader produced
+            // it.
+            DataCarrierReadResult ret = SO.ReadDataCarrier(feedParams, readParams, timeout);
+            ret.ReadingDevice = this;
+            return ret;
+        }
+
+        /// <summary>
+        /// Reads data carriers without feeding operation.
+        /// </summary>
+        /// <exception cref="DataCarrierReaderException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentOutOfRangeException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
         public DataCarrierReadResult ReadDataCarrier(DataCarrierReadParams readParams, int timeout)
         {
-            this.CheckClaimed();
-            return this.SO.ReadDataCarrier(readParams, timeout);
+            CheckClaimed();
+
+            DataCarrierReadResult ret = SO.ReadDataCarrier(readParams, timeout);
+            ret.ReadingDevice = this;
+            return ret;
         }
 
+
         /// <summary>
-        /// Checks whether a data carrier is present on the given antenna.
+        /// Checks whether a data carrier is present at the given position or not.
         /// </summary>
-        /// <param name="antenna">The antenna to check.</param>
-        /// <returns>True, if there is data carrier present in the read/write area of the given antenna, otherwise false.</returns>
+        /// <param name="antenna"> Position to be checked.</param>
+        /// <returns>
+        /// <c>true</c> if a card is present; <c>false</c> otherwise.
+        /// </returns>
+        /// <exception cref="DataCarrierReaderException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public bool IsDataCarrierPresent(DataCarrierReadWritePosition antenna)
         {
-            this.CheckClaimed();
-            return this.SO.IsDataCarrierPresent(antenna);
+            CheckClaimed();
+
+            return SO.IsDataCarrierPresent(antenna);
         }
 
+
         /// <summary>
-        /// Virtual so derived devices can act on a completed read. With no subscribers nothing is
-        /// raised.
+        /// Fired whenever a data carrier was read.
         /// </summary>
-        protected virtual void OnDataCarrierRead(TorvoZo.Oss.Devices.DataCarrierReadEventArgs args)
+        public event EventHandler<DataCarrierReadEventArgs>? DataCarrierRead;
+
+        /// <summary>
+        /// Fires the <see cref="DataCarrierRead" /> event.
+        /// </summary>
+        /// <param name="args">Arguments describing the event.</param>
+        protected virtual void OnDataCarrierRead(DataCarrierReadEventArgs args)
         {
-            if (null != this.DataCarrierRead)
-                this.DataCarrierRead(this, args);
+            if (DataCarrierRead != null)
+            {
+                DataCarrierRead(this, args);
+            }
         }
+        #endregion IDataCarrierReader Member
+
+        #region IDataCarrierWriter Member
 
         /// <summary>
-        /// Writes physical card data in the specified position, which is automatically opened.
-        /// This method raises the 'DataCarrierWritten' event.
+        /// Writes the data carrier using the information contained in <c>dataCarrier</c>.
+        /// The needed parameter for the writing process are taken from the parameters
+        /// set when initalizing the system (see <see cref="InitializeSystem" />).
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="dataCarrier">Describes the desired type of ticket content</param>        
+        /// <param name="dataCarrier">
+        /// Data carrier to be written.
+        /// </param>
+        /// <exception cref="DataCarrierWriterException" />
+        /// <exception cref="DataCarrierConversionException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void WriteDataCarrier(DataCarrier dataCarrier)
         {
-            this.CheckClaimed();
-            this.SO.WriteDataCarrier(dataCarrier);
+            CheckClaimed();
+
+            SO.WriteDataCarrier(dataCarrier);
         }
 
+
         /// <summary>
-        /// Writes physical card data in the specified position, which is automatically opened.
-        /// Allows special parameter settings. This method raises the 'DataCarrierWritten' event.
+        /// Writes the data carrier using the given parameters.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="dataCarrier">Describes the desired type of ticket content</param>        
+        /// <param name="dataCarrier">
+        /// Data carrier to be written.
+        /// </param>
+        /// <param name="writeParams">Parameters to create this data carrier.</param>
+        /// <exception cref="DataCarrierWriterException" />
+        /// <exception cref="DataCarrierConversionException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void WriteDataCarrier(DataCarrier dataCarrier, DataCarrierWriteParams writeParams)
         {
-            this.CheckClaimed();
-            this.SO.WriteDataCarrier(dataCarrier, writeParams);
+            CheckClaimed();
+
+            SO.WriteDataCarrier(dataCarrier, writeParams);
         }
+        #endregion IDataCarrierWriter Member
+
+        #region ITicketPrinter Member
 
         /// <summary>
-        /// Same pattern as OnDataCarrierRead. Nothing is raised when no handler is attached.
+        /// Prints the given imprint using the specified parameters.
         /// </summary>
-        protected virtual void OnDataCarrierWritten(DataCarrierWriteEventArgs args)
+        /// <param name="imprint">
+        /// Imprint to be printed. The width and the height must equal the media
+        /// being printed onto.
+        /// </param>
+        /// <param name="printParams">Parameters describing the print out.</param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
+        public void PrintTicket(System.Drawing.Bitmap imprint, TicketPrintParams printParams)
         {
-            if (null != this.DataCarrierWritten)
-                this.DataCarrierWritten(this, args);
+            CheckClaimed();
+
+            SO.PrintTicket(imprint, printParams);
         }
 
         /// <summary>
-        /// Prints the given imprint on a ticket
+        /// Prints the given imprints of the test card using the specified parameters.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="imprint">The ticket imprint</param>
-        /// <param name="printParams">Further ticket printing arguments</param>
-        public void PrintTicket(Bitmap imprint, TicketPrintParams printParams)
-        {
-            // The bitmap is handed to the service object. This wrapper neither copies nor disposes
-            // it, so the caller keeps ownership.
-            this.CheckClaimed();
-            this.SO.PrintTicket(imprint, printParams);
-        }
-
-        /// <summary>
-        /// Prints a test pattern on a ticket
-        /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="printParams">Ticket printing arguments and adjustments</param>
+        /// <param name="printParams">Parameters describing the print out.</param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void PrintTestCard(TicketTestCardParams printParams)
         {
-            this.CheckClaimed();
-            this.SO.PrintTestCard(printParams);
+            CheckClaimed();
+
+            SO.PrintTestCard(printParams);
         }
 
         /// <summary>
-        /// Clear the ticket print buffer
+        /// Clears the print buffer.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void ClearPrintBuffer()
         {
-            this.CheckClaimed();
-            this.SO.ClearPrintBuffer();
+            CheckClaimed();
+
+            SO.ClearPrintBuffer();
         }
 
         /// <summary>
-        /// Updates the print buffer without printing
+        /// Performs the given changes between the bitmap in the buffer and in the
+        /// parameter list.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="imprint">The image to be printed</param>
-        public void UpdatePrintBuffer(Bitmap imprint)
+        /// <param name="imprint">
+        /// Bitmap to be printed. The width must correspond to the maximum bitmap width of the printer.
+        /// The height must not exceed printers maximum bitmap height, too.
+        /// </param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
+        public void UpdatePrintBuffer(System.Drawing.Bitmap imprint)
         {
-            // Same ownership as PrintTicket(Bitmap, ...): the caller keeps and disposes the
-            // bitmap.
-            this.CheckClaimed();
-            this.SO.UpdatePrintBuffer(imprint);
+            CheckClaimed();
+
+            SO.UpdatePrintBuffer(imprint);
         }
 
+
         /// <summary>
-        /// Prints an image that is already in the print buffer
-        ///
-        /// Information:        Alternative print prametrisation are supported only for
-        ///                     devices of two varias of a SDI printer packet (SDI2, SDI1200XS). 
-        ///                     In other cases the stendard parametrisation is valid.
+        /// Prints an imprint on a ticket fed from a specific position using the given
+        /// parameters.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="printParams">Alternative printer parametrs, in case if your device suport these parameters</param>
+        /// <param name="printParams">Parameters describing the print out.</param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public TicketPrintResult PrintTicket(TicketPrintParams printParams)
         {
-            this.CheckClaimed();
-            // Prints whatever the print buffer holds, so UpdatePrintBuffer must have loaded an
-            // image first. A preceding ClearPrintBuffer leaves it empty.
-            return this.SO.PrintTicket(printParams);
+            CheckClaimed();
+
+            return SO.PrintTicket(printParams);
         }
-        
+
+
         /// <summary>
-        /// Describes the capabilities of the underlying ticket printer
+        /// Retrieves the capabilities of this printer.
         /// </summary>
         public TicketPrinterCapabilities TicketPrinterCapabilities
         {
-            // Every read rechecks initialization and asks the service object again. Nothing is
-            // cached here.
-            get 
-			{
-                this.CheckInitialized();
-                return this.SO.TicketPrinterCapabilities;
-			}
+            get
+            {
+                CheckInitialized();
+
+                return SO.TicketPrinterCapabilities;
+            }
         }
+        #endregion ITicketPrinter Member
+
+        #region ITicketEraser Member
 
         /// <summary>
-        /// Erases an thermo printed ticket       
+        /// Erases the ticket using the information provided in the eraseParams parameter.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="eraseParams">Variables needed for ticket erase</param>
+        /// <param name="eraseParams">
+        /// Parameters describing the erase operation.
+        /// </param>
+        /// <returns>Return code of the operation.</returns>
+        /// <exception cref="TicketEraserException" />
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public TicketEraseResult EraseTicket(TicketEraseParams eraseParams)
         {
-            this.CheckClaimed();
-            return this.SO.EraseTicket(eraseParams);
+            CheckClaimed();
+
+            return SO.EraseTicket(eraseParams);
         }
+        #endregion ITicketEraser Member
+
+        #region ITicketPositioner Member
 
         /// <summary>
-        /// Describes all available ticket positions
+        /// Returns the list of available positions for this device.
         /// </summary>
         public TicketPosition[] AvailablePositions
         {
-            get 
+            get
             {
-                this.CheckInitialized();
-                return this.SO.AvailablePositions;
+                CheckInitialized();
+
+                return SO.AvailablePositions;
             }
         }
 
+
         /// <summary>
-        /// Defines the default position for ticket eject
+        /// Returns the position used when ejecting tickets to the customer.
         /// </summary>
         public TicketPosition DefaultEjectPosition
         {
-            get 
-			{
-                this.CheckInitialized();
-                return this.SO.DefaultEjectPosition;
-			}
+            get
+            {
+                CheckInitialized();
+
+                return SO.DefaultEjectPosition;
+            }
         }
 
+
         /// <summary>
-        /// Feeds a ticket into the specified position. If necessary, the suitable different 
-        /// direction parts are closed beforehand.
+        /// Feeds a ticket from the specified source position and leaves it there.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="source">Position to feed the ticket to</param>
+        /// <param name="source">
+        /// Source position the ticket will be feeded from.
+        /// </param>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void Feed(TicketPosition source)
         {
-            this.CheckClaimed();
-            this.SO.Feed(source);
+            CheckClaimed();
+
+            SO.Feed(source);
         }
 
         /// <summary>
-        /// Feeds a ticket into the specified position. If necessary, the suitable different 
-        /// direction parts are closed beforehand.
+        /// Feeds a ticket from the specified source position and leaves it there.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="source">Position to feed the ticket to</param>
-        /// <param name="timeout">The time in milliseconds in that the feed action must been finish</param>
+        /// <param name="source">
+        /// Source position the ticket will be feeded from.
+        /// </param>
+        /// <param name="timeout">
+        /// Maximum amount of time (in ms) to wait for operation.
+        /// </param>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentOutOfRangeException" />
+        /// <exception cref="InvalidOperationException" />
         public void Feed(TicketPosition source, int timeout)
         {
-            this.CheckClaimed();
-            this.SO.Feed(source, timeout);
+            CheckClaimed();
+
+            SO.Feed(source, timeout);
         }
 
         /// <summary>
-        /// Feeds a ticket into the specified position. If necessary, the suitable different 
-        /// direction parts are closed beforehand.
+        /// Feeds a ticket based on the information contained in the feedParams parameter.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="feedParams">Confuguration for the feed action</param>
+        /// <param name="feedParams">
+        /// Parameters describing the feed operation to be performed.
+        /// </param>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void Feed(TicketFeedParams feedParams)
         {
-            this.CheckClaimed();
-            this.SO.Feed(feedParams);
+            CheckClaimed();
+
+            SO.Feed(feedParams);
         }
 
+
         /// <summary>
-        /// Ejects a ticket into the default ticket position.
+        /// Ejects a ticket to the customer using the default eject position.
         /// </summary>
-        /// <remarks>
-        /// In case the device has sensors, it must be ensured that ticket
-        /// has left its position. Does nothing if no ticket is present.
-        /// </remarks>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="InvalidOperationException" />
         public void Eject()
         {
-            this.CheckClaimed();
-            this.SO.Eject();
+            CheckClaimed();
+
+            SO.Eject();
         }
 
         /// <summary>
-        /// Ejects a ticket into the specified position.
+        /// Ejects a ticket to the customer using the specified destination position.
         /// </summary>
-        /// <remarks>
-        /// In case the device has sensors, it must be ensured that ticket
-        /// has left its position. Does nothing if no ticket is present.
-        /// </remarks>
+        /// <param name="destination">
+        /// Destination position the ticket will be ejected to.
+        /// </param>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void Eject(TicketPosition destination)
         {
-            this.CheckClaimed();
-            this.SO.Eject(destination);
+            CheckClaimed();
+
+            SO.Eject(destination);
         }
 
         /// <summary>
-        /// Ejects a ticket into defined position (additional params)
+        /// Ejects a ticket to the customer using the given parameters.
         /// </summary>
-        /// <remarks>
-        /// In case the device has sensors, it must be ensured that ticket
-        /// has left its position. Does nothing if no ticket is present.
-        /// </remarks>
+        /// <param name="ejectParams">Parameters describing the eject operation.</param>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void Eject(TicketEjectParams ejectParams)
         {
-            this.CheckClaimed();
-            this.SO.Eject(ejectParams);
+            CheckClaimed();
+
+            SO.Eject(ejectParams);
         }
 
+
         /// <summary>
-        /// Checks if a ticket is present in the specified position.
+        /// Determines whether a ticket is present in the specified position.
         /// </summary>
-        /// <param name="position">Position to be checked</param>
-        /// <returns>True, if a ticket has been detected in the specified position</returns>
+        /// <param name="position">
+        /// Position to be checked.
+        /// </param>
+        /// <returns>
+        /// <c>true</c> if a ticket is present; <c>false</c> otherwise.
+        /// </returns>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public bool IsTicketInPosition(TicketPosition position)
         {
-            this.CheckClaimed();
-            // This overload checks only the claim, and every exception propagates.
-            return this.SO.IsTicketInPosition(position);
+            CheckClaimed();
+
+            return SO.IsTicketInPosition(position);
         }
 
         /// <summary>
-        /// Checks if a ticket is present in the specified position.
+        /// Determines whether a ticket is present in the specified position.
         /// </summary>
-        /// <param name="position">Position to be checked</param>
-        /// <param name="suppressException">True, if an exception should be supressed in case of error.</param>        
-        /// <returns>True, if a ticket has been detected in the specified position</returns>
+        /// <param name="position">
+        /// Position to be checked.
+        /// </param>
+        /// <param name="suppressException">
+        /// set to <c>true</c> to suppess any exceptions raised by this function and to return
+        /// <c>false</c> instead if for example the function is called while the device is not yet
+        /// initialized or online.
+        /// </param>
+        /// <returns>
+        /// <c>true</c> if a ticket is present; <c>false</c> otherwise.
+        /// </returns>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public bool IsTicketInPosition(TicketPosition position, bool suppressException)
         {
-            // Uses the stricter initialized, ready and claimed check. With suppressException true,
-            // only DeviceException is swallowed and false is returned. Any other exception type
-            // always propagates. The flag is also passed down to the service object.
-            bool result = false;
+            // With suppressException, a DeviceException is logged as a warning and false is
+            // returned, including when the device is not yet initialized, online or claimed.
+            // Exceptions of other types are still passed on.
+            bool ret = false;
             try
             {
-                this.CheckInitializedAndReadyAndClaimed();
-                result = this.SO.IsTicketInPosition(position, suppressException);
+                // The state check is inside the try block so that a failed check can also be
+                // suppressed.
+                CheckInitializedAndOnlineAndClaimed(); // can throw!
+                return SO.IsTicketInPosition(position, suppressException);
             }
-            catch (DeviceException)
+            catch (DeviceException deviceExc)
             {
-                if (suppressException == false)
+                if (suppressException)
+                {
+                    TorvoZo.Common.Trace.Trace.Write("OposDevice.IsTicketInPosition() error: " + deviceExc.Message,
+                        TraceLevel.Warning, TraceGroup, "CDL");
+                }
+                else
+                {
                     throw;
+                }
             }
-            return result;
+            return ret;
         }
 
         /// <summary>
-        /// Checks if a ticket is present in one position of the defined postion list.
+        /// Checks whether the ticket is present at any of the specified ticket positions or not.
         /// </summary>
-        /// <param name="positionList">List of positions to be checked</param>
-        /// <param name="suppressException">True, if an exception should be supressed in case of error</param>
-        /// <returns>True, if a ticket has been detected in the specified position</returns>
+        /// <param name="positionList">
+        /// List of <see cref="TicketPosition"/> to be checked.
+        /// </param>
+        /// <param name="suppressException">
+        /// set to <c>true</c> to suppess any exceptions raised by this function and to return
+        /// <c>false</c> instead if for example the function is called while the device is not yet
+        /// initialized or online.
+        /// </param>
+        /// <returns>
+        /// <c>true</c> if a ticket is present; <c>false</c> otherwise.
+        /// </returns>
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public bool IsTicketInPosition(IList<TicketPosition> positionList, bool suppressException)
         {
-            // Handled like the single-position overload. A false result means either no listed
-            // position reported a ticket or an error was suppressed, and the two cannot be told
-            // apart here.
-            bool result = false;
+            // Behaves like the single-position overload. A suppressed DeviceException gives false.
+            bool ret = false;
             try
             {
-                this.CheckInitializedAndReadyAndClaimed();
-                result = this.SO.IsTicketInPosition(positionList, suppressException);
+                CheckInitializedAndOnlineAndClaimed(); // can throw!
+                ret = SO.IsTicketInPosition(positionList, suppressException);
             }
-            catch (DeviceException)
+            catch (DeviceException deviceExc)
             {
-                if (suppressException == false)
+                if (suppressException)
+                {
+                    TorvoZo.Common.Trace.Trace.Write("OposDevice.IsTicketInPosition() error: " + deviceExc.Message,
+                        TraceLevel.Warning, TraceGroup, "CDL");
+                }
+                else
+                {
                     throw;
+                }
             }
-
-            return result;
+            return ret;
         }
 
         /// <summary>
-        /// Describes which ticket position types are supported by the ticket printer device
+        /// Retrieves all supported ticket positions of this device.
         /// </summary>
         public TicketPosition[] SupportedTicketPositions
         {
-            get 
-			{
-                this.CheckInitialized();
-                return this.SO.SupportedTicketPositions;
-			}
+            get
+            {
+                CheckInitialized();
+
+                return SO.SupportedTicketPositions;
+            }
         }
+        #endregion ITicketPositioner Member
+
+        #region IThermoHead Member
 
         /// <summary>
-        /// Tells whether the device is connected wirelessly.
+        /// Determines whether this device is connected using a wireless channel or not.
         /// </summary>
-		public bool IsWirelessConnection()
-		{
-            this.CheckInitialized();
-			return this.SO.IsWirelessConnection();
-		}
-
-        /// <summary>
-        /// The device's serial number.
-        /// </summary>
-        /// <remarks>
-        /// In case this value cannot be determined, string.Empty is returned.
-        /// </remarks>
-		public string DeviceSerialNumber
-		{
-			get 
-			{
-				this.CheckInitialized();
-				return this.SO.DeviceSerialNumber;
-			}
-		}
-
-        /// <summary>
-        /// The device's identification
-        /// </summary>
-        /// <remarks>
-        /// In case this value cannot be determined, string.Empty is returned.
-        /// </remarks>
-		public string DeviceId
-		{
-			get 
-			{
-				this.CheckInitialized();
-				return this.SO.DeviceId;
-			}
-		}
-
-        /// <summary>
-        /// Returns an amount of file filters of Firmware files for this device
-        /// </summary>
-		public FileFilterCollection CreateFirmwareFileNameFilter()
-		{
-			this.CheckInitialized();
-			return this.SO.CreateFirmwareFileNameFilter();
-		}
-
-        /// <summary>
-        /// Checks if the given firmware filename is correct.
-        /// </summary>
-        /// <param name="fileName">The firmware filename to be checked</param>
-        /// <returns>True, if the file's name is correct, otherwise false</returns>
-		public bool IsFirmwareFileNameCorrect(string fileName)
-		{
-			this.CheckInitialized();
-			return this.SO.IsFirmwareFileNameCorrect(fileName);
-		}
-
-        /// <summary>
-        /// Checks if a firmware update file can be handled
-        /// </summary>
-        /// <param name="fileName">Name of the firmware update file</param>
-        /// <returns>True, if the file can be used for updating the device, otherwise false</returns>
-		public bool CanHandleFirmwareFile(string fileName)
-		{
-			this.CheckInitialized();
-			return this.SO.CanHandleFirmwareFile(fileName);
-		}
-
-        /// <summary>
-		/// Searches for updateable firmware files in the given directory with the given search options,
-		/// and returns a collection of all found files.
-		/// </summary>
-		/// <param name="directoryName">Name of the directory to be searched in</param>
-		/// <param name="searchOption">Flag describing whether to search local directory, or all subdirectories as well.</param>
-		/// <returns>A collection of all found updateable firmware files</returns>
-		public Collection<FirmwareUpdate> CollectFirmwareUpdate(string directoryName, SearchOption searchOption)
-		{
-			// Firmware lookups require the device to be online as well as initialized. No claim is
-			// checked.
-			this.CheckInitialized();
-			this.CheckOnline();
-			return this.SO.CollectFirmwareUpdate(directoryName, searchOption);
-		}
-
-		/// <summary>
-		/// Checks for firmware updates in binary firmware-files in the given directory.
-		/// </summary>
-		/// <param name="directory">Directory containing files.</param>
-		/// <returns>Collection of updatable firmwares.</returns>
-		public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory)
-		{
-			this.CheckInitialized();
-			this.CheckOnline();
-			return this.SO.CheckFirmwareUpdate(directory);
-		}
-
-		/// <summary>
-		/// Checks for firmware updates in binary firmware-files in the given directory.
-		/// </summary>
-		/// <param name="directory">Directory containing files.</param>
-		/// <param name="searchOption">Flag to specify if all subdirectries also should be searched</param>
-		/// <returns>Collection of updatable firmwares.</returns>
-		public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory, SearchOption searchOption)
-		{
-			this.CheckInitialized();
-			this.CheckOnline();
-			return this.SO.CheckFirmwareUpdate(directory, searchOption);
-		}
-
-        /// <summary>
-        /// Checks for firmware updates in binary firmware-files in the given directory.
-        /// </summary>
-        /// <param name="directory">Directory containing files.</param>
-        /// <param name="searchOption">Flag to specify if all subdirectries also should be searched</param>
-        /// <param name="useDirectoryVersion">Flag to specify if version shall be taken from path</param>
-        /// <returns>Collection of updatable firmwares.</returns>
-        public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory, SearchOption searchOption,
-                                                              bool useDirectoryVersion)
+        /// <returns>
+        /// <c>true</c> if this device is connected using a wireless channel; <c>false</c>
+        /// otherwise.
+        /// </returns>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        public bool IsWirelessConnection()
         {
-            this.CheckInitialized();
-            this.CheckOnline();
-            return this.SO.CheckFirmwareUpdate(directory, searchOption, useDirectoryVersion);
+            CheckInitialized();
+            return SO.IsWirelessConnection();
+        }
+
+
+        /// <summary>
+        /// Retrieves the device's serial number.
+        /// </summary>
+        /// <returns>
+        /// Serial number of the device's firmware.
+        /// </returns>
+        /// <exception cref="DeviceException" />
+        public string DeviceSerialNumber
+        {
+            get
+            {
+                CheckInitialized();
+                return SO.DeviceSerialNumber;
+            }
         }
 
         /// <summary>
-        /// Updates the firmware of this device with the given <see cref="FirmwareUpdate" />.
+        /// Retrieves the device's serial number.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="firmwareUpdate">An updatable firmware object.</param>
+        /// <returns>
+        /// Serial number of the device's firmware.
+        /// </returns>
+        /// <exception cref="DeviceException" />
+        public string DeviceId
+        {
+            get
+            {
+                CheckInitialized();
+                return SO.DeviceId;
+            }
+        }
+        #endregion IThermoHead Member
+
+        #region IUpdatable Member
+
+        /// <summary>
+        /// Creates a file name filter in order to find individual BLL4 device firmware files for
+        /// this and sub devices.
+        /// </summary>
+        /// <exception cref="DeviceException" />
+        public FileFilterCollection CreateFirmwareFileNameFilter()
+        {
+            CheckInitialized();
+
+            return SO.CreateFirmwareFileNameFilter();
+        }
+
+
+        /// <summary>
+        /// Checks whether the given file name has the correct format or not.
+        /// </summary>
+        /// <param name="fileName">
+        /// File name to be checked.
+        /// </param>
+        /// <exception cref="DeviceException" />
+        public bool IsFirmwareFileNameCorrect(string fileName)
+        {
+            CheckInitialized();
+
+            return SO.IsFirmwareFileNameCorrect(fileName);
+        }
+
+
+        /// <summary>
+        /// Determines whether a firmware file with the specified file name can be handled by this
+        /// device or not.
+        /// </summary>
+        /// <param name="fileName">
+        /// File name to be checked.
+        /// </param>
+        /// <returns>
+        /// <c>true</c> if the firmware file can be handled; <c>false</c> otherwise.
+        /// </returns>
+        /// <exception cref="DeviceException" />
+        public bool CanHandleFirmwareFile(string fileName)
+        {
+            CheckInitialized();
+
+            return SO.CanHandleFirmwareFile(fileName);
+        }
+
+        /// <summary>
+        /// Collects all available firmware updates for the main and sub modules located in the 
+        /// given directory, including sub directories.
+        /// </summary>
+        /// <param name="directoryName">Directory to be examined.</param>
+        /// <param name="searchOption">determins the search depth for the directory search.</param>
+        /// <returns>A collection of available firmware updates.</returns>
+        /// <exception cref="DeviceException" />
+        public Collection<FirmwareUpdate> CollectFirmwareUpdate(string directoryName,
+            SearchOption searchOption)
+        {
+            // Collecting updates needs the device to be online, not just initialized, because the
+            // result depends on the versions the device is currently running.
+            CheckInitialized();
+            CheckOnline();
+
+            return SO.CollectFirmwareUpdate(directoryName, searchOption);
+        }
+
+        /// <summary>
+        /// Checks for available firmware updates for the main device and all sub devices.
+        /// </summary>
+        /// <exception cref="DeviceException" />
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory)
+        {
+            CheckInitialized();
+            CheckOnline();
+
+            return SO.CheckFirmwareUpdate(directory);
+        }
+
+        /// <summary>
+        /// Checks for available firmware updates for the main device and all sub devices.
+        /// </summary>
+        /// <exception cref="DeviceException" />
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(
+            string directory, SearchOption searchOption)
+        {
+            CheckInitialized();
+            CheckOnline();
+
+            return SO.CheckFirmwareUpdate(directory, searchOption);
+        }
+
+        /// <summary>
+        /// Checks for available firmware updates for the main device and all sub devices.
+        /// </summary>
+        /// <exception cref="DeviceException" />
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(
+            string directory, SearchOption searchOption, bool useDirectoryVersion)
+        {
+            CheckInitialized();
+            CheckOnline();
+
+            return SO.CheckFirmwareUpdate(directory, searchOption, useDirectoryVersion);
+        }
+
+
+        /// <summary>
+        /// Updates the main or sub device firmware as specified using the required firmware update,
+        /// possibly depending on the available version.
+        /// </summary>
+        /// <param name="firmwareUpdate">
+        /// Description of the firmware update to be performed.
+        /// </param>
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void UpdateFirmware(FirmwareUpdate firmwareUpdate)
         {
-            // Writing firmware requires a claim, unlike the Check and Collect lookups, which need
-            // an initialized, online device.
-            this.CheckClaimed();
-            this.SO.UpdateFirmware(firmwareUpdate);
+            CheckClaimed();
+
+            SO.UpdateFirmware(firmwareUpdate);
         }
 
         /// <summary>
-        /// Updates the firmware of this device using a file on disk
+        /// Updates the device firmware using the given file name (may include sub modules).
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="fileName">Name of the file containing the new firmware binary</param>
+        /// <param name="fileName">
+        /// Name of the file containing the firmware update.
+        /// </param>
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void UpdateFirmware(string fileName)
         {
-            this.CheckClaimed();
-            // No file or name checks are made here. IsFirmwareFileNameCorrect and
-            // CanHandleFirmwareFile are separate calls the caller makes beforehand.
-            this.SO.UpdateFirmware(fileName);
+            CheckClaimed();
+
+            SO.UpdateFirmware(fileName);
         }
 
         /// <summary>
-        /// Updates the firmware on the prterel from a file
+        /// Updates a sub device firmware using the given file name.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        /// <param name="fileName">Name of the file of the firmware file on hard disk</param>
-        /// <param name="subDeviceId">ID of subdevice to be updated</param>
+        /// <param name="fileName">Name of the file containing the firmware update.</param>
+        /// <param name="subDeviceId">Sub device ID of the modlue to be updated.</param>
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void UpdateFirmware(string fileName, int subDeviceId)
         {
-            this.CheckClaimed();
-            // The subDeviceId is forwarded unchecked. Its meaning is defined by the service
-            // object.
-            this.SO.UpdateFirmware(fileName, subDeviceId);
-        }
+            CheckClaimed();
 
-		protected override void OnNotifySent(NotifySentEventArgs args)
-		{
-			// Base handling always runs first. Only download notifications are turned into
-			// FirmwareUpdateChanged.
-			base.OnNotifySent(args);
-			if ( args is DownloadNotifyEventArgs )
-			{
-				var downloadArgs = (DownloadNotifyEventArgs)args;
-                // The download state is converted by numeric value, so both enums must keep
-                // matching values. A value with no counterpart becomes an undefined State without
-                // any exception.
-                var state = (FirmwareUpdateChangedEventArgs.State)downloadArgs.DownloadState;
-				// The percentage is passed on unchanged.
-				double percentage = downloadArgs.StatePercentage;
-				var ea = new FirmwareUpdateChangedEventArgs(state, percentage);
-				// Raised through EventsHelper.Fire rather than invoked directly, unlike the data
-				// carrier events.
-				EventsHelper.Fire(FirmwareUpdateChanged, this, ea);
-			}
-		}
+            SO.UpdateFirmware(fileName, subDeviceId);
+        }
+        #endregion IUpdatable Member
+
+        #region ClientDevice overrides
+        protected override void OnNotifySent(NotifySentEventArgs args)
+        {
+            base.OnNotifySent(args);
+        }
+        #endregion ClientDevice overrides
+
+        #region IThermoPrinter Member
 
         /// <summary>
-        /// Returns the current warmup state as a percentage value (0-100)
+        /// Retrieves the warmup state of this printer device.
         /// </summary>
-        /// <returns>Warmup state in %</returns>
-        /// <remarks>This functionality is optional. Some older ticket printers do not support this functionality.</remarks>
+        /// <exception cref="TicketPrinterException" />
         public int WarmUpState
         {
             get
             {
-                // Initialization suffices here, so the warm-up state can be polled without
-                // claiming the device.
-                this.CheckInitialized();
-                return this.SO.WarmUpState;
-             }
+                CheckInitialized();
+
+                return SO.WarmUpState;
+            }
         }
 
         /// <summary>
-        /// Returns the current warmup state 
+        /// Determines whether the warmup function is enabled or disabled.
         /// </summary>
-        /// <returns>Warmup state</returns>
+        /// <returns>
+        /// <c>true</c> if the warmup function is enabled; otherwise <c>false</c>.
+        /// </returns>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public bool IsWarmUpEnabled()
         {
-            this.CheckInitialized();
-            return this.SO.IsWarmUpEnabled();
+            CheckInitialized();
+
+            return SO.IsWarmUpEnabled();
         }
-        
+
         /// <summary>
-        /// Sets the current warmup state 
+        /// Sets the warmup function to be enabled or disabled.
         /// </summary>
-        /// <returns>Warmup state</returns>
+        /// <param name="enable">
+        /// <c>true</c> to enable the warmup function; otherwise <c>false</c>.
+        /// </param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void SetWarmUpEnabled(bool enable)
         {
-            // As with reading the state, only initialization is checked before the enable flag is
-            // set.
-            this.CheckInitialized();
-            this.SO.SetWarmUpEnabled(enable);
+            CheckInitialized();
+
+            SO.SetWarmUpEnabled(enable);
         }
 
-        /// <remarks>
-        /// Device must be claimed, before calling this method.
-        /// The ISO/DD 7810 standard doesn't prescribe a certain size for both panels. This
-        /// variable is based on the C-size defined for credit cards. On this base the print
-        /// and read/write areas can adjustable.        
-        /// </remarks>
+        /// <summary>
+        /// Retrieves the inactivity time in milliseconds while the device shuts down for
+        /// pre-heat capability.
+        /// </summary>
+        /// <returns>preheat timeout in milliseconds; 0 = preheat function is deactivated.</returns>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public int GetPreheatTimeout()
+        {
+            CheckInitialized();
+
+            return SO.GetPreheatTimeout();
+        }
+
+        /// <summary>
+        /// Sets the inactivity time after which the device shuts down for pre-heat capability.
+        /// </summary>
+        /// <param name="timeout">
+        /// Preheat timeout in milliseconds; 0 = preheat function is deactivated.
+        /// </param>
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        /// <exception cref="ArgumentOutOfRangeException" />
+        public void SetPreheatTimeout(int timeout)
+        {
+            CheckInitialized();
+
+            SO.SetPreheatTimeout(timeout);
+        }
+        #endregion IThermoPrinter Member
+
+        #region ITicketProducer Member
+
+        /// <summary>
+        /// Initializes the ticket production using the given parameter list.
+        /// May cancel an ongoing ticket production operation.
+        /// </summary>
+        /// <param name="prodParamsList">
+        /// List of parameters describing the production process to be performed.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public void InitializeTicketProduction(params ProductionParamsBase[] prodParamsList)
         {
-            // The params array may be empty. It is forwarded exactly as given.
-            this.CheckClaimed();
-            this.SO.InitializeTicketProduction(prodParamsList);
+            CheckClaimed();
+
+            SO.InitializeTicketProduction(prodParamsList);
         }
 
         /// <summary>
-        /// Immediate ticket production
+        /// Runs the ticket production operation immediately.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="TicketPositionerException" />
+        /// <exception cref="TicketPrinterException" />
+        /// <exception cref="TicketEraserException" />
+        /// <exception cref="DataCarrierReaderException" />
+        /// <exception cref="DataCarrierWriterException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentException" />
         public void ProduceNow()
         {
-            this.CheckClaimed();
-            this.SO.ProduceNow();
+            CheckClaimed();
+
+            SO.ProduceNow();
         }
 
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <summary>
+        /// Finalizes the ticket production if all operations are done. 
+        /// Resets any pending operation and the 'Quantity' value.
+        /// </summary>  
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <remarks>
+        /// This function must be called after a ticket production operation 
+        /// even if the function <c>ProduceNow()</c> has been successfully called.
+        /// <para />
+        /// Thus, the main SW can retrieve the after operation results.
+        /// </remarks>
         public void FinalizeTicketProduction()
         {
-            // Checked with CheckClaimedOnly rather than CheckClaimed, unlike the initialize and
-            // produce steps.
-            this.CheckClaimedOnly();
-            this.SO.FinalizeTicketProduction();
+            // Only claiming is checked, so pending results can still be collected and reset after
+            // the device has gone offline or failed.
+            CheckClaimedOnly(); // function can be called 
+            //independent of the device availability state!
+
+            SO.FinalizeTicketProduction();
         }
+        #endregion ITicketProducer Member
+
+        #region IRFIDReader Member
 
         /// <summary>
-        /// Clears the complete permission table
+        /// Clears the permission table of this device.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" /> 
+        /// <exception cref="InvalidOperationException" />
         public void ClearPermissionTable()
         {
-            this.CheckClaimed(); 
-        	this.SO.ClearPermissionTable(); 
+            CheckClaimed();
+
+            SO.ClearPermissionTable();
         }
-        
+
+
         /// <summary>
-        /// Sets the permission table (for switching layers)
+        /// Sets the permission information stored in the given permission table
+        /// at this device without applying them to the device hardware.
         /// </summary>
-        /// <param name="table">Table with permissions for switching layers</param>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="table">
+        /// Permission table to be downloaded to the RFID reader device object.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void SetPermissionTable(Bll4PermissionTable table)
         {
-            this.CheckClaimed(); 
-            this.SO.SetPermissionTable(table); 
+            CheckClaimed();
+
+            SO.SetPermissionTable(table);
         }
-        
+
         /// <summary>
-        /// Sends the permission table to the reader and stores the table inside the reader flash
+        /// Applies a given permission table to the device object and download its
+        /// specified parameters to the device hardware.
         /// </summary>
-        /// <param name="table">Table with permissions for switching layers</param>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="table">
+        /// Permission table to be applied and to be downloaded to the RFID reader device.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void ApplyPermissionTable(Bll4PermissionTable table)
         {
-            this.CheckClaimed(); 
-        	this.SO.ApplyPermissionTable(table); 
+            CheckClaimed();
+
+            SO.ApplyPermissionTable(table);
         }
 
+
         /// <summary>
-        /// Clears all chip codes
+        /// Clears the list of chip IDs at this device without applying these changes
+        /// to the device hardware. The hardware configuration remains unchanged until
+        /// the next download.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void ClearChipIds()
         {
-            this.CheckClaimed(); 
-            this.SO.ClearChipIds(); 
-        }
-        
-        /// <summary>
-        /// Adds further chip codes
-        /// </summary>
-        /// <param name="chipIds">Chip codes to add</param>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public void SetChipIds(params Int32[] chipIds)
-        {
-            // Because of params, SetChipIds() with no arguments is legal and forwards an empty
-            // array.
-            this.CheckClaimed(); 
-            this.SO.SetChipIds(chipIds); 
+            CheckClaimed();
+
+            SO.ClearChipIds();
         }
 
         /// <summary>
-        /// Stores the chip code list inside the reader flash
+        /// Sets a list of chip IDs which will be accepted by this device without applying
+        /// these changes to the device hardware. The hardware configuration remains
+        /// unchanged until the next download.
         /// </summary>
-        /// <param name="chipIds">Chip codes to store</param>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public void ApplyChipIds(params Int32[] chipIds)
+        /// <param name="chipIds">
+        /// List of chip IDs to be set.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
+        public void SetChipIds(params int[] chipIds)
         {
-            this.CheckClaimed(); 
-            // Same params behaviour as SetChipIds: an empty call forwards an empty array.
-            this.SO.ApplyChipIds(chipIds); 
+            CheckClaimed();
+
+            SO.SetChipIds(chipIds);
         }
 
         /// <summary>
-        /// Reads configuration records
+        /// Applies a list of chip IDs to the device object
+        /// and download the specified chip IDs to the device hardware.
         /// </summary>
-        /// <returns>Configuration records</returns>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="chipIds">
+        /// List of chip IDs to be applied and to be downloaded to this device.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
+        public void ApplyChipIds(params int[] chipIds)
+        {
+            CheckClaimed();
+
+            SO.ApplyChipIds(chipIds);
+        }
+
+
+        /// <summary>
+        /// Gets the current configuration of this device.
+        /// </summary>
+        /// <returns>
+        /// List of <see cref="Bll4ConfigRecord"/> representing the current configuration.
+        /// </returns>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public List<Bll4ConfigRecord> GetConfigRecords()
         {
-            this.CheckClaimed(); 
-            return this.SO.GetConfigRecords(); 
+            CheckClaimed();
+
+            return SO.GetConfigRecords();
         }
- 
+
         /// <summary>
-        /// Writes configuration records
+        /// Sets the configuration of this device.
         /// </summary>
-        /// <param name="configRecords">Configuration records</param>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="configRecords">
+        /// Configuration parameters as list of <see cref="Bll4ConfigRecord"/> to be set.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        /// <see cref="GetConfigRecords()"/>
         public void SetConfigRecords(List<Bll4ConfigRecord> configRecords)
         {
-            this.CheckClaimed(); 
-            this.SO.SetConfigRecords(configRecords); 
+            CheckClaimed();
+
+            SO.SetConfigRecords(configRecords);
         }
- 
+
         /// <summary>
-        /// Clears configuration records
+        /// Clears the configuration of this device.
         /// </summary>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void ClearConfigRecords()
         {
-            this.CheckClaimed(); 
-            this.SO.ClearConfigRecords(); 
+            CheckClaimed();
+
+            SO.ClearConfigRecords();
+        }
+        #endregion IRFIDReader Member
+
+        #region Custom implementation
+
+        /// <summary>
+        /// Gets the ID of this device.
+        /// </summary>        
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public uint GetId()
+        {
+            CheckInitialized();
+
+            return SO.GetId();
         }
 
 
-		/// <summary>
-		/// Returns the Bootloader hardware id
-		/// </summary>
-		public uint GetId()
-		{
-			// Only initialization is checked, so the id can be read without claiming the device.
-			this.CheckInitialized();
-			return this.SO.GetId();
-		}
-
         /// <summary>
-        /// Executes the given ISO command
+        /// Sends a Iso command to configure or control the device.
         /// </summary>
-        /// <param name="isoCommand">Command to execute</param>
-        /// <returns>Response of the command</returns>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="isoCommand">
+        /// The Iso command to send.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
         public byte[] SendIsoCommand(byte[] isoCommand)
         {
-            this.CheckClaimed(); 
-            // The command bytes go to the service object unchanged, and its response is returned
-            // as is.
-            return this.SO.SendIsoCommand(isoCommand); 
+            CheckClaimed();
+
+            return SO.SendIsoCommand(isoCommand);
         }
-        
+
+        // Note: Next functions (which are currently just named "Read" functions) are the actual
+        // read methods which execute the physical Read and establish the Read communication,
+        // but the recent names also have not to be mixed with the abstract ParData area read
+        // functions (which are needed e.g. for formatting layers after Reader chip hardware
+        // opening).
+
         /// <summary>
-        /// Reads the transaction counter from the card inside the electrical contacts
-        /// Selects the Public Directory
+        /// Reads the transaction counter of a physical card on an antenna.
         /// </summary>
-        /// <param name="antenna">Electrical contacts or contactless antenna</param>
-        /// <returns>Transaction counter</returns>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="antenna">
+        /// Read unit (antenna) to read the data from. The antenna must be present on the device.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public Bll4.TransactionCounter ReadTransactionCounter(Bll4.ReadUnit antenna)
         {
-            this.CheckClaimed(); 
-            return this.SO.ReadTransactionCounter(antenna); 
+            CheckClaimed();
+
+            return SO.ReadTransactionCounter(antenna);
         }
-        
+
         /// <summary>
-        /// Reads the card reference number (STL layer) from the card inside the electrical contacts
-        /// Selects the Public Directory
+        /// Reads the on-line ID from a Calypso or Mifare card.
         /// </summary>
-        /// <param name="antenna">Electrical contacts or contactless antenna</param>
-        /// <param name="options">Read options: Which STL layer shall be read</param>
-        /// <returns>Card reference number</returns>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="antenna">
+        /// Read unit (antenna) to read the data from. The antenna must be present on the device.
+        /// </param>
+        /// <param name="options">
+        /// Read options combination
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public Bll4.OnlineId ReadOnlineId(Bll4.ReadUnit antenna, Bll4.OnlineIdReadFlags options)
         {
-            this.CheckClaimed(); 
-            return this.SO.ReadOnlineId(antenna, options); 
+            CheckClaimed();
+
+            return SO.ReadOnlineId(antenna, options);
         }
-        
+
+
         /// <summary>
-        /// Reads the BLL4 directory of the card
-        /// If a card is inside the electrical contacts and one inside the contactless area, 
-        /// the contactless need to be selected and the electrical contacts are ignored
-        /// In that case the data of the other card are read
+        /// Reads the physical card data from a read unit (antenna).
         /// </summary>
-        /// <param name="antenna">Which antenna shall be read, usallay ReadUnit.RWD</param>
-        /// <param name="options">Options: Which transaction counter/ online id shall be read</param>
-        /// <returns>Directory</returns>
-        /// <remarks>This function is not supported by reader or card operating in legacy mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="antenna">
+        /// Read unit (antenna) to read the data from. The antenna must be present on the device.
+        /// </param>
+        /// <param name="options">
+        /// Combination of options triggering the BLL4 read operation. All set options will be
+        /// handled and retrieved with the BLL4 pass phrase respectively. For example
+        /// if ReadFlags.SerialNumber is chosen, the BLL4 serial number will be determined, but
+        /// the data will not be read. All necessary information to read the data is provided also.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public PhysicalCardDataCollection ReadCardData(Bll4.ReadUnit antenna, Bll4.ReadFlags options)
         {
-            this.CheckClaimed(); 
-            return this.SO.ReadCardData(antenna, options); 
+            CheckClaimed();
+
+            return SO.ReadCardData(antenna, options);
         }
 
         /// <summary>
-        /// Reads the schlieren information from the card inside the electrical contacts AND the one inside the contactless area
-        /// If only one card is placed, omit the other
-        /// /// </summary>
-        /// <param name="cardDatas">Card per Antenna Map. Reader in electrical contacts also Motion/RDT modules</param>
-        /// <returns>Card data per antenna</returns>
-        /// <remarks>This function is not supported by reader or card operating in legacy mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public PhysicalCardDataCollection ReadCardData(
-  			PhysicalCardDataCollection cardDatas)
-        {
-            this.CheckClaimed(); 
-        	return this.SO.ReadCardData(cardDatas); 
-        }
-
-        /// <summary>
-        /// Reads the card free space directory
+        /// Reads the complete Bll4 data from the data carriers according to the given card data.
+        /// All card data have to belong to the same chip ID and Serial number.
         /// </summary>
-        /// <param name="chipId">This chip id needs to stand inside the directory</param>
-        /// <param name="serialNumber">This serial number needs to stand inside the directory</param>
-        /// <param name="readUnit">Where the card sits: Electrical contacts or contactless area (RFID)</param>
-        /// <returns>Card free space directory</returns>
-        /// <remarks>This function is only supported for legacy card operating mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public Bll4.FreeSpaceDirectory ReadFreeSpaceDirectory(uint chipId, 
-            ulong serialNumber, Bll4.ReadUnit readUnit)
+        /// <param name="cardDatas">
+        /// A collection of <c>PhysicalCardData</c> which have to belong to the same chip ID and Serial number.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
+        public PhysicalCardDataCollection ReadCardData(PhysicalCardDataCollection cardDatas)
         {
-            this.CheckClaimed(); 
-            // In legacy free-space mode, the directory read here is the one later passed to
-            // ReadFreeSpaceLayer, WriteLayer, CreateLayer and DeleteLayer.
-            return this.SO.ReadFreeSpaceDirectory(chipId, serialNumber, readUnit); 
+            CheckClaimed();
+
+            return SO.ReadCardData(cardDatas);
+        }
+        /// <summary>
+        /// Reads a free space directory of the Bll4 chip of the system or of a specified application area.
+        /// </summary>
+        /// <param name="chipId">
+        /// Chip ID. If '0' is given, no ID checking will be executed.
+        /// </param>
+        /// <param name="serialNumber">
+        /// Serial number.
+        /// </param>
+        /// <param name="readUnit">
+        /// Read unit (antenna) to read the data from. The antenna must be present on the device.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
+        public Bll4.FreeSpaceDirectory ReadFreeSpaceDirectory(uint chipId, ulong serialNumber, Bll4.ReadUnit readUnit)
+        {
+            CheckClaimed();
+
+            return SO.ReadFreeSpaceDirectory(chipId, serialNumber, readUnit);
         }
 
+
         /// <summary>
-        /// Reads a free space layer
+        /// Reads a free space layer of the Bll4 chip of the system or of a specified application area.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadFreeSpaceDirectory"/></param>
-        /// <param name="directoryEntry">Information from the directory about the layer to read</param>
-        /// <returns>Free Space Layer</returns>
-        /// <remarks>This function is only supported for legacy card operating mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="directory">
+        /// Directory object to which the layer object shall be read from.
+        /// </param>
+        /// <param name="directoryEntry">
+        /// Directory entry containing the layer location to be read from.
+        /// </param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public Bll4.FreeSpaceLayer ReadFreeSpaceLayer(Bll4.FreeSpaceDirectory directory, Bll4.FreeSpaceDirectoryEntry directoryEntry)
         {
-            this.CheckClaimed(); 
-            // The directory entry must come from the same directory object passed alongside it.
-            return this.SO.ReadFreeSpaceLayer(directory, directoryEntry); 
-        }
-        
-        /// <summary>
-        /// Writes a free space layer
-        /// </summary>
-        /// <param name="directory">Directory <see cref="ReadFreeSpaceDirectory"/></param>
-        /// <param name="directoryFlags">Directory flags, use values from entry or 0 for new entries</param>
-        /// <param name="layerNumber">Number of the layer to write</param>
-        /// <param name="expirationDate">Layer expire date</param>
-        /// <param name="layerData">Free space data (e.g. 4x32 bytes</param>
-        /// <remarks>This function is only supported for legacy card operating mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-       public void WriteLayer(Bll4.FreeSpaceDirectory directory, 
-            byte directoryFlags, int layerNumber, System.Nullable<Date> expirationDate, byte[] layerData)
-       {
-            this.CheckClaimed(); 
-            // A null expiration date is forwarded as null. layerData is passed without a length
-            // check here.
-            this.SO.WriteLayer(directory, directoryFlags, layerNumber, expirationDate, layerData); 
+            CheckClaimed();
+
+            return SO.ReadFreeSpaceLayer(directory, directoryEntry);
         }
 
+
         /// <summary>
-        /// Creates a free space layer <see cref="ReadFreeSpaceDirectory"/>
+        /// Writes the given data (document) to a layer with a specified layer number.
         /// </summary>
-        /// <param name="directory">Directory</param>
-        /// <param name="directoryFlags">Directory flags, use values from entry or 0 for new entries</param>
-        /// <param name="expirationDate">Layer expire date</param>
-        /// <param name="layerData">Free space data (e.g. 4x32 bytes</param>
-        /// <returns>Number of the new layer</returns>
-        /// <remarks>This function is only supported for legacy card operating mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        [SuppressMessage("Microsoft.Naming", "CA1726:UsePreferredTerms", MessageId = "Flags")]
-        public int CreateLayer(Bll4.FreeSpaceDirectory directory, 
-            byte directoryFlags, System.Nullable<Date> expirationDate, byte[] layerData)
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="directoryFlags">
+        /// Flags indicating the application properties.
+        /// </param>
+        /// <param name="layerNumber">
+        /// Layer number to write to.
+        /// </param>
+        /// <param name="expirationDate"> Expiration date of the application.
+        /// </param>
+        /// <param name="layerData">Data to be written to the card.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public void WriteLayer(Bll4.FreeSpaceDirectory directory, byte directoryFlags, int layerNumber, Date? expirationDate, byte[] layerData)
         {
-            this.CheckClaimed(); 
-            // Returns the number of the layer the service object created.
-            return this.SO.CreateLayer(directory, directoryFlags, expirationDate, layerData); 
+            CheckClaimed();
+
+            SO.WriteLayer(directory, directoryFlags, layerNumber, expirationDate, layerData);
         }
 
         /// <summary>
-        /// Deletes a free space layer
+        /// Creates a new layer which will be created after the last (or only layer) of the application with the
+        /// given values.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadFreeSpaceDirectory"/></param>
-        /// <param name="layerNumber">Number of the layer to delete</param>
-        /// <remarks>This function is only supported for legacy card operating mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="directory">
+        /// free space directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="directoryFlags">
+        /// Flags indicating the application properties.
+        /// </param>
+        /// <param name="expirationDate"> 
+        /// Expiration date of the application.
+        /// </param>
+        /// <param name="layerData">
+        /// Data to be written to the card.
+        /// </param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public int CreateLayer(Bll4.FreeSpaceDirectory directory, byte directoryFlags, Date? expirationDate, byte[] layerData)
+        {
+            CheckClaimed();
+            return SO.CreateLayer(directory, directoryFlags, expirationDate, layerData);
+        }
+
+        /// <summary>
+        /// Deletes the layer with the specified layer number in this free space directory.
+        /// </summary>
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="layerNumber">
+        /// Layer number to be deleted.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="InvalidOperationException" />
         public void DeleteLayer(Bll4.FreeSpaceDirectory directory, int layerNumber)
         {
-            this.CheckClaimed(); 
-            this.SO.DeleteLayer(directory, layerNumber); 
+            CheckClaimed();
+
+            SO.DeleteLayer(directory, layerNumber);
         }
 
         /// <summary>
-        /// Reads the card directory
-        /// If a card is inside the electrical contacts and one inside the contactless area, 
-        /// the contactless need to be selected and the electrical contacts are ignored
-        /// In that case the data of the other card are read
+        /// Reads the directory from the MIFARE&#174; chip of a physical smart card in a single operation.
+        /// This directory contains the directory entries. Every entry points to an application
+        /// resp. a carrier area between different applications which doesn't need to begin on a
+        /// layer boundary.
         /// </summary>
-        /// <param name="antenna">Which antenna shall be read, usallay ReadUnit.RWD</param>
-        /// <returns>Directory</returns>
-        /// <remarks>This function is only supported for legacy multiapplication mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="antenna">
+        /// Read unit (antenna) to read the data from. The antenna must be present on the device.
+        /// </param>
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="InvalidOperationException" />
         public Bll4.Directory ReadDirectory(Bll4.ReadUnit antenna)
         {
-            this.CheckClaimed(); 
-            // The overloads of WriteLayer, CreateLayer and DeleteLayer are selected by directory
-            // type. A Bll4.Directory from here takes the multi-application path, while a
-            // FreeSpaceDirectory takes the legacy free-space path.
-            return this.SO.ReadDirectory(antenna); 
+            CheckClaimed();
+
+            return SO.ReadDirectory(antenna);
         }
 
         /// <summary>
-        /// Reads a card layer
+        /// Reads a layer of a physical card in a single operation.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadDirectory"/></param>
-        /// <param name="layerNumber">Number of the layer to read</param>
-        /// <returns>Layer</returns>
-        /// <remarks>This function is only supported for legacy multiactivity mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="layerNumber">
+        /// Layer number to be read.
+        /// </param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public Bll4.Layer ReadLayer(Bll4.Directory directory, int layerNumber)
         {
-            this.CheckClaimed(); 
-            return this.SO.ReadLayer(directory, layerNumber); 
+            CheckClaimed();
+
+            return SO.ReadLayer(directory, layerNumber);
         }
 
         /// <summary>
-        /// Writes a card layer
+        /// Writes the given data (document) to a layer with a specified layer number. The layer
+        /// has to be created before with CreateLayer() function.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadDirectory"/></param>
-        /// <param name="layerNumber">Number of the layer to write</param>
-        /// <param name="applicationNumber">Application number</param>
-        /// <param name="companyNumber">Company number</param>
-        /// <param name="layerData">Data of the layer</param>
-        /// <param name="writeFlags">Flags specifying how to write the layer</param>
-        /// <remarks>This function is only supported for legacy multiapplication mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public void WriteLayer(Bll4.Directory directory, int layerNumber, int applicationNumber, 
-            int companyNumber, Bll4.LayerData layerData, Bll4.WriteFlags writeFlags)                
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="layerNumber">Layer number to write to.</param>
+        /// <param name="applicationNumber">Identification number of the card owner.</param>
+        /// <param name="companyNumber">Identification number of the card issuer.</param>
+        /// <param name="layerData">Data to be written to the card.</param>
+        /// <param name="writeFlags">Flags which determines the write method.</param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public void WriteLayer(Bll4.Directory directory, int layerNumber, int applicationNumber, int companyNumber, Bll4.LayerData layerData, Bll4.WriteFlags writeFlags)
         {
-            this.CheckClaimed(); 
-            // The writeFlags are forwarded unchanged. Their effect is defined by the service
-            // object.
-            this.SO.WriteLayer(directory, layerNumber, applicationNumber, companyNumber, layerData, writeFlags); 
+            CheckClaimed();
+
+            SO.WriteLayer(directory, layerNumber, applicationNumber, companyNumber, layerData, writeFlags);
         }
 
         /// <summary>
-        /// Creates a card layer
+        /// Creates a new layer which will be created after the last (or only layer) of the application with the
+        /// given values.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadDirectory"/></param>
-        /// <param name="applicationNumber">Application number</param>
-        /// <param name="companyNumber">Company number</param>
-        /// <param name="layerData">Data of the layer</param>
-        /// <param name="writeFlags">Flags specifying how to create the layer</param>
-        /// <returns>Number of the new layer</returns>
-        /// <remarks>This function is only supported for legacy multiapplication mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
-        public int CreateLayer(Bll4.Directory directory, int applicationNumber, int companyNumber, 
-            Bll4.LayerData layerData, Bll4.WriteFlags writeFlags)
+        /// <param name="directory">
+        /// directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="applicationNumber">Identification number of the card owner.</param>
+        /// <param name="companyNumber">Identification number of the card issuer.</param>
+        /// <param name="layerData">Data to be written to the card.</param>
+        /// <param name="writeFlags">Flags which determines the write method.</param>
+        /// <returns>The number of the created layer.</returns>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public int CreateLayer(Bll4.Directory directory, int applicationNumber, int companyNumber, Bll4.LayerData layerData, Bll4.WriteFlags writeFlags)
         {
-            this.CheckClaimed(); 
-            return this.SO.CreateLayer(directory, applicationNumber, companyNumber, layerData, writeFlags); 
+            CheckClaimed();
+
+            return SO.CreateLayer(directory, applicationNumber, companyNumber, layerData, writeFlags);
         }
-        
+
         /// <summary>
-        /// Deletes a card layer
+        /// Deletes the layer with the specified layer number in this directory.
         /// </summary>
-        /// <param name="directory">Directory <see cref="ReadDirectory"/></param>
-        /// <param name="layerNumber">Number of the layer to delete</param>
-        /// <remarks>This function is only supported for legacy multiapplication mode.</remarks>
-        /// <remarks>Device must be claimed, before calling this method.</remarks>
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="layerNumber">Layer number to be deleted.</param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
         public void DeleteLayer(Bll4.Directory directory, int layerNumber)
         {
-            this.CheckClaimed(); 
-            this.SO.DeleteLayer(directory, layerNumber); 
+            CheckClaimed();
+
+            SO.DeleteLayer(directory, layerNumber);
         }
-	}
+
+        /// <summary>
+        /// Reserves a chip memory area of a given size into which the layer can grow.
+        /// </summary>
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="fixDataBitsCount">New bit count of fixed data area.</param>
+        /// <param name="varDataBitsCount">New bit count of variable data area.</param>
+        /// <param name="writeFlags">Flags which determines the write method.</param>
+        /// <returns>The new size of the reserved area in bits or 0 if it failed.</returns>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentOutOfRangeException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public int ReserveLayer(Bll4.Directory directory, int fixDataBitsCount, int varDataBitsCount, Bll4.WriteFlags writeFlags)
+        {
+            // The server object returns the new reserved size in bits, or 0 if the reservation
+            // failed.
+            CheckClaimed();
+
+            return SO.ReserveLayer(directory, fixDataBitsCount, varDataBitsCount, writeFlags);
+        }
+
+        /// <summary>
+        /// Cancels an existing layer reservation.
+        /// </summary>
+        /// <param name="directory">
+        /// Directory object to which the physical card data object belongs
+        /// and which shall be written to.
+        /// This directory object must have been read prior that function call.
+        /// </param>
+        /// <param name="layerNumber">The layer number to cancel the reservation for.</param>
+        /// <exception cref="ArgumentNullException" />
+        /// <exception cref="ArgumentException" />
+        /// <exception cref="TicketProducerException" />
+        /// <exception cref="DeviceException" />
+        /// <exception cref="InvalidOperationException" />
+        public void CancelLayerReservation(Bll4.Directory directory, int layerNumber)
+        {
+            CheckClaimed();
+
+            SO.CancelLayerReservation(directory, layerNumber);
+        }
+
+        #endregion Custom implementation
+    }
 }

@@ -1,16 +1,26 @@
-using System;
-using System.Diagnostics.CodeAnalysis;
-
 namespace TorvoZo.Oss.Devices
 {
-  public enum PaperType
-  {
     /// <summary>
-    /// None is zero, so an unset value means no paper type.
+    /// Defines valid types of paper.
     /// </summary>
-    None = 0,
-    Single,
-    Leporello,
-    Endless
-  }
+    public enum PaperType
+    {
+        /// <summary>
+        /// Zero is the default, so an unset paper type reads as None.
+        /// </summary>
+        None = 0,
+
+        Single = 1,
+
+        /// <summary>
+        /// Accordion fold is used with chip tickets.
+        /// </summary>
+        Leporello = 2,
+
+        /// <summary>
+        /// Endless pairs with TicketPosition.EndlessPaper.
+        /// </summary>
+        Endless = 3,
+        Paper = 4,
+    }
 }

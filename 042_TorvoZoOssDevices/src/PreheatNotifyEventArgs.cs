@@ -1,28 +1,34 @@
+using TorvoZo.Oss.DataCarriers;
+
 namespace TorvoZo.Oss.Devices
 {
+    /// <summary>
+    /// Preheat progress. PercentageDone is passed through unchanged, with no scaling or clamping.
+    /// </summary>
     public class PreheatNotifyEventArgs : NotifySentEventArgs
     {
-        private readonly double _percentageDone;
-
         /// <summary>
-        /// Stored as given with no clamping; this overload leaves source null.
+        /// Source stays null with this constructor.
         /// </summary>
         public PreheatNotifyEventArgs(double percentageDone)
         {
             _percentageDone = percentageDone;
         }
 
-        public PreheatNotifyEventArgs(object source, double percentageDone) : base(source)
+        public PreheatNotifyEventArgs(object source, double percentageDone)
+            : base(source)
         {
             _percentageDone = percentageDone;
         }
 
-        /// <summary>
-        /// Same name as on DownloadNotifyEventArgs, but here it is the raw value.
-        /// </summary>
         public double PercentageDone
         {
-            get { return _percentageDone; }
+            get
+            {
+                return _percentageDone;
+            }
         }
+
+        private readonly double _percentageDone;
     }
 }

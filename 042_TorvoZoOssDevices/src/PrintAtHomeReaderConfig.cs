@@ -1,82 +1,185 @@
-using System.Text;
-using TorvoZo.Communications;
 using System;
+using System.Collections.Generic;
+using TorvoZo.Communications;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Parameterset for <see cref="PrintAtHomeReader">PrintAtHomeReader</see>
-	/// </summary>
-	public class PrintAtHomeReaderConfig : DeviceConfig
-	{
+    /// <summary>
+    /// Represents the device configuration data for a Print@Home reader.
+    /// </summary>
+    public class PrintAtHomeReaderConfig : DeviceConfig
+    {
+        #region Fields
 
+        /// <summary>
+        /// The serial port for communication with an Print@Home reader.
+        /// </summary>
+        private string _portName = "COM1";
 
-		public PrintAtHomeReaderConfig():base("PrintAtHomeReader")
-		{
-			// _portName is already "COM1" here because field initializers run before the
-			// constructor body.
-			CommConfigs = CreateCommunicationConfigs(_portName);
-		}
+        /// <summary>
+        /// Holds the illumination intensity in percent.
+        /// </summary>
+        private int _illuminationIntensityPercent = 85;
 
-		public PrintAtHomeReaderConfig(string name, string description): base(name, description)
-		{
-			CommConfigs = CreateCommunicationConfigs(_portName);
-		}
+        /// <summary>
+        /// Holds the barcode symbologies to decode.
+        /// </summary>
+        private List<Common.Identifications.BarcodeSymbology> _symbologies = new();
+        #endregion
 
-		public override string ToExtendedString()
-		{
-			StringBuilder retVal = new StringBuilder();
+        #region Object Lifecycle
 
-			retVal.Append("DeviceConfig {");
+        /// <summary>
+        /// Initializes a new instance of the PrintAtHomeReaderConfig class 
+        /// with default values.
+        /// </summary>
+        public PrintAtHomeReaderConfig()
+            : base("Print@Home Reader")
+        {
+            // create and add the communication config
+            this.CommConfigs = CreateCommunicationConfigs(_portName);
+            // The constructors add Code128 and PDF417 by default; a caller who does not want them
+            // must remove them after construction.
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code_128);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Unknown);
+        }
 
-			retVal.Append("Type=");
-			retVal.Append(this.GetType().Name);
+        /// <summary>
+        /// Initializes a new instance of the PrintAtHomeReaderConfig class 
+        /// with specific values.
+        /// </summary>
+        /// <param name="name">The name of this configuration. This name is just something to identify the configuration.</param>
+        /// <param name="description">The description  of this Print@Home Reader configuration. This name is just something to identify this configuration.</param>
+        public PrintAtHomeReaderConfig(string name, string description)
+            : base(name, description)
+        {
+            // create and add the communication config
+            this.CommConfigs = CreateCommunicationConfigs(_portName);
+            // Same default symbologies as the parameterless constructor, so both construction
+            // paths start with the same decode list.
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Code_128);
+            Symbologies.Add(Common.Identifications.BarcodeSymbology.Unknown);
+        }
+        #endregion
 
-			retVal.Append("\", ComPort=\"");
-			retVal.Append(this.PortName);
+        #region Public Properties
 
-			retVal.Append("} ");
-			return retVal.ToString();
-		}
+        /// <summary>
+        /// Gets or sets the port name.
+        /// </summary>
+        public string PortName
+        {
+            get { return _portName; }
+            set
+            {
+                // Empty names are rejected along with null, so the stored name always has at least
+                // one character.
+                if (string.IsNullOrEmpty(value))
+                {
+                    throw new ArgumentNullException("value");
+                }
 
+                // save the new port name
+                _portName = value;
 
-		private string _portName = "COM1";
+                // create a new collection and assign it with the communication.config
+                this.CommConfigs = CreateCommunicationConfigs(_portName);
+            }
+        }
 
-		public string PortName
-		{
-			get
-			{
-				return _portName;
-			}
-			set
-			{
-				// Null or empty is rejected. Any other value rebuilds the collection.
-				if (string.IsNullOrEmpty(value)) throw new ArgumentNullException("value");
-				_portName = value;
-				base.CommConfigs = CreateCommunicationConfigs(_portName);
-			}
-		}
+        /// <summary>
+        /// Gets or sets the value of the illumination intensity.
+        /// </summary>
+        public int IlluminationIntensityPercent
+        {
+            get { return _illuminationIntensityPercent; }
+            set
+            {
+                // Inclusive range of 0 to 100, so 0 is allowed; the default is 85.
+                if (value < 0) throw new ArgumentOutOfRangeException("value");
+                if (value > 100) throw new ArgumentOutOfRangeException("value");
+                _illuminationIntensityPercent = value;
+            }
+        }
 
-		private static SerialCommunicationConfig CreateSerialCommunicationConfig(string portName)
-		{
-			// Line settings are fixed at 115200 baud, 8 data bits, no parity, 1 stop bit and
-			// RTS/CTS flow control. Only the port name can be configured.
-			SerialCommunicationConfig config = new SerialCommunicationConfig(portName,
-				EBaudrate.EBr115200,
-				EParity.None,
-				EDataBits.Eight,
-				EStopBits.One,
-				EFlowControl.RtsCts);
-			return config;
-		}
+        /// <summary>
+        /// Gets the collection of barcode symbologies to decode.
+        /// </summary>
+        public List<Common.Identifications.BarcodeSymbology> Symbologies => _symbologies;
 
-		private static CommunicationConfigCollection CreateCommunicationConfigs(string portName)
-		{
-			CommunicationConfigCollection commConfigs = new CommunicationConfigCollection();
-			// The serial config is added first and the reader protocol config after it.
-			commConfigs.Add(CreateSerialCommunicationConfig(portName));
-			commConfigs.Add(new TorvoZoPrintAtHomeReaderProtocolConfig());
-			return commConfigs;
-		}
-	}
+        /// <summary>
+        /// Adds a barcode symbology if it is not contained yet.
+        /// </summary>
+        /// <param name="symbology">The symbology to add.</param>
+        public void AddSymbology(Common.Identifications.BarcodeSymbology symbology) { if (!_symbologies.Contains(symbology)) { _symbologies.Add(symbology); } }
+
+        /// <summary>
+        /// Removes a barcode symbology if it is contained.
+        /// </summary>
+        /// <param name="symbology">The symbology to remove.</param>
+        public void RemoveSymbology(Common.Identifications.BarcodeSymbology symbology) { if (_symbologies.Contains(symbology)) { _symbologies.Remove(symbology); } }
+
+        #endregion
+
+        #region Communication Config Factory
+
+        /// <summary>
+        /// Returns an appropriate or user-specified CommunicationConfig object.
+        /// </summary>
+        private static SerialCommunicationConfig CreateSerialCommunicationConfig(string portName)
+        {
+            // This reader runs at 115200 baud, unlike the 38400 baud used in OposConfig; the port
+            // name is used exactly as given, without upper-casing.
+            return new SerialCommunicationConfig(portName, EBaudrate.Baudrate115200, EParity.NoParity, EDataBits.EightDataBits,
+                EStopBits.OneStopBit, EFlowControl.XonXoffFlowControl);
+        }
+
+        /// <summary>
+        /// Creates a <see cref="CommunicationConfigCollection"/> based on the specified COM port name.
+        /// </summary>
+        /// <param name="portName">Name of the COM port.</param>
+        /// <returns>A configured <see cref="CommunicationConfigCollection"/> instance.</returns>
+        private static CommunicationConfigCollection CreateCommunicationConfigs(string portName)
+        {
+            // The serial config comes first, followed by the reader protocol config layered on top
+            // of it.
+            var commconfigs = new CommunicationConfigCollection
+            {
+                CreateSerialCommunicationConfig(portName),
+                new TorvoZoPrintAtHomeReaderProtocolConfig()
+            };
+
+            return commconfigs;
+        }
+
+        #endregion
+
+        #region ToString
+
+        /// <summary>
+        /// Returns a verbose string representation of this object.
+        /// </summary>
+        /// <returns>A <see cref="String"/> object.</returns>
+        public override string ToExtendedString()
+        {
+            var sb = new System.Text.StringBuilder();
+
+            sb.Append("DeviceConfig {");
+            sb.Append("Type=");
+            sb.Append(GetType().Name);
+            sb.Append("\", ComPort=\"");
+            sb.Append(PortName);
+            sb.Append("\", IlluminationIntensity=\"");
+            sb.Append(IlluminationIntensityPercent);
+            sb.Append("\", Symbologies={");
+            // Each entry is followed by ", ", so the last one keeps a trailing separator; an empty
+            // list gives "{}".
+            foreach (var symbol in Symbologies) sb.Append($"{symbol}, ");
+            sb.Append("} ");
+            sb.Append("} ");
+
+            return sb.ToString();
+        }
+        #endregion
+    }
 }

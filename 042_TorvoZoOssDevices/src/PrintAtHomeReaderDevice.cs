@@ -1,352 +1,407 @@
-using TorvoZo.Oss.Common.Ticketing;
-using TorvoZo.Oss.DataCarriers;
 using System;
-using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using TorvoZo.Communications;
+using TorvoZo.Oss.DataCarriers;
+using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Common.Trace;
+using TraceLevel = System.Diagnostics.TraceLevel;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Client side of the reader. Calls go to the attached PrintAtHomeReaderDeviceSO after a state
-	/// check, and the service object's events are raised again with this device as source.
-	/// </summary>
-	public class PrintAtHomeReaderDevice : ClientDevice, IPrintAtHomeReaderDevice
-	{
-		#region class constructors
+    /// <summary>
+    /// Client-side facade for the print-at-home barcode reader; every operation checks device state
+    /// and then delegates to the attached PrintAtHomeReaderDeviceSO.
+    /// </summary>
+    public class PrintAtHomeReaderDevice : ClientDevice, IPrintAtHomeReaderDevice
+    {
+        public PrintAtHomeReaderDevice()
+        {
+        }
 
-		/// <summary>Initializes a new instance of the <see cref="PrintAtHomeReaderDevice"/> class.</summary>
-		public PrintAtHomeReaderDevice()
-		{
-		}
+        /// <summary>
+        /// A null config is rejected here rather than later, and the device name is taken from it.
+        /// </summary>
+        public PrintAtHomeReaderDevice(PrintAtHomeReaderConfig config)
+        {
+            if (config == null) throw new ArgumentNullException(nameof(config));
 
-		/// <summary>Initializes a new instance of the <see cref="PrintAtHomeReaderDevice"/> class.</summary>
-		/// <param name="config">Configuration of the device.</param>
-		/// <exception cref="System.ArgumentNullException">Parameter <em>config</em> must not be null!</exception>
-		public PrintAtHomeReaderDevice(PrintAtHomeReaderConfig config)
-		{
-			// Name is taken from the configuration, so config must be set before anything else.
-			if (config == null) { throw new System.ArgumentNullException("config"); }
+            this.Configuration = config;
+            this.Name = config.Name;
+        }
 
-			this.Configuration = config;
-			this.Name = config.Name;
-		}
-		/// <summary>Creates the default configuration for the device.</summary>
-		/// <returns>Default configuration.</returns>
-		protected override DeviceConfig CreateDefaultConfig()
-		{
-			return new PrintAtHomeReaderConfig();
-		}
+        protected override DeviceConfig CreateDefaultConfig()
+        {
+            return new PrintAtHomeReaderConfig();
+        }
 
-		/// <summary>Releases the unmanaged resources used by the device and optionally releases the managed resources.</summary>
-		/// <param name="disposing"><b>true</b> to release both managed and unmanaged resources; <b>false</b> to release only unmanaged resources.</param>
-		protected override void Dispose(bool disposing)
-		{
-			try
-			{
-				// Execute only once
-				if (this.Disposed == false)
-				{
-					// Dispose only managed resources (all referenced types) 
-					if (disposing)
-					{
-						// Shutdown runs only on the first explicit dispose. base.Dispose runs in
-						// finally even if Shutdown throws.
-						this.Shutdown();
-					}
-				}
-			}
-			finally
-			{
-				// dispose base
-				base.Dispose(disposing);
-			}
-		}
+        /// <summary>
+        /// Shutdown runs only on explicit disposal and only once; base disposal runs in the finally
+        /// block, so it still happens if Shutdown throws.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (!this.Disposed)
+                {
+                    if (disposing)
+                    {
+                        this.Shutdown();
+                    }
+                }
+            }
+            finally
+            {
+                base.Dispose(disposing);
+            }
+        }
 
-		#endregion
+        /// <summary>
+        /// The communication argument is ignored; the service object is built from the config
+        /// alone.
+        /// </summary>
+        public override DeviceSO CreateServiceObject(Communication comm, DeviceConfig config)
+        {
+            return new PrintAtHomeReaderDeviceSO(config);
+        }
 
-		#region creation of related types
+        /// <summary>
+        /// This cast holds because OnDeviceAttach rejects any service object of another type.
+        /// </summary>
+        private PrintAtHomeReaderDeviceSO SO
+        {
+            get
+            {
+                return (PrintAtHomeReaderDeviceSO)this.DeviceSO;
+            }
+        }
 
-		/// <summary>Creates device specific service object.</summary>
-		/// <param name="comm">Communication used by the service object.</param>
-		/// <param name="config">Configuration of the device.</param>
-		/// <returns>The device service object.</returns>
-		public override DeviceSO CreateServiceObject(TorvoZo.Communications.Communication comm, DeviceConfig config)
-		{
-			// Each call creates a new service object on the given communication.
-			return new PrintAtHomeReaderDeviceSO(comm);
-		}
+        /// <summary>
+        /// Attaching a foreign service object type throws before the base class can store it.
+        /// </summary>
+        protected override void OnDeviceAttach(DeviceSO deviceSO)
+        {
+            if (deviceSO == null) throw new ArgumentNullException("deviceSO");
 
-		/// <summary>Gets the attached device service object.</summary>
-		private PrintAtHomeReaderDeviceSO SO
-		{
-			// The cast holds while attached, because OnDeviceAttach accepts only
-			// PrintAtHomeReaderDeviceSO.
-			get { return (PrintAtHomeReaderDeviceSO)this.DeviceSO; }
-		}
-		#endregion
+            if (!(deviceSO is PrintAtHomeReaderDeviceSO))
+            {
+                throw new InvalidOperationException("Wrong device type, must be of type 'PrintAtHomeReaderDeviceSO'");
+            }
 
-		#region IClientDevice Members
+            base.OnDeviceAttach(deviceSO);
+        }
 
-		/// <summary>Called when the device is attached to a device service object.</summary>
-		/// <param name="deviceSO">Service object that should be attached.</param>
-		[SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-		protected override void OnDeviceAttach(DeviceSO deviceSO)
-		{
-			if (deviceSO == null) { throw new ArgumentNullException("deviceSO"); }
-			// The type is checked before base attach, so a service object of another type is never
-			// attached.
-			if ((deviceSO is PrintAtHomeReaderDeviceSO) == false) { throw new System.InvalidOperationException("Wrong device type, must be of type 'PrintAtHomeReaderDeviceSO'"); }
+        protected override void OnDeviceDetach(DeviceSO deviceSO)
+        {
+            if (deviceSO is null) throw new ArgumentNullException(nameof(deviceSO));
 
-			// call base
-			base.OnDeviceAttach(deviceSO);
+            if (!(deviceSO is PrintAtHomeReaderDeviceSO))
+            {
+                throw new InvalidOperationException("Wrong device type, must be of type 'PrintAtHomeReaderDeviceSO'");
+            }
 
-			// subscribe to events
-			PrintAtHomeReaderDeviceSO o = (PrintAtHomeReaderDeviceSO)deviceSO;
-			// Handlers are subscribed after base attach has succeeded.
-			o.TicketDetected += new System.EventHandler<TicketDetectedEventArgs>(this.DeviceSO_TicketDetected);
-			o.DataCarrierRead += new System.EventHandler<DataCarrierReadEventArgs>(this.DeviceSO_DataCarrierRead);
-		}
+            base.OnDeviceDetach(deviceSO);
+        }
 
-		/// <summary>Called when the device is detached from a device service object.</summary>
-		/// <param name="deviceSO">Service object that should be attached.</param>
-		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-		protected override void OnDeviceDetach(DeviceSO deviceSO)
-		{
-			if (deviceSO == null) { throw new ArgumentNullException("deviceSO"); }
-			if ((deviceSO is PrintAtHomeReaderDeviceSO) == false) { throw new System.InvalidOperationException("Wrong device type, must be of type 'PrintAtHomeReaderDeviceSO'"); }
+        #region IDataCarrierDeviceDetection Members
 
-			// unsubscribe from eventss
-			PrintAtHomeReaderDeviceSO o = (PrintAtHomeReaderDeviceSO)deviceSO;
-			// Removing a new delegate instance works because delegates compare equal by target and
-			// method. Unsubscribing happens before base detach, the reverse of the attach order.
-			o.TicketDetected -= new System.EventHandler<TicketDetectedEventArgs>(this.DeviceSO_TicketDetected);
-			o.DataCarrierRead -= new System.EventHandler<DataCarrierReadEventArgs>(this.DeviceSO_DataCarrierRead);
+        public DataCarrierReadWritePosition[] DetermineSingleReadPosition(TicketMediaType ticketMediaType)
+        {
+            this.CheckInitialized();
+            return this.SO.DetermineSingleReadPosition(ticketMediaType);
+        }
 
-			// call base
-			base.OnDeviceDetach(deviceSO);
-		}
-		#endregion
+        #endregion
 
-		#region IDataCarrierReader Members		
 
-		/// <summary>Determines the read position of tickets of type <i>ticketMediaType</i> for a single read (one data carrier).</summary>
-		/// <param name="ticketMediaType">A type which defines a ticket media.</param>
-		/// <returns>
-		/// Array of read positions in priority order for single read.
-		/// </returns>
-		/// <remarks>
-		/// The read position is determined based on the current device configuration and available information.
-		/// <example>
-		/// If ticketMediaType is set to None, then it is assumed that manual handling of the ticket has been done.
-		/// Only ticket infeed has been initiated. The ticket infeed position is returned as ReadWritePosition array.
-		/// </example>
-		/// <para>Currently no real use-cases exist where the ticket media should be disregarded for reading the carrier ID.</para>
-		/// </remarks>
-		public TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition[] DetermineSingleReadPosition(TicketMediaType ticketMediaType)
-		{
-			// check state
-			this.CheckInitialized();
+        #region IDataCarrierReader Members / Blocking
 
-			// This needs only initialization, unlike the read methods, which require a claim.
-			return this.SO.DetermineSingleReadPosition(ticketMediaType);
+        /// <summary>
+        /// Blocking read; the device must be claimed, not merely initialized.
+        /// </summary>
+        public DataCarrierReadResult ReadDataCarrier(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout)
+        {
+            this.CheckClaimed();
 
-		}
+            var result = SO.ReadDataCarrier(feedParams, readParams, timeout);
+            // The service object result does not identify this wrapper, so the reading device is
+            // set here before returning.
+            result.ReadingDevice = this;
+            return result;
+        }
 
-		/// <summary>
-		/// Feeds a ticket and tries to reads data carrier on specific position /<i>antenna</i> (ticket in transport).
-		/// </summary>
-		/// <param name="feedParams">Feeding parameters.</param>
-		/// <param name="readParams">Data carrier reading parameters.</param>
-		/// <param name="timeout">Timeout in [ms] used for feed and read operations.</param>
-		/// <returns>Retrieved data carrier result.</returns>
-		/// <remarks>
-		/// <para>Use this method to pick up and read data carriers, e.g. magnetic tape tickets. Typically this method should
-		/// be used for the first read and in cases where data carrier detection is used.</para>
-		/// </remarks>
-		public DataCarrierReadResult ReadDataCarrier(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout)
-		{
-			// check state
-			this.CheckClaimed();
+        public DataCarrierReadResult ReadDataCarrier(DataCarrierReadParams readParams, int timeout)
+        {
+            this.CheckClaimed();
 
-			return this.SO.ReadDataCarrier(feedParams, readParams, timeout);
+            var result = this.SO.ReadDataCarrier(readParams, timeout);
+            result.ReadingDevice = this;
+            return result;
+        }
 
-		}
+        public bool IsDataCarrierPresent(DataCarrierReadWritePosition antenna)
+        {
+            this.CheckClaimed();
+            return SO.IsDataCarrierPresent(antenna);
+        }
 
-		/// <summary>Tries to reads data carrier on specific position /<i>antenna</i> (ticket in transport).</summary>
-		/// <param name="readParams">Data carrier reading parameters.</param>
-		/// <param name="timeout">Timeout in [ms] used for feed and read operations.</param>
-		/// <returns>
-		/// Retrieved data carrier result.
-		/// </returns>
-		/// <remarks>
-		/// <para>Use this method to read data carriers which should not be feeded, e.g. RFID tickets. Typically this
-		/// method should be used when data carrier detection is not used.</para>
-		/// </remarks>
-		public DataCarrierReadResult ReadDataCarrier(DataCarrierReadParams readParams, int timeout)
-		{
-			// check state
-			this.CheckClaimed();
+        #endregion
 
-			return this.SO.ReadDataCarrier(readParams, timeout);
-		}
 
-		/// <summary>Detects whether the data carrier is on specific position/<i>antenna</i>, or not.</summary>
-		public bool IsDataCarrierPresent(TorvoZo.Oss.DataCarriers.DataCarrierReadWritePosition antenna)
-		{
-			// check state
-			this.CheckClaimed();
+        #region IDataCarrierReader Members / Asynchronous
 
-			return this.SO.IsDataCarrierPresent(antenna);
-		}
+        public event EventHandler<DataCarrierReadEventArgs> DataCarrierRead;
 
-		/// <summary>
-		/// Data carrier read event.
-		/// </summary>
-		public event EventHandler<DataCarrierReadEventArgs> DataCarrierRead;
+        protected virtual void OnDataCarrierRead(DataCarrierReadEventArgs args)
+        {
+            // No handlers means the read result is silently dropped.
+            if (this.DataCarrierRead != null) this.DataCarrierRead(this, args);
+        }
 
-		/// <summary>
-		/// Raises the <see cref="DataCarrierRead"/> event.
-		/// </summary>
-		/// <param name="args">Specifies data carrier read event arguments.</param>
-		protected virtual void OnDataCarrierRead(DataCarrierReadEventArgs args)
-		{
-			// With no handlers, the event is dropped.
-			if (this.DataCarrierRead != null)
-			{
-				this.DataCarrierRead(this, args);
-			}
-		}
+        /// <summary>
+        /// Continuous-read results reach subscribers through an asynchronous event, so a slow
+        /// handler does not hold up the reading loop.
+        /// </summary>
+        void ReadingDevice_AsyncReadTicketFinished(DataCarrierReadEventArgs args)
+        {
+            EventsHelper.FireAsync(this.DataCarrierRead, this, args);
+        }
 
-		private void DeviceSO_DataCarrierRead(object sender, DataCarrierReadEventArgs args)
-		{
-			this.OnDataCarrierRead(args);
-		}
+        public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams)
+        {
+            if (feedParams is null) throw new ArgumentNullException(nameof(feedParams));
+            if (readParams is null) throw new ArgumentNullException(nameof(readParams));
+            // A missing handler is only traced and does not fail the call; the result is then
+            // available only through the returned task.
+            if (this.DataCarrierRead == null)
+            {
+                Trace.Write("PrintAtHomeReaderDevice.StartReadTicket() - no event handler defined!", TraceLevel.Verbose, TraceGroup, "CDL");
+            }
 
-		#endregion
+            this.CheckClaimed();
+            return this.StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, null);
+        }
 
-		#region IDataCarrierReaderAsync
+        public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, CancellationToken cancelToken)
+        {
+            if (feedParams is null) throw new ArgumentNullException(nameof(feedParams));
+            if (readParams is null) throw new ArgumentNullException(nameof(readParams));
+            if (this.DataCarrierRead == null)
+            {
+                Trace.Write("PrintAtHomeReaderDevice.StartReadTicket() - no event handler defined!", TraceLevel.Verbose, TraceGroup, "CDL");
+            }
 
-		/// <summary>Starts asynchronous operation for reading a ticket.</summary>
-		/// <param name="feedParams">Feeding parameters.</param>
-		/// <param name="readParams">Data carrier reading parameters.</param>
-		/// <returns>
-		/// Invocation context for EndOperation callback, or NULL if no operations were started.
-		/// </returns>
-		/// <remarks>
-		/// EndOperation should be called in the EventHandler routine of TicketDetectedEvent to stop operations.
-		/// </remarks>
-		public System.IAsyncResult StartReadTicket(
-			TicketFeedParams feedParams,
-			DataCarrierReadParams readParams)
-		{
-			// Starting a read requires a claim. Stopping and querying need only initialization.
-			this.CheckClaimed();
-			return this.SO.StartReadTicket(feedParams, readParams);
-		}
+            this.CheckClaimed();
+            return this.StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken, null);
+        }
 
-		/// <summary>Cancels all asynchronous operations immediately.</summary>
-		/// <remarks>
-		/// Stop all running operations and waiting in a queue.
-		/// </remarks>
-		public void StopReadTicket()
-		{
-			this.CheckInitialized();
-			// StopReadTicket can stop operations without the caller holding the claim.
-			this.SO.StopReadTicket();
-		}
+        /// <summary>
+        /// Unlike the other overloads, this one does not trace a missing handler or callback.
+        /// </summary>
+        public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, CancellationToken cancelToken, Action<DataCarrierReadEventArgs> finishedCallback)
+        {
+            if (feedParams is null) throw new ArgumentNullException(nameof(feedParams));
+            if (readParams is null) throw new ArgumentNullException(nameof(readParams));
 
-		/// <summary>Gets the current asynchronous read ticket operation.</summary>
-		/// <value>
-		/// The asynchronous operation.
-		/// </value>
-		/// <remarks>
-		/// Can be used to obtain information details about current asynchronous read ticket operation
-		/// through AsyncResultsInfo.
-		/// </remarks>
-		public System.IAsyncResult ReadTicketAsyncOperation
-		{
-			get
-			{
-				this.CheckInitialized();
-				return this.SO.ReadTicketAsyncOperation;
-			}
-		}
+            this.CheckClaimed();
+            return this.StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, cancelToken, finishedCallback);
+        }
 
-		#endregion
+        /// <summary>
+        /// Continuous reading always reports through the DataCarrierRead event; it has no task or
+        /// callback of its own.
+        /// </summary>
+        public void StartReadTicketContinuous(TicketFeedParams feedParams, DataCarrierReadParams readParams)
+        {
+            if (feedParams is null) throw new ArgumentNullException(nameof(feedParams));
+            if (readParams is null) throw new ArgumentNullException(nameof(readParams));
+            if (this.DataCarrierRead == null)
+            {
+                Trace.Write("PrintAtHomeReaderDevice.StartReadTicketContinuous() - no event handler defined!", TraceLevel.Verbose, TraceGroup, "CDL");
+            }
 
-		#region ITicketDetector members
+            this.CheckClaimed();
+            this.StartContinuousReadTicketImpl(this, feedParams, readParams, TraceGroup, this.ReadingDevice_AsyncReadTicketFinished);
+        }
 
-		/// <summary>Gets the name of the para-serial communication port.</summary>
-		/// <value>The name of the communication port.</value>
-		/// <remarks>The port name datatype is a string type (for example, "COM1").</remarks>
-		public override string PortName
-		{
-			// The cast throws if Configuration is of another type. Both the config constructor and
-			// CreateDefaultConfig supply a PrintAtHomeReaderConfig.
-			get { return ((PrintAtHomeReaderConfig)this.Configuration).PortName; }
-		}
+        public Task<DataCarrier> StartReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, Action<DataCarrierReadEventArgs> finishedCallback)
+        {
+            if (feedParams is null) throw new ArgumentNullException(nameof(feedParams));
+            if (readParams is null) throw new ArgumentNullException(nameof(readParams));
+            // A null callback is allowed and only traced.
+            if (finishedCallback == null)
+            {
+                Trace.Write("PrintAtHomeReaderDevice.StartReadTicket() - no finished callback specified!", TraceLevel.Verbose, TraceGroup, "CDL");
+            }
 
-		/// <summary>
-		/// A ticket has been detected event.
-		/// </summary>
-		public event EventHandler<TicketDetectedEventArgs> TicketDetected;
+            this.CheckClaimed();
+            return this.StartSingleReadTicketImpl(this, feedParams, readParams, TraceGroup, finishedCallback);
+        }
 
-		private void DeviceSO_TicketDetected(object sender, TicketDetectedEventArgs args)
-		{
-			this.OnTicketDetected(args);
-		}
-		/// <summary>
-		/// Raises the <see cref="TicketDetected"/> event.
-		/// </summary>
-		/// <param name="args">Specifies ticket detection event argumnet.</param>
-		protected virtual void OnTicketDetected(TicketDetectedEventArgs args)
-		{
-			// The args instance is changed so handlers see this client device rather than the
-			// service object as Device.
-			args.Device = this;
-			EventsHelper.Fire(this.TicketDetected, this, args);
-		}
-		#endregion
+        /// <summary>
+        /// Requires no claim check, so it can be called after losing the claim; 1000 is passed as
+        /// the stop wait limit.
+        /// </summary>
+        public void StopReadTicket()
+        {
+            StopReadTicketImpl(TraceGroup, 1000);
+        }
 
-		#region ITicketDetectorDevice members
+        public IAsyncResult ReadTicketAsyncOperation
+        {
+            get
+            {
+                return this.ReadTicketAsyncOperationImpl;
+            }
+        }
 
-		/// <summary>Activates the device for ticket detection.</summary>
-		public void Activate()
-		{
-			this.CheckClaimed();
+        #endregion
 
-			this.SO.Activate();
-		}
+        #region IDataCarrierReaderAsync Members
 
-		/// <summary>Deactivates the device for ticket detection.</summary>
-		public void Deactivate()
-		{
-			this.CheckClaimed();
+        /// <summary>
+        /// The async begin/end pair only requires initialization, not a claim, unlike the blocking
+        /// reads.
+        /// </summary>
+        public void BeginReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, out Object state)
+        {
+            this.CheckInitialized();
+            SO.BeginReadDataCarrierAsync(feedParams, readParams, out state);
+        }
 
-			this.SO.Deactivate();
-		}
+        public void EndReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, object state)
+        {
+            this.CheckInitialized();
+            SO.EndReadDataCarrierAsync(feedParams, readParams, state);
+        }
 
-		/// <summary>Determines whether the device is activated for ticket detection.</summary>
-		/// <returns>
-		/// <b>true</b> if device is activated, otherwise <b>false</b>.
-		/// </returns>
-		public bool IsActivated()
-		{
-			this.CheckClaimed();
+        #endregion
 
-			return this.SO.IsActivated();
-		}
+        #region IDataCarrierReaderAsyncExtension Members
 
-		/// <summary>Gets the tickets currently under the detector.</summary>
-		/// <returns>
-		/// Positions of the inserted tickets.
-		/// </returns>
-		public List<TicketPosition> GetInsertedTickets()
-		{
-			this.CheckClaimed();
+        public DataCarrierReadResult DoReadDataCarrierAsync(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout, Object state)
+        {
+            this.CheckInitialized();
+            return this.SO.DoReadDataCarrierAsync(feedParams, readParams, timeout, state);
+        }
 
-			return this.SO.GetInsertedTickets();
-		}
-		#endregion
-	}
+        #endregion
+
+        #region IPrintAtHomeReaderDevice Members
+
+        /// <summary>
+        /// Read straight from the configuration, so it works before the device is initialized.
+        /// </summary>
+        public override string PortName
+        {
+            get
+            {
+                return ((PrintAtHomeReaderConfig)this.Configuration).PortName;
+            }
+        }
+
+        public bool IsWirelessConnection()
+        {
+            this.CheckInitialized();
+            return this.SO.IsWirelessConnection();
+        }
+
+        public string DeviceSerialNumber
+        {
+            get
+            {
+                this.CheckInitialized();
+                return this.SO.DeviceSerialNumber;
+            }
+        }
+
+        public string DeviceId
+        {
+            get
+            {
+                this.CheckInitialized();
+                return this.SO.DeviceId;
+            }
+        }
+
+        #endregion
+
+        #region IUpdatable Members
+
+        public FileFilterCollection CreateFirmwareFileNameFilter()
+        {
+            this.CheckInitialized();
+            return this.SO.CreateFirmwareFileNameFilter();
+        }
+
+        public bool IsFirmwareFileNameCorrect(string fileName)
+        {
+            this.CheckInitialized();
+            return this.SO.IsFirmwareFileNameCorrect(fileName);
+        }
+
+        public bool CanHandleFirmwareFile(string fileName)
+        {
+            this.CheckInitialized();
+            return this.SO.CanHandleFirmwareFile(fileName);
+        }
+
+        /// <summary>
+        /// Firmware discovery needs the device online, presumably to compare against its current
+        /// version; installing requires a claim instead.
+        /// </summary>
+        public Collection<FirmwareUpdate> CollectFirmwareUpdate(string directoryName, SearchOption searchOption)
+        {
+            this.CheckInitialized();
+            this.CheckOnline();
+            return this.SO.CollectFirmwareUpdate(directoryName, searchOption);
+        }
+
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory)
+        {
+            this.CheckInitialized();
+            this.CheckOnline();
+            return this.SO.CheckFirmwareUpdate(directory);
+        }
+
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory, SearchOption searchOption)
+        {
+            this.CheckInitialized();
+            this.CheckOnline();
+            return this.SO.CheckFirmwareUpdate(directory, searchOption);
+        }
+
+        public Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory, SearchOption searchOption, bool useDirectoryVersion)
+        {
+            this.CheckInitialized();
+            this.CheckOnline();
+            return this.SO.CheckFirmwareUpdate(directory, searchOption, useDirectoryVersion);
+        }
+
+        /// <summary>
+        /// Installing firmware needs exclusive access, so a claim is required.
+        /// </summary>
+        public void UpdateFirmware(FirmwareUpdate firmwareUpdate)
+        {
+            this.CheckClaimed();
+            this.SO.UpdateFirmware(firmwareUpdate);
+        }
+
+        public void UpdateFirmware(string fileName)
+        {
+            this.CheckClaimed();
+            this.SO.UpdateFirmware(fileName);
+        }
+
+        public void UpdateFirmware(string fileName, int subDeviceId)
+        {
+            this.CheckClaimed();
+            this.SO.UpdateFirmware(fileName, subDeviceId);
+        }
+
+        #endregion
+    }
 }

@@ -1,15 +1,22 @@
 namespace TorvoZo.Oss.Devices
 {
-  public enum PrintAtHomeReaderErrorCode
-  {
-    NoError = 0,
-    UnknownFrame,
-    InvalidFrame,
     /// <summary>
-    /// The second block starts at 129 and leaves 3 to 128 unused.
+    /// Values 1 and 2 and values from 129 up form two separate ranges; keep them as the reader
+    /// sends them.
     /// </summary>
-    GIDUnknown = 129,
-    FIDUnknown,
-    InvalidParameter
-  }
+    public enum PrintAtHomeReaderErrorCode
+    {
+
+        NoError = 0,
+
+        UnknownFrame = 1,
+
+        InvalidFrame = 2,
+
+        GIDUnknown = 129,
+
+        FIDUnknown = 130,
+
+        InvalidParameter = 131,
+    }
 }

@@ -1,220 +1,371 @@
-#region usings
-
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
-
-#endregion
-
+using TorvoZo.Oss.DataCarriers;
+using TorvoZo.Oss.Common.Identifications;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Contains device production parameters
-    /// collects all parameters 
-    /// use derived classes that implement specific parameters for device commands
-	/// </summary>
-	[Serializable]
-	public class ProductionParams
-		: ProductionParamsBase
-	{
-		#region private Members
-
-		private bool _eject;
-
-        private bool _multiProduction;
-
-		private TicketStripe _ticketStripe;
-
-		private bool _confirmCancelation;
-
-		/// <summary>
-		/// Neither timeout is range-checked, and both default to 0.
-		/// </summary>
-		private int _manualFeedTimeout;
-
-		private int _manualRemoveTimeout;
-        
+    /// <summary>
+    /// Checks, eject and timeout settings for a production run. The data-carrier reusable check and
+    /// both Flexspace thermal-type checks start on. All other checks start off, and both timeouts
+    /// start at 0.
+    /// </summary>
+    [Serializable]
+    public class ProductionParams : ProductionParamsBase
+    {
+        private bool _checkDataCarrierReusable = true;
+        private bool _checkDataCarrierPrintableSurfaceOrientation;
+        private bool _checkFlexspaceThermalTypePrintable = true;
+        private bool _checkFlexspaceThermalTypeReusable = true;
+        private bool _checkFlexspaceStructureReusable;
+        private bool _checkTorvozoKeytixOnly;
+        private bool _checkAddOnProductsOnSameTicketForIdenticalDataCarrier;
+        private bool _checkAllowedRfidChipIds;
         /// <summary>
-        /// Null means no explicit eject position, and ToString logs it as "(as configured)".
+        /// Default entries. The setter replaces the whole list, so to add one value, modify the
+        /// list returned by the getter.
         /// </summary>
-        private TicketPosition? _ejectPosition = null;
+        private List<CardFlags.Structure> _flexspaceStructureReusableValues =
+            new List<CardFlags.Structure>() {
+            CardFlags.Structure.IsoId1Laminated,
+			CardFlags.Structure.IsoId1Plastics,
+			CardFlags.Structure.KeyRing,
+			CardFlags.Structure.KeyWrist,
+			CardFlags.Structure.KeyWatch,
+			CardFlags.Structure.IsoId3Laminated,
+			CardFlags.Structure.XL45x100Laminated
+        };
+        /// <summary>
+        /// Empty by default. ToString then prints it as "()".
+        /// </summary>
+        private List<ChipId> _allowedRfidChipIds = new List<ChipId>();
+        private bool _eject;
+        private TicketPosition? _ejectPosition;
+        private TicketStripe _ticketStripe;
+        private bool _confirmCancelation;
+        private int _manualFeedTimeout;
+        private int _manualRemoveTimeout;
 
-		#endregion
-		#region ctors
-
-		public ProductionParams()
-			: base()
-		{
-		}
-
-		/// <summary>
-		/// convenience function to easily cancel eject postion
-		/// </summary>
-		/// <param name="ejectTicket"></param>
-		public ProductionParams(bool ejectTicket)
-		{
-			this.Eject = ejectTicket;
-		}
-
-
-        [Obsolete("do not use any more!")] // duplicates eject property functionality!!
-        public ProductionParams(TicketEjectOptions ejectOptions)
-            : base()
+        public ProductionParams()
         {
-            // Goes through the obsolete mapping, so only DuringPrint and AfterProduction switch
-            // Eject on.
-            this.TicketEjectOptions = ejectOptions;
         }
-		#endregion
-		#region public Properties
-		/// <summary>
-        /// determines if the ticket should be ejected from the shaft after printing or erasing
-        /// (RS232 device command property)
-		/// </summary>
-		public bool Eject
-		{
-			get { return _eject; }    
-			set {  _eject = value; }
-		}
-
 
         /// <summary>
-        /// Only a view of Eject and not stored separately. Reading returns DuringPrint or NoEject,
-        /// so setting AfterProduction and reading it back yields DuringPrint.
+        /// Sets only Eject. Every other setting keeps its default.
         /// </summary>
-        [Obsolete("use property 'Eject' instead")]
-        public TicketEjectOptions TicketEjectOptions
+        public ProductionParams(bool ejectTicket)
         {
-            get 
+            Eject = ejectTicket;
+        }
+
+        public bool Eject
+        {
+            get
             {
-                if (_eject)
-                    return Devices.TicketEjectOptions.DuringPrint;
-                else
-                    return Devices.TicketEjectOptions.NoEject;
-            }    
+                return (_eject);
+            }
             set
             {
-                if (value == Devices.TicketEjectOptions.DuringPrint ||
-                    value == Devices.TicketEjectOptions.AfterProduction)
-                {
-                    _eject = true;
-                }
-                else
-                {
-                    _eject = false;
-                }
+                _eject = value;
             }
         }
 
-
         /// <summary>
-        /// the position to be used if data carrier is ejected by command at setEject
+        /// Null means no explicit position. ToString prints it as "(as configured)".
         /// </summary>
         public TicketPosition? TicketEjectPosition
         {
-            get { return _ejectPosition; }
-            set { _ejectPosition = value; }
+            get
+            {
+                return (_ejectPosition);
+            }
+            set
+            {
+                _ejectPosition = value;
+            }
         }
 
         /// <summary>
-        /// Multi production is whenever the method to set some ticket options is called and the 
-        /// next card is pulled into shaft so that document feeding does not need to recharge before the next card
-        /// comes out of printer
-        /// (RS232 device command property)
-        /// </summary>
-        [Obsolete("use property 'TicketfeedParams.FeedOptions' with value 'FeedOptions.PrepareNextCard' instead!")]
-        public bool MultiProduction
-        {
-            // Kept as its own field, and ToString does not log it.
-            get { return _multiProduction; }
-            set { _multiProduction = value; }
-        }
-
-
-        /// <summary>
-        /// informs about the TicketStripe read or set to the printer
+        /// Stored by reference. DeviceProductionContext clones it when it is constructed.
         /// </summary>
         public TicketStripe TicketStripe
         {
-            get { return _ticketStripe; }
-            set { _ticketStripe = value; }
+            get
+            {
+                return (_ticketStripe);
+            }
+            set
+            {
+                _ticketStripe = value;
+            }
         }
 
-
-        /// <summary>
-        /// activates the printers internal waybill logic (manual centering etc)
-        /// (RS232 device command property)
-        /// </summary>
         public bool ConfirmCancelation
-		{
-			get { return _confirmCancelation; }    
-			set { _confirmCancelation = value; }
-		}
+        {
+            get
+            {
+                return (_confirmCancelation);
+            }
+            set
+            {
+                _confirmCancelation = value;
+            }
+        }
 
         /// <summary>
-        /// timeout in seconds for manual feed
-        /// (RS232 device command property)
+        /// No range check. Negative values are stored as given, and the same holds for
+        /// ManualRemoveTimeout.
         /// </summary>
-		public int ManualFeedTimeout
-		{
-			get { return _manualFeedTimeout; }    
-			set { _manualFeedTimeout = value; }
-		}
+        public int ManualFeedTimeout
+        {
+            get
+            {
+                return (_manualFeedTimeout);
+            }
+            set
+            {
+                _manualFeedTimeout = value;
+            }
+        }
 
+        public int ManualRemoveTimeout
+        {
+            get
+            {
+                return (_manualRemoveTimeout);
+            }
+            set
+            {
+                _manualRemoveTimeout = value;
+            }
+        }
+
+        public bool CheckDataCarrierReusable
+        {
+            get
+            {
+                return (_checkDataCarrierReusable);
+            }
+            set
+            {
+                _checkDataCarrierReusable = value;
+            }
+        }
+
+        public bool CheckDataCarrierPrintableSurfaceOrientation
+        {
+            get
+            {
+                return (_checkDataCarrierPrintableSurfaceOrientation);
+            }
+            set
+            {
+                _checkDataCarrierPrintableSurfaceOrientation = value;
+            }
+        }
 
         /// <summary>
-        /// timeout in seconds for manual remove
-        /// (RS232 device command property)
+        /// Backed by the thermal-type printable flag. ToString reports it as
+        /// CheckFlexspaceThermalTypePrintable.
         /// </summary>
-		public int ManualRemoveTimeout
-		{
-			get { return _manualRemoveTimeout; }    
-			set { _manualRemoveTimeout = value; }
-		}
+        public bool CheckFlexspaceDataCarrierPrintable
+        {
+            get
+            {
+                return (_checkFlexspaceThermalTypePrintable);
+            }
+            set
+            {
+                _checkFlexspaceThermalTypePrintable = value;
+            }
+        }
 
-		#endregion    
+        /// <summary>
+        /// Shares its field with CheckFlexspaceThermalTypeReusable, so setting either one changes
+        /// both.
+        /// </summary>
+        [Obsolete("use property 'CheckFlexspaceThermalTypeReusable' instead!")]
+        public bool CheckFlexspaceThermalType
+        {
+            get
+            {
+                return (_checkFlexspaceThermalTypeReusable);
+            }
+            set
+            {
+                _checkFlexspaceThermalTypeReusable = value;
+            }
+        }
 
-        #region public Methods
+        public bool CheckFlexspaceThermalTypeReusable
+        {
+            get
+            {
+                return (_checkFlexspaceThermalTypeReusable);
+            }
+            set
+            {
+                _checkFlexspaceThermalTypeReusable = value;
+            }
+        }
 
+        public bool CheckFlexspaceStructureReusable
+        {
+            get
+            {
+                return (_checkFlexspaceStructureReusable);
+            }
+            set
+            {
+                _checkFlexspaceStructureReusable = value;
+            }
+        }
+
+        /// <summary>
+        /// Null is rejected, but an empty list is allowed.
+        /// </summary>
+        public List<CardFlags.Structure> FlexspaceStructureReusableValues
+        {
+            get
+            {
+                return (_flexspaceStructureReusableValues);
+            }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException(nameof(value));
+                }
+                _flexspaceStructureReusableValues = value;
+            }
+        }
+
+        public bool CheckTorvozoKeytixOnly
+        {
+            get
+            {
+                return (_checkTorvozoKeytixOnly);
+            }
+            set
+            {
+                _checkTorvozoKeytixOnly = value;
+            }
+        }
+
+        public bool CheckAddOnProductsOnSameTicketForIdenticalDataCarrier
+        {
+            get
+            {
+                return (_checkAddOnProductsOnSameTicketForIdenticalDataCarrier);
+            }
+            set
+            {
+                _checkAddOnProductsOnSameTicketForIdenticalDataCarrier = value;
+            }
+        }
+
+        /// <summary>
+        /// Null is rejected. The list is returned live, so entries added through the getter take
+        /// effect directly.
+        /// </summary>
+        public List<ChipId> AllowedRfidChipIds
+        {
+            get
+            {
+                return (_allowedRfidChipIds);
+            }
+            set
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException(nameof(value));
+                }
+                _allowedRfidChipIds = value;
+            }
+        }
+
+        public bool CheckAllowedRfidChipIds
+        {
+            get
+            {
+                return (_checkAllowedRfidChipIds);
+            }
+            set
+            {
+                _checkAllowedRfidChipIds = value;
+            }
+        }
+
+        /// <summary>
+        /// Lists every setting on one line for logging. The stripe part appears only when a stripe
+        /// is set.
+        /// </summary>
         public override string ToString()
         {
-            StringBuilder sb = new StringBuilder();
-            sb.Append("ProductionParams {");
-           
-            sb.Append(", ConfirmCancelation=");
-            sb.Append(_confirmCancelation.ToString());
-
-            sb.Append(", Eject=");
-            sb.Append(_eject.ToString());
-
-            sb.Append(", TicketEjectPosition=");
-            if (_ejectPosition.HasValue)
-                sb.Append(_ejectPosition.Value.ToString());
+            StringBuilder buf = new StringBuilder();
+            buf.Append("ProductionParams {");
+            buf.Append(", ConfirmCancelation=");
+            buf.Append(_confirmCancelation.ToString());
+            buf.Append(", Eject=");
+            buf.Append(_eject.ToString());
+            buf.Append(", TicketEjectPosition=");
+            if (_ejectPosition.HasValue == true)
+            {
+                buf.Append(_ejectPosition.Value.ToString());
+            }
             else
-                sb.Append("(as configured)");
-
-            sb.Append(", ManualFeedTimeout=");
-            sb.Append(_manualFeedTimeout.ToString());
-
-            sb.Append(", ManualRemoveTimeout=");
-            sb.Append(_manualRemoveTimeout.ToString());
-
-            // A null stripe leaves the whole stripe section out of the log.
+            {
+                buf.Append("(as configured)");
+            }
+            buf.Append(", CheckAddOnProductsOnSameTicketForIdenticalDataCarrier=");
+            buf.Append(_checkAddOnProductsOnSameTicketForIdenticalDataCarrier.ToString());
+            buf.Append(", CheckDataCarrierReusable=");
+            buf.Append(_checkDataCarrierReusable.ToString());
+            buf.Append(", CheckDataCarrierPrintableSurfaceOrientation=");
+            buf.Append(_checkDataCarrierPrintableSurfaceOrientation.ToString());
+            buf.Append(", CheckTorvozoKeytixOnly=");
+            buf.Append(_checkTorvozoKeytixOnly.ToString());
+            buf.Append(", CheckFlexspaceThermalTypePrintable=");
+            buf.Append(_checkFlexspaceThermalTypePrintable.ToString());
+            buf.Append(", CheckFlexspaceThermalTypeReusable=");
+            buf.Append(_checkFlexspaceThermalTypeReusable.ToString());
+            buf.Append(", CheckFlexspaceStructureReusable=");
+            buf.Append(_checkFlexspaceStructureReusable.ToString());
+            buf.Append(", FlexspaceStructureReusableValues=(");
+            // Iterating the properties is safe from null because their setters reject null and
+            // both fields start with a list.
+            foreach (CardFlags.Structure structure in FlexspaceStructureReusableValues)
+            {
+                buf.Append(structure.ToString());
+                buf.Append(", ");
+            }
+            buf.Append(")");
+            buf.Append(", CheckAllowedRfidChipIds=");
+            buf.Append(_checkAllowedRfidChipIds.ToString());
+            buf.Append(", AllowedRfidChipIdsValues=(");
+            foreach (ChipId chipId in AllowedRfidChipIds)
+            {
+                buf.Append(chipId.ToString());
+                buf.Append(", ");
+            }
+            buf.Append(")");
+            buf.Append(", ManualFeedTimeout=");
+            buf.Append(_manualFeedTimeout.ToString());
+            buf.Append(", ManualRemoveTimeout=");
+            buf.Append(_manualRemoveTimeout.ToString());
+            // Only Length and Current of the stripe are printed.
             if (_ticketStripe != null)
             {
-                sb.Append(", TicketStripe {Length=");
-                sb.Append(_ticketStripe.Length.ToString());
-
-                sb.Append(", Current=");
-                sb.Append(_ticketStripe.Current.ToString());
-                sb.Append("}");
+                buf.Append(", TicketStripe {Length=");
+                buf.Append(_ticketStripe.Length.ToString());
+                buf.Append(", Current=");
+                buf.Append(_ticketStripe.Current.ToString());
+                buf.Append("}");
             }
-
-            sb.Append("} ");
-
-            return sb.ToString();
+            buf.Append("} ");
+            return buf.ToString();
         }
-
-        #endregion 
     }
 }

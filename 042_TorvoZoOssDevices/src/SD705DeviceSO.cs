@@ -1,226 +1,264 @@
+using System.Collections.Generic;
+using TorvoZo.Oss.Common.Ticketing;
+using Trace = TorvoZo.Common.Trace.Trace;
+
 namespace TorvoZo.Oss.Devices
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.Collections.Specialized;
-    using System.Diagnostics;
-    using System.Reflection;
-    using System.IO;
-
-    using TorvoZo.Communications;
-    using TorvoZo.Common.Trace;
-    using TorvoZo.Oss.Common.Ticketing;
-    using TorvoZo.Oss.Devices.Properties;
-    using TorvoZo.Oss.DataCarriers;
-
-    using Trace = TorvoZo.Common.Trace.Trace;
-
     /// <summary>
-    /// Ticket reader on a serial link. An empty or "(auto)" port name is resolved to the device's
-    /// USB serial port before connecting. Capabilities are reported only while the device is alive
-    /// and not in Download state.
+    /// This class resides within the TurnstileSoftware (TS) and encapsulates SD705 device. 
+    /// Thus all services of the SD705 device can be used within the TS.
     /// </summary>
     public class SD705DeviceSO : TicketReaderFamilyDeviceSO
     {
-        #region Construction
+        /// <summary>
+        /// Constructs an instance of <c>SD705DeviceSO</c> that will not be complete
+        /// until <see cref="SetComm"/> or <see cref="SetConfig"/> has been called.
+        /// </summary>
         protected SD705DeviceSO()
         {
         }
 
-        public SD705DeviceSO(Communication comm)
+        /// <summary>
+        /// Constructs an instance of <c>SD705DeviceSO</c> that is completely initialized
+        /// and ready to use.
+        /// </summary>
+        /// <param name="comm">The communication object to be used for connection to the device.
+        /// </param>
+        public SD705DeviceSO(Communications.Communication comm)
         {
+            // The comm-based constructor builds the data carrier access right away, because the
+            // device logic object already has its communication stack.
             _theDevice = new SD705(comm);
-
-            // This is built from the device's Bll4Device, so it must follow the creation of
-            // _theDevice.
             _bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(_theDevice.Bll4Device);
-
-            // Initialize storage for device properties used for connection mode autodetection
-            if (Settings.Default.SD705Properties == null)
-            {
-                // Settings.Default is application-wide, so only the first instance creates the
-                // dictionary and later ones keep its contents.
-                Settings.Default.SD705Properties = new StringDictionary();
-            }
+            // Settings may hold no SD705Properties dictionary yet, so an empty one is created to
+            // let later lookups run without a null check.
+            if (Properties.Settings.Default.SD705Properties == null)
+                Properties.Settings.Default.SD705Properties = new System.Collections.Specialized.StringDictionary();
         }
-        #endregion
 
-        #region Properties
+        /// <summary>
+        /// Constructs an instance of <c>SD705DeviceSO</c> that is completely initialized
+        /// and ready to use.
+        /// </summary>
+        /// <param name="config">The configuration to be used
+        /// </param>
+        public SD705DeviceSO(DeviceConfig config)
+        {
+            // No data carrier access is built here; it is created in BaseDeviceConnect once
+            // Connect has set up the communication.
+            _theDevice = new SD705(config);
+            if (Properties.Settings.Default.SD705Properties == null)
+                Properties.Settings.Default.SD705Properties = new System.Collections.Specialized.StringDictionary();
+        }
+
+        /// <summary>
+        /// Upcasting to derived config type only
+        /// </summary>
         private SD705Config MyActiveConfig
         {
-            get { return ((SD705Config)ActiveConfig); }
+            // Throws InvalidCastException if the active config is not an SD705Config; ApplyConfig
+            // keeps this from happening by rejecting any other type.
+            get { return (SD705Config)ActiveConfig; }
         }
-        #endregion
 
+        /// <summary>
+        /// Called by framework after device has been successfully initialized.
+        /// </summary>
         protected override void OnDeviceInitialized()
         {
             base.OnDeviceInitialized();
         }
- 
-        public override bool IsValidDeviceComm(Communication comm)
+        
+        /// <summary>
+        /// Queries a device object if given communication stack can be used within the device.
+        /// </summary>
+        /// <param name="comm">Communication object</param>
+        /// <returns>true if the device can be abstracted by this device service object</returns>
+        public override bool IsValidDeviceComm(Communications.Communication comm)
         {
-            // Any non-null communication is accepted.
+            // Any non-null communication object is accepted; the actual device type is only
+            // checked when connecting.
             return (comm != null);
         }
 
-        #region Connection handling
+        /// <summary>
+        /// Performs the actual connection to device.
+        ///
+        /// Other than the <see cref="DeviceSO.DeviceConnect">DeviceConnect</see> method of the base
+        /// class this method takes no parameters. This is because the communication object
+        /// and logic object have already been installed before connect method is called.
+        /// </summary>
         protected override void BaseDeviceConnect()
         {
-            Trace.Write("SD705DeviceSO.BaseDeviceConnect() entered", 
-				        TraceLevel.Verbose, 
-				        "SD705", 
-				        "CDL");
-
-            SerialProperties serialProps = _theDevice.InnermostCommunication.GetProperties() as SerialProperties;
-            if (serialProps != null)
-            {
-                // The lookup runs only for an empty name or "(auto)" in any letter case. An
-                // explicit port name is kept.
-                if (string.IsNullOrEmpty(serialProps.PortName) 
-                    || serialProps.PortName.Equals("(auto)", StringComparison.OrdinalIgnoreCase)
-                    )
-                {
-					const string vidPid = "VID_1411&PID_0004";
-					var portName = UsbDeviceEnumerator.FindConnectedComPortNameByID(vidPid, true);
-                    // When no matching port is found, the properties stay as they are and Connect
-                    // proceeds with them.
-                    if (!string.IsNullOrEmpty(portName))
-                    {
-						serialProps.PortName = portName;
-						// The found port is applied before Connect so the connection opens on it.
-						_theDevice.InnermostCommunication.ApplyProperties(serialProps);
-                    }
-                }
-            }
-
-            if (serialProps != null)
-            {
-                Trace.Write(string.Format("SD705DeviceSO.BaseDeviceConnect() - connection params: {0}", serialProps), 
-				            TraceLevel.Verbose, 
-				            "SD705", 
-				            "CDL");
-            }
-
+            Trace.Write("SD705DeviceSO.BaseDeviceConnect() entered", System.Diagnostics.TraceLevel.Verbose, "SD705", "CDL");
+            // Connect must come first: the data carrier access is then rebuilt on the Bll4 device
+            // that the new connection has produced.
             _theDevice.Connect();
-
-            Trace.Write("SD705DeviceSO.BaseDeviceConnect() finished", 
-				        TraceLevel.Verbose, 
-				        "SD705", 
-				        "CDL");
+            _bll4DataCarrierAccess = new StandardBll4DataCarrierAccess(_theDevice.Bll4Device);
+            Trace.Write("SD705DeviceSO.BaseDeviceConnect() finished", System.Diagnostics.TraceLevel.Verbose, "SD705", "CDL");
         }
-        #endregion
 
-        #region Configuration
+        /// <summary>
+        /// Apply given device configuration object. This involves configuration refresh of the "physical" logic object aka device
+        /// (like SD405, SD115, ...) the this device service object is abstrating
+        /// </summary>
+        /// <param name="config">It must be of the correct type like SD405Config for an SD405Device etc!</param>
         protected override void ApplyConfig(DeviceConfig config)
         {
-            if (config == null) { throw new ArgumentNullException("config", "config must not be a null instance"); }
-
-            SD705Config deviceConfig = config as SD705Config;
-            if (deviceConfig == null)
+            if (config == null)
             {
-                throw new ArgumentException("Specified configuration must be of type SD705Config", "config");
+                throw new System.ArgumentNullException("config", "config must not be a null instance");
+            }
+
+            // The type is checked here so that MyActiveConfig can later cast without failing.
+            if (!(config is SD705Config))
+            {
+                throw new System.ArgumentException("Specified configuration must be of type SD705Config", "config");
             }
 
             base.ApplyConfig(config);
         }
-        #endregion
-        
+
+        #region Capabilities, HandlerType, Version and Firmware
+        /// <summary>
+        /// Creates and initializes an instance of DeviceCapabilities, a DeviceFamilyDeviceSO based property.
+        /// </summary>
+        /// <returns>DeviceCapabilities</returns>
         protected override DeviceCapabilities CreateDeviceCapabilities()
         {
-            DeviceCapabilities dc = new DeviceCapabilities();
+            DeviceCapabilities capabilities = new DeviceCapabilities();
 
-            // While the device is not alive or is in Download state, an empty capability set is
-            // returned.
+            // A device that is not alive, or is in download mode, reports an empty capability set,
+            // so callers see no functions while firmware is being loaded.
             if (_theDevice.IsAlive() && _theDevice.DeviceState != DeviceState.Download)
             {
-                dc.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Ticket);
-                dc.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Bon);
-                dc.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                // All devices of type "SD705" can do BCR, MagStripe and RFID!
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Barcode);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keycard);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Magnetic);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Barcode);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+                capabilities.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
 
-                dc.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Ticket);
-                dc.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Bon);
-                dc.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+                List<TicketPosition> ticketFeedPositions = new List<TicketPosition>();
+                // Manual is the only feed position offered; tickets are presented by hand.
+                ticketFeedPositions.Add(TicketPosition.Manual);
+                capabilities.TicketFeedPositions = ticketFeedPositions;
 
-                List<TicketPosition> feedPositions = new List<TicketPosition>();
-                feedPositions.Add(TicketPosition.Manual);
-                dc.TicketFeedPositions = feedPositions;
-
+                // Equipment is a flag set, so each reader is ORed in, starting from None.
                 DeviceEquipment equipment = DeviceEquipment.None;
                 equipment |= DeviceEquipment.KeycardReader;
                 equipment |= DeviceEquipment.SwatchReader;
-                dc.Equipment = equipment;
+
+                capabilities.Equipment = equipment;
             }
 
-            return dc;        
+            return capabilities;
         }
+        #endregion
 
-        #region IFirmwareCapableDeviceSO interface
+        #region Firmware Handling "Niveau against SD705 only!"
+
+        /// <summary>
+        /// Creates the file name filter to be used in FileBascedFirmwareUpdate dialog.
+        /// </summary>
+        /// <returns>The filter string to be used.</returns>
         public override FileFilterCollection CreateFirmwareFileNameFilter()
         {
-            FileFilterCollection filterColl = new FileFilterCollection();
-            // The filter admits KX plus exactly six characters with the extension .o70, for
-            // example KX123456.o70.
-            filterColl.Add(new FileFilter(@"SD705 firmware (KX*.o70)", @"KX??????.o70"));
-            return filterColl;
+            // Each '?' in the pattern matches exactly one character, so only names of the form KX
+            // plus six characters plus .o70 are listed.
+            return new FileFilterCollection()
+            {
+                new FileFilter("SD705 firmware (KX*.o70)", "KX??????.o70")
+            };
         }
 
+        /// <summary>
+        /// Checks if given full filename argument is likely to be an appropriate
+        /// firmware file.
+        /// </summary>
+        /// <param name="fileName">The full filename path.</param>
+        /// <returns>true if given file is likely to be an appropriate firmware file,
+        /// false otherwise.</returns>
         public override bool IsFirmwareFileNameCorrect(string fileName)
         {
-            bool fileNameCorrect = false;
+            bool correct = false;
+            // Only the file name part is checked, so the folder path plays no role; a null path
+            // yields a null name and StartsWith then throws.
+            string name = System.IO.Path.GetFileName(fileName);
 
-            string currentFileName = Path.GetFileName(fileName);
-            // This check is looser than the filter: any name starting with KX and ending with o70
-            // passes, ignoring case, for example KX1.o70.
-            if (currentFileName.StartsWith("KX", StringComparison.OrdinalIgnoreCase)
-                && currentFileName.EndsWith("o70", StringComparison.OrdinalIgnoreCase))
+            // Should start with "KX"
+            if (name.StartsWith("KX", System.StringComparison.OrdinalIgnoreCase))
             {
-                fileNameCorrect = true;
+                // and SD705 firmware files should end with ".o70"
+                if (name.EndsWith("o70", System.StringComparison.OrdinalIgnoreCase))
+                {
+                    correct = true;
+                }
             }
-
-            return fileNameCorrect;
+            return correct;
         }
 
+        /// <summary>
+        /// Checks if given file can be handled as firmware file by this device.
+        /// </summary>
+        /// <param name="fileName">Given filename of file.
+        /// Check is done based on this filename only.</param>
+        /// <returns>true if given file can be handled as firmware file, false otherwise.</returns>
         public override bool CanHandleFirmwareFile(string fileName)
         {
-            // Every file is accepted.
-            return true;
+            // Every file is accepted regardless of name; filtering for this model relies on
+            // IsFirmwareFileNameCorrect and the file filter.
+            return true /* for devices of type SD705*/;
         }
 
-        public override Collection<FirmwareUpdate> CollectFirmwareUpdate(string directoryName, SearchOption searchOption)
+        /// <summary>
+        /// Collect all firmware updates contaiend within given directory.
+        /// </summary>
+        /// <param name="directoryName">The folder where to look for firmware update files.</param>
+        /// <param name="searchOption">Indicates if sub folders should be taking into account.</param>
+        /// <returns>A collection of firmware updates found.</returns>
+        public override System.Collections.ObjectModel.Collection<FirmwareUpdate> CollectFirmwareUpdate(string directoryName, System.IO.SearchOption searchOption)
         {
-            // A null or empty name gives ArgumentNullException. A directory that does not exist
-            // gives ArgumentException.
-            if (string.IsNullOrEmpty(directoryName)) { throw new ArgumentNullException("directoryName"); }
-            if (!Directory.Exists(directoryName)) { throw new ArgumentException("directoryName"); }
+            // Null and empty are both reported as ArgumentNullException.
+            if (string.IsNullOrEmpty(directoryName))
+            {
+                throw new System.ArgumentNullException("directoryName");
+            }
 
-            // This uses the same name pattern as the filter and compares candidates against this
-            // device's Version.
-            Collection<FirmwareUpdate> updates = DeviceHelper.CollectFirmwareUpdate(
-                                                                    "SD705",
-                                                                    @"KX",
-                                                                    @"??????",
-                                                                    @".o70",
-                                                                    directoryName,
-                                                                    searchOption,
-                                                                    this.Version);
-            return updates;
+            if (System.IO.Directory.Exists(directoryName) == false)
+            {
+                throw new System.ArgumentException("directoryName");
+            }
+
+            // Files that match KX + six characters + .o70 are compared against the device's
+            // current version to find update candidates.
+            return DeviceHelper.CollectFirmwareUpdate("SD705", "KX", "??????", ".o70", directoryName, searchOption, this.Version);
         }
 
-        public override Collection<FirmwareUpdate> CheckFirmwareUpdate(
-                                                                    string directory, 
-                                                                    SearchOption searchOption, 
-                                                                    bool useDirectoryVersion)
+        /// <summary>
+        /// Consult given directory for new firmware updates by comparing version of corresponding firmware files
+        /// with the version of the device.
+        /// </summary>
+        /// <param name="directory">The folder where to look for firmware update files.</param>
+        /// <param name="searchOption">Indicates if sub folders should be taking into account.</param>
+        /// <param name="useDirectoryVersion">Indicates if version of firmware must be taken from
+        /// the corresponding directory name (applies to FACTORY image only).</param>
+        /// <returns>A collection of firmware update files that are candidates for update or empty
+        /// collection.</returns>
+        public override System.Collections.ObjectModel.Collection<FirmwareUpdate> CheckFirmwareUpdate(string directory, System.IO.SearchOption searchOption, bool useDirectoryVersion)
         {
-            Collection<FirmwareUpdate> updates = new Collection<FirmwareUpdate>();
+            System.Collections.ObjectModel.Collection<FirmwareUpdate> updateCandidates = new System.Collections.ObjectModel.Collection<FirmwareUpdate>();
 
-            // Read firmware files
-            Collection<FirmwareUpdate> firmwareUpdates = CollectFirmwareUpdate(directory, searchOption);
+            // check for SD705 update...
+            var firmwareUpdates = CollectFirmwareUpdate(directory, searchOption);
+            // The collected files are narrowed to real candidates; with useDirectoryVersion the
+            // version is taken from the folder name rather than the file.
+            updateCandidates = DeviceHelper.FilterFirmwareUpdates(firmwareUpdates, useDirectoryVersion);
 
-            // Exceptions from CollectFirmwareUpdate propagate to the caller.
-            updates = DeviceHelper.FilterFirmwareUpdates(firmwareUpdates, useDirectoryVersion);
-            return updates;
+            return updateCandidates;
         }
-        #endregion  // IFirmwareCapableDeviceSO
+
+        #endregion
     }
 }

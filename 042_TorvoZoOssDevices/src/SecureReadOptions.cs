@@ -1,17 +1,31 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 
 namespace TorvoZo.Oss.Devices
 {
-  [Flags]
-  public enum SecureReadOptions
-  {
-    None = 0x00,
-    Convenient = 0x01,
-    Secure = 0x02,
     /// <summary>
-    /// All is Convenient | Secure; a new flag must be added here by hand.
+    /// Specifies the RFID chip's read virtual branches.
     /// </summary>
-    All = 0x03
-  }
+    [Flags()]
+    public enum SecureReadOptions
+    {
+        /// <summary>
+        /// No branch selected.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Convenient branch.
+        /// </summary>
+        Convenient = 0x0001,
+
+        /// <summary>
+        /// Secure branch.
+        /// </summary>
+        Secure = 0x0002,
+
+        /// <summary>
+        /// Convenient and secure branches.
+        /// </summary>
+        All = 0x0003,
+    }
 }

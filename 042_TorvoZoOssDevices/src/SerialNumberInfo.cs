@@ -1,56 +1,77 @@
-using System;
 using System.Text;
+using System;
 
-namespace TorvoZo.Oss.Devices {
-    /// <summary> 
-    ///	Class <see cref="SerialNumberInfo"/> contains information concerning the serial number of a device.
+namespace TorvoZo.Oss.Devices
+{
+    /// <summary>
+    /// Serial number of a device component. The parameterless constructor leaves every property
+    /// null, and the private setters keep it that way.
     /// </summary>
-    public class SerialNumberInfo {
+    public class SerialNumberInfo
+    {
+        public SerialNumberInfo()
+        {
+        }
+
+        public SerialNumberInfo(string deviceType, string componentCategory, string serialNumber)
+        {
+            if (deviceType == null)
+            {
+                throw new ArgumentNullException(nameof(deviceType));
+            }
+            if (componentCategory == null)
+            {
+                throw new ArgumentNullException(nameof(componentCategory));
+            }
+            if (serialNumber == null)
+            {
+                throw new ArgumentNullException(nameof(serialNumber));
+            }
+            DeviceType = deviceType;
+            ComponentCategory = componentCategory;
+            SerialNumber = serialNumber;
+        }
+
+        public string DeviceType
+        {
+            get;
+            private set;
+        }
+
+        public string ComponentCategory
+        {
+            get;
+            private set;
+        }
+
+        public string SerialNumber
+        {
+            get;
+            private set;
+        }
 
         /// <summary>
-        /// All three values stay null, and ToString then returns an empty string.
+        /// Null parts are skipped. "T", "C", "123" gives "T - C - 123". An instance from the
+        /// parameterless constructor gives an empty string.
         /// </summary>
-        public SerialNumberInfo() {
-        }
-        
-        public SerialNumberInfo(string deviceType, string componentCategory, string serialNumber) {
-            if (null == deviceType)
-                throw new ArgumentNullException("deviceType");
-            if (null == componentCategory)
-                throw new ArgumentNullException("componentCategory");
-            if (null == serialNumber)
-                throw new ArgumentNullException("serialNumber");
-            
-            this.DeviceType = deviceType;
-            this.ComponentCategory = componentCategory;
-            this.SerialNumber = serialNumber;
-        }
-        
-        public String DeviceType {get; private set;}
-        public String ComponentCategory {get; private set;}
-        public String SerialNumber {get; private set;}
-        
-        /// <summary>
-        /// Example: "A - B - 123".
-        /// </summary>
-        public override string ToString() {
-            StringBuilder b = new StringBuilder();
-            
-            if (null != this.DeviceType) {
-                b.Append(this.DeviceType);
-                b.Append(" - ");
+        public override string ToString()
+        {
+            StringBuilder buf = new StringBuilder();
+            if (DeviceType != null)
+            {
+                buf.Append(DeviceType);
+                buf.Append(" - ");
             }
-            
-            if (null != this.ComponentCategory) {
-                b.Append(this.ComponentCategory);
-                b.Append(" - ");
+            if (ComponentCategory != null)
+            {
+                buf.Append(ComponentCategory);
+                buf.Append(" - ");
             }
-            
-            if (null != this.SerialNumber) {
-                b.Append(this.SerialNumber);
+            if (SerialNumber != null)
+            {
+                buf.Append(SerialNumber);
             }
-            
-            return b.ToString();
+            return (buf.ToString());
         }
     }
 }

@@ -1,12 +1,23 @@
 namespace TorvoZo.Oss.Devices
 {
-  public enum SubDeviceCode
-  {
     /// <summary>
-    /// No explicit values: Coder is 0, Printer 1 and KeyDetector 2; reordering changes them.
+    /// Specifies sub device codes for active sub device result event.
     /// </summary>
-    Coder,
-    Printer,
-    KeyDetector
-  }
+    public enum SubDeviceCode
+    {
+        /// <summary>
+        /// Coding sub device.
+        /// </summary>
+        Coder = 0,
+
+        /// <summary>
+        /// Printing sub device.
+        /// </summary>
+        Printer = 1,
+
+        /// <summary>
+        /// Key detecting sub device.
+        /// </summary>
+        KeyDetector = 2,
+    }
 }

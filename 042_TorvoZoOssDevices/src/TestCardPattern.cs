@@ -1,40 +1,43 @@
-using System.Diagnostics.CodeAnalysis;
-
 namespace TorvoZo.Oss.Devices
 {
-  /// <summary>
-  /// Defines the patterns the ticket printer can use for test printing.
-  /// </summary>
-  public enum TestCardPattern
-  {
     /// <summary>
-    /// Print a test pattern consisting of grid and ellipse.
+    /// Specifies the pattern to print.
     /// </summary>
-    Triangles,
-    /// <summary>
-    /// Print a test pattern consisting of just the ellipse.
-    /// </summary>
-    Eye,
-    /// <summary>
-    /// Print a test pattern consisting of grid and ellipse with a
-    /// narrow grid pattern.
-    /// </summary>
-    NarrowGrid,
-    /// <summary>
-    /// Print all black.
-    /// </summary>
-    Black,
-    /// <summary>
-    /// Print a grid pattern only.
-    /// </summary>
-    Grid,
-    /// <summary>
-    /// Print vertical lines only.
-    /// </summary>
-    VerticalLines,
-    /// <summary>
-    /// Print a text pattern with line wrap.
-    /// </summary>
-    Text
-  }
+    public enum TestCardPattern
+    {
+        /// <summary>
+        /// Triangles.
+        /// </summary>
+        Triangles = 0,
+
+        /// <summary>
+        /// Eye.
+        /// </summary>
+        Eye = 1,
+
+        /// <summary>
+        /// Narrow grid.
+        /// </summary>
+        NarrowGrid = 2,
+
+        /// <summary>
+        /// Black.
+        /// </summary>
+        Black = 3,
+
+        /// <summary>
+        /// Grid.
+        /// </summary>
+        Grid = 4,
+
+        /// <summary>
+        /// Vertical lines.
+        /// </summary>
+        VerticalLines = 5,
+
+        /// <summary>
+        /// Text.
+        /// </summary>
+        Text = 6
+    }
 }

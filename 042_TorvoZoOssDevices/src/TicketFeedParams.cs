@@ -1,114 +1,133 @@
-#region usings
-
 using System;
-
-#endregion
+using System.Text;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// This class handles parameters during sending ticketfeed commands
-	/// </summary>
-	[Serializable]
-	public class TicketFeedParams
-		: ProductionParamsBase
-	{
-		#region private Members
-		private FeedOptions _feedOptions;
+    /// <summary>
+    /// Parameters for feeding a ticket
+    /// </summary>
+    [Serializable]
+    public class TicketFeedParams : ProductionParamsBase
+    {
         /// <summary>
-        /// Defaults to Manual when no position is passed to the constructor.
+        /// Defaults to Manual when a constructor does not set the position.
         /// </summary>
         private TicketPosition _feedPosition = TicketPosition.Manual;
         /// <summary>
-        /// Null means no explicit timeout, and the timeout is then left out of the log.
+        /// Left at the enum's zero value unless given, so ToString always has a value to print.
         /// </summary>
-        private int? _feedTimeout = null;
-        #endregion
-		#region ctors
-		public TicketFeedParams()
-		{
-		}
+        private FeedOptions _feedOptions;
+        private int? _feedTimeout;
 
+        /// <summary>
+        /// c'tor
+        /// </summary>
+        public TicketFeedParams()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// c'tor
+        /// </summary>
+        /// <param name="feedPosition"></param>
         public TicketFeedParams(TicketPosition feedPosition)
+            : base()
         {
             _feedPosition = feedPosition;
         }
 
         /// <summary>
-        /// The options go into the same field that FeedOptions exposes.
+        /// c'tor
         /// </summary>
+        /// <param name="feedPosition"></param>
+        /// <param name="transportOptions"></param>
         public TicketFeedParams(TicketPosition feedPosition, FeedOptions transportOptions)
+            : base()
         {
             _feedPosition = feedPosition;
             _feedOptions = transportOptions;
         }
-		#endregion
-		#region public Properties
 
         public TicketPosition FeedPosition
         {
-            set { _feedPosition = value; }
-            get { return _feedPosition; }
+            get
+            {
+                return _feedPosition;
+            }
+            set
+            {
+                _feedPosition = value;
+            }
         }
-
-        /// <summary>
-        /// Obsolete alias that shares the field with FeedOptions.
-        /// </summary>
-        [Obsolete("use property 'FeedOptions' instead!")]
-		public FeedOptions TransportOptions
-		{
-			get { return _feedOptions; }    
-			set { _feedOptions = value; }
-		}
 
         public FeedOptions FeedOptions
         {
-            get { return _feedOptions; }
-            set { _feedOptions = value; }
-        }
-
-        public int? FeedTimeout
-        {
-            get { return _feedTimeout; }
-            set 
+            get
             {
-                // Null compares false and is accepted. Negative values throw, and 0 is allowed.
-                if (value < 0)
-                    throw new ArgumentException("timeout value must not be less than null",
-                        "value");
-                _feedTimeout = value; 
+                return _feedOptions;
+            }
+
+            set
+            {
+                _feedOptions = value;
             }
         }
-		#endregion    
 
-        #region public Methods
+        /// <summary>
+        /// Get or set timeout of operation
+        /// Set this property to non-null value to overwrite the device configuration parameter value.
+        /// </summary>
+        /// <exception cref="System.ArgumentException">property value is less than zero</exception>
+        public int? FeedTimeout
+        {
+            get
+            {
+                return _feedTimeout;
+            }
+
+            set
+            {
+                // A null value compares false here, so null passes and clears the override; only
+                // negatives throw.
+                if ((value < 0))
+                {
+                    throw new System.ArgumentException("timeout value must not be less than null", "value");
+                }
+
+                _feedTimeout = value;
+            }
+        }
 
         public override string ToString()
         {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            sb.Append("TicketFeedParams {");
+            StringBuilder strBuilder = new StringBuilder();
+            strBuilder.Append("TicketFeedParams {");
+            strBuilder.Append("FeedPosition=");
+            strBuilder.Append(_feedPosition.ToString());
+            strBuilder.Append(", FeedOptions=(");
+            strBuilder.Append((_feedOptions.ToString()));
+            strBuilder.Append(")");
 
-            sb.Append("FeedPosition=");
-            sb.Append(_feedPosition.ToString());
-
-            sb.Append(", FeedOptions=(");
-            sb.Append(_feedOptions.ToString());
-            sb.Append(")");
-
-            if (_feedTimeout.HasValue)
+            // The inner else never runs because this outer check already requires a value; a null
+            // timeout prints no Timeout entry at all.
+            if (_feedTimeout.HasValue == true)
             {
-                sb.Append(", Timeout=");
-                if (_feedTimeout.HasValue)
-                    sb.Append(_feedTimeout.ToString());
+                strBuilder.Append(", Timeout=");
+
+                if (_feedTimeout.HasValue == true)
+                {
+                    strBuilder.Append(_feedTimeout.ToString());
+                }
                 else
-                    sb.Append("(as configured)");
+                {
+                    strBuilder.Append("(as configured)");
+                }
             }
 
-            sb.Append("} ");
+            strBuilder.Append("} ");
 
-            return sb.ToString();
+            return strBuilder.ToString();
         }
-
-        #endregion
-	}
+    }
 }

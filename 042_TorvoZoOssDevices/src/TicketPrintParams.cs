@@ -1,139 +1,160 @@
-#region usings
-
 using System;
 using System.Text;
 
-#endregion
-
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// This class handles parameters during sending printticket commands
-	/// </summary>
-	[Serializable]
-	public class TicketPrintParams
-		: ProductionParamsBase
-	{
-		#region private Members
-
-        private bool _eject;
-
-        private float? _printIntensity = null;
-
-        private int? _pressure = null;
-
+    /// <summary>
+    /// Parameters for printing
+    /// </summary>
+    [Serializable]
+    public class TicketPrintParams : ProductionParamsBase
+    {
+        private float? _printIntensity;
+        private int? _pressure;
         /// <summary>
-        /// Defaults to All unless set otherwise.
+        /// Defaults to printing everything unless the caller narrows it.
         /// </summary>
         private TicketPrintAction _printAction = TicketPrintAction.All;
-
-		#endregion
-
-		#region ctors
-
-		public TicketPrintParams()
-		{
-		}
+        private bool _eject;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="TicketPrintParams"/> class.
+        /// c'tor, initializes the instance
+        /// </summary>
+        public TicketPrintParams()
+            : base()
+        {
+
+        }
+
+        /// <summary>
+        /// c'tor, initializes the instance with an eject parameter
         /// </summary>
         public TicketPrintParams(bool eject)
         {
+            // This and the intensity constructor do not call base() explicitly, but C# still runs
+            // the parameterless base constructor.
             _eject = eject;
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="TicketPrintParams"/> class.
+        /// c'tor, initializes the instance with a print intensity parameter
         /// </summary>
         public TicketPrintParams(int printIntensity)
         {
-            // The int is widened to float and stored directly in the field.
+            // The int converts to float implicitly and bypasses the negative check in the setter.
             _printIntensity = printIntensity;
         }
 
-		#endregion
-
-		#region public Properties
-
+        /// <summary>
+        /// Get or set print intensity 
+        /// Set this property to non-null value to overwrite the device configuration parameter value.
+        /// </summary>
         public float? PrintIntensity
         {
-            get { return _printIntensity; }
+            get
+            {
+                return _printIntensity;
+            }
             set
             {
-                // Null compares false and clears the override. Negative values throw, and 0 is
-                // allowed.
-                if (value < 0)
+                // A null value compares false, so null is accepted and means the device
+                // configuration is used.
+                if ((value < 0))
+                {
                     throw new ArgumentException("The print intensity value must not be less than 0", "value");
+                }
 
                 _printIntensity = value;
             }
         }
 
+        /// <summary>
+        /// Get or set print head pressure
+        /// Set this property to non-null value to overwrite the device configuration parameter value.
+        /// </summary>
         public int? PrintHeadPressure
         {
-            get { return _pressure; }
+            get
+            {
+                return _pressure;
+            }
             set
             {
-                // Same rule for pressure: null clears the value, negative values throw and 0 is
-                // allowed.
-                if (value < 0)
+                // Same rule as intensity: null is allowed, only negative values throw.
+                if ((value < 0))
+                {
                     throw new ArgumentException("The print head pressure value must not be less than 0", "value");
+                }
 
                 _pressure = value;
             }
         }
 
+        /// <summary>
+        /// Get or set print action
+        /// </summary>
         public TicketPrintAction PrintAction
         {
-            get { return _printAction; }
-            set { _printAction = value; }
+            get
+            {
+                return _printAction;
+            }
+            set
+            {
+                _printAction = value;
+            }
+        }
+        
+        /// <summary>
+        /// Get or set ejection flag
+        /// </summary>
+        public bool Eject
+        {
+            get
+            {
+                return _eject;
+            }
+            set
+            {
+                _eject = value;
+            }
         }
 
-		/// <summary>
-        /// determines if the ticket should be ejected from the shaft after printing
-		/// </summary>
-		public bool Eject
-		{
-			get { return _eject; }    
-			set { _eject = value; }
-		}
-		#endregion
-
-        #region public Methods
-
-        /// <summary>
-        /// Unset nullable values appear as "(as configured)", for example "PrintIntensity=(as
-        /// configured), Pressure=5, Eject=True".
-        /// </summary>
         public override string ToString()
         {
-            StringBuilder sb = new StringBuilder();
-            sb.Append("TicketPrintParams {");
+            StringBuilder strBuilder = new StringBuilder();
+            strBuilder.Append("TicketPrintParams {");
+            strBuilder.Append("Action=");
+            strBuilder.Append(_printAction.ToString());
+            strBuilder.Append(", PrintIntensity=");
 
-            sb.Append("Action=");
-            sb.Append(_printAction.ToString());
-
-            sb.Append(", PrintIntensity=");
-            if (_printIntensity.HasValue)
-                sb.Append(_printIntensity.ToString());
+            // Null values print as "(as configured)" so logs show that the device configuration
+            // applies.
+            if (_printIntensity.HasValue == true)
+            {
+                strBuilder.Append(_printIntensity.ToString());
+            }
             else
-                sb.Append("(as configured)");
-                        
-            sb.Append(", Pressure=");
-            if (_pressure.HasValue)
-                sb.Append(_pressure.ToString());        
+            {
+                strBuilder.Append("(as configured)");
+            }
+
+            strBuilder.Append(", Pressure=");
+
+            if (_pressure.HasValue == true)
+            {
+                strBuilder.Append(_pressure.ToString());
+            }
             else
-                sb.Append("(as configured)");
+            {
+                strBuilder.Append("(as configured)");
+            }
 
-            sb.Append(", Eject=");
-            sb.Append(_eject.ToString());
+            strBuilder.Append(", Eject=");
+            strBuilder.Append(_eject.ToString());
+            strBuilder.Append("} ");
 
-            sb.Append("} ");
-
-            return sb.ToString();
+            return strBuilder.ToString();
         }
-
-        #endregion       
     }
 }

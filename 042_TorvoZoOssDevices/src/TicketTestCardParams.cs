@@ -4,96 +4,108 @@ using System.Text;
 namespace TorvoZo.Oss.Devices
 {
     /// <summary>
-    /// This class handles parameters during sending ticket test card commands
+    /// Used print a test card
     /// </summary>
     [Serializable]
-    public class TicketTestCardParams
-        : TicketPrintParams
+    public class TicketTestCardParams : TicketPrintParams
     {
-        #region private Members
-
         /// <summary>
-        /// Pattern and pattern number are independent. Each constructor sets one of them, and both
-        /// may be set together or left null.
+        /// Pattern and number are independent nullables; each constructor sets only one of them.
         /// </summary>
-        private TestCardPattern? _pattern = null;
-        private int? _patternNumber = null;
-
-        #endregion
-        #region ctors
-
-        public TicketTestCardParams()
-        {
-        }
-
-        public TicketTestCardParams(TestCardPattern pattern)
-        {
-            this._pattern = pattern;
-        }
-
-        public TicketTestCardParams(int patternNumber)
-        {
-            this._patternNumber = patternNumber;
-        }
-
-        #endregion
-        #region public Properties
+        private TestCardPattern? _pattern;
+        private int? _patternNumber;
 
         public TestCardPattern? TestPattern
         {
-            get { return _pattern; }
-            set { _pattern = value; }
+            get
+            {
+                return _pattern;
+            }
+
+            set
+            {
+                _pattern = value;
+            }
         }
 
         public int? TestPatternNumber
         {
-            get { return _patternNumber; }
-            set { _patternNumber = value; }
+            get
+            {
+                return _patternNumber;
+            }
+
+            set
+            {
+                _patternNumber = value;
+            }
         }
 
-        #endregion
+        public TicketTestCardParams()
+            : base()
+        {
+        }
 
-        #region public Methods
+
+        public TicketTestCardParams(TestCardPattern pattern)
+            : base()
+        {
+            _pattern = pattern;
+        }
+
+        public TicketTestCardParams(int patternNumber)
+            : base()
+        {
+            _patternNumber = patternNumber;
+        }
 
         /// <summary>
-        /// Logs only the pattern, the pattern number, the intensity and the pressure. Unset pattern
-        /// fields appear as "null" and unset print settings as "(as configured)". The inherited
-        /// Eject and PrintAction are not included.
+        /// Eject and PrintAction from the base are not included in this output.
         /// </summary>
         public override string ToString()
         {
-            StringBuilder sb = new StringBuilder();
-            sb.Append("TicketTestCardParams {");
-
-            sb.Append("Pattern=");
-            if (TestPattern.HasValue)
-                sb.Append(_pattern.ToString());
+            StringBuilder strBuilder = new StringBuilder();
+            strBuilder.Append("TicketTestCardParams {");
+            strBuilder.Append("Pattern=");
+            if (TestPattern.HasValue == true)
+            {
+                strBuilder.Append(_pattern.ToString());
+            }
             else
-                sb.Append("null");
-
-            sb.Append(", PatternNumber=");
-            if (TestPatternNumber.HasValue)
-                sb.Append(_patternNumber.ToString());
+            {
+                strBuilder.Append("null");
+            }
+            strBuilder.Append(", PatternNumber=");
+            if (TestPatternNumber.HasValue == true)
+            {
+                strBuilder.Append(_patternNumber.ToString());
+            }
             else
-                sb.Append("null");
-
-            sb.Append(", Intensity=");
-            if (this.PrintIntensity.HasValue)              
-                sb.Append(PrintIntensity.ToString());
+            {
+                strBuilder.Append("null");
+            }
+            strBuilder.Append(", Intensity=");
+            if (PrintIntensity.HasValue == true)
+            {
+                strBuilder.Append(PrintIntensity.ToString());
+            }
             else
-                sb.Append("(as configured)");
+            {
+                strBuilder.Append("(as configured)");
+            }
 
-            sb.Append(", Pressure=");
-            if (this.PrintHeadPressure.HasValue)
-                sb.Append(PrintHeadPressure.ToString());
+            strBuilder.Append(", Pressure=");
+            if (PrintHeadPressure.HasValue == true)
+            {
+                strBuilder.Append(PrintHeadPressure.ToString());
+            }
             else
-                sb.Append("(as configured)");
+            {
+                strBuilder.Append("(as configured)");
+            }
+            strBuilder.Append("} ");
 
-            sb.Append("} ");
-
-            return sb.ToString();
+            return strBuilder.ToString();
         }
-
-        #endregion       
     }
 }

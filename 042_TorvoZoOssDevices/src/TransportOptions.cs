@@ -1,20 +1,40 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 
 namespace TorvoZo.Oss.Devices
 {
-  [Flags]
-  public enum TransportOptions
-  {
-    None = 0,
-    CutOneCard = 1,  // Means: Cut a ticket after printing (only first one).
-    CutTwoCards = 2,  // Means: Cut two tickets after printing: Useful for lepo printers with short and long end.
-    PrepareNextCard = 4,  // Means: Wind next ticket before retract (ticket will be moved back to cutter if required).
-    DelayedTransport = 8,  // Means: Do not stall until ticket is really in position.
     /// <summary>
-    /// FastRetract is 128, leaving bits 16 to 64 free; TicketEjectOptions reuses the first three
-    /// values.
+    /// Specifies the ticket transport options valid for chip encoders, chip printers and translator.
     /// </summary>
-    FastRetract = 128  // Means: Perform a Fast Retract.
-  }
+    [Flags()]
+    public enum TransportOptions
+    {
+        /// <summary>
+        /// No option is specified.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// After encoding the ticket is cut.
+        /// </summary>
+        CutOneCard = 0x0001,
+
+        /// <summary>
+        /// After encoding the ticket is pulled back, the next ticket is pulled in, both are cut.
+        /// </summary>
+        CutTwoCards = 0x0002,
+
+        /// <summary>
+        /// Bits combine under Flags; 0x10 to 0x40 have no member, and FastRetract is 0x80.
+        /// CutOneCard and CutTwoCards describe different cut sequences, so setting both asks for
+        /// two.
+        /// </summary>
+        PrepareNextCard = 0x0004,
+
+        DelayedTransport = 0x0008,
+
+        /// <summary>
+        /// For chip hardware V3.0.
+        /// </summary>
+        FastRetract = 0x0080,
+    }
 }

@@ -1,20 +1,31 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 
 namespace TorvoZo.Oss.Devices
 {
-  [SuppressMessage("Microsoft.Naming", "CA1714:FlagsEnumsShouldHavePluralNames")]
-  [Flags]
-  public enum TrayEquipment
-  {
     /// <summary>
-    /// One bit per tray or leporello, so 0x1F means all five are fitted.
+    /// Define the available trays in the printer.
     /// </summary>
-    None = 0,
-    Tray1 = 0x01,
-    Tray2 = 0x02,
-    Tray3 = 0x04,
-    Leporello1 = 0x08,
-    Leporello2 = 0x10
-  }
+    [Flags()]
+    public enum TrayEquipment
+    {
+        /// <summary>
+        /// Values are single bits so installed trays combine, for example Tray1 | Leporello1 is 9;
+        /// they are not TicketPosition values.
+        /// </summary>
+        None = 0,
+
+        Tray1 = 1,
+
+        Tray2 = 2,
+
+        Tray3 = 4,
+
+        Leporello1 = 8,
+
+        Leporello2 = 16,
+        // Feed modules, as the Ski370 plug-in (043) reports its trays.
+        FeedModule1 = 32,
+        FeedModule2 = 64,
+        FeedModule3 = 128,
+    }
 }

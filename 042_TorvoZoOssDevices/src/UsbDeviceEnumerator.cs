@@ -3,96 +3,106 @@ using System.Collections.Generic;
 using System.Management;
 using System.Text;
 using System.Text.RegularExpressions;
+
 using TorvoZo.Communications;
 
 namespace TorvoZo.Oss.Devices
 {
     /// <summary>
-    /// Static helpers over WMI Win32_PnPEntity. The private constructor keeps the class from being
-    /// instantiated.
+    /// search for windows bluetooth, usb, ... devices
     /// </summary>
     public class UsbDeviceEnumerator
     {
         /// <summary>
-        /// Same values as UsbConstants.VendorIdProductId; a change must be made in both places.
+        /// The class holds only static members, so the private constructor keeps it from being
+        /// created.
         /// </summary>
-        public class ProductId
-        {
-            public const string TorvozoPrintAtHomeReader = "INUSBSER_067E_0803\\COMMPORT01";
-
-            public const string TorvozoPrintAtHomeScanner = @"VID_1411&PID_000D";
-            public const string TorvozoCoderLight = @"VID_1411&PID_0019";
-            public const string TorvozoMobileReaderGate = @"VID_1411&PID_001B";
-            public const string TorvozoKeyDetectorGate = @"VID_1411&PID_001C";
-            public const string TorvozoSD705 = @"VID_1411&PID_0004";
-            public const string TorvozoSD805 = @"VID_1411&PID_001D";
-            public const string TorvozoCoderUnlimited = @"VID_1411&PID_0001";
-            public const string TorvozoCoderBasic = @"VID_1411&PID_0009";
-        }
-
         private UsbDeviceEnumerator()
-        {
-        }
+        { }
 
         /// <summary>
-        /// Uses a WQL query to find the PnP device whose device id contains the given instance path
-        /// and returns the COM port name taken from its display name.
+        /// <para>searches for com ports claimed by an usb device.</para>
+        /// <para>the com port is selected by the com port device id which is build by the vm ware driver, 
+        ///       the device instance path, and the com port number</para>
         /// </summary>
-        /// <param name="deviceInstancePath">wmi usb device id</param>
-        /// <param name="findOnlyVirtualComPorts">restricts the search to devices of the Ports device class</param>
-        /// <returns>COM port the device is connected to or null if the device id does not exist
-        /// is not connected or is not a virtual com port provided by an usb device.</returns>
+        /// <param name="deviceInstancePaths">a list of device instance path that are looked for</param>
+        /// <param name="searchVirtualComPortsOnly">if is set then only virtual USB serial ports </param>
+        /// <returns>the com port name if found, if not a null reference</returns>
+        public static string FindConnectedComPortNameByID(string[] deviceInstancePaths, bool searchVirtualComPortsOnly = true)
+        {
+            // Paths are tried in array order and the first one that yields a port name wins, so
+            // put the preferred path first.
+            string foundPortName = null;
+            foreach (string instancePath in deviceInstancePaths)
+            {
+                string portName = FindConnectedComPortNameByID(instancePath, searchVirtualComPortsOnly);
+                // An empty result from one path only moves on to the next; null is returned when
+                // no path matched.
+                if (!string.IsNullOrEmpty(portName))
+                {
+                    foundPortName = portName;
+                    break;
+                }
+            }
+            return foundPortName;
+        }
+        /// <summary>
+        /// <para>searches for com ports claimed by an usb device.</para>
+        /// <para>the com port is selected by the com port device id which is build by the vm ware driver, 
+        ///       the device instance path, and the com port number</para>
+        /// </summary>
+        /// <param name="deviceInstancePath">the device instance path that is looked for</param>
+        /// <example><para>
+        ///       USB\VID_1411&amp;PID_002B\84039     or
+        ///       USB\VID_1411&amp;PID_0009&amp;MI_03     or
+        ///       USB\VID_1411&amp;PID_0009&amp;MI_01\6&amp;30FEA816&amp;0&amp;0001
+        /// </para></example>
+        /// <param name="findOnlyVirtualComPorts">if is set then only virtual USB serial ports </param>
+        /// <returns>the com port name if found, if not a null reference</returns>
         public static string FindConnectedComPortNameByID(string deviceInstancePath, bool findOnlyVirtualComPorts = true)
         {
-            // An empty path throws too, since every device id would contain it.
+            // Both null and the empty string are rejected, because an empty path would be
+            // contained in every DeviceID and match the first port found.
             if (string.IsNullOrEmpty(deviceInstancePath))
             {
                 throw new ArgumentNullException("deviceInstancePath");
             }
-
-            string comPort = null;
-
-            // find all serial ports
-            StringBuilder wqlQuerySb = new StringBuilder("Select * from Win32_PNPEntity WHERE ConfigManagerErrorCode = 0");
-            // The ConfigManagerErrorCode = 0 condition already limits the search to devices that
-            // report no problem.
+            string foundPortName = null;
+            // ConfigManagerErrorCode = 0 keeps only devices that Windows reports as working, so a
+            // disabled or failed port is never returned.
+            StringBuilder sbQuery = new StringBuilder("Select * from Win32_PNPEntity WHERE ConfigManagerErrorCode = 0");
             if (findOnlyVirtualComPorts)
             {
-                // A GUID that identifies the Ports device class, a virtual class used to map devices that connect
-                // via standard serial or parallel ports in such a way as to cause them to appear as if they were
-                // physically attached.
-                wqlQuerySb.Append(" AND ClassGuid='{4d36e978-e325-11ce-bfc1-08002be10318}'");
+                // This GUID is the Windows setup class for ports (COM and LPT), which narrows the
+                // search to serial-style port devices.
+                sbQuery.Append(" AND ClassGuid='{4d36e978-e325-11ce-bfc1-08002be10318}'");
             }
-
-            // search the PNP entities
-            using (var searcher = new ManagementObjectSearcher(@"root\CIMV2", wqlQuerySb.ToString()))
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", sbQuery.ToString()))
             {
-                using (var collection = searcher.Get())
+                using (ManagementObjectCollection collection = searcher.Get())
                 {
-                    // iterate over all the instance paths and look for the one we are interested in
-                    foreach (ManagementObject theInstance in collection)
+                    foreach (ManagementBaseObject objPort in collection)
                     {
-                        string winName = (string)theInstance.GetPropertyValue("Name");
-                        string usbInstanceId = (string)theInstance.GetPropertyValue("DeviceID");
-
-                        // instance id shall at least the vid and pid with or without the additional serial number
-                        if (usbInstanceId.Contains(deviceInstancePath))
+                        string portName = (string)objPort.GetPropertyValue("Name");
+                        string deviceId = (string)objPort.GetPropertyValue("DeviceID");
+                        // Contains is a substring test, so a short path such as a bare VID/PID
+                        // matches every interface of that device; the first entry whose Name holds
+                        // a COM port wins.
+                        if (deviceId.Contains(deviceInstancePath))
                         {
-                            // The match is a case-sensitive substring test. The first matching
-                            // device that shows a COM name in its display name wins, and matches
-                            // without one are passed over.
-                            string serialPortName = ExtractComPort(winName);
-                            if (!string.IsNullOrEmpty(serialPortName))
+                            string comPort = ExtractComPort(portName);
+                            // Entries whose Name has no "(COMn)" part are skipped, so the loop
+                            // goes on to the next match.
+                            if (!string.IsNullOrEmpty(comPort))
                             {
-                                comPort = serialPortName;
+                                foundPortName = comPort;
                                 break;
                             }
                         }
                     }
                 }
             }
-
-            return comPort;
+            return foundPortName;
         }
 
         private static string ExtractComPort(string usbDeviceName)
@@ -100,178 +110,275 @@ namespace TorvoZo.Oss.Devices
             string comPort = string.Empty;
             try
             {
-                // The com port is given in the end brackets of the device name.
-                string comRegex = @"\((COM\D*\d*)\)";
-                // Example: "USB Serial Device (COM7)" gives "COM7". Without a match the group
-                // value is an empty string, not null. A null name makes Regex.Match throw, and the
-                // catch turns that into the empty result.
-                comPort = Regex.Match(usbDeviceName, comRegex).Groups[1].Value;
+                // Takes the text inside the brackets, e.g. "USB Serial Port (COM7)" gives "COM7";
+                // when nothing matches the group value is the empty string, not null.
+                string strRegex = @"\((COM\D*\d*)\)";
+                comPort = Regex.Match(usbDeviceName, strRegex).Groups[1].Value;
             }
             catch
             {
-                // no exception shall be thrown here
             }
-
             return comPort;
         }
 
 
         /// <summary>
-        /// Returns Coder Unlimited units first, then Coder Basic units, each with vendor id,
-        /// product id and serial number.
+        /// This searches Win32_SerialPort instead of Win32_PnPEntity and returns the DeviceID,
+        /// which for that class is the port name itself.
         /// </summary>
-        public static UsbDeviceInfo[] FindAllConnectedCo460()
+        private static string FindConnectedVirtualComPortNameByIDStandard(string deviceInstancePath)
         {
-            List<UsbDeviceInfo> result = new List<UsbDeviceInfo>();
-
-            var seriennummern = FindConnectedUsbDeviceSerialNumber(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderUnlimitedId);
-            foreach (var nr in seriennummern)
+            if (string.IsNullOrEmpty(deviceInstancePath))
             {
-                result.Add(new UsbDeviceInfo(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderUnlimitedId, nr));
+                throw new ArgumentNullException("deviceInstancePath");
             }
-            var seriennummernBasic = FindConnectedUsbDeviceSerialNumber(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderBasicId);
-            foreach (var nr in seriennummernBasic)
+            string foundPortName = null;
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "Select * from Win32_SerialPort"))
             {
-                result.Add(new UsbDeviceInfo(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderBasicId, nr));
-            }
-
-            return result.ToArray();
-        }
-
-        public static string[] FindAllConnectedCoderUnlimited()
-        {
-            return FindConnectedUsbDeviceSerialNumber(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderUnlimitedId);
-        }
-
-        public static string[] FindAllConnectedCoderBasic()
-        {
-            return FindConnectedUsbDeviceSerialNumber(UsbConstants.Co460.TorvozoVendorId, UsbConstants.Co460.TorvozoCoderBasicId);
-        }
-
-        /// <summary>
-        /// Only devices whose DeviceID has the three-part form USB\VID_xxxx&amp;PID_yyyy\serial are
-        /// usable. ExtractSerialNumber throws for any other form, and that exception leaves this
-        /// method.
-        /// </summary>
-        public static string[] FindConnectedUsbDeviceSerialNumber(string vid, string pid)
-        {
-            List<string> result = new List<string>();
-
-            List<ManagementObject> objects = FindUsbDevices(vid, pid, null);
-            foreach (ManagementObject mo in objects)
-            {
-                string usbDeviceId = mo.Properties["DeviceID"].Value.ToString();
-                string serialNumber = ExtractSerialNumber(usbDeviceId);
-
-                if (!string.IsNullOrEmpty(serialNumber))
+                using (ManagementObjectCollection collection = searcher.Get())
                 {
-                    result.Add(serialNumber);
-                }
-            }
-
-            return result.ToArray();
-        }
-
-        /// <summary>
-        /// Any empty argument becomes a wildcard. Example: vendor "1411", product "0001" and no
-        /// serial give LIKE 'USB\\VID_1411&amp;PID_0001%'. With all three empty the query lists
-        /// every USB% entity. The returned ManagementObjects are not disposed here, so the caller
-        /// owns them.
-        /// </summary>
-        public static List<ManagementObject> FindUsbDevices(string vendorID, string productID, string serialNumber)
-        {
-            List<ManagementObject> result = new List<ManagementObject>();
-
-            string wqlQuery = @"SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE 'USB%'";
-            if (!string.IsNullOrEmpty(vendorID) ||
-                !string.IsNullOrEmpty(productID) ||
-                !string.IsNullOrEmpty(serialNumber))
-            {
-                StringBuilder searchStringBuilder = new StringBuilder();
-                // In a WQL string a backslash is written doubled, so 'USB\\' matches the literal
-                // "USB\" prefix of the device id.
-                searchStringBuilder.Append(@"SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE 'USB\\");
-
-                if (!string.IsNullOrEmpty(vendorID))
-                {
-                    searchStringBuilder.Append("VID_");
-                    searchStringBuilder.Append(EscapeWqlValue(vendorID));
-                }
-                else
-                {
-                    searchStringBuilder.Append("VID%");
-                }
-                if (!string.IsNullOrEmpty(productID))
-                {
-                    searchStringBuilder.Append("&PID_");
-                    searchStringBuilder.Append(EscapeWqlValue(productID));
-                }
-                else
-                {
-                    searchStringBuilder.Append("&PID%");
-                }
-
-                if (!string.IsNullOrEmpty(serialNumber))
-                {
-                    // The serial number follows the second backslash of the device id. The
-                    // trailing % still lets a longer id match.
-                    searchStringBuilder.Append(@"\\");
-                    searchStringBuilder.Append(EscapeWqlValue(serialNumber));
-                    searchStringBuilder.Append("%");
-                }
-                else
-                {
-                    searchStringBuilder.Append("%");
-                }
-                searchStringBuilder.Append("'");
-
-                wqlQuery = searchStringBuilder.ToString();
-            }
-
-            using (var searcher = new ManagementObjectSearcher(@"root\CIMV2", wqlQuery))
-            {
-                using (var collection = searcher.Get())
-                {
-                    foreach (var item in collection)
+                    foreach (ManagementObject objPort in collection)
                     {
-                        result.Add((ManagementObject)item);
+                        string portName = (string)objPort.GetPropertyValue("Name");
+                        string deviceId = (string)objPort.GetPropertyValue("DeviceID");
+                        string pnpDeviceId = (string)objPort.GetPropertyValue("PNPDeviceID");
+                        if (pnpDeviceId.Contains(deviceInstancePath))
+                        {
+                            foundPortName = deviceId;
+                            break;
+                        }
                     }
                 }
             }
-
-            return result;
+            return foundPortName;
         }
 
+        /// <summary>
+        /// <para>search for all connected Coder G460, which are either of type 'Unlimited' or 'Basic'</para>
+        /// <para>VID: 1411</para>
+        /// <para>PID: 0001 -> CodeMachine Unlimited</para>
+        /// <para>PID: 0009 -> CodeMachine Standard</para>
+        /// </summary>
+        /// <returns>an empty array if no device found</returns>
+        public static UsbDeviceInfo[] FindAllConnectedCo460()
+        {
+            List<UsbDeviceInfo> allInfos = new List<UsbDeviceInfo>();
+            // Unlimited units are listed before Basic ones, so callers see them in that order.
+            string[] serialNrsUnlimited = FindConnectedUsbDeviceSerialNumber("1411", "0001");
+            foreach (string sn in serialNrsUnlimited)
+            {
+                allInfos.Add(new UsbDeviceInfo("1411", "0001", sn));
+            }
+            string[] serialNrsBasic = FindConnectedUsbDeviceSerialNumber("1411", "0009");
+            foreach (string sn in serialNrsBasic)
+            {
+                allInfos.Add(new UsbDeviceInfo("1411", "0009", sn));
+            }
+            return allInfos.ToArray();
+        }
+
+        /// <summary>
+        /// <para>search for all connected Coder G460 elevator units (CodeMachine Unlimited)</para>
+        /// <para>VID: 1411</para>
+        /// <para>PID: 0001</para>
+        /// </summary>
+        /// <returns>an empty array if no device found</returns>
+        public static string[] FindAllConnectedCoderUnlimited()
+        {
+            return FindConnectedUsbDeviceSerialNumber("1411", "0001");
+        }
+
+        /// <summary>
+        /// <para>search for all connected Coder G460 people counter (CodeMachine Basic)</para>
+        /// <para>VID: 1411</para>
+        /// <para>PID: 0009</para>
+        /// </summary>
+        /// <returns>an empty array if no device found</returns>
+        public static string[] FindAllConnectedCoderBasic()
+        {
+            return FindConnectedUsbDeviceSerialNumber("1411", "0009");
+        }
+
+        /// <summary>
+        /// <para>search for all connected locker/cupboard controller SD905</para>
+        /// <para>VID: 1411</para>
+        /// <para>PID: 002B</para>
+        /// </summary>
+        /// <returns>an empty array if no device found</returns>
+        public static string[] FindAllConnectedSD905()
+        {
+            return FindConnectedUsbDeviceSerialNumber("1411", "002B");
+        }
+
+        /// <summary>
+        /// extracts the serial number from wmi usb device id's on connected usb devices with the specified vid and pid 
+        /// (e.g.: 'USB\VID_1411&amp;PID_001A\SN001' => SN001)
+        /// </summary>
+        /// <param name="vid">the vendor id, e.g VID_1411 (e.g.: '1411') - (optional)</param>
+        /// <param name="pid">the product id, e.g PID 001A (e.g.: '001A') - (optional)</param>
+        /// <exception cref="ArgumentNullException">if parameter 'usbDeviceId' is a null reference</exception>
+        /// <exception cref="ArgumentException">if parameter 'usbDeviceId' does not start with 'USB\'</exception>
+        /// <exception cref="InvalidOperationException">if parameter 'usbDeviceId' doest not consists of three different parts (divided by back slashed)</exception>
+        /// <returns>an empty array if no device found</returns>
+        public static string[] FindConnectedUsbDeviceSerialNumber(string vid, string pid)
+        {
+            List<string> serialNrs = new List<string>();
+            // Only the vid and pid are given; a null serial number leaves the serial part of the
+            // query open.
+            List<ManagementObject> managementDevices = FindUsbDevices(vid, pid, null);
+            foreach (ManagementObject mgmtObj in managementDevices)
+            {
+                var usbDeviceId = mgmtObj.Properties["DeviceID"].Value.ToString();
+                // ExtractSerialNumber throws when a DeviceID does not have exactly three
+                // backslash-separated parts, and that exception leaves this method uncaught.
+                var serialnr = ExtractSerialNumber(usbDeviceId);
+                if (!string.IsNullOrEmpty(serialnr))
+                {
+                    serialNrs.Add(serialnr);
+                }
+            }
+            return serialNrs.ToArray();
+        }
+
+        /// <summary>
+        /// search for all connected usb device using the specified vendor id, product id, and serial number
+        /// </summary>
+        /// <param name="vendorID">the VID part of the search, e.g.: '1411' -or- a null reference to search for no specific vid</param>
+        /// <param name="productID">the PID part of the search, e.g.: '001A' -or- a null reference to search for no specific pid</param>
+        /// <param name="serialNumber">the serial number part of the search, e.g.: 'SN001'  -or- a null reference to search for no specific serial number</param>
+        /// <returns>an empty list if no device found</returns>
+        /// <remarks>the 'IN OPERATOR' clause (e.g. MyPlayer.Genres IN ('BigBeat','TripHop') results in a wmi query failure, so we must build a
+        /// more complex query</remarks>
+        public static List<ManagementObject> FindUsbDevices(string vendorID, string productID, string serialNumber)
+        {
+            List<ManagementObject> objects = new List<ManagementObject>();
+            // When all three filters are empty, this broad query returns every USB device.
+            string query = "SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE 'USB%'";
+
+            if (!string.IsNullOrEmpty(vendorID) || !string.IsNullOrEmpty(productID) || !string.IsNullOrEmpty(serialNumber))
+            {
+                StringBuilder sbQuery = new StringBuilder();
+                // The doubled backslash in this C# literal becomes "USB\\" in WQL, where a
+                // backslash has to be escaped to match one literal backslash.
+                sbQuery.Append("SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE 'USB\\\\");
+                if (!string.IsNullOrEmpty(vendorID))
+                {
+                    sbQuery.Append("VID_");
+                    sbQuery.Append(EscapeWqlValue(vendorID));
+                }
+                else
+                {
+                    // A missing VID becomes a wildcard, e.g. vid null and pid "0009" gives LIKE
+                    // 'USB\\VID%&PID_0009%'.
+                    sbQuery.Append("VID%");
+                }
+                if (!string.IsNullOrEmpty(productID))
+                {
+                    sbQuery.Append("&PID_");
+                    sbQuery.Append(EscapeWqlValue(productID));
+                }
+                else
+                {
+                    sbQuery.Append("&PID%");
+                }
+                if (!string.IsNullOrEmpty(serialNumber))
+                {
+                    sbQuery.Append("\\\\");
+                    sbQuery.Append(EscapeWqlValue(serialNumber));
+                    // The trailing % also matches serial numbers that only begin with the given
+                    // value.
+                    sbQuery.Append("%");
+                }
+                else
+                {
+                    sbQuery.Append("%");
+                }
+                sbQuery.Append("'");
+                query = sbQuery.ToString();
+            }
+
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", query))
+            {
+                using (ManagementObjectCollection moc = searcher.Get())
+                {
+                    foreach (ManagementObject objDevice in moc)
+                    {
+                        objects.Add(objDevice);
+                    }
+                }
+            }
+            return objects;
+        }
+
+        /// <summary>
+        /// Backslashes and single quotes are escaped so a value cannot end the quoted WQL string.
+        /// LIKE wildcards such as % and _ are not escaped and keep their meaning.
+        /// </summary>
         private static string EscapeWqlValue(string value)
         {
-            // Backslashes are doubled before quotes are escaped; the other order would also double
-            // the backslash added in front of each quote.
-            return value.Replace(@"\", @"\\").Replace("'", @"\'");
+            return value.Replace("\\", "\\\\").Replace("'", "\\'");
         }
 
+        /// <summary>
+        /// search for all connected usb device that ids (e.g. VID_1551&amp;PID_003F or 015C\J22025A00HJDN2FEK_04F3_4F0E_B000_302,1) match the search fragment 
+        /// </summary>
+        /// <param name="idfragment">the search fragment (e.g.: 'VID_1551&amp;PID_003F' or 'VID_04F3&amp;PID_4F0E')</param>
+        /// <returns>an empty list if no device found</returns>
+        public static List<ManagementObject> FindUsbDevices(string idfragment)
+        {
+            if (string.IsNullOrEmpty(idfragment))
+            {
+                throw new ArgumentNullException("idfragment");
+            }
+            List<ManagementObject> objects = new List<ManagementObject>();
+            // The same escaping as EscapeWqlValue; the fragment may match anywhere in the
+            // DeviceID.
+            idfragment = idfragment.Replace("\\", "\\\\").Replace("'", "\\'");
+            using (ManagementObjectSearcher searcher3 = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_PnPEntity WHERE DeviceID LIKE '%" + idfragment + "%'"))
+            {
+                using (ManagementObjectCollection moc = searcher3.Get())
+                {
+                    ManagementObject objDevice;
+                    foreach (ManagementObject objDevice_loopVariable in moc)
+                    {
+                        objDevice = objDevice_loopVariable;
+                        objects.Add(objDevice);
+                    }
+                }
+            }
+            return objects;
+        }
+
+        /// <summary>
+        /// extracts the serial number from wmi usb device id's on connected usb devices with the specified vid and pid 
+        /// (e.g.: 'USB\VID_1411&amp;PID_001A\SN001' => SN001)
+        /// </summary>
+        /// <param name="wmiUsbDeviceId">the wmi usb device id string from a mangement object</param>
+        /// <exception cref="ArgumentNullException">if parameter 'wmiUsbDeviceId' is a null reference</exception>
+        /// <exception cref="ArgumentException">if parameter 'wmiUsbDeviceId' does not start with 'USB\'</exception>
+        /// <exception cref="InvalidOperationException">if parameter 'wmiUsbDeviceId' doest not consists of three different parts (divided by back slashed)</exception>
+        /// <returns>the serial number part of the device id</returns>
         public static string ExtractSerialNumber(string wmiUsbDeviceId)
         {
             if (string.IsNullOrEmpty(wmiUsbDeviceId))
             {
+                // The parameter name in the exception text is "usbDeviceId", which differs from
+                // the real parameter name.
                 throw new ArgumentNullException("usbDeviceId");
             }
-
-            if (!wmiUsbDeviceId.StartsWith(@"USB\", StringComparison.OrdinalIgnoreCase))
+            if (!wmiUsbDeviceId.StartsWith("USB\\", StringComparison.OrdinalIgnoreCase))
             {
                 throw new ArgumentException("specified string does not represent an usb device id!", "usbDeviceId");
             }
-
-            string serialNumber = null;
-
-            // Example: "USB\VID_1411&PID_0009\ABC123" splits into three parts and yields "ABC123".
-            // Ids with extra path segments or no serial part are rejected.
-            string[] items = wmiUsbDeviceId.Split('\\');
-            if (items.Length != 3)
+            // Interface IDs such as "USB\VID_1411&PID_0009&MI_01\6&30FEA816&0&0001" also split
+            // into three parts, so the last part is returned even when it is an instance ID rather
+            // than a serial number.
+            string[] tokens = wmiUsbDeviceId.Split('\\');
+            if (tokens.Length != 3)
             {
                 throw new InvalidOperationException("specified string does not represent a wmi usb device id!");
             }
-            serialNumber = items[2];
-            return serialNumber;
+            return tokens[2];
         }
     }
 }

@@ -1,124 +1,185 @@
 using System;
+using System.Linq;
+using System.Text;
 
-
-namespace TorvoZo.Oss.Devices {
-    /// <summary> 
-    ///	Class <see cref="VersionInfo"/> contains information concerning the version of the firmware
-    ///	and hardware of a device.
+namespace TorvoZo.Oss.Devices
+{
+    /// <summary>
+    /// Firmware version details for one board of a device. Values are fixed after construction, and
+    /// the public constructors leave no property null.
     /// </summary>
-    public class VersionInfo {
-        
-        /// <summary>
-        /// Private, so every instance gets all its parts from a public constructor.
-        /// </summary>
-        private VersionInfo() {
-            // don't call
+    public class VersionInfo
+    {
+        private VersionInfo()
+        {
         }
-        
+
         /// <summary>
-        ///	Contructs a new instance of the <see cref="VersionInfo"/> class with the given parameters.
+        /// Requires all five arguments. The file prefix and extension become empty strings, so
+        /// ToString still prints an empty prefix segment.
         /// </summary>
-        public VersionInfo(string deviceType, string componentCategory, string boardId, string firmwareCategory, Version firmwareVersion) {
-            // Only null is rejected; empty strings are kept. Prefix and extension become empty
-            // here.
-            if (null == deviceType)
-                throw new ArgumentNullException("deviceType");
-            if (null == boardId)
-                throw new ArgumentNullException("boardId");
-            if (null == componentCategory)
-                throw new ArgumentNullException("componentCategory");
-            if (null == firmwareCategory)
-                throw new ArgumentNullException("firmwareCategory");
-            if (null == firmwareVersion)
-                throw new ArgumentNullException("firmwareVersion");
-            
-            this.DeviceType = deviceType;
-            this.ComponentCategory = componentCategory;
-            this.BoardId = boardId;
-            this.FirmwareCategory = firmwareCategory;
-            this.FirmwareVersion = firmwareVersion;
-            this.FirmwareFilePrefix = String.Empty;
-            this.FirmwareFileExtension = String.Empty;
+        public VersionInfo(string deviceType, string componentCategory, string boardId, string firmwareCategory, Version firmwareVersion)
+        {
+            // Checks run in this order, with boardId before componentCategory. The order decides
+            // which name the exception reports when several arguments are null.
+            if (deviceType == null)
+            {
+                throw new ArgumentNullException(nameof(deviceType));
+            }
+            if (boardId == null)
+            {
+                throw new ArgumentNullException(nameof(boardId));
+            }
+            if (componentCategory == null)
+            {
+                throw new ArgumentNullException(nameof(componentCategory));
+            }
+            if (firmwareCategory == null)
+            {
+                throw new ArgumentNullException(nameof(firmwareCategory));
+            }
+            if (firmwareVersion == null)
+            {
+                throw new ArgumentNullException(nameof(firmwareVersion));
+            }
+            DeviceType = deviceType;
+            ComponentCategory = componentCategory;
+            BoardId = boardId;
+            FirmwareCategory = firmwareCategory;
+            FirmwareVersion = firmwareVersion;
+            FirmwareFilePrefix = String.Empty;
+            FirmwareFileExtension = String.Empty;
         }
-        
+
+        /// <summary>
+        /// Like the five-argument form, but also takes the file prefix and extension. They must not
+        /// be null, but empty strings are allowed.
+        /// </summary>
         public VersionInfo(string deviceType, string componentCategory, string boardId, string firmwareCategory, Version firmwareVersion,
-                string firmwareFilePrefix, string firmwareFileExtension) {
-            
-            if (null == deviceType)
-                throw new ArgumentNullException("deviceType");
-            if (null == boardId)
-                throw new ArgumentNullException("boardId");
-            if (null == componentCategory)
-                throw new ArgumentNullException("componentCategory");
-            if (null == firmwareCategory)
-                throw new ArgumentNullException("firmwareCategory");
-            if (null == firmwareVersion)
-                throw new ArgumentNullException("firmwareVersion");
-            if (null == firmwareFilePrefix)
+                string firmwareFilePrefix, string firmwareFileExtension)
+        {
+            if (deviceType == null)
+            {
+                throw new ArgumentNullException(nameof(deviceType));
+            }
+            if (boardId == null)
+            {
+                throw new ArgumentNullException(nameof(boardId));
+            }
+            if (componentCategory == null)
+            {
+                throw new ArgumentNullException(nameof(componentCategory));
+            }
+            if (firmwareCategory == null)
+            {
+                throw new ArgumentNullException(nameof(firmwareCategory));
+            }
+            if (firmwareVersion == null)
+            {
+                throw new ArgumentNullException(nameof(firmwareVersion));
+            }
+            if (firmwareFilePrefix == null)
+            {
                 throw new ArgumentNullException("firmwarePrefix");
-            if (null == firmwareFileExtension)
+            }
+            if (firmwareFileExtension == null)
+            {
                 throw new ArgumentNullException("firmwareExtension");
-            
-            this.DeviceType = deviceType;
-            this.ComponentCategory = componentCategory;
-            this.BoardId = boardId;
-            this.FirmwareCategory = firmwareCategory;
-            this.FirmwareVersion = firmwareVersion;
-            this.FirmwareFilePrefix = firmwareFilePrefix;
-            this.FirmwareFileExtension = firmwareFileExtension;
+            }
+            DeviceType = deviceType;
+            ComponentCategory = componentCategory;
+            BoardId = boardId;
+            FirmwareCategory = firmwareCategory;
+            FirmwareVersion = firmwareVersion;
+            FirmwareFilePrefix = firmwareFilePrefix;
+            FirmwareFileExtension = firmwareFileExtension;
         }
-        
-        public String DeviceType {get; private set;}
-        public String ComponentCategory {get; private set;}
-        public String BoardId {get; private set;}
-        public String FirmwareCategory {get; private set;}
-        public Version FirmwareVersion {get; private set;}
-        public string FirmwareFilePrefix {get; private set;}
-        public string FirmwareFileExtension {get; private set;}
-        
+
+        public string DeviceType
+        {
+            get;
+            private set;
+        }
+
+        public string ComponentCategory
+        {
+            get;
+            private set;
+        }
+
+        public string BoardId
+        {
+            get;
+            private set;
+        }
+
+        public string FirmwareCategory
+        {
+            get;
+            private set;
+        }
+
+        public Version FirmwareVersion
+        {
+            get;
+            private set;
+        }
+
+        public string FirmwareFilePrefix
+        {
+            get;
+            private set;
+        }
+
+        public string FirmwareFileExtension
+        {
+            get;
+            private set;
+        }
+
         /// <summary>
-        /// Parts are joined with " - ", with the prefix before the version and the extension last.
-        /// Example from the five-part constructor with "A", "B", "C", "D" and 1.2: "A - B - C - D -
-        /// - 1.2 - ".
+        /// Joins the parts with " - " in this order: device type, component, board, firmware
+        /// category, file prefix, version, extension. Example: "T", "C", "B", "F", empty prefix,
+        /// 1.2, empty extension gives "T - C - B - F -  - 1.2 - ".
         /// </summary>
-        public override string ToString() {
-            System.Text.StringBuilder b = new System.Text.StringBuilder();
-            
-            if (null != this.DeviceType) {
-                b.Append(this.DeviceType);
-                b.Append(" - ");
+        public override string ToString()
+        {
+            StringBuilder buf = new StringBuilder();
+            if (DeviceType != null)
+            {
+                buf.Append(DeviceType);
+                buf.Append(" - ");
             }
-            
-            if (null != this.ComponentCategory) {
-                b.Append(this.ComponentCategory);
-                b.Append(" - ");
+            if (ComponentCategory != null)
+            {
+                buf.Append(ComponentCategory);
+                buf.Append(" - ");
             }
-            
-            if (null != this.BoardId) {
-                b.Append(this.BoardId);
-                b.Append(" - ");
+            if (BoardId != null)
+            {
+                buf.Append(BoardId);
+                buf.Append(" - ");
             }
-            
-            if (null != this.FirmwareCategory) {
-                b.Append(this.FirmwareCategory);
-                b.Append(" - ");
+            if (FirmwareCategory != null)
+            {
+                buf.Append(FirmwareCategory);
+                buf.Append(" - ");
             }
-            
-            if (null != this.FirmwareFilePrefix) {
-                b.Append(this.FirmwareFilePrefix);
-                b.Append(" - ");
+            if (FirmwareFilePrefix != null)
+            {
+                buf.Append(FirmwareFilePrefix);
+                buf.Append(" - ");
             }
-            
-            if (null != this.FirmwareVersion) {
-                b.Append(this.FirmwareVersion.ToString());
-                b.Append(" - ");
+            if (FirmwareVersion != null)
+            {
+                buf.Append(FirmwareVersion.ToString());
+                buf.Append(" - ");
             }
-            
-            if (null != this.FirmwareFileExtension) {
-                b.Append(this.FirmwareFileExtension);
+            if (FirmwareFileExtension != null)
+            {
+                buf.Append(FirmwareFileExtension);
             }
-            
-            return b.ToString();
+            return (buf.ToString());
         }
     }
 }

@@ -1,317 +1,338 @@
-using TorvoZo.Common.Trace;
-using TorvoZo.Communications;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.Management;
 using System.Reflection;
-using System.Runtime.Versioning;
-using TraceLevel = System.Diagnostics.TraceLevel;
-
+using System.Text;
+using Th = System.Threading.Thread;
+using Sch = TorvoZo.Communications;
+using C = TorvoZo.Oss.Common;
+using Trace = TorvoZo.Common.Trace;
 
 namespace TorvoZo.Oss.Devices
 {
-    /// <summary>
-    /// Class that represents physical WindowsPrinter device.
-    /// </summary>
-    /// <remarks>
-    /// Since the physical WindowsPrinter device exhibits no
-    /// version information, this class uses the assembly version.
-    /// </remarks>
-    public class WindowsPrinter : BaseDevice
-    {
+  public class WindowsPrinter : BaseDevice
+	{
+		public string WindowsPrinterName
+		{
+			get { return _windowsPrinterName; }
+		}
 
-        #region Members
+		private string _windowsPrinterName = string.Empty;
 
-        private const string TRACE_GROUP = "WindowsPrinter";
-        private const string TRACE_CLASS = "CDL";
+		/// <summary>create an instance of this class assigned to the given communication</summary>
+		public WindowsPrinter(Sch.Communication comm) : base(comm)
+		{
+		}
 
-        public String WindowsPrinterName { get { return _windowsPrinterName; } }
+		private WindowsPrinter()
+		{
+		}
 
-        String _windowsPrinterName = String.Empty;
+		/// <summary>
+		/// Create from the given device configuration
+		/// </summary>
+		/// <param name="config">device configuration</param>
+		public WindowsPrinter(DeviceConfig config) : base(config)
+		{
+		}
 
-        #endregion
+		/// <summary>
+		/// The device specific configuration which should be created with every access to MyConfig.
+		/// </summary>
+		private WindowsPrinterConfig MyConfig
+		{
+			get
+			{
+				// The cast throws if the stored config is of another type; ApplyConfig keeps only
+				// WindowsPrinterConfig.
+				return (WindowsPrinterConfig)DeviceConfig;
+			}
+		}
 
-        #region Construcion
+		/// <summary>
+		/// Applies device configuration.
+		/// </summary>
+		/// <param name="config">The configuration.</param>
+		public override void ApplyConfig(DeviceConfig config)
+		{
+			if (config == null)
+			{
+				throw new ArgumentNullException("config", "config must not be a null instance");
+			}
+			if (!(config is WindowsPrinterConfig))
+			{
+				throw new InvalidOperationException("no appropriate device config");
+			}
 
-        /// <summary>
-        /// Kept private so that no instance exists without a communication object.
-        /// </summary>
-        WindowsPrinter()
-        { }
+			base.ApplyConfig(config);
+		}
 
-        public WindowsPrinter(Communication comm) :
-            base(comm)
-        { }
+		/// <summary>Connects to the printer.</summary>
+		public override void Connect()
+		{
+			ConnectImpl();
+		}
 
-        #endregion
+		public override void ConnectImpl()
+		{
+			lock (Synchronizer)
+			{
+				if (ConnectionState == ConnectionState.Connected)
+				{
+					return;
+				}
 
-        #region Connection Handling and Device Identification
+				// The link must carry WindowsPrinterProperties; any other kind stops Connect
+				// before the try, so no Disconnect runs.
+				var printerProps = Communication.GetProperties() as Sch.WindowsPrinterProperties;
+				if (printerProps == null)
+				{
+					throw new InvalidOperationException("WindowsPrinter.Connect() - properties type mismatch");
+				}
 
-        /// <summary>
-        /// Performs handshake with the device.
-        /// Reads relevant device information from the device.
-        /// </summary>
-        public override void Connect()
-        {
-            // Connect, Disconnect and the online checks all take Synchronizer, so a connect cannot
-            // interleave with a disconnect or a status query.
-            lock (Synchronizer)
-            {
-                // If already connected return silently
-                if (ConnectionState == Oss.Devices.ConnectionState.Connected)
-                {
-                    return;
-                }
+				Trace.Trace.Write("WindowsPrinter.Connect() entered", System.Diagnostics.TraceLevel.Verbose, "WindowsPrinter", "CDL");
+				try
+				{
+					// check if the given printer name can be found inside of the collection of installed printer names
+					var printerSettings = WindowsPrinterHelper.CreatePrinterSettings(printerProps.PrinterName);
+					if (printerSettings == null)
+					{
+						throw new DeviceException(DeviceErrorCode.DeviceConnectError, "unknown printer name");
+					}
+					// The name comes from the resolved settings rather than the configured one, so
+					// later lookups use the name as Windows reports it.
+					var winPrtName = printerSettings.PrinterName;
 
-                // Check/get specialized communication properties
-                WindowsPrinterProperties winPrinterCommProps = Communication.GetProperties() as WindowsPrinterProperties;
-                // Thrown outside the try below on purpose. A properties type mismatch is not
-                // wrapped as DeviceConnectError and does not trigger Disconnect.
-                if (winPrinterCommProps == null)
-                {
-                    throw new InvalidOperationException("WindowsPrinter.Connect() - properties type mismatch");
-                }
+					WindowsPrinterHelper.CheckPrinterName(winPrtName);
+					_windowsPrinterName = winPrtName;
 
-                Trace.Write("WindowsPrinter.Connect() entered", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
+					// The serial number is a CRC16 of the printer name, so it is stable for one
+					// printer name and changes when the name changes.
+					string serial = CRC16.Compute(Encoding.ASCII.GetBytes(winPrtName)).ToString();
+					Version version = Assembly.GetExecutingAssembly().GetName().Version;
+					string topFields = "\"" + winPrtName + "\" (SKI370 Equivalent: " + printerProps.Ski370EquivalentType + ")";
 
-                try
-                {   // Check printer name
-                    // A null result means the configured name did not resolve to a printer.
-                    PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(winPrinterCommProps.PrinterName);
-                    if (printerSettings == null)
-                    {
-                        throw new DeviceException(DeviceErrorCode.DeviceConnectError, "unknown printer name");
-                    }
+					// TRICK: write all relevant information to base class
+					DeviceTypeInformation deviceTypeInfo = CreateTypeInformation();
+					// Version information is stored before the online check, and a failing check
+					// clears it again through Disconnect.
+					ApplyVersionInformation(winPrtName, "WindowsPrinter", string.Empty, serial, version, DateTime.Now, topFields, deviceTypeInfo, false);
 
-                    // Printer name
-                    String printerName = printerSettings.PrinterName;
-                    WindowsPrinterHelper.CheckPrinterName(printerName);
-                    // Stores the name as resolved by PrinterSettings rather than the configured
-                    // text. If a later step fails, Disconnect clears it again.
-                    _windowsPrinterName = printerName;
+					if (!IsPrinterOnline(winPrtName))
+					{
+						throw new DeviceException(DeviceErrorCode.DeviceError, "printer is off or offline");
+					}
 
-                    // Device identification
-                    UInt32 checksum = CRC16.Compute(System.Text.Encoding.ASCII.GetBytes(printerName));
-                    // The serial number is the decimal text of a checksum over the ASCII printer
-                    // name. The same name therefore always yields the same serial, but different
-                    // names can share one.
-                    String serialNumber = checksum.ToString();
+					SetDeviceState(DeviceState.Normal);
+					SetConnectionState(ConnectionState.Connected);
+				}
+				catch (Exception e)
+				{
+					// Any failure, including an offline printer, resets state through Disconnect
+					// and reaches the caller as DeviceConnectError.
+					Trace.Trace.WriteException("WindowsPrinter.Connect(): Error when trying to connect", e, "WindowsPrinter", "CDL");
+					Disconnect();
+					throw new DeviceException(DeviceErrorCode.DeviceConnectError, e);
+				}
 
-                    // Assembly version
-                    Version assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
+				Trace.Trace.Write("WindowsPrinter.Connect() finished", System.Diagnostics.TraceLevel.Verbose, "WindowsPrinter", "CDL");
+			}
+		}
 
-                    // Generic object type
-                    String ski370EquivalentInfo = "\"" + printerName + "\" (SKI370 Equivalent: " + winPrinterCommProps.Ski370EquivalentType + ")";
+		/// <summary>Disconnect from device</summary>
+		public override void Disconnect()
+		{
+			lock (Synchronizer)
+			{
+				try
+				{
+					_windowsPrinterName = string.Empty;
+					ResetVersionInformation();
+					SetDeviceState(DeviceState.Unknown);
+					// Exceptions are ignored so that Disconnect can be used as cleanup from the
+					// Connect error path.
+					SetConnectionState(ConnectionState.Disconnected);
+				}
+				catch
+				{
+				}
+			}
+		}
 
-                    // DeviceType
-                    DeviceTypeInformation typeInfo = CreateTypeInformation();
+		/// <summary>Checks whether the connected printer is present and online.</summary>
+		/// <returns>true if the printer is connected and online</returns>
+		public override bool IsAlive()
+		{
+			bool isAlive = false;
+			lock (Synchronizer)
+			{
+				// An empty serial number means no successful connect, so no WMI query is made.
+				if (!string.IsNullOrEmpty(SerialNumber))
+				{
+					isAlive = IsPrinterOnline(this.WindowsPrinterName);
+				}
+			}
+			return isAlive;
+		}
 
-                    // Physical printer exhibits no version information,
-                    // use assembly version information
-                    ApplyVersionInformation(printerName, "WindowsPrinter",
-                                            String.Empty, serialNumber,
-                                            assemblyVersion, DateTime.Now, ski370EquivalentInfo, typeInfo, false);
+		public bool IsPrinterOnline()
+		{
+			lock (Synchronizer)
+			{
+				return IsPrinterOnline(this.WindowsPrinterName);
+			}
+		}
 
-                    // Check current power state
-                    bool powerOn = IsPrinterOnline(printerName);
-                    if (!powerOn)
-                    {
-                        throw new DeviceException(DeviceErrorCode.DeviceError, "printer is off or offline");
-                    }
+		/// <summary>
+		/// alternative IsAlive Funktion basierend auf Method entnommen aus http://msdn.microsoft.com/en-us/library/windows/desktop/aa394363%28v=vs.85%29.aspx
+		/// </summary>
+		/// <param name="printerName"></param>
+		/// <returns>true, wenn der Drucker gefunden wurde und online ist</returns>
+		public static bool IsPrinterOnline(string printerName)
+		{
+			bool isAlive = false;
+			if (!string.IsNullOrEmpty(printerName))
+			{
+				// Scans all Win32_Printer instances and takes the first whose Name matches
+				// ignoring case.
+				using (ManagementClass win32PrinterClass = new ManagementClass("Win32_Printer"))
+				{
+					using (var printers = win32PrinterClass.GetInstances())
+					{
+						foreach (ManagementObject printer in printers)
+						{
+							if (printer != null &&
+							    printer["Name"].ToString().Equals(printerName, StringComparison.OrdinalIgnoreCase))
+							{
+								// now we found our printer
+								if (printer["WorkOffline"].ToString().ToLowerInvariant().Equals("true") ||
+								    Convert.ToInt32(printer["PrinterStatus"]) == 7)
+								{
+									return false;
+								}
 
-                    // States change only after every check has passed, so Connected implies the
-                    // printer was online at connect time.
-                    SetDeviceState(Oss.Devices.DeviceState.Normal);
-                    SetConnectionState(Oss.Devices.ConnectionState.Connected);
-                }
-                catch (Exception ex)
-                {
-                    // Every failure in the try, including the DeviceExceptions raised above, is
-                    // rethrown as DeviceConnectError. Disconnect first clears the partial state.
-                    Trace.WriteException("WindowsPrinter.Connect(): Error when trying to connect",
-                                                ex, TRACE_GROUP, TRACE_CLASS);
-                    Disconnect();
-                    throw new DeviceException(DeviceErrorCode.DeviceConnectError, ex);
-                }
+								isAlive = true;
+								break;
+							}
+						}
+					}
+				}
+			}
+			// no printer found with name (assumes that printer name is unique here)
+			return isAlive;
+		}
 
-                Trace.Write("WindowsPrinter.Connect() finished", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
-            }
-        }
+		#region IDevicesVersionDevice Members
 
-        public override void Disconnect()
-        {
-            lock (Synchronizer)
-            {
-                Trace.Write("WindowsPrinter.Disconnect() entered", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
+		/// <summary>
+		/// Trace the messages within this group.
+		/// </summary>
+		public override string TraceGroup
+		{
+			get
+			{
+				return "WindowsPrinter";
+			}
+		}
 
-                // Disconnect, don't allow exceptions to endager app
-                try
-                {
-                    // Errors are swallowed so that Disconnect can run from Connect's catch without
-                    // hiding the original exception.
-                    _windowsPrinterName = string.Empty;
-                    ResetVersionInformation();
-                    SetDeviceState(Oss.Devices.DeviceState.Unknown);
-                    SetConnectionState(Oss.Devices.ConnectionState.Disconnected);
-                }
-                catch { }
+		/// <summary>
+		/// Basically creates a Device Type Information object with type and device.
+		/// Extended to define a device type.
+		/// </summary>
+		/// <returns></returns>
+		protected override DeviceTypeInformation CreateTypeInformation()
+		{
+			var printerProps = Communication.GetProperties() as Sch.WindowsPrinterProperties;
+			if (printerProps == null)
+			{
+				throw new InvalidOperationException("properties type mismatch");
+			}
+			// The device type is the configured SKI370 equivalent, not the Windows driver name.
+			var name = printerProps.Ski370EquivalentType;
 
-                Trace.Write("WindowsPrinter.Disconnect() finished", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
-            }
-        }
+			DeviceTypeInformation dti = new DeviceTypeInformation("WindowsPrinter", "Main", name);
+			return dti;
+		}
 
-        public override bool IsAlive()
-        {
-            bool onLine = false;
+		/// <summary>
+		/// Basically create a Serial Number Information with key "Main" and the Serial Number.
+		/// Extended to create a Serial Number Information for each device compentent.
+		/// </summary>
+		/// <returns></returns>
+		protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
+		{
+			return new List<SerialNumberInfo>
+			{
+				new SerialNumberInfo("WindowsPrinter", "Main", this.SerialNumber)
+			};
+		}
 
-            lock (Synchronizer)
-            {
-                // For an unconnected Printer we return false
-                if (!String.IsNullOrEmpty(SerialNumber))
-                {
-                    onLine = IsPrinterOnline(WindowsPrinterName);
-                }
-            }
+		/// <summary>
+		/// Basically create a Version Information with key "Main" and the reader version.
+		/// </summary>
+		/// <returns></returns>
+		protected override IList<VersionInfo> CreateVersionInfoCollection()
+		{
+			var infoColl = new List<VersionInfo>();
 
-            return onLine;
-        }
+			// Without a device type no version entry is produced, so the list may be empty.
+			if (!string.IsNullOrEmpty(this.DeviceType))
+			{
+				infoColl.Add(new VersionInfo(this.DeviceType, "Main", "", "Appl", this.Version));
+			}
+			return infoColl;
+		}
+		#endregion
 
-        public bool IsPrinterOnline()
-        {
-            bool online = false;
-            lock (Synchronizer)
-            {
-                // Before a connect or after a disconnect the name is empty, so this returns false.
-                online = IsPrinterOnline(WindowsPrinterName);
-            }
+		#region IDevicesUniqueIDDevice Members
 
-            return online;
-        }
+		/// <summary>
+		/// Create a Unique Id for the Ticket Printer Device.
+		/// </summary>
+		public override ulong CreateUniqueID()
+		{
+			ulong id = 0;
+			// 0 stands for no ID while not connected; otherwise the ID is a CRC64 of a fixed
+			// prefix plus the printer name.
+			if (!string.IsNullOrEmpty(SerialNumber))
+			{
+				string title = "Torvozo.WindowsPrinter " + WindowsPrinterName;
 
-        /// <summary>
-        /// Checks whether the printer is turned on and online 
-        /// </summary>
-        /// <param name="printerName">Name of printer</param>
-        /// <returns></returns>
-        static public bool IsPrinterOnline(String printerName)
-        {
-            bool online = false;
+				id = CRC64.Compute( System.Text.Encoding.ASCII.GetBytes( title ) );
+			}
+			return id;
+		}
+		#endregion
 
-            // An empty name returns false without querying WMI.
-            if (!String.IsNullOrEmpty(printerName))
-            {
-                // Win32_Printer is queried through WMI on every call. Both the class and the
-                // instance collection are disposed.
-                using (ManagementClass printers = new ManagementClass("Win32_Printer"))
-                {
-                    using (ManagementObjectCollection printerCollection = printers.GetInstances())
-                    {
-                        foreach (ManagementObject printer in printerCollection)
-                        {
-                            if (printer != null)
-                            {
-                                String printerNamePeeked = printer["Name"].ToString();
-                                // Printer names are compared ignoring case. The first match ends
-                                // the search, and no match leaves the result false.
-                                if (printerNamePeeked.Equals(printerName, StringComparison.OrdinalIgnoreCase))
-                                {
-                                    // WorkOffline is compared as lower-cased text, so both "True"
-                                    // and "true" match. The printer counts as online only when
-                                    // neither offline indicator is set.
-                                    if ((printer["WorkOffline"].ToString().ToLower().Equals("true")) ||
-                                         Convert.ToInt32(printer["PrinterStatus"]) == 7) // 7 = PRINTER_STATUS_OFFLINE
-                                    {
-                                        online = false;
-                                        break;
-                                    }
-                                    else
-                                    {
-                                        online = true;
-                                        break;
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
-            }
+		/// <summary>
+		/// Gets the XML data.
+		/// </summary>
+		/// <returns></returns>
+		public string GetXmlData()
+		{
+			return null;
+		}
 
-            return online;
-        }
-
-        #endregion
-
-        #region Overridables
-
-        public override string TraceGroup
-        {
-            get { return "WindowsPrinter"; }
-        }
-
-        protected override DeviceTypeInformation CreateTypeInformation()
-        {
-            // Check/get specialized communication properties
-            WindowsPrinterProperties winPrinterCommProps = Communication.GetProperties() as WindowsPrinterProperties;
-            if (winPrinterCommProps == null)
-            {
-                throw new InvalidOperationException("properties type mismatch");
-            }
-
-            // The configured SKI370 equivalent becomes the generic type reported for this printer.
-            String generic = winPrinterCommProps.Ski370EquivalentType;
-
-            return new DeviceTypeInformation("WindowsPrinter", "Main", generic);
-        }
-
-        protected override IList<SerialNumberInfo> CreateSerialNumberInfoCollection()
-        {
-            return new List<SerialNumberInfo>
-            {
-                new SerialNumberInfo("WindowsPrinter", "Main", SerialNumber)
-            };
-        }
-
-        protected override IList<VersionInfo> CreateVersionInfoCollection()
-        {
-            IList<VersionInfo> versionInfos = new List<VersionInfo>();
-
-            // DeviceType stays empty until version information is applied, so no entry is listed
-            // before a connect.
-            if (!String.IsNullOrEmpty(DeviceType))
-            {
-                versionInfos.Add(new VersionInfo(DeviceType, "Main",
-                                                 "", "Appl", Version));
-            }
-
-            return versionInfos;
-        }
-
-
-        public override UInt64 CreateUniqueID()
-        {
-            return 141421356237;
-        }
-
-        /// <summary>
-        /// Nothing of its own to release. The finally makes sure the base cleanup always runs.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            try
-            {
-                if (!this.Disposed)
-                {
-                }
-            }
-            finally
-            {
-                base.Dispose(disposing);
-            }
-        }
-
-        #endregion
-    
-    }
-
+		/// <summary>
+		///   Releases the unmanaged resources used by the <see cref="WindowsPrinter" /> class and optionally releases the managed resources.
+		/// </summary>
+		/// <param name="disposing">
+		///   true to release both managed and unmanaged resources; false to release only unmanaged resources.
+		/// </param>
+		protected override void Dispose(bool disposing)
+		{
+			try
+			{
+				if (!Disposed)
+				{
+				}
+			}
+			finally
+			{
+				base.Dispose(disposing);
+			}
+		}
+	}
 }

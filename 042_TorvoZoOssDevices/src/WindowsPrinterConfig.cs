@@ -1,223 +1,254 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using System.Drawing;
 using System.Drawing.Printing;
 using TorvoZo.Communications;
-using TorvoZo.Oss.Common.Identifications;
 
 namespace TorvoZo.Oss.Devices
 {
-	/// <summary>
-	/// Parameterset for Windows Printer Device.
-	/// </summary>
-	[Serializable()]
-	public class WindowsPrinterConfig : DeviceConfig
-	{
-		#region constructor
+    /// <summary>
+    /// Represents the device configuration data for a <see cref="WindowsPrinter"/> device.
+    /// </summary>
+    [Serializable]
+    public class WindowsPrinterConfig : DeviceConfig
+    {
+        #region Fields
 
-		/// <summary>
-		/// Constructor.
-		/// </summary>
-		public WindowsPrinterConfig() 
-			: base("Windows Printer") 
-		{
-			// The collection holds only the printer config. Unlike the reader configs, it has no
-			// protocol config.
-			CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
-		}
+        /// <summary>
+        /// Shows the Windows printers dialog before print ticket.
+        /// </summary>
+        private bool _showPrinterDialog;
 
+        /// <summary>
+        /// Contains the name of the Windows printer.
+        /// </summary>
+        private string _printerName = "Default";
 
-		/// <summary>
-		/// Constructor
-		/// </summary>
-		public WindowsPrinterConfig(string name) : base(name) 
-		{
-			CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
-		}
+        /// <summary>
+        /// Represents the margins of the printed page.
+        /// </summary>
+        private Margins _pageMargins = new Margins(0, 0, 0, 0);
 
+        /// <summary>
+        /// The TORVOZO equivalent printer device type. Defaults to WindowsPrinter in OSS
+        /// </summary>
+        private string _ski370EquivalentType = "WindowsPrinter";
 
-		/// <summary>
-		/// Constructor
-		/// </summary>
-		public WindowsPrinterConfig(string name, string description) : base(name, description) 
-		{
-			CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
-		}
+        /// <summary>
+        /// Flag if ticket border is painted in the print output.
+        /// </summary>
+        private bool _printTicketBorder = true;
 
-		#endregion constructor
+        /// <summary>
+        /// Shows the print preview before printing.
+        /// </summary>
+        private bool _showPrintPreviewDialog = true;
 
+        /// <summary>
+        /// Caption of the print preview form.
+        /// </summary>
+        private string _printPreviewDialogCaption = string.Empty;
 
-		#region private data
+        /// <summary>
+        /// Size of the print preview.
+        /// </summary>
+        private System.Drawing.Size _printPreviewDialogSize = new System.Drawing.Size(410, 640);
 
-		bool _showPrinterDialog;
-		/// <summary>
-		/// Passed as-is into the comm config, as is the driver type.
-		/// </summary>
-		string _printerName = "Default";
-		string _ski370EquivalentType = "WindowsPrinter";
+        /// <summary>
+        /// Limits the print preview resolution.
+        /// </summary>
+        private int _resolutionLimit = 600;
 
-		bool _printTicketBorder = true;
+        #endregion
 
-		bool _showPrintPreviewDialog = true;
-		string _printPreviewDialogCaption = string.Empty;
-		/// <summary>
-		/// Width 410, height 640.
-		/// </summary>
-		Size _printPreviewDialogSize = new Size(410, 640);
+        #region Object lifecycle
 
-		/// <summary>
-		/// Upper bound for the print resolution. The setter accepts only values greater than 0.
-		/// </summary>
-		int _resolutionLimit = 600;
-		#endregion private data
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WindowsPrinterConfig"/> class.
+        /// </summary>
+        public WindowsPrinterConfig()
+            : base("Windows Printer")
+        {
+            // put the printerName into the _commConfigs member
+            CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
+        }
 
-		#region private/protected methods
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WindowsPrinterConfig"/> class.
+        /// </summary>
+        /// <param name="name">Name of the config.</param>
+        public WindowsPrinterConfig(string name) : base(name)
+        {
+            // put the printerName into the _commConfigs member
+            CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
+        }
 
-		/// <summary>
-		/// Creates a Communication Configuration Collection which matches the provided printer Name and
-		/// Ski 370 Driver version. These are in fact static Definitions, public Methods centralize all Info.
-		/// </summary>
-		/// <param name="printerName">The name of the Printer. Check out the Printer Properties or the
-		/// Devices and Printers Folder for exact details</param>
-		/// <param name="ski370EquivalentType">The exact name of the Driver to be emulated</param>
-		/// <returns>The communication driver to be used</returns>
-		private static CommunicationConfigCollection CreateCommConfigCollection(string printerName, string ski370EquivalentType)
-		{
-			return new CommunicationConfigCollection()
-				{
-					new WindowsPrinterCommunicationConfig(printerName, ski370EquivalentType)
-				};
-		}
-		#endregion private/protected methods
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WindowsPrinterConfig"/> class.
+        /// </summary>
+        /// <param name="name">Name of the config.</param>
+        /// <param name="description">Description of the config.</param>
+        public WindowsPrinterConfig(string name, string description) : base(name, description)
+        {
+            // put the printerName into the _commConfigs member
+            CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
+        }
+        #endregion
 
-		#region public properties
+        #region Communication Settings
 
-		/// <summary>
-		/// The name of the Windows Printer.
-		/// </summary>
-		public string PrinterName
-		{
-			get
-			{
-				// Checked only in debug builds. A printer name is required unless the printer
-				// dialog is shown.
-				System.Diagnostics.Debug.Assert(_showPrinterDialog || !string.IsNullOrEmpty(_printerName));
-				return _printerName;
-			}
-			set
-			{
-				if(string.IsNullOrEmpty(value)) throw new ArgumentNullException("value");
-				_printerName = value;
-				// The collection is rebuilt with the current driver type, so setting the two
-				// properties in either order gives the same result.
-				CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
-			}
-		}
+        /// <summary>
+        /// Gets or sets the name of the Windows printer to use.
+        /// </summary>
+        /// <remarks>
+        /// This property must be set before a valid DeviceConfig can be returned from the
+        /// DeviceConfigStorage's <see cref="DeviceConfig.Read{T}()">Read()</see> method.
+        /// </remarks>
+        public string PrinterName
+        {
+            get => _printerName;
+            set
+            {
+	            // Null and empty names are both rejected; the default value "Default" is passed on
+	            // as an ordinary printer name.
+	            if (string.IsNullOrEmpty(value))
+	            {
+		            throw new ArgumentNullException(nameof(value));
+	            }
 
-		/// <summary>
-		/// The name of the equivalent Driver to be emulated
-		/// </summary>
-		public string Ski370EquivalentType
-		{
-			get
-			{
-				return this._ski370EquivalentType;
-			}
-			set
-			{
-				// Null or empty throws ArgumentException here, not ArgumentNullException.
-				if (string.IsNullOrEmpty(value)) throw new ArgumentException("value");   
-				this._ski370EquivalentType = value;
-				CommConfigs = CreateCommConfigCollection(this._printerName, this._ski370EquivalentType);
-			}
-		}
+	            // save the new printer name
+	            _printerName = value;
 
+	            // create a new collection and assign it with the communicationConfig
+	            CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
+            }
+        }
+        #endregion
 
-		public bool PrintTicketBorder
-		{
-			get
-			{
-				return this._printTicketBorder;
-			}
-			set
-			{
-				// None of the print and dialog settings below touch CommConfigs.
-				this._printTicketBorder = value;
-			}
-		}
+        #region Page layout
 
+        /// <summary>
+        /// Gets the margin which is removed from the ticket when printed on the Windows printer.
+        /// </summary>
+        public Margins PageMargins => _pageMargins;
+        #endregion
 
-		/// <summary>
-		/// Windows Print Dialog.
-		/// </summary>
-		public bool ShowPrinterDialog
-		{
-			get
-			{
-				return this._showPrinterDialog;
-			}
-			set
-			{
-				this._showPrinterDialog = value;
-			}
-		}
+        #region Ski370 printer behaviour
 
-		public bool ShowPrintPreviewDialog
-		{
-			get
-			{
-				return this._showPrintPreviewDialog;
-			}
-			set
-			{
-				this._showPrintPreviewDialog = value;
-			}
-		}
+        /// <summary>
+        /// Gets or sets the name of the coder device to be simulated (equivalent to TORVOZO ski370 coder device).
+        /// This value can be used to set CXP parameters based on specific device designations.
+        /// </summary>
 
+        public string Ski370EquivalentType
+        {
+            get => _ski370EquivalentType;
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+	                // This throws ArgumentException, not ArgumentNullException, for both null and
+	                // empty values.
+	                throw new ArgumentException(nameof(value));
+                }
+                _ski370EquivalentType = value;
+                // The rebuilt collection carries the new equivalent type together with the current
+                // printer name.
+                CommConfigs = CreateCommConfigCollection(_printerName, _ski370EquivalentType);
+            }
+        }
+        #endregion
 
-		public string PrintPreviewDialogCaption
-		{
-			get
-			{
-				return this._printPreviewDialogCaption;
-			}
-			set
-			{
-				// Empty is allowed, null is not.
-				if (value == null)
-					throw new ArgumentNullException("value");
-				this._printPreviewDialogCaption = value;
-			}
-		}
+        #region Policy
 
-		public Size PrintPreviewDialogSize
-		{
-			get
-			{
-				return this._printPreviewDialogSize;
-			}
-			set
-			{
-				this._printPreviewDialogSize = value;
-			}
-		}
+        /// <summary>
+        /// Gets or sets the flag if the ticket border is painted when printed.
+        /// </summary>
+        public bool PrintTicketBorder
+        {
+            get => _printTicketBorder;
+            set => _printTicketBorder = value;
+        }
 
-		public int PrintResolutionUpperLimit
-		{
-			get
-			{
-				return this._resolutionLimit;
-			}
-			set
-			{
-				// Zero or negative values are rejected and the old limit is kept.
-				if (value <= 0)
-					throw new ArgumentException("PrintResolutionUpperLimit");
-				this._resolutionLimit = value;
-			}
-		}
+        /// <summary>
+        /// Gets or sets if the printers dialog is shown before printing.
+        /// </summary>
+        public bool ShowPrinterDialog
+        {
+            get => _showPrinterDialog;
+            set => _showPrinterDialog = value;
+        }
 
-		#endregion public properties
+        /// <summary>
+        /// Gets or sets if the print preview dialog is shown before printing.
+        /// </summary>
+        public bool ShowPrintPreviewDialog
+        {
+            get => _showPrintPreviewDialog;
+            set => _showPrintPreviewDialog = value;
+        }
 
-	}
+        /// <summary>
+        /// Gets or sets the caption of the print preview form.
+        /// </summary>
+        public string PrintPreviewDialogCaption
+        {
+            get => _printPreviewDialogCaption;
+            set
+            {
+	            // An empty caption is allowed; only null is rejected.
+	            if (value == null)
+	            {
+		            throw new ArgumentNullException(nameof(value));
+	            }
+
+	            _printPreviewDialogCaption = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the size of the print preview form.
+        /// </summary>
+        public System.Drawing.Size PrintPreviewDialogSize
+        {
+            get => _printPreviewDialogSize;
+            // There is no validation, so zero or negative sizes are stored as given.
+            set => _printPreviewDialogSize = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the limit for the print preview resolution.
+        /// </summary>
+        public int PrintResolutionUpperLimit
+        {
+            get => _resolutionLimit;
+            set
+            {
+                // Any positive value is accepted; zero and negative values throw. The default is
+                // 600.
+                if (value <= 0)
+                {
+	                throw new ArgumentException("PrintResolutionUpperLimit");
+                }
+
+                _resolutionLimit = value;
+            }
+        }
+        #endregion
+
+        #region Communication Settings
+
+        /// <summary>
+        /// Returns an appropriate or user-specified CommunicationConfig object.
+        /// </summary>
+        private static CommunicationConfigCollection CreateCommConfigCollection(string printerName, string ski370EquivalentType)
+        {
+	        // create and build the winprint communicationConfig here
+	        var commConfigs = new CommunicationConfigCollection
+	        {
+		        new WindowsPrinterCommunicationConfig(printerName, ski370EquivalentType)
+	        };
+
+	        return commConfigs;
+        }
+        #endregion
+    }
 }

@@ -1,261 +1,358 @@
-using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
-using TorvoZo.Common.Trace;
 using TorvoZo.Communications;
 using TorvoZo.Oss.DataCarriers;
-using TraceLevel = System.Diagnostics.TraceLevel;
-
+using Trace = TorvoZo.Common.Trace;
 
 namespace TorvoZo.Oss.Devices
 {
-    /// <summary>
-    /// WindowsPrinter device class. 
-    /// </summary>
-    public class WindowsPrinterDevice : ClientDevice, ITicketPrinter, ITicketPrinterDevice, ITicketPrinter2, IDataCarrierWriter
-    {
-        private const string TRACE_GROUP = "Co460";
-        private const string TRACE_CLASS = "CDL";
+  /// <summary>implements a device class which represents a IDevice attached "printer"</summary>
+  /// <summary>for machine monitoring and error event notification</summary>
+  public class WindowsPrinterDevice : ClientDevice, ITicketPrinter, ITicketPrinterDevice, ITicketPrinter2, IDataCarrierWriter
+	{
+		#region ctor/dtor
 
-        public WindowsPrinterDevice()
-        {
-        }
+		/// <summary>
+		/// Initializes a new instance of the <see cref="WindowsPrinterDevice"/> class.
+		/// </summary>
+		public WindowsPrinterDevice()
+		{
+		}
 
-        public WindowsPrinterDevice(WindowsPrinterConfig config)
-        {
-            if (config == null)
-            {
-                throw new ArgumentNullException("config");
-            }
+		/// <summary>
+		/// Initializes a new instance of the <see cref="WindowsPrinterDevice"/> class.
+		/// </summary>
+		/// <param name="config">The configuration.</param>
+		public WindowsPrinterDevice(WindowsPrinterConfig config)
+		{
+			if (config == null)
+			{
+				throw new System.ArgumentNullException("config");
+			}
+			// Configuration is set before Name, and Name is copied from it.
+			Configuration = config;
+			Name = config.Name;
+		}
 
-            Configuration = config;
-            // The device name always comes from the configuration passed in.
-            Name = config.Name;
-        }
+		/// <summary>
+		/// Creates the default config.
+		/// </summary>
+		/// <returns></returns>
+		override protected DeviceConfig CreateDefaultConfig()
+		{
+			return new WindowsPrinterConfig();
+		}
 
-        protected override DeviceConfig CreateDefaultConfig()
-        {
-            return new WindowsPrinterConfig();
-        }
+		/// <summary>
+		///   Releases the unmanaged resources used by the <see cref="WindowsPrinterDevice" /> class and optionally releases the managed resources.
+		/// </summary>
+		/// <param name="disposing">
+		///   true to release both managed and unmanaged resources; false to release only unmanaged resources.
+		/// </param>
+		override protected void Dispose(bool disposing)
+		{
+			try
+			{
+				if (!Disposed)
+				{
+					// external dispose of all other managed objects
+					if (disposing)
+					{
+						// Shutdown only runs on explicit dispose, not from a finalizer, because it
+						// touches other managed objects.
+						Shutdown();
+					}
+				}
+			}
+			finally
+			{
+				base.Dispose(disposing);
+			}
+		}
 
-        #region Dispose stuff
+		#endregion
 
-        protected override void Dispose(bool disposing)
-        {
-            try
-            {
-                if (!this.Disposed)
-                {
-                    if (disposing)
-                    {
-                        // Shutdown runs only on explicit disposal, not from a finalizer. The
-                        // finally still disposes the base when Shutdown throws.
-                        Shutdown();
-                    }
-                }
-            }
-            finally
-            {
-                base.Dispose(disposing);
-            }
-        }
+		/// <summary>
+		/// Hier wird das WindowsPrinterDeviceSO - Objekt erzeugt. Es werden jedoch noch keine Hardware-Zugriffe getätigt.
+		/// Ein Zugriff auf das Gerät erfolgt erst, wenn Initiallize mit Initialize() (sync) oder BeginInitialize() (async)
+		/// aufgerufen wurde.
+		/// </summary>
+		/// <param name="comm">The comm.</param>
+		/// <param name="config">The config.</param>
+		/// <returns>DeviceSO-Objekt</returns>
+		override public DeviceSO CreateServiceObject(Communication comm, DeviceConfig config)
+		{
+			// The config argument is not passed on; the service object is built from the link
+			// alone.
+			return new WindowsPrinterDeviceSO(comm);
+		}
 
-        #endregion
-        #region Device Handling facilities
+		/// <summary>
+		/// Returns the attached device service object in its type.
+		/// </summary>
+		private WindowsPrinterDeviceSO SO
+		{
+			get
+			{
+				// The cast relies on OnDeviceAttach accepting only WindowsPrinterDeviceSO.
+				return (WindowsPrinterDeviceSO)DeviceSO;
+			}
+		}
 
-        /// <summary>
-        /// Creates a new WindowsPrinterDeviceSO instance.
-        /// </summary>
-        /// <param name="primaryComm">The primary communication object.</param>
-        /// <param name="config">The device configuration.</param>
-        /// <returns>New WindowsPrinterDeviceSO instance.</returns>
-        public override DeviceSO CreateServiceObject(Communication primaryComm, DeviceConfig config)
-        {
-            return new WindowsPrinterDeviceSO(primaryComm);
-        }
+		/// <summary>Called when device attached.</summary>
+		/// <param name="deviceSO">device services object</param>
+		override protected void OnDeviceAttach(DeviceSO deviceSO)
+		{
+			if (deviceSO == null)
+			{
+				throw new System.ArgumentNullException("deviceSO");
+			}
+			// The type is checked before the base attach, so a wrong object is never attached.
+			if (!(deviceSO is WindowsPrinterDeviceSO))
+			{
+				throw new System.ArgumentException("Wrong device type, must be of type WindowsPrinterDeviceSO", "deviceSO");
+			}
+			base.OnDeviceAttach(deviceSO);
+			var so = (WindowsPrinterDeviceSO)deviceSO;
+		}
 
-        /// <summary>
-        /// Convenience accessor for the concrete device service object.
-        /// </summary>
-        private WindowsPrinterDeviceSO SO
-        {
-            // This cast holds only because OnDeviceAttach refuses any other service object type.
-            // Otherwise it would throw InvalidCastException.
-            get { return (WindowsPrinterDeviceSO)DeviceSO; }
-        }
+		/// <summary>
+		/// Called before device is being detached.
+		/// </summary>
+		override protected void OnDeviceDetach(DeviceSO deviceSO)
+		{
+			if (deviceSO == null)
+			{
+				throw new System.ArgumentNullException("deviceSO");
+			}
+			if (!(deviceSO is WindowsPrinterDeviceSO))
+			{
+				throw new System.ArgumentException("Wrong device type, must be of type WindowsPrinterDeviceSO", "deviceSO");
+			}
+			var so = (WindowsPrinterDeviceSO)deviceSO;
 
-        /// <summary>
-        /// Invoked when the specified device services object is attached to this client device.
-        /// </summary>
-        /// <param name="deviceSO">Either created by our CreateServiceObject or by a derived device type.</param>
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        protected override void OnDeviceAttach(DeviceSO deviceSO)
-        {
-            if (deviceSO == null)
-            {
-                throw new ArgumentNullException("deviceSO");
-            }
+			base.OnDeviceDetach(deviceSO);
+		}
 
-            // The type is checked before attaching to the base, so a wrong service object is never
-            // attached.
-            if (!(deviceSO is WindowsPrinterDeviceSO))
-            {
-                throw new ArgumentException("Wrong device type, must be of type WindowsPrinterDeviceSO", "deviceSO");
-            }
+		/// <summary>
+		/// Called when device was successfully claimed.
+		/// </summary>
+		override protected void OnDeviceClaimed()
+		{
+			base.OnDeviceClaimed();
+		}
 
-            base.OnDeviceAttach(deviceSO);
-            WindowsPrinterDeviceSO specificDeviceSO = (WindowsPrinterDeviceSO)deviceSO;
-        }
+		/// <summary>
+		/// Called after device was released.
+		/// </summary>
+		override protected void OnDeviceReleased()
+		{
+			base.OnDeviceReleased();
+		}
 
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        protected override void OnDeviceDetach(DeviceSO deviceSO)
-        {
-            if (deviceSO == null)
-            {
-                throw new ArgumentNullException("deviceSO");
-            }
+		/// <summary>Begins the connection and the setting up of all families and devices. Recursively split this method until all</summary>
+		/// <summary>device components (devices and families) are processed.</summary>
+		/// <param name="deviceInitOptions">device initialization options</param>
+		/// <param name="finishedCallback">event handler for pending asynchronous operation</param>
+		/// <returns>Returns null if the asynchronous function has already processed due to connection error.</returns>
+		public override System.IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions, System.AsyncCallback finishedCallback)
+		{
+			return base.BeginInitialize(deviceInitOptions, finishedCallback);
+		}
 
-            if (!(deviceSO is WindowsPrinterDeviceSO))
-            {
-                throw new ArgumentException("Wrong device type, must be of type WindowsPrinterDeviceSO", "deviceSO");
-            }
+		#region ITicketPrinter Members
 
-            WindowsPrinterDeviceSO specificDeviceSO = (WindowsPrinterDeviceSO)deviceSO;
-            // Detaching from the base happens only after the same checks as attach.
-            base.OnDeviceDetach(deviceSO);
-        }
+		/// <summary>
+		/// Möglichkeit des Auslesens der Ticket Drucker Capabilities (auch für Dispatch)
+		/// </summary>
+		public TicketPrinterCapabilities TicketPrinterCapabilities
+		{
+			get
+			{
+				// Capabilities need only initialization, while all print and write calls below
+				// require the device to be claimed.
+				CheckInitialized();
+				return SO.TicketPrinterCapabilities;
+			}
+		}
 
-        /// <summary>
-        /// Notification of ClientDevice.OnDeviceClaimed.
-        /// </summary>
-        protected override void OnDeviceClaimed()
-        {
-            base.OnDeviceClaimed();
-        }
+		/// <summary>
+		/// Ein einheitliches, nicht blockierendes Interface zum direkten Drucken eines Tickets.
+		/// </summary>
+		/// <param name="imprint">Bitmap imprint</param>
+		/// <param name="printParams">print parameters</param>
+		public void PrintTicket(Bitmap imprint, TicketPrintParams printParams)
+		{
+			Trace.Trace.Write("WindowsPrinterDevice.PrintTicket() entered", System.Diagnostics.TraceLevel.Verbose, TraceGroup, "CDL");
+			// CheckClaimed runs before forwarding, so no service object call is made for an
+			// unclaimed device.
+			CheckClaimed();
+			SO.PrintTicket(imprint, printParams);
+			Trace.Trace.Write("WindowsPrinterDevice.PrintTicket() finished", System.Diagnostics.TraceLevel.Verbose, TraceGroup, "CDL");
+		}
 
-        protected override void OnDeviceReleased()
-        {
-            base.OnDeviceReleased();
-        }
+		/// <summary>Ein einheitliches, blockierendes Interface zum Drucken einer Test Card beim Kiosk Printer.</summary>
+		public void PrintTestCard(TicketTestCardParams printParams)
+		{
+			CheckClaimed();
 
-        #endregion
-        #region IDevice Members
+			SO.PrintTestCard(printParams);
+		}
 
-        /// <summary>
-        /// Begins a device type specific asynchronous operation.
-        /// </summary>
-        /// <param name="deviceInitOptions">Additional init options</param>
-        /// <param name="finishedCallback">AsyncCallback to be invoked on completion.</param>
-        /// <returns>IAsyncResult instance to be used in EndInitialize()</returns>
-        [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
-        public override IAsyncResult BeginInitialize(DeviceInitializeOptions deviceInitOptions, AsyncCallback finishedCallback)
-        {
-            return base.BeginInitialize(deviceInitOptions, finishedCallback);
-        }
+		/// <summary>
+		/// Löschen im Print Buffer.
+		/// </summary>
+		public void ClearPrintBuffer()
+		{
+			CheckClaimed();
 
-        #endregion
-        #region ITicketPrinter Members
+			SO.ClearPrintBuffer();
+		}
 
-        /// <summary>
-        /// Retrieves the ticket printer capabilities of this device.
-        /// </summary>
-        /// <remarks>
-        /// ITicketPrinter orIITicketPrinter2 interfaces must be available!
-        /// </remarks>
-        public TicketPrinterCapabilities TicketPrinterCapabilities
-        {
-            // Reading capabilities needs only initialization. The print and write operations below
-            // additionally require the device to be claimed.
-            get { CheckInitialized(); return SO.TicketPrinterCapabilities; }
-        }
+		/// <summary>
+		/// Update des Print Buffers mit einem Image. Nur Ticket Printer.
+		/// </summary>
+		/// <param name="imprint">Bitmap imprint</param>
+		public void UpdatePrintBuffer(Bitmap imprint)
+		{
+			CheckClaimed();
 
-        /// <summary>
-        /// Print the supplied ticket
-        /// </summary>
-        public void PrintTicket(Bitmap imprint, TicketPrintParams printParams)
-        {
-            Trace.Write("Co460Device.PrintTicket() entered", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
+			SO.UpdatePrintBuffer(imprint);
+		}
+		#endregion
 
-            // The claim is checked before delegating, so an unclaimed device throws before
-            // anything reaches the printer.
-            CheckClaimed();
-            SO.PrintTicket(imprint, printParams);
+		#region ITicketPrinter2 Members
 
-            Trace.Write("Co460Device.PrintTicket() finished", TraceLevel.Verbose, TRACE_GROUP, TRACE_CLASS);
-        }
+		/// <summary>
+		/// Ein erweitertes, nicht blockierendes Interface zum direkten Drucken eines Tickets.
+		/// </summary>
+		/// <param name="printParams"></param>
+		/// <returns></returns>
+		public TicketPrintResult PrintTicket(TicketPrintParams printParams)
+		{
+			CheckClaimed();
 
-        /// <summary>
-        /// Prints a test card for investigation and set up of the printer properties
-        /// </summary>
-        public void PrintTestCard(TicketTestCardParams printParams)
-        {
-            CheckClaimed();
-            SO.PrintTestCard(printParams);
-        }
+			return SO.PrintTicket(printParams);
+		}
 
-        /// <summary>
-        /// Clears the printer's print buffer (i.e. the content of the RAM/ROM-drive in printer language).
-        /// </summary>
-        public void ClearPrintBuffer()
-        {
-            CheckClaimed();
-            SO.ClearPrintBuffer();
-        }
+		#endregion
 
-        /// <summary>
-        /// Updates the printer's print buffer by the specified imprint.
-        /// The imprint is added to the existing printer commands already stored therein.
-        /// </summary>
-        /// <param name="imprint"></param>
-        public void UpdatePrintBuffer(Bitmap imprint)
-        {
-            CheckClaimed();
-            // The imprint is appended to the buffer contents. Call ClearPrintBuffer first to start
-            // from an empty buffer.
-            SO.UpdatePrintBuffer(imprint);
-        }
-        #endregion
+		#region IDataCarrierWriter Members
 
-        #region ITicketPrinter2 members
-        /// <summary>
-        /// Ticket printer sepcific print operation.
-        /// Currently these are the printer features available through
-        /// the Co460LPT PrintTicket operation.
-        /// </summary>
-        public TicketPrintResult PrintTicket(TicketPrintParams printParams)
-        {
-            CheckClaimed();
-            // Unlike the Bitmap overload, this one returns the print result from the service
-            // object.
-            return SO.PrintTicket(printParams);
-        }
+		/// <summary>
+		/// Schrieben des Datenträgers
+		/// </summary>
+		/// <param name="dataCarrier"></param>
+		public void WriteDataCarrier(DataCarrier dataCarrier)
+		{
+			CheckClaimed();
 
-        #endregion
+			SO.WriteDataCarrier(dataCarrier);
 
-        #region IDataCarrierWriter Members
+		}
+		#endregion
 
-        /// <summary>
-        /// Writes a data carrier.
-        /// </summary>
-        /// <param name="dataCarrier">Data carrier to write.</param>
-        public void WriteDataCarrier(DataCarrier dataCarrier)// throws DeviceException
-        {
-            CheckClaimed();
-            // Writing a data carrier requires the claim as well, like printing does.
-            SO.WriteDataCarrier(dataCarrier);
-        }
+		#region IDataCarrierWriter2 Members
 
-        /// <summary>
-        /// Writes a data carrier.
-        /// </summary>
-        /// <param name="dataCarrier">Data carrier to write.</param>
-        /// <param name="writeParams">Additional writing parameters.</param>
-        public void WriteDataCarrier(DataCarrier dataCarrier, DataCarrierWriteParams writeParams)// throws DeviceException
-        {
-            CheckClaimed();
-            SO.WriteDataCarrier(dataCarrier, writeParams);
-        }
+		/// <summary>
+		/// Schrieben des Datenträgers mit Übermittlung von zusätlichen Parametern an den DataCarrierWriter
+		/// </summary>
+		/// <param name="dataCarrier">zu schreibende Datenträger Daten</param>
+		/// <param name="writeParams">Schreib Parameter für den DataCarrierWriter (z.B. Feed Out nach dem Schreiben im Dispenser)</param>
+		public void WriteDataCarrier(DataCarrier dataCarrier, DataCarrierWriteParams writeParams)
+		{
+			CheckClaimed();
 
-        #endregion
-    }
+			SO.WriteDataCarrier(dataCarrier, writeParams);
+		}
+		#endregion
+
+		/// <summary>
+		/// Vorbereiten eines String Printjobs.
+		/// </summary>
+		/// <param name="prodParamsList"></param>
+		public void InitProduction(params ProductionParamsBase[] prodParamsList)
+		{
+			CheckClaimed();
+			SO.InitProduction(prodParamsList);
+		}
+
+		/// <summary>
+		/// Datenträger einzeln nach Hand einlegen (nur Ticket Reader) 
+		/// </summary>
+		/// <param name="feedParams">Feed und Read Parameter</param>
+		/// <param name="readParams">Datenträger einzeln nach Hand einlegen (nur Ticket Reader)</param>
+		/// <param name="timeout">Ticket read timeout</param>
+		/// <returns></returns>
+		public DataCarrier ReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, int timeout)
+		{
+			CheckClaimed();
+
+			return SO.ReadTicket(feedParams, readParams, timeout);
+		}
+
+		/// <summary>
+		/// Auf einem Production Printer wird eine Datenträgerbild gesetzt.
+		/// </summary>
+		/// <param name="imprint"></param>
+		public void SetImprint(Bitmap imprint)
+		{
+			CheckClaimed();
+
+			SO.SetImprint(imprint);
+		}
+
+		/// <summary>
+		/// Auf einem Production Printer wird eine Datenträgerbild gesetzt.
+		/// </summary>
+		/// <param name="imprint">datacarrier imprint</param>
+		/// <param name="originalSize">size of the original LabelCareOperation</param>
+		public void SetImprint(Bitmap imprint, SizeF originalSize)
+		{
+			CheckClaimed();
+
+			SO.SetImprint(imprint, originalSize);
+		}
+
+		/// <summary>
+		/// Auf einem Production Printer wird ein Datenträger gesetzt, der beschrieben wird.
+		/// </summary>
+		/// <param name="dataCarrier"></param>
+		public void SetDataCarrier(DataCarrier dataCarrier)
+		{
+			CheckClaimed();
+
+			SO.SetDataCarrier(dataCarrier);
+		}
+
+		/// <summary>
+		/// Auf einem Production Printer wird die Fertigung veranlasst.
+		/// </summary>
+		public void Produce()
+		{
+			CheckClaimed();
+
+			SO.Produce();
+		}
+
+		/// <summary>
+		/// Beenden der String Printjobs (auf einem Production Printer die Fertigung veranlasst).
+		/// </summary>
+		public void EndProduction()
+		{
+			CheckClaimed();
+
+			SO.EndProduction();
+		}
+
+		/// <summary>
+		/// Simuliert das manuelle entfernen des vorgedruckten Tickets indem es in den Reject Box
+		/// ausgeschoben wird.
+		/// </summary>
+		public void EjectTicket()
+		{
+			CheckClaimed();
+
+			SO.EjectTicket();
+		}
+	}
 }

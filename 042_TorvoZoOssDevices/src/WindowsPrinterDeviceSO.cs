@@ -1,772 +1,723 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
-using TorvoZo.Communications;
-using TorvoZo.Oss.Common.Ticketing;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using System.Diagnostics.CodeAnalysis;
-using TorvoZo.Oss.DataCarriers;
-using System.Security;
 using TorvoZo.Common.Trace;
+using TorvoZo.Communications;
+using TorvoZo.Oss.Common.Identifications;
+using TorvoZo.Oss.Common.Ticketing;
+using TorvoZo.Oss.DataCarriers;
+using TraceLevel = System.Diagnostics.TraceLevel;
 
-namespace TorvoZo.Oss.Devices
-{
+namespace TorvoZo.Oss.Devices {
+
+
     /// <summary>
-    /// Drives an ordinary Windows printer as a ticket printer. Barcode layers queued through
-    /// WriteDataCarrier and an image set through UpdatePrintBuffer are held in fields until the
-    /// next PrintTicket(printParams), which draws and then drops them.
+    /// Exposes an office printer as a ticket printer through two paths: a buffer filled by
+    /// UpdatePrintBuffer and WriteDataCarrier, then PrintTicket, or a production context from
+    /// InitProduction, SetImprint, SetDataCarrier, Produce and EndProduction.
     /// </summary>
-    public class WindowsPrinterDeviceSO : DeviceSO, ITicketPrinter, ITicketPrinterDevice, ITicketPrinter2, IDataCarrierWriter
-    {
-        private WindowsPrinterDeviceSO()
-            : base()
-        {
-        }
+    public class WindowsPrinterDeviceSO : DeviceSO, ITicketPrinter, ITicketPrinterDevice, ITicketPrinter2, IDataCarrierWriter {
+        private WindowsPrinter _theDevice;
+        private List<BarcodeLayer> _barcodeLayers;
+        private WindowsPrinterProductionContext _productionContext;
+        /// <summary>
+        /// Holds clones of the buffered imprints, so this class owns and disposes them, never the
+        /// caller's bitmaps.
+        /// </summary>
+        private List<Bitmap> _bitmaps = new List<Bitmap>();
+        /// <summary>
+        /// Guards _productionContext; every read and write of that field goes through this lock.
+        /// </summary>
+        private Synchronizer _productionContextSynchronizer = new Synchronizer();
 
-        public WindowsPrinterDeviceSO(Communication comm)
-            : base()
-        {
+        private WindowsPrinterDeviceSO() {}
+
+        public WindowsPrinterDeviceSO(Communication comm) {
             _theDevice = new WindowsPrinter(comm);
         }
 
-        /// <summary>
-        /// Shutdown runs before the device and the shared frame pen are released, so nothing still
-        /// in use is disposed under it.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            try
-            {
-                if (!this.Disposed)
-                {
-                    if (disposing)
-                    {
+        public WindowsPrinterDeviceSO(DeviceConfig config) {
+            _theDevice = new WindowsPrinter(config);
+        }
+
+        protected override void Dispose(Boolean disposing) {
+            try {
+                if (!this.Disposed) {
+                    if (disposing) {
+                        // Shutdown runs before the buffers are cleared, so no print can start on
+                        // bitmaps that are being disposed.
                         Shutdown();
+                        ClearProductionContext();
 
-                        // The frame pen is static and shared by all instances; FramePen creates it
-                        // again on next access after this.
-                        Constants.DisposeAllGdiObjects();
+                        ClearPrintBufferAndBarcodeLayers();
 
-                        if (null != _theDevice)
-                        {
+                        if (_theDevice != null) {
                             _theDevice.Dispose();
                             _theDevice = null;
                         }
                     }
                 }
             }
-            finally
-            {
+            finally {
                 base.Dispose(disposing);
             }
         }
 
-        protected override BaseDevice BaseDevice
-        {
+
+        protected override BaseDevice BaseDevice {
             get { return _theDevice; }
         }
 
-        private WindowsPrinterConfig MyActiveConfig
-        {
-            get { return (WindowsPrinterConfig)ActiveConfig; }
-        }
-        
-        protected override void OnDeviceConnected()
-        {
-            base.OnDeviceConnected();
+
+        private WindowsPrinterConfig MyActiveConfig {
+            get { return (WindowsPrinterConfig) base.ActiveConfig; }
         }
 
-        protected override void OnDeviceInitialized()
-        {
+
+        protected override void OnDeviceConnected() {
+            base.OnDeviceConnected();
+
+            // A new connection starts with no production context and an empty buffer, so nothing
+            // from an earlier session is printed.
+            ClearProductionContext();
+
+            ClearPrintBufferAndBarcodeLayers();
+        }
+
+
+        protected override void OnDeviceInitialized() {
             base.OnDeviceInitialized();
         }
-    
-        public override bool IsValidDeviceComm(Communication comm)
-        {
-            return (null != comm);
+
+
+
+        public override Boolean IsValidDeviceComm(Communication comm) {
+            return comm != null;
         }
 
-        protected override void ApplyConfig(DeviceConfig config)
-        {
-            if (null == config)
-            {
+
+        protected override void ApplyConfig(DeviceConfig config) {
+            if (config == null) {
                 throw new ArgumentNullException("config", "config must not be a null instance");
             }
-
-            WindowsPrinterConfig to_dev_config = config as WindowsPrinterConfig;
-
-            if (null == to_dev_config)
-            {
-                throw new ArgumentException("Specified configuration must be " +
-                        "of type WindowsPrinterConfig", "config");
+            if (!(config is WindowsPrinterConfig)) {
+                throw new ArgumentException("Specified configuration must be of type WindowsPrinterConfig", "config");
             }
-
-
-            // While the device is in Download state the configuration is skipped with only a
-            // warning, so ActiveConfig keeps its previous value.
-            if (_theDevice.DeviceState == DeviceState.Download)
-            {
-                Trace.Write("WindowsPrinterDeviceSO.ApplyConfig() is in boot kernel mode!", System.Diagnostics.TraceLevel.Warning, TraceGroup, "CDL");
+            // In download state the config is ignored with only a warning and the previous config
+            // stays active.
+            if (_theDevice.DeviceState == DeviceState.Download) {
+                Trace.Write("WindowsPrinterDeviceSO.ApplyConfig() is in boot kernel mode!", TraceLevel.Warning, base.TraceGroup);
                 return;
             }
 
             base.ApplyConfig(config);
         }
 
-        #region Capabilities
 
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        protected override DeviceCapabilities CreateDeviceCapabilities()
-        {
-            DeviceCapabilities dev_caps = new DeviceCapabilities();
-            // A printer that is not alive yields empty capabilities, with no functions, equipment
-            // or PrintingCaps set.
-            if (_theDevice.IsAlive())
-            {
-                dev_caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Production);
-                dev_caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Manufacturing);
-                dev_caps.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Test);
 
-                // The printer which supports both single and fan-fold paper provides no indication, 
-                // weither it is printing on single or fan-fold paper currently.
-                // remove the information about DeviceEquipment.PosFoldedPaperOutDevice
-                DeviceEquipment dev_equip = DeviceEquipment.None;
-                dev_equip |= DeviceEquipment.PrintHead;
-                dev_caps.Equipment = dev_equip;
-
-                dev_caps.PaperType = PaperType.Single;
-                dev_caps.PrintingCaps = CreateTicketPrinterCapabilities();
+        private void CheckPrinterOnlineState() {
+            if (!_theDevice.IsAlive()) {
+                throw new DeviceException(DeviceErrorCode.DeviceError, "windows printer is not alive!");
             }
-
-            return dev_caps;
         }
 
+
         /// <summary>
-        /// Builds 1-bit capabilities from the configured printer's resolutions and printable area.
+        /// Only a live printer advertises ticket production; otherwise just fallback printing
+        /// capabilities are reported, with no functions and no equipment.
         /// </summary>
-        private TicketPrinterCapabilities CreateTicketPrinterCapabilities()
-        {
-            string printerName = this.MyActiveConfig.PrinterName;
-            PrinterSettings _printer = WindowsPrinterHelper.CreatePrinterSettings(printerName);
-            TicketPrinterCapabilities capabilities = new TicketPrinterCapabilities();
+        protected override DeviceCapabilities CreateDeviceCapabilities() {
+            DeviceCapabilities result = new DeviceCapabilities();
+            if (_theDevice.IsAlive()) {
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Undefined);
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
+                result.AddDeviceFunctionality(DeviceFunction.ProduceTicket, TicketMediaType.Keyticket);
 
-            capabilities.BitsPerPixel = 1;
+                DeviceEquipment equipment = DeviceEquipment.None;
+                equipment = equipment | DeviceEquipment.PrintHead;
+                result.Equipment = equipment;
+                result.PaperType = PaperType.Single;
+                result.PrintingCaps = CreateTicketPrinterCapabilities();
+            }
+            else {
+                result.PrintingCaps = CreateDefaultTicketPrinterCapabilities();
+            }
+            return result;
+        }
 
-            const int defaultResolution = 100;
-            int maxResolution = this.MyActiveConfig.PrintResolutionUpperLimit;
 
-            capabilities.HorizontalResolution = defaultResolution;
-            capabilities.VerticalResolution = defaultResolution;
+        private TicketPrinterCapabilities CreateTicketPrinterCapabilities() {
+            PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(this.MyActiveConfig.PrinterName);
+            TicketPrinterCapabilities printerCaps = new TicketPrinterCapabilities();
+            printerCaps.BitsPerPixel = 1;
 
-            if (_printer.PrinterResolutions.Count > 0)
-            {
-                int hPageRes = defaultResolution;
-                int vPageRes = defaultResolution;
+            // Resolutions are in dots per inch, and 100 is both the floor and the fallback.
+            Int32 defaultResolution = 100;
+            Int32 absMaxResolution = MyActiveConfig.PrintResolutionUpperLimit;
+            printerCaps.HorizontalResolution = defaultResolution;
+            printerCaps.VerticalResolution = defaultResolution;
 
-                // Picks the custom resolution with the highest X above 100 and at most
-                // PrintResolutionUpperLimit. Y always comes from that same entry. With no such
-                // entry both axes stay at 100.
-                foreach (PrinterResolution res in _printer.PrinterResolutions)
-                {
-                    // custom printer resolution ->
-                    if (res.Kind == PrinterResolutionKind.Custom)
-                    {
-                        if (res.X > hPageRes && res.X <= maxResolution)
-                        {
-                            hPageRes = res.X;
-                            vPageRes = res.Y;
+            if (printerSettings.PrinterResolutions != null && printerSettings.PrinterResolutions.Count > 0) {
+                Int32 xOpt = defaultResolution;
+                Int32 yOpt = defaultResolution;
+                // Only Custom resolutions count, and the highest X within
+                // PrintResolutionUpperLimit wins, with its Y taken as a pair. With 300 and 600
+                // listed and a limit of 400, the result is 300.
+                foreach (PrinterResolution printerResolution in printerSettings.PrinterResolutions) {
+                    if (printerResolution.Kind == PrinterResolutionKind.Custom) {
+                        if (printerResolution.X > xOpt && printerResolution.X <= absMaxResolution) {
+                            xOpt = printerResolution.X;
+                            yOpt = printerResolution.Y;
                         }
                     }
                 }
 
-                if (hPageRes > defaultResolution)
-                {
-                    capabilities.HorizontalResolution = hPageRes;
+                // If no Custom entry beats 100, both axes stay at 100.
+                if (xOpt > defaultResolution) {
+                    printerCaps.HorizontalResolution = xOpt;
                 }
-                // A chosen entry whose Y is 100 or less leaves the vertical resolution at 100. For
-                // example, an entry of 300x0 gives 300x100.
-                if (vPageRes > defaultResolution)
-                {
-                    capabilities.VerticalResolution = vPageRes;
+                if (yOpt > defaultResolution) {
+                    printerCaps.VerticalResolution = yOpt;
+                }
+            }
+            else {
+                printerCaps.HorizontalResolution = printerSettings.DefaultPageSettings.PrinterResolution.X;
+                // Some drivers report Y as 0, so a square resolution is assumed.
+                if (printerSettings.DefaultPageSettings.PrinterResolution.Y == 0) {
+                    printerCaps.VerticalResolution = printerSettings.DefaultPageSettings.PrinterResolution.X;
+                }
+                else {
+                    printerCaps.VerticalResolution = printerSettings.DefaultPageSettings.PrinterResolution.Y;
                 }
             }
 
-            else
-            {
-                capabilities.HorizontalResolution = _printer.DefaultPageSettings.PrinterResolution.X;
+            // PrintableArea is in hundredths of an inch. A width of 800 gives 8.0 inches, which at
+            // 300 dpi gives 2400 pixels.
+            Single printAreaWidthInches = (printerSettings.DefaultPageSettings.PrintableArea.Right - printerSettings.DefaultPageSettings.PrintableArea.Left) / 100.0F;
+            Single printAreaHeightInches = (printerSettings.DefaultPageSettings.PrintableArea.Bottom - printerSettings.DefaultPageSettings.PrintableArea.Top) / 100.0F;
+            // The cast truncates, so a fractional pixel is dropped.
+            printerCaps.Width = (Int32)(printerCaps.HorizontalResolution * printAreaWidthInches);
+            printerCaps.Height = (Int32)(printerCaps.VerticalResolution * printAreaHeightInches);
 
-                // A Y of 0 means no separate vertical value, so X is used for both axes.
-                if (_printer.DefaultPageSettings.PrinterResolution.Y == 0)
-                {
-                    capabilities.VerticalResolution = _printer.DefaultPageSettings.PrinterResolution.X;
-                }
-                else
-                {
-                    capabilities.VerticalResolution = _printer.DefaultPageSettings.PrinterResolution.Y;
-                }
-            }
+            printerCaps.HorizontalOffset = 0;
+            printerCaps.VerticalOffset = 0;
 
-            // PrintableArea is in hundredths of an inch, so dividing by 100 gives inches. For
-            // example, 800 at 300 dpi gives a width of 2400 pixels.
-            float x = _printer.DefaultPageSettings.PrintableArea.Right
-                - _printer.DefaultPageSettings.PrintableArea.Left;
-            x = x / 100;
-            float y = _printer.DefaultPageSettings.PrintableArea.Bottom
-                - _printer.DefaultPageSettings.PrintableArea.Top;
-            y = y / 100;
-
-            capabilities.Width = (int)(capabilities.HorizontalResolution * x);
-            capabilities.Height = (int)(capabilities.VerticalResolution * y);
-
-            capabilities.HorizontalOffset = 0;
-            capabilities.VerticalOffset = 0;
-
-            capabilities.ValidPrintIntensities = new Range<float>(100.0f, 100.0f);
-            capabilities.ValidEraseIntensities = new Range<float>(0.0f, 0.0f);
-            capabilities.ValidPrintHeadPressures = new Range<int>(0, 0);
-
-            return capabilities;
-        }
-        #endregion
-
-        #region TicketPrinter Interface Methods + Members
-
-        private void CheckPrinterOnlineState()
-        {
-            bool printerOnline = false;
-
-            printerOnline = _theDevice.IsAlive();
-
-            // check was printer online state supplied, if not raise exception            
-
-            if (!printerOnline)
-            {
-                throw new DeviceException(DeviceErrorCode.DeviceError, "windows printer is not alive!");
-
-            }
+            printerCaps.ValidPrintIntensities = new Range<Single>(100, 100);
+            printerCaps.ValidEraseIntensities = new Range<Single>(0, 0);
+            printerCaps.ValidPrintHeadPressures = new Range<Int32>(0, 0);
+            return printerCaps;
         }
 
-        public TicketPrinterCapabilities TicketPrinterCapabilities
-        {
-            get
-            {
-                return this.Capabilities.PrintingCaps;
-            }
+
+        private TicketPrinterCapabilities CreateDefaultTicketPrinterCapabilities() {
+            PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(this.MyActiveConfig.PrinterName);
+
+            TicketPrinterCapabilities printerCaps = new TicketPrinterCapabilities();
+            printerCaps.BitsPerPixel = 1;
+            printerCaps.HorizontalResolution = 100;
+            printerCaps.VerticalResolution = 100;
+            // These factors are the card size in inches, 54 by 85.6 mm, so at 100 dpi the result
+            // is 212 by 337 pixels.
+            printerCaps.Width = (Int32)(printerCaps.HorizontalResolution * 2.12598425197);
+            printerCaps.Height = (Int32)(printerCaps.VerticalResolution * 3.37007874016);
+
+            printerCaps.HorizontalOffset = 0;
+            printerCaps.VerticalOffset = 0;
+
+            printerCaps.ValidPrintIntensities = new Range<Single>(100, 100);
+            printerCaps.ValidEraseIntensities = new Range<Single>(0, 0);
+            printerCaps.ValidPrintHeadPressures = new Range<Int32>(0, 0);
+            return printerCaps;
+        }
+
+
+
+        public override String RetrieveXmlData() {
+            return _theDevice.GetXmlData();
+        }
+
+
+
+
+        public TicketPrinterCapabilities TicketPrinterCapabilities {
+            get { return Capabilities.PrintingCaps; }
         }
 
         /// <summary>
-        /// Passes no barcode layers, so layers queued by WriteDataCarrier are not drawn by this
-        /// overload. The argument checks sit outside the try block, so they throw
-        /// ArgumentNullException unwrapped. Every later failure surfaces as TicketPrintError.
+        /// Prints this one imprint together with any buffered barcode layers but ignores buffered
+        /// bitmaps. On success both buffers are cleared; on failure they are kept.
         /// </summary>
-        public void PrintTicket(Bitmap imprint, TicketPrintParams printParams)
-        {
-            if (null == imprint)
-            {
+        public void PrintTicket(Bitmap imprint, TicketPrintParams printParams) {
+            if (imprint == null) {
                 throw new ArgumentNullException("imprint");
             }
-
-            if (null == printParams)
-            {
+            if (printParams == null) {
                 throw new ArgumentNullException("printParams");
             }
 
-            try
-            {
+            try {
                 CheckPrinterOnlineState();
-
-                PrintTicketImpl(null, imprint, printParams);
+                PrintTicketImpl(Capabilities.PrintingCaps, new List<Bitmap>() { imprint }, _barcodeLayers, printParams);
+                ClearPrintBufferAndBarcodeLayers();
             }
-            catch (Exception ex)
-            {
-                throw new DeviceException(TorvoZo.Oss.Devices.DeviceErrorCode.TicketPrintError, ex);
-            }
-        }
-
-        /// <summary>
-        /// The image and layers go into fields because PrintDoc_PrintPage reads them from there.
-        /// The dialog flags pick the path: neither flag prints directly, the printer dialog asks
-        /// first, the preview shows the page first, and both flags do the dialog and then the
-        /// preview.
-        /// </summary>
-        private void PrintTicketImpl(List<BarcodeLayer> barcodeLayers, Bitmap imprint, TicketPrintParams printParams)
-        {
-            try
-            {
-                PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(this.MyActiveConfig.PrinterName);
-
-                if (null == printerSettings)
-                {
-                    throw new DeviceException(DeviceErrorCode.TicketPrintError, "no valid printer defined");
-                }
-
-                _bitmap = imprint;
-                _barcodeLayers = barcodeLayers;
-
-                WindowsPrinterConfig config = this.MyActiveConfig;
-
-                if (config.ShowPrinterDialog && config.ShowPrintPreviewDialog)
-                {
-                    PrintTicketImpl3(printerSettings, barcodeLayers, imprint, printParams);
-                }
-                else if (!config.ShowPrinterDialog && config.ShowPrintPreviewDialog)
-                {
-                    PrintTicketImpl2(printerSettings, barcodeLayers, imprint, printParams);
-                }
-                else if (config.ShowPrinterDialog && !config.ShowPrintPreviewDialog)
-                {
-                    PrintTicketImpl1(printerSettings, barcodeLayers, imprint, printParams);
-                }
-                else
-                {
-                    PrintTicketImpl0(printerSettings, barcodeLayers, imprint, printParams);
-                }
-            }
-            finally
-            {
-                // Each buffered image and each queued barcode set serves one print only. Because
-                // the list passed in is the same one held in _barcodeLayers, clearing it also
-                // empties the queue that WriteDataCarrier filled.
-                if (null != _bitmap)
-                {
-                    _bitmap = null;
-                }
-
-                if (null != _barcodeLayers)
-                {
-                    _barcodeLayers.Clear();
-                    _barcodeLayers = null;
-                }
+            catch (Exception excp) {
+                // Every failure, including a null config or a cancelled dialog, reaches the caller
+                // as a TicketPrintError.
+                throw new DeviceException(DeviceErrorCode.TicketPrintError, excp);
             }
         }
 
-        private void PrintTicketImpl0(PrinterSettings printer,
-            List<BarcodeLayer> barcodeLayers, Bitmap imprint, TicketPrintParams printParams)
-        {
-            using (PrintDocument printDocument = new PrintDocument())
-            {
-                printDocument.PrinterSettings = printer;
-                printDocument.DocumentName = "Ticket Imprint";
 
-                // The printer resolution is taken from the bitmap's DPI, truncated to whole dots.
-                if (null != imprint)
-                {
-                    printDocument.DefaultPageSettings.PrinterResolution.X =
-                        (int)imprint.HorizontalResolution;
-
-                    printDocument.DefaultPageSettings.PrinterResolution.Y =
-                        (int)imprint.VerticalResolution;
-                }
-
-                // StandardPrintController prints without the progress dialog that PrintDocument
-                // shows by default.
-                printDocument.PrintController = new StandardPrintController();
-                printDocument.PrintPage +=
-                    new PrintPageEventHandler(this.PrintDoc_PrintPage);
-                printDocument.Print();
+        private void PrintTicketImpl(TicketPrinterCapabilities printingCaps, List<Bitmap> imprints, List<BarcodeLayer> barcodeLayers, TicketPrintParams printParams) {
+            // Composes a 55 by 85.7 mm card from all imprints and barcodes at the printable
+            // resolution. The composed bitmap lives only for this one print.
+            using (Bitmap resultingImprint = DeviceHelper.CreateResultingImprint(new SizeF(55.0F, 85.7F), printingCaps.PrintableResolution, imprints, barcodeLayers, MyActiveConfig.PrintTicketBorder)) {
+                this.PrintTicketImpl(MyActiveConfig, resultingImprint, printParams);
             }
         }
 
-        private void PrintTicketImpl2(PrinterSettings printer,
-            List<BarcodeLayer> barcodeLayers, Bitmap imprint, TicketPrintParams printParams)
-        {
-            var config = this.MyActiveConfig;
-
-            using (PrintDocument printDocument = new PrintDocument())
-            {
-                printDocument.PrinterSettings = printer;
-
-                if (null != imprint)
-                {
-                    printDocument.DefaultPageSettings.PrinterResolution.X =
-                        (int)imprint.HorizontalResolution;
-
-                    printDocument.DefaultPageSettings.PrinterResolution.Y =
-                        (int)imprint.VerticalResolution;
-                }
-
-                printDocument.PrintController = new StandardPrintController();
-                printDocument.PrintPage +=
-                    new PrintPageEventHandler(this.PrintDoc_PrintPage);
-
-                ShowPrintPreviewDlg(config, printDocument);
-            }
-        }
-
-        private void PrintTicketImpl1(PrinterSettings printer,
-            List<BarcodeLayer> barcodeLayers, Bitmap imprint, TicketPrintParams printParams)
-        {
-            using (PrintDialog printDialog = new PrintDialog())
-            {
-                printDialog.PrinterSettings = printer;
-
-                // The dialog edits the same PrinterSettings object that the document receives
-                // next, so the user's choices take effect.
-                if (DialogResult.OK == printDialog.ShowDialog())
-                {
-                    using (PrintDocument printDocument = new PrintDocument())
-                    {
-                        printDocument.DocumentName = "Ticket Imprint";
-                        printDocument.PrinterSettings = printer;
-
-                        if (null != imprint)
-                        {
-                            printDocument.DefaultPageSettings.PrinterResolution.X =
-                                (int)imprint.HorizontalResolution;
-
-                            printDocument.DefaultPageSettings.PrinterResolution.Y =
-                                (int)imprint.VerticalResolution;
-                        }
-
-                        printDocument.PrintController = new StandardPrintController();
-                        printDocument.PrintPage +=
-                            new PrintPageEventHandler(this.PrintDoc_PrintPage);
-                        printDocument.Print();
-                    }
-                }
-                else
-                {
-                    // Cancelling the printer dialog is reported as an error. Closing the preview
-                    // without printing, by contrast, returns normally.
-                    throw new DeviceException(DeviceErrorCode.TicketPrintError,
-                        "Printing of ticket has been cancelled by the user.");
-                }
-            }
-        }
-
-        [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
-        private void PrintTicketImpl3(PrinterSettings printerSettings, List<BarcodeLayer> barcodeLayers, Bitmap imprint,
-            TicketPrintParams printParams)
-        {
-            var config = this.MyActiveConfig;
-
-            using (var printDialog = new PrintDialog())
-            {
-                printDialog.PrinterSettings = printerSettings;
-
-                if (DialogResult.OK == printDialog.ShowDialog())
-                {
-                    using (PrintDocument printDocument = new PrintDocument())
-                    {
-                        printDocument.PrinterSettings = printerSettings;
-                        printDocument.DocumentName = "Ticket Imprint";
-
-                        if (null != imprint)
-                        {
-                            printDocument.DefaultPageSettings.PrinterResolution.X =
-                                (int)imprint.HorizontalResolution;
-
-                            printDocument.DefaultPageSettings.PrinterResolution.Y =
-                                (int)imprint.VerticalResolution;
-                        }
-
-                        printDocument.PrintController = new StandardPrintController();
-                        printDocument.PrintPage +=
-                            new PrintPageEventHandler(this.PrintDoc_PrintPage);
-
-                        ShowPrintPreviewDlg(config, printDocument);
-                    }
-                }
-                else
-                {
-                    throw new DeviceException(DeviceErrorCode.TicketPrintError,
-                        "Printing of ticket has been cancelled by the user.");
-                }
-            }
-        }
-
-        /// <summary>
-        /// The preview prints only if the user prints from it. The configured caption is placed in
-        /// front of the dialog's own title.
-        /// </summary>
-        private void ShowPrintPreviewDlg(WindowsPrinterConfig wpConfig, PrintDocument printDocument)
-        {
-            if (null == wpConfig)
-            {
+        private void PrintTicketImpl(WindowsPrinterConfig wpConfig, Bitmap imprint, TicketPrintParams printParams) {
+            if (wpConfig == null) {
                 throw new ArgumentNullException("wpConfig");
             }
 
-            if (null == printDocument)
-            {
-                throw new ArgumentNullException("printDocument");
+            PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(wpConfig.PrinterName);
+            if (printerSettings == null) {
+                throw new DeviceException(DeviceErrorCode.TicketPrintError, "no valid printer defined");
             }
 
-            using (PrintPreviewDialog ppdialog = new PrintPreviewDialog())
-            {
-                if (!String.IsNullOrEmpty(wpConfig.PrintPreviewDialogCaption))
-                {
-                    ppdialog.Text = wpConfig.PrintPreviewDialogCaption + " - " + ppdialog.Text;
-                }
+            Margins pageMargins = wpConfig.PageMargins;
+            // The two config flags select one of four paths: both dialogs, preview only, printer
+            // dialog only, or silent print.
+            if (wpConfig.ShowPrinterDialog && wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl3(printerSettings, pageMargins, imprint, printParams);
+            }
+            else if (!wpConfig.ShowPrinterDialog && wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl2(printerSettings, pageMargins, imprint, printParams);
+            }
+            else if (wpConfig.ShowPrinterDialog && !wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl1(printerSettings, pageMargins, imprint, printParams);
+            }
+            else {
+                this.PrintTicketImpl0(printerSettings, pageMargins, imprint, printParams);
+            }
+        }
 
-                ppdialog.PrintPreviewControl.Zoom = 1.5;
-                ppdialog.Width = wpConfig.PrintPreviewDialogSize.Width;
-                ppdialog.Height = wpConfig.PrintPreviewDialogSize.Height;
-                ppdialog.TopLevel = true;
-                ppdialog.ShowInTaskbar = true;
-                ppdialog.Document = printDocument;
-                ppdialog.ShowDialog();
+        private void PrintTicketImpl0(PrinterSettings printerSettings, Margins pageMargins, Bitmap imprint, TicketPrintParams printParams) {
+            using (WindowsPrinterPrintDocument printDoc = new WindowsPrinterPrintDocument(imprint, pageMargins)) {
+                printDoc.PrinterSettings = printerSettings;
+                printDoc.DocumentName = "Ticket Imprint";
+                // The page resolution is set to the imprint's DPI, so one bitmap pixel maps to one
+                // printer dot where the driver allows it.
+                printDoc.DefaultPageSettings.PrinterResolution.X = (Int32) imprint.HorizontalResolution;
+                printDoc.DefaultPageSettings.PrinterResolution.Y = (Int32) imprint.VerticalResolution;
+                // StandardPrintController suppresses the progress window during printing.
+                printDoc.PrintController = new StandardPrintController();
+                printDoc.PrintPage += this.PrintDoc_PrintPage;
+                printDoc.Print();
             }
         }
 
         /// <summary>
-        /// Draws exactly one page. Any exception cancels the job and is passed on to the caller.
+        /// In preview mode the page prints only if the user prints from the preview window; closing
+        /// it returns without any error.
         /// </summary>
-        private void PrintDoc_PrintPage(object sender, PrintPageEventArgs args)
-        {
-            args.Graphics.PageUnit = GraphicsUnit.Millimeter;
+        private void PrintTicketImpl2(PrinterSettings printerSettings, Margins pageMargins, Bitmap imprint, TicketPrintParams printParams) {
+            WindowsPrinterConfig wpConfig = MyActiveConfig;
+            using (WindowsPrinterPrintDocument printDoc = new WindowsPrinterPrintDocument(imprint, pageMargins)) {
+                printDoc.PrinterSettings = printerSettings;
+                printDoc.DefaultPageSettings.PrinterResolution.X = (Int32) imprint.HorizontalResolution;
+                printDoc.DefaultPageSettings.PrinterResolution.Y = (Int32) imprint.VerticalResolution;
+                printDoc.PrintController = new StandardPrintController();
+                printDoc.PrintPage += this.PrintDoc_PrintPage;
+                this.ShowPrintPreviewDlg(wpConfig, printDoc);
+            }
+        }
 
-            try
-            {
-                float dpiX = args.Graphics.DpiX;
-                float dpiY = args.Graphics.DpiY;
+        private void PrintTicketImpl1(PrinterSettings printerSettings, Margins pageMargins, Bitmap imprint, TicketPrintParams printParams) {
+            using (PrintDialog printDialog = new PrintDialog()) {
+                printDialog.PrinterSettings = printerSettings;
 
-                // imprint size in mm
-                float widthMM = (null != this._bitmap)
-                    ? this._bitmap.Width / this._bitmap.HorizontalResolution * 25.4f : 0.0f;
-                float heightMM = (null != this._bitmap)
-                    ? this._bitmap.Height / this._bitmap.VerticalResolution * 25.4f : 0.0f;
-
-                if (null != this._bitmap)
-                {
-                    args.Graphics.PageUnit = GraphicsUnit.Millimeter;
-                    args.Graphics.DrawImage(this._bitmap,
-                        new RectangleF(0.0f, 0.0f, widthMM, heightMM), new RectangleF(0.0f, 0.0f, this._bitmap.Width, this._bitmap.Height),
-                        GraphicsUnit.Pixel);
-                }
-
-                if (this.MyActiveConfig.PrintTicketBorder)
-                {
-                    args.Graphics.PageUnit = GraphicsUnit.Millimeter;
-                    // The border uses the same rectangle as the image. The pen width is in page
-                    // units, so it is 0.3 mm.
-                    args.Graphics.DrawRectangle(Constants.FramePen, 0.0f, 0.0f, widthMM, heightMM);
-                }
-
-                if (null != _barcodeLayers && _barcodeLayers.Count > 0)
-                {
-                    // Barcodes are placed in device pixels, so every millimetre value below is
-                    // scaled by the printer DPI.
-                    args.Graphics.PageUnit = GraphicsUnit.Pixel;
-
-                    foreach (var layer in _barcodeLayers)
-                    {
-                        BarcodeGenerator.Resolution res =
-                            new BarcodeGenerator.Resolution(dpiX, dpiY);
-
-                        // The defaults apply when the layer has no WritePosition.
-                        PointF position = new PointF(1.0f, 63.0f); // write position in mm
-                        SizeF size = new SizeF(53.0f, 10.0f); // barcode size in mm
-                        float angle = 0.0f; // angle in degree
-                        StringAlignment alignment = StringAlignment.Near;
-
-                        if (null != layer.WritePosition)
-                        {
-                            BarcodePosition barcodePosition = layer.WritePosition;
-
-                            // The default position is kept only when both X and Y are zero. The
-                            // size is replaced only when both Width and Height are non-zero.
-                            if (0.0f != barcodePosition.X || 0.0f != barcodePosition.Y)
-                            {
-                                position = new PointF(barcodePosition.X, barcodePosition.Y);
-                            }
-
-                            if (0.0f != barcodePosition.Width && 0.0f != barcodePosition.Height)
-                            {
-                                size = new SizeF(barcodePosition.Width, barcodePosition.Height);
-                            }
-
-                            // Angle and alignment are always taken from a WritePosition when one
-                            // is present, zeros included.
-                            angle = barcodePosition.Angle;
-                            alignment = barcodePosition.Alignment;
-                        }
-
-                        System.Drawing.Point locationPixel = new System.Drawing.Point();
-                        // Converts millimetres to pixels. At 600 dpi the default position (1, 63)
-                        // mm becomes (23, 1488) px and the default size 53x10 mm becomes 1251x236
-                        // px, truncated.
-                        locationPixel.X = (int)(dpiX * (position.X / 25.4f));
-                        locationPixel.Y = (int)(dpiY * (position.Y / 25.4f));
-
-                        System.Drawing.Size sizePixel = new System.Drawing.Size();
-                        sizePixel.Width = (int)(dpiX * (size.Width / 25.4f));
-                        sizePixel.Height = (int)(dpiY * (size.Height / 25.4f));
-
-                        Rectangle rect = new Rectangle();
-                        rect.X = locationPixel.X;
-                        rect.Y = locationPixel.Y;
-                        rect.Width = sizePixel.Width;
-                        rect.Height = sizePixel.Height;
-
-                        // The layer bytes are read as ASCII text for the Interleaved 2 of 5
-                        // encoder. The encoder receives the size in millimetres together with the
-                        // DPI.
-                        string data = System.Text.Encoding.ASCII.GetString(layer.GetData());
-
-                        BarcodeGenerator generator = new BarcodeGenerator();
-                        Image bitmap = generator.EncodeInterleaved2of5(data, res, size, alignment);
-
-                        try
-                        {
-                            // Rotates about the centre of the target rectangle. The generated
-                            // image is disposed even if drawing fails.
-                            GraphicsHelper.DrawBitmap(args.Graphics, bitmap, rect, angle, RotationMode.RotateCenter);
-                        }
-                        finally
-                        {
-                            if (null != bitmap)
-                            {
-                                bitmap.Dispose();
-                            }
-                        }
+                // Any result other than OK is treated as a cancel and throws, so the caller knows
+                // nothing was printed.
+                if (printDialog.ShowDialog() == DialogResult.OK) {
+                    using (WindowsPrinterPrintDocument printDoc = new WindowsPrinterPrintDocument(imprint, pageMargins)) {
+                        printDoc.DocumentName = "Ticket Imprint";
+                        // These are the same settings object the dialog edited, so the user's
+                        // choices carry over to the print.
+                        printDoc.PrinterSettings = printerSettings;
+                        printDoc.DefaultPageSettings.PrinterResolution.X = (Int32) imprint.HorizontalResolution;
+                        printDoc.DefaultPageSettings.PrinterResolution.Y = (Int32) imprint.VerticalResolution;
+                        printDoc.PrintController = new StandardPrintController();
+                        printDoc.PrintPage += this.PrintDoc_PrintPage;
+                        printDoc.Print();
                     }
+                }
+                else {
+                    throw new DeviceException(DeviceErrorCode.TicketPrintError, "Printing of ticket has been cancelled by the user.");
+                }
+            }
+        }
+
+        private void PrintTicketImpl3(PrinterSettings printerSettings, Margins pageMargins, Bitmap imprint, TicketPrintParams printParams) {
+            WindowsPrinterConfig wpConfig = MyActiveConfig;
+            using (PrintDialog printDialog = new PrintDialog()) {
+                printDialog.PrinterSettings = printerSettings;
+                if (printDialog.ShowDialog() == DialogResult.OK) {
+                    using (WindowsPrinterPrintDocument printDoc = new WindowsPrinterPrintDocument(imprint, pageMargins)) {
+                        printDoc.PrinterSettings = printerSettings;
+                        printDoc.DocumentName = "Ticket Imprint";
+                        printDoc.DefaultPageSettings.PrinterResolution.X = (Int32) imprint.HorizontalResolution;
+                        printDoc.DefaultPageSettings.PrinterResolution.Y = (Int32) imprint.VerticalResolution;
+                        printDoc.PrintController = new StandardPrintController();
+                        printDoc.PrintPage += this.PrintDoc_PrintPage;
+                        this.ShowPrintPreviewDlg(wpConfig, printDoc);
+                    }
+                }
+                else {
+                    throw new DeviceException(DeviceErrorCode.TicketPrintError, "Printing of ticket has been cancelled by the user.");
+                }
+            }
+        }
+
+
+        private void ShowPrintPreviewDlg(WindowsPrinterConfig wpConfig, PrintDocument printDocument) {
+            if (wpConfig == null) {
+                throw new ArgumentNullException("wpConfig");
+            }
+            if (printDocument == null) {
+                throw new ArgumentNullException("printDocument");
+            }
+
+            using (PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog()) {
+                if (!String.IsNullOrEmpty(wpConfig.PrintPreviewDialogCaption)) {
+                    // The configured caption is put in front of the dialog's own title.
+                    printPreviewDialog.Text = wpConfig.PrintPreviewDialogCaption + " - " + printPreviewDialog.Text;
+                }
+                printPreviewDialog.PrintPreviewControl.Zoom = 1.5;
+                printPreviewDialog.Width = wpConfig.PrintPreviewDialogSize.Width;
+                printPreviewDialog.Height = wpConfig.PrintPreviewDialogSize.Height;
+                printPreviewDialog.TopLevel = true;
+                printPreviewDialog.ShowInTaskbar = true;
+                printPreviewDialog.Document = printDocument;
+                printPreviewDialog.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Draws the bitmap at its physical size in millimetres, from its DPI. For example, 600
+        /// pixels at 300 dpi gives 50.8 mm.
+        /// </summary>
+        private void PrintDoc_PrintPage(Object sender, PrintPageEventArgs args) {
+            WindowsPrinterPrintDocument printDoc = sender as WindowsPrinterPrintDocument;
+            if (printDoc == null) {
+                return;
+            }
+
+            try {
+                if (printDoc.Imprint != null) {
+                    Bitmap bmp = printDoc.Imprint;
+                    Single widthInMm = (bmp.Width / bmp.HorizontalResolution) * 25.4F;
+                    Single heightInMm = (bmp.Height / bmp.VerticalResolution) * 25.4F;
+                    // With a millimetre page unit, the destination rectangle is in millimetres
+                    // while the source rectangle stays in pixels.
+                    args.Graphics.PageUnit = GraphicsUnit.Millimeter;
+                    args.Graphics.DrawImage(bmp, new RectangleF(0, 0, widthInMm, heightInMm), new RectangleF(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel);
                 }
 
                 args.HasMorePages = false;
             }
-            catch
-            {
+            catch {
                 args.Cancel = true;
                 throw;
             }
         }
 
-        private class Constants
-        {
-            private static Pen _framePen;
 
-            private Constants() { }
 
-            /// <summary>
-            /// Created lazily, so the pen exists again after DisposeAllGdiObjects.
-            /// </summary>
-            public static Pen FramePen
-            {
-                get
-                {
-                    if (null == _framePen)
-                    {
-                        _framePen = new Pen(Color.Gray, 0.3f);
-                    }
+        public void PrintTestCard(TicketTestCardParams printParams) {
+            //
+            // not supported
+            // 
+        }
 
-                    return _framePen;
-                }
+        private void ClearPrintBufferAndBarcodeLayers() {
+            foreach (Bitmap imprint in _bitmaps) {
+                imprint.Dispose();
             }
+            _bitmaps.Clear();
+            _barcodeLayers = null;
+        }
 
-            public static void DisposeAllGdiObjects()
-            {
-                if (null != _framePen)
-                {
-                    _framePen.Dispose();
-                    _framePen = null;
-                }
+        /// <summary>
+        /// A null imprint is silently ignored; a stored clone means later changes by the caller
+        /// have no effect.
+        /// </summary>
+        private void AddImprint(Bitmap imprint) {
+            if (imprint != null) {
+                _bitmaps.Add((Bitmap) imprint.Clone());
             }
         }
-        #endregion TicketPrinter Interface Methods + Members
 
 
-        #region Member Fields
-        private WindowsPrinter _theDevice;
-        /// <summary>
-        /// Hand-off between the print call and the PrintPage handler, and also the ITicketPrinter2
-        /// buffer.
-        /// </summary>
-        private Bitmap _bitmap;
-        private List<BarcodeLayer> _barcodeLayers;
-        #endregion
 
-        #region ITicketPrinter2
-        public void PrintTestCard(TicketTestCardParams printParams)
-        {
-            // not supported
+        public void ClearPrintBuffer() {
+            ClearPrintBufferAndBarcodeLayers();
+        }
+
+        public void UpdatePrintBuffer(Bitmap imprint) {
+            AddImprint(imprint);
         }
 
         /// <summary>
-        /// Nothing to clear here: the buffer is released after every print.
+        /// Prints every buffered imprint and barcode layer as one card; a failed print leaves the
+        /// buffer intact so it can be retried.
         /// </summary>
-        public void ClearPrintBuffer()
-        {
-            // not supported
-        }
-
-        /// <summary>
-        /// Keeps a reference to the caller's bitmap, so it must stay undisposed until
-        /// PrintTicket(printParams) has run.
-        /// </summary>
-        public void UpdatePrintBuffer(Bitmap imprint)
-        {
-            _bitmap = imprint;
-        }
-
-        /// <summary>
-        /// Prints the buffered image with the queued barcode layers. Ejected is set only when no
-        /// exception escapes.
-        /// </summary>
-        public TicketPrintResult PrintTicket(TicketPrintParams printParams)
-        {
-            var result = new TicketPrintResult();
-            try
-            {
+        public TicketPrintResult PrintTicket(TicketPrintParams printParams) {
+            TicketPrintResult result = new TicketPrintResult();
+            try {
                 CheckPrinterOnlineState();
-                PrintTicketImpl(_barcodeLayers, _bitmap, printParams);
+                PrintTicketImpl(Capabilities.PrintingCaps, _bitmaps, _barcodeLayers, printParams);
+                ClearPrintBufferAndBarcodeLayers();
+                // Ejected is set only after a successful print; if the print throws, no result is
+                // returned.
                 result.Ejected = true;
             }
-            catch (Exception ex)
-            {
-                throw new DeviceException(DeviceErrorCode.TicketPrintError, ex);
+            catch (Exception excp) {
+                throw new DeviceException(DeviceErrorCode.TicketPrintError, excp);
             }
-
             return result;
         }
 
-        #endregion
-
-        #region IDataCarrierWriter
-        public void WriteDataCarrier(DataCarrier dataCarrier)
-        {
-            // Fails if the printer is not alive. Otherwise nothing is printed yet; layers are only
-            // queued for the next PrintTicket(printParams).
+        /// <summary>
+        /// Only barcode layers are taken. They are buffered, not printed, until PrintTicket is
+        /// called.
+        /// </summary>
+        public void WriteDataCarrier(DataCarrier dataCarrier) {
             CheckPrinterOnlineState();
-            if (dataCarrier.ContainsBarcodeLayer())
-            {
+            if (dataCarrier.ContainsBarcodeLayer()) {
                 SendBarcodeLayer(dataCarrier);
             }
         }
 
-        public void WriteDataCarrier(DataCarrier dataCarrier, DataCarrierWriteParams writeParams)
-        {
+        public void WriteDataCarrier(DataCarrier dataCarrier, DataCarrierWriteParams writeParams) {
             CheckPrinterOnlineState();
-            if (dataCarrier.ContainsBarcodeLayer())
-            {
+            if (dataCarrier.ContainsBarcodeLayer()) {
                 SendBarcodeLayer(dataCarrier);
             }
         }
 
-        private void SendBarcodeLayer(DataCarrier dataCarrier)
-        {
-            IList<BarcodeLayer> coll = dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Write);
-            foreach (BarcodeLayer layer in coll)
-            {
-                // Layers with empty data are skipped.
-                if (layer.GetData().Length > 0)
-                {
-                    SendBarcodeLayer(layer);
+        private void SendBarcodeLayer(DataCarrier dataCarrier) {
+            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create)) {
+                // Empty barcode layers are skipped, and the list is created only for the first
+                // non-empty one.
+                if (barcodeLayer.GetData().Length > 0) {
+                    if (_barcodeLayers == null) {
+                        _barcodeLayers = new List<BarcodeLayer>();
+                    }
+                    _barcodeLayers.Add( (BarcodeLayer) barcodeLayer.Clone() );
                 }
             }
         }
 
-        private void SendBarcodeLayer(BarcodeLayer barcodeLayer)
-        {
-            if (null == _barcodeLayers)
-            {
-                _barcodeLayers = new List<BarcodeLayer>();
+
+
+        /// <summary>
+        /// Only one production may be active at a time; a second one throws rather than replacing
+        /// the current context.
+        /// </summary>
+        private void AssignNewProductionContext(WindowsPrinterProductionContext productionContext) {
+            if (productionContext == null) {
+                throw new ArgumentNullException("productionContext");
             }
-            // Queues a clone rather than the carrier's own layer. Writing the same carrier twice
-            // queues its layers twice.
-            _barcodeLayers.Add((BarcodeLayer)barcodeLayer.Clone());
+
+            lock (_productionContextSynchronizer) {
+                if (_productionContext != null) {
+                    throw new DeviceException(DeviceErrorCode.TicketProductionInterference);
+                }
+                _productionContext = productionContext;
+                _productionContext.CoveredProduction = true;
+            }
         }
-        #endregion
-    } // end of class
-} // end of namespace
+
+
+        private void ClearProductionContext() {
+            lock (_productionContextSynchronizer) {
+                if (_productionContext != null) {
+                    _productionContext.Dispose();
+                    _productionContext = null;
+                }
+            }
+        }
+
+
+        private Boolean InProductionMode() {
+            lock (_productionContextSynchronizer) {
+                return (_productionContext != null);
+            }
+        }
+
+
+        private WindowsPrinterProductionContext ProductionContext {
+            get {
+                lock (_productionContextSynchronizer) {
+                    return _productionContext;
+                }
+            }
+        }
+
+
+
+        public void InitProduction(params ProductionParamsBase[] prodParamsList) {
+            if (prodParamsList == null) {
+                throw new ArgumentNullException("prodParamsList");
+            }
+
+            // This early check gives a fast failure; the locked check in
+            // AssignNewProductionContext is what closes the race.
+            if (InProductionMode()) {
+                throw new DeviceException(DeviceErrorCode.TicketProductionInterference);
+            }
+
+            Trace.Write("WindowsPrinterDeviceSO.InitProduction()", TraceLevel.Verbose, "WindowsPrinter");
+
+            ProductionParams prodParams = null;
+            TicketFeedParams feedParams = null;
+            TicketPrintParams printParams = new TicketPrintParams();
+            // For each kind of parameter the last one wins. Write and erase parameters are
+            // accepted but ignored; without print parameters a default instance is used.
+            for (Int32 ii = 0; ii < prodParamsList.Length; ii++) {
+                if (prodParamsList[ii] is ProductionParams) {
+                    prodParams = (ProductionParams) prodParamsList[ii];
+                }
+                else if (prodParamsList[ii] is TicketFeedParams) {
+                    feedParams = (TicketFeedParams) prodParamsList[ii];
+                }
+                else if (prodParamsList[ii] is DataCarrierWriteParams) {
+                }
+                else if (prodParamsList[ii] is TicketPrintParams) {
+                    printParams = (TicketPrintParams) prodParamsList[ii];
+                }
+                else if (prodParamsList[ii] is TicketEraseParams) {
+                }
+            }
+
+            WindowsPrinterProductionContext prodContext = new WindowsPrinterProductionContext(MyActiveConfig, Capabilities, prodParams, feedParams, printParams);
+            if (prodParams != null && prodParams.TicketStripe != null) {
+                // The stripe is cloned so later changes by the caller do not affect the production
+                // in progress.
+                prodContext.TicketStripe = (TicketStripe) prodParams.TicketStripe.Clone();
+            }
+            AssignNewProductionContext(prodContext);
+        }
+
+
+        /// <summary>
+        /// This printer cannot read, so it always returns an empty barcode identification.
+        /// </summary>
+        public DataCarrier ReadTicket(TicketFeedParams feedParams, DataCarrierReadParams readParams, Int32 timeout) {
+            return new DataCarrier(IdentificationHelper.CreateEmptyBarcodeTicketIdentification());
+        }
+
+
+        /// <summary>
+        /// The size comes from the bitmap's DPI. For example, 1300 pixels wide at 600 dpi gives
+        /// about 55 mm.
+        /// </summary>
+        public void SetImprint(Bitmap imprint) {
+            Int32 imprintPixelsWidth = imprint.Width;
+            Int32 imprintPixelsHeight = imprint.Height;
+            Single imprintMillimeterWidth = (imprintPixelsWidth / imprint.HorizontalResolution) * 25.4F;
+            Single imprintMillimeterHeight = (imprintPixelsHeight / imprint.VerticalResolution) * 25.4F;
+            this.SetImprint(imprint, new SizeF(imprintMillimeterWidth, imprintMillimeterHeight));
+        }
+
+        public void SetImprint(Bitmap imprint, SizeF size) {
+            WindowsPrinterProductionContext prodContext = this.ProductionContext;
+            if (prodContext == null) {
+                throw new InvalidOperationException("The method 'WindowsPrinterDevice.InitProduction()' was not called!");
+            }
+
+            // A clone is stored; the context owns it and disposes it.
+            prodContext.AddImprint( (Bitmap) imprint.Clone(), size);
+        }
+
+        public void SetDataCarrier(DataCarrier dataCarrier) {
+            WindowsPrinterProductionContext prodContext = this.ProductionContext;
+            if (prodContext == null) {
+                throw new InvalidOperationException("The method 'WindowsPrinterDevice.InitProduction()' was not called!");
+            }
+
+            foreach (BarcodeLayer barcodeLayer in dataCarrier.RetrieveLayers<BarcodeLayer>(LayerAction.Create)) {
+                if (barcodeLayer.GetData().Length > 0) {
+                    prodContext.AddBarcodeLayer( (BarcodeLayer) barcodeLayer.Clone() );
+                }
+            }
+        }
+
+        /// <summary>
+        /// The context stays assigned after Produce, even when it fails; only EndProduction or
+        /// Dispose releases it.
+        /// </summary>
+        public void Produce() {
+            WindowsPrinterProductionContext prodContext = this.ProductionContext;
+            if (prodContext == null) {
+                throw new InvalidOperationException("The method 'WindowsPrinterDevice.InitProduction()' was not called!");
+            }
+
+            try {
+                this.CheckPrinterOnlineState();
+                WindowsPrinterConfig config = this.MyActiveConfig;
+                using (Bitmap resultingImprint = prodContext.CreateResultingImprint()) {
+                    ProduceTicketImpl(config, resultingImprint, prodContext.PrintParams);
+                }
+            }
+            catch (Exception excp) {
+                throw new DeviceException(DeviceErrorCode.TicketPrintError, excp);
+            }
+        }
+
+        private void ProduceTicketImpl(WindowsPrinterConfig wpConfig, Bitmap imprint, TicketPrintParams printParams) {
+            if (wpConfig == null) {
+                throw new ArgumentNullException("wpConfig");
+            }
+            if (imprint == null) {
+                throw new ArgumentNullException("imprint");
+            }
+
+            PrinterSettings printerSettings = WindowsPrinterHelper.CreatePrinterSettings(wpConfig.PrinterName);
+            if (printerSettings == null) {
+                throw new DeviceException(DeviceErrorCode.TicketPrintError, "no valid printer defined");
+            }
+
+            Margins pageMargins = wpConfig.PageMargins;
+            if (wpConfig.ShowPrinterDialog && wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl3(printerSettings, pageMargins, imprint, printParams);
+            }
+            else if (!wpConfig.ShowPrinterDialog && wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl2(printerSettings, pageMargins, imprint, printParams);
+            }
+            else if (wpConfig.ShowPrinterDialog && !wpConfig.ShowPrintPreviewDialog) {
+                this.PrintTicketImpl1(printerSettings, pageMargins, imprint, printParams);
+            }
+            else {
+                this.PrintTicketImpl0(printerSettings, pageMargins, imprint, printParams);
+            }
+        }
+
+
+        /// <summary>
+        /// Releases the context so that InitProduction can be called again.
+        /// </summary>
+        public void EndProduction() {
+            ClearProductionContext();
+        }
+
+
+        public void EjectTicket() {
+        }
+    }
+
+}

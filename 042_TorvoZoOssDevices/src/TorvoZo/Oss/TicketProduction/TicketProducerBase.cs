@@ -1,193 +1,154 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using TorvoZo.Common.Trace;
-using TorvoZo.Oss.Common;
-using TorvoZo.Oss.Common.Identifications;
-using TorvoZo.Oss.Common.Time;
 using TorvoZo.Oss.DataCarriers;
 using TorvoZo.Oss.Devices;
+using System.Threading;
+using TorvoZo.Oss.Common;
+using TorvoZo.Oss.Common.Time;
+using TorvoZo.Common.Trace;
 
 namespace TorvoZo.Oss.TicketProduction
 {
+	public class TicketProducerBase : IDisposable
+	{
+		protected Device _device;
+		protected TicketProducerConfig _config = new TicketProducerConfig();
+		protected bool _deviceOwnership = true;
 
-    /// <summary>
-    /// A base class for the TicketProducer class
-    /// </summary>
-    public class TicketProducerBase : IDisposable
-    {
-        protected Device _device;
-        protected TicketProducerConfig _config = new TicketProducerConfig();
-        /// <summary>
-        /// Defaults to true, so a producer built with the one-argument constructor shuts down and
-        /// disposes the device in Dispose.
-        /// </summary>
-        protected bool _deviceOwnership = true;
-        private bool _disposed;
+		private bool _disposed = false;
 
-        /// <summary>
-        /// Static, so one instance is shared by all producers.
-        /// </summary>
-        protected static Synchronizer _printImageSynchronizer = new Synchronizer();
+		/// <summary>
+		/// Static, so one synchronizer is shared by every producer instance in the process.
+		/// </summary>
+		protected static Synchronizer _printImageSynchronizer = new Synchronizer();
 
-        #region Constructors, destructor
+		/// <summary>
+		/// Leaves _device null: Claim and IsClaimed then throw InvalidOperationException, Release
+		/// does nothing, and the Retrieve methods throw NullReferenceException.
+		/// </summary>
+		protected TicketProducerBase()
+		{
+		}
 
-        /// <summary>
-        /// Leaves _device null, so Claim and IsClaimed throw InvalidOperationException until a
-        /// derived class sets it.
-        /// </summary>
-        protected TicketProducerBase() { }
-       
-        /// <summary>
-        /// Uses the default configuration, whose AutoClaiming is false, so the device is not
-        /// claimed here. Ownership stays true.
-        /// </summary>
-        protected TicketProducerBase(Device device)
-        {
-            if (device == null)
-            {
+		/// <summary>
+		/// Uses the default config and keeps ownership true, but never claims the device
+		/// automatically.
+		/// </summary>
+		protected TicketProducerBase(Device device) {
+
+			if (device == null){
                 throw new ArgumentNullException("device", "specified device instance must not be null! ");
             }
+			_device = device;
+            _device.NotifySent += Device_NotifySent;
+            _device.StateChanged += Device_StateChanged;
+		}
 
-            _device = device;
-            // Dispose removes these same three handlers. Delegates to the same method on the same
-            // instance compare equal, so the new instances there still match.
-            _device.NotifySent += new EventHandler<NotifySentEventArgs>(Device_NotifySent);
-            _device.StateChanged += new EventHandler<StateChangedEventArgs>(Device_StateChanged);
-            _device.ErrorDetected += new EventHandler<ErrorDetectedEventArgs>(Device_ErrorDetected);
-        }
-        
-        
-        /// <summary>
-        /// Constructor of the base class for TicketProducer
-        /// </summary>
-        /// <param name="device"></param>
-        /// <param name="takeOwnership"></param>
-        /// <param name="config"></param>
-        protected TicketProducerBase(Device device, bool takeOwnership, TicketProducerConfig config)
-        {
-            if (device == null)
-            {
-                throw new ArgumentNullException("device", "specified device instance must not be null! ");
-            }
+		protected TicketProducerBase(Device device, bool takeOwnership, TicketProducerConfig config) {
 
-            if (config == null)
-            {
-                throw new ArgumentNullException("config", "config instance must not be null! ");
-            }
-            _device = device;
-            _deviceOwnership = takeOwnership;
-            _config = config;
+			if (device == null) {
+				throw new ArgumentNullException("device", "specified device instance must not be null! ");
+			}
 
-            _device.NotifySent += new EventHandler<NotifySentEventArgs>(Device_NotifySent);
-            _device.StateChanged += new EventHandler<StateChangedEventArgs>(Device_StateChanged);
-            _device.ErrorDetected += new EventHandler<ErrorDetectedEventArgs>(Device_ErrorDetected);
+			if (config == null) {
+				throw new ArgumentNullException("config", "config instance must not be null! ");
+			}
 
-            // Claims only when this producer owns the device and auto claiming is on. Dispose
-            // releases under the same condition.
-            if (this._config.AutoClaiming && (_deviceOwnership))
+			_device = device;
+			_deviceOwnership = takeOwnership;
+			_config = config;
+
+            _device.NotifySent += Device_NotifySent;
+            _device.StateChanged += Device_StateChanged;
+            
+            // Claims at construction only when the config asks for it and this producer owns the
+            // device; Dispose releases under the same condition.
+            if (_config.AutoClaiming && _deviceOwnership)
             {
                 _device.Claim();
             }
-        }
-        
-        #endregion
+		}
+
+
+        #region public meta information
 
         /// <summary>
-        /// Retrive the status of the underlying device.
+        /// Returns null when no device config is set.
         /// </summary>
-        /// <returns>
-        /// Device status as an instance of the TorvoZo.Oss.Devices.PowerState enumerable.
-        /// </returns>
+        public DeviceConfig RetrieveCodingDeviceConfig()
+        {
+            DeviceConfig ret = null;
+            if ((_config != null) && (_config.DeviceConfig != null))
+            {
+                ret = _config.DeviceConfig;
+            }
+            return ret;
+        }
+
         public PowerState RetrieveCodingDeviceStatus()
         {
             return _device.PowerState;
         }
 
-        /// <summary>
-        /// Get device version
-        /// </summary>
-        /// <returns></returns>
         public Version RetrieveCodingDeviceVersion()
         {
             return _device.Version;
         }
 
-        /// <summary>
-        /// Version string of device
-        /// </summary>
-        /// <returns></returns>
         public string RetrieveCodingDeviceVersionString()
         {
             return _device.VersionString;
         }
 
-        /// <summary>
-        /// Get serial number of device
-        /// </summary>
-        /// <returns></returns>
         public string RetrieveCodingDeviceSerialNumber()
         {
             return _device.SerialNumber;
         }
 
-        /// <summary>
-        /// Returns the number of trays of the coding device.
-        /// </summary>
-        /// <returns>
-        /// Number of trays of the coding device.
-        /// </returns>
         public int RetrieveCodingDeviceTrayCount()
         {
-            DeviceCapabilities cap = _device.Capabilities;
-            return cap.TrayCount;
+            return _device.Capabilities.TrayCount;
         }
 
-        /// <summary>
-        /// Retrieve coding device capabilities
-        /// </summary>
-        /// <returns></returns>
         public DeviceCapabilities RetrieveCodingDeviceCapabilities()
         {
             return _device.Capabilities;
         }
 
-        /// <summary>
-        /// Returns the configuration of the ticket producer device.
-        /// </summary>
+        public string RetrieveCodingDeviceXmlData()
+        {
+            return _device.RetrieveXmlData();
+        }
+
+        #endregion public meta information
+
         public TicketProducerConfig Config
         {
             get { return _config; }
         }
 
+        /// <summary>
+        /// Only swaps the config; it neither claims nor releases the device.
+        /// </summary>
         protected void ApplyConfig(TicketProducerConfig config)
         {
             if (config == null)
             {
                 throw new ArgumentNullException("config");
             }
-
             _config = config;
         }
-       
-        /// <summary>
-        /// If TicketProducer uses take ownership of the underlying device this methods claims the device for this instance.
-        /// </summary>
-        /// <returns>
-        /// True if claim was successful, otherwise it returns false.
-        /// </returns>
+
         public bool Claim()
         {
-            // Uses the configured claim timeout, 7000 ms unless changed.
+            // Uses the claim timeout from the current config.
             return Claim(_config.ClaimTimeout);
         }
 
         public bool Claim(int timeout)
         {
-            if (_device == null)
-            {
+            if(_device == null){
                 throw new InvalidOperationException("device must be defined!");
             }
-
             return _device.Claim(timeout);
         }
 
@@ -197,29 +158,20 @@ namespace TorvoZo.Oss.TicketProduction
             {
                 throw new InvalidOperationException("device must be defined!");
             }
-
             return _device.IsClaimed();
         }
 
         public void CheckClaimed()
         {
-            // Without a device, IsClaimed throws InvalidOperationException before any
-            // DeviceException.
             if (!IsClaimed())
             {
                 throw new DeviceException(DeviceErrorCode.DeviceNotClaimed);
             }
         }
 
-        /// <summary>
-        /// If TicketProducer base class takes ownership of the underlying coding device
-        /// this method releases the exclusive usage of the coding device of this instance.
-        /// </summary>
         public void Release()
         {
-            // Releases regardless of ownership or auto claiming. Without a device it does nothing.
-            if (_device != null)
-            {
+            if(_device != null){
                 _device.Release();
             }
         }
@@ -234,57 +186,50 @@ namespace TorvoZo.Oss.TicketProduction
             get { return _deviceOwnership; }
         }
 
-        /// <summary>
-        /// Static method to retrun a device's ready state
-        /// </summary>
-        /// <param name="device"></param>
-        /// <returns>True if device is online and idle</returns>
         public static bool IsDeviceReady(Device device)
         {
             if (device == null)
             {
                 throw new ArgumentNullException("device");
             }
-
-            // Ready needs online and idle together. Any other power or busy state is not ready.
-            bool isReady = (device.PowerState == PowerState.Online)
-                  && (device.DeviceBusyState == DeviceBusyState.Idle);
-            return isReady;
+            // Ready needs both conditions: online power state and an idle busy state.
+            return device.PowerState == PowerState.Online && device.DeviceBusyState == DeviceBusyState.Idle;
         }
 
         public void CheckDeviceReady()
         {
-            // With no device set, this throws ArgumentNullException from IsDeviceReady instead of
-            // DeviceNotReady.
             if (!IsDeviceReady(_device))
             {
                 throw new DeviceException(DeviceErrorCode.DeviceNotReady);
             }
         }
 
-        protected static bool WaitForDeviceReadyState(Device device, int timeout)
-        {
-            TorvoZo.Common.Trace.Trace.Write("TicketProducer.WaitForDeviceReadyState() entered",
-                System.Diagnostics.TraceLevel.Verbose, "TP", "OSS");
+        protected static bool WaitForDeviceReadyState(Device device, int timeout) {
+
+            Trace.Write("TicketProducer.WaitForDeviceReadyState() entered", System.Diagnostics.TraceLevel.Verbose, "TP", "OSS");
+
             bool ret = false;
 
-            // Polls every 15 ms. The check runs at least once, so a timeout of 0 still reports a
-            // device that is ready now. On timeout it returns false instead of throwing.
-            DateTime start = DateTime.Now;
+            var time = DateTime.Now;
+            // The body runs at least once, so a device that is already ready returns true even
+            // with a zero timeout.
             do
             {
-                if (IsDeviceReady(device))
+                if(IsDeviceReady(device))
                 {
                     ret = true;
                     break;
                 }
-                System.Threading.Thread.Sleep(15);
-            } while (!TimeHelper.IsTimeExpired(start, timeout));
+                // Polls every 15 ms until ready or the timeout from the start time has expired.
+                Thread.Sleep(15); //Wait
+            } while (!TimeHelper.IsTimeExpired(time, timeout));
 
-            TorvoZo.Common.Trace.Trace.Write("TicketProducer.WaitForDeviceReadyState() finished - ready=" + ret.ToString(),
-                System.Diagnostics.TraceLevel.Verbose, "TP", "OSS");
+            Trace.Write("TicketProducer.WaitForDeviceReadyState() finished - ready=" + ret.ToString(), System.Diagnostics.TraceLevel.Verbose, "TP", "OSS");
+
             return ret;
+
         }
+
 
         protected bool IsDataCarrierInPrintPosition(DataCarrier dataCarrier)
         {
@@ -298,89 +243,95 @@ namespace TorvoZo.Oss.TicketProduction
                 throw new InvalidOperationException();
             }
 
-            // Device types not listed below count as in print position. The first matching type
-            // check wins. Ski370Device is matched by exact type name, so its subclasses get this
-            // default.
-            bool ret = true;
+            // Device types not listed below fall through to true, so an unknown device is treated
+            // as ready to print.
+            bool printWrite = true;
 
             if (_device is CoderSimulatorDevice)
             {
-                ret = true;
+                printWrite = true;
             }
             else if (_device is WindowsPrinterDevice)
             {
-                ret = true;
+                printWrite = true;
             }
             else if (_device is Cox70TDMDevice)
             {
-                // Every position except Position2Rfid is accepted.
-                ret = (dataCarrier.ReadPosition != DataCarrierReadWritePosition.Position2Rfid);
+                // For these coders any read position except the output slot counts as print
+                // position.
+                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.ExternalAntenna;
             }
             else if (_device is CoderLightDevice)
             {
-                ret = (dataCarrier.ReadPosition != DataCarrierReadWritePosition.Position2Rfid);
+                printWrite = dataCarrier.ReadPosition != DataCarrierReadWritePosition.ExternalAntenna;
             }
-            else if (_device is KeyDetectorDuoDevice)
+			else if(_device is KeyDetectorDuoDevice)
+			{
+				// Detectors and readers never report a ticket in print position, whatever its read
+				// position.
+				printWrite = false;
+			}
+			else if(_device is KeyDetectorGateDevice)
+			{
+				printWrite = false;
+			}
+			else if(_device is MobileReaderGateDevice)
+			{
+				printWrite = false;
+			}
+			else if (_device is SD705Device)
+			{
+				printWrite = false;
+			}
+			else if (_device is SD805Device)
+			{
+				printWrite = false;
+			}
+			else if (_device is SD905Device)
+			{
+				printWrite = false;
+			}
+			else if (_device is Cox70TxDevice)
             {
-                // This type never has a print position.
-                ret = false;
-            }
-            else if (_device is KeyDetectorGateDevice)
-            {
-                ret = false;
-            }
-            else if (_device is MobileReaderGateDevice)
-            {
-                ret = false;
-            }
-            else if (_device is SD705Device)
-            {
-                ret = false;
-            }
-            else if (_device is SD805Device)
-            {
-                ret = false;
-            }
-            else if (_device is Cox70TxDevice)
-            {
-                ret = ((dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.PositionAny));
+                // Only the write and print positions count here; every other position, including
+                // the output slot, gives false.
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
             else if (_device is Co460Device)
             {
-                ret = ((dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.PositionAny)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1Back));
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
-            else if (_device is EvolisPrinterDevice)
-            {
-                ret = ((dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.PositionAny));
+            else if(_device.GetType().ToString() == "TorvoZo.Oss.Devices.Ski370Device")
+			{
+                printWrite = dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna
+                              || dataCarrier.ReadPosition == DataCarrierReadWritePosition.InternalAntenna;
             }
-            else if (_device.GetType().ToString() == "TorvoZo.Oss.Devices.Ski370Device")
-            {
-                // same position as Co460.
-                ret = ((dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.PositionAny)
-                      || (dataCarrier.ReadPosition == DataCarrierReadWritePosition.Position1Back));
-            }
-            return ret;
+            
+
+            return printWrite;
         }
 
-
+        /// <summary>
+        /// Only these two identification types count as restoreable; a null carrier gives false.
+        /// </summary>
         public static bool DataCarrierIsRestoreable(DataCarrier dataCarrier)
         {
-            // A null carrier, or an identification of any other type, is not restoreable.
-            bool ret = false;
+            bool retval = false;
+
             if (dataCarrier != null)
             {
-                if (dataCarrier.Identification is DataCarrierDescriptor
-                    || dataCarrier.Identification is RfidTicketIdentification)
+                if (dataCarrier.Identification is Common.Identifications.DataCarrierDescriptor
+                    || dataCarrier.Identification is Common.Identifications.RfidTicketIdentification)
                 {
-                    ret = true;
+                    retval = true;
                 }
             }
-            return ret;
+
+            return retval;
         }
 
         protected bool Disposed
@@ -396,26 +347,26 @@ namespace TorvoZo.Oss.TicketProduction
 
         protected virtual void Dispose(bool disposing)
         {
-            // Runs once. Later calls do nothing.
             if (!_disposed)
             {
+                // On the finalizer path the device is not touched, since it may already have been
+                // finalized.
                 if (disposing)
                 {
                     if (_device != null)
                     {
-                        // Mirrors the constructor: releases only a claim this instance took
-                        // automatically.
-                        if (this._config.AutoClaiming && (_deviceOwnership))
+                        if (_config.AutoClaiming && _deviceOwnership)
                         {
                             _device.Release();
                         }
-                        // Handlers are removed before shutdown, so events raised while the device
-                        // shuts down no longer reach this producer's subscribers.
-                        _device.NotifySent -= new EventHandler<NotifySentEventArgs>(Device_NotifySent);
-                        _device.StateChanged -= new EventHandler<StateChangedEventArgs>(Device_StateChanged);
-                        _device.ErrorDetected -= new EventHandler<ErrorDetectedEventArgs>(Device_ErrorDetected);
-                        // A device owned by the caller is neither shut down nor disposed. Only the
-                        // reference is dropped.
+
+                        // Handlers are removed before Shutdown, so events the device raises while
+                        // shutting down are not passed on to this producer's subscribers.
+                        _device.NotifySent -= Device_NotifySent;
+                        _device.StateChanged -= Device_StateChanged;
+                        
+                        // A device that is not owned is left running and only the reference is
+                        // dropped; its lifetime stays with the caller.
                         if (_deviceOwnership)
                         {
                             _device.Shutdown();
@@ -424,13 +375,13 @@ namespace TorvoZo.Oss.TicketProduction
                         }
                         else
                         {
-                            // leave and do nothing, since the caller has the device's ownership
                             _device = null;
                         }
+
                     }
                 }
             }
-            // Also set on the finalizer path, where nothing is released.
+            // Set on both paths, so a later Dispose call after finalization does nothing.
             _disposed = true;
         }
 
@@ -438,11 +389,11 @@ namespace TorvoZo.Oss.TicketProduction
         {
             Dispose(false);
         }
-      
+
+        #region Device events
+
         public event EventHandler<StateChangedEventArgs> DeviceStateChangedEvent;
-        /// <summary>
-        /// Re-raises the device's event with this producer as the sender.
-        /// </summary>
+
         protected virtual void OnDeviceStateChangedEvent(StateChangedEventArgs args)
         {
             if (DeviceStateChangedEvent != null)
@@ -455,8 +406,10 @@ namespace TorvoZo.Oss.TicketProduction
         {
             OnDeviceStateChangedEvent(args);
         }
-        
+
+
         public event EventHandler<NotifySentEventArgs> DeviceNotificationEvent;
+
         protected virtual void OnDeviceNotificationEvent(NotifySentEventArgs args)
         {
             if (DeviceNotificationEvent != null)
@@ -470,7 +423,9 @@ namespace TorvoZo.Oss.TicketProduction
             OnDeviceNotificationEvent(args);
         }
 
+
         public event EventHandler<ErrorDetectedEventArgs> DeviceErrorDetectedEvent;
+
         protected virtual void OnDeviceErrorDetectedEvent(ErrorDetectedEventArgs args)
         {
             if (DeviceErrorDetectedEvent != null)
@@ -483,5 +438,8 @@ namespace TorvoZo.Oss.TicketProduction
         {
             OnDeviceErrorDetectedEvent(args);
         }
+        
+        #endregion Device events
+        
     }
 }
