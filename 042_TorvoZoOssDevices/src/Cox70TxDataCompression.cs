@@ -35,11 +35,11 @@ namespace TorvoZo.Oss.Devices
         /// </summary>
         public static bool IsBWLineEmpty(int line, int bytesPerLine, byte[] data)
         {
-            int num = line * bytesPerLine;
-            int num2 = num + bytesPerLine;
-            int i = num;
+            int lineStart = line * bytesPerLine;
+            int lineEnd = lineStart + bytesPerLine;
+            int i = lineStart;
 
-            while (i < num2)
+            while (i < lineEnd)
             {
                 if (data[i] != 0)
                 {
@@ -72,7 +72,7 @@ namespace TorvoZo.Oss.Devices
         {
             if (this.tmpBufferIndex > 0)
             {
-                int num = GetTempCount();
+                int packetCount = GetTempCount();
 
                 // A byte equal to the last one either lengthens the current run or pulls that last
                 // byte out of the literal packet to start a run.
@@ -80,11 +80,11 @@ namespace TorvoZo.Oss.Devices
                 {
                     if (this.Compress)
                     {
-                        num++;
+                        packetCount++;
 
                         // The count has only 7 bits, so the 128th byte flushes the packet and
                         // starts a new one.
-                        if (num > 127)
+                        if (packetCount > 127)
                         {
                             WriteTemp();
                             // 129 is 0x80 | 1, a new run packet holding one byte.
@@ -113,7 +113,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     // A one-byte run followed by a different byte turns into a literal packet by
                     // clearing 0x80, so it can keep growing.
-                    if (num == 1)
+                    if (packetCount == 1)
                     {
                         this.Compress = false;
                         this.tmpBuffer[0] &= 0x7f;
@@ -127,9 +127,9 @@ namespace TorvoZo.Oss.Devices
                     }
                     else
                     {
-                        num++;
+                        packetCount++;
 
-                        if (num > 127)
+                        if (packetCount > 127)
                         {
                             WriteTemp();
                             Add2Temp(129);
@@ -174,7 +174,7 @@ namespace TorvoZo.Oss.Devices
 
         private int GetTempCount()
         {
-            return (int)(this.tmpBuffer[0] & 0x7f);
+            return this.tmpBuffer[0] & 0x7f;
         }
 
         private int GetTempLast()
@@ -243,7 +243,7 @@ namespace TorvoZo.Oss.Devices
             {
                 _byte = GetNext(ref index);
                 _compressed = (_byte & 0x80) != 0;
-                _count = (int)(_byte & 0x7f);
+                _count = _byte & 0x7f;
                 _byte = GetNext(ref index);
             }
             else if (!_compressed)
