@@ -2018,7 +2018,7 @@ namespace TorvoZo.Oss.Devices
                 // The blank imprint is the printer width and height, truncated to whole pixels, in
                 // 24-bit RGB and white. It gives barcodes a canvas when nothing has been printed
                 // yet.
-                Bitmap bitmap = new Bitmap(((int)printerCaps.Width), ((int)printerCaps.Height), PixelFormat.Format24bppRgb);
+                Bitmap bitmap = new Bitmap(printerCaps.Width, printerCaps.Height, PixelFormat.Format24bppRgb);
                 bitmap.SetResolution(printerCaps.HorizontalResolution, printerCaps.VerticalResolution);
 
                 using (Graphics graphics = Graphics.FromImage(bitmap))

@@ -260,7 +260,7 @@ namespace TorvoZo.Oss.Devices
 			// find outermost communication interface
 			while (communication.InnerCommunication != null)
 			{
-				communication = (Communication)communication.InnerCommunication;
+				communication = communication.InnerCommunication;
 			}
 
 			// check whether configured port is a wireless one

@@ -221,14 +221,14 @@ namespace TorvoZo.Oss.Devices
             // build root message
             List<byte> enc_message = new List<byte>(message.Length)
             {
-                (byte)Constants.STX
+                Constants.STX
             };
 
             // add encrypted part
             enc_message.AddRange(encrypted);
 
             // add end of message
-            enc_message.Add((byte)Constants.ETX);
+            enc_message.Add(Constants.ETX);
 
             // return enc_message instead of message
             return enc_message.ToArray();
@@ -416,9 +416,9 @@ namespace TorvoZo.Oss.Devices
         {
             List<byte> tmp = new List<byte>(message.Length + 5)
             {
-                (byte)Constants.US,
-                (byte)Constants.DEVICE_ID,
-                (byte)Constants.HOST_ID
+                Constants.US,
+                Constants.DEVICE_ID,
+                Constants.HOST_ID
             };
 
             for (int i = 0; i < message.Length; i++)
@@ -430,7 +430,7 @@ namespace TorvoZo.Oss.Devices
             tmp.Add(checksum);
 
             // add end character
-            tmp.Add((byte)Constants.EOT);
+            tmp.Add(Constants.EOT);
 
             // apply stuffing rule
             tmp = DoStuffing(tmp);

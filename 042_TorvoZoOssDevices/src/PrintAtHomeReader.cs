@@ -997,7 +997,7 @@ namespace TorvoZo.Oss.Devices
             byte intensity = (byte)(100f * (intensityPercent / 100f));
 
             byte[] receivebytes;
-            byte[] command = new byte[] { (byte)FrameType.SetupWrite, 0x7B, 0x5A, (byte)intensity };
+            byte[] command = new byte[] { (byte)FrameType.SetupWrite, 0x7B, 0x5A, intensity };
 
             receivebytes = CommandDirect("SetImagerIlluminationLevel(" + intensityPercent + ")", command);
 
