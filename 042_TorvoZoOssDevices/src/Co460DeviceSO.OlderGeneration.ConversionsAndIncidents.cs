@@ -179,18 +179,18 @@ namespace TorvoZo.Oss.Devices
             Co460BarcodeBlock result = null;
             // The barcode length in mm always comes from the I2of5 helper, whatever recording type
             // is passed. It feeds both the alignment slack and the default placement.
-            float num = DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcodeData.Length, 0.254f, 7f / 3f);
+            float barcodeWidth = DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcodeData.Length, 0.254f, 7f / 3f);
 
             // Without a position the block is always I2of5 at a fixed spot. X is 320 dots plus
             // half the barcode length in dots, Y is 140 dots, and the height is 10 mm, which is
             // 118 dots at 300 dpi.
             if (barcodePos == null)
             {
-                float num2 = num * caps.VerticalResolution / 25.4f;
+                float autoBarcodeHeight = barcodeWidth * caps.VerticalResolution / 25.4f;
                 Co460.BarcodeDirection direction = Co460.BarcodeDirection.RightToLeft;
-                float num3 = 320f + num2 / 2f;
-                float num4 = 140f;
-                float num5 = 10f * caps.VerticalResolution / 25.4f;
+                float posX = 320f + autoBarcodeHeight / 2f;
+                float posY = 140f;
+                float dotThickness = 10f * caps.VerticalResolution / 25.4f;
                 // Math.Round(x, 0) rounds midpoints to even, so 2.5 dots becomes 2 and 3.5 becomes
                 // 4.
                 result = new Co460BarcodeBlock
@@ -199,9 +199,9 @@ namespace TorvoZo.Oss.Devices
                     BlockData = barcodeData,
                     Border = true,
                     Thickness = 3,
-                    Height = (int)Math.Round(num5, 0),
-                    PositionX = (int)Math.Round(num3, 0),
-                    PositionY = (int)Math.Round(num4, 0),
+                    Height = (int)Math.Round(dotThickness, 0),
+                    PositionX = (int)Math.Round(posX, 0),
+                    PositionY = (int)Math.Round(posY, 0),
                     Direction = direction
                 };
             }
@@ -210,8 +210,8 @@ namespace TorvoZo.Oss.Devices
                 // When PrintDirection is None, no block is built and the method returns null.
                 if (barcodePos.PrintDirection != BarcodeDirection.None)
                 {
-                    float num6 = barcodePos.X;
-                    float num7 = barcodePos.Y;
+                    float x = barcodePos.X;
+                    float y = barcodePos.Y;
                     // Alignment moves the start along the print direction by the slack between the
                     // reserved Width and the computed barcode length. Center uses half the slack,
                     // Far all of it, Near none. Example: with Width 40 mm and a 30 mm barcode,
@@ -222,97 +222,97 @@ namespace TorvoZo.Oss.Devices
                         {
                             if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                             {
-                                num6 += (barcodePos.Width - num) / 2f;
+                                x += (barcodePos.Width - barcodeWidth) / 2f;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                             {
-                                num6 -= (barcodePos.Width - num) / 2f;
+                                x -= (barcodePos.Width - barcodeWidth) / 2f;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                             {
-                                num7 += (barcodePos.Width - num) / 2f;
+                                y += (barcodePos.Width - barcodeWidth) / 2f;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                             {
-                                num7 -= (barcodePos.Width - num) / 2f;
+                                y -= (barcodePos.Width - barcodeWidth) / 2f;
                             }
                         }
                         else if (barcodePos.Alignment == StringAlignment.Far)
                         {
                             if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                             {
-                                num6 += barcodePos.Width - num;
+                                x += barcodePos.Width - barcodeWidth;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                             {
-                                num6 -= barcodePos.Width - num;
+                                x -= barcodePos.Width - barcodeWidth;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                             {
-                                num7 += barcodePos.Width - num;
+                                y += barcodePos.Width - barcodeWidth;
                             }
                             else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                             {
-                                num7 -= barcodePos.Width - num;
+                                y -= barcodePos.Width - barcodeWidth;
                             }
                         }
                     }
-                    float num8 = barcodePos.Height;
-                    float num10 = num8 * caps.VerticalResolution / 25.4f;
+                    float height = barcodePos.Height;
+                    float specBarcodeHeight = height * caps.VerticalResolution / 25.4f;
                     // Both axes are mirrored: X is subtracted from 55.245 mm and Y from 85.745 mm
                     // before conversion. Each of the four direction branches below recomputes
                     // these from the aligned X and Y.
-                    float num11 = (55.245f - (float)barcodePos.X) * caps.HorizontalResolution / 25.4f;
-                    float num12 = (85.745f - (float)barcodePos.Y) * caps.VerticalResolution / 25.4f;
-                    Co460.BarcodeDirection direction2 = Co460.BarcodeDirection.RightToLeft;
+                    float posX = (55.245f - (float)barcodePos.X) * caps.HorizontalResolution / 25.4f;
+                    float posY = (85.745f - (float)barcodePos.Y) * caps.VerticalResolution / 25.4f;
+                    Co460.BarcodeDirection direction = Co460.BarcodeDirection.RightToLeft;
                     // Because both axes are mirrored, each requested direction is sent reversed:
                     // LeftRight becomes RightToLeft, TopBottom becomes BottomToTop, and so on.
                     if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                     {
-                        direction2 = Co460.BarcodeDirection.RightToLeft;
+                        direction = Co460.BarcodeDirection.RightToLeft;
                         // Example at 300 dpi with an aligned X of 10 mm: (55.245 - 10) * 300 /
                         // 25.4 ≈ 534.4 dots. The correction below then subtracts 17, so 517 is
                         // sent.
-                        num11 = (55.245f - num6) * caps.HorizontalResolution / 25.4f;
-                        num12 = (85.745f - num7) * caps.VerticalResolution / 25.4f;
+                        posX = (55.245f - x) * caps.HorizontalResolution / 25.4f;
+                        posY = (85.745f - y) * caps.VerticalResolution / 25.4f;
                         // The barcode height in dots moves the anchor. It is subtracted from Y for
                         // LeftRight and added for RightLeft; the vertical directions shift X
                         // instead.
-                        num12 -= num10;
+                        posY -= specBarcodeHeight;
                     }
                     else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                     {
-                        direction2 = Co460.BarcodeDirection.LeftToRight;
-                        num11 = (55.245f - num6) * caps.HorizontalResolution / 25.4f;
-                        num12 = (85.745f - num7) * caps.VerticalResolution / 25.4f;
-                        num12 += num10;
+                        direction = Co460.BarcodeDirection.LeftToRight;
+                        posX = (55.245f - x) * caps.HorizontalResolution / 25.4f;
+                        posY = (85.745f - y) * caps.VerticalResolution / 25.4f;
+                        posY += specBarcodeHeight;
                     }
                     else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                     {
-                        direction2 = Co460.BarcodeDirection.BottomToTop;
-                        num11 = (55.245f - num6) * caps.HorizontalResolution / 25.4f;
-                        num11 += num10;
-                        num12 = (85.745f - num7) * caps.VerticalResolution / 25.4f;
+                        direction = Co460.BarcodeDirection.BottomToTop;
+                        posX = (55.245f - x) * caps.HorizontalResolution / 25.4f;
+                        posX += specBarcodeHeight;
+                        posY = (85.745f - y) * caps.VerticalResolution / 25.4f;
                     }
                     else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                     {
-                        direction2 = Co460.BarcodeDirection.TopToBottom;
-                        num11 = (55.245f - num6) * caps.HorizontalResolution / 25.4f;
-                        num11 -= num10;
-                        num12 = (85.745f - num7) * caps.VerticalResolution / 25.4f;
+                        direction = Co460.BarcodeDirection.TopToBottom;
+                        posX = (55.245f - x) * caps.HorizontalResolution / 25.4f;
+                        posX -= specBarcodeHeight;
+                        posY = (85.745f - y) * caps.VerticalResolution / 25.4f;
                     }
 
                     // The 1.5 mm correction is truncated to whole dots before it is subtracted. At
                     // 300 dpi, (int)(1.5 * 300 / 25.4) = (int)17.7 = 17.
-                    num11 -= (int)(1.5f * caps.HorizontalResolution / 25.4f);
+                    posX -= (int)(1.5f * caps.HorizontalResolution / 25.4f);
                     result = new Co460BarcodeBlock
                     {
                         RecordingType = co460RecordingType,
                         BlockData = barcodeData,
-                        Height = (int)Math.Round(num10, 0),
-                        PositionX = (int)Math.Round(num11, 0),
-                        PositionY = (int)Math.Round(num12, 0),
-                        Direction = direction2,
+                        Height = (int)Math.Round(specBarcodeHeight, 0),
+                        PositionX = (int)Math.Round(posX, 0),
+                        PositionY = (int)Math.Round(posY, 0),
+                        Direction = direction,
                         Border = true,
                         Thickness = 3
                     };
@@ -333,122 +333,122 @@ namespace TorvoZo.Oss.Devices
             }
 
             Co460BarcodeBlock result = null;
-            float num = DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcodeData.Length, 0.254f, 7f / 3f);
+            float barcodeWidth = DataCarrierHelper.CalculateI2Of5BarcodeWidth(barcodeData.Length, 0.254f, 7f / 3f);
 
             if (barcodePos == null)
             {
-                float num2 = num * caps.VerticalResolution / 25.4f;
+                float autoBarcodeHeight = barcodeWidth * caps.VerticalResolution / 25.4f;
                 Co460.BarcodeDirection direction = Co460.BarcodeDirection.LeftToRight;
-                float num3 = 320f + num2 / 2f;
+                float posX = 320f + autoBarcodeHeight / 2f;
 
                 // The default placement matches the first variant, except that Y is 770 dots and
                 // the direction is LeftToRight.
-                float num4 = 770f;
-                float num5 = 10f * caps.VerticalResolution / 25.4f;
+                float posY = 770f;
+                float dotThickness = 10f * caps.VerticalResolution / 25.4f;
                 result = new Co460BarcodeBlock
                 {
                     RecordingType = Co460.RecordingType.BarcodeI2of5,
                     BlockData = barcodeData,
                     Border = true,
                     Thickness = 3,
-                    Height = (int)Math.Round(num5, 0),
-                    PositionX = (int)Math.Round(num3, 0),
-                    PositionY = (int)Math.Round(num4, 0),
+                    Height = (int)Math.Round(dotThickness, 0),
+                    PositionX = (int)Math.Round(posX, 0),
+                    PositionY = (int)Math.Round(posY, 0),
                     Direction = direction
                 };
             }
             else
             {
-                float num6 = barcodePos.X;
-                float num7 = barcodePos.Y;
+                float x = barcodePos.X;
+                float y = barcodePos.Y;
                 if (barcodePos.Alignment != StringAlignment.Near)
                 {
                     if (barcodePos.Alignment == StringAlignment.Center)
                     {
                         if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                         {
-                            num6 += (barcodePos.Width - num) / 2f;
+                            x += (barcodePos.Width - barcodeWidth) / 2f;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                         {
-                            num6 -= (barcodePos.Width - num) / 2f;
+                            x -= (barcodePos.Width - barcodeWidth) / 2f;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                         {
-                            num7 += (barcodePos.Width - num) / 2f;
+                            y += (barcodePos.Width - barcodeWidth) / 2f;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                         {
-                            num7 -= (barcodePos.Width - num) / 2f;
+                            y -= (barcodePos.Width - barcodeWidth) / 2f;
                         }
                     }
                     else if (barcodePos.Alignment == StringAlignment.Far)
                     {
                         if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                         {
-                            num6 += barcodePos.Width - num;
+                            x += barcodePos.Width - barcodeWidth;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                         {
-                            num6 -= barcodePos.Width - num;
+                            x -= barcodePos.Width - barcodeWidth;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                         {
-                            num7 += barcodePos.Width - num;
+                            y += barcodePos.Width - barcodeWidth;
                         }
                         else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                         {
-                            num7 -= barcodePos.Width - num;
+                            y -= barcodePos.Width - barcodeWidth;
                         }
                     }
                 }
-                float num8 = barcodePos.Height;
-                float num10 = num8 * caps.VerticalResolution / 25.4f;
-                float num11 = (float)barcodePos.X * caps.HorizontalResolution / 25.4f;
-                float num12 = (float)barcodePos.Y * caps.VerticalResolution / 25.4f;
-                Co460.BarcodeDirection direction2 = Co460.BarcodeDirection.LeftToRight;
+                float height = barcodePos.Height;
+                float specBarcodeHeight = height * caps.VerticalResolution / 25.4f;
+                float posX = (float)barcodePos.X * caps.HorizontalResolution / 25.4f;
+                float posY = (float)barcodePos.Y * caps.VerticalResolution / 25.4f;
+                Co460.BarcodeDirection direction = Co460.BarcodeDirection.LeftToRight;
                 // The height offset has the opposite sign to the first variant: it is added to Y
                 // for LeftRight and subtracted for RightLeft.
                 if (barcodePos.PrintDirection == BarcodeDirection.LeftRight)
                 {
-                    num11 = num6 * caps.HorizontalResolution / 25.4f;
-                    num12 = num7 * caps.VerticalResolution / 25.4f;
-                    num12 += num10;
-                    direction2 = Co460.BarcodeDirection.LeftToRight;
+                    posX = x * caps.HorizontalResolution / 25.4f;
+                    posY = y * caps.VerticalResolution / 25.4f;
+                    posY += specBarcodeHeight;
+                    direction = Co460.BarcodeDirection.LeftToRight;
                 }
                 else if (barcodePos.PrintDirection == BarcodeDirection.RightLeft)
                 {
-                    num11 = num6 * caps.HorizontalResolution / 25.4f;
-                    num12 = num7 * caps.VerticalResolution / 25.4f;
-                    num12 -= num10;
-                    direction2 = Co460.BarcodeDirection.RightToLeft;
+                    posX = x * caps.HorizontalResolution / 25.4f;
+                    posY = y * caps.VerticalResolution / 25.4f;
+                    posY -= specBarcodeHeight;
+                    direction = Co460.BarcodeDirection.RightToLeft;
                 }
                 else if (barcodePos.PrintDirection == BarcodeDirection.TopBottom)
                 {
                     // For the vertical directions X and Y are computed from the aligned start,
                     // with no height offset.
-                    num11 = num6 * caps.HorizontalResolution / 25.4f;
-                    num12 = num7 * caps.VerticalResolution / 25.4f;
-                    direction2 = Co460.BarcodeDirection.TopToBottom;
+                    posX = x * caps.HorizontalResolution / 25.4f;
+                    posY = y * caps.VerticalResolution / 25.4f;
+                    direction = Co460.BarcodeDirection.TopToBottom;
                 }
                 else if (barcodePos.PrintDirection == BarcodeDirection.BottomTop)
                 {
-                    num11 = num6 * caps.HorizontalResolution / 25.4f;
-                    num12 = num7 * caps.VerticalResolution / 25.4f;
-                    direction2 = Co460.BarcodeDirection.BottomToTop;
+                    posX = x * caps.HorizontalResolution / 25.4f;
+                    posY = y * caps.VerticalResolution / 25.4f;
+                    direction = Co460.BarcodeDirection.BottomToTop;
                 }
 
                 // A 0.2 mm shift in X, truncated to whole dots: (int)(0.2 * 300 / 25.4) = 2 at 300
                 // dpi.
-                num11 += (int)(0.2f * caps.HorizontalResolution / 25.4f);
+                posX += (int)(0.2f * caps.HorizontalResolution / 25.4f);
                 result = new Co460BarcodeBlock
                 {
                     RecordingType = co460RecordingType,
                     BlockData = barcodeData,
-                    Height = (int)Math.Round(num10, 0),
-                    PositionX = (int)Math.Round(num11, 0),
-                    PositionY = (int)Math.Round(num12, 0),
-                    Direction = direction2,
+                    Height = (int)Math.Round(specBarcodeHeight, 0),
+                    PositionX = (int)Math.Round(posX, 0),
+                    PositionY = (int)Math.Round(posY, 0),
+                    Direction = direction,
                     Border = true,
                     Thickness = 3
                 };
