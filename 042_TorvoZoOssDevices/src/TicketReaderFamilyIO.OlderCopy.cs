@@ -37,7 +37,7 @@ namespace TorvoZo.Oss.Devices
 		/// </summary>
 		public byte[] SendMessage(byte[] message, int length, int timeout)
 		{
-			byte[] array = new byte[0];
+			byte[] response = new byte[0];
 			WriteMessage(message, length, 2500);
 			return ReadMessage(timeout);
 		}
@@ -48,7 +48,7 @@ namespace TorvoZo.Oss.Devices
 		/// </summary>
 		public byte[] SendMessageRaw(byte[] message, int length, int timeout)
 		{
-			byte[] array = new byte[0];
+			byte[] response = new byte[0];
 			WriteMessageRaw(message, length, 2500);
 			return ReadMessageRaw(timeout);
 		}
@@ -86,7 +86,7 @@ namespace TorvoZo.Oss.Devices
 
 		public byte[] ReadMessage(int timeout)
 		{
-			byte[] array = new byte[0];
+			byte[] rxMessage = new byte[0];
 			try
 			{
 				// A reply longer than 512 bytes is cut to what fits in this buffer in a single
@@ -102,18 +102,18 @@ namespace TorvoZo.Oss.Devices
 				}
 				// The result is trimmed to the bytes actually read, e.g. 7 bytes read gives a
 				// 7-byte array, not 512.
-				array = new byte[read];
-				Array.Copy(buffer, array, read);
+				rxMessage = new byte[read];
+				Array.Copy(buffer, rxMessage, read);
 				if (Trace.Trace.IsActiveLevel("CDL-Comm", System.Diagnostics.TraceLevel.Verbose))
 				{
-					TraceCommOperation("<<< TicketReaderFamilyIO.ReadComm()", array, array.Length, System.Diagnostics.TraceLevel.Verbose, "CDL-Comm", "CDL");
+					TraceCommOperation("<<< TicketReaderFamilyIO.ReadComm()", rxMessage, rxMessage.Length, System.Diagnostics.TraceLevel.Verbose, "CDL-Comm", "CDL");
 				}
 			}
 			catch (TorvoZo.Communications.CommunicationException e)
 			{
 				throw new DeviceException(DeviceErrorCode.MessageReadError, e);
 			}
-			return array;
+			return rxMessage;
 		}
 
 		public void ReadAck()
@@ -150,7 +150,7 @@ namespace TorvoZo.Oss.Devices
 
 		public byte[] ReadMessageRaw(int timeout)
 		{
-			byte[] array = new byte[0];
+			byte[] rxMessage = new byte[0];
 			try
 			{
 				byte[] buffer = new byte[512];
@@ -162,20 +162,20 @@ namespace TorvoZo.Oss.Devices
 				}
 				if (read > 0)
 				{
-					array = new byte[read];
-					Array.Copy(buffer, 0, array, 0, read);
+					rxMessage = new byte[read];
+					Array.Copy(buffer, 0, rxMessage, 0, read);
 				}
 				if (Trace.Trace.IsActiveLevel("CDL-Comm", System.Diagnostics.TraceLevel.Verbose))
 				{
 					Trace.Trace.Write("read from Bll4 ", System.Diagnostics.TraceLevel.Verbose, "CDL-Comm", "CDL");
-					DeviceHelper.TraceData(array, array.Length);
+					DeviceHelper.TraceData(rxMessage, rxMessage.Length);
 				}
 			}
 			catch (TorvoZo.Communications.CommunicationException e)
 			{
 				throw new DeviceException(DeviceErrorCode.MessageReadError, e);
 			}
-			return array;
+			return rxMessage;
 		}
 
 		/// <summary>
