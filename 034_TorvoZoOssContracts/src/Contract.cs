@@ -107,7 +107,7 @@ namespace TorvoZo.Oss.Contracts
 			// The closing brace is appended after the catch, so the result is always wrapped in
 			// braces, even if formatting throws part way through.
 			StringBuilder sb = new StringBuilder("{");
-			// ACS-2420: TRY/CATCH protect, so that in case of an exception at least a string is returned
+			// TRY/CATCH protect, so that in case of an exception at least a string is returned
 			try
 			{
 				sb.Append("ContractDefinitionId='");

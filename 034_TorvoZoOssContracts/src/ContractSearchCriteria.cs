@@ -66,7 +66,7 @@ namespace TorvoZo.Oss.Contracts
         public string ToExtendedString()
         {
             StringBuilder sb = new StringBuilder("{");
-            // ACS-2420: TRY/CATCH protect, so that in case of an exception at least a string is returned
+            // TRY/CATCH protect, so that in case of an exception at least a string is returned
             try
             {
                 // Empty lists are skipped, so an empty list and a null list give the same output.

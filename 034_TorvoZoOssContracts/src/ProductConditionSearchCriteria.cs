@@ -52,7 +52,7 @@ namespace TorvoZo.Oss.Contracts
 		{
 			StringBuilder sb = new StringBuilder("{");
 
-			// ACS-2420: TRY/CATCH protect, so that in case of an exception at least a string is returned
+			// TRY/CATCH protect, so that in case of an exception at least a string is returned
 			try
 			{
 				// The date is formatted with the current UI culture, so log output depends on the

@@ -50,7 +50,7 @@ namespace TorvoZo.Oss.Contracts
 		public string ToExtendedString()
 		{
 			StringBuilder sb = new StringBuilder("{");
-			// ACS-2420: TRY/CATCH protect, so that in case of an exception at least a string is returned
+			// TRY/CATCH protect, so that in case of an exception at least a string is returned
 			try
 			{
 				// The output relies on Money's own ToString, so its format is whatever that type

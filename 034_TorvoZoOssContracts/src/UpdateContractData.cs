@@ -83,7 +83,7 @@ namespace TorvoZo.Oss.Contracts
 		public string ToExtendedString()
 		{
 			StringBuilder sb = new StringBuilder("{");
-			// ACS-2420: TRY/CATCH protect, so that in case of an exception at least a string is returned
+			// TRY/CATCH protect, so that in case of an exception at least a string is returned
 			try
 			{
 				// Each segment closes the quote opened by the one before it. Keep this order in

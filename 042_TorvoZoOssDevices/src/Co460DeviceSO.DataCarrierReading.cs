@@ -229,7 +229,6 @@ namespace TorvoZo.Oss.Devices
                 Trace.Write("Co460DeviceSO.HandleRfidOrientationBarcode() - " + dataCarrier.Xml,
                     TraceLevel.Verbose, "Co460", "CDL");
 
-                // TRITONDGO-12334
                 if (_theDevice.Version >= new Version(7, 7, 0))
                 {
                     BarcodeLayer rfidOrientationBarcodeLayer = dataCarrier.RetrieveRfidOrientationBarcode();
@@ -480,7 +479,6 @@ namespace TorvoZo.Oss.Devices
                 }   // try
                 catch (Bll4DeviceException bll4Except)
                 {
-                    // TRITONMOC-21233:
                     if ((bll4Except.Bll4ErrorCode == Bll4ErrorCode.ReadError) ||
                         ((bll4Except.Bll4ErrorCode == Bll4ErrorCode.LoginError)))
                     {
@@ -498,7 +496,6 @@ namespace TorvoZo.Oss.Devices
                 }   // catch
                 catch (DeviceException devExcept)
                 {
-                    // TRITONMOC-21233:
                     if ((devExcept.Error == DeviceErrorCode.DataCarrierReadError) ||
                         (devExcept.Error == DeviceErrorCode.TicketWithoutCoding))
                     {
@@ -652,7 +649,6 @@ namespace TorvoZo.Oss.Devices
                 }   // try
                 catch (Bll4DeviceException bll4Except)
                 {
-                    // TRITONDGO-15506:
                     if ((bll4Except.Bll4ErrorCode == Bll4ErrorCode.ReadError) ||
                         ((bll4Except.Bll4ErrorCode == Bll4ErrorCode.LoginError)))
                     {
@@ -670,7 +666,6 @@ namespace TorvoZo.Oss.Devices
                 }   // catch
                 catch (DeviceException devExcept)
                 {
-                    // TRITONDGO-15506:
                     if ((devExcept.Error == DeviceErrorCode.DataCarrierReadError) ||
                         (devExcept.Error == DeviceErrorCode.TicketWithoutCoding))
                     {
@@ -862,7 +857,7 @@ namespace TorvoZo.Oss.Devices
                 {
                     Co460BarcodeBlock barcode = physData as Co460BarcodeBlock;
 
-                    // TRITONMOCA-225: In case garbage is returned from Outdoor TI-121 scanner (or at least
+                    // In case garbage is returned from Outdoor TI-121 scanner (or at least
                     //  perhaps from any device) bypass creating the barcode information. Potentially no data should
                     //  be included within the data carrier object, but since this is the historic approach,
                     //  "#CodeCopProofOfConcept" will use this code which ignores barcode at all.

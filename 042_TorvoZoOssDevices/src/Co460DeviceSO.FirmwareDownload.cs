@@ -186,7 +186,7 @@ namespace TorvoZo.Oss.Devices
 								this.OnDeviceConnected();
 
 								var activeConfig = this.ActiveConfig;
-								if (activeConfig != null)  // no config avaiable (OPT-713 - test device)
+								if (activeConfig != null)  // no config avaiable (test device)
 									this.ApplyConfig(activeConfig);
 
 								Trace.Write("Co460DeviceSO.UpdateFirmwareMain() - Reconnect success, trial count is " + (21 - trial).ToString(),
@@ -305,7 +305,7 @@ namespace TorvoZo.Oss.Devices
 						Thread.Sleep(1);
 
 						var activeConfig = this.ActiveConfig;
-						if (activeConfig != null)  // no config avaiable (OPT-713 - test device)
+						if (activeConfig != null)  // no config avaiable (test device)
 							this.ApplyConfig(activeConfig);
 
 						_theDevice.RefreshVersionInformation();

@@ -305,7 +305,7 @@ namespace TorvoZo.Oss.Devices {
                     devConfig.BarcodeFilter |= Co460.BarcodeFilter.UseInfrared;
                 }
 
-                // BEGIN POET 18595: Apply some settings ...
+                // BEGIN Apply some settings ...
                 devConfig.EjectionDirection = (byte)0;
                 // EjectionDirection is 1 only for the Retract eject position. Every other position
                 // gives 0.
@@ -316,7 +316,7 @@ namespace TorvoZo.Oss.Devices {
                 // In the default unchecked context this byte cast keeps only the low 8 bits, so an
                 // interval of 300 is sent as 44.
                 devConfig.StackerCleanInterval = (byte)co460Config.StackerCleaningInterval;
-                // END POET 18595: Apply some settings ...
+                // END Apply some settings ...
 
                 _theDevice.SetConfiguration(devConfig);
 
@@ -615,7 +615,7 @@ namespace TorvoZo.Oss.Devices {
 
             if (_productionContext != null) {
                 prodContext = _productionContext;
-                // [POET 11190] Update TicketPrintParams after invalidating ticket to use 'TicketPrintAction.UpdatePrintBuffer' only ...
+                // Update TicketPrintParams after invalidating ticket to use 'TicketPrintAction.UpdatePrintBuffer' only ...
                 // Actually nobody provides us with updated params but some code fetches the 'PrintParams' property from us, i.e.
                 // it relies on the fact that this printParams are updated here ...
                 if (printParams != null)
@@ -768,7 +768,6 @@ namespace TorvoZo.Oss.Devices {
                 throw new DeviceException(DeviceErrorCode.DeviceError, "method 'Co460Device.InitProduction()' not called!");
             }
 
-            // Bug POET #19487/#19693
             if (prodContext.CurrentPosition == Co460.TransportPosition.External)
                 return;
 
@@ -864,7 +863,7 @@ namespace TorvoZo.Oss.Devices {
             Co460ProductionContext prodContext = this.ProductionContext;
             prodContext.FeedParams = feedParams;
 
-            // [POET #11668] ... By this the card will directly be fed to the stacker position by feeding the ticket[!!!] ...
+            // ... By this the card will directly be fed to the stacker position by feeding the ticket[!!!] ...
             if (readParams.ReadPositions.Length == 1 && readParams.ContainsReadPosition(DataCarrierReadWritePosition.External) && readParams.CreateOnly) {
                 // feed now ...
                 this.Feed(feedParams);
@@ -891,7 +890,7 @@ namespace TorvoZo.Oss.Devices {
             }
 
             // For a ticket at External no imprint is sent, and the call returns silently.
-            if (theContext.CurrentPosition == Co460.TransportPosition.External) return; // [POET 19487/19693 (Special print data handling)]
+            if (theContext.CurrentPosition == Co460.TransportPosition.External) return; // (Special print data handling)
 
             // The clone is dithered and rotated, and the using block disposes it, so the caller's
             // bitmap is only read.
@@ -927,7 +926,7 @@ namespace TorvoZo.Oss.Devices {
                 throw new InvalidOperationException("Method 'Co460Device.InitProduction()' was not called!");
             }
 
-            if (theContext.CurrentPosition == Co460.TransportPosition.External) return; // [POET 19487/19693 (Special print data handling)]
+            if (theContext.CurrentPosition == Co460.TransportPosition.External) return; // (Special print data handling)
 
             if (!theContext.StartCommandDone) {
                 this.SendStartCommand(theContext);

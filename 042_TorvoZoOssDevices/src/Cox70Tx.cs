@@ -2859,7 +2859,6 @@ namespace TorvoZo.Oss.Devices
                 }
             }
 
-            //n.PH-177  Bugfix 473/481
             int minFrom = Math.Min(974, from);
             int minTo = Math.Min(974, to);
             // Both bounds are capped at 974 whether or not Range is set. For example, a requested

@@ -218,7 +218,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386]
+        /// added: request from fare collection
         /// </summary>
         /// <param name="result">the data carrier result</param>
         /// <param name="readParams">the read params</param>
@@ -239,7 +239,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386]
+        /// added: request from fare collection
         /// </summary>
         /// <param name="dc">the data carrier</param>
         /// <param name="readParams">the read params</param>
@@ -256,7 +256,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386]
+        /// added: request from fare collection
         /// </summary>
         /// <param name="dc">the data carrier</param>
         /// <returns>the reaading context</returns>
@@ -279,7 +279,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// added: request from fare collection [VS-5386] - sample VS-4433
+        /// added: request from fare collection
         /// </summary>
         /// <param name="dc">the data carrier</param>
         /// <returns>the reaading context</returns>
@@ -341,7 +341,7 @@ namespace TorvoZo.Oss.Devices
         }
 
         /// <summary>
-        /// CFR VS-6339: calculate the needed width of an I2 of 5 barcode
+        /// calculate the needed width of an I2 of 5 barcode
         /// </summary>
         /// <param name="barcode">the barcode</param>
         /// <returns>the calculated width in [inch]</returns>
@@ -553,7 +553,7 @@ namespace TorvoZo.Oss.Devices
                     sb.Append(" ");
                     // Only entries whose firmware category is exactly "Script" (ordinal,
                     // case-sensitive) carry their file prefix between category and version.
-                    if (versionInfo.FirmwareCategory == "Script") // [VS-23573]
+                    if (versionInfo.FirmwareCategory == "Script")
                     {
                         sb.Append(versionInfo.FirmwareFilePrefix);
                         sb.Append(" ");

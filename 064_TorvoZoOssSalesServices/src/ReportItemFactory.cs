@@ -116,7 +116,7 @@ namespace TorvoZo.Oss.SalesServices
                     {
                         if (att.Key != null && att.Key.Equals("key-contractor-id"))
                         {
-                            // neatly placed all the craziness of the while loop into the try-block. now if one does not work, the next could work. Jira BUP-1630
+                            // neatly placed all the craziness of the while loop into the try-block. now if one does not work, the next could work.
                             try
                             {
                                 // A value that is not a string or not a valid Guid throws and is
