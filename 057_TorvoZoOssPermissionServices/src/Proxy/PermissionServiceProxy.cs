@@ -316,8 +316,8 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
                     List<TorvoZo.Oss.Common.Identifications.Identification> idList = new List<TorvoZo.Oss.Common.Identifications.Identification>();
 
                     // Identifications keep the order in which the service sent them.
-                    foreach (var iii in this.Identification) {
-                        idList.Add(iii.Convert());
+                    foreach (var identification in this.Identification) {
+                        idList.Add(identification.Convert());
                     }
 
                     perm.Identifications = idList;
@@ -529,10 +529,10 @@ namespace TorvoZo.Oss.PermissionServices.Proxy {
 
                 // A response that carries no Property array is treated as an empty one, so the
                 // permission still converts, with no attributes.
-                foreach (var aaa in this.Property ?? new TorvoZo.Oss.PermissionServices.Proxy.Attribute[0]) {
+                foreach (var attribute in this.Property ?? new TorvoZo.Oss.PermissionServices.Proxy.Attribute[0]) {
                     // A new ConversionContext is created for each attribute. Each one carries only
                     // the language code, which selects the localised texts of that attribute.
-                    TorvoZo.Oss.Common.Attributes.AttributeInstance ai = aaa.Convert(new ConversionContext(languageCode));
+                    TorvoZo.Oss.Common.Attributes.AttributeInstance ai = attribute.Convert(new ConversionContext(languageCode));
 
                     // Attributes that convert to null are skipped, so the collection can hold
                     // fewer entries than Property.
