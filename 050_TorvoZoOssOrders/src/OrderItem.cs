@@ -1466,15 +1466,15 @@ namespace TorvoZo.Oss.Orders
 
             foreach (OrderItem childOrderItem in _orderItems)
             {
-                TicketItemCollection ticketItems2, ticketItems3;
-                childOrderItem.BuildUpTotalTicketItems(out ticketItems3, out ticketItems2);
+                TicketItemCollection childAdditionalTicketItems, childTicketItems;
+                childOrderItem.BuildUpTotalTicketItems(out childTicketItems, out childAdditionalTicketItems);
 
-                ticketItems.AddRange(ticketItems3);
+                ticketItems.AddRange(childTicketItems);
 
                 // Additional ticket items from children are merged into this ticket order item's
                 // own ticket items. Without a ticket order item they are passed up unchanged for
                 // an ancestor to place.
-                if (ticketOrderItem != null && ticketItems2.Count > 0)
+                if (ticketOrderItem != null && childAdditionalTicketItems.Count > 0)
                 {
                     // Sonderfall: wir sind am Ende einer AdditionalProductItem-Verschachtelung
                     if (additionalChildItems == null)
@@ -1495,20 +1495,20 @@ namespace TorvoZo.Oss.Orders
                     }
 
                     // Teile alle addition ticketitems gleichmässig auf die Liste auf
-                    int w = ticketItems2.Count / existTicketItems.Count;
-                    // Each existing ticket item receives a run of w consecutive additional items:
-                    // with 6 additional items and 3 existing ticket items, w is 2, so items 0-1 go
+                    int itemsPerSlot = childAdditionalTicketItems.Count / existTicketItems.Count;
+                    // Each existing ticket item receives a run of itemsPerSlot consecutive additional items:
+                    // with 6 additional items and 3 existing ticket items, itemsPerSlot is 2, so items 0-1 go
                     // to slot 0, 2-3 to slot 1 and 4-5 to slot 2. When there are fewer additional
-                    // items than existing ones, w is 0 and the division by w throws, so the counts
+                    // items than existing ones, itemsPerSlot is 0 and the division by itemsPerSlot throws, so the counts
                     // must keep this ratio.
-                    for (int i = 0; i < ticketItems2.Count; i++)
+                    for (int i = 0; i < childAdditionalTicketItems.Count; i++)
                     {
-                        additionalChildItems[i / w].AssignedTicketItems.AddRange(ticketItems2[i].AssignedTicketItems);
+                        additionalChildItems[i / itemsPerSlot].AssignedTicketItems.AddRange(childAdditionalTicketItems[i].AssignedTicketItems);
                     }
                 }
                 else if (ticketOrderItem == null)
                 {
-                    additionalTicketItems.AddRange(ticketItems2);
+                    additionalTicketItems.AddRange(childAdditionalTicketItems);
                 }
             }
 
