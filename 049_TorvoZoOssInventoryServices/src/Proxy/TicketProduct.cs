@@ -563,26 +563,26 @@ namespace TorvoZo.Oss.InventoryServices.Proxy {
         }
 
         private static UnsecureDataCarrierLimitation ConvertDataCarrierLimitation(int dataCarrierLimitationIntValue) {
-            UnsecureDataCarrierLimitation result = (UnsecureDataCarrierLimitation)0;
+            UnsecureDataCarrierLimitation result = UnsecureDataCarrierLimitation.DisallowAllPermission;
 
             if (dataCarrierLimitationIntValue == 0) {
-                result = (UnsecureDataCarrierLimitation) 0;
+                result = UnsecureDataCarrierLimitation.DisallowAllPermission;
             } else if (dataCarrierLimitationIntValue == 1) {
-                result = (UnsecureDataCarrierLimitation) 1;
+                result = UnsecureDataCarrierLimitation.DisallowValueRelatedPermission;
             } else if (dataCarrierLimitationIntValue == 2) {
-                result = (UnsecureDataCarrierLimitation) 2;
+                result = UnsecureDataCarrierLimitation.WarnOnValueRelatedPermission;
             } else if (dataCarrierLimitationIntValue == 3) {
-                result = (UnsecureDataCarrierLimitation) 3;
+                result = UnsecureDataCarrierLimitation.InfoOnValueRelatedPermission;
             }
             
             return result;
         }
 
         private static PermissionCharacteristics ConvertPermissionCharacteristics(bool valueRelatedCharacteristics) {
-            PermissionCharacteristics result = 0;
+            PermissionCharacteristics result = PermissionCharacteristics.Standard;
 
             if (valueRelatedCharacteristics == true) {
-                result = (PermissionCharacteristics)1;
+                result = PermissionCharacteristics.ValueRelated;
             }
 
             return result;
