@@ -997,18 +997,18 @@ public abstract class Product
                     && b2CContactMandatoryFields.Contains(ContactFieldType.Language) == false)
                     b2CContactMandatoryFields.Add(ContactFieldType.Language);
 
-                foreach (string t in fields)
+                foreach (string acronym in fields)
                 {
                     // An acronym unknown to ContactFieldAcronyms can still add Title or Language
                     // when it spells those names, ignoring case. Any other unknown acronym is
                     // ignored.
-                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.Individual);
-                    if (f != null && b2CContactMandatoryFields.Contains(f.Value) == false)
-                        b2CContactMandatoryFields.Add(f.Value);
-                    else if (t.Equals(ContactFieldType.Title.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
+                    ContactFieldType? fieldType = ContactFieldAcronyms.GetContactFieldType(acronym, ContactType.Individual);
+                    if (fieldType != null && b2CContactMandatoryFields.Contains(fieldType.Value) == false)
+                        b2CContactMandatoryFields.Add(fieldType.Value);
+                    else if (acronym.Equals(ContactFieldType.Title.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
                              b2CContactMandatoryFields.Contains(ContactFieldType.Title) == false)
                         b2CContactMandatoryFields.Add(ContactFieldType.Title);
-                    else if (t.Equals(ContactFieldType.Language.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
+                    else if (acronym.Equals(ContactFieldType.Language.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
                              b2CContactMandatoryFields.Contains(ContactFieldType.Language) == false)
                         b2CContactMandatoryFields.Add(ContactFieldType.Language);
                 }
@@ -1093,11 +1093,11 @@ public abstract class Product
                 if (b2BContactMandatoryFields.Contains(ContactFieldType.Name) == false)
                     b2BContactMandatoryFields.Add(ContactFieldType.Name);
 
-                foreach (string t in fields)
+                foreach (string acronym in fields)
                 {
-                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.B2B);
-                    if (f != null && b2BContactMandatoryFields.Contains(f.Value) == false)
-                        b2BContactMandatoryFields.Add(f.Value);
+                    ContactFieldType? fieldType = ContactFieldAcronyms.GetContactFieldType(acronym, ContactType.B2B);
+                    if (fieldType != null && b2BContactMandatoryFields.Contains(fieldType.Value) == false)
+                        b2BContactMandatoryFields.Add(fieldType.Value);
                 }
             }
             else if (string.IsNullOrEmpty(value) == false)
@@ -1164,11 +1164,11 @@ public abstract class Product
             string[] fields = value.Split(';');
             if (fields != null && fields.Length >= 1 && value != fields[0])
             {
-                foreach (string t in fields)
+                foreach (string acronym in fields)
                 {
-                    ContactFieldType? f = ContactFieldAcronyms.GetContactFieldType(t, ContactType.Group);
-                    if (f != null && groupContactMandatoryFields.Contains(f.Value) == false)
-                        groupContactMandatoryFields.Add(f.Value);
+                    ContactFieldType? fieldType = ContactFieldAcronyms.GetContactFieldType(acronym, ContactType.Group);
+                    if (fieldType != null && groupContactMandatoryFields.Contains(fieldType.Value) == false)
+                        groupContactMandatoryFields.Add(fieldType.Value);
                 }
             }
         }
