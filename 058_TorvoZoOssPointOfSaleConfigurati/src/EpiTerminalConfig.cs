@@ -26,7 +26,7 @@ namespace TorvoZo.Oss.PointOfSaleConfiguration
         private string _communicationChannel;
         private string _terminalId;
         private bool _epiReceiptOnTransactionReceipt;
-        private bool _waitForTerminalResponse; //SK-886
+        private bool _waitForTerminalResponse;
         private bool _createPaymentDespiteError;
         #endregion
 
@@ -42,7 +42,7 @@ namespace TorvoZo.Oss.PointOfSaleConfiguration
         /// <param name="communicationChannel">Logical name of the communication device used.</param>
         /// <param name="terminalId">Internal id of the payment terminal used.</param>
         /// <param name="epiReceiptOnTransactionReceipt">Epi receipt will be printed on transaction receipt.</param>
-        /// <param name="waitForTerminalResponse">Wait for terminal response (SK-886).</param>
+        /// <param name="waitForTerminalResponse">Wait for terminal response.</param>
         /// <param name="createPaymentDespiteError">Create the payment despite a payment terminal error.</param>
         /// <param name="epiProperties">The properties of the supervised device.</param>
         public EpiTerminalConfig(string epiConfigName, string paymentTerminalAssemblyName, string paymentTerminalTypeName, Guid pointOfSaleId,
@@ -228,7 +228,7 @@ namespace TorvoZo.Oss.PointOfSaleConfiguration
         }
 
         /// <summary>
-        /// Indicator that TL1-BC should wait for response from WIS (SK-886).
+        /// Indicator that TL1-BC should wait for response from WIS.
         /// </summary>
         public bool WaitForTerminalResponse
         {
