@@ -2,7 +2,7 @@
 // which is a device and can't be had here. It sits on the device end of a serial line (one side
 // of a pseudo-terminal pair) and answers the BLL4 messages of 042's Bll4 and TicketReaderFamily
 // (one message a write, no frame around it, as the communication stand-in passes them; the
-// commands are listed at the top of 042_TorvoZoOssDevices/src/Bll4.cs): version (product id
+// commands are listed at the top of TorvoZo.Oss.Devices/src/Bll4.cs): version (product id
 // "TRwaldsk"), id, chip ids, permission table (the companies whose layers it reads and writes),
 // directory, layer read, write and delete of the keycard on its antenna; errors as 'F' + code
 // (0x8D no card it can read, 0x93 no such layer, 0x91/0x9F company not in the permission table,
