@@ -77,6 +77,10 @@ namespace ReceiptPrinter
             catch (ObjectDisposedException)
             {
             }
+            catch (NullReferenceException)
+            {
+                // Mono's FileStream, closed by Dispose while a read waits, fails this way.
+            }
         }
 
         public void Dispose()
