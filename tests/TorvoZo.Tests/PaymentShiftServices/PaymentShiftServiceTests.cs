@@ -210,7 +210,9 @@ namespace TorvoZo.Tests.PaymentShiftServices
             redeem.Payment.PaymentItems[0] = new CreditNotePaymentItem(Cash, new Money(15m, "EUR"), PaymentItemUsage.Payment, CreditNoteType.CreditRedeemed)
                 { Id = Guid.NewGuid(), SortOrder = 0, RedeemedCreditNoteId = issued.Id };
             PaymentShiftService.SaveShiftTransaction(_client, redeem, shift, Guid.Empty, "de", true);
-            PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), new TorvoZo.Oss.Common.Date(2026, 12, 14));
+            // Closed on today's accounting date, which no other closed shift passes, whatever day the test runs.
+            DateTime today = DateTime.Today;
+            PaymentShiftService.CloseShift(_client, shift, Morning.AddHours(9), new TorvoZo.Oss.Common.Date(today.Year, today.Month, today.Day));
 
             MoneyLevel last = PaymentShiftService.GetLastMoneyLevel(_client, new LastMoneyLevelSearchCriteria { ShiftId = shift });
             Assert.Equal(new Money(350m, "EUR"), last.Amount);
@@ -224,7 +226,7 @@ namespace TorvoZo.Tests.PaymentShiftServices
             Assert.Equal(new DateTime(2026, 11, 2, 8, 0, 0), denominations[0].LastModified);
             Assert.Null(denominations[2].LastModified);
             // The next closure falls from the day after the closed accounting date on.
-            Assert.Equal(new TorvoZo.Oss.Common.Date(2026, 12, 15), PaymentShiftService.GetNextPossibleClosureRange(_client, PointOfSale).Start);
+            Assert.Equal(new TorvoZo.Oss.Common.Date(today.AddDays(1).Year, today.AddDays(1).Month, today.AddDays(1).Day), PaymentShiftService.GetNextPossibleClosureRange(_client, PointOfSale).Start);
         }
     }
 }
