@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using Barcode1D;
 using FloydSteinberg;
 using SkiMasks;
@@ -148,6 +149,18 @@ namespace TorvoZo.Tests.OEM4
             Assert.Equal(4u, barcode.nFlags);
 
             Assert.Throws<TEDMaskException>(() => converter.LoadFromFile(file, 1));
+        }
+
+        [Fact]
+        public void ArticleTextWithAnOpenTildeStopsAtIt()
+        {
+            PrintDataProvider provider = new PrintDataProvider();
+            string text = null;
+
+            Task expand = Task.Run(() => text = (string)CallPrivate(provider, "SolveVars", "Valid ~4"));
+
+            Assert.True(expand.Wait(5000));
+            Assert.Equal("Valid ", text);
         }
 
         [Fact]

@@ -178,7 +178,8 @@ namespace Torvozo.OEM4
             string sString = "";
 
             // Each pass of the loop must shorten sText, because ExtractTextSubItem consumes the
-            // piece it returns from the front of the buffer.
+            // piece it returns from the front of the buffer. A '~' without its closing '~'
+            // consumes nothing and ends the expansion.
             while (sText.Length > 0)
             {
                 SkiMasks.TextSubItem oItem = this.ExtractTextSubItem(ref sText);
@@ -189,6 +190,8 @@ namespace Torvozo.OEM4
                     else
                         sString += GetTextData(oItem.variableId, null, oItem.format, PrintMaskUsage.Default);
                 }
+                else
+                    break;
             }
 
             return sString;

@@ -251,7 +251,7 @@ namespace Torvozo.OEM4
 
 							string ktxt = pKmz.ktxt;
 							// ExtractTextSubItem consumes text from ktxt through the ref; the loop
-							// ends only once ktxt is empty.
+							// ends once ktxt is empty or at a '~' without its closing '~'.
 							while (ktxt.Length > 0)
 							{
 								TextSubItem oSubItem = this.ExtractTextSubItem(ref ktxt);
@@ -297,6 +297,10 @@ namespace Torvozo.OEM4
 										PrintItemTextAttributeName oItemTextAttribute = new PrintItemTextAttributeName(oSubItem.variableId, oSubItem.format);
 										oItemText.AddAttribute(oItemTextAttribute);
 									}
+								}
+								else
+								{
+									break;
 								}
 							}                            
 							((TDevice)FDevices[i]).oPrintMask.Add(oItemText);
