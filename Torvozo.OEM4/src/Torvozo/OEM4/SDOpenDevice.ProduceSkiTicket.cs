@@ -876,7 +876,14 @@ namespace Torvozo.OEM4
                                 {
                                     bitmap = ((TDevice)FDevices[nDevice]).oBitmap;
                                 }
-                                iTicketProducer.UpdatePrintBuffer(bitmap);
+                                if (iTicketProducer != null)
+                                {
+                                    iTicketProducer.UpdatePrintBuffer(bitmap);
+                                }
+                                else
+                                {
+                                    iTicketPrinter.PrintTicket(bitmap, ticketPrintParams);
+                                }
                                 if (((TDevice)FDevices[nDevice]).lDemoPrint)
                                 {
                                     Assembly executingAssembly = Assembly.GetExecutingAssembly();

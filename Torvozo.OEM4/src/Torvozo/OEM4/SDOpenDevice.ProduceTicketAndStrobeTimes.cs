@@ -496,8 +496,8 @@ namespace Torvozo.OEM4
 						if(((TDevice) (this.FDevices[lErrCode])).oBitmap != null)
 						{
 							// A device bitmap is re-rendered through a mask when its size differs
-							// from the printer's or when offsets apply. Otherwise it is pushed to
-							// the buffer unchanged.
+							// from the printer's or when offsets apply. Otherwise it is sent
+							// unchanged.
 							if(((TDevice) (this.FDevices[lErrCode])).oBitmap.Width != oCaps.Width || ((TDevice) (this.FDevices[lErrCode])).oBitmap.Height != oCaps.Height || ((TDevice) (this.FDevices[lErrCode])).nXOffset != 0 || ((TDevice) (this.FDevices[lErrCode])).nYOffset != 0)
 							{
 								// A mask built in the print step above is reused, so the device
@@ -535,9 +535,13 @@ namespace Torvozo.OEM4
 								bitmap.Dispose();
 								bitmap = null;
 							}
-							else
+							else if(RxO != null)
 							{
 								((ITicketPrinter2)RxO).UpdatePrintBuffer(((TDevice) (this.FDevices[lErrCode])).oBitmap);
+							}
+							else
+							{
+								Px.PrintTicket(((TDevice) (this.FDevices[lErrCode])).oBitmap, printParams);
 							}
 						}
 						
