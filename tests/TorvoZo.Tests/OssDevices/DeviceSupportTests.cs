@@ -102,6 +102,17 @@ namespace TorvoZo.Tests.OssDevices
         }
 
         [Fact]
+        public void TheCoderBasicsShutterCommandsGoToTheCoderAsAsked()
+        {
+            using (Co460DeviceSO coder = new Co460DeviceSO(new CoderBasicConfig("Coder", "coder basic")))
+            {
+                // the coder's own commands are not here: each one names the command it would send
+                Assert.EndsWith(": OpenShutter", Assert.Throws<DeviceException>(() => coder.OpenShutter()).Message);
+                Assert.EndsWith(": CloseShutter", Assert.Throws<DeviceException>(() => coder.CloseShutter()).Message);
+            }
+        }
+
+        [Fact]
         public void TicketReaderMessagesGoOverASerialLine()
         {
             string dir = Path.Combine(Path.GetTempPath(), "ptys-" + Guid.NewGuid().ToString("N"));
