@@ -515,12 +515,12 @@ namespace TorvoZo.Oss.Devices
 
         public void OpenShutter()
         {
-            _theDevice.CloseShutter();
+            _theDevice.OpenShutter();
         }
 
         public void CloseShutter()
         {
-            _theDevice.OpenShutter();
+            _theDevice.CloseShutter();
         }
 
         public void EraseMagneticTicket(bool eject)
