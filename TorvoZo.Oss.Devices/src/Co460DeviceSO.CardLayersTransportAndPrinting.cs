@@ -997,12 +997,12 @@ namespace TorvoZo.Oss.Devices
             else if ((co460Config.ImprintDirection == Co460Config.ImprintOrientation.Reversed) &&
                 (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Native))
             {
-                rotateImprint = false;
+                rotateImprint = true;
             }
             else if ((co460Config.ImprintDirection == Co460Config.ImprintOrientation.Reversed) &&
                 (co460ProductionContext.InsertionOrientation == TicketInsertionOrientation.Reversed))
             {
-                rotateImprint = true;
+                rotateImprint = false;
             }
 
             Trace.Write($"Co460DeviceSO.DetermineImprintRotation() - 'RotateImprint'={rotateImprint}", 
