@@ -659,13 +659,13 @@ namespace TorvoZo.Oss.Devices
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaIntern) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keycard);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Keyticket);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.MagnetHead1) != 0)
         {
-          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Undefined);
+          caps.AddDeviceFunctionality(DeviceFunction.ReadTicket, TicketMediaType.Magnetic);
         }
 
         if ((utilization.Bits & Co460.UtilisationBits.BllAntennaExtern) != 0)
