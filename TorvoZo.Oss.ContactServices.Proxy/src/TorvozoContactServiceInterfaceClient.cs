@@ -19,13 +19,14 @@ namespace TorvoZo.Oss.ContactServices.Proxy
         TorvoZo.Oss.ServiceCommon.ServiceClientInformation _serviceClientInfo;
 
         /// <summary>
-        /// This uses the default binding and the address built into GetEndpointAddress. It names
-        /// the endpoint after the single EndpointConfiguration member.
+        /// This uses the default binding, with transport security, and the https address built
+        /// into GetEndpointAddress. It names the endpoint after the single EndpointConfiguration member.
         /// </summary>
         public TorvozoContactServiceInterfaceClient()
             : base(TorvozoContactServiceInterfaceClient.GetDefaultBinding(), TorvozoContactServiceInterfaceClient.GetDefaultEndpointAddress())
         {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_ContactServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         /// <summary>
@@ -36,6 +37,7 @@ namespace TorvoZo.Oss.ContactServices.Proxy
             base(TorvozoContactServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoContactServiceInterfaceClient.GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         /// <summary>
@@ -1264,7 +1266,7 @@ namespace TorvoZo.Oss.ContactServices.Proxy
             {
                 // Constructors that take no address use this address. Pass a real address through
                 // the string or EndpointAddress overload, or the calls go to this host.
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/webservice/sc/v16/services/DTAContactServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/webservice/sc/v16/services/DTAContactServiceInterfacePort");
             }
             // This is reached only for an EndpointConfiguration value outside the defined member,
             // as in GetBindingForEndpoint.

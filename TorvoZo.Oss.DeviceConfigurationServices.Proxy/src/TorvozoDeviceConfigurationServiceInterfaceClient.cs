@@ -12,11 +12,13 @@ namespace TorvoZo.Oss.DeviceConfigurationServices.Proxy {
         public TorvozoDeviceConfigurationServiceInterfaceClient() : 
                 base(TorvozoDeviceConfigurationServiceInterfaceClient.GetDefaultBinding(), TorvozoDeviceConfigurationServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = TorvozoDeviceConfigurationServiceInterfaceClient.EndpointConfiguration.Torvozo_DeviceConfigurationServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoDeviceConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoDeviceConfigurationServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoDeviceConfigurationServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoDeviceConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -386,7 +388,7 @@ namespace TorvoZo.Oss.DeviceConfigurationServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_DeviceConfigurationServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dcm.server.com/xss/webservice/device/v23/deviceConfigurationService");
+                return new System.ServiceModel.EndpointAddress("https://dcm.server.com/xss/webservice/device/v23/deviceConfigurationService");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

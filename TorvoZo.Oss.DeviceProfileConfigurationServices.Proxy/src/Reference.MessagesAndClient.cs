@@ -291,11 +291,13 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
         public TorvozoDeviceProfileConfigurationServiceInterfaceClient() : 
                 base(TorvozoDeviceProfileConfigurationServiceInterfaceClient.GetDefaultBinding(), TorvozoDeviceProfileConfigurationServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_DeviceProfileConfigurationServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoDeviceProfileConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoDeviceProfileConfigurationServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoDeviceProfileConfigurationServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoDeviceProfileConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -386,7 +388,7 @@ namespace TorvoZo.Oss.DeviceProfileConfigurationServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_DeviceProfileConfigurationServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dcm.server.com/xss/webservice/profile/v28/deviceProfileConfigurationService");
+                return new System.ServiceModel.EndpointAddress("https://dcm.server.com/xss/webservice/profile/v28/deviceProfileConfigurationService");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -11,11 +11,13 @@ namespace TorvoZo.Oss.ExecutionStatusServices.Proxy {
         public TorvozoExecutionStatusServiceInterfaceClient() : 
                 base(TorvozoExecutionStatusServiceInterfaceClient.GetDefaultBinding(), TorvozoExecutionStatusServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_ExecutionStatusServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoExecutionStatusServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoExecutionStatusServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoExecutionStatusServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoExecutionStatusServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -124,7 +126,7 @@ namespace TorvoZo.Oss.ExecutionStatusServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_ExecutionStatusServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -22,12 +22,14 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
         public TorvozoIndicatorServiceInterfaceClient() : 
                 base(TorvozoIndicatorServiceInterfaceClient.GetDefaultBinding(), TorvozoIndicatorServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_IndicatorServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         /// <remarks/>
         public TorvozoIndicatorServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoIndicatorServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoIndicatorServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         /// <remarks/>
@@ -236,7 +238,7 @@ namespace TorvoZo.Oss.IndicatorServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_IndicatorServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/dta/webservice/sc/indicators/v1/services/DTAIndicatorServicePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/dta/webservice/sc/indicators/v1/services/DTAIndicatorServicePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -10,11 +10,13 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         public TorvozoSalesServiceInterfaceClient() : 
                 base(TorvozoSalesServiceInterfaceClient.GetDefaultBinding(), TorvozoSalesServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = TorvozoSalesServiceInterfaceClient.EndpointConfiguration.Torvozo_SalesServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoSalesServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoSalesServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoSalesServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoSalesServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -1805,7 +1807,7 @@ namespace TorvoZo.Oss.OrderServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_SalesServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/dta/webservice/sc/v16/services/DTASalesServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/dta/webservice/sc/v16/services/DTASalesServiceInterfacePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

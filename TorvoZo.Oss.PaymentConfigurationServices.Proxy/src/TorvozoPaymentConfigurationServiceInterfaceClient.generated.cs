@@ -11,11 +11,13 @@ public partial class TorvozoPaymentConfigurationServiceInterfaceClient : System.
     public TorvozoPaymentConfigurationServiceInterfaceClient() : 
             base(TorvozoPaymentConfigurationServiceInterfaceClient.GetDefaultBinding(), TorvozoPaymentConfigurationServiceInterfaceClient.GetDefaultEndpointAddress()) {
         this.Endpoint.Name = TorvozoPaymentConfigurationServiceInterfaceClient.EndpointConfiguration.Torvozo_PaymentConfigurationServicePort.ToString();
+        ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
     }
     
     public TorvozoPaymentConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
             base(TorvozoPaymentConfigurationServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoPaymentConfigurationServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
         this.Endpoint.Name = endpointConfiguration.ToString();
+        ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
     }
     
     public TorvozoPaymentConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -554,7 +556,7 @@ public partial class TorvozoPaymentConfigurationServiceInterfaceClient : System.
     
     private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
         if ((endpointConfiguration == EndpointConfiguration.Torvozo_PaymentConfigurationServicePort)) {
-            return new System.ServiceModel.EndpointAddress("http://payment-host.example/dta/webservice/payment/v1/services/DTAPaymentConfigurationService" +
+            return new System.ServiceModel.EndpointAddress("https://payment-host.example/dta/webservice/payment/v1/services/DTAPaymentConfigurationService" +
                     "InterfacePort");
         }
         throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));

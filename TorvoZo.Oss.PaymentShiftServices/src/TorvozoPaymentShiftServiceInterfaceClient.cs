@@ -11,12 +11,14 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy
                 base(TorvozoPaymentShiftServiceInterfaceClient.GetDefaultBinding(), TorvozoPaymentShiftServiceInterfaceClient.GetDefaultEndpointAddress())
         {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_PaymentShiftServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPaymentShiftServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoPaymentShiftServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoPaymentShiftServiceInterfaceClient.GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPaymentShiftServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -1597,7 +1599,7 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy
         {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_PaymentShiftServicePort))
             {
-                return new System.ServiceModel.EndpointAddress("http://payment-host.example/dta/webservice/payment/v2/services/DTAPaymentShiftServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://payment-host.example/dta/webservice/payment/v2/services/DTAPaymentShiftServiceInterfacePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -8,11 +8,13 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy {
         public TorvozoPointOfSaleConfigurationServiceInterfaceClient() : 
                 base(TorvozoPointOfSaleConfigurationServiceInterfaceClient.GetDefaultBinding(), TorvozoPointOfSaleConfigurationServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_PointOfSaleConfigurationServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPointOfSaleConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoPointOfSaleConfigurationServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoPointOfSaleConfigurationServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPointOfSaleConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -1228,7 +1230,7 @@ namespace TorvoZo.Oss.PointOfSaleConfigurationServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_PointOfSaleConfigurationServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dcm.server.com/xss/webservice/pointofsale/v23/pointOfSaleConfigurationSer" +
+                return new System.ServiceModel.EndpointAddress("https://dcm.server.com/xss/webservice/pointofsale/v23/pointOfSaleConfigurationSer" +
                         "vice");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));

@@ -17,6 +17,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                 base(TorvozoInventoryServiceInterfaceClient.GetDefaultBinding(), TorvozoInventoryServiceInterfaceClient.GetDefaultEndpointAddress())
         {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_InventoryServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
             ConfigureEndpoint(this.Endpoint, this.ClientCredentials);
         }
 
@@ -24,6 +25,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
                 base(TorvozoInventoryServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoInventoryServiceInterfaceClient.GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
             ConfigureEndpoint(this.Endpoint, this.ClientCredentials);
         }
 
@@ -1379,7 +1381,7 @@ namespace TorvoZo.Oss.InventoryServices.Proxy
         {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_InventoryServicePort))
             {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/webservice/sc/v16/services/DTAInventoryServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/webservice/sc/v16/services/DTAInventoryServiceInterfacePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

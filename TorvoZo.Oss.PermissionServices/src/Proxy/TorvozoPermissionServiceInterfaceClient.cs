@@ -20,12 +20,14 @@ namespace TorvoZo.Oss.PermissionServices.Proxy
                 base(TorvozoPermissionServiceInterfaceClient.GetDefaultBinding(), TorvozoPermissionServiceInterfaceClient.GetDefaultEndpointAddress())
         {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_PermissionServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPermissionServiceInterfaceClient(EndpointConfiguration endpointConfiguration) :
                 base(TorvozoPermissionServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoPermissionServiceInterfaceClient.GetEndpointAddress(endpointConfiguration))
         {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
 
         public TorvozoPermissionServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) :
@@ -802,7 +804,7 @@ namespace TorvoZo.Oss.PermissionServices.Proxy
         {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_PermissionServicePort))
             {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/webservice/sc/v16/services/DTAPermissionServiceInterfacePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

@@ -12,11 +12,13 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
         public TorvozoSalesConfigurationServiceInterfaceClient() : 
                 base(TorvozoSalesConfigurationServiceInterfaceClient.GetDefaultBinding(), TorvozoSalesConfigurationServiceInterfaceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.Torvozo_SalesConfigurationServicePort.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoSalesConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration) : 
                 base(TorvozoSalesConfigurationServiceInterfaceClient.GetBindingForEndpoint(endpointConfiguration), TorvozoSalesConfigurationServiceInterfaceClient.GetEndpointAddress(endpointConfiguration)) {
             this.Endpoint.Name = endpointConfiguration.ToString();
+            ((System.ServiceModel.BasicHttpBinding)(this.Endpoint.Binding)).Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
         }
         
         public TorvozoSalesConfigurationServiceInterfaceClient(EndpointConfiguration endpointConfiguration, string remoteAddress) : 
@@ -539,7 +541,7 @@ namespace TorvoZo.Oss.SalesConfigurationServices.Proxy {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.Torvozo_SalesConfigurationServicePort)) {
-                return new System.ServiceModel.EndpointAddress("http://dummy.url/dta/webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
+                return new System.ServiceModel.EndpointAddress("https://dummy.url/dta/webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }
