@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
+using System.Text.RegularExpressions;
 using System.Xml;
 using TorvoZo.Common.Trace;
 
@@ -58,9 +59,8 @@ namespace TorvoZo.Oss.ServiceCommon
                 // Line breaks and runs of two to four spaces are removed so the body is written as
                 // a single compact line.
                 content = content.Replace("\r\n", "").Replace("\n", "").Replace("    ", "").Replace("   ", "").Replace("  ", "");
-                // Only the first Password element is masked; any later ones are written as they
-                // are.
-                content = ReplaceStringBetween(content, "<Password>", "</Password>", "********", StringComparison.InvariantCultureIgnoreCase);
+                // Every Password element is masked, whatever its prefix or attributes.
+                content = Regex.Replace(content, @"(<(?:[\w.-]+:)?Password(?:\s[^>]*)?>)[^<]*(</(?:[\w.-]+:)?Password>)", "$1********$2", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
 
                 TorvoZo.Common.Trace.Trace.Write("REQUEST (" + methodName + ") " + ServiceAddress, System.Diagnostics.TraceLevel.Verbose, "WebCall", "OSS");
                 TorvoZo.Common.Trace.Trace.Write(content, System.Diagnostics.TraceLevel.Verbose, "WebCall", "OSS");

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.ServiceModel.Channels;
 using System.Web.Services.Protocols;
@@ -87,6 +88,31 @@ namespace TorvoZo.Tests.OssCommon
             {
                 TorvoZo.Common.Trace.Trace.SetLevel("WebCall", TraceLevel.Off);
             }
+        }
+
+        [Fact]
+        public void WebCallTracingMasksEveryPasswordOfTheRequest()
+        {
+            var inspector = new WebCallTracingClientMessageInspector("http://127.0.0.1/service");
+            Message message = Message.CreateMessage(MessageVersion.Soap11, "urn:x:logonIn", XmlReader.Create(new StringReader(
+                "<Logon xmlns:a=\"urn:a\"><a:Password>first</a:Password><Password xmlns=\"urn:p\">second</Password></Logon>")));
+            var log = new StringWriter();
+            var listener = new TextWriterTraceListener(log);
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            TorvoZo.Common.Trace.Trace.SetLevel("WebCall", TraceLevel.Verbose);
+            try
+            {
+                inspector.BeforeSendRequest(ref message, null);
+            }
+            finally
+            {
+                TorvoZo.Common.Trace.Trace.SetLevel("WebCall", TraceLevel.Off);
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+            }
+
+            Assert.Contains("Password>********</", log.ToString());
+            Assert.DoesNotContain("first", log.ToString());
+            Assert.DoesNotContain("second", log.ToString());
         }
 
         [Fact]
