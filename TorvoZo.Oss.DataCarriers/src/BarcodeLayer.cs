@@ -236,9 +236,9 @@ namespace TorvoZo.Oss.DataCarriers
 			if (this.GetData().Length>0)
 			{
 				StringBuilder data = new StringBuilder();
-				// QR code data is written as ASCII text, other symbologies as hex byte pairs;
-				// readers must tell them apart by the T attribute.
-				if (this.BarcodeSymbology == BarcodeSymbology.QR_Code)
+				// QR code data of printable ASCII is written as text, other data and symbologies
+				// as hex byte pairs, so control bytes and bytes above 127 are kept.
+				if (this.BarcodeSymbology == BarcodeSymbology.QR_Code && Array.TrueForAll(this.GetData(), b => b >= 0x20 && b < 0x7F))
 				{
 					data.Append(System.Text.Encoding.ASCII.GetString(this.GetData()));
 				}

@@ -37,6 +37,15 @@ namespace TorvoZo.Tests.DataCarriers
         }
 
         [Fact]
+        public void WritesTheXmlOfAQrCodeWithAGroupSeparatorAndANonAsciiByte()
+        {
+            var dc = new DataCarrier(new RfidTicketIdentification(1), DataCarrierReadWritePosition.InternalAntenna);
+            dc.AddNewBarcodeLayer(LayerAction.Create, BarcodeSymbology.QR_Code, new byte[] { 0x41, 0x1D, 0xC4 });
+
+            Assert.Contains(">41 1D C4 </L>", dc.Xml);
+        }
+
+        [Fact]
         public void KeepsTheOccHeaderInFrontOfTheFixDataAndOnlyModifiesReadLayers()
         {
             var dc = new DataCarrier(new RfidTicketIdentification(1), DataCarrierReadWritePosition.ExternalAntenna);
