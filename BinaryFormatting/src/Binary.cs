@@ -14,6 +14,7 @@ namespace BinaryFormatting
         public static object Read(Stream stream)
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new KnownTypesBinder();
             return bf.Deserialize(stream);
         }
     }
