@@ -409,6 +409,7 @@ namespace TorvoZo.Oss.Inventory {
             Catalog result = null;
             using (Stream file = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read)) {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new BinaryFormatting.KnownTypesBinder();
                 result = (Catalog) bf.Deserialize(file);
             }
             return result;
