@@ -38,8 +38,8 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
             lock (_warmUpStateSynchronizer)
             {
                 _warmupState = newWarmUpState;
-                // ProgressBar.Value throws for a value outside Minimum..Maximum. Raised from a
-                // tick, that exception ends in the catch below and is recorded as Exception.
+                // ProgressBar.Value throws for a value outside Minimum..Maximum. That exception ends
+                // in the catch of OnShown or of the tick and is recorded as Exception.
                 this.progressBar1.Value = newWarmUpState;
             }
         }
@@ -94,18 +94,28 @@ namespace TorvoZo.ApplicationBase.TicketProcessingGui
         #region Public Methods
         protected override void OnShown(EventArgs args)
         {
-            // A device that is not an IThermoHead counts as already warm.
-            int initialWarmUpState = 100;
-            IThermoHead thermoHead = _device as IThermoHead;
-            if (thermoHead != null)
+            try
             {
-                initialWarmUpState = thermoHead.WarmUpState;
-            }
-            ApplyDeviceWarmUpState(initialWarmUpState);
+                // A device that is not an IThermoHead counts as already warm.
+                int initialWarmUpState = 100;
+                IThermoHead thermoHead = _device as IThermoHead;
+                if (thermoHead != null)
+                {
+                    initialWarmUpState = thermoHead.WarmUpState;
+                }
+                ApplyDeviceWarmUpState(initialWarmUpState);
 
-            // Polling starts only after the bar shows the initial state, so the first update comes
-            // one interval later.
-            this.timerWarmUpStateWatcher.Start();
+                // Polling starts only after the bar shows the initial state, so the first update comes
+                // one interval later.
+                this.timerWarmUpStateWatcher.Start();
+            }
+            catch (Exception e)
+            {
+                // A failing first query ends the dialog as a failing poll does.
+                _exception = e;
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                this.Close();
+            }
             base.OnShown(args);
         }
         private void btnProceed_Click(object sender, EventArgs args)

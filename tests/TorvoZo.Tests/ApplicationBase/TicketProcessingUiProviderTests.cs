@@ -62,5 +62,26 @@ namespace TorvoZo.Tests.ApplicationBase
 
             Assert.Equal("\"" + TorvoZo.ApplicationBase.Properties.Resources.DeviceErrorCodeMessageNoResponse + "\"", text);
         }
+
+        /// <summary>
+        /// The wait dialog for a printer still warming up, opened while the printer's state can't be read (here: not yet
+        /// initialized): it closes with the error kept for its caller, as when a later poll fails.
+        /// </summary>
+        [Fact]
+        public void WarmingUpDialogClosesWithTheErrorWhenTheDeviceFailsAtTheFirstQuery()
+        {
+            using (Device device = DeviceFactory.CreateDevice(new Cox70TxConfig("Printer", "thermo printer"), false))
+            using (var dialog = new DeviceWarmingUpForm(null, device, "Cash desk", true))
+            using (Timer timer = new Timer { Interval = 5000 })
+            {
+                timer.Tick += (sender, e) => { timer.Stop(); dialog.Close(); };
+                timer.Start();
+
+                dialog.ShowDialog();
+
+                Assert.True(timer.Enabled);
+                Assert.IsType<DeviceException>(dialog.Exception);
+            }
+        }
     }
 }
