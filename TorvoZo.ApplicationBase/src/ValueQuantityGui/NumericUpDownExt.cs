@@ -41,8 +41,13 @@ namespace TorvoZo.ApplicationBase.ValueQuantityGui
         protected override void OnTextChanged(System.EventArgs e)
         {
             // Reading Value makes the control validate pending typed text first. The local itself
-            // is not used.
-            decimal d = Value;
+            // is not used. Text outside Minimum..Maximum, such as the first digits of a number, is
+            // left to the validation on leaving the box, which would otherwise clamp it now.
+            decimal typed;
+            if (decimal.TryParse(Controls[1].Text, out typed) && typed >= Minimum && typed <= Maximum)
+            {
+                decimal d = Value;
+            }
 
             try
             {

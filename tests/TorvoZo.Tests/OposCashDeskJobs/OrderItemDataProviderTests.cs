@@ -86,6 +86,38 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             Assert.False(rebuiltLine.IsAdditionalProductIncluded(dayPass, recommended));
         }
 
+        /// <summary>A variable package's article count, 10 to 50, typed digit by digit in the desk's dialog and taken with OK.</summary>
+        [Fact]
+        public void AVariablePackagesCountIsTypedDigitByDigit()
+        {
+            var provider = new VintageOposOrderItemDataProvider(null, _ssm.Manager, new OposClientSettings(), false, new Dictionary<Guid, Contact>());
+            Product dayPass = _ssm.Catalog.Catalog.GetProduct(DayPassId);
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<TorvoZo.ApplicationBase.VariableArticlesGui.VariableArticlesForm>().FirstOrDefault();
+                    if (dialog == null || !dialog.Visible)
+                        return;
+                    timer.Stop();
+                    Control count = dialog.Controls.Find("variableArticlesCtrl1", true).Single();
+                    while (!(count is NumericUpDown))
+                        count = count.Controls.Cast<Control>().First(c => c is NumericUpDown || c.Controls.Count > 0);
+                    TextBox box = count.Controls.OfType<TextBox>().Single();
+                    box.Focus();
+                    box.SelectAll();
+                    box.SelectedText = "2";
+                    box.SelectedText = "5";
+                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                };
+                timer.Start();
+                Quantity quantity = provider.GetPackageItemQuantity(dayPass, null, new Package("Family package", ""), new Quantity(10m, QuantityUnit.ItemQuantityUnit),
+                    new Quantity(10m, QuantityUnit.ItemQuantityUnit), new Quantity(50m, QuantityUnit.ItemQuantityUnit));
+
+                Assert.Equal(25m, quantity.Number);
+            }
+        }
+
         [Fact]
         public void TheConfiguratorSavesAChangedHost()
         {
