@@ -245,7 +245,7 @@ namespace TorvoZo.OposCashDesk
                 System.Diagnostics.Trace.Assert(CashDeskEngine.Instance.Order != null);
 
                 // When finalizing fails, the method returns before the controller and the
-                // observers are notified.
+                // observers are notified here.
                 bool success = FinalizeReservationProduction();
                 if (!success)
                 {
@@ -279,9 +279,9 @@ namespace TorvoZo.OposCashDesk
 
         /// <summary>
         /// Books the fiscal order, the reporting data, the reserved order and the shift payment,
-        /// then creates and prints receipts. It returns false only on a web exception or a
-        /// shutdown. A failed fiscal booking skips all booking and printing but still deletes the
-        /// state file and returns true.
+        /// then creates and prints receipts. It returns false on a web exception, a shutdown or a
+        /// failed booking, which it reports to the controller itself. A failed fiscal booking skips
+        /// all booking and printing but still deletes the state file and returns true.
         /// </summary>
         internal bool FinalizeReservationProduction()
         {
@@ -376,6 +376,12 @@ namespace TorvoZo.OposCashDesk
                         {
                             SalesServiceManagerController.SalesServiceManager.TryBlockPendingPermissions(CashDeskEngine.Instance.Order);
                         }
+
+                        // Nothing is booked, so no receipt is made: the controller hears of an
+                        // error and the desk is unlocked, as after a failed production.
+                        CashDeskEngine.Instance.Controller.ProductionCompleted(new Order(CashDeskEngine.Instance.Order), CashDeskControllerEventArgs.Status.ProductionError);
+                        CashDeskEngine.Instance.NotifyObservers(CashDeskContext.ProductionDone);
+                        return false;
                     }
                     else
                     {

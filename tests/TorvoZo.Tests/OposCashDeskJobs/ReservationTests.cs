@@ -120,5 +120,52 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 CashDesk.Close(form);
             }
         }
+
+        /// <summary>A reservation the back office can't book (its sales service not reachable): the desk shows the error and
+        /// ends the reservation as failed, as a production that fails does, with no pick-up receipt.</summary>
+        [Fact]
+        public void AReservationTheBackOfficeDoesNotBook_EndsInAnError()
+        {
+            CashDesk.InstallReceiptTemplate("ReceiptPickUp.xsl");
+            DeskForm form = CashDesk.CreateForm(_backOffice);
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int closedPort = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            TorvoZo.OposCashDesk.Properties.Settings.Default.SalesServiceUri = "http://127.0.0.1:" + closedPort + "/webservice/sc/v16/services/DTASalesServiceInterfacePort";
+            var dialogs = new List<string>();
+            var completions = new List<CashDeskControllerEventArgs>();
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            try
+            {
+                using (CashDesk.CloseDialogsOf(form, dialogs))
+                    Assert.True(SalesServiceManagerController.SetupBusinessLogic(form).IsSuccessful, string.Join(" | ", dialogs));
+                form.Doc.SalesServiceManager = SalesServiceManagerController.SalesServiceManager;
+                form.Doc.AddView(new CashDesk.WindowContext(form));
+                var controller = (DeskController)CashDeskEngine.Instance.Controller;
+                controller.OnProductionCompletedNotify += (sender, e) => completions.Add(e);
+                SalesServiceManager manager = SalesServiceManagerController.SalesServiceManager;
+                Order order = manager.CreateOrder(DateTime.Now, true);
+                manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
+                    DateTime.Today, false, false, false, true);
+                controller.FillShoppingBasketRemote(order, false);
+                using (CashDesk.CloseDialogsOf(form, dialogs, CashDesk.PayAtTheDesk))
+                {
+                    form.Doc.StartProduction(true, true);
+                    SynchronizationContext.SetSynchronizationContext(testContext);
+                    for (DateTime end = DateTime.UtcNow.AddMinutes(2); completions.Count < 1 && DateTime.UtcNow < end; Thread.Sleep(20))
+                        System.Windows.Forms.Application.DoEvents();
+                }
+
+                Assert.True(completions.Count == 1, string.Join(" | ", dialogs));
+                Assert.True(CashDeskControllerEventArgs.Status.ProductionError == completions[0].StatusX, string.Join(" | ", dialogs));
+                Assert.DoesNotContain(dialogs, d => d.StartsWith("ReceiptView2"));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+                CashDesk.Close(form);
+            }
+        }
     }
 }
