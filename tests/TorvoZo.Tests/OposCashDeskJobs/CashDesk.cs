@@ -311,9 +311,10 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         /// <summary>Starts the desk's worker as the window does and pumps the window until the controller hears its end,
-        /// the cashier taking the shift payment (and answering the dialogs <paramref name="answer"/> knows); the end, done.</summary>
+        /// the cashier taking the shift payment (and answering the dialogs <paramref name="answer"/> knows); the end, done
+        /// unless <paramref name="expected"/> says otherwise.</summary>
         public static CashDeskControllerEventArgs RunToItsEnd(Form form, List<string> dialogs, List<CashDeskControllerEventArgs> completions, Action start,
-            Func<Form, bool> answer = null)
+            Func<Form, bool> answer = null, CashDeskControllerEventArgs.Status expected = CashDeskControllerEventArgs.Status.ProductionDone)
         {
             SynchronizationContext testContext = SynchronizationContext.Current;
             int before = completions.Count;
@@ -330,7 +331,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
             Xunit.Assert.True(completions.Count == before + 1, "the worker didn't end: " + string.Join(" | ", dialogs));
             CashDeskControllerEventArgs completed = completions[before];
-            Xunit.Assert.True(CashDeskControllerEventArgs.Status.ProductionDone == completed.StatusX, string.Join(" | ", dialogs));
+            Xunit.Assert.True(expected == completed.StatusX, string.Join(" | ", dialogs));
             return completed;
         }
 

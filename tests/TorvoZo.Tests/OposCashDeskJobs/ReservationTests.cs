@@ -149,16 +149,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 manager.AddOrderItem(order, manager.GetProduct(KeycardDayPassId), new Quantity(1m, QuantityUnit.ItemQuantityUnit),
                     DateTime.Today, false, false, false, true);
                 controller.FillShoppingBasketRemote(order, false);
-                using (CashDesk.CloseDialogsOf(form, dialogs, CashDesk.PayAtTheDesk))
-                {
-                    form.Doc.StartProduction(true, true);
-                    SynchronizationContext.SetSynchronizationContext(testContext);
-                    for (DateTime end = DateTime.UtcNow.AddMinutes(2); completions.Count < 1 && DateTime.UtcNow < end; Thread.Sleep(20))
-                        System.Windows.Forms.Application.DoEvents();
-                }
-
-                Assert.True(completions.Count == 1, string.Join(" | ", dialogs));
-                Assert.True(CashDeskControllerEventArgs.Status.ProductionError == completions[0].StatusX, string.Join(" | ", dialogs));
+                CashDesk.RunToItsEnd(form, dialogs, completions, () => form.Doc.StartProduction(true, true), null, CashDeskControllerEventArgs.Status.ProductionError);
                 Assert.DoesNotContain(dialogs, d => d.StartsWith("ReceiptView2"));
             }
             finally
