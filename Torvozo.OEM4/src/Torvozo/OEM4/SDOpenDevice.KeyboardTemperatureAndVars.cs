@@ -209,11 +209,21 @@ namespace Torvozo.OEM4
             {
                 ((TDevice)(FDevices[x])).sKeyboard = "";
 
-                ((TDevice)(FDevices[x])).oDevice.Claim();
-                ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
+                try
+                {
+                    ((TDevice)(FDevices[x])).oDevice.Claim();
+                    ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
 
-                // Exceptions from Claim or ReadKeyboardBuffer on this path are not caught here.
-                nExRC = 0;
+                    nExRC = 0;
+                }
+                catch (Bll4DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyBoardClear");
+                }
+                catch (DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyBoardClear");
+                }
             }
             else if (((TDevice)(FDevices[x])).oBaseDevice != null && ((TDevice)(FDevices[x])).oBaseDevice is KeyDetectorGate)
             {
