@@ -294,15 +294,26 @@ namespace Torvozo.OEM4
             {
                 // Skipping the drain when already enabled prevents a repeated enable from throwing
                 // away pending keys.
-                if (((TDevice)(FDevices[x])).lKeyboardEnabled == false)
+                try
                 {
-                    ((TDevice)(FDevices[x])).oDevice.Claim();
-                    ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
-                }
+                    if (((TDevice)(FDevices[x])).lKeyboardEnabled == false)
+                    {
+                        ((TDevice)(FDevices[x])).oDevice.Claim();
+                        ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
+                    }
 
-                // The enabled flag below is set even if the device call failed, so later reads
-                // treat the keypad as enabled.
-                nExRC = 0;
+                    // The enabled flag below is set even if the device call failed, so later reads
+                    // treat the keypad as enabled.
+                    nExRC = 0;
+                }
+                catch (Bll4DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyboardEnable");
+                }
+                catch (DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyboardEnable");
+                }
             }
             else if (((TDevice)(FDevices[x])).oBaseDevice != null && ((TDevice)(FDevices[x])).oBaseDevice is KeyDetectorGate)
             {
