@@ -436,17 +436,28 @@ namespace Torvozo.OEM4
             {
                 // While disabled, no read happens and the length of the last cached string is
                 // returned.
-                if (((TDevice)(FDevices[x])).lKeyboardEnabled)
+                try
                 {
-                    ((TDevice)(FDevices[x])).oDevice.Claim();
-                    // The raw bytes are decoded as UTF-8, so a multi-byte sequence counts as one
-                    // character in the returned length.
-                    arrbuffer = ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
-                    ((TDevice)(FDevices[x])).sKeyboard = Encoding.UTF8.GetString(arrbuffer, 0, arrbuffer.Length);
+                    if (((TDevice)(FDevices[x])).lKeyboardEnabled)
+                    {
+                        ((TDevice)(FDevices[x])).oDevice.Claim();
+                        // The raw bytes are decoded as UTF-8, so a multi-byte sequence counts as one
+                        // character in the returned length.
+                        arrbuffer = ((KeyDetectorGateDevice)((TDevice)(FDevices[x])).oDevice).ReadKeyboardBuffer('\0', 0);
+                        ((TDevice)(FDevices[x])).sKeyboard = Encoding.UTF8.GetString(arrbuffer, 0, arrbuffer.Length);
+                    }
+                    // If the buffer is empty, the cached string becomes empty and the method returns
+                    // 0.
+                    nExRC = ((TDevice)(FDevices[x])).sKeyboard.Length;
                 }
-                // If the buffer is empty, the cached string becomes empty and the method returns
-                // 0.
-                nExRC = ((TDevice)(FDevices[x])).sKeyboard.Length;
+                catch (Bll4DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyboardRead");
+                }
+                catch (DeviceException e)
+                {
+                    nExRC = this.ErrorHandling(e, "KeyboardRead");
+                }
             }
             else if (((TDevice)(FDevices[x])).oBaseDevice != null && ((TDevice)(FDevices[x])).oBaseDevice is KeyDetectorGate)
             {
