@@ -656,9 +656,8 @@ namespace Torvozo.OEM4
                 ulong nTIDVal = Convert.ToUInt64(sTID);
                 // This swaps the two 32-bit halves of the numeric TID. For example,
                 // 0x0000000100000002 is stored as 0x0000000200000001. A TID that is not a decimal
-                // number fitting in ulong throws here, and that exception is caught below. The
-                // fields after this line are then left unset, but the record is still given a CRC
-                // and appended.
+                // number fitting in ulong throws here, and that exception is caught below, where
+                // the half-built record is dropped and an error code is returned.
                 oSellRecord.kcnr = (nTIDVal >> 32 & 0xFFFFFFFF) | (nTIDVal << 32 & 0xFFFFFFFF00000000);
 
                 // BLE chips use the barcode running number, and all other chips use lfnr.
@@ -1131,14 +1130,15 @@ namespace Torvozo.OEM4
 
                 }
 
-                // Every failure in this block only gets logged. The record built so far is still
-                // checksummed and written, and the method returns 0 whatever happens.
+                // A failure in this block is logged and returns an error code, so no half-built
+                // record is checksummed or written.
                 oSellRecord.flag = nFlag;
 
             }
             catch (Exception ex)
             {
                 __Global.WriteLog("WriteSell Exception: " + ex.Message);
+                return this.ErrorHandling(ex, "WriteSell");
             }
 
             // calculate CRC over all but CRC and Bytesize
