@@ -760,7 +760,7 @@ namespace Torvozo.OEM4
                             printDataProvider.nGrNr = nGrNr;
                             printDataProvider.oVirtSki = FVirtSki;
                             printDataProvider.vsCardInfo = FVirtSki.vsCardInfo;
-                            printDataProvider.aMaskVarBitmap = ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap;
+                            printDataProvider.aMaskVarBitmap = nMask != -1 ? ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap : null;
                             printDataProvider.oTorvoZo = oTrack.oTorvoZo;
                             PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask, printDataProvider);
                             // Placeholders are resolved first, so the image is rendered from
