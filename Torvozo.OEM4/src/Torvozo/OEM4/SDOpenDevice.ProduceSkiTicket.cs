@@ -725,16 +725,6 @@ namespace Torvozo.OEM4
                             }
                             for (int l = 0; l <= ((TDevice)FDevices[nDevice]).oPrintMask.PrintMaskItems.Count - 1; l++)
                             {
-                                // Text fonts are rescaled by printer dpi over mask dpi and rounded
-                                // to whole units. For example, 10 at a 200 dpi mask on a 300 dpi
-                                // printer becomes 15. The stored item's font is replaced in place.
-                                if (((TDevice)FDevices[nDevice]).oPrintMask.PrintMaskItems[l] is PrintMaskItemText && vResol != nMaskDPI)
-                                {
-                                    PrintMaskItemText textItem = (PrintMaskItemText)((TDevice)FDevices[nDevice]).oPrintMask.PrintMaskItems[l];
-                                    Font font = textItem.Font;
-                                    Font scaledFont = new Font(font.Name, (float)Convert.ToInt32((double)font.Size * vResol / nMaskDPI), font.Style, font.Unit);
-                                    textItem.Font = scaledFont;
-                                }
                                 printMask.Add(((TDevice)FDevices[nDevice]).oPrintMask.PrintMaskItems[l]);
                                 // With lDrawFrames set, a black frame is drawn around every item
                                 // to show its bounds.
@@ -763,6 +753,20 @@ namespace Torvozo.OEM4
                             printDataProvider.aMaskVarBitmap = nMask != -1 ? ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap : null;
                             printDataProvider.oTorvoZo = oTrack.oTorvoZo;
                             PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask, printDataProvider);
+                            for (int l = 0; l <= resolvedMask.PrintMaskItems.Count - 1; l++)
+                            {
+                                // Text fonts are rescaled by printer dpi over mask dpi and rounded
+                                // to whole units. For example, 10 at a 200 dpi mask on a 300 dpi
+                                // printer becomes 15. Only the resolved copy is scaled, so the
+                                // stored mask keeps its size.
+                                if (resolvedMask.PrintMaskItems[l] is PrintMaskItemText && vResol != nMaskDPI)
+                                {
+                                    PrintMaskItemText textItem = (PrintMaskItemText)resolvedMask.PrintMaskItems[l];
+                                    Font font = textItem.Font;
+                                    Font scaledFont = new Font(font.Name, (float)Convert.ToInt32((double)font.Size * vResol / nMaskDPI), font.Style, font.Unit);
+                                    textItem.Font = scaledFont;
+                                }
+                            }
                             // Placeholders are resolved first, so the image is rendered from
                             // actual card data rather than from the template.
                             bitmap = PrintMaskHelper.CreatePrintImage(resolvedMask, ticketPrinterCapabilities.Width, ticketPrinterCapabilities.Height, ticketPrinterCapabilities.HorizontalResolution, ticketPrinterCapabilities.VerticalResolution, (float)((TDevice)FDevices[nDevice]).nXOffset, (float)((TDevice)FDevices[nDevice]).nYOffset);
@@ -955,13 +959,6 @@ namespace Torvozo.OEM4
                                     }
                                     for (int l = 0; l <= ((TTEDFile)FTEDFiles[nMask]).oPrintMask.PrintMaskItems.Count - 1; l++)
                                     {
-                                        if (((TTEDFile)FTEDFiles[nMask]).oPrintMask.PrintMaskItems[l] is PrintMaskItemText && vResol != nMaskDPI)
-                                        {
-                                            PrintMaskItemText textItem = (PrintMaskItemText)((TTEDFile)FTEDFiles[nMask]).oPrintMask.PrintMaskItems[l];
-                                            Font font = textItem.Font;
-                                            Font scaledFont = new Font(font.Name, (float)Convert.ToInt32((double)font.Size * vResol / nMaskDPI), font.Style, font.Unit);
-                                            textItem.Font = scaledFont;
-                                        }
                                         printMask2.Add(((TTEDFile)FTEDFiles[nMask]).oPrintMask.PrintMaskItems[l]);
                                     }
                                     if (((TDevice)FDevices[nDevice]).lBarcodeMask)
@@ -984,6 +981,16 @@ namespace Torvozo.OEM4
                                     printDataProvider.aMaskVar = ((TTEDFile)FTEDFiles[nMask]).aMaskVar;
                                     printDataProvider.aMaskVarBitmap = ((TTEDFile)FTEDFiles[nMask]).aMaskVarBitmap;
                                     PrintMask resolvedMask = PrintMaskHelper.ResolvePlaceHolders(printMask2, printDataProvider);
+                                    for (int l = 0; l <= resolvedMask.PrintMaskItems.Count - 1; l++)
+                                    {
+                                        if (resolvedMask.PrintMaskItems[l] is PrintMaskItemText && vResol != nMaskDPI)
+                                        {
+                                            PrintMaskItemText textItem = (PrintMaskItemText)resolvedMask.PrintMaskItems[l];
+                                            Font font = textItem.Font;
+                                            Font scaledFont = new Font(font.Name, (float)Convert.ToInt32((double)font.Size * vResol / nMaskDPI), font.Style, font.Unit);
+                                            textItem.Font = scaledFont;
+                                        }
+                                    }
                                     bitmap = PrintMaskHelper.CreatePrintImage(resolvedMask, ticketPrinterCapabilities.Width, ticketPrinterCapabilities.Height, ticketPrinterCapabilities.HorizontalResolution, ticketPrinterCapabilities.VerticalResolution, 0f, 0f);
                                     if (iTicketProducer != null)
                                     {

@@ -391,21 +391,6 @@ namespace Torvozo.OEM4
 								
 								for (int x = 0; x <= ((TTEDFile) (this.FTEDFiles[lPrErrCode])).oPrintMask.PrintMaskItems.Count - 1; x++)
 								{
-                                    if ((((TTEDFile)(this.FTEDFiles[lPrErrCode])).oPrintMask.PrintMaskItems)[x] is PrintMaskItemText && nResolution != nPrintResolution)
-									{
-                                        PrintMaskItemText oText = (PrintMaskItemText)(((TTEDFile)(this.FTEDFiles[lPrErrCode])).oPrintMask.PrintMaskItems)[x];
-										Font oFont = oText.Font;
-										// Text fonts are rescaled when the mask was designed at a
-										// different DPI than the device resolution. The new size
-										// is rounded to a whole number: a 10 pt font on a 200 dpi
-										// mask printed at 300 dpi becomes 15 pt. This changes the
-										// font of the item stored in the loaded mask, so the next
-										// call starts from the scaled size.
-										Font oNewFont = new Font(oFont.Name, Convert.ToSingle(Convert.ToInt32(oFont.Size * nResolution / nPrintResolution)), oFont.Style, oFont.Unit);
-										
-										oText.Font = oNewFont;
-									}
-									
 									PrintMask.Add(((TTEDFile) (this.FTEDFiles[lPrErrCode])).oPrintMask.PrintMaskItems[x]);
 								}
 							}
@@ -451,6 +436,24 @@ namespace Torvozo.OEM4
 							// Resolve the Mask with the passed data into a Ticket
 
 							PrintMaskFinal = PrintMaskHelper.ResolvePlaceHolders(PrintMask, dataProvider);
+							
+							for (int x = 0; x <= PrintMaskFinal.PrintMaskItems.Count - 1; x++)
+							{
+								if (PrintMaskFinal.PrintMaskItems[x] is PrintMaskItemText && nResolution != nPrintResolution)
+								{
+									PrintMaskItemText oText = (PrintMaskItemText)PrintMaskFinal.PrintMaskItems[x];
+									Font oFont = oText.Font;
+									// Text fonts are rescaled when the mask was designed at a
+									// different DPI than the device resolution. The new size
+									// is rounded to a whole number: a 10 pt font on a 200 dpi
+									// mask printed at 300 dpi becomes 15 pt. Only the resolved
+									// copy is scaled, so the loaded mask keeps its size for the
+									// next call.
+									Font oNewFont = new Font(oFont.Name, Convert.ToSingle(Convert.ToInt32(oFont.Size * nResolution / nPrintResolution)), oFont.Style, oFont.Unit);
+									
+									oText.Font = oNewFont;
+								}
+							}
 							
 							// The image size in pixels comes from the resolved mask size in
 							// millimetres. For example, 54 mm at 300 dpi gives (int)(54 / 25.4 *
