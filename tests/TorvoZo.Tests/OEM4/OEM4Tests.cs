@@ -164,6 +164,15 @@ namespace TorvoZo.Tests.OEM4
         }
 
         [Fact]
+        public void TheSecondExpiryDateIsPrintedInItsFormat()
+        {
+            PrintDataProvider provider = new PrintDataProvider();
+            provider.vsCardInfo = new Zennenix.VirtSki.TVSCardInfo { dAblauf = new DateTime(2027, 4, 5) };
+
+            Assert.Equal("05.04.2027", provider.GetTextData("40", null, "%d.%m.%Y", PrintMaskUsage.Default));
+        }
+
+        [Fact]
         public void DitheringSpreadsTheErrorToTheNextPixel()
         {
             using (Bitmap image = new Bitmap(3, 1))

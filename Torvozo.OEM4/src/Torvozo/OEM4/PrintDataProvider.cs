@@ -800,7 +800,7 @@ namespace Torvozo.OEM4
                     {
                         if (sDotNetFormat != "")
                         {
-                            sValue = new DateTime(1973, 08, 11).ToString(sDotNetFormat);
+                            sValue = FCardInfo.dAblauf.ToString(sDotNetFormat);
                         }
                         else
                         {
