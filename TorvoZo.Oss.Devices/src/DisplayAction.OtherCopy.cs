@@ -373,7 +373,8 @@ namespace TorvoZo.Oss.Devices
 		{
 			if (displayAction == null) throw new ArgumentNullException("displayAction");
 		
-			_messages = displayAction.Messages;
+			_messages = new StringCollection();
+			foreach (string line in displayAction.Messages) _messages.Add(line);
 			_alignment = displayAction.Alignment;
 
 			this.Name        = displayAction.Name;

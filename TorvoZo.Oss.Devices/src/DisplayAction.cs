@@ -151,8 +151,7 @@ namespace TorvoZo.Oss.Devices
                 lock (Synchronizer)
                 {
                     // A new collection replaces the old one, so a collection taken from Messages
-                    // earlier, or shared through Copy, is no longer linked to this
-                    // action.
+                    // earlier is no longer linked to this action.
                     _messages = CreateDisplayLines(value);
                     OnMessageChanged(new EventArgs());
                 }
@@ -424,9 +423,11 @@ namespace TorvoZo.Oss.Devices
             if (displayAction == null)
                 throw new ArgumentNullException("displayAction");
 
-            // The source's collection is shared, not copied: line setters on either action edit
-            // the same collection until one of them sets Message.
-            this._messages = displayAction.Messages;
+            // The source's lines are copied, so line setters on either action leave the other's
+            // lines alone.
+            this._messages = new StringCollection();
+            foreach (string line in displayAction.Messages)
+                this._messages.Add(line);
             this._alignment = displayAction.Alignment;
             // Name and Description go through their properties and raise their events;
             // MessageChanged is not raised.
@@ -442,7 +443,7 @@ namespace TorvoZo.Oss.Devices
         /// <returns>The cloned object.</returns>
         public object Clone()
         {
-            // The new instance gets a new ID from GetId. Unlike Copy, the message lines are
+            // The new instance gets a new ID from GetId. As in Copy, the message lines are
             // duplicated, so the clone's lines can change without touching this action.
             DisplayAction clone = new DisplayAction("", "")
                        {

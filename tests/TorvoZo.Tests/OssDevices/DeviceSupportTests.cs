@@ -83,6 +83,17 @@ namespace TorvoZo.Tests.OssDevices
         }
 
         [Fact]
+        public void ACopiedDisplayActionKeepsItsOwnLines()
+        {
+            DisplayAction source = new DisplayAction("display", @"Hello\nWorld");
+            DisplayAction copy = new DisplayAction("display", "");
+            copy.Copy(source);
+            copy.Line1 = "Goodbye";
+            Assert.Equal(@"Hello\nWorld", source.Message);
+            Assert.Equal(@"Goodbye\nWorld", copy.Message);
+        }
+
+        [Fact]
         public void Interleaved2of5RefusesAnOddNumberOfDigits()
         {
             Assert.Throws<DeviceException>(() => new Oss.Devices.Barcodes.Interleaved2of5("123").Encode());
