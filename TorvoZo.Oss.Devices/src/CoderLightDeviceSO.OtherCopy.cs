@@ -1020,9 +1020,9 @@ namespace TorvoZo.Oss.Devices
 				throw new DeviceException(DeviceErrorCode.FirmwareDownloadInvalidFileName);
 			if (!CanHandleFirmwareFileBll4(fileName))
 				throw new DeviceException(DeviceErrorCode.FirmwareDownloadInvalidFileName);
-			// The file must also pass the Intel hex validity check before download starts.
+			// The file must also pass the S-record validity check before download starts.
 			// Otherwise it is rejected as not found.
-			if (!HexFile.FileIsValid(fileName, HexFile.HexFileType.Intel))
+			if (!HexFile.FileIsValid(fileName, 128))
 				throw new FileNotFoundException("firmware file not found", fileName);
 
 			Trace.Write("CoderLightDeviceSO.UpdateFirmwareBll4() entered", TraceLevel.Verbose, "CoderLight", "CDL");
