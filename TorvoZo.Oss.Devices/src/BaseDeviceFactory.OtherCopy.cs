@@ -18,7 +18,7 @@ public sealed class BaseDeviceFactory
             Parity    =  EParity.None,
             DataBits  =  EDataBits.BITS_8,
             StopBits  =  EStopBits.One,
-            FlowControl  =  EFlowControl.HwFlowCts,
+            FlowControl  =  EFlowControl.NoFlowControl,
         };
 
         var protConfig = new TorvoZoPrintAtHomeReaderProtocolConfig();
@@ -50,7 +50,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
         
         // SD705, SD805 and both gates use the same protocol settings, (0x1f, 0x01), and differ
@@ -76,7 +76,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -99,7 +99,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -120,7 +120,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         var sdProtConfig = new TorvoZoSIO450SimpleProtocolConfig(0x1f, 0x01);
@@ -150,7 +150,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         // This is the only device here built with the key detector protocol and explicit host and
@@ -181,7 +181,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         // Only a serial link is configured, with no protocol layer on top of it.
@@ -209,7 +209,7 @@ public sealed class BaseDeviceFactory
             Parity = EParity.None,
             DataBits = EDataBits.BITS_8,
             StopBits = EStopBits.One,
-            FlowControl = EFlowControl.HwFlowCts,
+            FlowControl = EFlowControl.NoFlowControl,
         };
 
         return new CoderLight(CommunicationFactory.CreateCommunicationStack(new CommunicationConfig[] { serialConfig }));
