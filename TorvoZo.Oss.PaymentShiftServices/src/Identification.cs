@@ -33,6 +33,9 @@ namespace TorvoZo.Oss.PaymentShiftServices.Proxy {
             if (sdIdentification is Common.Identifications.RfidTicketIdentification) {
                 return new Proxy.GenericIdentification((Common.Identifications.RfidTicketIdentification)sdIdentification);
             }
+            if (sdIdentification is Common.Identifications.CreditCardIdentification) {
+                return new Proxy.HashedCreditCard((Common.Identifications.CreditCardIdentification)sdIdentification);
+            }
             throw new NotSupportedException(sdIdentification.ToString());
         }
 

@@ -193,6 +193,22 @@ namespace TorvoZo.Tests.PaymentShiftServices
         }
 
         [Fact]
+        public void SavesAKeycardReplacedByACreditCardAndFindsItByTheCard()
+        {
+            Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
+            var card = new Oss.Common.Identifications.CreditCardIdentification("9f86d081884c7d65") { MaskedNumber = "4111********1111", CardType = "VISA" };
+            var replacement = new IdentificationReplacement(Morning.AddHours(1), PointOfSale, Cashier, new Oss.Common.Identifications.GenericIdentification("KC-0001"),
+                card, new List<PermissionReplacement> { new PermissionReplacement("1001", "1001") }, IdentificationReplacementType.PermissionTransferal);
+            Guid saved = PaymentShiftService.SaveIdentificationReplacement(_client, replacement, shift);
+
+            IdentificationReplacement found = Assert.Single(PaymentShiftService.GetIdentificationReplacements(_client,
+                new IdentificationReplacementSearchCriteria { Identification = card }, true));
+            Assert.Equal(saved, found.Id);
+            var read = Assert.IsType<Oss.Common.Identifications.CreditCardIdentification>(found.NewIdentification);
+            Assert.Equal("4111********1111", read.MaskedNumber);
+        }
+
+        [Fact]
         public void ReadsBackMoneyLevelsDenominationsCreditNotesAndTheNextClosureRange()
         {
             Guid shift = PaymentShiftService.CreatePointOfSaleShift(_client, new PointOfSaleShift(PointOfSale, Morning, ShiftStatusEnum.Open), "de");
