@@ -75,9 +75,9 @@ namespace TorvoZo.Oss.SalesServices {
         public class Helper
         {
             /// <summary>
-            /// Unix epoch; its Kind is Unspecified, so ToUniversalTime treats it as local time.
+            /// Unix epoch, in UTC, so ToUniversalTime leaves it as it is.
             /// </summary>
-            private static DateTime UnixStartTime = new DateTime(1970, 1, 1, 0, 0, 0);
+            private static DateTime UnixStartTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
             /// <summary>
             /// Whole seconds since the epoch, with the fraction cut off rather than rounded;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using TorvoZo.Oss.Orders;
 using TorvoZo.Oss.SalesServices;
@@ -44,6 +45,39 @@ namespace TorvoZo.Tests.SalesServices
             finally
             {
                 if (Directory.Exists(directory)) Directory.Delete(directory, true);
+            }
+        }
+
+        // The Unix time of a UTC moment, on a machine whose zone isn't UTC (a program of its own,
+        // Mono's csharp, under TZ=Europe/Vienna): 1.9 s after the epoch is 1 s and 1900 ms.
+        [Fact]
+        public void UnixTimeOfAUtcMomentIsTheSameInEveryTimeZone()
+        {
+            string folder = Path.GetDirectoryName(new Uri(typeof(TicketHandler).Assembly.CodeBase).LocalPath);
+            string script = Path.Combine(Path.GetTempPath(), "unix-" + Guid.NewGuid().ToString("N") + ".csx");
+            File.WriteAllText(script,
+                "var t = new System.DateTime(1970, 1, 1, 0, 0, 1, 900, System.DateTimeKind.Utc);\n" +
+                "System.Console.Write(TorvoZo.Oss.SalesServices.TicketHandler.Helper.CalcUnixTimeTotalSeconds(t) + \" \" +\n" +
+                "    TorvoZo.Oss.SalesServices.TicketHandler.Helper.CalcUnixTimeTotalMilliSeconds(t));\n");
+            try
+            {
+                var start = new ProcessStartInfo("csharp", "-r:TorvoZo.Oss.SalesServices.dll " + script)
+                {
+                    WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+                };
+                start.EnvironmentVariables["TZ"] = "Europe/Vienna";
+                using (Process program = Process.Start(start))
+                {
+                    System.Threading.Tasks.Task<string> errors = program.StandardError.ReadToEndAsync();
+                    string output = program.StandardOutput.ReadToEnd();
+                    Assert.True(program.WaitForExit(60000), "the program goes on");
+                    Assert.True(program.ExitCode == 0, program.ExitCode + ": " + errors.Result);
+                    Assert.Equal("1 1900", output.Trim());
+                }
+            }
+            finally
+            {
+                File.Delete(script);
             }
         }
     }
