@@ -136,7 +136,7 @@ namespace TorvoZo.Oss.SalesServices
 		/// <summary>
 		/// The caller must already hold the producer claim. Steps, in order: web-shop check,
 		/// re-read of the card, building the imprint data, server booking, then printing and
-		/// writing. Only the last step's errors are swallowed.
+		/// writing. The last step's errors are shown to the user, not thrown.
 		/// </summary>
 		private CancelOrderItemResultData CancelTicketOrderItemImpl( Order order, OrderItem orderItem, TicketItemBase ticketItemBase, Price correctedOrderItemUnitPrice, Price moneyBack, DataCarrier dcRead, PermissionData permission, ProduceTicketSettings cancelationSettings, DateTime cancelationTime, Price correctedOrderItemBaseUnitPrice, Guid? correctedOrderItemRuleId, Boolean considerServerTimeCorrection, string userText, TicketProcessingContext context, Boolean skipCancelOnServer, List<Indicator> indicators )
 		{
@@ -325,8 +325,8 @@ namespace TorvoZo.Oss.SalesServices
 
 			#region Produce-Ticket
 
-			// Errors here are only traced at Info level and never reach the caller. The server
-			// cancellation result is returned even if the imprint or the card write failed.
+			// Errors here are shown to the user and the card is taken out, as device errors are in
+			// the public overloads. The server cancellation stands, so its result is still returned.
 			try
 			{
 				ProductionParams productionParams = new ProductionParams();
@@ -360,6 +360,8 @@ namespace TorvoZo.Oss.SalesServices
 			catch ( Exception eError )
 			{
 				Trace.Write( "TicketHandler.CancelTicketOrderItem() - Error when making imprint and/or writing layer data: " + eError.Message, TraceLevel.Info, "TH", "OSS" );
+				if ( this._ticketProducer.DispatchError( eError, MessageBoxButtons.OK, false ) != DialogResult.None )
+					this._ticketProducer.DiscardOrRemoveTicketSilent( dcRead, cancelationSettings.ManualRemoveTimeout );
 			}
 
 			#endregion

@@ -22,7 +22,8 @@ namespace TorvoZo.Oss.SalesServices
 		/// <summary>
 		/// Cancels one ticket item in this order: validate inputs, verify the inserted card, build
 		/// the cancelation layout, cancel on the server, then imprint and rewrite the card. Throws
-		/// on any failure before the server cancelation. After it, failures are only traced.
+		/// on any failure before the server cancelation. After it, failures are shown to the user
+		/// and the card is taken out, but not thrown.
 		/// </summary>
 		private CancelOrderItemResultData CancelTicketOrderItemImpl(TicketItemDetails ticketItemDetails, Price correctedOrderItemUnitPrice, Price moneyBack, DataCarrier dcRead, ProduceTicketSettings cancelationSettings, DateTime cancelationTime, bool considerServerTimeCorrection, String userText)
 		{
@@ -234,6 +235,10 @@ namespace TorvoZo.Oss.SalesServices
 			catch (Exception ex)
 			{
 				Trace.Write("TicketHandler.CancelTicketOrderItem() - Error when making imprint and/or writing layer data: " + ex.Message, TraceLevel.Info, "TH", "OSS");
+				if (_ticketProducer.DispatchError(ex, System.Windows.Forms.MessageBoxButtons.OK, false) != System.Windows.Forms.DialogResult.None)
+				{
+					_ticketProducer.DiscardOrRemoveTicketSilent(dcRead, cancelationSettings.ManualRemoveTimeout);
+				}
 			}
 			Trace.Write("TicketHandler.CancelTicketOrderItemImpl() finished", TraceLevel.Verbose, "TH", "OSS");
 			return cancelOrderItemResultData;
