@@ -46,9 +46,7 @@ public abstract class Shift
         get { return _shiftNumber; }
         set
         {
-            // Reading Length on null throws NullReferenceException, so a shift number can be
-            // changed but never cleared.
-            if (value.Length > 16)
+            if (value != null && value.Length > 16)
             {
                 throw new ArgumentOutOfRangeException(nameof(value), $"Length must not exceed 16 characters.");
             }

@@ -22,16 +22,12 @@ namespace TorvoZo.Oss.PaymentShifts {
 			get { return _shiftId; }
 		}
 
-		/// <summary>
-		/// A null value throws NullReferenceException here, since Length is read before any null
-		/// check, unlike the other string setters in this namespace.
-		/// </summary>
 		public String ShiftNumber {
 			get { return _shiftNumber; }
 			set {
 				// At most 16 characters; longer values throw and leave the stored number
 				// unchanged.
-				if (value.Length > 16) {
+				if (value != null && value.Length > 16) {
 					throw new ArgumentOutOfRangeException("value",
 														"Length must not exceed 16 characters.");
 				}

@@ -50,5 +50,18 @@ namespace TorvoZo.Tests.PaymentShifts
             Assert.Throws<ArgumentException>(() => new MoneyDetail(cash, new Money(1m, "EUR"), null) + new MoneyDetail(cash, new Money(1m, "EUR"), null) { AmountForeignCurrency = new Money(1m, "CHF") });
             Assert.Throws<InvalidOperationException>(() => new MoneyDetail(cash, new Money(1m, "EUR"), new List<CashDetail> { new CashDetail("EUR1", 1) }) + new MoneyDetail(cash, new Money(1m, "EUR"), null));
         }
+
+        [Fact]
+        public void ClearsTheShiftNumberOfAShiftAndOfItsHeader()
+        {
+            var shift = new PointOfSaleShift(Guid.NewGuid(), new DateTime(2026, 12, 14, 8, 0, 0), ShiftStatusEnum.Open) { ShiftNumber = "CASH1-00001" };
+            var header = new ShiftHeader(shift.Id, ShiftStatusEnum.Open, shift.OpenTimestamp) { ShiftNumber = "CASH1-00001" };
+
+            shift.ShiftNumber = null;
+            header.ShiftNumber = null;
+
+            Assert.Null(shift.ShiftNumber);
+            Assert.Null(header.ShiftNumber);
+        }
     }
 }
