@@ -528,10 +528,9 @@ namespace TorvoZo.Oss.Common
 
         public override int GetHashCode()
         {
-            // The hash uses only the number, so the same amount in different units collides.
-            // Values that compare equal after conversion, such as 1 day and 24 hours, can still
-            // have different hash codes.
-            return number.GetHashCode();
+            // The number in the unit's base unit, so values equal after conversion, such as 1 day
+            // and 24 hours, hash alike.
+            return quantityUnit == null ? number.GetHashCode() : (number / quantityUnit.Factor).GetHashCode();
         }
         #endregion
 

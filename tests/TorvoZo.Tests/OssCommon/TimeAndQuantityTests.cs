@@ -49,6 +49,14 @@ namespace TorvoZo.Tests.OssCommon
         }
 
         [Fact]
+        public void EqualQuantitiesInOtherUnitsAreOneKey()
+        {
+            var durations = new HashSet<Quantity> { new Quantity(1m, QuantityUnit.DayQuantityUnit) };
+
+            Assert.Contains(new Quantity(24m, QuantityUnit.HourQuantityUnit), durations);
+        }
+
+        [Fact]
         public void ANegativeQuantityIsBelowZero()
         {
             var back = new Quantity(-2m, QuantityUnit.DayQuantityUnit);
