@@ -214,9 +214,8 @@ namespace TorvoZo.OposCashDesk
                 }
                 catch 
                 {
-                    // A failed service call is cached as null, so later calls for the same key
-                    // skip the service and go straight to the category-free fallback.
-                    _eTicketRequiredKeys.Add(dictionaryKey, null);
+                    // A failed service call is not cached, so the next call for the same key asks
+                    // the service again.
                     return null;
                 }
             }

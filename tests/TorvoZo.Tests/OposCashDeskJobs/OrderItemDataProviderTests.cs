@@ -118,6 +118,27 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             }
         }
 
+        /// <summary>The stand-in offers no e-ticket keys, so each lookup fails as in a brief outage of the service.</summary>
+        [Fact]
+        public void AFailedETicketKeyLookupAsksTheServiceAgain()
+        {
+            int thread = Environment.CurrentManagedThreadId, asked = 0;
+            TorvoZo.Oss.InventoryServices.Inventory.WebserviceRequest count = name => asked += name == "GetRequiredETicketKeys" && Environment.CurrentManagedThreadId == thread ? 1 : 0;
+            TorvoZo.Oss.InventoryServices.Inventory.OnWebServiceRequest += count;
+            try
+            {
+                var dictionary = new CatalogDictionary();
+                Assert.Null(dictionary.GetRequiredETicketKeys(_ssm.Manager, DayPassId, Guid.Empty, Guid.Empty));
+                Assert.Null(dictionary.GetRequiredETicketKeys(_ssm.Manager, DayPassId, Guid.Empty, Guid.Empty));
+            }
+            finally
+            {
+                TorvoZo.Oss.InventoryServices.Inventory.OnWebServiceRequest -= count;
+            }
+
+            Assert.Equal(2, asked);
+        }
+
         [Fact]
         public void TheConfiguratorSavesAChangedHost()
         {
