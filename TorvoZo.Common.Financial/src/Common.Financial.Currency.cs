@@ -396,10 +396,17 @@ namespace TorvoZo.Common.Financial
 			Currency currency;
 			try
 			{
-				// The stream stores only the text code, so every field is rebuilt from the
-				// embedded resource. The catch branches fall back to reading a whole nested
-				// Currency instead.
+				// A text code of the embedded resource rebuilds every field from there; one the
+				// resource lacks is rebuilt from the values written with it. The other catch
+				// branches fall back to reading a whole nested Currency instead.
 				currency = new Currency(info.GetString("currencyCode"));
+			}
+			catch (ArgumentException)
+			{
+				currency = new Currency();
+				currency.initialize(info.GetString("name"), info.GetInt32("numericCode"), info.GetString("currencyCode"),
+					info.GetString("majorUnitName"), info.GetString("minorUnitName"), info.GetInt32("fractionalUnit"),
+					info.GetString("currencySymbol"));
 			}
 			catch (InvalidCastException)
 			{
@@ -426,9 +433,16 @@ namespace TorvoZo.Common.Financial
 		{
 			if (info == null)
 				throw new ArgumentNullException("info");
-			// Only the text code is written, so rounding settings and a changed symbol are lost on
-			// a round trip.
+			// The text code is read back first; the other values only for a code the resource
+			// lacks. Rounding settings, and for a listed code a changed symbol, are lost on a
+			// round trip.
 			info.AddValue("currencyCode", _isoTextCode);
+			info.AddValue("name", _name);
+			info.AddValue("numericCode", _isoNumericCode);
+			info.AddValue("majorUnitName", _majorUnitName);
+			info.AddValue("minorUnitName", _minorUnitName);
+			info.AddValue("fractionalUnit", _fractionalUnit);
+			info.AddValue("currencySymbol", _currencySymbol);
 		}
 		#endregion
 

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using TorvoZo.Common.Financial;
 using Xunit;
 
@@ -41,6 +43,24 @@ namespace TorvoZo.Tests.CommonFinancial
             Assert.Equal(0, new Currency("JPY").DecimalDigits);
             Assert.Equal("---", Currency.None.ISOTextCode);
             Assert.Throws<ArgumentException>(() => new Currency("ZZZ"));
+        }
+
+        [Fact]
+        public void MoneyInACurrencyMissingFromTheListIsReadBack()
+        {
+            // As the inventory service's conversion builds a currency code that the list lacks.
+            var francs = new Currency("SWF", 0, string.Empty, "Franken", "Rappen", 2, 100, "SWF", 0.05m);
+            var formatter = new BinaryFormatter();
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, new Money(12.50m, francs));
+                stream.Position = 0;
+                var read = (Money)formatter.Deserialize(stream);
+
+                Assert.Equal(new Money(12.50m, francs), read);
+                Assert.Equal(2, read.Currency.DecimalDigits);
+                Assert.Equal("Rappen", read.Currency.MinorUnitName);
+            }
         }
     }
 }
