@@ -547,7 +547,7 @@ namespace TorvoZo.OposCashDesk
             {
                 if (Properties.Settings.Default.UseCustomUris)
                 {
-                    contractServiceUri = new Uri(Properties.Settings.Default.ContactSearchUri);
+                    contractServiceUri = new Uri(Properties.Settings.Default.ContractServiceUri);
                 }
                 else
                 {

@@ -67,6 +67,18 @@ namespace TorvoZo.OposCashDesk.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8081/webservice/contract/v1/")]
+        public string ContractServiceUri {
+            get {
+                return ((string)(this["ContractServiceUri"]));
+            }
+            set {
+                this["ContractServiceUri"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8080/webservice/sc/v16/services/DTAInventoryServiceInterfacePort")]
         public string InventoryServiceUri {
             get {

@@ -64,6 +64,21 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         }
 
         [Fact]
+        public void SetupBusinessLogic_PointsTheContractServiceAtItsOwnUri()
+        {
+            DeskForm mainForm = CashDesk.Boot(_backOffice);
+            try
+            {
+                // The stand-in's contract service answers its version (Data/Contracts.xml).
+                Assert.Equal("2.1.0", SalesServiceManagerController.SalesServiceManager.GetVersionInfo().ContractServiceVersion);
+            }
+            finally
+            {
+                CashDesk.Close(mainForm);
+            }
+        }
+
+        [Fact]
         public void SetupBusinessLogic_WrongPassword_IsRefused()
         {
             var dialogs = new List<string>();

@@ -45,8 +45,9 @@ namespace TorvoZo.Tests.OposCashDeskJobs
                 CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
         }
 
-        /// <summary>The app settings: custom URIs on, each service under the given base (the contact search where given).</summary>
-        public static void PointSettingsAt(Func<string, string> uriOf, string contactSearchUri = null)
+        /// <summary>The app settings: custom URIs on, each service under the given base (the contact search and the contract
+        /// service where given).</summary>
+        public static void PointSettingsAt(Func<string, string> uriOf, string contactSearchUri = null, string contractServiceUri = null)
         {
             AppSettings s = AppSettings.Default;
             s.UseCustomUris = true;
@@ -56,6 +57,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
             s.SalesServiceUri = uriOf("webservice/sc/v16/services/DTASalesServiceInterfacePort");
             s.ContactServiceUri = uriOf("webservice/sc/v16/services/DTAContactServiceInterfacePort");
             s.ContactSearchUri = contactSearchUri ?? uriOf(TorvoZo.Stubs.BackOffice.ContactSearchService.ServicePath);
+            s.ContractServiceUri = contractServiceUri ?? uriOf(TorvoZo.Stubs.BackOffice.ContractService.ServicePath);
             s.ConfigurationServiceUri = uriOf("webservice/salescfg/v1/services/DTASalesConfigurationServiceInterfacePort");
             s.SalesMessageServiceUri = uriOf("webservice/salesmessage/v1/services/DTASalesMessageServiceInterfacePort");
             s.PaymentShiftServiceUri = uriOf("webservice/payment/v1/services/DTAPaymentShiftServiceInterfacePort");
@@ -88,7 +90,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         {
             // Some tests set the invariant culture on their thread.
             AsOnAWindowsHost();
-            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString());
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString(), backOffice.Contracts.Address.ToString());
             var form = new DeskForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString(), password));
             form.StartAsShown();
             return form;
@@ -164,7 +166,7 @@ namespace TorvoZo.Tests.OposCashDeskJobs
         public static VintageOposForm ShowMainWindow(BackOfficeFixture backOffice)
         {
             AsOnAWindowsHost();
-            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString());
+            PointSettingsAt(path => backOffice.Host.UriOf(path).ToString(), backOffice.ContactSearch.Address.ToString(), backOffice.Contracts.Address.ToString());
             var window = new VintageOposForm(CreateClientSettings(backOffice.Host.UriOf("update/").ToString()));
             // The base form's Shown starts the Edge runtime of its receipt view, which isn't here (no WebView2 loader).
             window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window,
