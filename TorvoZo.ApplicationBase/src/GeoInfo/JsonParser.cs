@@ -213,10 +213,33 @@ namespace TorvoZo.ApplicationBase.GeoInfo
 
                     case '"':
                         curIndex = index + 1;
-                        int nextIndex = _json.IndexOf('"', curIndex);
-                        // The string runs to the next '"' with no escape processing. With no
-                        // closing quote, IndexOf gives -1 and Substring throws.
-                        result = new JsonStringValueNode(_json.Substring(curIndex, nextIndex - curIndex));
+                        // The string runs to the next unescaped '"', its escapes decoded on the
+                        // way. With no closing quote, IndexOfAny gives -1 and the read throws.
+                        System.Text.StringBuilder text = new System.Text.StringBuilder();
+                        int nextIndex = _json.IndexOfAny(new char[] { '"', '\\' }, curIndex);
+                        while (_json[nextIndex] == '\\')
+                        {
+                            text.Append(_json, curIndex, nextIndex - curIndex);
+                            char escaped = _json[nextIndex + 1];
+                            curIndex = nextIndex + 2;
+                            switch (escaped)
+                            {
+                                case 'b': text.Append('\b'); break;
+                                case 'f': text.Append('\f'); break;
+                                case 'n': text.Append('\n'); break;
+                                case 'r': text.Append('\r'); break;
+                                case 't': text.Append('\t'); break;
+                                case 'u':
+                                    text.Append((char)Convert.ToInt32(_json.Substring(curIndex, 4), 16));
+                                    curIndex += 4;
+                                    break;
+                                // '"', '\\' and '/' stand for themselves.
+                                default: text.Append(escaped); break;
+                            }
+                            nextIndex = _json.IndexOfAny(new char[] { '"', '\\' }, curIndex);
+                        }
+                        text.Append(_json, curIndex, nextIndex - curIndex);
+                        result = new JsonStringValueNode(text.ToString());
                         curIndex = nextIndex + 1;
                         if (_json.Length > curIndex && _json[curIndex] == ',') curIndex++;
                         break;

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using TorvoZo.ApplicationBase;
 using TorvoZo.ApplicationBase.ContactGui;
+using TorvoZo.ApplicationBase.GeoInfo;
 using TorvoZo.Oss.Common;
 using TorvoZo.Oss.Common.Identifications;
 using TorvoZo.Oss.Contacts;
@@ -140,6 +141,18 @@ namespace TorvoZo.Tests.ApplicationBase
                 Environment.SetEnvironmentVariable("CAMERA_PICTURE", null);
                 File.Delete(picture);
             }
+        }
+
+        /// <summary>An answer of the address fields' zip and city lookup, read by its JSON parser (internal to the library).</summary>
+        [Fact]
+        public void TheZipLookupReadsEscapedCharactersInAnAnswer()
+        {
+            Type parserType = typeof(JsonStringValueNode).Assembly.GetType("TorvoZo.ApplicationBase.GeoInfo.JsonParser");
+            object answer = parserType.GetMethod("Parse").Invoke(Activator.CreateInstance(parserType),
+                new object[] { "{\"postalcodes\":[{\"placeName\":\"Saint-Luc \\\"Tignousa\\\"\",\"adminName3\":\"Z\\u00fcrich\",\"countryCode\":\"CH\"}]}" });
+
+            var place = (JsonObjectNode)((JsonArrayNode)((JsonObjectNode)answer).Properties[0].Value).Values[0];
+            Assert.Equal(new[] { "Saint-Luc \"Tignousa\"", "Z\u00fcrich", "CH" }, place.Properties.Select(p => ((JsonStringValueNode)p.Value).Value));
         }
     }
 }
