@@ -132,8 +132,8 @@ namespace Torvozo.OEM4
 						dtExpiry = new DateTime(nYear, nMonth, nDay);
 						// The data carrier is written before anything is printed, and only when
 						// the mask requests coding. An invalid day, month or year makes the
-						// DateTime constructor throw before anything is written. A negative result
-						// skips printing entirely.
+						// DateTime constructor throw before anything is written, and its error
+						// code is returned. A negative result skips printing entirely.
 						lRetCode = WriteTrackEx(lErrCode, lTrackCode, lPrErrCode, -1, dtExpiry, 0, 1000u);
 					}
 					
@@ -670,6 +670,10 @@ namespace Torvozo.OEM4
 				lRetCode = ErrorHandling(e, "ProduceTicket");
 			}
 			catch(DeviceException e)
+			{
+				lRetCode = ErrorHandling(e, "ProduceTicket");
+			}
+			catch(System.Exception e)
 			{
 				lRetCode = ErrorHandling(e, "ProduceTicket");
 			}
