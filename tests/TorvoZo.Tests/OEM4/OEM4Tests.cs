@@ -173,6 +173,17 @@ namespace TorvoZo.Tests.OEM4
         }
 
         [Fact]
+        public void FormatsWithoutSomeOfTheirNumbersStillPrintTheValue()
+        {
+            PrintDataProvider provider = new PrintDataProvider();
+            provider.vsCardInfo = new Zennenix.VirtSki.TVSCardInfo { repu = 12 };
+
+            // A float code with precision but no width, and a cut whose bounds are not numbers.
+            Assert.Equal("12", provider.GetTextData("20", null, "%.0f", PrintMaskUsage.Default));
+            Assert.Equal("12", provider.GetTextData("20", null, "a.b", PrintMaskUsage.Default));
+        }
+
+        [Fact]
         public void DitheringSpreadsTheErrorToTheNextPixel()
         {
             using (Bitmap image = new Bitmap(3, 1))

@@ -344,17 +344,30 @@ namespace Torvozo.OEM4
                         int Dec;
                         if (s2.IndexOf('.') >= 0)
                         {
-                            // Length and decimals are read as integers. A code without digits,
-                            // such as "%.2f", makes Convert throw. This branch has no catch, so
-                            // the exception reaches the caller.
-                            Len = Convert.ToInt32(s2.Substring(i, s2.IndexOf('.') - i));
+                            // Length and decimals are read as integers. A length that cannot be
+                            // parsed, as in "%.2f", falls back to 0, as in the integer branch.
+                            try
+                            {
+                                Len = Convert.ToInt32(s2.Substring(i, s2.IndexOf('.') - i));
+                            }
+                            catch (Exception)
+                            {
+                                Len = 0;
+                            }
 
                             s2 = s2.Remove(0, s2.IndexOf('.') + 1);
                             Dec = Convert.ToInt32(s2.Substring(0, s2.IndexOf('f')));
                         }
                         else
                         {
-                            Len = Convert.ToInt32(s2.Substring(i, s2.IndexOf('f') - i));
+                            try
+                            {
+                                Len = Convert.ToInt32(s2.Substring(i, s2.IndexOf('f') - i));
+                            }
+                            catch (Exception)
+                            {
+                                Len = 0;
+                            }
                             Dec = 0;
                         }
 
@@ -492,10 +505,19 @@ namespace Torvozo.OEM4
 
                         if (nendIdx >= 0)
                         {
-                            string s1 = format;
-                            vonIdx = Convert.ToInt32(s1.Substring(0, nendIdx)) - 1;
-                            s1 = s1.Substring(nendIdx + 1, s1.Length - nendIdx - 1);
-                            Width = Convert.ToInt32(s1);
+                            // Bounds that are not numbers turn the cut off, as in the string
+                            // branch.
+                            try
+                            {
+                                string s1 = format;
+                                vonIdx = Convert.ToInt32(s1.Substring(0, nendIdx)) - 1;
+                                s1 = s1.Substring(nendIdx + 1, s1.Length - nendIdx - 1);
+                                Width = Convert.ToInt32(s1);
+                            }
+                            catch (Exception)
+                            {
+                                nendIdx = -1;
+                            }
                         }
                     }
                 }
